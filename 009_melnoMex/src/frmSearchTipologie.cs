@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+using System.IO;
+using selbeZa;
+
+namespace melnoMex
+{
+    public partial class frmSearchTipologie : Form
+    {
+        public csiComponent component;
+        public frmSearchTipologie()
+        {
+            InitializeComponent();
+        }
+        
+
+        /// <summary>
+        /// Lists every .xml file under pellelixPath\models\tipologie, subfolders included, by name
+        /// and folder. Directory.GetFiles throws when the folder does not exist.
+        /// </summary>
+        private void SearchButton_Click(object sender, EventArgs e)
+        {
+            String folder = this.component.pellelixPath + "\\models\\tipologie";
+            this.ArchiviesListView.Clear();
+            String[] files = Directory.GetFiles(folder, "*.xml", System.IO.SearchOption.AllDirectories);
+            if (files != null)
+            {
+                foreach (String file in files)
+                {
+                    ArchiviesListView.Items.Add(new ListViewItem(new string[] { Path.GetFileNameWithoutExtension(file), Path.GetDirectoryName(file) }));
+                }
+            }
+
+        }
+
+        private void ArchiviesListView_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+
+        }
+
+    }
+}

@@ -1,0 +1,100 @@
+using EntityFrameworkManager;
+using System.ComponentModel;
+
+namespace selbeZa
+{
+	/// <summary>
+	/// Type of technical intervention listed under a parent object, linked by ElementoTecnico and
+	/// Titolo.
+	/// </summary>
+	public class zenlelixTipoInterventoTecnico : zenlelixObject
+	{
+
+		#region Constructors
+
+		public zenlelixTipoInterventoTecnico(zenlelixComponent component)
+			: base(component, 0)
+		{
+		}
+
+		public zenlelixTipoInterventoTecnico(zenlelixComponent component, int index)
+			: base(component, index)
+		{
+		}
+
+        /// <summary>
+        /// No constructor runs init, whatever bInit says.
+        /// </summary>
+        public zenlelixTipoInterventoTecnico(zenlelixComponent component, int index, bool bInit)
+            : base(component, index)
+        {
+        }
+        #endregion
+
+        #region Overrides
+
+        public override string objectName() { return ("TipoInterventoTecnico"); }
+		public override string objectListName() { return ("TipoIntervento"); }
+		public override int zenlelixType() { return (477); } // obbligatorio concordare con la store procedure TipoInterventoTecnico_insert
+		public override int zenlelixParent() { return (473); }
+		/// <summary>
+		/// Fields that tie this row to its parent type, in this order.
+		/// </summary>
+		public override string[] zenlelixParentRelation() { return (new string[] { "ElementoTecnico", "Titolo" }); }
+		public override int getIcon(int mode) { return (1190 /*zenlelixImageList.zenlelixIcons.i_varianti_corpi*/); }
+		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) { return (zenlelixCheck.getTrue()); }
+
+        #endregion
+
+        #region Methods
+
+		/// <summary>
+		/// Creates the row, applies the defaults, then sets the given title and description so they
+		/// take precedence over any default. ElementoTecnico is not set here. The object is
+		/// registered with the component before it is returned.
+		/// </summary>
+		public static zenlelixTipoInterventoTecnico add(zenlelixComponent component, string titolo, string descrizione)
+		{
+			zenlelixTipoInterventoTecnico obj = new zenlelixTipoInterventoTecnico(component);
+			obj.createDataRow();
+			obj.setDefault();
+			obj.Titolo = titolo;
+			obj.Descrizione = descrizione;
+			component.addNewObject(obj);
+			return obj;
+		}
+
+        #endregion
+
+        #region Properties
+
+		[DisplayName("Elemento tecnico")]
+		[Description("ElementoTecnico")]
+		[Category("A) Generale")]
+		public string ElementoTecnico
+		{
+			get { return getVarS("ElementoTecnico"); }
+			set { setVar("ElementoTecnico", value); }
+		}
+
+		[Description("Titolo")]
+		[Category("A) Generale")]
+		public string Titolo
+		{
+			get { return getVarS("Titolo"); }
+			set { setVar("Titolo", value); }
+		}
+
+		[Editor(typeof(edsTextEditor), typeof(System.Drawing.Design.UITypeEditor))]
+		[TypeConverter(typeof(edsMultilineStringConverter))]
+		[Description("Descrizione")]
+		[Category("A) Generale")]
+		public string Descrizione
+		{
+			get { return getVarS("Descrizione"); }
+			set { setVar("Descrizione", value); }
+        }
+        #endregion
+    }
+
+}
