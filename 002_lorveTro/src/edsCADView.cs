@@ -67,15 +67,15 @@ namespace lorveTro
         public bool bShowContainer = true;
 
         private Form form;
-        private VectorDrawBaseControl ZenlelixDraw;
-        private VectorDrawBaseControl ZenlelixDraw2;
+        private VectorDrawBaseControl CsiDraw;
+        private VectorDrawBaseControl CsiDraw2;
 
-        public zenlelixComponent component;
+        public csiComponent component;
         public Dictionary<string, string> edsCommands;
-        public zenlelixObject zenlelixObj;
-        public zenlelixObject zenlelixObjDraw;
-        public zenlelixObject zenlelixObjSel;
-        public zenlelixObject lastObject;
+        public csiObject csiObj;
+        public csiObject csiObjDraw;
+        public csiObject csiObjSel;
+        public csiObject lastObject;
         public bool bSfondo;
         public bool bMap;
         public int ot_type;
@@ -84,9 +84,9 @@ namespace lorveTro
         public bool bShowChildreen;
         public point3D currentPoint;
         public point3D selectPoint;
-        public zenlelixUndoList undoList;
-        public zenlelixRepeatCommand lastCommand;
-        public zenlelixCadInfo objCadInfo;
+        public csiUndoList undoList;
+        public csiRepeatCommand lastCommand;
+        public csiCadInfo objCadInfo;
         public static frmEntityProperties frmProperties;
 
         public int drawmode;
@@ -117,9 +117,9 @@ namespace lorveTro
 
         private vdSelection _selset;
 
-        private zenlelixObject.zenlelixNewObjectRequest import_req;
+        private csiObject.csiNewObjectRequest import_req;
         private View activeView;
-        public object zenlelixViewOptionObject;
+        public object csiViewOptionObject;
 
         /* Inizio proprietà speciali per form Progetti */
         public IEdsView view;
@@ -210,13 +210,13 @@ namespace lorveTro
         private bool import_bComplete;
         #region IEDSView
 
-        public edsCADView(zenlelixComponent component)
+        public edsCADView(csiComponent component)
         {
             this.component = component;
             // The undo list and the repeat-command slot exist from construction, before any
             // drawing is created.
-            this.undoList = new zenlelixUndoList(this.component, 1);
-            this.lastCommand = new zenlelixRepeatCommand("Nessuna", typeRepeatCommand.nothing, "");
+            this.undoList = new csiUndoList(this.component, 1);
+            this.lastCommand = new csiRepeatCommand("Nessuna", typeRepeatCommand.nothing, "");
             this.edsCommands = new Dictionary<string, string>();
             this.viewmodes = new Dictionary<int, int>();
         }
@@ -230,8 +230,8 @@ namespace lorveTro
 
         public void setDraw(VectorDrawBaseControl draw, VectorDrawBaseControl draw2, Form frm)
         {
-            ZenlelixDraw = draw;
-            ZenlelixDraw2 = draw2;
+            CsiDraw = draw;
+            CsiDraw2 = draw2;
             form = frm;
         }
 
@@ -248,14 +248,14 @@ namespace lorveTro
             // the object tree and file loading.
             if ((form as frmCAD).bTmp) return;
 
-            int nSnapMode = System.Convert.ToInt32(zenlelixConfig.getValue("CAD.OSnapMode", "0"));
+            int nSnapMode = System.Convert.ToInt32(csiConfig.getValue("CAD.OSnapMode", "0"));
             setOSSnap(nSnapMode);
-            if (zenlelixObjDraw != null)
+            if (csiObjDraw != null)
             {
                 // CAD settings are looked up per object type. When none exist, defaults are built,
                 // filled from this view by getData and registered. Otherwise, the stored settings
                 // are pushed into the view.
-                objCadInfo = (zenlelixCadInfo)component.getObject(301, "objType",
+                objCadInfo = (csiCadInfo)component.getObject(301, "objType",
                     ot_type.ToString());
 
                 /**
@@ -263,7 +263,7 @@ namespace lorveTro
                  */
                 if (objCadInfo == null)
                 {
-                    objCadInfo = new zenlelixCadInfo(component);
+                    objCadInfo = new csiCadInfo(component);
                     objCadInfo.createDataRow();
                     objCadInfo.setDefault();
                     objCadInfo.objType = ot_type;
@@ -285,13 +285,13 @@ namespace lorveTro
             {
                 // The file is opened here only for the ".cad" model extension. Other models rely
                 // on a drawing already created or loaded.
-                ZenlelixDraw.ActiveDocument.Open(FileName);
+                CsiDraw.ActiveDocument.Open(FileName);
             }
 
             // fit al rettangolo dei limiti
             zoom(ZoomMode.Extend);
             // flag di inizializzazione modifica
-            ZenlelixDraw.ActiveDocument.IsModified = false;
+            CsiDraw.ActiveDocument.IsModified = false;
         }
 
         /// <summary>
@@ -305,28 +305,28 @@ namespace lorveTro
             {
                 // For an empty template, a Symbol text style is registered, but STANDARD stays the
                 // active style.
-                ZenlelixDraw.ActiveDocument.New();
-                ZenlelixDraw.ActiveDocument.TextStyles.Add("Symbol").FontFile = "Symbol";
-                ZenlelixDraw.ActiveDocument.ActiveTextStyle = ZenlelixDraw.ActiveDocument.TextStyles.FindName("STANDARD");
+                CsiDraw.ActiveDocument.New();
+                CsiDraw.ActiveDocument.TextStyles.Add("Symbol").FontFile = "Symbol";
+                CsiDraw.ActiveDocument.ActiveTextStyle = CsiDraw.ActiveDocument.TextStyles.FindName("STANDARD");
                 bSfondo = false;
                 lastRGBIndex = 10;
-                objCadInfo = (zenlelixCadInfo)component.getObject(301, "objType", ot_type.ToString());
+                objCadInfo = (csiCadInfo)component.getObject(301, "objType", ot_type.ToString());
             }
             else
             {
-                ZenlelixDraw.ActiveDocument.Open(template);
+                CsiDraw.ActiveDocument.Open(template);
             }
 
-            if (zenlelixObjDraw != null)
+            if (csiObjDraw != null)
             {
                 // setto i limiti secondo il getBounds dell'oggetto relativo al disegno
-                double[] limits = zenlelixObjDraw.getBounds(getZenlelixDrawMode());
+                double[] limits = csiObjDraw.getBounds(getCsiDrawMode());
                 // Only a four-value result is used, as two opposite corners: (0,1) and (2,3). Null
                 // or any other length keeps the template's limits.
                 if (limits != null && limits.Length == 4)
                 {
                     Box limitBox = new Box(new gPoint(limits[0], limits[1]), new gPoint(limits[2], limits[3]));
-                    ZenlelixDraw.ActiveDocument.ActiveLayOut.Limits = limitBox;
+                    CsiDraw.ActiveDocument.ActiveLayOut.Limits = limitBox;
                 }
 
                 // aggiunge l'immagine raster
@@ -335,7 +335,7 @@ namespace lorveTro
                     // The raster goes on the drawing object's layer, and the active layer is then
                     // reset to "0" so that later entities do not land there. If that layer does
                     // not exist, changeLayer leaves the active layer unchanged.
-                    changeLayer(zenlelixObjDraw.getLayerName(getZenlelixDrawMode()));
+                    changeLayer(csiObjDraw.getLayerName(getCsiDrawMode()));
                     addRasterImage(rasterFile, worldData);
                     changeLayer("0");
                 }
@@ -346,13 +346,13 @@ namespace lorveTro
                     // The DEM layer is created switched off, yet it can still be made active,
                     // because changeLayer refuses only frozen layers. The image is therefore
                     // placed but hidden until the layer is turned on.
-                    addLayer(component.getPrefixLayer() + "DEM", zenlelixColor.foreground, 0, false);
+                    addLayer(component.getPrefixLayer() + "DEM", csiColor.foreground, 0, false);
                     changeLayer(component.getPrefixLayer() + "DEM");
                     addRasterImage(demFile, demworldData);
                     changeLayer( "0" );
                 }
             }
-            ZenlelixDraw.ActiveDocument.EnableToolTips = true;
+            CsiDraw.ActiveDocument.EnableToolTips = true;
             // Runs for both new and template drawings: the global origin, scale, rotation and
             // per-view modes start from identity on every create.
             GlobalOx = 0;
@@ -373,7 +373,7 @@ namespace lorveTro
         private bool createNewFile()
         {
             // se si tratta di un nuovo disegno a partire da un prototipo
-            if (zenlelixObjDraw != null)
+            if (csiObjDraw != null)
             {
                 string prototype = "default.dwg";
                 string prototypeModel = "default" + component.getModelExt() + ".dwg";
@@ -388,7 +388,7 @@ namespace lorveTro
 
                 // cercare prima view.template, poi modello_object.template (es. dialogHorizontal.template) 
                 // ed infine object.template (es. dialog.template)
-                string template = zenlelixObj.getViewName(getZenlelixDrawMode());
+                string template = csiObj.getViewName(getCsiDrawMode());
                 if (File.Exists(template))
                 {
                     filename = template;
@@ -403,13 +403,13 @@ namespace lorveTro
                 }
                 else
                 {
-                    filename = zenlelixObjDraw.getViewName(getZenlelixDrawMode());
+                    filename = csiObjDraw.getViewName(getCsiDrawMode());
                 }
                 // Only object type 113 receives the raster and DEM backgrounds. Every other type
                 // gets the bare template.
                 if (this.ot_type == 113)
                 {
-                    createDraw(filename, zenlelixTerritorio.raster, zenlelixTerritorio.rasterWorld, zenlelixTerritorio.dem, zenlelixTerritorio.demWorld);
+                    createDraw(filename, csiTerritorio.raster, csiTerritorio.rasterWorld, csiTerritorio.dem, csiTerritorio.demWorld);
                 }
                 else
                 {
@@ -425,12 +425,12 @@ namespace lorveTro
         {
             // On failure, the user is told, but CAD settings are still applied and false is
             // returned to the caller.
-            bool ret = this.ZenlelixDraw.ActiveDocument.Open(filename);
+            bool ret = this.CsiDraw.ActiveDocument.Open(filename);
             if (!ret)
             {
-                zenlelixActionCommand.ShowMessage(component, this, "Impossibile caricare il file: " + filename + ". Verificare l'installazione o contattare l'assistenza");
+                csiActionCommand.ShowMessage(component, this, "Impossibile caricare il file: " + filename + ". Verificare l'installazione o contattare l'assistenza");
             }
-            objCadInfo = (zenlelixCadInfo)component.getObject(301, "objType", ot_type.ToString());
+            objCadInfo = (csiCadInfo)component.getObject(301, "objType", ot_type.ToString());
 
             // carica i layer con il setData
             if (objCadInfo != null)
@@ -439,7 +439,7 @@ namespace lorveTro
             }
 
             // Loading counts as unmodified, so layer changes made by setData do not prompt a save.
-            ZenlelixDraw.ActiveDocument.IsModified = false;
+            CsiDraw.ActiveDocument.IsModified = false;
 
             return ret;
         }
@@ -462,7 +462,7 @@ namespace lorveTro
 
         public void saveAs(string FileName)
         {
-            ZenlelixDraw.ActiveDocument.SaveAs(FileName);
+            CsiDraw.ActiveDocument.SaveAs(FileName);
         }
 
         public void save()
@@ -471,13 +471,13 @@ namespace lorveTro
             // LastDateFilename keeps its old value.
             if (!filename.Equals(""))
             {
-                this.ZenlelixDraw.ActiveDocument.SaveAs(this.filename);
+                this.CsiDraw.ActiveDocument.SaveAs(this.filename);
                 // Records the file time just written, for later comparison with the file on disk.
                 LastDateFilename = File.GetLastWriteTime(filename);
             }
             else if (!FileName.Equals(""))
             {
-                this.ZenlelixDraw.ActiveDocument.SaveAs(FileName);
+                this.CsiDraw.ActiveDocument.SaveAs(FileName);
                 LastDateFilename = File.GetLastWriteTime(FileName);
             }
         }
@@ -492,24 +492,24 @@ namespace lorveTro
         {
             // Stores the height both in the active text style and as the default for addText and
             // addMText when they are given 0.
-            ZenlelixDraw.ActiveDocument.ActiveTextStyle.Height = curTextHeight = h;
+            CsiDraw.ActiveDocument.ActiveTextStyle.Height = curTextHeight = h;
         }
 
         public double getTextHeight()
         {
-            return ZenlelixDraw.ActiveDocument.ActiveTextStyle.Height;
+            return CsiDraw.ActiveDocument.ActiveTextStyle.Height;
         }
 
         public string setTextStyle(string style)
         {
             // The previous style name is returned even when the requested style is missing and the
             // active style is left as it was.
-            string oldStyleName = ZenlelixDraw.ActiveDocument.ActiveTextStyle.Name;
-            vdTextstyle textStyle = ZenlelixDraw.ActiveDocument.TextStyles.FindName(style);
+            string oldStyleName = CsiDraw.ActiveDocument.ActiveTextStyle.Name;
+            vdTextstyle textStyle = CsiDraw.ActiveDocument.TextStyles.FindName(style);
 
             if (!ReferenceEquals(textStyle, null))
             {
-                ZenlelixDraw.ActiveDocument.ActiveTextStyle = textStyle;
+                CsiDraw.ActiveDocument.ActiveTextStyle = textStyle;
             }
 
             return oldStyleName;
@@ -528,7 +528,7 @@ namespace lorveTro
             }
             // The tooltip and link are consumed once: both are cleared after use so the next
             // entity does not inherit them.
-            vdText vdtxt = new vdText(ZenlelixDraw.ActiveDocument);
+            vdText vdtxt = new vdText(CsiDraw.ActiveDocument);
             vdtxt.InsertionPoint = new gPoint(p1[0], p1[1]);
             vdtxt.AlignmentPoint = new gPoint(p1[0], p1[1]);
 
@@ -578,7 +578,7 @@ namespace lorveTro
             curTextHeight = h;
 
             // aggiunge il testo al database
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(vdtxt);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(vdtxt);
         }
 
         public void addMText(double x1, double y1, string text, double h)
@@ -592,7 +592,7 @@ namespace lorveTro
             {
                 h = curTextHeight;
             }
-            vdMText vdtxt = new vdMText(ZenlelixDraw.ActiveDocument);
+            vdMText vdtxt = new vdMText(CsiDraw.ActiveDocument);
             // The insertion point takes x1 and y1 as given, while the converted p1 values are not
             // applied.
             vdtxt.InsertionPoint = new gPoint(x1, y1);
@@ -639,7 +639,7 @@ namespace lorveTro
             curTextHeight = h;
 
             // aggiunge il testo al database
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(vdtxt);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(vdtxt);
         }
 
         public void setTextJustify(selbeZa.HTextJustifyStyle hmode, selbeZa.VTextJustifyStyle vmode)
@@ -650,14 +650,14 @@ namespace lorveTro
 
         #endregion IEdsDrawView
 
-        #region zenlelix version
+        #region csi version
 
         /// <summary>
-        /// Converte una classe zenlelixColor in una vdColor
+        /// Converte una classe csiColor in una vdColor
         /// </summary>
         /// <param name="color"></param>
         /// <returns></returns>
-        public vdColor ZenlelixColor2VdColor(zenlelixColor color)
+        public vdColor CsiColor2VdColor(csiColor color)
         {
             vdColor retColor = new vdColor();
             // Precedence is ByLayer, then ByBlock, then foreground, then RGB. Alpha is copied in
@@ -675,46 +675,46 @@ namespace lorveTro
         }
 
         /// <summary>
-        /// Converte una classe vdColor in una zenlelixColor
+        /// Converte una classe vdColor in una csiColor
         /// </summary>
         /// <param name="color"></param>
         /// <returns></returns>
-        public zenlelixColor VdColor2ZenlelixColor(vdColor color)
+        public csiColor VdColor2CsiColor(vdColor color)
         {
-            zenlelixColor retColor = new zenlelixColor();
+            csiColor retColor = new csiColor();
             // Only ByLayer and ByBlock come back as flags; any other colour is returned as its RGB
             // values.
             if (color.ByLayer)
-                retColor = zenlelixColor.byLayer;
+                retColor = csiColor.byLayer;
             else if (color.ByBlock)
-                retColor = zenlelixColor.byBlock;
+                retColor = csiColor.byBlock;
             else
-                retColor = new zenlelixColor(color.Red, color.Green, color.Blue);
+                retColor = new csiColor(color.Red, color.Green, color.Blue);
             return retColor;
         }
 
-        public zenlelixColor setColor(zenlelixColor color)
+        public csiColor setColor(csiColor color)
         {
             // The previous pen colour is captured before the change so that it can be returned for
             // restoring.
-            vdColor oldColor = ZenlelixDraw.ActiveDocument.ActivePenColor;
+            vdColor oldColor = CsiDraw.ActiveDocument.ActivePenColor;
             if (color.isByLayer())
             {
-                ZenlelixDraw.ActiveDocument.ActivePenColor.ByLayer = true;
+                CsiDraw.ActiveDocument.ActivePenColor.ByLayer = true;
             }
             else
             {
-                ZenlelixDraw.ActiveDocument.ActivePenColor = ZenlelixColor2VdColor(color);
+                CsiDraw.ActiveDocument.ActivePenColor = CsiColor2VdColor(color);
             }
-            return VdColor2ZenlelixColor(oldColor);
+            return VdColor2CsiColor(oldColor);
         }
 
-        public zenlelixColor getColor()
+        public csiColor getColor()
         {
-            return VdColor2ZenlelixColor(ZenlelixDraw.ActiveDocument.ActivePenColor);
+            return VdColor2CsiColor(CsiDraw.ActiveDocument.ActivePenColor);
         }
 
-        public zenlelixColor getEpaMappaColoreValue(double valueMin, double valueMax, double value)
+        public csiColor getEpaMappaColoreValue(double valueMin, double valueMax, double value)
         {
             // Five equal bands of 20% each, with inclusive upper limits. With min 0 and max 100,
             // value 20 is blue and 20.1 is aqua. Values below min are blue, values above max are
@@ -723,27 +723,27 @@ namespace lorveTro
             double valore = (value - valueMin);
             if (valore <= (range * 0.2))
             {
-                return zenlelixColor.blue;
+                return csiColor.blue;
             }
             else if (valore <= (range * 0.4))
             {
-                return zenlelixColor.acqua;
+                return csiColor.acqua;
             }
             else if (valore <= (range * 0.6))
             {
-                return zenlelixColor.green;
+                return csiColor.green;
             }
             else if (valore <= (range * 0.8))
             {
-                return zenlelixColor.yellow;
+                return csiColor.yellow;
             }
             else
             {
-                return zenlelixColor.red;
+                return csiColor.red;
             }
         }
 
-        public zenlelixColor getEpaMappaColoreID(int iMin, int iMax, int index)
+        public csiColor getEpaMappaColoreID(int iMin, int iMax, int index)
         {
             // range * 0.2 is computed in double, so integer indexes are compared against
             // fractional limits. With iMin 0 and iMax 10, index 2 is blue and index 3 is aqua.
@@ -751,23 +751,23 @@ namespace lorveTro
             int valore = (index - iMin);
             if (valore <= (range * 0.2))
             {
-                return zenlelixColor.blue;
+                return csiColor.blue;
             }
             else if (valore <= (range * 0.4))
             {
-                return zenlelixColor.acqua;
+                return csiColor.acqua;
             }
             else if (valore <= (range * 0.6))
             {
-                return zenlelixColor.green;
+                return csiColor.green;
             }
             else if (valore <= (range * 0.8))
             {
-                return zenlelixColor.yellow;
+                return csiColor.yellow;
             }
             else
             {
-                return zenlelixColor.red;
+                return csiColor.red;
             }
         }
 
@@ -783,11 +783,11 @@ namespace lorveTro
         public int getFilterColorObject()
         {
             // 0 stands for "no filter object" when none is set.
-            if (filterColorParameters.zenlelixObj == null)
+            if (filterColorParameters.csiObj == null)
             {
                 return 0;
             }
-            return this.filterColorParameters.zenlelixObj.zenlelixType();
+            return this.filterColorParameters.csiObj.csiType();
         }
 
         public string getFilterColorParameter()
@@ -799,9 +799,9 @@ namespace lorveTro
         /// ritorna il grigio quando non è da filtrare
         /// </summary>
         /// <returns></returns>
-        public zenlelixColor getNotFilterColor()
+        public csiColor getNotFilterColor()
         {
-            return new zenlelixColor(192, 192, 192);
+            return new csiColor(192, 192, 192);
         }
 
         /// <summary>
@@ -811,7 +811,7 @@ namespace lorveTro
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public zenlelixColor getFilterColor(double value)
+        public csiColor getFilterColor(double value)
         {
             // Grey is also the answer when no filter range has been set.
             if (filterColorParameters.range == null)
@@ -819,10 +819,10 @@ namespace lorveTro
                 return getNotFilterColor();
             }
 
-            double min = zenlelixRange.getMin(filterColorParameters.range);
+            double min = csiRange.getMin(filterColorParameters.range);
             // Width of one class between the range's min and max. A range whose min equals max
             // gives 0 and falls through to grey.
-            double div = (zenlelixRange.getMax(filterColorParameters.range) - min) / filterColorParameters.classes;
+            double div = (csiRange.getMax(filterColorParameters.range) - min) / filterColorParameters.classes;
             if (div == 0) // non è stato implementato getRange per quell'oggetto
             {
                 return getNotFilterColor();
@@ -869,15 +869,15 @@ namespace lorveTro
             }
             if (filterColorParameters.RGB.Equals("gradazione rosso"))
             {
-                return new zenlelixColor(System.Convert.ToByte(c), (byte)0, (byte)0);
+                return new csiColor(System.Convert.ToByte(c), (byte)0, (byte)0);
             }
             else if (filterColorParameters.RGB.Equals("gradazione verde"))
             {
-                return new zenlelixColor((byte)0, System.Convert.ToByte(c), (byte)0);
+                return new csiColor((byte)0, System.Convert.ToByte(c), (byte)0);
             }
             else if (filterColorParameters.RGB.Equals("gradazione blu"))
             {
-                return new zenlelixColor((byte)0, (byte)0, System.Convert.ToByte(c));
+                return new csiColor((byte)0, (byte)0, System.Convert.ToByte(c));
             }
             else if (filterColorParameters.RGB.Equals("colori standard"))
             {
@@ -885,23 +885,23 @@ namespace lorveTro
                 // grey.
                 if (c == 1)
                 {
-                    return new zenlelixColor((byte)0, (byte)0, (byte)255);
+                    return new csiColor((byte)0, (byte)0, (byte)255);
                 }
                 else if (c == 2)
                 {
-                    return new zenlelixColor((byte)0, (byte)255, (byte)255);
+                    return new csiColor((byte)0, (byte)255, (byte)255);
                 }
                 else if (c == 3)
                 {
-                    return new zenlelixColor((byte)0, (byte)255, (byte)0);
+                    return new csiColor((byte)0, (byte)255, (byte)0);
                 }
                 else if (c == 4)
                 {
-                    return new zenlelixColor((byte)255, (byte)255, (byte)0);
+                    return new csiColor((byte)255, (byte)255, (byte)0);
                 }
                 else if (c == 5)
                 {
-                    return new zenlelixColor((byte)255, (byte)0, (byte)0);
+                    return new csiColor((byte)255, (byte)0, (byte)0);
                 }
                 else
                 {
@@ -918,19 +918,19 @@ namespace lorveTro
         /// aggancio alla settaggio colore per modificare il colore di rendering
         /// quindi setColor non viene richiamata
         /// </summary>
-        /// <param name="zenlelixObj"></param>
-        public void changeColorByStyle(zenlelixObject zenlelixObj)
+        /// <param name="csiObj"></param>
+        public void changeColorByStyle(csiObject csiObj)
         {
             // controllo che abbia un campo stile
-            if (zenlelixObj.GetType().IsSubclassOf(typeof(zenlelixProduct)))
+            if (csiObj.GetType().IsSubclassOf(typeof(csiProduct)))
             {
-                zenlelixProduct product = zenlelixObj as zenlelixProduct;
-                zenlelixStile stile = component.getStile(product.Stile);
+                csiProduct product = csiObj as csiProduct;
+                csiStile stile = component.getStile(product.Stile);
                 if (stile != null)
                 {
                     // The layer is switched whenever a style is found, even when the element type
                     // sets no colour.
-                    changeLayer(product.getLayerName(getZenlelixDrawMode()));
+                    changeLayer(product.getLayerName(getCsiDrawMode()));
                     string tipoElemento = stile.getTipoElemento("pianta");
                     // drawmode 3 takes the element type from the "schema" style, and every other
                     // mode takes it from "pianta".
@@ -987,87 +987,87 @@ namespace lorveTro
         {
             // The int is cast straight to VdConstFill, so it must be a value of that enum.
             // getActiveFillMode returns the same numbering.
-            ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = (VdConstFill)mode;
+            CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = (VdConstFill)mode;
         }
 
         private int getActiveFillMode()
         {
-            return System.Convert.ToInt32(ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode);
+            return System.Convert.ToInt32(CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode);
         }
 
         private int getActiveFillColor()
         {
-            return ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillColor.ToInt32();
+            return CsiDraw.ActiveDocument.ActiveHatchProperties.FillColor.ToInt32();
         }
 
-        public void setFill(zenlelixColor brushColor, string brushHatch, int trasparency)
+        public void setFill(csiColor brushColor, string brushHatch, int trasparency)
         {
             // The fill colour is applied before the mode. A brushHatch string matching no branch
             // leaves the previous FillMode in place.
-            ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillColor = this.ZenlelixColor2VdColor(brushColor);
+            CsiDraw.ActiveDocument.ActiveHatchProperties.FillColor = this.CsiColor2VdColor(brushColor);
 
             if (brushHatch.Equals("VUOTO") || brushHatch.Equals("") || brushHatch.Equals(" "))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeNone;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeNone;
             }
             else if (brushHatch.Equals("SOLIDO"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeSolid;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeSolid;
             }
             else if (brushHatch.Equals("//"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchFDiagonal;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchFDiagonal;
             }
             else if (brushHatch.Equals("#"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchCross;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchCross;
             }
             else if (brushHatch.Equals("X"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchDiagCross;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchDiagCross;
             }
             else if (brushHatch.Equals("\\"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchFDiagonal;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchFDiagonal;
             }
             else if (brushHatch.Equals("-"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchHorizontal;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchHorizontal;
             }
             else if (brushHatch.Equals("|"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchVertical;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchVertical;
             }
             else if (brushHatch.Equals("IMAGE"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeImage;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeImage;
             }
             else if (brushHatch.Equals("PARALLEL"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchHorizontal;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchHorizontal;
             }
             else if (brushHatch.Equals("GRID"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeDoubleHatch;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeDoubleHatch;
             }
             else if (brushHatch.Equals("BLOCK"))
             {
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchBlock;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModeHatchBlock;
             }
             else if (brushHatch.Equals("PATTERN"))
             {
                 // PATTERN reads the scale, angle and pattern name stored by setHatch, so setHatch
                 // must be called before setFill. A name not found in HatchPatterns leaves the
                 // pattern null.
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModePattern;
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.HatchScale = curHatchScale; //0.1   for small  10 for large
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.HatchAngle = curHatchAngle; //  (Math.PI*2.0/4.0) for 45-degree
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.HatchPattern = ZenlelixDraw.ActiveDocument.HatchPatterns.FindName(curHatchBlock);
-                ZenlelixDraw.ActiveDocument.ActiveHatchProperties.Solid2dTransparency = (byte)255;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.FillMode = VdConstFill.VdFillModePattern;
+                CsiDraw.ActiveDocument.ActiveHatchProperties.HatchScale = curHatchScale; //0.1   for small  10 for large
+                CsiDraw.ActiveDocument.ActiveHatchProperties.HatchAngle = curHatchAngle; //  (Math.PI*2.0/4.0) for 45-degree
+                CsiDraw.ActiveDocument.ActiveHatchProperties.HatchPattern = CsiDraw.ActiveDocument.HatchPatterns.FindName(curHatchBlock);
+                CsiDraw.ActiveDocument.ActiveHatchProperties.Solid2dTransparency = (byte)255;
             }
             // Runs for every fill mode, so the caller's transparency is always the final value,
             // including after the PATTERN branch.
-            ZenlelixDraw.ActiveDocument.ActiveHatchProperties.Solid2dTransparency = (byte)trasparency;
+            CsiDraw.ActiveDocument.ActiveHatchProperties.Solid2dTransparency = (byte)trasparency;
         }
 
         public void setHatch(string hatchBlock, double hatchScale, double hatchAngle)
@@ -1093,12 +1093,12 @@ namespace lorveTro
 
         public string getActiveMLStyle()
         {
-            return ZenlelixDraw.ActiveDocument.ActiveMultiLineStyle.Name;
+            return CsiDraw.ActiveDocument.ActiveMultiLineStyle.Name;
         }
 
         public void setActiveMLStyle(string name)
         {
-            ZenlelixDraw.ActiveDocument.ActiveMultiLineStyle = ZenlelixDraw.ActiveDocument.MultilineStyles.FindName(name);
+            CsiDraw.ActiveDocument.ActiveMultiLineStyle = CsiDraw.ActiveDocument.MultilineStyles.FindName(name);
         }
 
         public void setMLAlign(int align)
@@ -1106,23 +1106,23 @@ namespace lorveTro
             this.MLalign = align;
         }
 
-        public void addLayer(string Name, zenlelixColor color, int style, bool bOn)
+        public void addLayer(string Name, csiColor color, int style, bool bOn)
         {
             // Existing layer names are left untouched: colour and on/off state are applied only
             // when the layer is first created.
-            if (!Equals(ZenlelixDraw.ActiveDocument.Layers.FindName(Name), null))
+            if (!Equals(CsiDraw.ActiveDocument.Layers.FindName(Name), null))
             {
                 return;
             }
-            vdLayer newLayer = new vdLayer(ZenlelixDraw.ActiveDocument);
-            vdLayer theLayer = ZenlelixDraw.ActiveDocument.Layers.Add(Name);
-            theLayer.PenColor = this.ZenlelixColor2VdColor(color);
+            vdLayer newLayer = new vdLayer(CsiDraw.ActiveDocument);
+            vdLayer theLayer = CsiDraw.ActiveDocument.Layers.Add(Name);
+            theLayer.PenColor = this.CsiColor2VdColor(color);
             theLayer.On = bOn;
         }
 
         public bool onLayer(string Name, bool bOn)
         {
-            vdLayer layer = ZenlelixDraw.ActiveDocument.Layers.FindName(Name);
+            vdLayer layer = CsiDraw.ActiveDocument.Layers.FindName(Name);
             if (!ReferenceEquals(layer, null))
             {
                 layer.On = bOn;
@@ -1133,14 +1133,14 @@ namespace lorveTro
 
         public bool isFrozenLayer(string Name)
         {
-            vdLayer layer = ZenlelixDraw.ActiveDocument.Layers.FindName(Name);
+            vdLayer layer = CsiDraw.ActiveDocument.Layers.FindName(Name);
             // A missing layer reports false, the same as a thawed one.
             return !ReferenceEquals(layer, null) && layer.Frozen;
         }
 
         public bool isOnLayer(string Name)
         {
-            vdLayer layer = ZenlelixDraw.ActiveDocument.Layers.FindName(Name);
+            vdLayer layer = CsiDraw.ActiveDocument.Layers.FindName(Name);
             // A missing layer reports false, the same as one that is switched off.
             return !ReferenceEquals(layer, null) && layer.On;
         }
@@ -1151,17 +1151,17 @@ namespace lorveTro
         /// </summary>
         public string changeLayer(string Name)
         {
-            vdLayer layer = ZenlelixDraw.ActiveDocument.Layers.FindName(Name);
+            vdLayer layer = CsiDraw.ActiveDocument.Layers.FindName(Name);
             if (!ReferenceEquals(layer, null) && !layer.Frozen)
             {
-                vdLayer oldLayer = ZenlelixDraw.ActiveDocument.ActiveLayer;
-                ZenlelixDraw.ActiveDocument.ActiveLayer = layer;
+                vdLayer oldLayer = CsiDraw.ActiveDocument.ActiveLayer;
+                CsiDraw.ActiveDocument.ActiveLayer = layer;
                 return oldLayer.Name;
             }
             return "";
         }
 
-        #endregion zenlelix version
+        #endregion csi version
         #endregion IEdsView
     }
 }

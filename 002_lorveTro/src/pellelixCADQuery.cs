@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using selbeZa;
-using pellelixLibrary;
+using edsLibrary;
 
 using VectorDraw.Professional.Control;
 using VectorDraw.Professional.vdObjects;
@@ -20,15 +20,15 @@ using VectorDraw.Professional.vdBinaryIO;
 
 namespace lorveTro
 {
-    public static class pellelixCADQuery
+    public static class edsCADQuery
     {
         public static void init()
         {
         }
 
-        public static Dictionary<string, string> GetLayers(zenlelixComponent component, string filename)
+        public static Dictionary<string, string> GetLayers(csiComponent component, string filename)
         {
-            pellelixCADView cad = new pellelixCADView(component);
+            edsCADView cad = new edsCADView(component);
             cad.getLayers(filename);
 
             Dictionary<string, string> par = new Dictionary<string, string>();
@@ -42,9 +42,9 @@ namespace lorveTro
         /// Reads the file's extents through a new view. First point gives X1, Y1, second X2, Y2; Z
         /// is dropped. Null when no limits are read.
         /// </summary>
-        public static Dictionary<string, string> GetExtends(zenlelixComponent component, string filename)
+        public static Dictionary<string, string> GetExtends(csiComponent component, string filename)
         {
-            pellelixCADView cad = new pellelixCADView(component);
+            edsCADView cad = new edsCADView(component);
             point3D[] xx = cad.getLimits(filename);
             if (xx != null)
             {

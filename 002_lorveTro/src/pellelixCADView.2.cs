@@ -13,9 +13,9 @@ using VectorDraw.Professional.vdSelections;
 
 namespace lorveTro
 {   
-    public partial class pellelixCADView : IPellelixCADView, IPellelixDrawView, IPellelixView
+    public partial class edsCADView : IEdsCADView, IEdsDrawView, IEdsView
     {
-        public bool insertNewObjectByCircle(zenlelixObject zenlelixObj, bool bComplete)
+        public bool insertNewObjectByCircle(csiObject csiObj, bool bComplete)
         {
             setFocus();
             this.bComplete = bComplete;
@@ -23,7 +23,7 @@ namespace lorveTro
             setMousePointer(0);
 
             // osnap
-            setOSSnap(zenlelixObj.osnapmode(getZenlelixDrawMode()));
+            setOSSnap(csiObj.osnapmode(getCsiDrawMode()));
 
             activeJobType = "CmdCircle";
             this.setActiveFillMode(0); // no fill
@@ -53,13 +53,13 @@ namespace lorveTro
                     yy[i - 1] = pts[i - 1].y;
                 }
 
-                zenlelixObject.zenlelixNewObjectRequest rr = new zenlelixObject.zenlelixNewObjectRequest();
-                zenlelixObj.setLocation(this.getZenlelixDrawMode(), xx, yy, (double[])null, ref rr, 1);
+                csiObject.csiNewObjectRequest rr = new csiObject.csiNewObjectRequest();
+                csiObj.setLocation(this.getCsiDrawMode(), xx, yy, (double[])null, ref rr, 1);
                 
-                this.component.addNewObject(zenlelixObj);
-                this.lastObject = zenlelixObj;
+                this.component.addNewObject(csiObj);
+                this.lastObject = csiObj;
 
-                zenlelixObj.draw(new selbeZa.zenlelixDrawMode(this, drawmode, true, true));
+                csiObj.draw(new selbeZa.csiDrawMode(this, drawmode, true, true));
 
                 return true;
             }
@@ -67,35 +67,35 @@ namespace lorveTro
             return false;
         }
 
-        public void insertNewObjectByBlock(zenlelixObject zenlelixObj, bool bComplete)
+        public void insertNewObjectByBlock(csiObject csiObj, bool bComplete)
         {
-            this.zenlelixObj = zenlelixObj;
+            this.csiObj = csiObj;
             this.bComplete = bComplete;
 
             // 0x0002 and 0x0004 are the Win32 left-button down and up flags, so this sends a left
             // click.
-            mouse_event(0x0002 + 0x0004, ZenlelixDraw.Left + ZenlelixDraw.Width/ 2, ZenlelixDraw.Top + ZenlelixDraw.Height / 2, 0, 0);
+            mouse_event(0x0002 + 0x0004, CsiDraw.Left + CsiDraw.Width/ 2, CsiDraw.Top + CsiDraw.Height / 2, 0, 0);
 
-            prompt(zenlelixObj.objectName()+": Selezionare punto base");
+            prompt(csiObj.objectName()+": Selezionare punto base");
 
             point1 = getPoint();
             if (point1 == null) return;
             
-            string blockName = zenlelixObj.getBlockRef(this.drawmode);
+            string blockName = csiObj.getBlockRef(this.drawmode);
             // The second value of the object's block insert data is passed as the scale argument
             // after 1.0.
-            eBlkIns = insertBlock(point1, blockName, 1.0f, zenlelixObj.getBlockInsert(0)[1], 0);
+            eBlkIns = insertBlock(point1, blockName, 1.0f, csiObj.getBlockInsert(0)[1], 0);
             changeOrder(eBlkIns, 1);
             bDrawing = true;
         }
 
-        public void insertNewSection(zenlelixObject zenlelixObj)
+        public void insertNewSection(csiObject csiObj)
         {
-            this.zenlelixObj = zenlelixObj;
+            this.csiObj = csiObj;
             setFocus();
             setMousePointer(0);
 
-            setOSSnap(zenlelixObj.osnapmode(getZenlelixDrawMode()));
+            setOSSnap(csiObj.osnapmode(getCsiDrawMode()));
 
             activeJobType = "CmdLine";
             point1 = getPoint();
@@ -110,9 +110,9 @@ namespace lorveTro
 
             setMousePointer(1);
 
-            zenlelixObj.setLocation
+            csiObj.setLocation
             (            
-                this.getZenlelixDrawMode(),
+                this.getCsiDrawMode(),
                 point1[0],
                 point1[1],
                 0,
@@ -122,8 +122,8 @@ namespace lorveTro
             );
 
             // The check runs before the object is added, so a rejected section is never stored.
-            zenlelixCheck c = zenlelixObj.getCheck(zenlelixObject.checkMode.checkW);
-            Trace.Assert(c != null, "l'oggetto " + zenlelixObj.objectName() + " non ha implementato la getCheck()!");
+            csiCheck c = csiObj.getCheck(csiObject.checkMode.checkW);
+            Trace.Assert(c != null, "l'oggetto " + csiObj.objectName() + " non ha implementato la getCheck()!");
             if (!c.bResult)
             {
                 System.Windows.Forms.MessageBox.Show("Impossibile inserire l'elemento: " + c.status);
@@ -131,9 +131,9 @@ namespace lorveTro
                 return;
             }
 
-            zenlelixSection oSect = (zenlelixSection)zenlelixObj;
+            csiSection oSect = (csiSection)csiObj;
 
-            this.component.addNewObject(zenlelixObj);
+            this.component.addNewObject(csiObj);
 
             // A zero width or height would make the crossing window degenerate, so the second
             // corner is pushed 10 units away on that axis.
@@ -145,7 +145,7 @@ namespace lorveTro
             selectSelection(vd, "C", point1, point2);
 
             List<int> lID_OK = oSect.getFilter();
-            List<zenlelixObjectInSelection> oList = new List<zenlelixObjectInSelection>();
+            List<csiObjectInSelection> oList = new List<csiObjectInSelection>();
 
             for (int i = 1; i <= vd.Count; i++)
             {
@@ -168,7 +168,7 @@ namespace lorveTro
                 // This is the plan distance from the section's origin to the centre of the
                 // figure's bounding box.
                 dist = Math.Sqrt(Math.Pow(t1.x - oSect.X, 2) + Math.Pow(t1.y - oSect.Y, 2));
-                var oObj = new zenlelixObjectInSelection(component.getObject(ot_type).objectName(), ot_type, objID, dist);
+                var oObj = new csiObjectInSelection(component.getObject(ot_type).objectName(), ot_type, objID, dist);
 
 
                 // A figure made of several entities appears once, keyed by type and ID.
@@ -185,12 +185,12 @@ namespace lorveTro
                     oList.Add(oObj);
             }
 
-            // The order comes from zenlelixObjectInSelection's own comparison.
+            // The order comes from csiObjectInSelection's own comparison.
             oList.Sort();
             oSect.saveElements(oList.ToArray());
             removeSelection(vd);
 
-            zenlelixObj.draw(new selbeZa.zenlelixDrawMode(this, drawmode, true, true));
+            csiObj.draw(new selbeZa.csiDrawMode(this, drawmode, true, true));
 
             this.redraw();
             return;
@@ -224,14 +224,14 @@ namespace lorveTro
                     pts[1] = Y;
                 }
 
-                zenlelixObject zenlelixObj = F.zenlelixObj;
-                if (!object.Equals(zenlelixObj, null))
+                csiObject csiObj = F.csiObj;
+                if (!object.Equals(csiObj, null))
                 {
                     string drawmode = F.drawmode.ToString();
                     string viewmode = F.viewmode.ToString();
-                    zenlelixVista oVie = zenlelixVista.add(this.component, this.zenlelixObjDraw.getLink(), zenlelixObj.objectName(),
-                        zenlelixObj.ID, zenlelixObj.getVarS("Nome"), drawmode, viewmode, pts[0], pts[1], F.scalaX, F.scalaY, F.rotation);
-                    if (oVie != null) oVie.draw(this.getZenlelixDrawMode());
+                    csiVista oVie = csiVista.add(this.component, this.csiObjDraw.getLink(), csiObj.objectName(),
+                        csiObj.ID, csiObj.getVarS("Nome"), drawmode, viewmode, pts[0], pts[1], F.scalaX, F.scalaY, F.rotation);
+                    if (oVie != null) oVie.draw(this.getCsiDrawMode());
                 }
             }
         }
@@ -243,26 +243,26 @@ namespace lorveTro
                 prompt(title);
             }
 
-            vdSelection vd = ZenlelixDraw.ActiveDocument.ActionUtility.getUserSelection();
+            vdSelection vd = CsiDraw.ActiveDocument.ActionUtility.getUserSelection();
             prompt("");            
             // Nothing happens when the user selects nothing or the component has no territory.
             if (vd == null) return;
 
-            selbeZa.zenlelixTerritorio oTer = (selbeZa.zenlelixTerritorio)component.getTerritorio();
+            selbeZa.csiTerritorio oTer = (selbeZa.csiTerritorio)component.getTerritorio();
             if (oTer == null) return;
 
             int n = 0;
-            zenlelixObject q = null;
+            csiObject q = null;
             foreach (vdFigure f in vd)
             {
                 var l = getObjectLink(f);
                 if (l != null)
                 {
-                    var o = l.getZenlelixObject(component);
-                    zenlelixProduct P=null;
+                    var o = l.getCsiObject(component);
+                    csiProduct P=null;
                     try
                     {
-                        P = o as zenlelixProduct;
+                        P = o as csiProduct;
                     } catch
                     {
                     }
@@ -275,7 +275,7 @@ namespace lorveTro
                         {
                             foreach (var pt in P.coords)
                             {
-                                q = selbeZa.zenlelixPuntoTopografico.add(component, "",
+                                q = selbeZa.csiPuntoTopografico.add(component, "",
                                     new point3D(pt.x,pt.y, oTer.getZ(pt.x, pt.y, selbeZa.uSdM.m, true)));
                                 if (q != null) q.redraw();
                                 n++;
@@ -290,7 +290,7 @@ namespace lorveTro
                     var gPoints = f.GetGripPoints();
                     foreach (var pt in gPoints)
                     {
-                        q = selbeZa.zenlelixPuntoTopografico.add(component, "",
+                        q = selbeZa.csiPuntoTopografico.add(component, "",
                             new point3D(pt.x, pt.y, oTer.getZ(pt.x, pt.y, selbeZa.uSdM.m, true)));
                         if (q != null)
                             q.redraw();
@@ -301,7 +301,7 @@ namespace lorveTro
 
             // The drawing is redrawn only when at least one point was created.
             if (n > 0)
-                ZenlelixDraw.ActiveDocument.Redraw(true);
+                CsiDraw.ActiveDocument.Redraw(true);
 
             return;
         }
@@ -310,7 +310,7 @@ namespace lorveTro
         /// max is the capacity of the point buffer. Adding more than max points throws
         /// IndexOutOfRangeException.
         /// </summary>
-        public void multiline3DStart(zenlelixColor brushColor, string brushHatch, int max)
+        public void multiline3DStart(csiColor brushColor, string brushHatch, int max)
         {
             nPoints = 0;
             Points = new double[max, 3];
@@ -333,7 +333,7 @@ namespace lorveTro
             return multiline3DEnd(bClose, 0);
         }
 
-        public void polyline3DStart(zenlelixColor brushColor, string brushHatch, int max)
+        public void polyline3DStart(csiColor brushColor, string brushHatch, int max)
         {
             nPoints = 0;
             Points = new double[max, 3];
@@ -400,30 +400,30 @@ namespace lorveTro
 
             // p1-p2-p3-p4
             f.set(p1, p2, p3, p4);
-            ZenlelixDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
+            CsiDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
 
             // p1-p2-p6-p5
             f.set(p1, p2, p6, p5);
-            ZenlelixDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
+            CsiDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
 
             // p2-p3-p7-p6
             f.set(p2, p3, p7, p6);
-            ZenlelixDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
+            CsiDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
 
             // p4-p3-p7-p8
             f.set(p4, p3, p7, p8);
-            ZenlelixDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
+            CsiDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
 
             // p1-p4-p8-p5
             f.set(p1, p4, p8, p5);
-            ZenlelixDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
+            CsiDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
 
             // p5-p8-p7-p6
             f.set(p5, p8, p7, p6);
-            ZenlelixDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
+            CsiDraw.ActiveDocument.CommandAction.Cmd3dFace(f.get());
 
             // Only the last face drawn, the top, receives the tooltip and label.
-            vdFigure e = ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities[ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.Count - 1];
+            vdFigure e = CsiDraw.ActiveDocument.ActiveLayOut.Entities[CsiDraw.ActiveDocument.ActiveLayOut.Entities.Count - 1];
             if (e != null) { e.ToolTip = tooltip; tooltip = ""; e.Label = getLink(); }
         }
 
@@ -431,7 +431,7 @@ namespace lorveTro
         {
             // The same radius is given for both ends.
             int TopRadius = 30;
-            ZenlelixDraw.ActiveDocument.CommandAction.CmdCone(new gPoint(convX(x, y), convY(x, y), z), raggio, raggio, h, TopRadius);
+            CsiDraw.ActiveDocument.CommandAction.CmdCone(new gPoint(convX(x, y), convY(x, y), z), raggio, raggio, h, TopRadius);
 
             vdFigure e = getLast();
             if (e != null) { e.ToolTip = tooltip; tooltip = ""; e.Label = getLink(); }            
@@ -440,7 +440,7 @@ namespace lorveTro
         // coordinate relative
         public void addRectangle3D(double x, double y, double z, double l, double w, double h, double a)
         {
-            ZenlelixDraw.ActiveDocument.CommandAction.CmdBox3d(new gPoint(convX(x, y), convY(x, y), z), l, w, h, a);
+            CsiDraw.ActiveDocument.CommandAction.CmdBox3d(new gPoint(convX(x, y), convY(x, y), z), l, w, h, a);
 
             vdFigure e = getLast();
             if (e != null) { e.ToolTip = tooltip; tooltip = ""; e.Label = getLink(); }
@@ -449,13 +449,13 @@ namespace lorveTro
         
         public void add3DPipe(double[,] points, double radius)
         {
-            vdPolyline p = new vdPolyline(ZenlelixDraw.ActiveDocument);
+            vdPolyline p = new vdPolyline(CsiDraw.ActiveDocument);
             for (int i = 1; i <= (points.Length / 3); i++)
             {
                 p.AppendVertex(new VectorDraw.Geometry.Vertex(new gPoint(points[i - 1, 0], points[i - 1, 1], points[i - 1, 2])));
             }
 
-            vdCircle c = new vdCircle(ZenlelixDraw.ActiveDocument);
+            vdCircle c = new vdCircle(CsiDraw.ActiveDocument);
             c.Radius = radius;
 
             VectorDraw.Professional.vdFigures.vdPolyface polyface = new vdPolyface();
@@ -463,17 +463,17 @@ namespace lorveTro
             // generation succeeds.
             if (polyface.Generate3dPathSection(p, c, new gPoint(0, 0, 0), 0, 1.0))
             {
-                polyface.Layer = ZenlelixDraw.ActiveDocument.ActiveLayer;
+                polyface.Layer = CsiDraw.ActiveDocument.ActiveLayer;
                 polyface.ToolTip = tooltip; tooltip = "";
                 polyface.Label = getLink();
-                polyface.PenColor = ZenlelixDraw.ActiveDocument.ActivePenColor;
-                ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.Add(polyface);
+                polyface.PenColor = CsiDraw.ActiveDocument.ActivePenColor;
+                CsiDraw.ActiveDocument.ActiveLayOut.Entities.Add(polyface);
             }
         }
 
         public void add3DWall(double[,] points, double wallWidth, double wallHeight, int align, List<Apertura3D> apertureList)
         {
-            var doc = ZenlelixDraw.ActiveDocument;
+            var doc = CsiDraw.ActiveDocument;
 
             // Only the first two vertices set the wall's length and direction. Fewer than two
             // points draws nothing.
@@ -501,14 +501,14 @@ namespace lorveTro
                 if (v.xLocal > currentX)
                 {
                     double lunghezzaMuro = v.xLocal - currentX;
-                    CreaSezioneMuro(doc, startPoint, angle, currentX, lunghezzaMuro, wallWidth, wallHeight, align, 0, ZenlelixDraw.ActiveDocument.ActivePenColor, 0);
+                    CreaSezioneMuro(doc, startPoint, angle, currentX, lunghezzaMuro, wallWidth, wallHeight, align, 0, CsiDraw.ActiveDocument.ActivePenColor, 0);
                 }
 
                 // Muro sotto il vano
                 if (v.bottomOffset > 0)
                 {
                     var thick = v.thickness > 0 ? v.thickness : wallWidth;
-                    CreaSezioneMuro(doc, startPoint, angle, v.xLocal, v.width, thick, v.bottomOffset, align, 0, ZenlelixDraw.ActiveDocument.ActivePenColor, 0);
+                    CreaSezioneMuro(doc, startPoint, angle, v.xLocal, v.width, thick, v.bottomOffset, align, 0, CsiDraw.ActiveDocument.ActivePenColor, 0);
                 }
 
                 // Muro sopra il vano
@@ -516,7 +516,7 @@ namespace lorveTro
                 if (y < wallHeight)
                 {
                     var thick = v.thickness > 0 ? v.thickness : wallWidth;
-                    CreaSezioneMuro(doc, startPoint, angle, v.xLocal, v.width, thick, wallHeight - y, align, y, ZenlelixDraw.ActiveDocument.ActivePenColor, 0);
+                    CreaSezioneMuro(doc, startPoint, angle, v.xLocal, v.width, thick, wallHeight - y, align, y, CsiDraw.ActiveDocument.ActivePenColor, 0);
                 }
 
                 // Spalle laterali del vano
@@ -528,10 +528,10 @@ namespace lorveTro
                     double spallaDepth = 0.10;
 
                     // Spalla sinistra
-                    CreaSezioneMuro(doc, startPoint, angle, v.xLocal, spallaDepth, sillThickness, sillHeight, align, sillDepth, ZenlelixColor2VdColor(zenlelixColor.grey), 0.0);
+                    CreaSezioneMuro(doc, startPoint, angle, v.xLocal, spallaDepth, sillThickness, sillHeight, align, sillDepth, CsiColor2VdColor(csiColor.grey), 0.0);
 
                     // Spalla destra
-                    CreaSezioneMuro(doc, startPoint, angle, v.xLocal + v.width - spallaDepth, spallaDepth, sillThickness, sillHeight, align, sillDepth, ZenlelixColor2VdColor(zenlelixColor.grey), 0);
+                    CreaSezioneMuro(doc, startPoint, angle, v.xLocal + v.width - spallaDepth, spallaDepth, sillThickness, sillHeight, align, sillDepth, CsiColor2VdColor(csiColor.grey), 0);
                 }
                 // Solo davanzale (soglia) se presente
                 if (v.height > 0)
@@ -539,7 +539,7 @@ namespace lorveTro
                     double thickness = 0.02;
                     double offsetPersonalizzato = (v.thickness - thickness) / 2;
 
-                    CreaSezioneMuro(doc, startPoint, angle, v.xLocal, v.width, thickness, v.height, align, v.bottomOffset, ZenlelixColor2VdColor(zenlelixColor.acqua), offsetPersonalizzato);
+                    CreaSezioneMuro(doc, startPoint, angle, v.xLocal, v.width, thickness, v.height, align, v.bottomOffset, CsiColor2VdColor(csiColor.acqua), offsetPersonalizzato);
                 }
                 currentX = v.xLocal + v.width;
             }
@@ -548,7 +548,7 @@ namespace lorveTro
             if (currentX < wallLength)
             {
                 double lunghezzaMuro = wallLength - currentX;
-                CreaSezioneMuro(doc, startPoint, angle, currentX, lunghezzaMuro, wallWidth, wallHeight, align, 0, ZenlelixDraw.ActiveDocument.ActivePenColor, 0);
+                CreaSezioneMuro(doc, startPoint, angle, currentX, lunghezzaMuro, wallWidth, wallHeight, align, 0, CsiDraw.ActiveDocument.ActivePenColor, 0);
             }
             // The link is cleared only after every piece has been labelled. The tooltip goes only
             // to the first piece created, because CreaSezioneMuro empties it.
@@ -610,14 +610,14 @@ namespace lorveTro
             add3DPolyface(points, faces, ops, null);
         }
 
-        public void add3DPolyface(point3D[] points, int[,] faces, string[] ops, zenlelixColor trueColor)
+        public void add3DPolyface(point3D[] points, int[,] faces, string[] ops, csiColor trueColor)
         {
             int nVertices = points.Length;
             // Each row of faces holds five integers, so the row count is Length / 5.
             int nFaces = faces.Length / 5;
             
             VectorDraw.Professional.vdFigures.vdPolyface polyface = new vdPolyface();
-            polyface.SetUnRegisterDocument(ZenlelixDraw.ActiveDocument);
+            polyface.SetUnRegisterDocument(CsiDraw.ActiveDocument);
             polyface.setDocumentDefaults();
 
             for (int i = 1; i <= nVertices; i++)
@@ -630,9 +630,9 @@ namespace lorveTro
                 polyface.AddFaceItem(faces[j - 1, 0], faces[j - 1, 1], faces[j - 1, 2], faces[j - 1, 3], faces[j - 1, 4]);
             }
 
-            polyface.PenColor = ZenlelixDraw.ActiveDocument.ActivePenColor;
+            polyface.PenColor = CsiDraw.ActiveDocument.ActivePenColor;
             
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.Add(polyface);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.Add(polyface);
 
             if (polyface != null)
             {
@@ -696,22 +696,22 @@ namespace lorveTro
         {
             if (border)
             {                
-                ZenlelixDraw.ActiveDocument.CommandAction.CmdPlineToMesh(ePolyline, elev, true);
+                CsiDraw.ActiveDocument.CommandAction.CmdPlineToMesh(ePolyline, elev, true);
             }
             else
             {
-                ZenlelixDraw.ActiveDocument.CommandAction.CmdPlineToMesh(ePolyline, elev, false);
+                CsiDraw.ActiveDocument.CommandAction.CmdPlineToMesh(ePolyline, elev, false);
             }
             // The mesh is taken to be the last entity. Its handle is returned, or an empty string
             // when there is none.
-            vdFigure e = ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities[ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.Count - 1];
+            vdFigure e = CsiDraw.ActiveDocument.ActiveLayOut.Entities[CsiDraw.ActiveDocument.ActiveLayOut.Entities.Count - 1];
             if (e != null) { e.ToolTip = tooltip; tooltip = ""; return e.Handle.ToString(); }
             return "";
         }
 
         public void addSolidoEstruso(double [,] points, double tickness)
         {
-            vdPolyline p = new vdPolyline(ZenlelixDraw.ActiveDocument);
+            vdPolyline p = new vdPolyline(CsiDraw.ActiveDocument);
 
             // Only x and y are read, so the third column of points is ignored and the profile lies
             // at z 0.
@@ -721,14 +721,14 @@ namespace lorveTro
             }
 
             VectorDraw.Professional.vdFigures.vdPolyface polyface = new vdPolyface();
-            polyface.PenColor = ZenlelixDraw.ActiveDocument.ActivePenColor;
+            polyface.PenColor = CsiDraw.ActiveDocument.ActivePenColor;
 
             polyface.PushPull(p, tickness);
-            polyface.Layer = ZenlelixDraw.ActiveDocument.ActiveLayer;
+            polyface.Layer = CsiDraw.ActiveDocument.ActiveLayer;
             polyface.Label = getLink();
             polyface.ToolTip = tooltip;
 
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.Add(polyface);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.Add(polyface);
 
             setTooltip("");
             setLink("");
@@ -748,7 +748,7 @@ namespace lorveTro
             }
 
             F.VertexList = p;
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(F);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(F);
             return F;
         }
 
@@ -756,7 +756,7 @@ namespace lorveTro
         {
             // disegna una polyface
             vdPolyface F = new vdPolyface();
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(F);            
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(F);            
             return F;
         }
        

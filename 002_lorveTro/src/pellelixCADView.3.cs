@@ -23,14 +23,14 @@ using VectorDraw.Actions.Interface;
 #endregion
 namespace lorveTro
 {
-    public partial class pellelixCADView : IPellelixCADView, IPellelixDrawView, IPellelixView
+    public partial class edsCADView : IEdsCADView, IEdsDrawView, IEdsView
     {
         #region blocks & grp's
         /// <summary>
         /// Inserts a block at a point in the global reference, fills its attributes and returns the
         /// insert handle as a string, or "" for an empty name, a failed load or a failed insert.
         /// Attribute values come from objLink when it is non-empty, otherwise from the current
-        /// linked object unless its type is 904, otherwise from zenlelixObjDraw. In every case a
+        /// linked object unless its type is 904, otherwise from csiObjDraw. In every case a
         /// non-null attributes dictionary replaces parsing.
         /// </summary>
         public string addBlock3d(double x, double y, double z, string blockName, double xscale, double yscale, double angle, string objLink, bool bSetOrigin, Dictionary<string, string> attributes)
@@ -93,18 +93,18 @@ namespace lorveTro
                     string attr = (ob[j - 1] as vdAttribDef).TagString;
                     int index1 = component.getIndexObject(link_ot_type, link_index);
                     string sVal = "";
-                    zenlelixParser p = new zenlelixParser(component);
+                    csiParser p = new csiParser(component);
                     if (!objLink.Equals(""))
                     {
-                        zenlelixObjectLink lnk = new zenlelixObjectLink(objLink);
+                        csiObjectLink lnk = new csiObjectLink(objLink);
                         if (lnk != null)
                         {
-                            zenlelixObject otLink = lnk.getZenlelixObject(component);
+                            csiObject otLink = lnk.getCsiObject(component);
                             if (otLink != null)
                             {
                                 if (attributes == null)
                                 {
-                                    p.setTypeObj(otLink.zenlelixType());
+                                    p.setTypeObj(otLink.csiType());
                                     p.setCurrent(otLink.objectName(), otLink.index);
                                     try
                                     {
@@ -116,7 +116,7 @@ namespace lorveTro
                                         // stays in sVal and is written to the attribute.
                                         if (sVal.Equals(var))
                                         {
-                                            zenlelixObject alt = otLink.getAlternateObjectProperties();
+                                            csiObject alt = otLink.getAlternateObjectProperties();
                                             if (alt != null)
                                             {
                                                 var = alt.objectName() + "." + attr;
@@ -166,11 +166,11 @@ namespace lorveTro
                     {
                         if (attributes == null)
                         {
-                            p.setTypeObj(zenlelixObjDraw.zenlelixType());
-                            p.setCurrent(zenlelixObjDraw.objectName(), zenlelixObjDraw.index);
+                            p.setTypeObj(csiObjDraw.csiType());
+                            p.setCurrent(csiObjDraw.objectName(), csiObjDraw.index);
                             try
                             {
-                                sVal = p.parse_var2(zenlelixObjDraw.objectName() + "." + attr);
+                                sVal = p.parse_var2(csiObjDraw.objectName() + "." + attr);
                             }
                             catch
                             {
@@ -215,9 +215,9 @@ namespace lorveTro
             eMultiline = addMultiLine(Points, 3);
             if (eMultiline == null)
                 return "";
-            eMultiline.MultilineStyle = ZenlelixDraw.ActiveDocument.MultilineStyles.FindName(getActiveMLStyle());
+            eMultiline.MultilineStyle = CsiDraw.ActiveDocument.MultilineStyles.FindName(getActiveMLStyle());
             eMultiline.ScaleFactor = PenWidth;
-            eMultiline.PenColor = ZenlelixDraw.ActiveDocument.ActivePenColor;
+            eMultiline.PenColor = CsiDraw.ActiveDocument.ActivePenColor;
 
             eMultiline.ToolTip = tooltip;
             tooltip = "";
@@ -237,7 +237,7 @@ namespace lorveTro
             GlobalScala = sc;
             GlobalAlpha = alfa;
         }
-        public void setGlobal(zenlelixRifInfo rif)
+        public void setGlobal(csiRifInfo rif)
         {
             GlobalOx = rif.x;
             GlobalOy = rif.y;
@@ -245,10 +245,10 @@ namespace lorveTro
             GlobalScala = rif.sc;
             GlobalAlpha = rif.alfa;
         }
-        public zenlelixRifInfo getGlobal()
+        public csiRifInfo getGlobal()
         {
             // The returned reference always has z = 0.
-            return new zenlelixRifInfo(GlobalOx, GlobalOy, 0, GlobalScala, GlobalAlpha);
+            return new csiRifInfo(GlobalOx, GlobalOy, 0, GlobalScala, GlobalAlpha);
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace lorveTro
             link = "";
             List<point3D> points = new List<point3D>();
             prompt("Seleziona la polilinea:");
-            vdSelection sel = ZenlelixDraw.ActiveDocument.ActionUtility.getUserSelection();
+            vdSelection sel = CsiDraw.ActiveDocument.ActionUtility.getUserSelection();
             prompt("");
             if ((sel != null) && (sel.Count > 0))
             {
@@ -308,12 +308,12 @@ namespace lorveTro
         public vdFigure getEntityFromPOINT(double[] p)
         {
             Point pt = new Point((int)p[0], (int)p[1]);
-            return ZenlelixDraw.ActiveDocument.ActionLayout.GetEntityFromPoint(pt, 10, true);
+            return CsiDraw.ActiveDocument.ActionLayout.GetEntityFromPoint(pt, 10, true);
         }
         public double[] getPoint()
         {
             gPoint point1 = null;
-            if (ZenlelixDraw.ActiveDocument.ActionUtility.getUserPoint(out point1) == VectorDraw.Actions.StatusCode.Success)
+            if (CsiDraw.ActiveDocument.ActionUtility.getUserPoint(out point1) == VectorDraw.Actions.StatusCode.Success)
                 return new double[3] { point1.x, point1.y, point1.z };
             return null;
         }
@@ -333,7 +333,7 @@ namespace lorveTro
         private double[] getLine(double[] point1)
         {
             gPoint gp1 = new gPoint(point1[0], point1[1]);
-            object obj = ZenlelixDraw.ActiveDocument.ActionUtility.getUserRefPointLine(gp1);
+            object obj = CsiDraw.ActiveDocument.ActionUtility.getUserRefPointLine(gp1);
             if (obj != null)
             {
                 gPoint gp2 = (gPoint)obj;
@@ -353,7 +353,7 @@ namespace lorveTro
                 gPoint gp1 = new gPoint(point1[0], point1[1]);
                 try
                 {
-                    r = (double)ZenlelixDraw.ActiveDocument.ActionUtility.getUserDist(gp1);
+                    r = (double)CsiDraw.ActiveDocument.ActionUtility.getUserDist(gp1);
                 }
                 catch
                 {
@@ -403,7 +403,7 @@ namespace lorveTro
             if (obj != null)
             {
                 point3D p = new point3D(((double[])obj)[0], ((double[])obj)[1], ((double[])obj)[2]);
-                zenlelixObject pdraw = getDrawObject();              
+                csiObject pdraw = getDrawObject();              
                 if (pdraw != null)
                 {
                     point3D pc = pdraw.getBasePoint();                    
@@ -425,7 +425,7 @@ namespace lorveTro
         }
         public point3D[] getObjectLine()
         {
-            setColor(zenlelixColor.foreground);
+            setColor(csiColor.foreground);
             List<point3D> pLine = new List<point3D>();
             setMousePointer(0);
             prompt("Primo punto:");
@@ -449,12 +449,12 @@ namespace lorveTro
         {
             List<point3D> pPoints = new List<point3D>();
             // Polar tracking is on only while the command runs.
-            ZenlelixDraw.ActiveDocument.PolarTrack = true;
+            CsiDraw.ActiveDocument.PolarTrack = true;
             prompt(message);
-            ZenlelixDraw.ActiveDocument.CommandAction.CmdPolyLine("USER");
+            CsiDraw.ActiveDocument.CommandAction.CmdPolyLine("USER");
             prompt("");
-            ZenlelixDraw.ActiveDocument.PolarTrack = false;
-            vdFigure eg = ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.Last;
+            CsiDraw.ActiveDocument.PolarTrack = false;
+            vdFigure eg = CsiDraw.ActiveDocument.ActiveLayOut.Entities.Last;
             if (eg != null)
             {
                 vdPolyline e = eg as vdPolyline;
@@ -467,7 +467,7 @@ namespace lorveTro
                     }
                 }
                 removeItem(eg);
-                ZenlelixDraw.ActiveDocument.Redraw(true);
+                CsiDraw.ActiveDocument.Redraw(true);
                 }
             return pPoints.ToArray();
 
@@ -635,7 +635,7 @@ namespace lorveTro
                 prompt("");
             return b1;
         }
-        public zenlelixObjectLink selectLinkObject(string title)
+        public csiObjectLink selectLinkObject(string title)
         {
             if (!title.Equals(""))
                 prompt(title);
@@ -646,7 +646,7 @@ namespace lorveTro
             }
             if (objSel == null)
                 return null;
-            return new zenlelixObjectLink((objSel as vdPrimary).Label);
+            return new csiObjectLink((objSel as vdPrimary).Label);
 
         }
         #region Calcolo area 
@@ -660,20 +660,20 @@ namespace lorveTro
             double area = 0;
             if (!title.Equals(""))
                 prompt(title);
-            vdSelection sel = ZenlelixDraw.ActiveDocument.ActionUtility.getUserSelection();
+            vdSelection sel = CsiDraw.ActiveDocument.ActionUtility.getUserSelection();
             prompt("");
             if (sel != null)
             {
                 foreach (vdFigure entity in sel)
                 {
-                    zenlelixObjectLink link = getObjectLink(entity);
+                    csiObjectLink link = getObjectLink(entity);
                     if (link != null)
                     {
-                        zenlelixObject zenlelixObj = link.getZenlelixObject(component);
-                        zenlelixProduct prod = null;
+                        csiObject csiObj = link.getCsiObject(component);
+                        csiProduct prod = null;
                         try
                         {
-                            prod = zenlelixObj as zenlelixProduct;
+                            prod = csiObj as csiProduct;
                         }
                         catch
                         {
@@ -697,19 +697,19 @@ namespace lorveTro
         }
 
         #endregion
-        public zenlelixObjectLink[] selectLinkObjects(string title)
+        public csiObjectLink[] selectLinkObjects(string title)
         {
             if (!title.Equals(""))
                 prompt(title);
-            List<zenlelixObjectLink> objs = new List<zenlelixObjectLink>();
+            List<csiObjectLink> objs = new List<csiObjectLink>();
 
-            vdSelection Selection = ZenlelixDraw.ActiveDocument.ActionUtility.getUserSelection();
+            vdSelection Selection = CsiDraw.ActiveDocument.ActionUtility.getUserSelection();
             prompt("");
             if (Selection != null)
             {
                 foreach (vdFigure entity in Selection)
                 {
-                    zenlelixObjectLink link = getObjectLink(entity);
+                    csiObjectLink link = getObjectLink(entity);
                     if (link != null)
                         objs.Add(link);
                 }
@@ -718,7 +718,7 @@ namespace lorveTro
         }
         #endregion
         #region select object
-        public zenlelixObject selectObject(string title, int ot_type)
+        public csiObject selectObject(string title, int ot_type)
         {
             if (!title.Equals(""))
                 prompt(title);
@@ -737,23 +737,23 @@ namespace lorveTro
         public bool exportDTM(string layName, string filename)
         {
             vdSelection sel = new vdSelection("dtm");
-            sel.SetUnRegisterDocument(ZenlelixDraw.ActiveDocument);
+            sel.SetUnRegisterDocument(CsiDraw.ActiveDocument);
             vdFilterObject fo = new vdFilterObject();
             fo.Layers.Add(layName);
             sel.FilterSelect(fo);
 
-            return (ZenlelixDraw.ActiveDocument.CommandAction.CmdWriteBlock((object)sel, (object)new gPoint(0, 0), filename));
+            return (CsiDraw.ActiveDocument.CommandAction.CmdWriteBlock((object)sel, (object)new gPoint(0, 0), filename));
         }
         #endregion
 
         #region block's
         private vdBlock findBlock(string name)
         {
-            return ZenlelixDraw.ActiveDocument.Blocks.FindName(name);
+            return CsiDraw.ActiveDocument.Blocks.FindName(name);
         }
         private vdBlock loadBlock(string filename, bool bRedefine)
         {
-            return ZenlelixDraw.ActiveDocument.Blocks.AddFromFile(filename, bRedefine);
+            return CsiDraw.ActiveDocument.Blocks.AddFromFile(filename, bRedefine);
             
         }
         /// <summary>
@@ -767,7 +767,7 @@ namespace lorveTro
             {
                 block = loadBlock(blockname, false);
             }
-            vdInsert eBlkIns = new vdInsert(ZenlelixDraw.ActiveDocument);
+            vdInsert eBlkIns = new vdInsert(CsiDraw.ActiveDocument);
             // Only the first two values of point are used, so the z that addBlock3d puts in p1_3D
             // does not reach the insert.
             eBlkIns.InsertionPoint = new gPoint(((double[])point)[0], ((double[])point)[1]);
@@ -776,7 +776,7 @@ namespace lorveTro
             eBlkIns.Xscale = xscale;
             eBlkIns.Yscale = yscale;
             eBlkIns.Rotation = rotation;
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.Add(eBlkIns);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.Add(eBlkIns);
             
             
 

@@ -37,21 +37,21 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using VectorDraw.Professional.Dialogs.PlotDialog;
 using VectorDraw.Professional.Command;
-using zenlelixForms;
+using csiForms;
 using VectorDraw.Professional.vdCollections.CommandLine;
 
 namespace lorveTro
 {
 	// summary:
 	// Definizioni delle proprietà del oggetto di tipo vista per la gestione delle operazioni CAD.
-	public partial class pellelixCADView: IPellelixCADView
+	public partial class edsCADView: IEdsCADView
 	{
 		public void moveVertex()
 		{
 			//recupera l'area selezionata
 			if (getSelectionCount(1) == 0)
 			{
-				zenlelixActionCommand.ShowMessage(component, this, "Selezionare almeno un elemento");
+				csiActionCommand.ShowMessage(component, this, "Selezionare almeno un elemento");
 				return;
 			}
 			double[] pt = getLine("Seleziona e sposta il vertice:", "");
@@ -70,7 +70,7 @@ namespace lorveTro
 			for (int i = 1; i <= getSelectionCount(idx); i++)
 			{
 				var f = getSelection(idx, i);
-				if (f._TypeName.Equals(pellelixCADView.typePolyline))
+				if (f._TypeName.Equals(edsCADView.typePolyline))
 				{
 					// The grip lookup replaces f with the figure that owns the grip at point1, and
 					// index is that grip's zero-based position in its vertex list.
@@ -78,7 +78,7 @@ namespace lorveTro
 					{	//oggetto con componente grafica collegata
 						double dx = 0;
 						double dy = 0;
-						zenlelixObject obj = getZenlelixObject2(f);
+						csiObject obj = getCsiObject2(f);
 						// A selected shape with no linked object ends the whole command, so the
 						// shapes after it are skipped and the final redraw does not run.
 						if (obj == null) return;
@@ -86,25 +86,25 @@ namespace lorveTro
 						// gives dx 3 and dy 4, which the undo entry keeps.
 						dx = point2[0] - point1[0];
 						dy = point2[1] - point1[1];
-						zenlelixUndoCommand undo = new zenlelixUndoCommand(obj.component, "Ripristina vertice di " + obj.objectName() + "(" + obj.getName() + ")",
+						csiUndoCommand undo = new csiUndoCommand(obj.component, "Ripristina vertice di " + obj.objectName() + "(" + obj.getName() + ")",
 								  "Sposta vertice di " + obj.objectName() + "(" + obj.getName() + ")",
 								  typeUndoCommand.VERTEX, obj);
 						undo.dx = dx;
 						undo.dy = dy;
 						undo.index = index;
-						undo.drawmode = getZenlelixDrawMode();
-						if (obj.GetType().GetInterface("IZenlelixPolyline") != null)
+						undo.drawmode = getCsiDrawMode();
+						if (obj.GetType().GetInterface("ICsiPolyline") != null)
 						{
-							((IZenlelixPolyline)obj).moveVertex(getZenlelixDrawMode(),index + 1, dx, dy);
+							((ICsiPolyline)obj).moveVertex(getCsiDrawMode(),index + 1, dx, dy);
 							((VectorDraw.Professional.vdFigures.vdPolyline)f).VertexList[index] = new VectorDraw.Geometry.Vertex(point2[0], point2[1], point2[2]);
 							undoList.push(undo);
 							f.Invalidate();
 						}
-						else if (obj.GetType().GetInterface("IZenlelixLine") != null)
+						else if (obj.GetType().GetInterface("ICsiLine") != null)
 						{ //anche se la linea ha solo 2 vertici è importante ricavare la linea più vicina
 							point3D pt1, pt2;
-							pt1 = ((IZenlelixLine)obj).getPoint(1);
-							pt2 = ((IZenlelixLine)obj).getPoint(2);
+							pt1 = ((ICsiLine)obj).getPoint(1);
+							pt2 = ((ICsiLine)obj).getPoint(2);
 							double d1 = calcDist(pt1.x, pt1.y, point1[0], point1[1]);
 							double d2 = calcDist(pt2.x, pt2.y, point1[0], point1[1]);
 							// The endpoint nearer the picked start point is moved, and on an exact
@@ -113,27 +113,27 @@ namespace lorveTro
 								index = 1;
 							else
 								index = 2;
-							((IZenlelixLine)obj).moveVertex(getZenlelixDrawMode(),index, dx, dy);
+							((ICsiLine)obj).moveVertex(getCsiDrawMode(),index, dx, dy);
 							undoList.push(undo);
-							obj.redraw(getZenlelixDrawMode());
+							obj.redraw(getCsiDrawMode());
 						}
 
 					}
 				}
 				else if (f._TypeName.Equals("VDLINE"))
 				{  //la prima estremità va sempre considerata la più vicina per la procedura seguente
-					zenlelixObject obj = getZenlelixObject2(f);
+					csiObject obj = getCsiObject2(f);
 					if (obj == null) return;
-					IZenlelixLine line = null;
+					ICsiLine line = null;
 					try
 					{
 						// The cast throws when the linked object is not a line, which is reported
 						// and ends the command.
-						line = (IZenlelixLine)obj;
+						line = (ICsiLine)obj;
 					}
 					catch (Exception ex)
 					{
-						zenlelixActionCommand.ShowMessage(component, this, "Comando non valido sull'elemento");
+						csiActionCommand.ShowMessage(component, this, "Comando non valido sull'elemento");
 						return;
 					}
 					double dx = point2[0] - point1[0];
@@ -147,8 +147,8 @@ namespace lorveTro
 						index = 1;
 					else
 						index = 2;
-					line.moveVertex(getZenlelixDrawMode(),index, dx, dy);
-					obj.redraw(getZenlelixDrawMode());
+					line.moveVertex(getCsiDrawMode(),index, dx, dy);
+					obj.redraw(getCsiDrawMode());
 				}
 			}
 			redraw();
@@ -158,15 +158,15 @@ namespace lorveTro
 			// The view registers with the component before the drawn object is looked up, so it
 			// stays registered even when that lookup returns null and loading stops.
 			component.addRefView(this);
-			zenlelixObjDraw = component.getObject(ot_type, "ID", objID.ToString(),false);
-			if (zenlelixObjDraw == null) return;
+			csiObjDraw = component.getObject(ot_type, "ID", objID.ToString(),false);
+			if (csiObjDraw == null) return;
 			// Record type 301 holds the CAD display settings per object type. When none exists for
 			// ot_type one is created with defaults and stored, otherwise the existing one is bound
 			// to this view.
-			zenlelixCadInfo o = (zenlelixCadInfo)(component.getObject(301, "objType", ot_type.ToString()));
+			csiCadInfo o = (csiCadInfo)(component.getObject(301, "objType", ot_type.ToString()));
 			if (o == null)
 			{
-				o = new zenlelixCadInfo(component);
+				o = new csiCadInfo(component);
 				o.createDataRow();
 				o.setDefault();
 				o.objType = ot_type;
@@ -177,15 +177,15 @@ namespace lorveTro
 			{
 				setData(o);
 			}
-			zenlelixViewOptionObject = zenlelixObjDraw.getViewOptionObject(this);
-			zenlelixObj = component.getObject(ot_type, "ID", objID.ToString());
+			csiViewOptionObject = csiObjDraw.getViewOptionObject(this);
+			csiObj = component.getObject(ot_type, "ID", objID.ToString());
 			regen();
 		}
 		public void OnViewClose()
 		{
 			// The settings record is re-read so objCadInfo and the static cadView point at this
 			// view before it unregisters.
-			objCadInfo = (zenlelixCadInfo)(component.getObject(301, "objType", ot_type.ToString()));
+			objCadInfo = (csiCadInfo)(component.getObject(301, "objType", ot_type.ToString()));
 			if (objCadInfo != null)
 			{
 				getData(objCadInfo);
@@ -195,34 +195,34 @@ namespace lorveTro
 		}
 		public void RefreshView()
 		{
-			if (ZenlelixDraw != null)
+			if (CsiDraw != null)
 			{
 				eraseAutomatedlayers();
 				FreezeEvents(true);
-				zenlelixDrawMode drawmode = getZenlelixDrawMode();
-				zenlelixObjDraw.draw(drawmode);
+				csiDrawMode drawmode = getCsiDrawMode();
+				csiObjDraw.draw(drawmode);
 				FreezeEvents(false);
 				redraw();
 			}
 		}
-		public void RefreshView(zenlelixObject obj)
+		public void RefreshView(csiObject obj)
 		{
-			ot_type = obj.zenlelixType();
+			ot_type = obj.csiType();
 			objID = obj.ID;
 			RefreshView();
 		}
 		public void ActivateView()
 		{
 			form.Focus();
-			(zenlelixTaskManager.mainForm as IZenlelixMenu).updateMenu("cad.activate",zenlelixObjDraw,this);
+			(csiTaskManager.mainForm as ICsiMenu).updateMenu("cad.activate",csiObjDraw,this);
 		}
 		public void CloseView()
 		{
 			form.Close();
 		}
 		// summary:
-		//     Restiruisce l'oggetto PellelixView che gestisce e visualizza l'informazione.
-		public IPellelixView getAssociateView()
+		//     Restiruisce l'oggetto EdsView che gestisce e visualizza l'informazione.
+		public IEdsView getAssociateView()
 		{
 			return view;
 		}
@@ -232,7 +232,7 @@ namespace lorveTro
 		{
 			return 1;
 		}
-		public void deleteZenlelixRef(zenlelixComponent component)
+		public void deleteCsiRef(csiComponent component)
 		{ //chiude finestra
 			form.Close();
 		}
@@ -243,21 +243,21 @@ namespace lorveTro
 
 		private Tuple<gPoint, double> getActualView()
 		{
-			return new Tuple<gPoint, double>(ZenlelixDraw.ActiveDocument.ViewCenter, ZenlelixDraw.ActiveDocument.ViewSize);
+			return new Tuple<gPoint, double>(CsiDraw.ActiveDocument.ViewCenter, CsiDraw.ActiveDocument.ViewSize);
 		}
 		private void setView(Tuple<gPoint,double> view)
 		{
-			ZenlelixDraw.ActiveDocument.ViewCenter = view.Item1;
-			ZenlelixDraw.ActiveDocument.ViewSize = view.Item2;
+			CsiDraw.ActiveDocument.ViewCenter = view.Item1;
+			CsiDraw.ActiveDocument.ViewSize = view.Item2;
 		}
 		public void goFirst()
 		{
 			//ricerca oggetto precedente dello stesso tipo
-			zenlelixObject o = zenlelixObjDraw.getFirst();
+			csiObject o = csiObjDraw.getFirst();
 			if (o != null)
 			{
 				bLoaded = false;
-				zenlelixObjDraw = o;
+				csiObjDraw = o;
 				objID = o.ID;
 				// Center and zoom are captured before regenerating and restored after, so stepping
 				// to another object keeps the same view window.
@@ -271,11 +271,11 @@ namespace lorveTro
 		}
 		public void goPrevious()
 		{
-			zenlelixObject o = zenlelixObjDraw.getPrevious();
+			csiObject o = csiObjDraw.getPrevious();
 			if (o != null)
 			{
 				bLoaded = false;
-				zenlelixObjDraw = o;
+				csiObjDraw = o;
 				objID = o.ID;
 				var view1 = getActualView();
 				regen();
@@ -287,11 +287,11 @@ namespace lorveTro
 		}
 		public void goNext()
 		{
-			zenlelixObject o = zenlelixObjDraw.getNext();
+			csiObject o = csiObjDraw.getNext();
 			if (o != null)
 			{
 				bLoaded = false;
-				zenlelixObjDraw = o;
+				csiObjDraw = o;
 				objID = o.ID;
 				var view1 = getActualView();
 				regen();
@@ -305,10 +305,10 @@ namespace lorveTro
 		{
 			// Unlike the other steps, bLoaded is cleared even when there is no last object.
 			bLoaded = false;
-			zenlelixObject o = zenlelixObjDraw.getLast();
+			csiObject o = csiObjDraw.getLast();
 			if (o != null)
 			{
-				zenlelixObjDraw = o;
+				csiObjDraw = o;
 				objID = o.ID;
 				var view1 = getActualView();
 				regen();
@@ -320,7 +320,7 @@ namespace lorveTro
 		}
 		public vdFigure findByLabel(string label, string type)
 		{
-			foreach (VectorDraw.Professional.vdPrimaries.vdFigure f in ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities)
+			foreach (VectorDraw.Professional.vdPrimaries.vdFigure f in CsiDraw.ActiveDocument.ActiveLayOut.Entities)
 			{
 				// Only polylines are returned, since the type argument is not used, and labels
 				// follow the "ot_type.objID" form.
@@ -331,37 +331,37 @@ namespace lorveTro
 		}
 		private void removeItem(VectorDraw.Professional.vdPrimaries.vdFigure f)
 		{
-			ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.RemoveItem(f);
+			CsiDraw.ActiveDocument.ActiveLayOut.Entities.RemoveItem(f);
 		}
 		public void removeLink(int ot_type, int objID)
 		{
 			vdSelection s = new vdSelection("remove");
-			s.SetUnRegisterDocument(ZenlelixDraw.ActiveDocument);
+			s.SetUnRegisterDocument(CsiDraw.ActiveDocument);
 			vdFilterObject f = new vdFilterObject();
 			f.Labels.Add(ot_type.ToString() + "." + objID.ToString());
 			s.FilterSelect(f);
 			foreach (vdFigure fig in s)
 			{
 				fig.ShowGrips = false;
-				ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.RemoveItem(fig);
+				CsiDraw.ActiveDocument.ActiveLayOut.Entities.RemoveItem(fig);
 			}
 		}
 		public void editPolyline(int ot_type, int objID)
 		{
-			zenlelixObject o = component.getObject(ot_type, "ID", objID.ToString());
+			csiObject o = component.getObject(ot_type, "ID", objID.ToString());
 			if (o is null)
 				return;
 
 			vdFigure f = findByLabel(ot_type.ToString() + "." + objID.ToString(), typePolyline);
 			if (f != null)
 			{
-				if (f.GetType().Name.Equals(pellelixCADView.typePolyline))
+				if (f.GetType().Name.Equals(edsCADView.typePolyline))
 				{
 					VectorDraw.Professional.vdFigures.vdPolyline v = f as VectorDraw.Professional.vdFigures.vdPolyline;
 					try
 					{
 						Vertexes verts = v.VertexList;
-						verts = VectorDraw.Professional.Dialogs.frmEditPointsDialog.Show(ZenlelixDraw.ActiveDocument, verts, ZenlelixDraw, f);
+						verts = VectorDraw.Professional.Dialogs.frmEditPointsDialog.Show(CsiDraw.ActiveDocument, verts, CsiDraw, f);
 					}
 					catch (Exception e)
 					{
@@ -371,7 +371,7 @@ namespace lorveTro
 			}
 		}
 		public void modifyObjects()
-		{ //consente di modificare uno o piu elementi tramite zenlelixForm
+		{ //consente di modificare uno o piu elementi tramite csiForm
 				int nIndex = getCurrentSelectionIndex();
 				if (nIndex == 0)
 					return;
@@ -439,10 +439,10 @@ namespace lorveTro
 			// with ViewSize 100 gives [10,20,110,120].
 			double[] limits = new double[4];
 
-			limits[0] = ZenlelixDraw.ActiveDocument.BasePoint.x;
-			limits[1] = ZenlelixDraw.ActiveDocument.BasePoint.y;
-			limits[2] = limits[0] + ZenlelixDraw.ActiveDocument.ViewSize;
-			limits[3] = limits[1] + ZenlelixDraw.ActiveDocument.ViewSize;
+			limits[0] = CsiDraw.ActiveDocument.BasePoint.x;
+			limits[1] = CsiDraw.ActiveDocument.BasePoint.y;
+			limits[2] = limits[0] + CsiDraw.ActiveDocument.ViewSize;
+			limits[3] = limits[1] + CsiDraw.ActiveDocument.ViewSize;
 			if (bRel)
 			{  //rende relativo agli obj disegnato
 				point3D pt = getDrawObject().getBasePoint();
@@ -459,37 +459,37 @@ namespace lorveTro
 			gPoint min = new gPoint(x1, y1);
 			gPoint max = new gPoint(x2, y2);
 			Box box = new Box(min, max);
-			ZenlelixDraw.ActiveDocument.ActiveLayOut.Limits = box;
+			CsiDraw.ActiveDocument.ActiveLayOut.Limits = box;
 		}
-		public string getZenlelixObject()
+		public string getCsiObject()
 		{
 			return ot_type.ToString() + "." + objID.ToString();
 		}
 		private double[] getLastPoint()
 		{
-			gPoint g = ZenlelixDraw.ActiveDocument.LastPoint;
+			gPoint g = CsiDraw.ActiveDocument.LastPoint;
 			double[] p = new double[2] { g.x, g.y };
 			return p;
 		}
-		public zenlelixObject getDrawObject()
+		public csiObject getDrawObject()
 		{  //oggetto disegnato
-			return zenlelixObjDraw;
+			return csiObjDraw;
 		}
-		public string getObjectName(zenlelixObject obj)
+		public string getObjectName(csiObject obj)
 		{
 			return obj.objectGoodName();
 		}
 		private vdFigure getLast()
 		{
-			return ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.Last;
+			return CsiDraw.ActiveDocument.ActiveLayOut.Entities.Last;
 		}
 		private System.Collections.IEnumerable getEntities()
 		{
-			return ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities;
+			return CsiDraw.ActiveDocument.ActiveLayOut.Entities;
 		}
 		public void setFocus()
 		{
-			ZenlelixDraw.Capture = true;
+			CsiDraw.Capture = true;
 		}
 		public bool is3D()
 		{
@@ -497,7 +497,7 @@ namespace lorveTro
 		}
 		private void changeOrder(object e, int mode)
 		{
-			ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.ChangeOrder(e as vdFigure, Convert.ToBoolean(mode));
+			CsiDraw.ActiveDocument.ActiveLayOut.Entities.ChangeOrder(e as vdFigure, Convert.ToBoolean(mode));
 		}
 		private void setMousePointer(int mode)
 		{
@@ -509,7 +509,7 @@ namespace lorveTro
 		}
 		public object getObjectDraw()
 		{
-			return zenlelixObjDraw;
+			return csiObjDraw;
 		}
 		public int getGripSize()
 		{
@@ -528,48 +528,48 @@ namespace lorveTro
 		}
 		public void setPtMode(int mode)
 		{
-			ZenlelixDraw.ActiveDocument.PointStyleMode = mode;
+			CsiDraw.ActiveDocument.PointStyleMode = mode;
 		}
 		public void setPtSize(double size)
 		{
-			ZenlelixDraw.ActiveDocument.PointStyleSize = size;
+			CsiDraw.ActiveDocument.PointStyleSize = size;
 		}
 		public bool getGripFromPOINT(double[] point1, out vdFigure figure, out int index)
 		{
 			// index is reset to 0 and only means something when a figure is returned.
 			index = 0;
 			gPoint pt = new gPoint(point1[0], point1[1]);
-			figure = ZenlelixDraw.ActiveDocument.GetGripFromPoint(pt, ref index);
+			figure = CsiDraw.ActiveDocument.GetGripFromPoint(pt, ref index);
 			return (figure != null);
 		}
 		public void setMLineStyle(string name)
 		{
-			vdMultilineStyle m = ZenlelixDraw.ActiveDocument.MultilineStyles.FindName(name);
+			vdMultilineStyle m = CsiDraw.ActiveDocument.MultilineStyles.FindName(name);
 			if (m != null)
 			{
 				m.Flags = (VdMultilineFlags)272;
 			}
 		}
-		public void undoOnDelete(zenlelixObject delObj)
+		public void undoOnDelete(csiObject delObj)
 		{
-			undoList.push(new zenlelixUndoCommand(component, "Ripristina " + delObj.objectName() + "(" + delObj.getName() + ")",
+			undoList.push(new csiUndoCommand(component, "Ripristina " + delObj.objectName() + "(" + delObj.getName() + ")",
 									"Elimina " + delObj.objectName() + "(" + delObj.getName() + ")",
 									typeUndoCommand.DELETE, delObj));
 
 		}
 		public bool isEnabledActionCommand(string title)  //action non implementate da addin specializzati es. shape
 		{
-			return zenlelixObjDraw.isEnabledCommand(title, getZenlelixDrawMode());
+			return csiObjDraw.isEnabledCommand(title, getCsiDrawMode());
 		}
 		public void onCadCommand(string cmd) //comando cambiato al notifyObj per refresh
 		{
 			setFocus();
-			(form as frmCAD).getZenlelixDraw().CommandLine.ExecuteCommand(cmd);
+			(form as frmCAD).getCsiDraw().CommandLine.ExecuteCommand(cmd);
 		}
 		public void executeCommand(string title, string parameters)
 		{ //comando per oggetto principale aperto
-			if (zenlelixObjDraw != null)
-				zenlelixObjDraw.setCurrent();
+			if (csiObjDraw != null)
+				csiObjDraw.setCurrent();
 			// The parameters have the form "cmd;param1;param2;param3". Missing parts default to 0
 			// or "", and a non-numeric number part makes Convert.ToInt32 throw.
 			string[] args = parameters.Split(';');
@@ -592,16 +592,16 @@ namespace lorveTro
 			prompt("");
 			bCmdLoop = false;
 		}
-		public void executeObjectCommand(zenlelixObject obj, string key, string keys)
+		public void executeObjectCommand(csiObject obj, string key, string keys)
 		{
 			if (obj is null)
 				return;
 			if (keys.Equals("Ctrl"))
 			{ //aiuto per comando del'oggetto indicato
-				zenlelixActionCommand.ShowHelpCommand(component, this, obj, key);
+				csiActionCommand.ShowHelpCommand(component, this, obj, key);
 				return;
 			}
-			if (obj.getCommands().TryGetValue(key, out zenlelixActionCommand cmd))
+			if (obj.getCommands().TryGetValue(key, out csiActionCommand cmd))
 			{
 				cmd.view = this;
 				if (cmd.cmd == 17)
@@ -610,9 +610,9 @@ namespace lorveTro
 				}
 				if (cmd.bSend2obj)
 				{  //invia comando a oggetto principale
-					// The check is made against the view's main object zenlelixObj, while the
+					// The check is made against the view's main object csiObj, while the
 					// action itself runs on obj.
-					zenlelixCheck check = zenlelixObj.CheckAction(cmd.cmd);
+					csiCheck check = csiObj.CheckAction(cmd.cmd);
 					if (check.bResult)
 					{
 						bCmdLoop = true;
@@ -683,7 +683,7 @@ namespace lorveTro
 					}
 					else
 					{
-						zenlelixObject app = (component.getApp(cmd.action_app));
+						csiObject app = (component.getApp(cmd.action_app));
 						// An action_app that no component app answers to is ignored without
 						// notice.
 						if (app != null)
@@ -697,7 +697,7 @@ namespace lorveTro
 		public void activateBackground(bool bSfondo)
 		{
 			this.bSfondo = bSfondo;
-			foreach (vdLayer layer in ZenlelixDraw.ActiveDocument.Layers)
+			foreach (vdLayer layer in CsiDraw.ActiveDocument.Layers)
 			{
 				// Layers carrying the component prefix are left as they are, and every other layer
 				// is background and follows bSfondo.
@@ -707,83 +707,83 @@ namespace lorveTro
 				}
 			}
 		}
-		public void getData(zenlelixObject obj)
+		public void getData(csiObject obj)
 		{ //aggiorna dati di visualizzazione collegati alla CAD
-			objCadInfo = (zenlelixCadInfo)obj;
-			zenlelixCadInfo.cadView = this;
+			objCadInfo = (csiCadInfo)obj;
+			csiCadInfo.cadView = this;
 		}
-		public void setData(zenlelixObject obj)
+		public void setData(csiObject obj)
 		{
-			objCadInfo = (zenlelixCadInfo)obj;
+			objCadInfo = (csiCadInfo)obj;
 		}
 		public void print()
 		{
-			ZenlelixDraw.ActiveDocument.CommandAction.CmdPrintDialog(null, null);
+			CsiDraw.ActiveDocument.CommandAction.CmdPrintDialog(null, null);
 		}
 		public void prompt(string info)
 		{
 			// An empty string is never sent, so prompt("") leaves the last prompt text shown.
-			if (!info.Equals("") && ZenlelixDraw.ActiveDocument != null)
-				ZenlelixDraw.ActiveDocument.Prompt(info);
+			if (!info.Equals("") && CsiDraw.ActiveDocument != null)
+				CsiDraw.ActiveDocument.Prompt(info);
 		}
 		public bool isOpenLoops()
 		{
-			return ZenlelixDraw.ActiveDocument.CommandAction.OpenLoops > 0;
+			return CsiDraw.ActiveDocument.CommandAction.OpenLoops > 0;
 		}
 		public void cancelLoop(int c)
 		{
 			if (c == 0)
 			{  //comando che la stampa le info
-				ZenlelixDraw.ActiveDocument.CommandAction.Cancel();
+				CsiDraw.ActiveDocument.CommandAction.Cancel();
 			}
 			else
 			{  //comando che non stampa le info (richiamati dallo script)
-				ZenlelixDraw.ActiveDocument.CommandAction.Cancel1();
+				CsiDraw.ActiveDocument.CommandAction.Cancel1();
 			}
 		}
 		bool commandAction(string action)
 		{
 			if (action.Equals("SELECT"))
 			{
-				return ZenlelixDraw.ActiveDocument.CommandAction.CmdSelect("USER");
+				return CsiDraw.ActiveDocument.CommandAction.CmdSelect("USER");
 			}
 			else if (action.Equals("LINE"))
 			{
-				return ZenlelixDraw.ActiveDocument.CommandAction.CmdLine("USER");
+				return CsiDraw.ActiveDocument.CommandAction.CmdLine("USER");
 			}
 			else if (action.Equals("CIRCLE"))
 			{
-				return ZenlelixDraw.ActiveDocument.CommandAction.CmdCircle("USER", "USER");
+				return CsiDraw.ActiveDocument.CommandAction.CmdCircle("USER", "USER");
 			}
 			else if (action.Equals("RECT"))
 			{
 
-				return ZenlelixDraw.ActiveDocument.CommandAction.CmdRect("USER", "USER");
+				return CsiDraw.ActiveDocument.CommandAction.CmdRect("USER", "USER");
 			}
 			else if (action.Equals("ROTATE"))
 			{
 
-				return ZenlelixDraw.ActiveDocument.CommandAction.CmdRotate("USER", "USER", "USER");
+				return CsiDraw.ActiveDocument.CommandAction.CmdRotate("USER", "USER", "USER");
 			}
 			else if (action.Equals("POLYLINE"))
 			{
 
-				return ZenlelixDraw.ActiveDocument.CommandAction.CmdPolyLine("USER");
+				return CsiDraw.ActiveDocument.CommandAction.CmdPolyLine("USER");
 			}
 			else if (action.Equals("COPY"))
 			{
 
-				return ZenlelixDraw.ActiveDocument.CommandAction.CmdCopy("USER", "USER", "USER");
+				return CsiDraw.ActiveDocument.CommandAction.CmdCopy("USER", "USER", "USER");
 			}
 			else if (action.Equals("TEXT"))
 			{
 
-				return ZenlelixDraw.ActiveDocument.CommandAction.CmdText("USER", "USER", "USER");
+				return CsiDraw.ActiveDocument.CommandAction.CmdText("USER", "USER", "USER");
 			}
 			else if (action.Equals("INSERT"))
 			{
 
-				return ZenlelixDraw.ActiveDocument.CommandAction.CmdInsert("USER", "USER", "USER", "USER", "USER");
+				return CsiDraw.ActiveDocument.CommandAction.CmdInsert("USER", "USER", "USER", "USER", "USER");
 			}
 			return false;
 		}
@@ -792,7 +792,7 @@ namespace lorveTro
 			if (action.Equals("RECT"))
 			{
 
-				return ZenlelixDraw.ActiveDocument.CommandAction.CmdRect(point, "USER");
+				return CsiDraw.ActiveDocument.CommandAction.CmdRect(point, "USER");
 			}
 			return false;
 		}
@@ -837,7 +837,7 @@ namespace lorveTro
 		{
 			bShowChildreen = bShow;
 		}
-		public void setZenlelixObject(string parameters)
+		public void setCsiObject(string parameters)
 		{
 			string[] args = parameters.Split(';');
 			if (args.Length == 2)
@@ -847,9 +847,9 @@ namespace lorveTro
 				objID = Convert.ToInt16(args[1]);
 			}
 		}
-		public void setObjectSel(zenlelixObject obj)
+		public void setObjectSel(csiObject obj)
 		{
-			zenlelixObjSel = obj;
+			csiObjSel = obj;
 		}
 		public void setViewMode(int ot_type, int mode)
 		{
@@ -883,12 +883,12 @@ namespace lorveTro
 		{
 			return selectPoint;
 		}
-		public zenlelixDrawMode getZenlelixDrawMode()
+		public csiDrawMode getCsiDrawMode()
 		{
 			// A new draw mode is built on each call, so changes made to it do not reach the view,
 			// and tags and EsportaLayer always start empty.
-			zenlelixDrawMode drawMode = new zenlelixDrawMode(this, this.drawmode, bShowChildreen, bShowContainer,
-						   viewmode, viewmodeName,zenlelixViewOptionObject,qualitymode);
+			csiDrawMode drawMode = new csiDrawMode(this, this.drawmode, bShowChildreen, bShowContainer,
+						   viewmode, viewmodeName,csiViewOptionObject,qualitymode);
 			drawMode.curLayOut = curLayOut;
 
 			if (objCadInfo != null)
@@ -948,21 +948,21 @@ namespace lorveTro
 			{  //preleva le opzioni dell'infocad
 				// Mode 0 edits the type-301 settings record and mode 1 opens the property dialog
 				// on the document, while any other value does nothing.
-				objCadInfo = (zenlelixCadInfo)(component.getObject(301, "objType", ot_type.ToString()));
+				objCadInfo = (csiCadInfo)(component.getObject(301, "objType", ot_type.ToString()));
 				if (!Equals(objCadInfo, null))
 				{
 					getData(objCadInfo);
-					new zenlelixActionCommand(component, this).EditObject(301, objCadInfo.ID, "", false); //cade infos
+					new csiActionCommand(component, this).EditObject(301, objCadInfo.ID, "", false); //cade infos
 				}
 			}
 			else if (mode == 1)
-			{  //opzioni dell'oggetto zenlelixDraw
+			{  //opzioni dell'oggetto csiDraw
 				frmEntityProperties f = new frmEntityProperties();
-				f.SelectedObject = ZenlelixDraw.ActiveDocument;
+				f.SelectedObject = CsiDraw.ActiveDocument;
 				f.ShowDialog();
 			}
 		}
-		public void getData(zenlelixOpenViewInfo obj)
+		public void getData(csiOpenViewInfo obj)
 		{
 			obj.editor = "CadView";
 			obj.objType = this.ot_type;
@@ -972,23 +972,23 @@ namespace lorveTro
 			obj.Width = this.form.Size.Width;
 			obj.Height = this.form.Size.Height;
 		}
-		public List<string> getObjectChildreen(zenlelixObject obj)
+		public List<string> getObjectChildreen(csiObject obj)
 		{
 			List<string> list = new List<string>();
-			List<zenlelixObjectAccess> al = component.getAccessObject(obj.zenlelixType());
+			List<csiObjectAccess> al = component.getAccessObject(obj.csiType());
 			if (!Equals(al, null))
 			{
 				for (int i = 1; i <= al.Count; i++)
 				{
-					zenlelixObjectAccess access = al[i - 1];
+					csiObjectAccess access = al[i - 1];
 					if (access.bAsChild)
 					{
-						zenlelixObject o = component.getObject(access.ot_type);
+						csiObject o = component.getObject(access.ot_type);
 						if (!Equals(o, null))
 						{  //oggetto garntito
 							// Each entry is "name;type;listName;icon;newCommand", and only child
 							// accesses whose prototype object exists are listed.
-							list.Add(o.objectName() + ";" + o.zenlelixType().ToString() + ";" + o.objectListName() + ";" + o.getIcon(1) + ";" + o.getNewCommand());
+							list.Add(o.objectName() + ";" + o.csiType().ToString() + ";" + o.objectListName() + ";" + o.getIcon(1) + ";" + o.getNewCommand());
 						}
 					}
 				}
@@ -1000,7 +1000,7 @@ namespace lorveTro
 		{
 			if (!filterColorParameters.active)
 			{
-				if (zenlelixObjDraw is null)
+				if (csiObjDraw is null)
 				{
 					if (component.getModelExt() == ".cad")
 					{
@@ -1013,24 +1013,24 @@ namespace lorveTro
 				string drawmode = "";
 				if (this.drawmode == (int)drawMode.MODE3D)
 					drawmode = "3D";
-				if (!zenlelixObjDraw.getName().Equals(""))
+				if (!csiObjDraw.getName().Equals(""))
 				{
-					title = component.getActiveFileName(2) + "." + zenlelixObjDraw.objectGoodName() + drawmode + " <" + zenlelixObjDraw.getName() + ">";
+					title = component.getActiveFileName(2) + "." + csiObjDraw.objectGoodName() + drawmode + " <" + csiObjDraw.getName() + ">";
 				}
 				else
-					title = component.getActiveFileName(2) + "." + zenlelixObjDraw.objectGoodName() + drawmode;
+					title = component.getActiveFileName(2) + "." + csiObjDraw.objectGoodName() + drawmode;
 				return title;
 			}
 			else
 			{ //filter color parameters
 				// The filter-color suffix is added to the title kept from the last normal call.
-				return title + " -->FC(" + this.filterColorParameters.zenlelixObj.objectGoodName() + "." + this.filterColorParameters.parameter + ")";
+				return title + " -->FC(" + this.filterColorParameters.csiObj.objectGoodName() + "." + this.filterColorParameters.parameter + ")";
 			}
 			
 		}
-		public zenlelixObject getModelObject(string[] link_params)
+		public csiObject getModelObject(string[] link_params)
 		{
-			zenlelixObject obj = null;
+			csiObject obj = null;
 			if (link_params.Length == 2)
 			{ //oggetto
 				// Two parts are "ot_type.ID" in this component, and three parts are
@@ -1040,12 +1040,12 @@ namespace lorveTro
 			}
 			else if (link_params.Length == 3)
 			{ //model.oggetto
-				zenlelixModel model = (zenlelixModel)(component.getObject(149, Convert.ToInt16(link_params[0])));
+				csiModel model = (csiModel)(component.getObject(149, Convert.ToInt16(link_params[0])));
 				if (!Equals(model, null))
 				{
 					// This local hides the field, so the lookup below runs in the model's
 					// component.
-					zenlelixComponent component = model.getComponent();
+					csiComponent component = model.getComponent();
 					if (!Equals(component, null))
 					{
 						obj = component.getObject(Convert.ToInt16(link_params[1]), "ID", link_params[2], true);
@@ -1055,22 +1055,22 @@ namespace lorveTro
 			return obj;
 		}
 		//azioni legate al solo oggetto CAD
-		public zenlelixObject getSelObject()
+		public csiObject getSelObject()
 		{
 			if (Equals(objSel, null))
 				return null;
 			if (objSel.Label.Equals(""))
 				return null;
 			string[] args = objSel.Label.Split('.');
-			// The parsed object is also kept in zenlelixObjSel.
-			zenlelixObjSel = getModelObject(args);
-			return zenlelixObjSel;
+			// The parsed object is also kept in csiObjSel.
+			csiObjSel = getModelObject(args);
+			return csiObjSel;
 		}
-		public zenlelixObjectLink getLastObject()
+		public csiObjectLink getLastObject()
 		{
 			if (lastObject != null)
 			{
-				return new zenlelixObjectLink(lastObject.zenlelixType(), lastObject.ID);
+				return new csiObjectLink(lastObject.csiType(), lastObject.ID);
 			}
 			else
 				return null;
@@ -1103,9 +1103,9 @@ namespace lorveTro
 			objSel.Invalidate();
 			redraw();
 		}
-		public void updateSection(zenlelixObject zenlelixObj)
+		public void updateSection(csiObject csiObj)
 		{
-			if (Equals(zenlelixObj, null) || Equals(objSel, null))
+			if (Equals(csiObj, null) || Equals(objSel, null))
 				return;
 		}
 		public int checkSelectionOmogenea()
@@ -1113,22 +1113,22 @@ namespace lorveTro
 			//controlla se selezione is omogenea per tipo di oggetto sel
 			int csitype = 0;
 			bool bOMO = true;
-			zenlelixObject obj = null;
+			csiObject obj = null;
 			int idx = getCurrentSelectionIndex();
 			if (idx == 0)
 				return 0;
 			for (int i = 1; i <= getSelectionCount(idx); i++)
 			{
 				var f = getSelection(idx, i);
-				obj = getZenlelixObject2(f);
+				obj = getCsiObject2(f);
 				if (!Equals(obj, null))
 				{
 					// The type comes from the first selected shape. If that shape has no linked
 					// object the reference type stays 0, and any linked shape after it makes the
 					// result 0.
 					if (i == 1)
-						csitype = obj.zenlelixType();
-					else if (obj.zenlelixType() != csitype)
+						csitype = obj.csiType();
+					else if (obj.csiType() != csitype)
 					{
 						bOMO = false;
 					}
@@ -1144,7 +1144,7 @@ namespace lorveTro
 		public void clearHighLight()
 		{
 			vdSelection s = new vdSelection("all");
-			s.SetUnRegisterDocument(ZenlelixDraw.ActiveDocument);
+			s.SetUnRegisterDocument(CsiDraw.ActiveDocument);
 			vdFilterObject fObj = new vdFilterObject();
 			// An empty filter matches every entity, so all highlights are cleared.
 			s.FilterSelect(fObj);

@@ -1,6 +1,6 @@
 using selbeZa;
 using melnoMex;
-using pellelixLibrary;
+using edsLibrary;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -26,7 +26,7 @@ using lorveTro.Properties;
 
 namespace lorveTro
 {
-    public partial class pellelixCADView : IPellelixCADView, IPellelixDrawView, IPellelixView
+    public partial class edsCADView : IEdsCADView, IEdsDrawView, IEdsView
     {
         public enum typeRepeatCommand { nothing, add, moveVertex };
 
@@ -72,7 +72,7 @@ namespace lorveTro
         {
             vdSelection localize = new vdSelection("localize");
 
-            localize.SetUnRegisterDocument(ZenlelixDraw.ActiveDocument);
+            localize.SetUnRegisterDocument(CsiDraw.ActiveDocument);
 
             vdFilterObject filter = new vdFilterObject();
 
@@ -84,7 +84,7 @@ namespace lorveTro
             {
                 vdSelection all = new vdSelection("all");
 
-                all.SetUnRegisterDocument(ZenlelixDraw.ActiveDocument);
+                all.SetUnRegisterDocument(CsiDraw.ActiveDocument);
 
                 // An empty filter matches every figure, so the reset below covers the whole
                 // drawing.
@@ -102,7 +102,7 @@ namespace lorveTro
                 foreach (vdFigure f in localize)
                 {
                     f.HighLight = true;
-                    ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.ChangeOrder(f, false);
+                    CsiDraw.ActiveDocument.ActiveLayOut.Entities.ChangeOrder(f, false);
                     // Accumulates the union of the matches' extents for the zoom window.
                     b.AddBox(f.BoundingBox);
                 }
@@ -111,11 +111,11 @@ namespace lorveTro
                 if (!b.IsEmpty && bZoom)
                 {
                     // Window zoom given by two opposite corners of the union box.
-                    ZenlelixDraw.ActiveDocument.CommandAction.Zoom("w", b.LowerRight, b.UpperLeft);
+                    CsiDraw.ActiveDocument.CommandAction.Zoom("w", b.LowerRight, b.UpperLeft);
                 }
                 else
                 {
-                    ZenlelixDraw.ActiveDocument.Redraw(true);
+                    CsiDraw.ActiveDocument.Redraw(true);
                 }
             }
         }
@@ -128,7 +128,7 @@ namespace lorveTro
         {
             vdSelection localize = new vdSelection("highlights");
 
-            localize.SetUnRegisterDocument(ZenlelixDraw.ActiveDocument);
+            localize.SetUnRegisterDocument(CsiDraw.ActiveDocument);
 
             vdFilterObject filter = new vdFilterObject();
 
@@ -141,7 +141,7 @@ namespace lorveTro
                 foreach (vdFigure f in localize)
                 {
                     f.HighLight = true;
-                    ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.ChangeOrder(f, false);
+                    CsiDraw.ActiveDocument.ActiveLayOut.Entities.ChangeOrder(f, false);
                 }
             }
         }
@@ -153,16 +153,16 @@ namespace lorveTro
         /// </summary>
         public void viewDefaultEditor()
         {
-            zenlelixObject zenlelixObjDraw = getDrawObject();
+            csiObject csiObjDraw = getDrawObject();
 
             string filename = "";
-            if (zenlelixObjDraw == null)
+            if (csiObjDraw == null)
             {
                 filename = FileName;
             }
             else
             {
-                filename = zenlelixObjDraw.getViewName(getZenlelixDrawMode());
+                filename = csiObjDraw.getViewName(getCsiDrawMode());
             }
 
             if (filename == "")
@@ -175,7 +175,7 @@ namespace lorveTro
                 // Saved first so the editor opens the current state rather than what was last
                 // written to disk.
                 saveAs(filename);
-                zenlelixActionCommand cs = new zenlelixActionCommand(component, this);
+                csiActionCommand cs = new csiActionCommand(component, this);
                 cs.ShowDocumentEditor(filename, false);
             }
             catch (Exception e)
@@ -186,20 +186,20 @@ namespace lorveTro
 
         /// <summary>
         /// Same file choice and save as viewDefaultEditor, then starts vdfCAD.exe found under
-        /// component.pellelixPath.
+        /// component.edsPath.
         /// </summary>
         public void viewExternalEditor()
         {
-            zenlelixObject zenlelixObjDraw = getDrawObject();
+            csiObject csiObjDraw = getDrawObject();
 
             string filename = "";
-            if (zenlelixObjDraw == null)
+            if (csiObjDraw == null)
             {
                 filename = FileName;
             }
             else
             {
-                filename = zenlelixObjDraw.getViewName(getZenlelixDrawMode());
+                filename = csiObjDraw.getViewName(getCsiDrawMode());
             }
 
             if (filename == "")
@@ -211,7 +211,7 @@ namespace lorveTro
             {
                 saveAs(filename);
                 Process serverproc = new Process();
-                serverproc.StartInfo.FileName = component.pellelixPath + "\\vdfCAD\\vdfCAD.exe";
+                serverproc.StartInfo.FileName = component.edsPath + "\\vdfCAD\\vdfCAD.exe";
                 // Quoted so a path with spaces reaches the editor as one argument.
                 serverproc.StartInfo.Arguments = "\"" + filename + "\"";
                 serverproc.StartInfo.UseShellExecute = true;
@@ -229,9 +229,9 @@ namespace lorveTro
         /// Reads the first figure of the first document selection into objSel; that selection must
         /// hold at least one figure. A figure with an empty label gives null.
         /// </summary>
-        public zenlelixObject getTypeSelObject()
+        public csiObject getTypeSelObject()
         {
-            objSel = ZenlelixDraw.ActiveDocument.Selections[0][0];
+            objSel = CsiDraw.ActiveDocument.Selections[0][0];
             if (objSel == null)
             {
                 return null;
@@ -245,10 +245,10 @@ namespace lorveTro
         }
 
         /// <summary>
-        /// Like getTypeSelObject for a given figure, but also stores the result in zenlelixObjSel,
+        /// Like getTypeSelObject for a given figure, but also stores the result in csiObjSel,
         /// which other members read.
         /// </summary>
-        public zenlelixObject getZenlelixObject2(vdFigure objSel)
+        public csiObject getCsiObject2(vdFigure objSel)
         {
             if (objSel == null)
             {
@@ -259,9 +259,9 @@ namespace lorveTro
                 return null;
             }
 
-            zenlelixObjSel = getModelObject(objSel.Label.Split('.'));
+            csiObjSel = getModelObject(objSel.Label.Split('.'));
 
-            return zenlelixObjSel;
+            return csiObjSel;
         }
 
         /// <summary>
@@ -269,9 +269,9 @@ namespace lorveTro
         /// and ID only when the model object (type 149) exists and has a component. Any other part
         /// count gives null; non-numeric parts throw FormatException.
         /// </summary>
-        public zenlelixObjectLink getObjectLink(vdFigure objSel)
+        public csiObjectLink getObjectLink(vdFigure objSel)
         {
-            zenlelixObjectLink link = null;
+            csiObjectLink link = null;
 
             if (objSel == null)
             {
@@ -285,17 +285,17 @@ namespace lorveTro
             string[] lbl = objSel.Label.Split('.');
             if (lbl.Length == 2)
             {
-                link = new zenlelixObjectLink(Convert.ToInt32(lbl[0]), Convert.ToInt32(lbl[1]));
+                link = new csiObjectLink(Convert.ToInt32(lbl[0]), Convert.ToInt32(lbl[1]));
             }
             else
             if (lbl.Length == 3)
             {
-                zenlelixModel m = (zenlelixModel)component.getObject(149, Convert.ToInt16(lbl[0]));
+                csiModel m = (csiModel)component.getObject(149, Convert.ToInt16(lbl[0]));
                 if (m != null)
                 {
                     if (m.getComponent() != null)
                     {
-                        link = new zenlelixObjectLink(Convert.ToInt32(lbl[1]), Convert.ToInt32(lbl[2]));
+                        link = new csiObjectLink(Convert.ToInt32(lbl[1]), Convert.ToInt32(lbl[2]));
                     }
                 }
             }
@@ -334,24 +334,24 @@ namespace lorveTro
                 {
                     vdFigure objSel = getSelection(index, i);
 
-                    zenlelixObject zenlelixObj = getZenlelixObject2(objSel);
-                    if (zenlelixObj != null)
+                    csiObject csiObj = getCsiObject2(objSel);
+                    if (csiObj != null)
                     {
                         // clinks stops a second row for a link when several figures share it.
-                        if (ExtList.indexOf(zenlelixObj.zenlelixType(), cList) > 0 && clinks.IndexOf(zenlelixObj.getLink()) < 0)
+                        if (ExtList.indexOf(csiObj.csiType(), cList) > 0 && clinks.IndexOf(csiObj.getLink()) < 0)
                         {
-                            zenlelixProduct zenlelixProd = (zenlelixProduct)component.getObject(210, 0);
-                            zenlelixProd.createDataRow();
-                            zenlelixProd.setDefault();
+                            csiProduct csiProd = (csiProduct)component.getObject(210, 0);
+                            csiProd.createDataRow();
+                            csiProd.setDefault();
                             // Object name, a dot, then its "Nome" value: "Pilastro" and "P1" give
                             // "Pilastro.P1".
-                            zenlelixProd.Nome = zenlelixObj.objectName() + "." + zenlelixObj.getVarS("Nome");
-                            zenlelixProd.Link = zenlelixObj.getLink();
-                            zenlelixProd.TipoElemento = zenlelixObj.objectName();
-                            zenlelixProd.Tags = zenlelixObj.getVarS("Tags");
-                            zenlelixProd.setVar("Tipologia", zenlelixObj.getVarS("Tipologia"));
-                            component.addNewObject(zenlelixProd);
-                            clinks.Add(zenlelixObj.getLink());
+                            csiProd.Nome = csiObj.objectName() + "." + csiObj.getVarS("Nome");
+                            csiProd.Link = csiObj.getLink();
+                            csiProd.TipoElemento = csiObj.objectName();
+                            csiProd.Tags = csiObj.getVarS("Tags");
+                            csiProd.setVar("Tipologia", csiObj.getVarS("Tipologia"));
+                            component.addNewObject(csiProd);
+                            clinks.Add(csiObj.getLink());
                         }
                     }
                 }
@@ -367,14 +367,14 @@ namespace lorveTro
         /// </summary>
         public void viewPropertyObject(bool bCtrl)
         {
-            if (ZenlelixDraw.ActiveDocument.Selections[0].Count == 0)
+            if (CsiDraw.ActiveDocument.Selections[0].Count == 0)
             {
                 return;
             }
 
-            if (ZenlelixDraw.ActiveDocument.Selections[0].Count == 1)
+            if (CsiDraw.ActiveDocument.Selections[0].Count == 1)
             {
-                objSel = ZenlelixDraw.ActiveDocument.Selections[0][0];
+                objSel = CsiDraw.ActiveDocument.Selections[0][0];
                 if (!objSel.Label.Equals(""))
                 {
                     string[] lbl = objSel.Label.Split('.');
@@ -386,12 +386,12 @@ namespace lorveTro
                             int ot_type = Convert.ToInt16(lbl[0]);
                             if (ot_type == 109)
                             {
-                                zenlelixReference zenlelixRef = (zenlelixReference)zenlelixObjectLink.getZenlelixObject(component, objSel.Label);
-                                zenlelixRef.open();
+                                csiReference csiRef = (csiReference)csiObjectLink.getCsiObject(component, objSel.Label);
+                                csiRef.open();
                                 return;
                             }
                         }
-                        executeObjectCommand(zenlelixObjSel, "Proprietà", "");
+                        executeObjectCommand(csiObjSel, "Proprietà", "");
                     }
                 }
                 else
@@ -408,15 +408,15 @@ namespace lorveTro
                 }
             }
             else
-                if (ZenlelixDraw.ActiveDocument.Selections[0].Count > 1)
+                if (CsiDraw.ActiveDocument.Selections[0].Count > 1)
                 {
                     List<string> lbl = new List<string>();
                     vdSelection sel = new vdSelection("selected");
 
                     // 1-based counter, read back at i - 1.
-                    for (int i = 1; i <= ZenlelixDraw.ActiveDocument.Selections[0].Count; i++)
+                    for (int i = 1; i <= CsiDraw.ActiveDocument.Selections[0].Count; i++)
                     {
-                        objSel = ZenlelixDraw.ActiveDocument.Selections[0][i - 1];
+                        objSel = CsiDraw.ActiveDocument.Selections[0][i - 1];
                         string str = objSel.Label;
 
                         if (!str.Equals(""))
@@ -463,14 +463,14 @@ namespace lorveTro
         /// </summary>
         public void viewPropertyEntityObject(bool bCtrl)
         {
-            if (ZenlelixDraw.ActiveDocument.Selections[0].Count == 0)
+            if (CsiDraw.ActiveDocument.Selections[0].Count == 0)
             {
                 return;
             }
 
-            if (ZenlelixDraw.ActiveDocument.Selections[0].Count == 1)
+            if (CsiDraw.ActiveDocument.Selections[0].Count == 1)
             {
-                objSel = ZenlelixDraw.ActiveDocument.Selections[0][0];
+                objSel = CsiDraw.ActiveDocument.Selections[0][0];
 
                 if (frmProperties != null)
                 {
@@ -481,13 +481,13 @@ namespace lorveTro
                 frmProperties.ShowDialog();
             }
             else
-                if (ZenlelixDraw.ActiveDocument.Selections[0].Count > 1)
+                if (CsiDraw.ActiveDocument.Selections[0].Count > 1)
                 {
                     vdSelection sel = new vdSelection("selected");
 
-                    for (int i = 0; i < ZenlelixDraw.ActiveDocument.Selections[0].Count; i++)
+                    for (int i = 0; i < CsiDraw.ActiveDocument.Selections[0].Count; i++)
                     {
-                        sel.Add(ZenlelixDraw.ActiveDocument.Selections[0][i]);
+                        sel.Add(CsiDraw.ActiveDocument.Selections[0][i]);
                     }
 
                     if (frmProperties != null)
@@ -636,7 +636,7 @@ namespace lorveTro
                     else
                     {
                         bExecuteCommand = true;
-                        zenlelixActionCommand.ShowMessage(component, this, "Inserimento multiplo di elementi. Premere ESC per interrompere");
+                        csiActionCommand.ShowMessage(component, this, "Inserimento multiplo di elementi. Premere ESC per interrompere");
                         // Loops until bExecuteCommand becomes false; nothing in the loop body
                         // resets it, and the message asks for ESC.
                         while (bExecuteCommand)
@@ -673,19 +673,19 @@ namespace lorveTro
 
             if (sel.Length == 1)
             {
-                zenlelixObject zenlelixObjSel = getTypeSelObject();
+                csiObject csiObjSel = getTypeSelObject();
 
-                if (zenlelixObjSel != null)
+                if (csiObjSel != null)
                 {
                     component.clearMessages();
                     if (key != null)
                     {
                         // Tutor key is "view.action.<object name>.<key>", shown for the command's
                         // duration.
-                        zenlelixActionCommand.ShowTutor(zenlelixObjSel.component, this, "view.action." + zenlelixObjSel.objectName() + "." + key, false);
-                        executeObjectCommand(zenlelixObjSel, key, keyMod);
+                        csiActionCommand.ShowTutor(csiObjSel.component, this, "view.action." + csiObjSel.objectName() + "." + key, false);
+                        executeObjectCommand(csiObjSel, key, keyMod);
                         component.checkMessages(key);
-                        zenlelixActionCommand.HideTutor(zenlelixObjSel.component, form);
+                        csiActionCommand.HideTutor(csiObjSel.component, form);
                     }
                 }
             }
@@ -693,17 +693,17 @@ namespace lorveTro
             {
                 for (int i = 1; i <= sel.Length; i++)
                 {
-                    zenlelixObject zenlelixObjSel = zenlelixObjectLink.getZenlelixObject(component, sel[i - 1]);
+                    csiObject csiObjSel = csiObjectLink.getCsiObject(component, sel[i - 1]);
 
-                    if (zenlelixObjSel != null)
+                    if (csiObjSel != null)
                     {
                         component.clearMessages();
                         if (key != null)
                         {
-                            zenlelixActionCommand.ShowTutor(zenlelixObjSel.component, this, "view.action." + zenlelixObjSel.objectName() + "." + key, false);
-                            executeObjectCommand(zenlelixObjSel, key, keyMod);
+                            csiActionCommand.ShowTutor(csiObjSel.component, this, "view.action." + csiObjSel.objectName() + "." + key, false);
+                            executeObjectCommand(csiObjSel, key, keyMod);
                             component.checkMessages(key);
-                            zenlelixActionCommand.HideTutor(zenlelixObjSel.component, form);
+                            csiActionCommand.HideTutor(csiObjSel.component, form);
                         }
                     }
                 }
@@ -733,7 +733,7 @@ namespace lorveTro
                 // "cad.changeViewMode" update next.
                 makeActionCommands(false);
 
-                (zenlelixTaskManager.mainForm as IZenlelixMenu).updateMenu("cad.changeViewMode", zenlelixObjDraw, this);
+                (csiTaskManager.mainForm as ICsiMenu).updateMenu("cad.changeViewMode", csiObjDraw, this);
             }
         }
 
@@ -744,62 +744,62 @@ namespace lorveTro
         /// </summary>
         private void makeActionCommands(bool bNotify)
         {
-            zenlelixObject zenlelixObj = getDrawObject();
+            csiObject csiObj = getDrawObject();
 
-            if (zenlelixObj == null)
+            if (csiObj == null)
             {
                 return;
             }
 
-            zenlelixDrawMode mode = getZenlelixDrawMode();
+            csiDrawMode mode = getCsiDrawMode();
 
-            Dictionary<string, zenlelixActionCommand> zenlelixList2 = zenlelixObj.getCommands();
+            Dictionary<string, csiActionCommand> csiList2 = csiObj.getCommands();
 
-            if (zenlelixList2 != null)
+            if (csiList2 != null)
             {
-                zenlelixTaskManager.menu.mnuCadCmd.items.Clear();
-                if (zenlelixList2.Count > 0)
+                csiTaskManager.menu.mnuCadCmd.items.Clear();
+                if (csiList2.Count > 0)
                 {
                     // Groups collect here and go after all ungrouped entries, in the order first
                     // met.
-                    List<zenlelixMenu> mn = new List<zenlelixMenu>();
-                    foreach (zenlelixActionCommand ac in zenlelixList2.Values)
+                    List<csiMenu> mn = new List<csiMenu>();
+                    foreach (csiActionCommand ac in csiList2.Values)
                     {
-                        if (ac.bCADView && zenlelixObj.isEnabledCommand(ac.title, mode))
+                        if (ac.bCADView && csiObj.isEnabledCommand(ac.title, mode))
                         {
                             if (ac.menu_group.Equals(""))
                             {
                                 // The "CadAction." prefix is ten characters, which
                                 // enableActionCommands strips with Substring(10).
-                                zenlelixTaskManager.menu.mnuCadCmd.items.Add(new zenlelixMenu(ac.title, "CadAction." + ac.title, new ImageSource(ac.icon.ToString())));
+                                csiTaskManager.menu.mnuCadCmd.items.Add(new csiMenu(ac.title, "CadAction." + ac.title, new ImageSource(ac.icon.ToString())));
                             }
                             else
                             {
-                                zenlelixMenu m = mn.Find(g => g.text == ac.menu_group);
+                                csiMenu m = mn.Find(g => g.text == ac.menu_group);
                                 if (m != null)
                                 {
-                                    m.items.Add(new zenlelixMenu(ac.title, "CadAction." + ac.title, new ImageSource(ac.icon.ToString())));
+                                    m.items.Add(new csiMenu(ac.title, "CadAction." + ac.title, new ImageSource(ac.icon.ToString())));
                                 }
                                 else
                                 {
                                     // A group entry takes the icon of its first command; its tag
                                     // is "0".
-                                    m = new zenlelixMenu(ac.menu_group, "0", new ImageSource(ac.icon.ToString()));
-                                    m.items.Add(new zenlelixMenu(ac.title, "CadAction." + ac.title, new ImageSource(ac.icon.ToString())));
+                                    m = new csiMenu(ac.menu_group, "0", new ImageSource(ac.icon.ToString()));
+                                    m.items.Add(new csiMenu(ac.title, "CadAction." + ac.title, new ImageSource(ac.icon.ToString())));
                                     mn.Add(m);
                                 }
                             }
                         }
                     }
-                    foreach (zenlelixMenu m in mn)
+                    foreach (csiMenu m in mn)
                     {
-                        zenlelixTaskManager.menu.mnuCadCmd.items.Add(m);
+                        csiTaskManager.menu.mnuCadCmd.items.Add(m);
                     }
                 }
             }
             if (bNotify)
             {
-                (zenlelixTaskManager.mainForm as IZenlelixMenu).updateMenu("cad.commands", component, this);
+                (csiTaskManager.mainForm as ICsiMenu).updateMenu("cad.commands", component, this);
             }
         }
 
@@ -809,7 +809,7 @@ namespace lorveTro
         /// </summary>
         public void enableActionCommands()
         {
-            foreach (zenlelixMenu menu in zenlelixTaskManager.menu.mnuCadCmd.items)
+            foreach (csiMenu menu in csiTaskManager.menu.mnuCadCmd.items)
             {
                 string action = menu.tag.Substring(10);
                 menu.bEnabled = isEnabledActionCommand(action);
@@ -822,11 +822,11 @@ namespace lorveTro
 
         public void viewObjectOption()
         {
-            object vOptions = zenlelixViewOptionObject;
+            object vOptions = csiViewOptionObject;
             if (vOptions != null)
             {
                 frmViewObjectOptions f = new frmViewObjectOptions();
-                f.zenlelixObj = zenlelixObjDraw;
+                f.csiObj = csiObjDraw;
                 f.viewObjectOptions = vOptions;
                 f.view = this;
                 f.MdiParent = f.MdiParent;
@@ -839,7 +839,7 @@ namespace lorveTro
             // The list editor opens only when at least one row was produced.
             if (exploreData() > 0)
             {
-                zenlelixActionCommand cs = new zenlelixActionCommand(component, this);
+                csiActionCommand cs = new csiActionCommand(component, this);
                 cs.ShowListEditor("Esplora dati", 210, true);
             }
         }
@@ -858,16 +858,16 @@ namespace lorveTro
         public void setBackground()
         {
             frmBackground f = new frmBackground();
-            f.zenlelixObj = zenlelixObjDraw;
-            f.mode = getZenlelixDrawMode();
+            f.csiObj = csiObjDraw;
+            f.mode = getCsiDrawMode();
             if (f.ShowDialog() == DialogResult.OK)
             {
                 if (f.bLocal && File.Exists(f.filenameTemplate))
                 {
-                    zenlelixDocReference.deleteSfondo(component, f.zenlelixObj.getLinkName(), f.mode.getViewContext());
+                    csiDocReference.deleteSfondo(component, f.csiObj.getLinkName(), f.mode.getViewContext());
                     try
                     {
-                        string fn = f.zenlelixObj.getViewName(f.mode);
+                        string fn = f.csiObj.getViewName(f.mode);
                         // Existing file is removed before the copy, which also overwrites.
                         File.Delete(fn);
                         File.Copy(f.filenameTemplate, fn, true);
@@ -882,7 +882,7 @@ namespace lorveTro
                 }
                 else
                 {
-                    component.setSharedCad(f.zenlelixObj, f.mode, f.filenameTemplate);
+                    component.setSharedCad(f.csiObj, f.mode, f.filenameTemplate);
                 }
                 bLoaded = loadExistentFile();
                 createStandardLayers(false);
@@ -1060,14 +1060,14 @@ namespace lorveTro
         /// <summary>
         /// Remembered command for repeat: description, kind and the command string.
         /// </summary>
-        public class zenlelixRepeatCommand
+        public class csiRepeatCommand
         {
             // Campi da memorizzare
             public string descrizione;
             public typeRepeatCommand tipo;
             public string command;
 
-            public zenlelixRepeatCommand(string descrizione, typeRepeatCommand tipo, string command)
+            public csiRepeatCommand(string descrizione, typeRepeatCommand tipo, string command)
             {
                 set(descrizione, tipo, command);
             }
@@ -1084,22 +1084,22 @@ namespace lorveTro
         /// Names of the object's commands enabled in the current mode, "group.title" for grouped
         /// ones; with bMultiple only those allowing multiple action.
         /// </summary>
-        public List<string> getObjectCommands(zenlelixObject obj, bool bMultiple)
+        public List<string> getObjectCommands(csiObject obj, bool bMultiple)
         {
-            zenlelixDrawMode mode = getZenlelixDrawMode();
+            csiDrawMode mode = getCsiDrawMode();
 
             List<string> names = new List<string>();
             if (obj != null)
             {
-                Dictionary<string, zenlelixActionCommand> zenlelixList2 = obj.getCommands();
-                if (zenlelixList2 != null && zenlelixList2.Count > 0)
+                Dictionary<string, csiActionCommand> csiList2 = obj.getCommands();
+                if (csiList2 != null && csiList2.Count > 0)
                 {
-                    foreach (string cmdn in zenlelixList2.Keys)
+                    foreach (string cmdn in csiList2.Keys)
                     {
                         if (obj.isEnabledCommand(cmdn, mode))
                         {
-                            zenlelixActionCommand cmd = null;
-                            zenlelixList2.TryGetValue(cmdn, out cmd);
+                            csiActionCommand cmd = null;
+                            csiList2.TryGetValue(cmdn, out cmd);
 
                             if (cmd != null)
                             {
@@ -1128,16 +1128,16 @@ namespace lorveTro
         private class FilterColorParameters
         {
             public bool active;
-            public zenlelixObject zenlelixObj;
+            public csiObject csiObj;
             public string parameter;
             public string range = "[0;1]";
             public int classes = 5;
             public string RGB = "colori standard";
 
-            public FilterColorParameters(bool active = false, zenlelixObject zenlelixObj = null, string parameter = "")
+            public FilterColorParameters(bool active = false, csiObject csiObj = null, string parameter = "")
             {
                 this.active = active;
-                this.zenlelixObj = zenlelixObj;
+                this.csiObj = csiObj;
                 this.parameter = parameter;
             }
         }

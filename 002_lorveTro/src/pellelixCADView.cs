@@ -19,7 +19,7 @@ using selbeZa;
 
 namespace lorveTro
 {
-    public partial class pellelixCADView: IPellelixCADView, IPellelixDrawView, IPellelixView
+    public partial class edsCADView: IEdsCADView, IEdsDrawView, IEdsView
     {
         /// <summary>
         /// Draws a chain of vertical dimensions offset h to the right of x. Each d[i] is one
@@ -62,37 +62,37 @@ namespace lorveTro
             // that the interactive window zoom takes its picks in this control.
             form.Activate();
             form.Focus();
-            ZenlelixDraw.Focus();
+            CsiDraw.Focus();
             switch (mode)
             {
                 case ZoomMode.ZOOM_PREVIOUS:
-                    ZenlelixDraw.ActiveDocument.CommandAction.Zoom("p", null, null);
+                    CsiDraw.ActiveDocument.CommandAction.Zoom("p", null, null);
                     break;
                 case ZoomMode.ZOOM_WINDOW:
-                    ZenlelixDraw.ActiveDocument.CommandAction.Zoom("w", "USER", "USER");
+                    CsiDraw.ActiveDocument.CommandAction.Zoom("w", "USER", "USER");
                     break;
                 case ZoomMode.ZOOM_ALL:
-                    ZenlelixDraw.ActiveDocument.CommandAction.Zoom("a", null, null);
+                    CsiDraw.ActiveDocument.CommandAction.Zoom("a", null, null);
                     break;
                 case ZoomMode.ZOOM_EXTENT:
                     // For these two object types, zoom extent shows the territory window instead
                     // of the drawing extents.
                     if (ot_type == 113 || ot_type == 5000) zoomTerritorio();
-                    else ZenlelixDraw.ActiveDocument.CommandAction.Zoom("e", null, null);
+                    else CsiDraw.ActiveDocument.CommandAction.Zoom("e", null, null);
                     break;
                 case ZoomMode.ZOOM_IN:
                     // Zoom in uses 1.25 and zoom out uses 0.75, and these are not inverses. One
                     // step in followed by one step out leaves a scale of 1.25 × 0.75 = 0.9375.
-                    ZenlelixDraw.ActiveDocument.CommandAction.Zoom("s", 1.25, 0);
+                    CsiDraw.ActiveDocument.CommandAction.Zoom("s", 1.25, 0);
                     break;
                 case ZoomMode.ZOOM_OUT:
-                    ZenlelixDraw.ActiveDocument.CommandAction.Zoom("s", 0.75, 0);
+                    CsiDraw.ActiveDocument.CommandAction.Zoom("s", 0.75, 0);
                     break;
             }
         }
         public void zoomTerritorio()
         {
-            zenlelixTerritorio Ter = (zenlelixTerritorio)this.component.getTerritorio();
+            csiTerritorio Ter = (csiTerritorio)this.component.getTerritorio();
             if (Ter != null)
             {
                 // loadCoords must return at least three points. Points 0 and 2 are used as
@@ -105,7 +105,7 @@ namespace lorveTro
                     // A failed window zoom is ignored, and the view stays as it was.
                     try
                     {
-                        ZenlelixDraw.ActiveDocument.CommandAction.Zoom("w", p1, p2);
+                        CsiDraw.ActiveDocument.CommandAction.Zoom("w", p1, p2);
                     }
                     catch
                     {
@@ -116,7 +116,7 @@ namespace lorveTro
         }
         public void pan()
         {
-            ZenlelixDraw.ActiveDocument.CommandAction.Pan();
+            CsiDraw.ActiveDocument.CommandAction.Pan();
         }
         public void zoomAll()
         {
@@ -134,12 +134,12 @@ namespace lorveTro
             // Grips and highlight are switched off and the figures are invalidated before they are
             // removed, so they repaint as unselected. Only the first selection set is cleared. The
             // component's "c$" list is always cleared.
-            if (ZenlelixDraw.ActiveDocument.Selections.Count > 0)
+            if (CsiDraw.ActiveDocument.Selections.Count > 0)
             {
-                ZenlelixDraw.ActiveDocument.Selections[0].ShowGrips(false);
-                ZenlelixDraw.ActiveDocument.Selections[0].HighLight = false;
-                ZenlelixDraw.ActiveDocument.Selections[0].Invalidate();
-                ZenlelixDraw.ActiveDocument.Selections[0].RemoveAll();
+                CsiDraw.ActiveDocument.Selections[0].ShowGrips(false);
+                CsiDraw.ActiveDocument.Selections[0].HighLight = false;
+                CsiDraw.ActiveDocument.Selections[0].Invalidate();
+                CsiDraw.ActiveDocument.Selections[0].RemoveAll();
             }
             component.removeSelection("c$");
         }
@@ -150,19 +150,19 @@ namespace lorveTro
         private void clearSelection(int selection)
         {
             
-            ZenlelixDraw.ActiveDocument.Selections[selection - 1].RemoveAll();
+            CsiDraw.ActiveDocument.Selections[selection - 1].RemoveAll();
         }
         private void addSelection(int selection, object ent)
         {
-            ZenlelixDraw.ActiveDocument.Selections[selection - 1].Add((vdFigure)ent);
+            CsiDraw.ActiveDocument.Selections[selection - 1].Add((vdFigure)ent);
         }
         public bool isSelections()
         {
-            return ZenlelixDraw.ActiveDocument.Selections.Count > 0;
+            return CsiDraw.ActiveDocument.Selections.Count > 0;
         }
         public vdFigure getSelection(int selection, int index)
         {
-            return ZenlelixDraw.ActiveDocument.Selections[selection-1][index-1];
+            return CsiDraw.ActiveDocument.Selections[selection-1][index-1];
         }
         public vdFigure getSelection(vdSelection selection, int index)
         {
@@ -180,36 +180,36 @@ namespace lorveTro
         /// </summary>
         public int getCurrentSelectionIndex()
         {
-            if ((ZenlelixDraw.ActiveDocument != null) && (ZenlelixDraw.ActiveDocument.Selections.Count == 1)) return 1;
-            if ((ZenlelixDraw.ActiveDocument != null) && (ZenlelixDraw.ActiveDocument.Selections.Count == 2)) return 2;
+            if ((CsiDraw.ActiveDocument != null) && (CsiDraw.ActiveDocument.Selections.Count == 1)) return 1;
+            if ((CsiDraw.ActiveDocument != null) && (CsiDraw.ActiveDocument.Selections.Count == 2)) return 2;
             
             return 0;
         }
 
         private System.Collections.IEnumerable getSelection(int selection)
         {
-            return ZenlelixDraw.ActiveDocument.Selections[selection - 1];
+            return CsiDraw.ActiveDocument.Selections[selection - 1];
         }
         public int getSelectionCount()
         {
-            return ZenlelixDraw.ActiveDocument.Selections.Count;
+            return CsiDraw.ActiveDocument.Selections.Count;
         }
         public int getSelectionCount(int selection)
         {
-            return ZenlelixDraw.ActiveDocument.Selections[selection - 1].Count;
+            return CsiDraw.ActiveDocument.Selections[selection - 1].Count;
         }
         public vdFigure getSelectionLast(int selection)
         {
-            return ZenlelixDraw.ActiveDocument.Selections[selection-1].Last;
+            return CsiDraw.ActiveDocument.Selections[selection-1].Last;
         }
 
         public vdSelection addSelection(string name)
         {
-            return ZenlelixDraw.ActiveDocument.Selections.Add(name);
+            return CsiDraw.ActiveDocument.Selections.Add(name);
         }
         public void removeSelection(vdSelection selection)
         {
-            ZenlelixDraw.ActiveDocument.Selections.RemoveItem(selection);
+            CsiDraw.ActiveDocument.Selections.RemoveItem(selection);
         }
 
         public void SelectObject(int ot_type, int objID)
@@ -220,7 +220,7 @@ namespace lorveTro
             foreach (vdFigure Obj in getEntities())
             {   if (Obj.Label.Equals(link))
                 {
-                    ZenlelixDraw.ActiveDocument.Selections[0].Add(Obj);
+                    CsiDraw.ActiveDocument.Selections[0].Add(Obj);
                     break;
                 }
             }
@@ -258,14 +258,14 @@ namespace lorveTro
         public int getSelectionCount(bool bRemoveDuplicate)
         {
             int v = 0;
-            if (ZenlelixDraw.ActiveDocument != null && ZenlelixDraw.ActiveDocument.Selections.Count > 0)
+            if (CsiDraw.ActiveDocument != null && CsiDraw.ActiveDocument.Selections.Count > 0)
             {
-                v = ZenlelixDraw.ActiveDocument.Selections[0].Count;
+                v = CsiDraw.ActiveDocument.Selections[0].Count;
             }
             if (v > 0 && bRemoveDuplicate)
             {
                 List<string> listLabels = new List<string>();
-                foreach (vdFigure ent in ZenlelixDraw.ActiveDocument.Selections[0])
+                foreach (vdFigure ent in CsiDraw.ActiveDocument.Selections[0])
                 {
                     listLabels.Add(ent.Label);
                 }
@@ -281,14 +281,14 @@ namespace lorveTro
         public string [] getSelectionList(bool bRemoveDuplicate)
         {
             int n = 0;
-            if (ZenlelixDraw.ActiveDocument != null && ZenlelixDraw.ActiveDocument.Selections.Count > 0)
+            if (CsiDraw.ActiveDocument != null && CsiDraw.ActiveDocument.Selections.Count > 0)
             {
-                n = ZenlelixDraw.ActiveDocument.Selections[0].Count;
+                n = CsiDraw.ActiveDocument.Selections[0].Count;
             }
             if (n > 0 && bRemoveDuplicate)
             {
                 List<string> listLabels = new List<string>();
-                foreach (vdFigure ent in ZenlelixDraw.ActiveDocument.Selections[0])
+                foreach (vdFigure ent in CsiDraw.ActiveDocument.Selections[0])
                 {
                     listLabels.Add(ent.Label);
                 }
@@ -325,7 +325,7 @@ namespace lorveTro
         public bool selectObject(int ot_type, int objID)
         {
             bool bRet = false;
-            zenlelixObjectLink link = new zenlelixObjectLink(ot_type, objID);
+            csiObjectLink link = new csiObjectLink(ot_type, objID);
             foreach (vdFigure obj in getEntities())
             {
                 if (obj.Label.Equals(link.getLink()))
@@ -352,42 +352,42 @@ namespace lorveTro
 
         public void setOrthoMode(bool mode)
         {
-            ZenlelixDraw.ActiveDocument.OrthoMode=mode;
+            CsiDraw.ActiveDocument.OrthoMode=mode;
         }
 
         public void setSnapMode(bool mode)
         {
-            ZenlelixDraw.ActiveDocument.SnapMode = mode; ;
+            CsiDraw.ActiveDocument.SnapMode = mode; ;
         }
         public void setOSSnap(int mode)
         {
-            ZenlelixDraw.ActiveDocument.osnapMode=(VectorDraw.Geometry.OsnapMode)mode;
+            CsiDraw.ActiveDocument.osnapMode=(VectorDraw.Geometry.OsnapMode)mode;
         }
         public int getOSSnapMode()
         {
-            return (int)ZenlelixDraw.ActiveDocument.osnapMode;
+            return (int)CsiDraw.ActiveDocument.osnapMode;
         }
         // Adds a point in the current coordinate system and drawing style at the specified location.
         public vdPoint addPoint(double[] p)
         {
-            vdPoint point = new vdPoint(ZenlelixDraw.ActiveDocument);
+            vdPoint point = new vdPoint(CsiDraw.ActiveDocument);
             point.InsertionPoint = new VectorDraw.Geometry.gPoint(p[0], p[1]) ;
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(point);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(point);
             return point;
         }
         // Adds a line in the current coordinate system and drawing style, using the specified coordinates for the start and end points.
         public vdLine addLine(double[] p1, double[] p2)
         {
-            vdLine line = new vdLine(ZenlelixDraw.ActiveDocument);
+            vdLine line = new vdLine(CsiDraw.ActiveDocument);
             line.StartPoint = new VectorDraw.Geometry.gPoint( p1[0] , p1[1]);
             line.EndPoint = new VectorDraw.Geometry.gPoint(p2[0], p2[1]);
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(line);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(line);
             return line;
         }
         //Adds a Multiline  from the specified points.
         public vdMultiline addMultiLine(double[,] points,int npoints)
         {   
-            vdMultiline ml = new vdMultiline(ZenlelixDraw.ActiveDocument);
+            vdMultiline ml = new vdMultiline(CsiDraw.ActiveDocument);
             // points.Length / npoints is the row count only when npoints is the column count. For
             // example, a [4,2] array with npoints 2 gives 8 / 2 = 4 vertices.
             for (int i = 1; i <= points.Length / npoints; i += 1)
@@ -398,14 +398,14 @@ namespace lorveTro
             // MLalign 1 gives TOP and 2 gives BOTTOM. Any other value leaves MIDDLE.
             if (this.MLalign == 1) ml.Justification = VdConstMultilineJustification.TOP;
             else if (this.MLalign == 2) ml.Justification = VdConstMultilineJustification.BOTTOM;
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(ml);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(ml);
             return ml;
         }     
 
         // Adds a 2D polyline as a single object.
         public vdPolyline addPolyLine(double[,] points, int npoints)
         {
-            vdPolyline polyline = new vdPolyline(ZenlelixDraw.ActiveDocument);
+            vdPolyline polyline = new vdPolyline(CsiDraw.ActiveDocument);
             for (int i = 1; i <= points.Length / npoints ; i += 1)
             {
                 // With npoints 2 the polyline is flat. Any other value reads column 2 as z, so the
@@ -419,36 +419,36 @@ namespace lorveTro
                     polyline.AppendVertex(new VectorDraw.Geometry.Vertex(new VectorDraw.Geometry.gPoint(points[i-1, 0], points[i-1, 1], points[i-1, 2])));
                 }
             }
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(polyline);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(polyline);
             return polyline;
         }
 
         // Adds an infinite line through the specified point, with the given angle in degrees.
         public vdInfinityLine addInfinityLine(double [] p1, double angle)
         {
-            vdInfinityLine ifLine = new vdInfinityLine(ZenlelixDraw.ActiveDocument);
+            vdInfinityLine ifLine = new vdInfinityLine(CsiDraw.ActiveDocument);
             ifLine.BasePoint = new VectorDraw.Geometry.gPoint(p1[0],p1[1]);
             // The angle is given in degrees and converted to radians. For example, 90 becomes π/2.
             ifLine.Direction = new VectorDraw.Geometry.Vector(angle * Math.PI / 180);
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(ifLine);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(ifLine);
             return ifLine;
         }
 
         // Adds a circle in the current coordinate system and drawing style, using the specified coordinates for the center and the specified value for the radius.
         public vdCircle addCircle(double[] p, double r)
         {
-            vdCircle circle = new vdCircle(ZenlelixDraw.ActiveDocument);
+            vdCircle circle = new vdCircle(CsiDraw.ActiveDocument);
             circle.Center = new VectorDraw.Geometry.gPoint(p[0],p[1]);
             circle.Radius = r;
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(circle);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(circle);
             return circle;
         }
 
         // Adds a rectangle in the current coordinate system and drawing style, using the specified point for one corner and the specified width and height.
-        public void addRectangle(zenlelixColor brushColor, string brushHatch, double x, double y, double B, double H, double alfa)
+        public void addRectangle(csiColor brushColor, string brushHatch, double x, double y, double B, double H, double alfa)
         {
             this.setFill(brushColor, brushHatch, 255);
-            VectorDraw.Professional.vdFigures.vdRect rect = new VectorDraw.Professional.vdFigures.vdRect(ZenlelixDraw.ActiveDocument);
+            VectorDraw.Professional.vdFigures.vdRect rect = new VectorDraw.Professional.vdFigures.vdRect(CsiDraw.ActiveDocument);
             rect.InsertionPoint = new VectorDraw.Geometry.gPoint(this.convX(x, y), this.convY(x, y));
             rect.Width = B;
             rect.Height = H;
@@ -463,13 +463,13 @@ namespace lorveTro
             this.tooltip = "";
             rect.Label = this.getLink();
             this.setPenStyle(rect, Convert.ToInt32(curPenStyle), curLTScale);
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(rect);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(rect);
         }
 
         // arc.
         public vdArc addArc(double[] p, double r, double startAngle, double endAngle)
         {
-            vdArc arc = new vdArc(ZenlelixDraw.ActiveDocument);
+            vdArc arc = new vdArc(CsiDraw.ActiveDocument);
             arc.Center = new VectorDraw.Geometry.gPoint(p[0], p[1]);
             arc.Radius = r;
             arc.StartAngle = startAngle;
@@ -478,22 +478,22 @@ namespace lorveTro
             this.tooltip = "";
             arc.Label = this.getLink();
             this.setLink("");
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(arc);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(arc);
             return arc;
         }
         // ellipse.
         public vdEllipse addEllipse(double[] p, double axis1, double axis2)
         {
-            vdEllipse ellipse = new vdEllipse(ZenlelixDraw.ActiveDocument);
+            vdEllipse ellipse = new vdEllipse(CsiDraw.ActiveDocument);
             ellipse.Center = new VectorDraw.Geometry.gPoint(p[0], p[1]);
             // axis1 becomes the minor length and axis2 the major length.
             ellipse.MinorLength = axis1;
             ellipse.MajorLength = axis2;
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(ellipse);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(ellipse);
             return ellipse;
         }
         // Adds a polyline. A polyline combines multiple linear and nonlinear flat graphic objects as a single object.
-        public void addPolyline(zenlelixColor brushColor, string brushHatch, point2D[] points, bool bClose)
+        public void addPolyline(csiColor brushColor, string brushHatch, point2D[] points, bool bClose)
         {
             this.polylineStart(brushColor, brushHatch, points.Length);
             foreach (point2D p in points)
@@ -501,7 +501,7 @@ namespace lorveTro
             }
             this.polylineEnd(bClose);
         }
-        public void polyline(zenlelixColor brushColor, string brushHatch, Polygon poly)
+        public void polyline(csiColor brushColor, string brushHatch, Polygon poly)
         {
             // This sets up the vertex buffer itself, sized to the polygon's vertex count, instead
             // of calling polylineStart.
@@ -514,7 +514,7 @@ namespace lorveTro
             }
             this.polylineEnd(true);
         }
-        public void polylineStart(zenlelixColor brushColor, string brushHatch,int max)
+        public void polylineStart(csiColor brushColor, string brushHatch,int max)
         {   nPoints = 0;
             // Every row of Points becomes a vertex in polylineEnd, so max must equal the number of
             // polylineAdd calls that follow. A call past max throws IndexOutOfRangeException.
@@ -545,7 +545,7 @@ namespace lorveTro
             // later.
             return ePolyline.Handle.Value.ToString();
         }
-        public string polyline(zenlelixColor brushColor, string brushHatch, polyline2D pline)
+        public string polyline(csiColor brushColor, string brushHatch, polyline2D pline)
         {
             return "";
         }
@@ -556,7 +556,7 @@ namespace lorveTro
         public void addLeader(double [] points,string text, double dimFreccia, double dimText )
         {   if (dimText == 0)
                 dimText = this.curTextHeight;
-            vdLeader leader = new vdLeader(ZenlelixDraw.ActiveDocument);
+            vdLeader leader = new vdLeader(CsiDraw.ActiveDocument);
             leader.VertexList = new VectorDraw.Geometry.Vertexes();
             for (int i = 1; i <= points.Length; i += 2)
             {
@@ -564,18 +564,18 @@ namespace lorveTro
             }
             leader.ToolTip = this.tooltip;
             leader.ArrowSize = dimFreccia;
-            leader.LeaderMText = new vdMText(ZenlelixDraw.ActiveDocument);
+            leader.LeaderMText = new vdMText(CsiDraw.ActiveDocument);
             leader.LeaderMText.InsertionPoint =new VectorDraw.Geometry.gPoint( this.convX(points[points.Length-2], points[points.Length-1]), this.convY(points[points.Length-2], points[points.Length-1]));
             leader.LeaderMText.TextString = text;
             leader.LeaderMText.Height = dimText;
-            leader.LeaderMText.PenColor = ZenlelixDraw.ActiveDocument.ActivePenColor;
+            leader.LeaderMText.PenColor = CsiDraw.ActiveDocument.ActivePenColor;
             leader.LeaderMText.VerJustify = VdConstVerJust.BOTTOM;
             leader.LeaderMText.Label=getLink();
             this.tooltip = "";
             leader.Label = this.getLink();
             // The text and the leader carry the same link label, and both are added to the layout.
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(leader.LeaderMText);
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(leader);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(leader.LeaderMText);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(leader);
         }
         /// <summary>
         /// Create a new image definition object.
@@ -583,12 +583,12 @@ namespace lorveTro
         private void addImageDef(string name, string filename)
         {
             vdImageDef imgDef = new vdImageDef();
-            imgDef.SetUnRegisterDocument(ZenlelixDraw.ActiveDocument);
+            imgDef.SetUnRegisterDocument(CsiDraw.ActiveDocument);
             imgDef.setDocumentDefaults();
             // addImage finds this definition again by the same name.
             imgDef.Name = name;
             imgDef.FileName = filename;
-            ZenlelixDraw.ActiveDocument.Images.AddItem(imgDef);
+            CsiDraw.ActiveDocument.Images.AddItem(imgDef);
         }
         /// <summary>
         /// Create a new  Image Object in the Active Layout.
@@ -601,12 +601,12 @@ namespace lorveTro
             double x=((double[])insertionPoint)[0];
             double y = ((double[])insertionPoint)[1];
             img.InsertionPoint = new VectorDraw.Geometry.gPoint(x, y);
-            img.Layer = ZenlelixDraw.ActiveDocument.ActiveLayer;
+            img.Layer = CsiDraw.ActiveDocument.ActiveLayer;
             // Alpha 200 out of 255 draws the image partly transparent over what lies beneath.
             img.PenColor.AlphaBlending = 200;
             img.ImageScale = scale;
-            img.ImageDefinition = ZenlelixDraw.ActiveDocument.Images.FindName(name);
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(img);
+            img.ImageDefinition = CsiDraw.ActiveDocument.Images.FindName(name);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(img);
             return img;
         }
         /// <summary>
@@ -615,15 +615,15 @@ namespace lorveTro
         /// <param name="filename">the file containing the image.</param>
         private object addRasterImage(string filename, selbeZa.GIS.worldData worldData)
         {
-            VectorDraw.Professional.vdFigures.vdImage img = new VectorDraw.Professional.vdFigures.vdImage(ZenlelixDraw.ActiveDocument);
+            VectorDraw.Professional.vdFigures.vdImage img = new VectorDraw.Professional.vdFigures.vdImage(CsiDraw.ActiveDocument);
             img.setDocumentDefaults();
             img.InsertionPoint = new VectorDraw.Geometry.gPoint(worldData.OrgX,worldData.OrgY); // this coordinate is the insertion point of the object, it represents  local coordinate.
             // Size in drawing units is the pixel count times the pixel size. For example, 1000 px
             // × 0.5 gives 500.
             img.Width = worldData.width*worldData.dx;
             img.Height = worldData.height*worldData.dy;
-            img.ImageDefinition = ZenlelixDraw.ActiveDocument.Images.Add(filename);
-            ZenlelixDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(img);
+            img.ImageDefinition = CsiDraw.ActiveDocument.Images.Add(filename);
+            CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(img);
             return img;
         }
         public void addLine(double x1, double y1, double x2, double y2)
@@ -634,7 +634,7 @@ namespace lorveTro
              p1[0] = convX(x1, y1);p1[1] = convY(x1, y1);p2[0] = convX(x2, y2);p2[1] = convY(x2, y2);
              objSel = addLine(p1,p2);
             if (objSel == null) return;
-            objSel.PenColor = ZenlelixDraw.ActiveDocument.ActivePenColor;
+            objSel.PenColor = CsiDraw.ActiveDocument.ActivePenColor;
             setPenStyle(objSel, Convert.ToInt32(curPenStyle), curLTScale);
             objSel.PenWidth = PenWidth;
             objSel.ToolTip = this.tooltip;
@@ -660,7 +660,7 @@ namespace lorveTro
             p[0] = convX(x1, y1);p[1] = convY(x1, y1);
             objSel =addCircle(p, r);
             if (objSel == null) return;
-            objSel.PenColor = ZenlelixDraw.ActiveDocument.ActivePenColor;
+            objSel.PenColor = CsiDraw.ActiveDocument.ActivePenColor;
             setPenStyle(objSel, Convert.ToInt32(curPenStyle), curLTScale);
             objSel.ToolTip = this.tooltip;
             this.tooltip = "";
@@ -726,18 +726,18 @@ namespace lorveTro
         {
             return;
         }
-        public bool insertNewObjectByArea(zenlelixObject zenlelixObj, string shapes, bool bComplete)
-        {   if (zenlelixTaskManager.demo && this.component.getDataCount(zenlelixObj.zenlelixType()) + 1 > this.component.getMaxElementiDemo(zenlelixObj.zenlelixType()))
-            {   zenlelixActionCommand.ShowMessage(this.component, this, "Versione demo. Raggiunto limite per l'elemento: " + zenlelixObj.objectName() + ".");
+        public bool insertNewObjectByArea(csiObject csiObj, string shapes, bool bComplete)
+        {   if (csiTaskManager.demo && this.component.getDataCount(csiObj.csiType()) + 1 > this.component.getMaxElementiDemo(csiObj.csiType()))
+            {   csiActionCommand.ShowMessage(this.component, this, "Versione demo. Raggiunto limite per l'elemento: " + csiObj.objectName() + ".");
                 return false;
             } 
-            return this.insertNewObjectByPolyline(zenlelixObj, true, bComplete, null);
+            return this.insertNewObjectByPolyline(csiObj, true, bComplete, null);
         }
 
-        public void insertNewObjectByPoint(zenlelixObject zenlelixObj, bool bComplete, zenlelixObject.zenlelixNewObjectRequest req)
+        public void insertNewObjectByPoint(csiObject csiObj, bool bComplete, csiObject.csiNewObjectRequest req)
         {
-            if (zenlelixTaskManager.demo && this.component.getDataCount(zenlelixObj.zenlelixType()) + 1 > this.component.getMaxElementiDemo(zenlelixObj.zenlelixType()))
-            {   zenlelixActionCommand.ShowMessage(this.component, this, "Versione demo. Raggiunto limite per l'elemento: " + zenlelixObj.objectName() + ".");
+            if (csiTaskManager.demo && this.component.getDataCount(csiObj.csiType()) + 1 > this.component.getMaxElementiDemo(csiObj.csiType()))
+            {   csiActionCommand.ShowMessage(this.component, this, "Versione demo. Raggiunto limite per l'elemento: " + csiObj.objectName() + ".");
                 return;
             }
             // The pointer switches to 0 for the pick and back to 1 afterwards.
@@ -755,33 +755,33 @@ namespace lorveTro
                 // View refresh is suspended while the object is located and added, and it is
                 // turned back on only after a successful setLocation.
                 this.component.setRefreshViews(false);
-                zenlelixRifInfo Global=getGlobal();
+                csiRifInfo Global=getGlobal();
                 // The picked point is made relative to the global origin by subtracting its x, y
                 // and z.
-                if (zenlelixObj.setLocation(this.getZenlelixDrawMode(), points[0]-Global.x, points[1]-Global.y ,0-Global.z,ref req,1))
-                {   this.component.addNewObject(zenlelixObj);
-                    lastObject=zenlelixObj;
+                if (csiObj.setLocation(this.getCsiDrawMode(), points[0]-Global.x, points[1]-Global.y ,0-Global.z,ref req,1))
+                {   this.component.addNewObject(csiObj);
+                    lastObject=csiObj;
                     this.component.setRefreshViews(true);
-                    zenlelixDrawMode cMode = this.getZenlelixDrawMode();
-                    zenlelixObj.draw(cMode);
+                    csiDrawMode cMode = this.getCsiDrawMode();
+                    csiObj.draw(cMode);
                     this.redraw();
                 }
             }
             else
             {
                 melnoMex.frmDataEditor frmObj = new melnoMex.frmDataEditor();
-                frmObj.config = new melnoMex.frmDataEditor.Config(this.component, zenlelixObj.zenlelixType());
+                frmObj.config = new melnoMex.frmDataEditor.Config(this.component, csiObj.csiType());
                 frmObj.objID = 0;
                 frmObj.IsNew = true;
-                frmObj.defaultZenlelixObject = zenlelixObj;
-                zenlelixObject.zenlelixNewObjectRequest request=new zenlelixObject.zenlelixNewObjectRequest();
+                frmObj.defaultCsiObject = csiObj;
+                csiObject.csiNewObjectRequest request=new csiObject.csiNewObjectRequest();
                 // The location is set before the editor opens, so the dialog starts from the
                 // picked point. The object is added only when the dialog returns OK.
-                zenlelixObj.setLocation(this.getZenlelixDrawMode(), points[0],points[1], 0, ref request, 1);
+                csiObj.setLocation(this.getCsiDrawMode(), points[0],points[1], 0, ref request, 1);
                 if (frmObj.ShowDialog() == DialogResult.OK)
                 {
-                    this.component.addNewObject(zenlelixObj);
-                    zenlelixObj.draw(new zenlelixDrawMode(this, this.drawmode, true,true));
+                    this.component.addNewObject(csiObj);
+                    csiObj.draw(new csiDrawMode(this, this.drawmode, true,true));
                 }
 
             }

@@ -24,7 +24,7 @@ namespace lorveTro
         }
     }
 
-    public static class pellelixClipboard
+    public static class edsClipboard
     {
         /// <summary>
         /// Entries accumulate until clearClipboard is called, and all of them are resolved against
@@ -35,9 +35,9 @@ namespace lorveTro
         /// Overwritten by every copy, so entries copied earlier from another component are looked
         /// up in the last component copied from.
         /// </summary>
-        public static zenlelixComponent sourceComponent;
+        public static csiComponent sourceComponent;
 
-        static pellelixClipboard()
+        static edsClipboard()
         {
             clipboard = new List<ClipboardData>();
         }
@@ -52,8 +52,8 @@ namespace lorveTro
 
         public static void copyObjectToClipboard(object component, int ot_type, int ID)
         {
-            pellelixClipboard.sourceComponent = (zenlelixComponent)component;
-            pellelixClipboard.clipboard.Add(new ClipboardData(ot_type, ID));
+            edsClipboard.sourceComponent = (csiComponent)component;
+            edsClipboard.clipboard.Add(new ClipboardData(ot_type, ID));
         }
 
         /// <summary>
@@ -62,16 +62,16 @@ namespace lorveTro
         /// </summary>
         public static void pasteObjectFromClipboard(object component, int ot_type)
         {
-            zenlelixObject obj;
-            zenlelixObject newObj;
+            csiObject obj;
+            csiObject newObj;
 
-            zenlelixComponent target = (zenlelixComponent)component;
-            foreach (ClipboardData cd in pellelixClipboard.clipboard)
+            csiComponent target = (csiComponent)component;
+            foreach (ClipboardData cd in edsClipboard.clipboard)
             {
                 if (cd.ot_type == ot_type || ot_type == (int)ObjectTypes.ot_View)
                 {
                     obj = null;
-                    newObj = pellelixClipboard.sourceComponent.getObject(cd.ot_type, "ID", cd.ID.ToString());
+                    newObj = edsClipboard.sourceComponent.getObject(cd.ot_type, "ID", cd.ID.ToString());
                     if (!object.Equals(newObj, null))
                     {
                         string keyName = newObj.getPropKeyName();
@@ -144,14 +144,14 @@ namespace lorveTro
         /// </summary>
         public static void pasteFormatFromClipboard(object component, int ot_type, int objID)
         {
-            zenlelixObject newObj;
+            csiObject newObj;
 
-            zenlelixComponent target = (zenlelixComponent)component;
-            foreach (ClipboardData cd in pellelixClipboard.clipboard)
+            csiComponent target = (csiComponent)component;
+            foreach (ClipboardData cd in edsClipboard.clipboard)
             {
                 if (cd.ot_type == ot_type)
                 {
-                    newObj = pellelixClipboard.sourceComponent.getObject(cd.ot_type, "ID", cd.ID.ToString());
+                    newObj = edsClipboard.sourceComponent.getObject(cd.ot_type, "ID", cd.ID.ToString());
                     if (!object.Equals(newObj, null))
                         target.getObject(ot_type, "ID", objID.ToString()).copyFrom(newObj);
                 }
@@ -182,7 +182,7 @@ namespace lorveTro
         }
     }
 
-    public class pellelixCommandManager
+    public class edsCommandManager
     {
         /// <summary>
         /// Shared by every call: each handleCommand call replaces it, and it stays null for
@@ -190,60 +190,60 @@ namespace lorveTro
         /// </summary>
         public static Dictionary<string, string> results;
 
-        static pellelixCommandManager()
+        static edsCommandManager()
         {
             // Prepares the surface store before any command can query or create a surface.
-            pellelixCADSurface.init();
+            edsCADSurface.init();
         }
 
-        public static void ShowCAD2DEditor(zenlelixActionCommand ac)
+        public static void ShowCAD2DEditor(csiActionCommand ac)
         {
-            pellelixCADView view = new pellelixCADView(ac.component);
+            edsCADView view = new edsCADView(ac.component);
             frmCAD editor = new frmCAD();
-            editor.pellelixCAD = view;
+            editor.edsCAD = view;
             view.FileName = ac.filename;
             // Unless the NotMdiCADView setting is true, the editor opens as an MDI child of the
             // sender's parent or of the main form.
-            if (!zenlelixConfig.getValue("NotMdiCADView", false))
+            if (!csiConfig.getValue("NotMdiCADView", false))
             {
                 if (ac.sender.GetType().ToString() == "Form")
                     editor.MdiParent = ((Form)ac.sender).MdiParent;
                 else
-                    editor.MdiParent = zenlelixTaskManager.mainForm;
+                    editor.MdiParent = csiTaskManager.mainForm;
             }
             editor.Show();
             melnoMex.MRUManager.mruManager.Add(ac.filename);
         }
 
-        public static void ShowCADEditor(zenlelixActionCommand ac)
+        public static void ShowCADEditor(csiActionCommand ac)
         {
-            pellelixCADView view = new pellelixCADView(ac.component);
+            edsCADView view = new edsCADView(ac.component);
             frmCAD editor = new frmCAD();
-            editor.pellelixCAD = view;
+            editor.edsCAD = view;
 
-            zenlelixObject zenlelixObj = null;
+            csiObject csiObj = null;
             // A non-negative objID is looked up as an ID. A negative one is passed as a position,
             // so -3 selects the third element, as RUN_COMMAND also does.
             if (ac.objID >= 0)
             {
-                zenlelixObj = ac.component.getObject(ac.ot_type, "ID", ac.objID.ToString(), false);
+                csiObj = ac.component.getObject(ac.ot_type, "ID", ac.objID.ToString(), false);
             }
             else
             {
-                zenlelixObj = ac.component.getObject(ac.ot_type, Math.Abs(ac.objID));
+                csiObj = ac.component.getObject(ac.ot_type, Math.Abs(ac.objID));
             }
-            if (zenlelixObj == null) return;
+            if (csiObj == null) return;
             string subTitle = "";
             if (ac.drawmode == 1) subTitle = "3D";
-            if (!zenlelixObj.getName().Equals(""))
+            if (!csiObj.getName().Equals(""))
             {
                 // Example: file "proj", object "Wall" in 3D mode, named "W1", gives "proj.Wall3D
                 // <W1>".
-                view.title = ac.component.getActiveFileName(2) + "." + zenlelixObj.objectName() + subTitle + " <" + zenlelixObj.getName() + ">";
+                view.title = ac.component.getActiveFileName(2) + "." + csiObj.objectName() + subTitle + " <" + csiObj.getName() + ">";
             }
             else
             {
-                view.title = ac.component.getActiveFileName(2) + "." + zenlelixObj.objectName() + subTitle;
+                view.title = ac.component.getActiveFileName(2) + "." + csiObj.objectName() + subTitle;
             }
             view.ot_type = ac.ot_type;
             view.objID = ac.objID;
@@ -255,12 +255,12 @@ namespace lorveTro
             view.bCmdRegen = ac.bRefreshView;
             view.bCmdZoomExtend = ac.bZoomExtend;
 
-            if (!zenlelixConfig.getValue("NotMdiCADView", false))
+            if (!csiConfig.getValue("NotMdiCADView", false))
             {
                 if (ac.sender.GetType().ToString() == "Form")
                     editor.MdiParent = ((Form)ac.sender).MdiParent;
                 else
-                    editor.MdiParent = zenlelixTaskManager.mainForm;
+                    editor.MdiParent = csiTaskManager.mainForm;
             }
             editor.Show();
         }
@@ -272,21 +272,21 @@ namespace lorveTro
         }
 
         /// <summary>
-        /// Handle zenlelixActionCommands
+        /// Handle csiActionCommands
         /// </summary>
         /// <param name="action">The action to handle</param>
-        public static Dictionary<string, string> handleCommand(zenlelixActionCommand action)
+        public static Dictionary<string, string> handleCommand(csiActionCommand action)
         {
             double[] coords;
             double[] rect;
             point3D[] points;
-            zenlelixObject zenlelixObj = null;
+            csiObject csiObj = null;
 
             // The target view comes first; if none is given, the view is used when it implements
-            // IPellelixCADView.
-            IPellelixCADView mainView = action.target as IPellelixCADView;
-            if (mainView == null && action.view is IPellelixCADView)
-                mainView = (IPellelixCADView)action.view;
+            // IEdsCADView.
+            IEdsCADView mainView = action.target as IEdsCADView;
+            if (mainView == null && action.view is IEdsCADView)
+                mainView = (IEdsCADView)action.view;
 
             // Reset so that a cancelled or data-less command returns null and not the previous
             // call's results.
@@ -294,12 +294,12 @@ namespace lorveTro
 
             if (action.ot_type != (int)ObjectTypes.ot_View)
             {
-                zenlelixObj = action.component.getObject(action.ot_type);
-                if (zenlelixObj != null)
+                csiObj = action.component.getObject(action.ot_type);
+                if (csiObj != null)
                 {
                     // A null answer from the object cancels the command, and the caller receives
                     // null. View commands skip this check.
-                    if (zenlelixObj.checkActionCommand(action) == null)
+                    if (csiObj.checkActionCommand(action) == null)
                         return results;
                 }
             }
@@ -311,40 +311,40 @@ namespace lorveTro
                     break;
 
                 case (int)CommandID.CREATE_OBJECT_LINE:
-                    // Only the line insertion requires action.zenlelixObj; the other insert
+                    // Only the line insertion requires action.csiObj; the other insert
                     // commands pass it on even when it is null.
-                    if (mainView == null || action.zenlelixObj == null) break;
-                    mainView.insertNewObjectByLine(action.zenlelixObj, false);
+                    if (mainView == null || action.csiObj == null) break;
+                    mainView.insertNewObjectByLine(action.csiObj, false);
                     break;
 
                 case (int)CommandID.CREATE_OBJECT_POLYLINE:
                     if (mainView == null) break;
-                    mainView.insertNewObjectByPolyline(action.zenlelixObj, false, false, action.req);
+                    mainView.insertNewObjectByPolyline(action.csiObj, false, false, action.req);
                     break;
                 case (int)CommandID.CREATE_OBJECT_POINT:
                     if (mainView == null) break;
-                    mainView.insertNewObjectByPoint(action.zenlelixObj, false, action.req);
+                    mainView.insertNewObjectByPoint(action.csiObj, false, action.req);
                     break;
                 case (int)CommandID.CREATE_OBJECT_RECTANGLE:
                     if (mainView == null) break;
-                    mainView.insertNewObjectByRectangle(action.zenlelixObj, false);
+                    mainView.insertNewObjectByRectangle(action.csiObj, false);
                     break;
                 case (int)CommandID.CREATE_OBJECT_MULTILINE:
                     if (mainView == null) break;
-                    mainView.insertNewObjectByMultiline(action.zenlelixObj, action.width, false, false, action.req);
+                    mainView.insertNewObjectByMultiline(action.csiObj, action.width, false, false, action.req);
                     break;
                 case (int)CommandID.CREATE_OBJECT_AREA:
                     if (mainView == null) break;
-                    if (!mainView.insertNewObjectByArea(action.zenlelixObj, action.filter, false))
+                    if (!mainView.insertNewObjectByArea(action.csiObj, action.filter, false))
                         setError(1);
                     break;
                 case (int)CommandID.CREATE_OBJECT_BLOCK:
                     if (mainView == null) break;
-                    mainView.insertNewObjectByBlock(action.zenlelixObj, false);
+                    mainView.insertNewObjectByBlock(action.csiObj, false);
                     break;
                 case (int)CommandID.CREATE_OBJECT_CIRCLE:
                     if (mainView == null) break;
-                    mainView.insertNewObjectByCircle(action.zenlelixObj, false);
+                    mainView.insertNewObjectByCircle(action.csiObj, false);
                     break;
                 case (int)CommandID.CREATE_OBJECT_MESH_BY_BOUNDARY:
                     if (mainView == null) break;
@@ -371,35 +371,35 @@ namespace lorveTro
 
                 case (int)CommandID.CREATE_OBJECT_SECTION:
                     if (mainView == null) break;
-                    mainView.insertNewSection(action.zenlelixObj);
+                    mainView.insertNewSection(action.csiObj);
                     break;
                 case (int)CommandID.UPDATE_OBJECT_SECTION:
                     if (mainView == null) break;
-                    mainView.updateSection(action.zenlelixObj);
+                    mainView.updateSection(action.csiObj);
                     break;
 
                 case (int)CommandID.GET_LAYER_NAMES:
-                    results = pellelixCADQuery.GetLayers(action.component, action.filename);
+                    results = edsCADQuery.GetLayers(action.component, action.filename);
                     break;
 
                 case (int)CommandID.GET_DIMENSION:
-                    results = pellelixCADQuery.GetExtends(action.component, action.filename);
+                    results = edsCADQuery.GetExtends(action.component, action.filename);
                     break;
 
                 case (int)CommandID.CREATE_SURFACE:
-                    bool bOk = pellelixCADSurface.addGroundSurface(action.name, action.points);
+                    bool bOk = edsCADSurface.addGroundSurface(action.name, action.points);
                     results = new Dictionary<string, string>();
                     // Results use the strings "SI" and "NO", and callers compare against these
                     // values.
                     results.Add("OK", bOk ? "SI" : "NO");
                     break;
                 case (int)CommandID.QUERY_EXISTSSURFACE:
-                    bool bFindSurface = pellelixCADSurface.existsSurface(action.name);
+                    bool bFindSurface = edsCADSurface.existsSurface(action.name);
                     results = new Dictionary<string, string>();
                     results.Add("Exists", bFindSurface ? "SI" : "NO");
                     break;
                 case (int)CommandID.QUERY_ZSURFACE:
-                    double z = pellelixCADSurface.getZSurface(action.name, action.pt3D.x, action.pt3D.y);
+                    double z = edsCADSurface.getZSurface(action.name, action.pt3D.x, action.pt3D.y);
                     results = new Dictionary<string, string>();
                     if (!Double.IsNaN(z))
                         results.Add("z", z.ToString());
@@ -407,10 +407,10 @@ namespace lorveTro
                         results.Add("z", "IsNaN");
                     break;
                 case (int)CommandID.REMOVE_SURFACE:
-                    pellelixCADSurface.removeSurface(action.name);
+                    edsCADSurface.removeSurface(action.name);
                     break;
                 case (int)CommandID.CALC_VOLUME:
-                    double volume = pellelixCADSurface.calcVolumeSurfaceByPrismiRetti(action.component, action.name, action.points, action.link);
+                    double volume = edsCADSurface.calcVolumeSurfaceByPrismiRetti(action.component, action.name, action.points, action.link);
                     results = new Dictionary<string, string>();
                     // Invariant culture with at most two decimals: 12.345 becomes "12.35" and 3
                     // becomes "3".
@@ -421,7 +421,7 @@ namespace lorveTro
                     if (action.ot_type != (int)ObjectTypes.ot_View)
                     {
                         int index;
-                        zenlelixObject obj;
+                        csiObject obj;
                         // objID 0 opens the first element and -n opens the n-th. A position
                         // outside 1..count leaves objID at or below zero, and no editor opens.
                         if (action.objID <= 0)
@@ -459,9 +459,9 @@ namespace lorveTro
                                 }
                                 // Results are already filled, so the points are returned even when
                                 // the element is not found.
-                                zenlelixObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                                if (zenlelixObj == null) break;
-                                zenlelixObj.ExecuteAction(mainView, action.action, 0, 0, point3D.toStringArray(pts));
+                                csiObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                                if (csiObj == null) break;
+                                csiObj.ExecuteAction(mainView, action.action, 0, 0, point3D.toStringArray(pts));
                             }
                             break;
                         case (int)CommandID.CMD_CAD_SELECTOBJECTPOINT:
@@ -476,9 +476,9 @@ namespace lorveTro
                             // action runs.
                             if (action.objID != 0)
                             {
-                                zenlelixObject zenlelixObjPoint = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                                if (zenlelixObjPoint == null) break;
-                                zenlelixObjPoint.ExecuteAction(mainView, action.action, 0, 0, point3D.toStringArray(pts));
+                                csiObject csiObjPoint = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                                if (csiObjPoint == null) break;
+                                csiObjPoint.ExecuteAction(mainView, action.action, 0, 0, point3D.toStringArray(pts));
                             }
                             break;
                         case (int)CommandID.CMD_CAD_SELECTPOLYLINE:
@@ -489,33 +489,33 @@ namespace lorveTro
                             string elem = "";
                             pts = mainView.selectObjectPolyline("Seleziona una polilinea esistente", bObj, out elem);
                             if (pts == null || pts.Length < 2) break;
-                            zenlelixObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                            if (zenlelixObj == null) break;
+                            csiObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                            if (csiObj == null) break;
                             int tElem = 0;
                             int oElem = 0;
                             // Without a linked element, type and ID are passed to the action as 0.
                             if (elem != "")
                             {
-                                tElem = zenlelixObjectLink.getType(elem);
-                                oElem = zenlelixObjectLink.getObjID(elem);
+                                tElem = csiObjectLink.getType(elem);
+                                oElem = csiObjectLink.getObjID(elem);
                             }
-                            zenlelixObj.ExecuteAction(mainView, action.action, tElem, oElem, point3D.toStringArray(pts));
+                            csiObj.ExecuteAction(mainView, action.action, tElem, oElem, point3D.toStringArray(pts));
                             break;
                         case (int)CommandID.CMD_CAD_SELECTLINKOBJECT:
-                            zenlelixObjectLink[] links = mainView.selectLinkObjects(action.text);
+                            csiObjectLink[] links = mainView.selectLinkObjects(action.text);
                             if (links == null) break;
-                            string strlinks = zenlelixObjectLink.getLinks(links);
+                            string strlinks = csiObjectLink.getLinks(links);
                             // An empty action_app sends the links to the element objID; otherwise
                             // they go to the named application object.
                             if (action.action_app.Equals(""))
                             {
-                                zenlelixObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                                if (zenlelixObj == null) break;
-                                zenlelixObj.ExecuteAction(mainView, action.action, 0, 0, strlinks);
+                                csiObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                                if (csiObj == null) break;
+                                csiObj.ExecuteAction(mainView, action.action, 0, 0, strlinks);
                             }
                             else
                             {
-                                zenlelixObject app = action.component.getApp(action.action_app);
+                                csiObject app = action.component.getApp(action.action_app);
                                 if (object.Equals(app, null)) break;
                                 app.ExecuteAction(mainView, action.action, 0, 0, strlinks);
                             }
@@ -527,15 +527,15 @@ namespace lorveTro
                             break;
                         case (int)CommandID.CMD_CAD_SELECTOBJECTAREAFROTOATTRIBUTE:
                             double area = mainView.areaObjects(action.text);
-                            zenlelixObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                            if (zenlelixObj == null) break;
-                            zenlelixObj.ExecuteAction(mainView, action.action, 0, 0, area.ToString());
+                            csiObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                            if (csiObj == null) break;
+                            csiObj.ExecuteAction(mainView, action.action, 0, 0, area.ToString());
 
                             break;
                         case (int)CommandID.CMD_CAD_SELECTLINKOBJECTEX:
-                            zenlelixObject objLink;
+                            csiObject objLink;
 
-                            zenlelixObjectLink link = mainView.selectLinkObject("Seleziona l'oggetto");
+                            csiObjectLink link = mainView.selectLinkObject("Seleziona l'oggetto");
                             if (link == null) break;
                             if (action.action_app.Equals(""))
                             {
@@ -551,7 +551,7 @@ namespace lorveTro
                             }
                             break;
                         case (int)CommandID.CMD_CAD_SELECTPOLYLINELINKOBJECTEX:
-                            zenlelixObjectLink plink = mainView.selectLinkObject(action.title);
+                            csiObjectLink plink = mainView.selectLinkObject(action.title);
                             // Only links to polyline elements are accepted; any other pick ends
                             // the command silently.
                             if (plink == null || plink.ot_type != (int)ObjectTypes.ot_Polyline) break;
@@ -571,7 +571,7 @@ namespace lorveTro
                         case (int)CommandID.CMD_CAD_SELECTOBJECT:
                             // param1 must be positive before the user is asked to pick an object.
                             if (action.param1 <= 0) break;
-                            zenlelixObject obj = mainView.selectObject(action.text, action.param1);
+                            csiObject obj = mainView.selectObject(action.text, action.param1);
                             if (obj == null) break;
                             // The snap point goes as "x;y", or as an empty string when the view
                             // returns none.
@@ -579,11 +579,11 @@ namespace lorveTro
                             point3D pointS = mainView.getSelectPoint();
                             if(pointS != null)
                                 pointSnap = pointS.x.ToString() + ";" + pointS.y.ToString();
-                            zenlelixObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                            if (zenlelixObj == null) break;
+                            csiObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                            if (csiObj == null) break;
                             // The picked object's ID is passed as the type argument's companion,
                             // in the third position, instead of 0.
-                            zenlelixObj.ExecuteAction(mainView, action.action, obj.ID, 0, pointSnap);
+                            csiObj.ExecuteAction(mainView, action.action, obj.ID, 0, pointSnap);
                             break;
                         case (int)CommandID.CMD_CAD_ACTIVE_MOVE_GRIPPOINTS:
                             mainView.editPolyline(action.ot_type, action.objID);
@@ -591,16 +591,16 @@ namespace lorveTro
                         case (int)CommandID.CMD_CAD_SELECTPOINT:
                             coords = mainView.getPoint("Seleziona un punto:");
                             if (coords == null) break;
-                            zenlelixObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                            if (zenlelixObj == null) break;
-                            zenlelixObj.ExecuteAction(mainView, action.action, 0, 0, coords[(int)CADPointValue.x].ToString() + ";" + coords[(int)CADPointValue.y].ToString());
+                            csiObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                            if (csiObj == null) break;
+                            csiObj.ExecuteAction(mainView, action.action, 0, 0, coords[(int)CADPointValue.x].ToString() + ";" + coords[(int)CADPointValue.y].ToString());
                             break;
                         case (int)CommandID.CMD_CAD_SELECTRECTANGLE:
                             rect = mainView.getRectangle("Seleziona un rettangolo:");
                             if (rect == null) break;
-                            zenlelixObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                            if (zenlelixObj == null) break;
-                            zenlelixObj.ExecuteAction(mainView, action.action, 0, 0, rect[(int)CADRectValue.x1].ToString() + ";" + rect[(int)CADRectValue.y1].ToString() + ";" + rect[(int)CADRectValue.x2].ToString() + ";" + rect[(int)CADRectValue.y2].ToString());
+                            csiObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                            if (csiObj == null) break;
+                            csiObj.ExecuteAction(mainView, action.action, 0, 0, rect[(int)CADRectValue.x1].ToString() + ";" + rect[(int)CADRectValue.y1].ToString() + ";" + rect[(int)CADRectValue.x2].ToString() + ";" + rect[(int)CADRectValue.y2].ToString());
                             break;
                         case (int)CommandID.QUERY_CMD_CAD_SELECTPOINT:
                             coords = mainView.getPoint(action.title);
@@ -626,9 +626,9 @@ namespace lorveTro
                         case (int)CommandID.CMD_CAD_SELECTRELATIVEPOINT:
                             coords = mainView.getRelativePoint("Seleziona un punto:");
                             if (coords == null) break;
-                            zenlelixObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                            if (zenlelixObj == null) break;
-                            zenlelixObj.ExecuteAction(mainView, action.action, 0, 0, coords[(int)CADPointValue.x].ToString() + ";" + coords[(int)CADPointValue.y].ToString());
+                            csiObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                            if (csiObj == null) break;
+                            csiObj.ExecuteAction(mainView, action.action, 0, 0, coords[(int)CADPointValue.x].ToString() + ";" + coords[(int)CADPointValue.y].ToString());
                             break;
                         case (int)CommandID.CMD_CAD_SELECTSHIFTFROMPOINT:
                             rect = mainView.getLine("Punto base:", "destinazione:");
@@ -637,9 +637,9 @@ namespace lorveTro
                             // slots later. Base (1,2) and destination (4,6) give "3;4".
                             double dx = rect[(int)CADPointValue.x + 2] - rect[(int)CADPointValue.x];
                             double dy = rect[(int)CADPointValue.y + 2] - rect[(int)CADPointValue.y];
-                            zenlelixObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                            if (zenlelixObj == null) break;
-                            zenlelixObj.ExecuteAction(mainView, action.action, 0, 0, dx.ToString() + ";" + dy.ToString());
+                            csiObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                            if (csiObj == null) break;
+                            csiObj.ExecuteAction(mainView, action.action, 0, 0, dx.ToString() + ";" + dy.ToString());
                             break;
                         case (int)CommandID.CMD_CAD_SELECT_INSERTPOINT:
                             mainView.insertText(action.text);
@@ -650,7 +650,7 @@ namespace lorveTro
                         case (int)CommandID.CMD_CAD_LOCALIZEELEMENT:
                             // This sub-command and the next two take their view from target, then
                             // from action.view, and override the view resolved above.
-                            mainView = (pellelixCADView)action.target;
+                            mainView = (edsCADView)action.target;
                             // With a non-null target the loop below runs, so the element is
                             // localized in every draw view of the component, not only in the
                             // target.
@@ -658,42 +658,42 @@ namespace lorveTro
                             {
                                 try
                                 {
-                                    mainView = (pellelixCADView)action.view;
+                                    mainView = (edsCADView)action.view;
                                 }
                                 catch { }
                                 // A failed cast is swallowed and leaves the view null, which ends
                                 // the command.
                                 if (mainView == null) break;
-                                ((IPellelixDrawView)mainView).LocalizeElement(action.ot_type, action.objID, (action.mode > 0));
+                                ((IEdsDrawView)mainView).LocalizeElement(action.ot_type, action.objID, (action.mode > 0));
                             }
                             else
                             {
-                                foreach (IPellelixView view in action.component.views)
+                                foreach (IEdsView view in action.component.views)
                                 {
                                     if (view.getTypeView() == (int)TypeViewCAD.view1Draw)
                                     {
                                         try
                                         {
-                                            mainView = (pellelixCADView)view;
+                                            mainView = (edsCADView)view;
                                         }
                                         catch { }
                                         if (mainView != null)
                                         {
-                                            ((IPellelixDrawView)mainView).LocalizeElement(action.ot_type, action.objID, (action.mode > 0));
+                                            ((IEdsDrawView)mainView).LocalizeElement(action.ot_type, action.objID, (action.mode > 0));
                                         }
                                     }
                                 }
                             }
                             break;
                         case (int)CommandID.CMD_CAD_HIGHTLIGHTELEMENT:
-                            mainView = (pellelixCADView)action.target;
+                            mainView = (edsCADView)action.target;
                             // Here action.view is tried without checking its view type, unlike the
                             // localize case.
                             if (mainView == null && action.view != null)
                             {
                                 try
                                 {
-                                    mainView = (pellelixCADView)action.view;
+                                    mainView = (edsCADView)action.view;
                                 }
                                 catch { }
                                 if (mainView == null) break;
@@ -701,13 +701,13 @@ namespace lorveTro
                             }
                             else
                             {
-                                foreach (IPellelixView view in action.component.views)
+                                foreach (IEdsView view in action.component.views)
                                 {
                                     if (view.getTypeView() == (int)TypeViewCAD.view1Draw)
                                     {
                                         try
                                         {
-                                            mainView = (pellelixCADView)view;
+                                            mainView = (edsCADView)view;
                                         }
                                         catch { }
                                         if (mainView != null)
@@ -719,22 +719,22 @@ namespace lorveTro
                             }
                             break;
                         case (int)CommandID.CMD_CAD_REDRAWOBJECT:
-                            mainView = (pellelixCADView)action.target;
+                            mainView = (edsCADView)action.target;
                             if (mainView == null && action.view != null)
                             {
                                 try
                                 {
                                     // Uses the view associated with action.view and not
                                     // action.view itself.
-                                    mainView = (pellelixCADView)action.view.getAssociateView();
+                                    mainView = (edsCADView)action.view.getAssociateView();
                                 }
                                 catch { }
                             }
                             if (mainView == null) break;
 
-                            zenlelixObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
-                            if (zenlelixObj == null) break;
-                            zenlelixDrawMode drawmode = ((IPellelixDrawView)mainView).getZenlelixDrawMode();
+                            csiObj = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
+                            if (csiObj == null) break;
+                            csiDrawMode drawmode = ((IEdsDrawView)mainView).getCsiDrawMode();
                             // An ordinary element is recalculated with "@redraw" before it is
                             // drawn, so the drawing shows current values.
                             if (!action.bIsElementoInterno)
@@ -743,30 +743,30 @@ namespace lorveTro
                                 if (action.drawmode == 0)
                                     drawmode.bShowChildreen = false;
 
-                                zenlelixObj.recalc("@redraw");
-                                zenlelixObj.redraw(drawmode);
+                                csiObj.recalc("@redraw");
+                                csiObj.redraw(drawmode);
 
                                 if (action.bSelectedObject)
                                 {
-                                    mainView.SelectObject(zenlelixObj.zenlelixType(), zenlelixObj.ID);
+                                    mainView.SelectObject(csiObj.csiType(), csiObj.ID);
                                 }
                             }
                             else
                             {
                                 // An internal element linked to a product through LinkPos is drawn
                                 // by redrawing that product.
-                                if (!zenlelixObj.Link.Equals("") && !zenlelixObj.getVarS("LinkPos").Equals(""))
+                                if (!csiObj.Link.Equals("") && !csiObj.getVarS("LinkPos").Equals(""))
                                 {
-                                    zenlelixProduct product = (zenlelixProduct)zenlelixObjectLink.getZenlelixObject(action.component, zenlelixObj.Link);
+                                    csiProduct product = (csiProduct)csiObjectLink.getCsiObject(action.component, csiObj.Link);
                                     if (product == null) break;
 
-                                    string art = zenlelixObj.getVarS("LinkPos");
+                                    string art = csiObj.getVarS("LinkPos");
                                     points = product.loadCoords(0);
                                     // A LinkPos starting with 'p' always removes the element's own
                                     // drawing and redraws the product.
                                     if (art[0] == 'p')
                                     {
-                                        zenlelixObj.removeFromDraw(drawmode.view);
+                                        csiObj.removeFromDraw(drawmode.view);
                                         product.redraw(drawmode);
                                     }
                                     else
@@ -782,7 +782,7 @@ namespace lorveTro
                                         if (liv > 1)
                                         {
                                             art = "v" + (liv - 1).ToString();
-                                            zenlelixObj.removeFromDraw(drawmode.view);
+                                            csiObj.removeFromDraw(drawmode.view);
                                             product.redraw(drawmode);
                                         }
                                     }
@@ -792,11 +792,11 @@ namespace lorveTro
                                     if (action.drawmode == 0)
                                         drawmode.bShowChildreen = false;
 
-                                    zenlelixObj.redraw(drawmode);
+                                    csiObj.redraw(drawmode);
 
                                     if (action.bSelectedObject)
                                     {
-                                        mainView.SelectObject(zenlelixObj.zenlelixType(), zenlelixObj.ID);
+                                        mainView.SelectObject(csiObj.csiType(), csiObj.ID);
                                     }
                                 }
                             }

@@ -7,20 +7,20 @@ using System.Drawing;
 
 namespace lorveTro
 {
-    public static class pellelixUtility
+    public static class edsUtility
     {
         /// <summary>
         /// Tests whether the cancellation of an object will not cause consistency problems in the database
         /// </summary>
         /// <param name="delObj">The object to be tested</param>
         /// <returns>True if possible</returns>
-        public static bool canRemove(zenlelixComponent component, zenlelixObject delObj)
+        public static bool canRemove(csiComponent component, csiObject delObj)
         {
             // A null object can never be removed.
             if (object.Equals(delObj, null)) return false;
             // The object's own check runs first, then the component's. A refusal with no question
             // blocks removal, while a question lets the user decide, and answering No stops.
-            zenlelixCheck check = delObj.canRemove();
+            csiCheck check = delObj.canRemove();
             if (!check.bResult && !check.bQuery)
             {
                 MessageBox.Show("Impossibile eliminare l'elemento: " + check.status);

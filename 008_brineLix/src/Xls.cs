@@ -28,7 +28,7 @@ namespace brineLix
 			public string pic2;
 		}
 
-		public static string[] getExportMode(selbeZa.zenlelixComponent component)
+		public static string[] getExportMode(selbeZa.csiComponent component)
 		{
 			List<string> list = new List<string>();
 			list.Add("Rete");
@@ -40,7 +40,7 @@ namespace brineLix
 		/// exportFgn looks up, so renaming one on either side makes that sheet silently fall back
 		/// to its default.
 		/// </summary>
-		public static string[] getExportOptions(selbeZa.zenlelixComponent component, int mode)
+		public static string[] getExportOptions(selbeZa.csiComponent component, int mode)
 		{
 			List<string> list = new List<string>();
 			if (mode == 1)
@@ -56,7 +56,7 @@ namespace brineLix
 				}
 				else if (modelExt.Contains("fgn"))
 				{
-					selbeZa.zenlelixFognatura zenlelixFognatura = (selbeZa.zenlelixFognatura)component.getMainObject();
+					selbeZa.csiFognatura csiFognatura = (selbeZa.csiFognatura)component.getMainObject();
 					list.Add("Fognatura");
 					// Points, manholes, collectors and profiles are offered only when the model
 					// holds such objects.
@@ -76,13 +76,13 @@ namespace brineLix
 						// With a null main object neither the rain table nor the sewage checks are
 						// offered. A "nera" network gets no rain table, and a "bianca" network
 						// gets no sewage checks.
-						if (zenlelixFognatura != null && zenlelixFognatura.Tipo != "nera")
+						if (csiFognatura != null && csiFognatura.Tipo != "nera")
 						{
 							list.Add("Tabella di pioggia");
 						}
 
 						list.Add("Verifica portate massime");
-						if (zenlelixFognatura != null && zenlelixFognatura.Tipo != "bianca")
+						if (csiFognatura != null && csiFognatura.Tipo != "bianca")
 						{
 							list.Add("Verifica portate nere");
 							list.Add("Verifica portate nere di punta");
@@ -99,7 +99,7 @@ namespace brineLix
 			return list.ToArray();
 		}
 
-		public static void exportFgn(selbeZa.zenlelixComponent component, string filenameOut, Dictionary<string, string> options)
+		public static void exportFgn(selbeZa.csiComponent component, string filenameOut, Dictionary<string, string> options)
 		{
 			SpreadsheetDocument spreadsheetDocument = Excel.CreateWorkbook(filenameOut);
 			// This is the only export that checks for a null workbook; it throws before any option
@@ -206,13 +206,13 @@ namespace brineLix
 			if (value)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Fognatura");
-				selbeZa.zenlelixTerritorio territorio = (selbeZa.zenlelixTerritorio)component.getTerritorio();
-				selbeZa.zenlelixFognatura zenlelixFognatura2 = (selbeZa.zenlelixFognatura)component.getMainObject();
-				selbeZa.zenlelixLeggePioggia zenlelixLeggePioggia = (selbeZa.zenlelixLeggePioggia)component.getObject(3122);
-				selbeZa.zenlelixCalcoloReteFognatura zenlelixCalcoloReteFognatura = (selbeZa.zenlelixCalcoloReteFognatura)component.getObject(3134);
+				selbeZa.csiTerritorio territorio = (selbeZa.csiTerritorio)component.getTerritorio();
+				selbeZa.csiFognatura csiFognatura2 = (selbeZa.csiFognatura)component.getMainObject();
+				selbeZa.csiLeggePioggia csiLeggePioggia = (selbeZa.csiLeggePioggia)component.getObject(3122);
+				selbeZa.csiCalcoloReteFognatura csiCalcoloReteFognatura = (selbeZa.csiCalcoloReteFognatura)component.getObject(3134);
 				// With a null main object the sheet is still added but stays empty; the rain law
 				// and calculation blocks are skipped too.
-				if (zenlelixFognatura2 != null)
+				if (csiFognatura2 != null)
 				{
 					// Relies on the sheet just added by AddWorksheet being the last worksheet
 					// part. Every block fetches its sheet this way immediately after adding it.
@@ -220,12 +220,12 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 1u, "Nome", styleId);
 					Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 2u, "Tipo", styleId);
 					Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 3u, "Ambito", styleId);
-					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 1u, zenlelixFognatura2.Nome);
-					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 2u, zenlelixFognatura2.Tipo);
-					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 3u, zenlelixFognatura2.Ambito);
-					if (zenlelixLeggePioggia != null)
+					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 1u, csiFognatura2.Nome);
+					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 2u, csiFognatura2.Tipo);
+					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 3u, csiFognatura2.Ambito);
+					if (csiLeggePioggia != null)
 					{
-						string descrizione = zenlelixLeggePioggia.Descrizione;
+						string descrizione = csiLeggePioggia.Descrizione;
 						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 5u, "Legge di pioggia", styleId);
 						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 6u, descrizione, styleId3);
 						// Which parameter cells are filled depends on this description.
@@ -236,8 +236,8 @@ namespace brineLix
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 5u, "n", styleId);
 							// Parameter names go in row 5 from column B, and their values in row 6
 							// below them. For example, "a" is in B5 and its value in B6.
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 6u, zenlelixLeggePioggia.a, styleId4);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 6u, zenlelixLeggePioggia.n, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 6u, csiLeggePioggia.a, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 6u, csiLeggePioggia.n, styleId4);
 						}
 
 						if (descrizione == "monomia a due tratti")
@@ -247,11 +247,11 @@ namespace brineLix
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, 5u, "to", styleId);
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 5u, 5u, "a'", styleId);
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 6u, 5u, "n'", styleId);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 6u, zenlelixLeggePioggia.a, styleId4);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 6u, zenlelixLeggePioggia.n, styleId4);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, 6u, zenlelixLeggePioggia.to, styleId4);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 5u, 6u, zenlelixLeggePioggia.a1, styleId4);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 6u, 6u, zenlelixLeggePioggia.n1, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 6u, csiLeggePioggia.a, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 6u, csiLeggePioggia.n, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, 6u, csiLeggePioggia.to, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 5u, 6u, csiLeggePioggia.a1, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 6u, 6u, csiLeggePioggia.n1, styleId4);
 						}
 
 						if (descrizione == "a tre parametri")
@@ -259,9 +259,9 @@ namespace brineLix
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 5u, "a", styleId);
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 5u, "b", styleId);
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, 5u, "m", styleId);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 6u, zenlelixLeggePioggia.a, styleId4);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 6u, zenlelixLeggePioggia.b, styleId4);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, 6u, zenlelixLeggePioggia.m, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 6u, csiLeggePioggia.a, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 6u, csiLeggePioggia.b, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, 6u, csiLeggePioggia.m, styleId4);
 						}
 
 						if (descrizione == "vapi")
@@ -269,48 +269,48 @@ namespace brineLix
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 5u, "Parametri", styleId);
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 5u, "Valori", styleId);
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, 5u, "Compartimento", styleId);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 6u, zenlelixLeggePioggia.ParametriVAPI, styleId4);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 6u, zenlelixLeggePioggia.ValoriVAPI, styleId4);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, 6u, zenlelixLeggePioggia.Compartimento, 0u);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 6u, csiLeggePioggia.ParametriVAPI, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, 6u, csiLeggePioggia.ValoriVAPI, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, 6u, csiLeggePioggia.Compartimento, 0u);
 						}
 
 						// Written only when true, as a label in H5 and the value in H6; Fantoli
 						// likewise in I5 and I6.
-						if (zenlelixLeggePioggia.Puppini)
+						if (csiLeggePioggia.Puppini)
 						{
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 8u, 5u, "Puppini", styleId);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 8u, 6u, zenlelixLeggePioggia.Puppini, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 8u, 6u, csiLeggePioggia.Puppini, styleId4);
 						}
 
-						if (zenlelixLeggePioggia.Fantoli)
+						if (csiLeggePioggia.Fantoli)
 						{
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 9u, 5u, "Fantoli", styleId);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 9u, 6u, zenlelixLeggePioggia.Fantoli, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 9u, 6u, csiLeggePioggia.Fantoli, styleId4);
 						}
 					}
 
-					if (zenlelixCalcoloReteFognatura != null)
+					if (csiCalcoloReteFognatura != null)
 					{
 						// Labels go in row 8, 11 and 14 of column A, and values in the row just
 						// below. This leaves A9, A12 and A15 for readFognatura.
 						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 8u, "Metodo", styleId);
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 9u, zenlelixCalcoloReteFognatura.Metodo, styleId3);
-						if (zenlelixCalcoloReteFognatura.Metodo == "Iannelli")
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 9u, csiCalcoloReteFognatura.Metodo, styleId3);
+						if (csiCalcoloReteFognatura.Metodo == "Iannelli")
 						{
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 8u, "Cotecchia", styleId);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 9u, zenlelixCalcoloReteFognatura.Cotecchia, styleId4);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 9u, csiCalcoloReteFognatura.Cotecchia, styleId4);
 						}
 
-						if (zenlelixCalcoloReteFognatura.Metodo == "InvasoK")
+						if (csiCalcoloReteFognatura.Metodo == "InvasoK")
 						{
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 8u, "FormulaK", styleId);
-							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 9u, zenlelixCalcoloReteFognatura.FormulaK, styleId3);
+							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 9u, csiCalcoloReteFognatura.FormulaK, styleId3);
 						}
 
 						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 11u, "Formula di resistenza", styleId);
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 12u, zenlelixCalcoloReteFognatura.Formula, styleId3);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 12u, csiCalcoloReteFognatura.Formula, styleId3);
 						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 14u, "Precisione", styleId);
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 15u, zenlelixCalcoloReteFognatura.Precisione, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 15u, csiCalcoloReteFognatura.Precisione, styleId4);
 					}
 
 					Excel.SetColumnWidth(worksheet, 1, 25);
@@ -322,7 +322,7 @@ namespace brineLix
 			// created even though the option was on.
 			if (flag)
 			{
-				global::selbeZa.zenlelixObject[] objects = component.getObjects(523);
+				global::selbeZa.csiObject[] objects = component.getObjects(523);
 				if (objects != null)
 				{
 					Excel.AddWorksheet(spreadsheetDocument, "Punti");
@@ -336,15 +336,15 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet2, 4u, 2u, "[m]", styleId2);
 					// Rows 1 and 2 hold labels and units, so object n goes to row n+2; for
 					// example, the first point lands in row 3. Every element must be a
-					// zenlelixPuntoTopografico: the as-cast gives null otherwise, and the next line
+					// csiPuntoTopografico: the as-cast gives null otherwise, and the next line
 					// throws.
 					for (uint num = 1u; num <= objects.Length; num++)
 					{
-						selbeZa.zenlelixPuntoTopografico zenlelixPuntoTopografico = objects[num - 1] as selbeZa.zenlelixPuntoTopografico;
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 1u, num + 2, zenlelixPuntoTopografico.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, num + 2, zenlelixPuntoTopografico.getX(0), styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 3u, num + 2, zenlelixPuntoTopografico.getY(0), styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 4u, num + 2, zenlelixPuntoTopografico.getZ(0), styleId4);
+						selbeZa.csiPuntoTopografico csiPuntoTopografico = objects[num - 1] as selbeZa.csiPuntoTopografico;
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 1u, num + 2, csiPuntoTopografico.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, num + 2, csiPuntoTopografico.getX(0), styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 3u, num + 2, csiPuntoTopografico.getY(0), styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 4u, num + 2, csiPuntoTopografico.getZ(0), styleId4);
 					}
 				}
 				else
@@ -355,7 +355,7 @@ namespace brineLix
 
 			if (flag2)
 			{
-				global::selbeZa.zenlelixObject[] objects2 = component.getObjects(116);
+				global::selbeZa.csiObject[] objects2 = component.getObjects(116);
 				if (objects2 != null)
 				{
 					Excel.AddWorksheet(spreadsheetDocument, "Pozzetti");
@@ -370,14 +370,14 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet3, 5u, 2u, "[m]", styleId2);
 					for (uint num2 = 1u; num2 <= objects2.Length; num2++)
 					{
-						// Every element must be a zenlelixPozzettoFogna. Any other type makes the
+						// Every element must be a csiPozzettoFogna. Any other type makes the
 						// as-cast return null, and the next access throws.
-						selbeZa.zenlelixPozzettoFogna zenlelixPozzettoFogna = objects2[num2 - 1] as selbeZa.zenlelixPozzettoFogna;
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, num2 + 2, zenlelixPozzettoFogna.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, num2 + 2, zenlelixPozzettoFogna.getX(0), styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 3u, num2 + 2, zenlelixPozzettoFogna.getY(0), styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 4u, num2 + 2, zenlelixPozzettoFogna.Funzione);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 5u, num2 + 2, zenlelixPozzettoFogna.Salto, styleId4);
+						selbeZa.csiPozzettoFogna csiPozzettoFogna = objects2[num2 - 1] as selbeZa.csiPozzettoFogna;
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, num2 + 2, csiPozzettoFogna.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, num2 + 2, csiPozzettoFogna.getX(0), styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 3u, num2 + 2, csiPozzettoFogna.getY(0), styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 4u, num2 + 2, csiPozzettoFogna.Funzione);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 5u, num2 + 2, csiPozzettoFogna.Salto, styleId4);
 					}
 				}
 				else
@@ -388,7 +388,7 @@ namespace brineLix
 
 			if (flag3)
 			{
-				global::selbeZa.zenlelixObject[] objects3 = component.getObjects(115);
+				global::selbeZa.csiObject[] objects3 = component.getObjects(115);
 				if (objects3 != null)
 				{
 					Excel.AddWorksheet(spreadsheetDocument, "Collettori");
@@ -409,18 +409,18 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet4, 8u, 2u, "[min]", styleId2);
 					for (uint num3 = 1u; num3 <= objects3.Length; num3++)
 					{
-						selbeZa.zenlelixCollettoreScarico zenlelixCollettoreScarico = objects3[num3 - 1] as selbeZa.zenlelixCollettoreScarico;
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 1u, num3 + 2, zenlelixCollettoreScarico.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 2u, num3 + 2, zenlelixCollettoreScarico.Tipologia);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 3u, num3 + 2, zenlelixCollettoreScarico.pendenza, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 4u, num3 + 2, zenlelixCollettoreScarico.Qn, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 5u, num3 + 2, zenlelixCollettoreScarico.Ac, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 6u, num3 + 2, zenlelixCollettoreScarico.Phi, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 7u, num3 + 2, zenlelixCollettoreScarico.Wp, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 8u, num3 + 2, zenlelixCollettoreScarico.tr, styleId4);
+						selbeZa.csiCollettoreScarico csiCollettoreScarico = objects3[num3 - 1] as selbeZa.csiCollettoreScarico;
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 1u, num3 + 2, csiCollettoreScarico.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 2u, num3 + 2, csiCollettoreScarico.Tipologia);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 3u, num3 + 2, csiCollettoreScarico.pendenza, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 4u, num3 + 2, csiCollettoreScarico.Qn, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 5u, num3 + 2, csiCollettoreScarico.Ac, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 6u, num3 + 2, csiCollettoreScarico.Phi, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 7u, num3 + 2, csiCollettoreScarico.Wp, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 8u, num3 + 2, csiCollettoreScarico.tr, styleId4);
 						// saveCoords(loadCoords()) writes the stored coordinates as text in column
 						// I. readCollettori parses this same text back into vertices.
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 9u, num3 + 2, zenlelixCollettoreScarico.saveCoords(zenlelixCollettoreScarico.loadCoords()));
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 9u, num3 + 2, csiCollettoreScarico.saveCoords(csiCollettoreScarico.loadCoords()));
 					}
 
 					Excel.SetColumnWidth(worksheet4, 2, 30);
@@ -442,7 +442,7 @@ namespace brineLix
 			{
 				// The rain table and the three check sheets take the same collector list as
 				// Collettori, so row n refers to the same collector on every sheet.
-				global::selbeZa.zenlelixObject[] objects4 = component.getObjects(115);
+				global::selbeZa.csiObject[] objects4 = component.getObjects(115);
 				if (objects4 != null)
 				{
 					// Sheet names here have no spaces and differ from the option labels, for
@@ -466,16 +466,16 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet5, 9u, 2u, "[mc/s]", styleId2);
 					for (uint num4 = 1u; num4 <= objects4.Length; num4++)
 					{
-						selbeZa.zenlelixCollettoreScarico zenlelixCollettoreScarico2 = objects4[num4 - 1] as selbeZa.zenlelixCollettoreScarico;
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 1u, num4 + 2, zenlelixCollettoreScarico2.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 2u, num4 + 2, zenlelixCollettoreScarico2.Tipologia);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 3u, num4 + 2, zenlelixCollettoreScarico2.SumAc, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 4u, num4 + 2, zenlelixCollettoreScarico2.AvgPhi, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 5u, num4 + 2, zenlelixCollettoreScarico2.Wp, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 6u, num4 + 2, zenlelixCollettoreScarico2.u, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 7u, num4 + 2, zenlelixCollettoreScarico2.tr, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 8u, num4 + 2, zenlelixCollettoreScarico2.intensità, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 9u, num4 + 2, zenlelixCollettoreScarico2.Qpt, styleId4);
+						selbeZa.csiCollettoreScarico csiCollettoreScarico2 = objects4[num4 - 1] as selbeZa.csiCollettoreScarico;
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 1u, num4 + 2, csiCollettoreScarico2.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 2u, num4 + 2, csiCollettoreScarico2.Tipologia);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 3u, num4 + 2, csiCollettoreScarico2.SumAc, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 4u, num4 + 2, csiCollettoreScarico2.AvgPhi, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 5u, num4 + 2, csiCollettoreScarico2.Wp, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 6u, num4 + 2, csiCollettoreScarico2.u, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 7u, num4 + 2, csiCollettoreScarico2.tr, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 8u, num4 + 2, csiCollettoreScarico2.intensità, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 9u, num4 + 2, csiCollettoreScarico2.Qpt, styleId4);
 					}
 
 					Excel.SetColumnWidth(worksheet5, 2, 30);
@@ -494,7 +494,7 @@ namespace brineLix
 
 			if (value3)
 			{
-				global::selbeZa.zenlelixObject[] objects5 = component.getObjects(115);
+				global::selbeZa.csiObject[] objects5 = component.getObjects(115);
 				if (objects5 != null)
 				{
 					Excel.AddWorksheet(spreadsheetDocument, "VerificaPortateMassime");
@@ -511,13 +511,13 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet6, 6u, 2u, "[m/s]", styleId2);
 					for (uint num5 = 1u; num5 <= objects5.Length; num5++)
 					{
-						selbeZa.zenlelixCollettoreScarico zenlelixCollettoreScarico3 = objects5[num5 - 1] as selbeZa.zenlelixCollettoreScarico;
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 1u, num5 + 2, zenlelixCollettoreScarico3.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 2u, num5 + 2, zenlelixCollettoreScarico3.Tipologia);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 3u, num5 + 2, zenlelixCollettoreScarico3.Qo, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 4u, num5 + 2, zenlelixCollettoreScarico3.h, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 5u, num5 + 2, zenlelixCollettoreScarico3.Gr, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 6u, num5 + 2, zenlelixCollettoreScarico3.V, styleId4);
+						selbeZa.csiCollettoreScarico csiCollettoreScarico3 = objects5[num5 - 1] as selbeZa.csiCollettoreScarico;
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 1u, num5 + 2, csiCollettoreScarico3.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 2u, num5 + 2, csiCollettoreScarico3.Tipologia);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 3u, num5 + 2, csiCollettoreScarico3.Qo, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 4u, num5 + 2, csiCollettoreScarico3.h, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 5u, num5 + 2, csiCollettoreScarico3.Gr, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 6u, num5 + 2, csiCollettoreScarico3.V, styleId4);
 					}
 
 					Excel.SetColumnWidth(worksheet6, 2, 30);
@@ -534,7 +534,7 @@ namespace brineLix
 
 			if (value4)
 			{
-				global::selbeZa.zenlelixObject[] objects6 = component.getObjects(115);
+				global::selbeZa.csiObject[] objects6 = component.getObjects(115);
 				if (objects6 != null)
 				{
 					Excel.AddWorksheet(spreadsheetDocument, "VerificaPortateNere");
@@ -551,13 +551,13 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet7, 6u, 2u, "[m/s]", styleId2);
 					for (uint num6 = 1u; num6 <= objects6.Length; num6++)
 					{
-						selbeZa.zenlelixCollettoreScarico zenlelixCollettoreScarico4 = objects6[num6 - 1] as selbeZa.zenlelixCollettoreScarico;
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 1u, num6 + 2, zenlelixCollettoreScarico4.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 2u, num6 + 2, zenlelixCollettoreScarico4.Tipologia);
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 3u, num6 + 2, zenlelixCollettoreScarico4.Qnt, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 4u, num6 + 2, zenlelixCollettoreScarico4.h, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 5u, num6 + 2, zenlelixCollettoreScarico4.Gr, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 6u, num6 + 2, zenlelixCollettoreScarico4.Vmin, styleId4);
+						selbeZa.csiCollettoreScarico csiCollettoreScarico4 = objects6[num6 - 1] as selbeZa.csiCollettoreScarico;
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 1u, num6 + 2, csiCollettoreScarico4.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 2u, num6 + 2, csiCollettoreScarico4.Tipologia);
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 3u, num6 + 2, csiCollettoreScarico4.Qnt, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 4u, num6 + 2, csiCollettoreScarico4.h, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 5u, num6 + 2, csiCollettoreScarico4.Gr, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 6u, num6 + 2, csiCollettoreScarico4.Vmin, styleId4);
 					}
 
 					Excel.SetColumnWidth(worksheet7, 2, 30);
@@ -574,7 +574,7 @@ namespace brineLix
 
 			if (value5)
 			{
-				global::selbeZa.zenlelixObject[] objects7 = component.getObjects(115);
+				global::selbeZa.csiObject[] objects7 = component.getObjects(115);
 				if (objects7 != null)
 				{
 					Excel.AddWorksheet(spreadsheetDocument, "VerificaPortateNerePunta");
@@ -589,12 +589,12 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet8, 5u, 2u, "[m/s]", styleId2);
 					for (uint num7 = 1u; num7 <= objects7.Length; num7++)
 					{
-						selbeZa.zenlelixCollettoreScarico zenlelixCollettoreScarico5 = objects7[num7 - 1] as selbeZa.zenlelixCollettoreScarico;
-						Excel.SetCellValue(spreadsheetDocument, worksheet8, 1u, num7 + 2, zenlelixCollettoreScarico5.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet8, 2u, num7 + 2, zenlelixCollettoreScarico5.Tipologia);
-						Excel.SetCellValue(spreadsheetDocument, worksheet8, 3u, num7 + 2, zenlelixCollettoreScarico5.Qntp, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet8, 4u, num7 + 2, zenlelixCollettoreScarico5.hnp, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet8, 5u, num7 + 2, zenlelixCollettoreScarico5.Vnp, styleId4);
+						selbeZa.csiCollettoreScarico csiCollettoreScarico5 = objects7[num7 - 1] as selbeZa.csiCollettoreScarico;
+						Excel.SetCellValue(spreadsheetDocument, worksheet8, 1u, num7 + 2, csiCollettoreScarico5.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet8, 2u, num7 + 2, csiCollettoreScarico5.Tipologia);
+						Excel.SetCellValue(spreadsheetDocument, worksheet8, 3u, num7 + 2, csiCollettoreScarico5.Qntp, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet8, 4u, num7 + 2, csiCollettoreScarico5.hnp, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet8, 5u, num7 + 2, csiCollettoreScarico5.Vnp, styleId4);
 					}
 
 					Excel.SetColumnWidth(worksheet8, 2, 30);
@@ -610,7 +610,7 @@ namespace brineLix
 
 			if (value6)
 			{
-				global::selbeZa.zenlelixObject[] objects8 = component.getObjects(5026);
+				global::selbeZa.csiObject[] objects8 = component.getObjects(5026);
 				if (objects8 != null)
 				{
 					Excel.AddWorksheet(spreadsheetDocument, "Profili");
@@ -624,15 +624,15 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet9, 5u, 2u, "[m]", styleId2);
 					for (uint num8 = 1u; num8 <= objects8.Length; num8++)
 					{
-						selbeZa.zenlelixProfilo zenlelixProfilo = objects8[num8 - 1] as selbeZa.zenlelixProfilo;
-						Excel.SetCellValue(spreadsheetDocument, worksheet9, 1u, num8 + 2, zenlelixProfilo.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet9, 2u, num8 + 2, zenlelixProfilo.Descrizione);
-						Excel.SetCellValue(spreadsheetDocument, worksheet9, 3u, num8 + 2, zenlelixProfilo.ScalaDistanze, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet9, 4u, num8 + 2, zenlelixProfilo.ScalaQuote, styleId4);
-						Excel.SetCellValue(spreadsheetDocument, worksheet9, 5u, num8 + 2, zenlelixProfilo.Fondamentale, styleId4);
+						selbeZa.csiProfilo csiProfilo = objects8[num8 - 1] as selbeZa.csiProfilo;
+						Excel.SetCellValue(spreadsheetDocument, worksheet9, 1u, num8 + 2, csiProfilo.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet9, 2u, num8 + 2, csiProfilo.Descrizione);
+						Excel.SetCellValue(spreadsheetDocument, worksheet9, 3u, num8 + 2, csiProfilo.ScalaDistanze, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet9, 4u, num8 + 2, csiProfilo.ScalaQuote, styleId4);
+						Excel.SetCellValue(spreadsheetDocument, worksheet9, 5u, num8 + 2, csiProfilo.Fondamentale, styleId4);
 						// Elementi are written as a description list, which readProfili resolves
 						// back into links by name.
-						Excel.SetCellValue(spreadsheetDocument, worksheet9, 6u, num8 + 2, selbeZa.zenlelixObjectInSelection.getDescriptionList(zenlelixProfilo.Elementi));
+						Excel.SetCellValue(spreadsheetDocument, worksheet9, 6u, num8 + 2, selbeZa.csiObjectInSelection.getDescriptionList(csiProfilo.Elementi));
 					}
 
 					// Column widths follow the content here, while the other sheets use fixed
@@ -652,7 +652,7 @@ namespace brineLix
 			spreadsheetDocument.Close();
 		}
 
-		public static void exportAcq(selbeZa.zenlelixComponent component, string filenameOut, string[] options)
+		public static void exportAcq(selbeZa.csiComponent component, string filenameOut, string[] options)
 		{
 			SpreadsheetDocument spreadsheetDocument = Excel.CreateWorkbook(filenameOut);
 			bool flag = false;
@@ -711,18 +711,18 @@ namespace brineLix
 			if (flag)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Territorio");
-				selbeZa.zenlelixTerritorio zenlelixTerritorio = (selbeZa.zenlelixTerritorio)component.getTerritorio();
-				if (zenlelixTerritorio != null)
+				selbeZa.csiTerritorio csiTerritorio = (selbeZa.csiTerritorio)component.getTerritorio();
+				if (csiTerritorio != null)
 				{
 					Worksheet worksheet = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
 					Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 1u, "Xo[m]");
 					Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 2u, "Yo[m]");
 					Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 3u, "B[m]");
 					Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 4u, "H[m]");
-					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 1u, zenlelixTerritorio.getX(), 0u);
-					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 2u, zenlelixTerritorio.getY(), 0u);
-					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 3u, zenlelixTerritorio.Lunghezza, 0u);
-					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 4u, zenlelixTerritorio.Larghezza, 0u);
+					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 1u, csiTerritorio.getX(), 0u);
+					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 2u, csiTerritorio.getY(), 0u);
+					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 3u, csiTerritorio.Lunghezza, 0u);
+					Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 4u, csiTerritorio.Larghezza, 0u);
 					worksheet.Save();
 				}
 			}
@@ -730,18 +730,18 @@ namespace brineLix
 			if (flag2)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Acquedotto");
-				// The main object is cast to zenlelixFognatura here as well. An object of another
+				// The main object is cast to csiFognatura here as well. An object of another
 				// type throws InvalidCastException.
-				selbeZa.zenlelixFognatura zenlelixFognatura = (selbeZa.zenlelixFognatura)component.getMainObject();
-				if (zenlelixFognatura != null)
+				selbeZa.csiFognatura csiFognatura = (selbeZa.csiFognatura)component.getMainObject();
+				if (csiFognatura != null)
 				{
 					Worksheet worksheet2 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
 					Excel.SetCellValue(spreadsheetDocument, worksheet2, 1u, 1u, "Nome");
 					Excel.SetCellValue(spreadsheetDocument, worksheet2, 1u, 2u, "Tipo");
 					Excel.SetCellValue(spreadsheetDocument, worksheet2, 1u, 3u, "Ambito");
-					Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, 1u, zenlelixFognatura.Nome);
-					Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, 2u, zenlelixFognatura.Tipo);
-					Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, 3u, zenlelixFognatura.Ambito);
+					Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, 1u, csiFognatura.Nome);
+					Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, 2u, csiFognatura.Tipo);
+					Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, 3u, csiFognatura.Ambito);
 					worksheet2.Save();
 				}
 			}
@@ -749,8 +749,8 @@ namespace brineLix
 			if (flag3)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Calcolo");
-				selbeZa.zenlelixCalcoloReteFognatura zenlelixCalcoloReteFognatura = (selbeZa.zenlelixCalcoloReteFognatura)component.getObject(3134);
-				if (zenlelixCalcoloReteFognatura != null)
+				selbeZa.csiCalcoloReteFognatura csiCalcoloReteFognatura = (selbeZa.csiCalcoloReteFognatura)component.getObject(3134);
+				if (csiCalcoloReteFognatura != null)
 				{
 					Worksheet worksheet3 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
 					Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, 1u, "Metodo");
@@ -758,13 +758,13 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, 3u, "FormulaK");
 					Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, 4u, "Formula di resistenza");
 					Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, 5u, "Precisione");
-					Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, 1u, zenlelixCalcoloReteFognatura.Metodo);
+					Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, 1u, csiCalcoloReteFognatura.Metodo);
 					// Cotecchia and Precisione are written as text through ToString, which uses
 					// the current culture's decimal separator.
-					Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, 2u, zenlelixCalcoloReteFognatura.Cotecchia.ToString());
-					Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, 3u, zenlelixCalcoloReteFognatura.FormulaK);
-					Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, 4u, zenlelixCalcoloReteFognatura.Formula);
-					Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, 5u, zenlelixCalcoloReteFognatura.Precisione.ToString());
+					Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, 2u, csiCalcoloReteFognatura.Cotecchia.ToString());
+					Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, 3u, csiCalcoloReteFognatura.FormulaK);
+					Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, 4u, csiCalcoloReteFognatura.Formula);
+					Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, 5u, csiCalcoloReteFognatura.Precisione.ToString());
 					Excel.SetColumnWidth(worksheet3, 1, 25);
 					Excel.SetColumnWidth(worksheet3, 2, 25);
 				}
@@ -773,7 +773,7 @@ namespace brineLix
 			if (flag4)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Punti");
-				global::selbeZa.zenlelixObject[] objects = component.getObjects(523);
+				global::selbeZa.csiObject[] objects = component.getObjects(523);
 				if (objects != null)
 				{
 					Worksheet worksheet4 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -785,11 +785,11 @@ namespace brineLix
 					// sheet below has units in row 2 and data from row 3.
 					for (uint num = 1u; num <= objects.Length; num++)
 					{
-						selbeZa.zenlelixPuntoTopografico zenlelixPuntoTopografico = objects[num - 1] as selbeZa.zenlelixPuntoTopografico;
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 1u, num + 1, zenlelixPuntoTopografico.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 2u, num + 1, zenlelixPuntoTopografico.getX(0), 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 3u, num + 1, zenlelixPuntoTopografico.getY(0), 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 4u, num + 1, zenlelixPuntoTopografico.getZ(0), 0u);
+						selbeZa.csiPuntoTopografico csiPuntoTopografico = objects[num - 1] as selbeZa.csiPuntoTopografico;
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 1u, num + 1, csiPuntoTopografico.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 2u, num + 1, csiPuntoTopografico.getX(0), 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 3u, num + 1, csiPuntoTopografico.getY(0), 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 4u, num + 1, csiPuntoTopografico.getZ(0), 0u);
 					}
 				}
 			}
@@ -797,7 +797,7 @@ namespace brineLix
 			if (flag5)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Pozzetti");
-				global::selbeZa.zenlelixObject[] objects2 = component.getObjects(116);
+				global::selbeZa.csiObject[] objects2 = component.getObjects(116);
 				if (objects2 != null)
 				{
 					Worksheet worksheet5 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -808,12 +808,12 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet5, 5u, 1u, "Salto");
 					for (uint num2 = 1u; num2 <= objects2.Length; num2++)
 					{
-						selbeZa.zenlelixPozzettoFogna zenlelixPozzettoFogna = objects2[num2 - 1] as selbeZa.zenlelixPozzettoFogna;
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 1u, num2 + 1, zenlelixPozzettoFogna.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 2u, num2 + 1, zenlelixPozzettoFogna.getX(0), 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 3u, num2 + 1, zenlelixPozzettoFogna.getY(0), 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 4u, num2 + 1, zenlelixPozzettoFogna.Funzione);
-						Excel.SetCellValue(spreadsheetDocument, worksheet5, 5u, num2 + 1, zenlelixPozzettoFogna.Salto, 0u);
+						selbeZa.csiPozzettoFogna csiPozzettoFogna = objects2[num2 - 1] as selbeZa.csiPozzettoFogna;
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 1u, num2 + 1, csiPozzettoFogna.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 2u, num2 + 1, csiPozzettoFogna.getX(0), 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 3u, num2 + 1, csiPozzettoFogna.getY(0), 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 4u, num2 + 1, csiPozzettoFogna.Funzione);
+						Excel.SetCellValue(spreadsheetDocument, worksheet5, 5u, num2 + 1, csiPozzettoFogna.Salto, 0u);
 					}
 				}
 			}
@@ -821,7 +821,7 @@ namespace brineLix
 			if (flag6)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Condotte");
-				global::selbeZa.zenlelixObject[] objects3 = component.getObjects(115);
+				global::selbeZa.csiObject[] objects3 = component.getObjects(115);
 				if (objects3 != null)
 				{
 					Worksheet worksheet6 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -835,17 +835,17 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet6, 8u, 1u, "V[m/s]");
 					for (uint num3 = 1u; num3 <= objects3.Length; num3++)
 					{
-						selbeZa.zenlelixCollettoreScarico zenlelixCollettoreScarico = objects3[num3 - 1] as selbeZa.zenlelixCollettoreScarico;
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 1u, num3 + 1, zenlelixCollettoreScarico.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 2u, num3 + 1, zenlelixCollettoreScarico.Tipologia);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 3u, num3 + 1, zenlelixCollettoreScarico.pendenza, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 4u, num3 + 1, zenlelixCollettoreScarico.Qn, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 5u, num3 + 1, zenlelixCollettoreScarico.Ac, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 6u, num3 + 1, zenlelixCollettoreScarico.Phi, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 7u, num3 + 1, zenlelixCollettoreScarico.Qo, 0u);
+						selbeZa.csiCollettoreScarico csiCollettoreScarico = objects3[num3 - 1] as selbeZa.csiCollettoreScarico;
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 1u, num3 + 1, csiCollettoreScarico.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 2u, num3 + 1, csiCollettoreScarico.Tipologia);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 3u, num3 + 1, csiCollettoreScarico.pendenza, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 4u, num3 + 1, csiCollettoreScarico.Qn, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 5u, num3 + 1, csiCollettoreScarico.Ac, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 6u, num3 + 1, csiCollettoreScarico.Phi, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 7u, num3 + 1, csiCollettoreScarico.Qo, 0u);
 						// V is rounded to two decimals only on this sheet; for example, 1.23456
 						// becomes 1.23.
-						Excel.SetCellValue(spreadsheetDocument, worksheet6, 8u, num3 + 1, Math.Round(zenlelixCollettoreScarico.V, 2), 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet6, 8u, num3 + 1, Math.Round(csiCollettoreScarico.V, 2), 0u);
 					}
 
 					Excel.SetColumnWidth(worksheet6, 2, 50);
@@ -861,7 +861,7 @@ namespace brineLix
 			if (flag7)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "VerificaPortateMassime");
-				global::selbeZa.zenlelixObject[] objects4 = component.getObjects(115);
+				global::selbeZa.csiObject[] objects4 = component.getObjects(115);
 				if (objects4 != null)
 				{
 					Worksheet worksheet7 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -877,13 +877,13 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet7, 6u, 2u, "[m/s]");
 					for (uint num4 = 1u; num4 <= objects4.Length; num4++)
 					{
-						selbeZa.zenlelixCollettoreScarico zenlelixCollettoreScarico2 = objects4[num4 - 1] as selbeZa.zenlelixCollettoreScarico;
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 1u, num4 + 2, zenlelixCollettoreScarico2.Nome);
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 2u, num4 + 2, zenlelixCollettoreScarico2.Tipologia);
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 3u, num4 + 2, zenlelixCollettoreScarico2.Qo, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 4u, num4 + 2, zenlelixCollettoreScarico2.h, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 5u, num4 + 2, zenlelixCollettoreScarico2.Gr, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet7, 6u, num4 + 2, zenlelixCollettoreScarico2.V, 0u);
+						selbeZa.csiCollettoreScarico csiCollettoreScarico2 = objects4[num4 - 1] as selbeZa.csiCollettoreScarico;
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 1u, num4 + 2, csiCollettoreScarico2.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 2u, num4 + 2, csiCollettoreScarico2.Tipologia);
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 3u, num4 + 2, csiCollettoreScarico2.Qo, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 4u, num4 + 2, csiCollettoreScarico2.h, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 5u, num4 + 2, csiCollettoreScarico2.Gr, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet7, 6u, num4 + 2, csiCollettoreScarico2.V, 0u);
 					}
 
 					Excel.SetColumnWidth(worksheet7, 2, 50);
@@ -943,7 +943,7 @@ namespace brineLix
 			spreadsheetDocument.Close();
 		}
 
-		public static void exportComputo(selbeZa.zenlelixComponent component, string filenameOut, string[] options)
+		public static void exportComputo(selbeZa.csiComponent component, string filenameOut, string[] options)
 		{
 			SpreadsheetDocument spreadsheetDocument = Excel.CreateWorkbook(filenameOut);
 			bool flag = false;
@@ -980,7 +980,7 @@ namespace brineLix
 			if (flag)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "ElencoPrezzi");
-				global::selbeZa.zenlelixObject[] objects = component.getObjects(101);
+				global::selbeZa.csiObject[] objects = component.getObjects(101);
 				if (objects != null)
 				{
 					Worksheet worksheet = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -990,11 +990,11 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, 1u, "Prezzo");
 					for (uint num = 1u; num <= objects.Length; num++)
 					{
-						selbeZa.zenlelixVoceElencoPrezzi zenlelixVoceElencoPrezzi = objects[num - 1] as selbeZa.zenlelixVoceElencoPrezzi;
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, num + 1, zenlelixVoceElencoPrezzi.Articolo);
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, num + 1, zenlelixVoceElencoPrezzi.Descrizione);
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, num + 1, zenlelixVoceElencoPrezzi.UnMisura);
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, num + 1, zenlelixVoceElencoPrezzi.Prezzo, 0u);
+						selbeZa.csiVoceElencoPrezzi csiVoceElencoPrezzi = objects[num - 1] as selbeZa.csiVoceElencoPrezzi;
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, num + 1, csiVoceElencoPrezzi.Articolo);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, num + 1, csiVoceElencoPrezzi.Descrizione);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, num + 1, csiVoceElencoPrezzi.UnMisura);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, num + 1, csiVoceElencoPrezzi.Prezzo, 0u);
 					}
 
 					Excel.SetColumnWidth(worksheet, 1, 10);
@@ -1007,7 +1007,7 @@ namespace brineLix
 			if (flag2)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Computo");
-				global::selbeZa.zenlelixObject[] objects2 = component.getObjects(102);
+				global::selbeZa.csiObject[] objects2 = component.getObjects(102);
 				if (objects2 != null)
 				{
 					Worksheet worksheet2 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -1020,16 +1020,16 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet2, 7u, 1u, "Importo");
 					for (uint num2 = 1u; num2 <= objects2.Length; num2++)
 					{
-						selbeZa.zenlelixVoceComputo zenlelixVoceComputo = objects2[num2 - 1] as selbeZa.zenlelixVoceComputo;
+						selbeZa.csiVoceComputo csiVoceComputo = objects2[num2 - 1] as selbeZa.csiVoceComputo;
 						// Num is cast to double so it goes through the numeric overload and is
 						// stored as a number.
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 1u, num2 + 1, (double)zenlelixVoceComputo.Num, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, num2 + 1, zenlelixVoceComputo.Articolo);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 3u, num2 + 1, zenlelixVoceComputo.Descrizione);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 4u, num2 + 1, zenlelixVoceComputo.UnMisura);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 5u, num2 + 1, zenlelixVoceComputo.Quantita, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 6u, num2 + 1, zenlelixVoceComputo.Prezzo, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 7u, num2 + 1, zenlelixVoceComputo.Importo, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 1u, num2 + 1, (double)csiVoceComputo.Num, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, num2 + 1, csiVoceComputo.Articolo);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 3u, num2 + 1, csiVoceComputo.Descrizione);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 4u, num2 + 1, csiVoceComputo.UnMisura);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 5u, num2 + 1, csiVoceComputo.Quantita, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 6u, num2 + 1, csiVoceComputo.Prezzo, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 7u, num2 + 1, csiVoceComputo.Importo, 0u);
 					}
 
 					Excel.SetColumnWidth(worksheet2, 1, 10);
@@ -1045,7 +1045,7 @@ namespace brineLix
 			if (flag3)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Sommario");
-				global::selbeZa.zenlelixObject[] objects3 = component.getObjects(122);
+				global::selbeZa.csiObject[] objects3 = component.getObjects(122);
 				if (objects3 != null)
 				{
 					Worksheet worksheet3 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -1058,14 +1058,14 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet3, 7u, 1u, "Importo");
 					for (uint num3 = 1u; num3 <= objects3.Length; num3++)
 					{
-						selbeZa.zenlelixVoceSommario zenlelixVoceSommario = objects3[num3 - 1] as selbeZa.zenlelixVoceSommario;
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, num3 + 1, (double)zenlelixVoceSommario.Num, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, num3 + 1, zenlelixVoceSommario.Articolo);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 3u, num3 + 1, zenlelixVoceSommario.Descrizione);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 4u, num3 + 1, zenlelixVoceSommario.UnMisura);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 5u, num3 + 1, zenlelixVoceSommario.Quantita, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 6u, num3 + 1, zenlelixVoceSommario.Prezzo, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 7u, num3 + 1, zenlelixVoceSommario.Importo, 0u);
+						selbeZa.csiVoceSommario csiVoceSommario = objects3[num3 - 1] as selbeZa.csiVoceSommario;
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, num3 + 1, (double)csiVoceSommario.Num, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, num3 + 1, csiVoceSommario.Articolo);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 3u, num3 + 1, csiVoceSommario.Descrizione);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 4u, num3 + 1, csiVoceSommario.UnMisura);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 5u, num3 + 1, csiVoceSommario.Quantita, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 6u, num3 + 1, csiVoceSommario.Prezzo, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 7u, num3 + 1, csiVoceSommario.Importo, 0u);
 					}
 
 					Excel.SetColumnWidth(worksheet3, 1, 10);
@@ -1081,7 +1081,7 @@ namespace brineLix
 			if (flag4)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Capitoli");
-				global::selbeZa.zenlelixObject[] objects4 = component.getObjects(189);
+				global::selbeZa.csiObject[] objects4 = component.getObjects(189);
 				if (objects4 != null)
 				{
 					Worksheet worksheet4 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -1089,9 +1089,9 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet4, 2u, 1u, "Importo");
 					for (uint num4 = 1u; num4 <= objects4.Length; num4++)
 					{
-						selbeZa.zenlelixVoceCategoriaComputo zenlelixVoceCategoriaComputo = objects4[num4 - 1] as selbeZa.zenlelixVoceCategoriaComputo;
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 1u, num4 + 1, zenlelixVoceCategoriaComputo.Categoria);
-						Excel.SetCellValue(spreadsheetDocument, worksheet4, 2u, num4 + 1, zenlelixVoceCategoriaComputo.Importo, 0u);
+						selbeZa.csiVoceCategoriaComputo csiVoceCategoriaComputo = objects4[num4 - 1] as selbeZa.csiVoceCategoriaComputo;
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 1u, num4 + 1, csiVoceCategoriaComputo.Categoria);
+						Excel.SetCellValue(spreadsheetDocument, worksheet4, 2u, num4 + 1, csiVoceCategoriaComputo.Importo, 0u);
 					}
 
 					Excel.SetColumnWidth(worksheet4, 1, 30);
@@ -1103,7 +1103,7 @@ namespace brineLix
 			spreadsheetDocument.Close();
 		}
 
-		public static void exportCantiere(selbeZa.zenlelixComponent component, string filenameOut, string[] options)
+		public static void exportCantiere(selbeZa.csiComponent component, string filenameOut, string[] options)
 		{
 			SpreadsheetDocument spreadsheetDocument = Excel.CreateWorkbook(filenameOut);
 			bool flag = false;
@@ -1130,7 +1130,7 @@ namespace brineLix
 			if (flag)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "RegistrazioniAddetti");
-				global::selbeZa.zenlelixObject[] objects = component.getObjects(365);
+				global::selbeZa.csiObject[] objects = component.getObjects(365);
 				if (objects != null)
 				{
 					Worksheet worksheet = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -1141,14 +1141,14 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet, 5u, 1u, "Ore assenza");
 					for (uint num = 1u; num <= objects.Length; num++)
 					{
-						selbeZa.zenlelixRegistrazioneAddettoCantiere zenlelixRegistrazioneAddettoCantiere = objects[num - 1] as selbeZa.zenlelixRegistrazioneAddettoCantiere;
+						selbeZa.csiRegistrazioneAddettoCantiere csiRegistrazioneAddettoCantiere = objects[num - 1] as selbeZa.csiRegistrazioneAddettoCantiere;
 						// Dates are written as text from ToShortDateString, which follows the
 						// current culture, so the cell is not an Excel date value.
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, num + 1, zenlelixRegistrazioneAddettoCantiere.Data.ToShortDateString());
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, num + 1, zenlelixRegistrazioneAddettoCantiere.Addetto);
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, num + 1, zenlelixRegistrazioneAddettoCantiere.hOrd, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, num + 1, zenlelixRegistrazioneAddettoCantiere.hStr, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 5u, num + 1, zenlelixRegistrazioneAddettoCantiere.hAss, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, num + 1, csiRegistrazioneAddettoCantiere.Data.ToShortDateString());
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, num + 1, csiRegistrazioneAddettoCantiere.Addetto);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, num + 1, csiRegistrazioneAddettoCantiere.hOrd, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, num + 1, csiRegistrazioneAddettoCantiere.hStr, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 5u, num + 1, csiRegistrazioneAddettoCantiere.hAss, 0u);
 					}
 
 					Excel.SetColumnWidth(worksheet, 1, 20);
@@ -1162,7 +1162,7 @@ namespace brineLix
 			if (flag2)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "RegistrazioniMateriali");
-				global::selbeZa.zenlelixObject[] objects2 = component.getObjects(366);
+				global::selbeZa.csiObject[] objects2 = component.getObjects(366);
 				if (objects2 != null)
 				{
 					Worksheet worksheet2 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -1174,13 +1174,13 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet2, 6u, 1u, "Costo totale");
 					for (uint num2 = 1u; num2 <= objects2.Length; num2++)
 					{
-						selbeZa.zenlelixRegistrazioneMaterialeCantiere zenlelixRegistrazioneMaterialeCantiere = objects2[num2 - 1] as selbeZa.zenlelixRegistrazioneMaterialeCantiere;
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 1u, num2 + 1, zenlelixRegistrazioneMaterialeCantiere.Data.ToShortDateString());
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, num2 + 1, zenlelixRegistrazioneMaterialeCantiere.Materiale);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 3u, num2 + 1, zenlelixRegistrazioneMaterialeCantiere.Descrizione);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 4u, num2 + 1, zenlelixRegistrazioneMaterialeCantiere.Qta, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 5u, num2 + 1, zenlelixRegistrazioneMaterialeCantiere.Costo, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet2, 6u, num2 + 1, zenlelixRegistrazioneMaterialeCantiere.CostoTot, 0u);
+						selbeZa.csiRegistrazioneMaterialeCantiere csiRegistrazioneMaterialeCantiere = objects2[num2 - 1] as selbeZa.csiRegistrazioneMaterialeCantiere;
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 1u, num2 + 1, csiRegistrazioneMaterialeCantiere.Data.ToShortDateString());
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 2u, num2 + 1, csiRegistrazioneMaterialeCantiere.Materiale);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 3u, num2 + 1, csiRegistrazioneMaterialeCantiere.Descrizione);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 4u, num2 + 1, csiRegistrazioneMaterialeCantiere.Qta, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 5u, num2 + 1, csiRegistrazioneMaterialeCantiere.Costo, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet2, 6u, num2 + 1, csiRegistrazioneMaterialeCantiere.CostoTot, 0u);
 					}
 
 					Excel.SetColumnWidth(worksheet2, 1, 20);
@@ -1195,7 +1195,7 @@ namespace brineLix
 			if (flag3)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "RegistrazioniAttrezzature");
-				global::selbeZa.zenlelixObject[] objects3 = component.getObjects(367);
+				global::selbeZa.csiObject[] objects3 = component.getObjects(367);
 				if (objects3 != null)
 				{
 					Worksheet worksheet3 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -1207,13 +1207,13 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet3, 6u, 1u, "Costo totale");
 					for (uint num3 = 1u; num3 <= objects3.Length; num3++)
 					{
-						selbeZa.zenlelixRegistrazioneAttrezzaturaCantiere zenlelixRegistrazioneAttrezzaturaCantiere = objects3[num3 - 1] as selbeZa.zenlelixRegistrazioneAttrezzaturaCantiere;
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, num3 + 1, zenlelixRegistrazioneAttrezzaturaCantiere.Data.ToShortDateString());
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, num3 + 1, zenlelixRegistrazioneAttrezzaturaCantiere.Attrezzatura);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 3u, num3 + 1, zenlelixRegistrazioneAttrezzaturaCantiere.Udm);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 4u, num3 + 1, zenlelixRegistrazioneAttrezzaturaCantiere.Qta, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 5u, num3 + 1, zenlelixRegistrazioneAttrezzaturaCantiere.Costo, 0u);
-						Excel.SetCellValue(spreadsheetDocument, worksheet3, 6u, num3 + 1, zenlelixRegistrazioneAttrezzaturaCantiere.CostoTot, 0u);
+						selbeZa.csiRegistrazioneAttrezzaturaCantiere csiRegistrazioneAttrezzaturaCantiere = objects3[num3 - 1] as selbeZa.csiRegistrazioneAttrezzaturaCantiere;
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, num3 + 1, csiRegistrazioneAttrezzaturaCantiere.Data.ToShortDateString());
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, num3 + 1, csiRegistrazioneAttrezzaturaCantiere.Attrezzatura);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 3u, num3 + 1, csiRegistrazioneAttrezzaturaCantiere.Udm);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 4u, num3 + 1, csiRegistrazioneAttrezzaturaCantiere.Qta, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 5u, num3 + 1, csiRegistrazioneAttrezzaturaCantiere.Costo, 0u);
+						Excel.SetCellValue(spreadsheetDocument, worksheet3, 6u, num3 + 1, csiRegistrazioneAttrezzaturaCantiere.CostoTot, 0u);
 					}
 
 					Excel.SetColumnWidth(worksheet3, 1, 20);
@@ -1236,7 +1236,7 @@ namespace brineLix
 			spreadsheetDocument.Close();
 		}
 
-		public static string[] getImportMode(selbeZa.zenlelixComponent component)
+		public static string[] getImportMode(selbeZa.csiComponent component)
 		{
 			List<string> list = new List<string>();
 			list.Add("Rete");
@@ -1249,7 +1249,7 @@ namespace brineLix
 		/// for null. The Fognatura list omits Punti and Profili; importFgn reads those only when
 		/// options is null or names them.
 		/// </summary>
-		public static string[] getImportOptions(selbeZa.zenlelixComponent component, int mode)
+		public static string[] getImportOptions(selbeZa.csiComponent component, int mode)
 		{
 			if (mode == 1)
 			{
@@ -1299,7 +1299,7 @@ namespace brineLix
 			return dictionary;
 		}
 
-		public static void importFgn(selbeZa.zenlelixComponent component, string filenameIn, string[] options)
+		public static void importFgn(selbeZa.csiComponent component, string filenameIn, string[] options)
 		{
 			bool flag = true;
 			bool flag2 = true;
@@ -1412,7 +1412,7 @@ namespace brineLix
 			component.Save();
 		}
 
-		public static void import(selbeZa.zenlelixComponent component, string filenameIn, string[] options)
+		public static void import(selbeZa.csiComponent component, string filenameIn, string[] options)
 		{
 			// Dispatch requires the extension to be exactly ".acq" or ".fgn"; any other model is
 			// left untouched. The option lists instead test Contains("acq") and Contains("fgn").
@@ -1426,7 +1426,7 @@ namespace brineLix
 			}
 		}
 
-		public static void importAcq(selbeZa.zenlelixComponent component, string filenameIn, string[] options)
+		public static void importAcq(selbeZa.csiComponent component, string filenameIn, string[] options)
 		{
 			using (SpreadsheetDocument spreadsheetDocument = SpreadsheetDocument.Open(filenameIn, isEditable: false))
 			{
@@ -1500,30 +1500,30 @@ namespace brineLix
 			component.Save();
 		}
 
-		private static void readFognatura(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static void readFognatura(selbeZa.csiComponent component, WorksheetPart wp)
 		{
-			selbeZa.zenlelixFognatura zenlelixFognatura = (selbeZa.zenlelixFognatura)component.getMainObject();
-			selbeZa.zenlelixLeggePioggia zenlelixLeggePioggia = (selbeZa.zenlelixLeggePioggia)component.getObject(3122);
-			selbeZa.zenlelixCalcoloReteFognatura zenlelixCalcoloReteFognatura = (selbeZa.zenlelixCalcoloReteFognatura)component.getObject(3134);
-			if (zenlelixFognatura != null)
+			selbeZa.csiFognatura csiFognatura = (selbeZa.csiFognatura)component.getMainObject();
+			selbeZa.csiLeggePioggia csiLeggePioggia = (selbeZa.csiLeggePioggia)component.getObject(3122);
+			selbeZa.csiCalcoloReteFognatura csiCalcoloReteFognatura = (selbeZa.csiCalcoloReteFognatura)component.getObject(3134);
+			if (csiFognatura != null)
 			{
 				// Cell addresses mirror the Fognatura sheet written by exportFgn: labels in A1:A3,
 				// values in B1:B3. Moving a cell on either side breaks the round trip.
 				string sheetS = Excel.getSheetS(wp, "B1", "1");
 				string sheetS2 = Excel.getSheetS(wp, "B2", "mista");
 				string sheetS3 = Excel.getSheetS(wp, "B3", "lottizzazione");
-				zenlelixFognatura.Nome = sheetS;
-				zenlelixFognatura.Tipo = sheetS2;
-				zenlelixFognatura.Ambito = sheetS3;
+				csiFognatura.Nome = sheetS;
+				csiFognatura.Tipo = sheetS2;
+				csiFognatura.Ambito = sheetS3;
 			}
 
-			if (zenlelixLeggePioggia != null)
+			if (csiLeggePioggia != null)
 			{
 				// Rain-law block: labels in row 5, values in row 6, description in A6. Descrizione
 				// is overwritten even when it matches none of the four names below. In that case
 				// a, n and the other parameters keep their previous values.
 				string sheetS = Excel.getSheetS(wp, "A6", "monomia");
-				zenlelixLeggePioggia.Descrizione = sheetS;
+				csiLeggePioggia.Descrizione = sheetS;
 				bool value;
 				bool value2;
 				// These names must equal, character for character, the strings exportFgn compares
@@ -1531,53 +1531,53 @@ namespace brineLix
 				if (sheetS == "monomia ad un tratto")
 				{
 					string sheetS2 = Excel.getSheetS(wp, "B6", "62");
-					zenlelixLeggePioggia.a = selbeZa.ExtConvert.ToDouble(sheetS2);
+					csiLeggePioggia.a = selbeZa.ExtConvert.ToDouble(sheetS2);
 					string sheetS3 = Excel.getSheetS(wp, "C6", "0.65");
-					zenlelixLeggePioggia.n = selbeZa.ExtConvert.ToDouble(sheetS3);
+					csiLeggePioggia.n = selbeZa.ExtConvert.ToDouble(sheetS3);
 				}
 				else if (sheetS == "monomia a due tratti")
 				{
 					string sheetS4 = Excel.getSheetS(wp, "B6", "62");
-					zenlelixLeggePioggia.a = selbeZa.ExtConvert.ToDouble(sheetS4);
+					csiLeggePioggia.a = selbeZa.ExtConvert.ToDouble(sheetS4);
 					string sheetS5 = Excel.getSheetS(wp, "C6", "0.65");
-					zenlelixLeggePioggia.n = selbeZa.ExtConvert.ToDouble(sheetS5);
+					csiLeggePioggia.n = selbeZa.ExtConvert.ToDouble(sheetS5);
 					string sheetS6 = Excel.getSheetS(wp, "D6", "15");
-					zenlelixLeggePioggia.to = selbeZa.ExtConvert.ToDouble(sheetS6);
+					csiLeggePioggia.to = selbeZa.ExtConvert.ToDouble(sheetS6);
 					string sheetS18 = Excel.getSheetS(wp, "E6", "60");
-					zenlelixLeggePioggia.a1 = selbeZa.ExtConvert.ToDouble(sheetS18);
+					csiLeggePioggia.a1 = selbeZa.ExtConvert.ToDouble(sheetS18);
 					string sheetS19 = Excel.getSheetS(wp, "F6", "0.6");
-					zenlelixLeggePioggia.n1 = selbeZa.ExtConvert.ToDouble(sheetS19);
+					csiLeggePioggia.n1 = selbeZa.ExtConvert.ToDouble(sheetS19);
 				}
 				else if (sheetS == "a tre parametri")
 				{
 					string sheetS7 = Excel.getSheetS(wp, "B6", "62");
-					zenlelixLeggePioggia.a = selbeZa.ExtConvert.ToDouble(sheetS7);
+					csiLeggePioggia.a = selbeZa.ExtConvert.ToDouble(sheetS7);
 					string sheetS8 = Excel.getSheetS(wp, "C6", "30");
-					zenlelixLeggePioggia.b = selbeZa.ExtConvert.ToDouble(sheetS8);
+					csiLeggePioggia.b = selbeZa.ExtConvert.ToDouble(sheetS8);
 					string sheetS9 = Excel.getSheetS(wp, "D6", "0.5");
-					zenlelixLeggePioggia.m = selbeZa.ExtConvert.ToDouble(sheetS9);
+					csiLeggePioggia.m = selbeZa.ExtConvert.ToDouble(sheetS9);
 				}
 				else if (sheetS == "vapi")
 				{
 					// ParametriVAPI is set through setVar, while ValoriVAPI and Compartimento are
 					// assigned as properties.
 					string sheetS10 = Excel.getSheetS(wp, "B6", "a;n");
-					zenlelixLeggePioggia.setVar("ParametriVAPI", sheetS10);
+					csiLeggePioggia.setVar("ParametriVAPI", sheetS10);
 					string sheetS11 = Excel.getSheetS(wp, "C6", "62;0.65");
-					zenlelixLeggePioggia.ValoriVAPI = sheetS11;
+					csiLeggePioggia.ValoriVAPI = sheetS11;
 					string sheetS12 = Excel.getSheetS(wp, "D6", "Torino, Milano, Genova");
-					zenlelixLeggePioggia.Compartimento = sheetS12;
+					csiLeggePioggia.Compartimento = sheetS12;
 				}
 
 				// H6 and I6 are read for every law. exportFgn writes them only when the flag is
 				// true, so with a false flag those cells are empty on export.
 				value = Excel.getSheetS(wp, "H6", false);
-				zenlelixLeggePioggia.Puppini = value;
+				csiLeggePioggia.Puppini = value;
 				value2 = Excel.getSheetS(wp, "I6", false);
-				zenlelixLeggePioggia.Fantoli = value2;
+				csiLeggePioggia.Fantoli = value2;
 			}
 
-			if (zenlelixCalcoloReteFognatura == null)
+			if (csiCalcoloReteFognatura == null)
 			{
 				return;
 			}
@@ -1585,25 +1585,25 @@ namespace brineLix
 			// Method, resistance formula and precision sit in A9, A12 and A15, under the labels
 			// exportFgn puts in A8, A11 and A14.
 			string sheetS13 = Excel.getSheetS(wp, "A9", "Invaso");
-			zenlelixCalcoloReteFognatura.Metodo = sheetS13;
+			csiCalcoloReteFognatura.Metodo = sheetS13;
 			if (sheetS13 == "Iannelli")
 			{
 				string sheetS14 = Excel.getSheetS(wp, "B9", "0.27");
-				zenlelixCalcoloReteFognatura.Cotecchia = selbeZa.ExtConvert.ToDouble(sheetS14);
+				csiCalcoloReteFognatura.Cotecchia = selbeZa.ExtConvert.ToDouble(sheetS14);
 			}
 			else if (sheetS13 == "Invaso-K")
 			{
 				string sheetS15 = Excel.getSheetS(wp, "B9", "Desbordes");
-				zenlelixCalcoloReteFognatura.FormulaK = sheetS15;
+				csiCalcoloReteFognatura.FormulaK = sheetS15;
 			}
 
 			string sheetS16 = Excel.getSheetS(wp, "A12", "Gauckler-Strickler");
-			zenlelixCalcoloReteFognatura.Formula = sheetS16;
+			csiCalcoloReteFognatura.Formula = sheetS16;
 			string sheetS17 = Excel.getSheetS(wp, "A15", "0.01");
-			zenlelixCalcoloReteFognatura.Precisione = selbeZa.ExtConvert.ToDouble(sheetS17);
+			csiCalcoloReteFognatura.Precisione = selbeZa.ExtConvert.ToDouble(sheetS17);
 		}
 
-		private static void readAcquedotto(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static void readAcquedotto(selbeZa.csiComponent component, WorksheetPart wp)
 		{
 			Excel.getSheetS(wp, "B1", "1");
 			Excel.getSheetS(wp, "B2", "mista");
@@ -1612,7 +1612,7 @@ namespace brineLix
 			Excel.getSheetD(wp, "B5", 0.1);
 		}
 
-		private static void readPunti(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static void readPunti(selbeZa.csiComponent component, WorksheetPart wp)
 		{
 			// Every existing point is removed before reading, so the sheet replaces the points
 			// rather than merging with them. This happens from both importFgn and importAcq.
@@ -1630,15 +1630,15 @@ namespace brineLix
 				double sheetD = Excel.getSheetD(wp, "B" + num, 0.0);
 				double sheetD2 = Excel.getSheetD(wp, "C" + num, 0.0);
 				double sheetD3 = Excel.getSheetD(wp, "D" + num, 0.0);
-				selbeZa.zenlelixPuntoTopografico zenlelixPuntoTopografico = selbeZa.zenlelixPuntoTopografico.add(component, sheetS, new selbeZa.point3D(sheetD, sheetD2, sheetD3));
-				if (zenlelixPuntoTopografico != null)
+				selbeZa.csiPuntoTopografico csiPuntoTopografico = selbeZa.csiPuntoTopografico.add(component, sheetS, new selbeZa.point3D(sheetD, sheetD2, sheetD3));
+				if (csiPuntoTopografico != null)
 				{
-					zenlelixPuntoTopografico.setVar("Stile", "PuntoTopografico");
+					csiPuntoTopografico.setVar("Stile", "PuntoTopografico");
 				}
 			}
 		}
 
-		private static void readProfili(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static void readProfili(selbeZa.csiComponent component, WorksheetPart wp)
 		{
 			component.clearData(5026);
 			for (int num = 3; num <= 1000; num++)
@@ -1658,25 +1658,25 @@ namespace brineLix
 				// resolves it against the objects present in the component at this moment. A row
 				// that resolves to null or empty is skipped without ending the loop; only a blank
 				// name ends it.
-				string linkList = selbeZa.zenlelixObjectInSelection.getLinkList(component, sheetS3);
+				string linkList = selbeZa.csiObjectInSelection.getLinkList(component, sheetS3);
 				if (linkList != null && !(linkList == ""))
 				{
 					// add receives only the description and the link list. Name, scales and
 					// Fondamentale are assigned afterwards, and only when add returned an object.
-					selbeZa.zenlelixProfilo zenlelixProfilo = selbeZa.zenlelixProfilo.add(component, 1, sheetS2, linkList);
-					if (zenlelixProfilo != null)
+					selbeZa.csiProfilo csiProfilo = selbeZa.csiProfilo.add(component, 1, sheetS2, linkList);
+					if (csiProfilo != null)
 					{
-						zenlelixProfilo.Nome = sheetS;
-						zenlelixProfilo.Descrizione = sheetS2;
-						zenlelixProfilo.ScalaDistanze = sheetD;
-						zenlelixProfilo.ScalaQuote = sheetD2;
-						zenlelixProfilo.Fondamentale = sheetD3;
+						csiProfilo.Nome = sheetS;
+						csiProfilo.Descrizione = sheetS2;
+						csiProfilo.ScalaDistanze = sheetD;
+						csiProfilo.ScalaQuote = sheetD2;
+						csiProfilo.Fondamentale = sheetD3;
 					}
 				}
 			}
 		}
 
-		private static void readPozzettiAcquedotto(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static void readPozzettiAcquedotto(selbeZa.csiComponent component, WorksheetPart wp)
 		{
 			component.clearData(143);
 			// Starts at row 2; this layout has no unit row.
@@ -1693,20 +1693,20 @@ namespace brineLix
 				// placed at that point's X and Y, so the points must already be in the model.
 				// importAcq reads Punti before Pozzetti for this reason. A row whose point name is
 				// unknown adds nothing.
-				selbeZa.zenlelixPuntoTopografico zenlelixPuntoTopografico = (selbeZa.zenlelixPuntoTopografico)component.getObject(523, "Nome", sheetS2);
-				if (zenlelixPuntoTopografico != null)
+				selbeZa.csiPuntoTopografico csiPuntoTopografico = (selbeZa.csiPuntoTopografico)component.getObject(523, "Nome", sheetS2);
+				if (csiPuntoTopografico != null)
 				{
-					selbeZa.zenlelixPozzettoAcquedotto zenlelixPozzettoAcquedotto = selbeZa.zenlelixPozzettoAcquedotto.add(component, new selbeZa.point3D(zenlelixPuntoTopografico.getX(), zenlelixPuntoTopografico.getY()));
-					if (zenlelixPozzettoAcquedotto != null)
+					selbeZa.csiPozzettoAcquedotto csiPozzettoAcquedotto = selbeZa.csiPozzettoAcquedotto.add(component, new selbeZa.point3D(csiPuntoTopografico.getX(), csiPuntoTopografico.getY()));
+					if (csiPozzettoAcquedotto != null)
 					{
-						zenlelixPozzettoAcquedotto.Nome = sheetS;
-						zenlelixPozzettoAcquedotto.setVar("Stile", "PozzettoAcquedotto");
+						csiPozzettoAcquedotto.Nome = sheetS;
+						csiPozzettoAcquedotto.setVar("Stile", "PozzettoAcquedotto");
 					}
 				}
 			}
 		}
 
-		private static void readPozzettiFognatura(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static void readPozzettiFognatura(selbeZa.csiComponent component, WorksheetPart wp)
 		{
 			// Existing objects of this kind are cleared first, so the sheet replaces them.
 			component.clearData(143);
@@ -1725,20 +1725,20 @@ namespace brineLix
 				string sheetS2 = Excel.getSheetS(wp, "D" + num, "");
 				// add takes only the name. Position, function and style are set afterwards, and
 				// only when an object came back.
-				selbeZa.zenlelixPozzettoFogna zenlelixPozzettoFogna = selbeZa.zenlelixPozzettoFogna.add(component, sheetS);
-				if (zenlelixPozzettoFogna != null)
+				selbeZa.csiPozzettoFogna csiPozzettoFogna = selbeZa.csiPozzettoFogna.add(component, sheetS);
+				if (csiPozzettoFogna != null)
 				{
-					zenlelixPozzettoFogna.setX(0, sheetD);
-					zenlelixPozzettoFogna.setY(0, sheetD2);
-					zenlelixPozzettoFogna.Funzione = sheetS2;
-					zenlelixPozzettoFogna.setVar("Stile", "PozzettoFogna");
+					csiPozzettoFogna.setX(0, sheetD);
+					csiPozzettoFogna.setY(0, sheetD2);
+					csiPozzettoFogna.Funzione = sheetS2;
+					csiPozzettoFogna.setVar("Stile", "PozzettoFogna");
 				}
 			}
 		}
 
-		private static void readCondotte(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static void readCondotte(selbeZa.csiComponent component, WorksheetPart wp)
 		{
-			selbeZa.zenlelixObject zenlelixObject = null;
+			selbeZa.csiObject csiObject = null;
 			component.clearData(124);
 			// Starts at row 2 because this layout has no unit row between the labels and the data.
 			for (int num = 2; num <= 1000; num++)
@@ -1753,12 +1753,12 @@ namespace brineLix
 				string sheetS3 = Excel.getSheetS(wp, "C" + num, "");
 				string sheetS4 = Excel.getSheetS(wp, "D" + num, "");
 				List<selbeZa.point3D> list = new List<selbeZa.point3D>();
-				selbeZa.zenlelixPuntoTopografico zenlelixPuntoTopografico = (selbeZa.zenlelixPuntoTopografico)component.getObject(523, "Nome", sheetS2);
-				if (zenlelixPuntoTopografico != null)
+				selbeZa.csiPuntoTopografico csiPuntoTopografico = (selbeZa.csiPuntoTopografico)component.getObject(523, "Nome", sheetS2);
+				if (csiPuntoTopografico != null)
 				{
 					// Only X and Y are taken from each point, so the pipe vertices carry no
 					// elevation from this import.
-					list.Add(new selbeZa.point3D(zenlelixPuntoTopografico.getX(), zenlelixPuntoTopografico.getY()));
+					list.Add(new selbeZa.point3D(csiPuntoTopografico.getX(), csiPuntoTopografico.getY()));
 				}
 
 				if (!sheetS4.Equals(""))
@@ -1773,38 +1773,38 @@ namespace brineLix
 						string[] array2 = array;
 						foreach (string name in array2)
 						{
-							zenlelixPuntoTopografico = (selbeZa.zenlelixPuntoTopografico)component.getObject(523, "Nome", name);
-							if (zenlelixPuntoTopografico != null)
+							csiPuntoTopografico = (selbeZa.csiPuntoTopografico)component.getObject(523, "Nome", name);
+							if (csiPuntoTopografico != null)
 							{
-								list.Add(new selbeZa.point3D(zenlelixPuntoTopografico.getX(), zenlelixPuntoTopografico.getY()));
+								list.Add(new selbeZa.point3D(csiPuntoTopografico.getX(), csiPuntoTopografico.getY()));
 							}
 						}
 					}
 				}
 
-				zenlelixPuntoTopografico = (selbeZa.zenlelixPuntoTopografico)component.getObject(523, "Nome", sheetS3);
-				if (zenlelixPuntoTopografico != null)
+				csiPuntoTopografico = (selbeZa.csiPuntoTopografico)component.getObject(523, "Nome", sheetS3);
+				if (csiPuntoTopografico != null)
 				{
-					list.Add(new selbeZa.point3D(zenlelixPuntoTopografico.getX(), zenlelixPuntoTopografico.getY()));
+					list.Add(new selbeZa.point3D(csiPuntoTopografico.getX(), csiPuntoTopografico.getY()));
 				}
 
 				// A pipe needs at least two resolved points. A row where fewer than two names
 				// match creates no pipe.
 				if (list.Count >= 2)
 				{
-					zenlelixObject = selbeZa.zenlelixCondotta.add(component, sheetS, list.ToArray());
+					csiObject = selbeZa.csiCondotta.add(component, sheetS, list.ToArray());
 				}
 
-				if (zenlelixObject != null)
+				if (csiObject != null)
 				{
-					zenlelixObject.setVar("Stile", "Condotta");
+					csiObject.setVar("Stile", "Condotta");
 				}
 			}
 		}
 
-		private static void readCollettori(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static void readCollettori(selbeZa.csiComponent component, WorksheetPart wp)
 		{
-			selbeZa.zenlelixCollettoreScarico zenlelixCollettoreScarico = null;
+			selbeZa.csiCollettoreScarico csiCollettoreScarico = null;
 			component.clearData(115);
 			// Same row layout as the Collettori export: labels in row 1, units in row 2, data from
 			// row 3. Reading stops at the first row with an empty name in column A or after row
@@ -1825,29 +1825,29 @@ namespace brineLix
 				string sheetS7 = Excel.getSheetS(wp, "G" + num, "");
 				string sheetS8 = Excel.getSheetS(wp, "H" + num, "");
 				string sheetS9 = Excel.getSheetS(wp, "I" + num, "");
-				selbeZa.point3D[] array = selbeZa.zenlelixRappresentazioneMultiLinea.loadCoords(component, sheetS9);
+				selbeZa.point3D[] array = selbeZa.csiRappresentazioneMultiLinea.loadCoords(component, sheetS9);
 				if (array != null)
 				{
-					zenlelixCollettoreScarico = selbeZa.zenlelixCollettoreScarico.add(component, sheetS, array);
+					csiCollettoreScarico = selbeZa.csiCollettoreScarico.add(component, sheetS, array);
 				}
 
-				if (zenlelixCollettoreScarico != null)
+				if (csiCollettoreScarico != null)
 				{
-					zenlelixCollettoreScarico.Tipologia = sheetS2;
-					zenlelixCollettoreScarico.Ac = selbeZa.ExtConvert.ToDouble(sheetS5);
+					csiCollettoreScarico.Tipologia = sheetS2;
+					csiCollettoreScarico.Ac = selbeZa.ExtConvert.ToDouble(sheetS5);
 					// Columns C to H are read in the export's order: pendenza, Qn, Ac, Phi, Wp,
 					// Tr. Swapping columns in the sheet swaps these fields without any error.
-					zenlelixCollettoreScarico.pendenza = selbeZa.ExtConvert.ToDouble(sheetS3);
-					zenlelixCollettoreScarico.Qn = selbeZa.ExtConvert.ToDouble(sheetS4);
-					zenlelixCollettoreScarico.Phi = selbeZa.ExtConvert.ToDouble(sheetS6);
-					zenlelixCollettoreScarico.Wp = selbeZa.ExtConvert.ToDouble(sheetS7);
-					zenlelixCollettoreScarico.tr = Convert.ToInt16(sheetS8);
-					zenlelixCollettoreScarico.setVar("Stile", "CollettoreScarico");
+					csiCollettoreScarico.pendenza = selbeZa.ExtConvert.ToDouble(sheetS3);
+					csiCollettoreScarico.Qn = selbeZa.ExtConvert.ToDouble(sheetS4);
+					csiCollettoreScarico.Phi = selbeZa.ExtConvert.ToDouble(sheetS6);
+					csiCollettoreScarico.Wp = selbeZa.ExtConvert.ToDouble(sheetS7);
+					csiCollettoreScarico.tr = Convert.ToInt16(sheetS8);
+					csiCollettoreScarico.setVar("Stile", "CollettoreScarico");
 				}
 			}
 		}
 
-		public static void importProfiliAcq(selbeZa.zenlelixComponent component, string filenameIn, string[] options)
+		public static void importProfiliAcq(selbeZa.csiComponent component, string filenameIn, string[] options)
 		{
 			using (SpreadsheetDocument spreadsheetDocument = SpreadsheetDocument.Open(filenameIn, isEditable: false))
 			{
@@ -1931,7 +1931,7 @@ namespace brineLix
 			component.Save();
 		}
 
-		private static void readPuntiProfili(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static void readPuntiProfili(selbeZa.csiComponent component, WorksheetPart wp)
 		{
 			component.clearData(523);
 			// Data starts at row 6 in this layout, five rows below the top of the sheet.
@@ -1946,20 +1946,20 @@ namespace brineLix
 				double sheetD = Excel.getSheetD(wp, "B" + num, 0.0);
 				double sheetD2 = Excel.getSheetD(wp, "C" + num, 0.0);
 				double sheetD3 = Excel.getSheetD(wp, "D" + num, 0.0);
-				selbeZa.zenlelixObject zenlelixObject = selbeZa.zenlelixPuntoTopografico.add(component, sheetS, new selbeZa.point3D(sheetD, sheetD2, sheetD3));
-				if (zenlelixObject != null)
+				selbeZa.csiObject csiObject = selbeZa.csiPuntoTopografico.add(component, sheetS, new selbeZa.point3D(sheetD, sheetD2, sheetD3));
+				if (csiObject != null)
 				{
-					zenlelixObject.setVar("Stile", "PuntoTopografico");
+					csiObject.setVar("Stile", "PuntoTopografico");
 				}
 			}
 		}
 
-		private static void readSezioni(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static void readSezioni(selbeZa.csiComponent component, WorksheetPart wp)
 		{
 			component.clearData(485);
 		}
 
-		private static Picchetto[] readPuntiPicchetti(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static Picchetto[] readPuntiPicchetti(selbeZa.csiComponent component, WorksheetPart wp)
 		{
 			List<Picchetto> list = new List<Picchetto>();
 			for (int num = 6; num <= 1000; num++)
@@ -1981,7 +1981,7 @@ namespace brineLix
 			return list.ToArray();
 		}
 
-		private static Livelletta[] readPuntiLivellette(selbeZa.zenlelixComponent component, WorksheetPart wp)
+		private static Livelletta[] readPuntiLivellette(selbeZa.csiComponent component, WorksheetPart wp)
 		{
 			List<Livelletta> list = new List<Livelletta>();
 			for (int num = 6; num <= 1000; num++)

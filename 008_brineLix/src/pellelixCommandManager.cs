@@ -18,7 +18,7 @@ using selbeZa;
 
 namespace brineLix
 {
-    public class pellelixCommandManager
+    public class edsCommandManager
     {
         public static Form mainForm;
         /// <summary>
@@ -28,7 +28,7 @@ namespace brineLix
         public static Dictionary<string, string> results = null;
         public static csiActionCommand lastAction = null;
 
-        static pellelixCommandManager() { }
+        static edsCommandManager() { }
 
         /****************************************
          * gestione dei comandi

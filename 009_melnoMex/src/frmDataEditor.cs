@@ -18,9 +18,9 @@ namespace melnoMex
     /// </summary>
     public class Config
     {
-      public zenlelixComponent component;
+      public csiComponent component;
       public int        ot_type;
-      public Config(zenlelixComponent component, int ot_type)
+      public Config(csiComponent component, int ot_type)
       {
         this.component = component;
         this.ot_type   = ot_type;
@@ -34,7 +34,7 @@ namespace melnoMex
     public Config config;
 
     /// <summary>
-    /// Mode 3 edits defaultZenlelixObject to set default values.
+    /// Mode 3 edits defaultCsiObject to set default values.
     /// </summary>
     public int mode;       // 0 singolo oggetto 1 oggetti selezionati      2 modifica multipla
     public int objID;
@@ -50,21 +50,21 @@ namespace melnoMex
     public int         nDefaultValues = 0; // Non superare 5
     public string[]    _defaultColumns;
     public string[] _defaultValues  = new string[5];
-    public zenlelixObject   defaultZenlelixObject = null;
+    public csiObject   defaultCsiObject = null;
 
     public string filter;
-    public zenlelixObject zenlelixObj = null;
+    public csiObject csiObj = null;
     private DataRow datarow;
     private int   nObjs = 0;
     public int actionDraw;
     private DataView dt = null;
     public string selection;
 
-    private static zenlelixObject objCopy = null;
+    private static csiObject objCopy = null;
     
-    private zenlelixDataEditInfo objDataEditInfo = null;
+    private csiDataEditInfo objDataEditInfo = null;
 
-    private zenlelixObject[] objects = null;
+    private csiObject[] objects = null;
     private List<string> modified;
 
     public IEdsView view = null;
@@ -82,24 +82,24 @@ namespace melnoMex
     #region System
     public int getTypeView()
     {
-      return (int)zenlelixComponent.eViewEditor.eVE_DataEditor;
+      return (int)csiComponent.eViewEditor.eVE_DataEditor;
     }
 
-    public void deleteZenlelixRef(zenlelixComponent component)
+    public void deleteCsiRef(csiComponent component)
     {
       Close();
     }
 
     public void ToogleMDI()
     {
-      if (MdiParent == null) MdiParent = zenlelixTaskManager.mainForm;
+      if (MdiParent == null) MdiParent = csiTaskManager.mainForm;
       else MdiParent = null;
     }
     #endregion
     #region Interface
     public object getComponent()
     {
-      if (zenlelixObj != null) return (object)zenlelixObj.component;
+      if (csiObj != null) return (object)csiObj.component;
       else return null;
     }
 
@@ -107,7 +107,7 @@ namespace melnoMex
     /// Moves to the given object's ID without localization. In mode 1 the shown entry follows
     /// index, not objID.
     /// </summary>
-    public void RefreshView(zenlelixObject obj)
+    public void RefreshView(csiObject obj)
     {
       objID = obj.ID;
       SelectObject(false);
@@ -118,7 +118,7 @@ namespace melnoMex
     /// </summary>
     public void RefreshView()
     {
-      PropertyGrid.SelectedObject = zenlelixObj;
+      PropertyGrid.SelectedObject = csiObj;
 
       if (objDataEditInfo != null)
         SetBounds(objDataEditInfo.X, objDataEditInfo.Y, objDataEditInfo.Width, objDataEditInfo.Height);
@@ -127,7 +127,7 @@ namespace melnoMex
     public void ActivateView()
     {
       Focus();
-      ((IZenlelixMenu)(zenlelixTaskManager.mainForm)).updateMenu("edit.activate", zenlelixObj, this);  
+      ((ICsiMenu)(csiTaskManager.mainForm)).updateMenu("edit.activate", csiObj, this);  
     }
 
     public void OnSaveAsProject()
@@ -135,11 +135,11 @@ namespace melnoMex
     }
 
     /// <summary>
-    /// Stores the current window bounds in the given record, which must be a zenlelixDataEditInfo.
+    /// Stores the current window bounds in the given record, which must be a csiDataEditInfo.
     /// </summary>
-    public void getData(zenlelixObject obj)
+    public void getData(csiObject obj)
     {
-      objDataEditInfo = (zenlelixDataEditInfo)obj;
+      objDataEditInfo = (csiDataEditInfo)obj;
 
       objDataEditInfo.X = Location.X;
       objDataEditInfo.Y = Location.Y;
@@ -150,7 +150,7 @@ namespace melnoMex
     /// <summary>
     /// Describes this view so it can be reopened with the same object and bounds.
     /// </summary>
-    public void getData(zenlelixOpenViewInfo obj)
+    public void getData(csiOpenViewInfo obj)
     {
       obj.editor = "DataEdit";
       obj.objType = config.ot_type;
@@ -164,9 +164,9 @@ namespace melnoMex
     /// <summary>
     /// Adopts the record and applies its bounds to the window.
     /// </summary>
-    public void setData(zenlelixObject obj)
+    public void setData(csiObject obj)
     {
-      objDataEditInfo = (zenlelixDataEditInfo)obj;
+      objDataEditInfo = (csiDataEditInfo)obj;
       SetBounds(objDataEditInfo.X, objDataEditInfo.Y, objDataEditInfo.Width, objDataEditInfo.Height);
     }
 
@@ -189,9 +189,9 @@ namespace melnoMex
 
     public void execCommand(string key)
     {
-      zenlelixActionCommand action;
+      csiActionCommand action;
       // An unknown key does nothing.
-      if (zenlelixObj.getCommands().TryGetValue(key, out action))
+      if (csiObj.getCommands().TryGetValue(key, out action))
       {
         if (!object.Equals(this.view, null))    // Vista associata
           action.view = this.view;
@@ -201,11 +201,11 @@ namespace melnoMex
         // view is refreshed only if bRefreshView is set.
         if (action.bSend2obj)
         {
-          zenlelixCheck check = zenlelixObj.CheckAction(action);
+          csiCheck check = csiObj.CheckAction(action);
           if (check.bResult)
           {
             config.component.clearMessages();
-            zenlelixObj.ExecuteAction(this, action.cmd, action.param1, action.param2, action.param3);
+            csiObj.ExecuteAction(this, action.cmd, action.param1, action.param2, action.param3);
             config.component.checkMessages("[" + config.component.getActiveFileName(2) + "]->" + key);
 
             if (action.bRefreshView)
@@ -219,7 +219,7 @@ namespace melnoMex
           {
             if (MessageBox.Show(check.status, key, MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-              zenlelixObj.ExecuteAction(this, action.cmd, action.param1, action.param2, action.param3);
+              csiObj.ExecuteAction(this, action.cmd, action.param1, action.param2, action.param3);
               RefreshView();
               return;
             }
@@ -244,7 +244,7 @@ namespace melnoMex
           else
           {
             // If the named app is not found, the command is dropped without any message.
-            zenlelixObject objApp = config.component.getApp(action.action_app);
+            csiObject objApp = config.component.getApp(action.action_app);
             if (!object.Equals(objApp, null)) objApp.ExecuteAction(this, action.cmd, action.param1, action.param2, action.param3);
           }
         }
@@ -256,9 +256,9 @@ namespace melnoMex
     {
       elementiToolStripMenuItem.Enabled = false;
 
-      if (!object.Equals(zenlelixObj, null))
+      if (!object.Equals(csiObj, null))
       {
-        List<zenlelixObjectAccess> list = config.component.getAccessObject(zenlelixObj.zenlelixType());
+        List<csiObjectAccess> list = config.component.getAccessObject(csiObj.csiType());
 
         if (!object.Equals(list, null))
         {
@@ -267,14 +267,14 @@ namespace melnoMex
           {
             // Only access entries marked bAsChild add a list. The tag "type.listName" is split on
             // '.', so the click handler gets only the text before the next dot.
-            zenlelixObjectAccess accObj = list[i - 1];
+            csiObjectAccess accObj = list[i - 1];
             if (accObj.bAsChild)
             {
-              zenlelixObject child = config.component.getObject(accObj.ot_type);
+              csiObject child = config.component.getObject(accObj.ot_type);
               if (!object.Equals(child, null))
               {
                 ToolStripMenuItem item = new ToolStripMenuItem( child.objectListName(), null, new EventHandler(this.ChildListComponent_Click));
-                item.Tag = child.zenlelixType() + "." + child.objectListName();
+                item.Tag = child.csiType() + "." + child.objectListName();
                 elementiToolStripMenuItem.DropDownItems.Add(item);
                 pos++;
                 item = null;
@@ -292,20 +292,20 @@ namespace melnoMex
     {
       azioniToolStripMenuItem.Enabled = false;
 
-      if (!object.Equals(zenlelixObj, null))
+      if (!object.Equals(csiObj, null))
       {
-        Dictionary<string, zenlelixActionCommand> commands = zenlelixObj.getCommands();
+        Dictionary<string, csiActionCommand> commands = csiObj.getCommands();
         if (!object.Equals(commands, null) && commands.Count > 0)
         {
           foreach (string caption in commands.Keys)
           {
-            zenlelixActionCommand ac;
+            csiActionCommand ac;
 
             if (commands.TryGetValue(caption, out ac))
             {
               // OpenFormDefaultObject commands are left out of this menu unless they target an app
               // or are sent to the object.
-              if (ac.cmd != ((int)zenlelixCommand.Cmd.OpenFormDefaultObject) || !ac.action_app.Equals("") || ac.bSend2obj)
+              if (ac.cmd != ((int)csiCommand.Cmd.OpenFormDefaultObject) || !ac.action_app.Equals("") || ac.bSend2obj)
               {
                 ToolStripMenuItem item = new ToolStripMenuItem(caption, null, new EventHandler(this.ActionCommand_Click));
                 item.Tag = caption;
@@ -320,22 +320,22 @@ namespace melnoMex
 
     private void makeActionCommands()
     {
-      if (zenlelixObj != null)
+      if (csiObj != null)
       {
         ActionToolStrip.Items.Clear();
 
-        Dictionary<string, zenlelixActionCommand> commands = zenlelixObj.getCommands();
+        Dictionary<string, csiActionCommand> commands = csiObj.getCommands();
         if (!object.Equals(commands,null))
         {
           // The shared edit-command menu and the action bar are emptied and rebuilt on every call,
           // so only this object's commands remain. This runs on activation and after value
           // changes.
-          zenlelixTaskManager.menu.mnuEditCmd.items.Clear();
+          csiTaskManager.menu.mnuEditCmd.items.Clear();
           if (commands.Count > 0) 
           {
-            List<zenlelixMenu> aGroups = new List<zenlelixMenu>();
+            List<csiMenu> aGroups = new List<csiMenu>();
 
-            foreach (zenlelixActionCommand ac in commands.Values)
+            foreach (csiActionCommand ac in commands.Values)
             {
               if (ac.bDataEditView)
               {
@@ -349,61 +349,61 @@ namespace melnoMex
                   item.Tag                       = ac.title;
                   item.ToolTipText               = ac.title;
 
-                  Bitmap img   = zenlelixComponent.getImage("_" + ac.icon.ToString());
-                  Bitmap imgLg = zenlelixComponent.getImage("_" + ac.icon.ToString() + "l");
+                  Bitmap img   = csiComponent.getImage("_" + ac.icon.ToString());
+                  Bitmap imgLg = csiComponent.getImage("_" + ac.icon.ToString() + "l");
                   // When no large icon exists, the small one is used for both sizes.
                   if (imgLg == null) imgLg = img;
 
                   item.Image         = img;
                   ActionToolStrip.Items.Add(item);
 
-                  zenlelixTaskManager.menu.mnuEditCmd.items.Add(new zenlelixMenu(ac.title,"EditAction." + ac.title,img,imgLg));
+                  csiTaskManager.menu.mnuEditCmd.items.Add(new csiMenu(ac.title,"EditAction." + ac.title,img,imgLg));
                 }
                 else
                 {
-                  zenlelixMenu menu = aGroups.Find(g => g.text == ac.menu_group);
+                  csiMenu menu = aGroups.Find(g => g.text == ac.menu_group);
                   if (menu!=null)
                   {
-                    Bitmap img   = zenlelixComponent.getImage("_" + ac.icon.ToString());
-                    Bitmap imgLg = zenlelixComponent.getImage("_" + ac.icon.ToString() + "l");
+                    Bitmap img   = csiComponent.getImage("_" + ac.icon.ToString());
+                    Bitmap imgLg = csiComponent.getImage("_" + ac.icon.ToString() + "l");
                     if (imgLg == null) imgLg = img;
 
-                    menu.items.Add(new zenlelixMenu(ac.title,"EditAction." + ac.title,img,imgLg));
+                    menu.items.Add(new csiMenu(ac.title,"EditAction." + ac.title,img,imgLg));
                   }
                   else
                   {
-                    Bitmap img   = zenlelixComponent.getImage("_" + ac.icon.ToString());
-                    Bitmap imgLg = zenlelixComponent.getImage("_" + ac.icon.ToString() + "l");
+                    Bitmap img   = csiComponent.getImage("_" + ac.icon.ToString());
+                    Bitmap imgLg = csiComponent.getImage("_" + ac.icon.ToString() + "l");
                     if (imgLg == null) imgLg = img;
 
                     // A new group takes the icon of its first command. Its own command string is
                     // "0".
-                    menu = new zenlelixMenu(ac.menu_group,"0",img,imgLg);
-                    menu.items.Add(new zenlelixMenu(ac.title,"EditAction." + ac.title,img,imgLg));
+                    menu = new csiMenu(ac.menu_group,"0",img,imgLg);
+                    menu.items.Add(new csiMenu(ac.title,"EditAction." + ac.title,img,imgLg));
                     aGroups.Add(menu);
                   }
                 }
               }
             }
           
-            foreach(zenlelixMenu m in aGroups)
+            foreach(csiMenu m in aGroups)
             {
-              zenlelixTaskManager.menu.mnuEditCmd.items.Add(m);
+              csiTaskManager.menu.mnuEditCmd.items.Add(m);
             }
           }
         }
       }
       // The action bar needs both the static bMenu switch and at least one command.
       ActionToolStrip.Visible = bMenu && (ActionToolStrip.Items.Count>0);
-      if (zenlelixObj!=null)
-        ((IZenlelixMenu)(zenlelixTaskManager.mainForm)).updateMenu("edit.commands",zenlelixObj.component,this);
+      if (csiObj!=null)
+        ((ICsiMenu)(csiTaskManager.mainForm)).updateMenu("edit.commands",csiObj.component,this);
     }
 
     private void AssociationCommand_Click(object sender, EventArgs e)
     {
-      if (!object.Equals(zenlelixObj, null))
+      if (!object.Equals(csiObj, null))
       {
-        config.component.executeTipoAssociatione(zenlelixObj, (string)(((ToolStripMenuItem)sender).Tag));
+        config.component.executeTipoAssociatione(csiObj, (string)(((ToolStripMenuItem)sender).Tag));
       }
     }
 
@@ -423,7 +423,7 @@ namespace melnoMex
     private void ChildListComponent_Click(object sender, EventArgs e)
     {
       string[] param = ((ToolStripMenuItem)sender).Tag.ToString().Split('.');
-      config.component.ExecuteAction(this, (int)(zenlelixCommand.Cmd.openListViewExplore), Convert.ToInt32(param[0]), 0, param[1]);
+      config.component.ExecuteAction(this, (int)(csiCommand.Cmd.openListViewExplore), Convert.ToInt32(param[0]), 0, param[1]);
     }
     #endregion
 
@@ -436,7 +436,7 @@ namespace melnoMex
       else return config.component.getCountSelection(this.selection);
     }
 
-    public zenlelixObject getObj()
+    public csiObject getObj()
     {
       if (mode == 0)                       // Modifica del singolo oggetto
       {
@@ -444,19 +444,19 @@ namespace melnoMex
         {
           // filter must not be null in mode 0. With an empty filter, the lookup passes true as its
           // fourth argument.
-          if (filter.Equals("")) zenlelixObj = config.component.getObject(config.ot_type, "ID", Convert.ToString(objID), true);
-          else zenlelixObj = config.component.getObject(config.ot_type, "ID", Convert.ToString(objID));
+          if (filter.Equals("")) csiObj = config.component.getObject(config.ot_type, "ID", Convert.ToString(objID), true);
+          else csiObj = config.component.getObject(config.ot_type, "ID", Convert.ToString(objID));
         }
         else // SingleObject
         {
-          zenlelixObj = config.component.getObject(config.ot_type);
-          zenlelixObj.createDataRow();
+          csiObj = config.component.getObject(config.ot_type);
+          csiObj.createDataRow();
         }
       }
       else if (mode == 1)                  // Modifica degli oggetti selezionati uno per uno
       {
         string[] parameters = config.component.getDataSelection(selection,index).Split('.');
-        zenlelixObj = config.component.getObject(Convert.ToInt32(parameters[0]),"ID",parameters[1]);
+        csiObj = config.component.getObject(Convert.ToInt32(parameters[0]),"ID",parameters[1]);
       }
       else if (mode == 2)                 // Modifica degli oggetti selezionati in blocco
       {  
@@ -465,14 +465,14 @@ namespace melnoMex
         // the values of that entry. bNotExtendedCopy is true only around setDefault and copyFrom,
         // and is reset afterwards.
         string[] parameters = config.component.getDataSelection(this.selection, index).Split('.');
-        zenlelixObject objHasMax = config.component.getObject(Convert.ToInt32(parameters[0]), "ID", parameters[1]);  // Oggetto di riferimento
+        csiObject objHasMax = config.component.getObject(Convert.ToInt32(parameters[0]), "ID", parameters[1]);  // Oggetto di riferimento
 
-        zenlelixObj = config.component.getObject(Convert.ToInt32(parameters[0]));
-        zenlelixObj.createDataRow();
-        zenlelixObj.bNotExtendedCopy = true;
-        zenlelixObj.setDefault();
-        zenlelixObj.copyFrom(objHasMax);
-        zenlelixObj.bNotExtendedCopy = false;
+        csiObj = config.component.getObject(Convert.ToInt32(parameters[0]));
+        csiObj.createDataRow();
+        csiObj.bNotExtendedCopy = true;
+        csiObj.setDefault();
+        csiObj.copyFrom(objHasMax);
+        csiObj.bNotExtendedCopy = false;
 
         // Every writable property except ID whose value differs in any selected object is blanked
         // on the scratch object. Strings get " ", Double and Int types get "0", others get "". For
@@ -482,25 +482,25 @@ namespace melnoMex
         {
           // Property positions run from 1 to getNProperties(), and getPropertyValue(pos) on each
           // selected object uses the same numbering.
-          for (int pos = 1; pos <= zenlelixObj.getNProperties(); pos++)
+          for (int pos = 1; pos <= csiObj.getNProperties(); pos++)
           {
-            if (!zenlelixObj.isReadOnlyProperty(pos))
+            if (!csiObj.isReadOnlyProperty(pos))
             {
-              string Pname = zenlelixObj.getPropertyName(pos);
+              string Pname = csiObj.getPropertyName(pos);
               
               if (!Pname.Equals("ID"))
               {
-                string vS = zenlelixObj.getVarS(Pname);
+                string vS = csiObj.getVarS(Pname);
 
                 for (int i = 1; i <= objects.Length; i++)
                 {
                   if (!objects[i - 1].getPropertyValue(pos).Equals(vS))
                   {
-                    Type t = zenlelixObj.getPropertyType(Pname);
-                    if (t.Name.Equals("String")) zenlelixObj.setVar(Pname, " ");
-                    else if (t.Name.Equals("Double")) zenlelixObj.setVar(Pname, "0");
-                    else if (t.Name.Substring(0, 3).Equals("Int")) zenlelixObj.setVar(Pname, "0");
-                    else zenlelixObj.setVar(Pname, "");
+                    Type t = csiObj.getPropertyType(Pname);
+                    if (t.Name.Equals("String")) csiObj.setVar(Pname, " ");
+                    else if (t.Name.Equals("Double")) csiObj.setVar(Pname, "0");
+                    else if (t.Name.Substring(0, 3).Equals("Int")) csiObj.setVar(Pname, "0");
+                    else csiObj.setVar(Pname, "");
                   }
                 }
               }
@@ -508,33 +508,33 @@ namespace melnoMex
           }
         }
       }
-      return zenlelixObj;
+      return csiObj;
     }
 
     public void setTitle()
     {
       if (mode == 0)
       {
-        if (this.objID > 0 && !((zenlelixObject)config.component.getObject(config.ot_type)).isSingle())
+        if (this.objID > 0 && !((csiObject)config.component.getObject(config.ot_type)).isSingle())
         {
-          this.Text = config.component.getActiveFileName(2) + "." + (((zenlelixObject)config.component.getObject(config.ot_type)).objectGoodName() + " (" + getObjectIndex().ToString() + "/" + nObjs.ToString() + ")");
+          this.Text = config.component.getActiveFileName(2) + "." + (((csiObject)config.component.getObject(config.ot_type)).objectGoodName() + " (" + getObjectIndex().ToString() + "/" + nObjs.ToString() + ")");
         }
-        else this.Text = config.component.getActiveFileName(2) + "." + (((zenlelixObject)config.component.getObject(config.ot_type)).objectGoodName());
+        else this.Text = config.component.getActiveFileName(2) + "." + (((csiObject)config.component.getObject(config.ot_type)).objectGoodName());
       }
       else
       {
         if (mode == 1)
         {
-          if (!object.Equals(zenlelixObj, null))
-            this.Text = zenlelixObj.objectGoodName() + " (" + getObjectIndex().ToString() + "/" + nObjs.ToString() + ") oggetti selezionati";
+          if (!object.Equals(csiObj, null))
+            this.Text = csiObj.objectGoodName() + " (" + getObjectIndex().ToString() + "/" + nObjs.ToString() + ") oggetti selezionati";
         }
         else if (mode == 2)
         {
-          if (!object.Equals(zenlelixObj, null))
-            this.Text = "Modifica multipla di (" + nObjs.ToString() + ") " + zenlelixObj.objectListName();
+          if (!object.Equals(csiObj, null))
+            this.Text = "Modifica multipla di (" + nObjs.ToString() + ") " + csiObj.objectListName();
         }
         else if (mode == 3)
-          this.Text = "Imposta valori di default " + (((zenlelixObject)config.component.getObject(config.ot_type)).objectGoodName());
+          this.Text = "Imposta valori di default " + (((csiObject)config.component.getObject(config.ot_type)).objectGoodName());
       }
     }
 
@@ -557,15 +557,15 @@ namespace melnoMex
           // current object and title unchanged.
           index = getObjectIndex(); if (index > getCount()) return;
           
-          zenlelixObject zenlelixOld = zenlelixObj;
-          zenlelixObj = getObj();
+          csiObject csiOld = csiObj;
+          csiObj = getObj();
 
-          if (!object.Equals(zenlelixObj, null) && !Link.Equals("")) zenlelixObj.setVar("Link", Link);
+          if (!object.Equals(csiObj, null) && !Link.Equals("")) csiObj.setVar("Link", Link);
 
           try
           {
-            if (!object.Equals(zenlelixObj, null) && !object.Equals(zenlelixOld, null))
-              zenlelixObj.recalc("");
+            if (!object.Equals(csiObj, null) && !object.Equals(csiOld, null))
+              csiObj.recalc("");
           }
           catch (Exception ex)
           {
@@ -573,36 +573,36 @@ namespace melnoMex
           }
 
           this.setTitle();
-          PropertyGrid.SelectedObject = zenlelixObj;
+          PropertyGrid.SelectedObject = csiObj;
         }
         else
         {
           if (mode == 2)                             // Modifica multipla
           {
-            zenlelixObj = getObj();
-            zenlelixObj.recalc("");
+            csiObj = getObj();
+            csiObj.recalc("");
             setTitle();
-            PropertyGrid.SelectedObject = zenlelixObj;
+            PropertyGrid.SelectedObject = csiObj;
           }
           else if (mode == 3)
           {
             setTitle();
-            zenlelixObj = defaultZenlelixObject;
-            zenlelixObj.recalc("");
-            PropertyGrid.SelectedObject = zenlelixObj;
+            csiObj = defaultCsiObject;
+            csiObj.recalc("");
+            PropertyGrid.SelectedObject = csiObj;
           }
         }
       }
       else
       {
-        this.Text         = "Inserimento <" + ((zenlelixObject)config.component.getObject(config.ot_type)).objectName() + ">";
-        zenlelixObj            = defaultZenlelixObject;
-        PropertyGrid.SelectedObject = zenlelixObj;
+        this.Text         = "Inserimento <" + ((csiObject)config.component.getObject(config.ot_type)).objectName() + ">";
+        csiObj            = defaultCsiObject;
+        PropertyGrid.SelectedObject = csiObj;
       }
 
       // Localization applies only to stored objects browsed one by one (modes 0 and 1).
-      if (bLocalize && !object.Equals(zenlelixObj,null) && mode <= 1)
-        zenlelixActionCommand.Localize(zenlelixObj.component, this, zenlelixObj.zenlelixType(), zenlelixObj.ID,false);
+      if (bLocalize && !object.Equals(csiObj,null) && mode <= 1)
+        csiActionCommand.Localize(csiObj.component, this, csiObj.csiType(), csiObj.ID,false);
     }
 
     private void createAssociations()
@@ -610,14 +610,14 @@ namespace melnoMex
       int nAssocia = 0;
       this.associaStripMenuItem.Visible = false;
 
-      if (!object.Equals(zenlelixObj, null))
+      if (!object.Equals(csiObj, null))
       {
         // Lists association types whose Classe1 is this object's class. Each item's tag is the
         // association Nome.
-        zenlelixObject[] AssociaObjs = config.component.getTipoAssociazioni(zenlelixObj.objectName(),"Classe1");
+        csiObject[] AssociaObjs = config.component.getTipoAssociazioni(csiObj.objectName(),"Classe1");
 
         if (!object.Equals(AssociaObjs, null) && AssociaObjs.Length > 0)
-          foreach (zenlelixObject obj in AssociaObjs)
+          foreach (csiObject obj in AssociaObjs)
           {
             ToolStripMenuItem item = new ToolStripMenuItem(obj.getVarS("Descrizione") + " " + obj.getVarS("Classe2"), null, new EventHandler(this.AssociationCommand_Click));
             item.Tag = obj.getVarS("Nome");
@@ -708,7 +708,7 @@ namespace melnoMex
     private void AcceptNewObj()
     {
       // A missing or failing insert check keeps the form open, so the user can correct the values.
-      zenlelixCheck check = defaultZenlelixObject.getCheck(zenlelixObject.checkMode.Insert);
+      csiCheck check = defaultCsiObject.getCheck(csiObject.checkMode.Insert);
 
       if (object.Equals(check, null))
       {
@@ -731,7 +731,7 @@ namespace melnoMex
           // DialogResult is set before Close so that FormClosing does not ask for confirmation.
           DialogResult = DialogResult.OK;
           Close();
-          config.component.UpdateViews(defaultZenlelixObject, new zenlelixRefreshMode(true, true, true), false);
+          config.component.UpdateViews(defaultCsiObject, new csiRefreshMode(true, true, true), false);
         }
       }
     }
@@ -747,20 +747,20 @@ namespace melnoMex
       if (this.modified.Count > 0)
       {
         string title = "Applica modifiche";
-        if (MessageBox.Show("Modificare (" + this.modified.Count.ToString() + ") valori di proprietà ai ("+this.objects.Length.ToString() + ") " + zenlelixObj.objectListName() + "?", title, MessageBoxButtons.YesNo) == DialogResult.Yes)
+        if (MessageBox.Show("Modificare (" + this.modified.Count.ToString() + ") valori di proprietà ai ("+this.objects.Length.ToString() + ") " + csiObj.objectListName() + "?", title, MessageBoxButtons.YesNo) == DialogResult.Yes)
         {
           // Only properties recorded in modified are written, and each goes to every selected
           // object. Double values are passed through getVarD, so the numeric value is set rather
           // than its text. UpdateDraw marks each object for redrawing.
           foreach(string vname in this.modified)
           {
-            string vS = zenlelixObj.getVarS(vname);
+            string vS = csiObj.getVarS(vname);
 
             for (int i = 1; i <= this.objects.Length; i++)
             {
-            if (zenlelixObj.getPropertyType(vname).Name.Equals("Double"))
-              objects[i - 1].setVar(vname, zenlelixObj.getVarD(vname));
-            else objects[i - 1].setVar(vname, zenlelixObj.getVarS(vname));
+            if (csiObj.getPropertyType(vname).Name.Equals("Double"))
+              objects[i - 1].setVar(vname, csiObj.getVarD(vname));
+            else objects[i - 1].setVar(vname, csiObj.getVarS(vname));
             objects[i - 1].UpdateDraw = true;
             }
           }
@@ -798,25 +798,25 @@ namespace melnoMex
     private void FirstToolStripButton_Click(object sender, EventArgs e)
     {
       this.goFirst();
-      if (zenlelixObj != null) zenlelixObj.onExit();
+      if (csiObj != null) csiObj.onExit();
     }
 
     private void NextToolStripButton_Click(object sender, EventArgs e)
     {
       this.goNext();
-      if (zenlelixObj != null) zenlelixObj.onExit();
+      if (csiObj != null) csiObj.onExit();
     }
 
     private void PreviousToolStripButton_Click(object sender, EventArgs e)
     {
       this.goPrevious();
-      if (zenlelixObj != null) zenlelixObj.onExit();
+      if (csiObj != null) csiObj.onExit();
     }
 
     private void LastToolStripButton_Click(object sender, EventArgs e)
     {
       this.goLast();
-      if (zenlelixObj != null) zenlelixObj.onExit();
+      if (csiObj != null) csiObj.onExit();
     }
 
     private void ApplicaToolStripMenuItem_Click(object sender, EventArgs e)
@@ -835,12 +835,12 @@ namespace melnoMex
 
     private void showHelp()
     {
-      new zenlelixActionCommand(config.component, this).ShowHelp(config.component.edsPath + "\\help\\app.dataedit.htm");
+      new csiActionCommand(config.component, this).ShowHelp(config.component.edsPath + "\\help\\app.dataedit.htm");
     }
 
     private void ShowHelpToolStripButton_Click(object sender, EventArgs e)
     {
-      zenlelixTaskManager.showEditHelp(zenlelixObj);
+      csiTaskManager.showEditHelp(csiObj);
     }
 
     private void frmDataEditor_HelpButtonClicked(object sender, CancelEventArgs e)
@@ -882,7 +882,7 @@ namespace melnoMex
       if (this.mode == 2)
         objects = config.component.getSelectionObjects(this.selection, 0);
 
-      // The object must be selected before the menus below are built, since they read zenlelixObj.
+      // The object must be selected before the menus below are built, since they read csiObj.
       SelectObject(true);
 
       if (!IsNew)
@@ -911,11 +911,11 @@ namespace melnoMex
         createAssociations();
       }
 
-      if (zenlelixObj != null)
+      if (csiObj != null)
       {
         // Navigation is hidden for single objects, except when they are browsed as part of a
         // selection (mode 1), and always in modes 2 and 3.
-        if (zenlelixObj.isSingle() && mode != 1 || mode == 2 || mode == 3)
+        if (csiObj.isSingle() && mode != 1 || mode == 2 || mode == 3)
         {
           this.UpdateToolStripSeparator.Visible = false;
           this.FirstToolStripMenuItem.Visible = false;
@@ -940,20 +940,20 @@ namespace melnoMex
       if (this.mode != 2 && this.mode != 3)
       createMenuChildList();
 
-      if (!object.Equals(this.zenlelixObj,null))
-        ShowHelpToolStripButton.Enabled = (!config.component.createHelpObject(this.zenlelixObj, "edit").Equals("") || !config.component.createHelpObject(this.zenlelixObj, "object").Equals(""));
+      if (!object.Equals(this.csiObj,null))
+        ShowHelpToolStripButton.Enabled = (!config.component.createHelpObject(this.csiObj, "edit").Equals("") || !config.component.createHelpObject(this.csiObj, "object").Equals(""));
 
-      if (this.zenlelixObj != null)
-        this.PrintToolStripButton.Enabled = !config.component.getDataEditTemplateFilename(this.zenlelixObj, this.mode).Equals("");
+      if (this.csiObj != null)
+        this.PrintToolStripButton.Enabled = !config.component.getDataEditTemplateFilename(this.csiObj, this.mode).Equals("");
 
       // Window bounds and the extended-properties switch are kept per object type. If none are
       // stored yet, a record is created from the current bounds and saved. Either way, setData
       // applies the stored bounds.
-      objDataEditInfo = (zenlelixDataEditInfo)config.component.getObject((int)selbeZa.zenlelixInstances.zenlelixDataEditInfo,"objType", config.ot_type.ToString());
+      objDataEditInfo = (csiDataEditInfo)config.component.getObject((int)selbeZa.csiInstances.csiDataEditInfo,"objType", config.ot_type.ToString());
 
       if (object.Equals(objDataEditInfo, null))
       {
-        objDataEditInfo = new zenlelixDataEditInfo(config.component);
+        objDataEditInfo = new csiDataEditInfo(config.component);
         objDataEditInfo.createDataRow();
         objDataEditInfo.setDefault();
 
@@ -970,7 +970,7 @@ namespace melnoMex
         setData(objDataEditInfo);
       }
       
-      btnTest.Visible = (!object.Equals(zenlelixObj,null) && config.component.bTesting);
+      btnTest.Visible = (!object.Equals(csiObj,null) && config.component.bTesting);
 
       this.AcceptToolStripButton.Visible  = IsNew || this.mode == 2 || this.mode == 3;
       this.CancelToolStripButton.Visible  = IsNew || this.mode == 2 || this.mode == 3;
@@ -980,10 +980,10 @@ namespace melnoMex
       // value set above.
       PrintToolStripButton.Enabled = (!IsNew && mode != 2 && mode != 3);
 
-      if (zenlelixObj != null)
+      if (csiObj != null)
       {
-        CalculateToolStripButton.Visible = !IsNew && this.mode == 0 && zenlelixObj.isCalcObj();
-        ExtendedToolStripButton.Visible = !IsNew && this.mode == 0 && zenlelixObj.hasExtrasProps();
+        CalculateToolStripButton.Visible = !IsNew && this.mode == 0 && csiObj.isCalcObj();
+        ExtendedToolStripButton.Visible = !IsNew && this.mode == 0 && csiObj.hasExtrasProps();
       }
       if (this.mode == 3)
       {
@@ -995,8 +995,8 @@ namespace melnoMex
       // In modes 1 and 2 the form opens on the first selection entry.
       if (mode == 1 || mode == 2) goFirst();
 
-      if (zenlelixObj != null)
-        if (!config.component.canModifyObject(zenlelixObj.zenlelixType())) ReadOnly = true;
+      if (csiObj != null)
+        if (!config.component.canModifyObject(csiObj.csiType())) ReadOnly = true;
       PropertyGrid.Enabled = !ReadOnly;
 
       // Insert, multiple-edit and default modes keep this toolbar even when bMenu is off, because
@@ -1009,13 +1009,13 @@ namespace melnoMex
       config.component.ActivateView(this);
       // Activation triggers an "@activate" recalculation, then refreshes the grid and rebuilds the
       // menus for this object.
-      try { if (this.zenlelixObj != null) zenlelixObj.recalc("@activate"); }
+      try { if (this.csiObj != null) csiObj.recalc("@activate"); }
       catch (Exception ex)
       {
         MessageBox.Show(ex.Message);
       }
       PropertyGrid.Refresh();
-      ((IZenlelixMenu)(zenlelixTaskManager.mainForm)).updateMenu("edit.activate",zenlelixObj,this);
+      ((ICsiMenu)(csiTaskManager.mainForm)).updateMenu("edit.activate",csiObj,this);
       makeActionCommands();
     }
 
@@ -1050,8 +1050,8 @@ namespace melnoMex
     {
       // The view is unregistered before the object's exit handling and the menu update.
       config.component.delRefView(this);
-      if (zenlelixObj!=null) zenlelixObj.onExit();
-      ((IZenlelixMenu)(zenlelixTaskManager.mainForm)).updateMenu("edit.close",zenlelixObj,this);
+      if (csiObj!=null) csiObj.onExit();
+      ((ICsiMenu)(csiTaskManager.mainForm)).updateMenu("edit.close",csiObj,this);
     }
 
     private void frmDataEditor_Enter(object sender, EventArgs e)
@@ -1069,7 +1069,7 @@ namespace melnoMex
       // Category rows have no PropertyDescriptor.
       if (object.Equals(e.NewSelection.PropertyDescriptor, null)) return;
 
-      uSdM UdM = config.component.getPropertyFormat(this.zenlelixObj, e.NewSelection.PropertyDescriptor.Name);
+      uSdM UdM = config.component.getPropertyFormat(this.csiObj, e.NewSelection.PropertyDescriptor.Name);
 
       if (UdM!= uSdM.sdmNONE) statusStrip1.Items["UdM"].Text = SdM.getString(UdM);
       else statusStrip1.Items["UdM"].Text = "";
@@ -1081,7 +1081,7 @@ namespace melnoMex
       }
       else statusStrip1.Items["VarName"].Text = "";
 
-      string range = zenlelixObj.getRangeAttribute(e.NewSelection.PropertyDescriptor.Name);
+      string range = csiObj.getRangeAttribute(e.NewSelection.PropertyDescriptor.Name);
       if (!object.Equals(range, null) && !range.Equals(""))
       {
         statusStrip1.Items["Range"].Text = range;
@@ -1091,7 +1091,7 @@ namespace melnoMex
 
     private void PropertyGrid1_PropertyValueChanged(object s,PropertyValueChangedEventArgs e)
     {
-      if (zenlelixObj!=null)
+      if (csiObj!=null)
       {
         // This local hides the static bMenu, so the static toolbar switch is left as it is. It
         // only decides whether the command bar and grid are rebuilt after the change.
@@ -1099,14 +1099,14 @@ namespace melnoMex
         // Each changed property name is kept once. ApplyMultipleModify uses this list in mode 2.
         if (!this.modified.Contains(e.ChangedItem.PropertyDescriptor.Name))
           this.modified.Add(e.ChangedItem.PropertyDescriptor.Name);
-        if (zenlelixObj.recalc(e.ChangedItem.PropertyDescriptor.Name))
+        if (csiObj.recalc(e.ChangedItem.PropertyDescriptor.Name))
           bMenu = true;
-        if (zenlelixObj.ExecuteAction(this, ((int)zenlelixCommand.Cmd.updateUI),0, 0, e.ChangedItem.PropertyDescriptor.Name))
+        if (csiObj.ExecuteAction(this, ((int)csiCommand.Cmd.updateUI),0, 0, e.ChangedItem.PropertyDescriptor.Name))
           bMenu = true;
         
-        zenlelixRefreshMode    rfsh= zenlelixObj.getRefreshAttribute(e.ChangedItem.PropertyDescriptor.Name);
+        csiRefreshMode    rfsh= csiObj.getRefreshAttribute(e.ChangedItem.PropertyDescriptor.Name);
         // DRAW2D,     cambiamenti nella UI e refresh delle tab
-        if (rfsh.bDraw2D || rfsh.bDraw3D || rfsh.bExtension) config.component.UpdateViews(zenlelixObj, rfsh, false);
+        if (rfsh.bDraw2D || rfsh.bDraw3D || rfsh.bExtension) config.component.UpdateViews(csiObj, rfsh, false);
         if (rfsh.bExtension) bMenu = true;
 
         if (bMenu)
@@ -1124,22 +1124,22 @@ namespace melnoMex
     private void btnCopy_Click(object sender, EventArgs e)
     {
       // The view reference is reset before the current object's type and ID are sent for copying.
-      zenlelixObj.component.ExecuteAction(this, (int)selbeZa.zenlelixCommand.Cmd.resetViewRef, 0, 0, "");
-      zenlelixObj.component.ExecuteAction(this, (int)selbeZa.zenlelixCommand.Cmd.updateCopyPageObj, zenlelixObj.zenlelixType(),zenlelixObj.ID,"");
+      csiObj.component.ExecuteAction(this, (int)selbeZa.csiCommand.Cmd.resetViewRef, 0, 0, "");
+      csiObj.component.ExecuteAction(this, (int)selbeZa.csiCommand.Cmd.updateCopyPageObj, csiObj.csiType(),csiObj.ID,"");
     }
 
     private void btnPaste_Click(object sender, EventArgs e)
     {
-       zenlelixObj.component.ExecuteAction(this, (int)selbeZa.zenlelixCommand.Cmd.setpageobj, zenlelixObj.zenlelixType(),0,"");
+       csiObj.component.ExecuteAction(this, (int)selbeZa.csiCommand.Cmd.setpageobj, csiObj.csiType(),0,"");
     }
 
     private void UDMtoolStripMenuItem_Click(object sender, EventArgs e)
     {
       PropertyDescriptor pd = PropertyGrid.SelectedGridItem.PropertyDescriptor;
 
-      if (pd != null && this.zenlelixObj != null)
+      if (pd != null && this.csiObj != null)
       {
-        uSdM UdM = config.component.getPropertyFormat(this.zenlelixObj, pd.Name);
+        uSdM UdM = config.component.getPropertyFormat(this.csiObj, pd.Name);
         
         if (UdM != uSdM.sdmNONE)
         {
@@ -1157,7 +1157,7 @@ namespace melnoMex
     
     private void ExtendedToolStripButton_Click(object sender, EventArgs e)
     {
-      objDataEditInfo = (zenlelixDataEditInfo)config.component.getObject((int)selbeZa.zenlelixInstances.zenlelixDataEditInfo, "objType", config.ot_type.ToString());
+      objDataEditInfo = (csiDataEditInfo)config.component.getObject((int)selbeZa.csiInstances.csiDataEditInfo, "objType", config.ot_type.ToString());
       if (!object.Equals(objDataEditInfo, null))
       {
         // The switch is stored on the per-type record, and reselecting rebuilds the grid with or
@@ -1173,7 +1173,7 @@ namespace melnoMex
 
     private void CalculateToolStripButton_Click(object sender, EventArgs e)
     {
-      try { zenlelixObj.recalc("@calc"); } catch (Exception ex)
+      try { csiObj.recalc("@calc"); } catch (Exception ex)
       {
         MessageBox.Show(ex.Message);
       }
@@ -1183,7 +1183,7 @@ namespace melnoMex
     private void jsonToolStripMenuItem1_Click(object sender, EventArgs e)
     {
       try {
-        string jsonObj = zenlelixObj.toJson();
+        string jsonObj = csiObj.toJson();
         Clipboard.Clear();
         Clipboard.SetText(jsonObj);
       }
@@ -1192,13 +1192,13 @@ namespace melnoMex
 
     private void UpdateToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      zenlelixObj.recalc("");
+      csiObj.recalc("");
       PropertyGrid.Refresh();
     }
 
     private void PrintToolStripButton_Click(object sender, EventArgs e)
     {
-      zenlelixTaskManager.editPrint(zenlelixObj, mode);
+      csiTaskManager.editPrint(csiObj, mode);
     }
 
     private void statisticheToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1208,7 +1208,7 @@ namespace melnoMex
         // The grid label is used as the variable name. Only Double properties known to the object
         // get statistics.
         string VarName = this.PropertyGrid.SelectedGridItem.Label;
-        if (zenlelixObj.getPropertyIndex(VarName) != -1 && zenlelixObj.getPropertyType(VarName).Name.Equals("Double"))
+        if (csiObj.getPropertyIndex(VarName) != -1 && csiObj.getPropertyType(VarName).Name.Equals("Double"))
         {
           double[] statistic = null;
           // The result holds the count, the sum and the mean, in that order. Mode 3 gets no data,
@@ -1228,12 +1228,12 @@ namespace melnoMex
 
     private void SetDefaultToolStripButton_Click(object sender, EventArgs e)
     {
-      new zenlelixActionCommand(config.component, (Object)this).EditDefaultObject(config.ot_type);
+      new csiActionCommand(config.component, (Object)this).EditDefaultObject(config.ot_type);
     }
 
     private void btnTest_Click(object sender, EventArgs e)
     {
-      MessageBox.Show(config.component.testObjStandard(zenlelixObj));
+      MessageBox.Show(config.component.testObjStandard(csiObj));
     }
     #endregion
   }

@@ -34,7 +34,7 @@ namespace melnoMex
 
         char separator = ' ';
 
-        zenlelixComponent component;
+        csiComponent component;
 
         public frmImportTipologie()
         {
@@ -120,7 +120,7 @@ namespace melnoMex
 
             // Entries starting with '[' stand for a category and are expanded into that category's
             // own parameters. Labels get a "[unit]" suffix, which convert strips at the first '['.
-            parameters = zenlelixComponent.getTipologiaParameters((string)CategoriaComboBox.SelectedItem);
+            parameters = csiComponent.getTipologiaParameters((string)CategoriaComboBox.SelectedItem);
             parameters_list = parameters.Split(new char[] { ';' });
             if (!Object.Equals(parameters_list, null))
                 for (int i = 1; i <= parameters_list.Length; i++)
@@ -155,7 +155,7 @@ namespace melnoMex
         {
             ShapeComboBox.Items.Clear();
             ShapeComboBox.Items.Add("(non assegnato)");
-            string shapes = zenlelixComponent.getTipologiaShapes((string)CategoriaComboBox.SelectedItem);
+            string shapes = csiComponent.getTipologiaShapes((string)CategoriaComboBox.SelectedItem);
             if (!shapes.Equals(""))
             {
                 string[] list = shapes.Split(new char[] { ';' });
@@ -289,7 +289,7 @@ namespace melnoMex
             // Setting SelectedIndex after AddRange raises SelectedIndexChanged. That call fills
             // OUTListBox and ShapeComboBox for the first category.
             FileFormatComboBox.SelectedIndex = 0;
-            this.CategoriaComboBox.Items.AddRange(zenlelixComponent.getTipologiaCategorieStandard());
+            this.CategoriaComboBox.Items.AddRange(csiComponent.getTipologiaCategorieStandard());
             CategoriaComboBox.SelectedIndex = 0;
         }
 
@@ -377,7 +377,7 @@ namespace melnoMex
             {
                 string fc = Convert.ToString(FattConvListBox.Items[FattConvListBox.SelectedIndex]);
                 // The factor is stored as typed and is parsed only when convert runs.
-                if (pellelixUtility.InputBox("Modifica fattore di conversione", Convert.ToString(INListBox.Items[FattConvListBox.SelectedIndex]), ref fc) == DialogResult.OK)
+                if (edsUtility.InputBox("Modifica fattore di conversione", Convert.ToString(INListBox.Items[FattConvListBox.SelectedIndex]), ref fc) == DialogResult.OK)
                     FattConvListBox.Items[FattConvListBox.SelectedIndex] = fc;
             }
         }

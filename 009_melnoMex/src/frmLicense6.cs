@@ -20,15 +20,15 @@ namespace melnoMex
         public string appCode = "SS2024";
         public string appVersion = "4.0";
 
-        public static string PellelixDIR = "";
-        public static selbeZa.zenlelixApp app = null;
+        public static string EdsDIR = "";
+        public static selbeZa.csiApp app = null;
 
         /// <summary>
         /// When true, the activation button stays visible after a successful activation.
         /// </summary>
         public static bool debug = false;
 
-        public static selbeZa.zenlelixVersionInfo versionInfo;
+        public static selbeZa.csiVersionInfo versionInfo;
 
 
         //api keys
@@ -57,9 +57,9 @@ namespace melnoMex
             }
             // The map keys are written after the activation method returns, whatever its outcome.
             // That includes validation failures, a declined prompt and server errors.
-            selbeZa.zenlelixConfig.setValue("GKey.Map", GoogleApiKeyMap);
-            selbeZa.zenlelixConfig.setValue("GKey.Elevation", GoogleApiKeyMapElevation);
-            selbeZa.zenlelixConfig.setValue("GKey.Geocoding", GoogleApiKeyMapGeoCoding);
+            selbeZa.csiConfig.setValue("GKey.Map", GoogleApiKeyMap);
+            selbeZa.csiConfig.setValue("GKey.Elevation", GoogleApiKeyMapElevation);
+            selbeZa.csiConfig.setValue("GKey.Geocoding", GoogleApiKeyMapGeoCoding);
             selbeZa.maps.GoogleApiKeyMap = GoogleApiKeyMap;
             selbeZa.maps.GoogleApiKeyMapElevation = GoogleApiKeyMapElevation;
             selbeZa.maps.GoogleApiKeyMapGeoCoding = GoogleApiKeyMapGeoCoding;
@@ -159,7 +159,7 @@ namespace melnoMex
                             app.scadenza = got.scadenza.Value;
                         }
 
-                        selbeZa.zenlelixConfig.setValue("Protection.ProductKey", ProductKeyTextBox.Text.Replace("-", ""));
+                        selbeZa.csiConfig.setValue("Protection.ProductKey", ProductKeyTextBox.Text.Replace("-", ""));
 
                         MessageBox.Show("Attivazione effettuata con successo", "Attivazione");
 
@@ -195,7 +195,7 @@ namespace melnoMex
                             app.scadenza = got.scadenza.Value;
                         }
 
-                        selbeZa.zenlelixConfig.setValue("Protection.ProductKey", ProductKeyTextBox.Text.Replace("-", ""));
+                        selbeZa.csiConfig.setValue("Protection.ProductKey", ProductKeyTextBox.Text.Replace("-", ""));
 
                         MessageBox.Show("Attivazione effettuata con successo", "Attivazione");
 
@@ -214,10 +214,10 @@ namespace melnoMex
 
                 // The three editions differ here only in the free and subscription values assigned
                 // before registerLicenseMode.
-                selbeZa.zenlelixTaskManager.UpdateUserWithEmail(EMailTextBox.Text);
-                selbeZa.zenlelixTaskManager.free = false;
-                selbeZa.zenlelixTaskManager.subscription = false;
-                selbeZa.zenlelixTaskManager.registerLicenseMode(); //per registrare sul server dopo l'attivazione
+                selbeZa.csiTaskManager.UpdateUserWithEmail(EMailTextBox.Text);
+                selbeZa.csiTaskManager.free = false;
+                selbeZa.csiTaskManager.subscription = false;
+                selbeZa.csiTaskManager.registerLicenseMode(); //per registrare sul server dopo l'attivazione
             }
         }
 
@@ -325,8 +325,8 @@ namespace melnoMex
                             app.scadenza = new DateTime(0);
                         }
 
-                        selbeZa.zenlelixConfig.setValue("Protection.ProductKey", productKey);
-                        selbeZa.zenlelixConfig.save();
+                        selbeZa.csiConfig.setValue("Protection.ProductKey", productKey);
+                        selbeZa.csiConfig.save();
 
                         MessageBox.Show("Attivazione effettuata con successo", "Attivazione");
 
@@ -359,7 +359,7 @@ namespace melnoMex
                             app.scadenza = new DateTime(0);
                         }
 
-                        selbeZa.zenlelixConfig.setValue("Protection.ProductKey", productKey);
+                        selbeZa.csiConfig.setValue("Protection.ProductKey", productKey);
 
                         MessageBox.Show("Attivazione effettuata con successo", "Attivazione");
 
@@ -375,10 +375,10 @@ namespace melnoMex
 
                 this.Cursor = Cursors.Default;
 
-                selbeZa.zenlelixTaskManager.UpdateUserWithEmail(EMailTextBox.Text);
-                selbeZa.zenlelixTaskManager.free = true;
-                selbeZa.zenlelixTaskManager.subscription = false;
-                selbeZa.zenlelixTaskManager.registerLicenseMode(); //per registrare sul server dopo l'attivazione
+                selbeZa.csiTaskManager.UpdateUserWithEmail(EMailTextBox.Text);
+                selbeZa.csiTaskManager.free = true;
+                selbeZa.csiTaskManager.subscription = false;
+                selbeZa.csiTaskManager.registerLicenseMode(); //per registrare sul server dopo l'attivazione
             }
         }
 
@@ -467,7 +467,7 @@ namespace melnoMex
                             app.scadenza = new DateTime(0);
                         }
 
-                        selbeZa.zenlelixConfig.setValue("Protection.ProductKey", ProductKeyTextBox.Text.Replace("-", ""));
+                        selbeZa.csiConfig.setValue("Protection.ProductKey", ProductKeyTextBox.Text.Replace("-", ""));
 
                         MessageBox.Show("Attivazione effettuata con successo", "Attivazione");
 
@@ -500,7 +500,7 @@ namespace melnoMex
                             app.scadenza = new DateTime(0);
                         }
 
-                        selbeZa.zenlelixConfig.setValue("Protection.ProductKey", ProductKeyTextBox.Text.Replace("-", ""));
+                        selbeZa.csiConfig.setValue("Protection.ProductKey", ProductKeyTextBox.Text.Replace("-", ""));
 
                         MessageBox.Show("Attivazione effettuata con successo", "Attivazione");
 
@@ -516,10 +516,10 @@ namespace melnoMex
 
                 this.Cursor = Cursors.Default;
 
-                selbeZa.zenlelixTaskManager.UpdateUserWithEmail(EMailTextBox.Text);
-                selbeZa.zenlelixTaskManager.free = false;
-                selbeZa.zenlelixTaskManager.subscription = true;
-                selbeZa.zenlelixTaskManager.registerLicenseMode(); //per registrare sul server dopo l'attivazione
+                selbeZa.csiTaskManager.UpdateUserWithEmail(EMailTextBox.Text);
+                selbeZa.csiTaskManager.free = false;
+                selbeZa.csiTaskManager.subscription = true;
+                selbeZa.csiTaskManager.registerLicenseMode(); //per registrare sul server dopo l'attivazione
             }
         }
 
@@ -531,25 +531,25 @@ namespace melnoMex
         {
             if (!appCode.Contains("free"))
             {
-                selbeZa.zenlelixConfig.setValue("Protection.ProductKey", ProductKeyTextBox.Text.Replace("-", ""));
+                selbeZa.csiConfig.setValue("Protection.ProductKey", ProductKeyTextBox.Text.Replace("-", ""));
             }
-            selbeZa.zenlelixConfig.setValue("Protection.Email", EMailTextBox.Text);
+            selbeZa.csiConfig.setValue("Protection.Email", EMailTextBox.Text);
             this.Close();
         }
 
         private void frmLicense_Load(object sender, EventArgs e)
         {
             // The path must be set before checkKey, which reads it.
-            _SoftKeyFilename = frmLicense6.PellelixDIR + @"\bin\MatrixLib.dll";
+            _SoftKeyFilename = frmLicense6.EdsDIR + @"\bin\MatrixLib.dll";
 
             // Load expects versionInfo to be non-null when a key is stored, because checkKey
             // dereferences it. app may be null, and every use of it is guarded.
-            string productKey = selbeZa.zenlelixConfig.getValue("Protection.ProductKey", "").Replace("-", "");
+            string productKey = selbeZa.csiConfig.getValue("Protection.ProductKey", "").Replace("-", "");
             if (!productKey.Equals("")) {
                 bCheckSWKey = checkKey(productKey);
             }
 
-            EMailTextBox.Text = selbeZa.zenlelixConfig.getValue("Protection.Email", "");
+            EMailTextBox.Text = selbeZa.csiConfig.getValue("Protection.Email", "");
             ProductKeyTextBox.Text = productKey;
 
             setStatus(bCheckSWKey);
@@ -646,7 +646,7 @@ namespace melnoMex
                 statusLabel.ForeColor = System.Drawing.Color.Green;
                 ActivationButton.Visible = debug;
 
-                (selbeZa.zenlelixTaskManager.mainForm as selbeZa.IZenlelixMenu).updateMenu("activate");
+                (selbeZa.csiTaskManager.mainForm as selbeZa.ICsiMenu).updateMenu("activate");
             }
             else
             {

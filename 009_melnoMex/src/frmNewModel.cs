@@ -17,8 +17,8 @@ namespace melnoMex
         /// Both statics must be assigned before the form loads. If either is null the list stays
         /// empty and Create stays disabled.
         /// </summary>
-        public static zenlelixApp app = null;
-        public static List<zenlelixDomainInfo> DomainsInfo = null;
+        public static csiApp app = null;
+        public static List<csiDomainInfo> DomainsInfo = null;
         /// <summary>
         /// Holds the chosen model's name after Create, or "" after Cancel. Callers read this rather
         /// than relying only on the dialog result.
@@ -56,7 +56,7 @@ namespace melnoMex
             {
                 for(int i = 1; i<=DomainsInfo.Count; i++)
                 {
-                    zenlelixDomainInfo f = DomainsInfo[i-1];
+                    csiDomainInfo f = DomainsInfo[i-1];
                     // Domains whose extension contains "mapps" are never offered here.
                     if (!f.extension.Contains("mapps"))
                     {

@@ -15,12 +15,12 @@ namespace melnoMex
         
 
         /// <summary>
-        /// Lists every .xml file under pellelixPath\models\tipologie, subfolders included, by name
+        /// Lists every .xml file under edsPath\models\tipologie, subfolders included, by name
         /// and folder. Directory.GetFiles throws when the folder does not exist.
         /// </summary>
         private void SearchButton_Click(object sender, EventArgs e)
         {
-            String folder = this.component.pellelixPath + "\\models\\tipologie";
+            String folder = this.component.edsPath + "\\models\\tipologie";
             this.ArchiviesListView.Clear();
             String[] files = Directory.GetFiles(folder, "*.xml", System.IO.SearchOption.AllDirectories);
             if (files != null)

@@ -51,9 +51,9 @@ namespace melnoMex
         private void frmSelectActivation_Load(object sender, EventArgs e)
         {
             // gestione dell'attivazione
-            btnFreeActivation.Visible = zenlelixTaskManager.isSS();
+            btnFreeActivation.Visible = csiTaskManager.isSS();
             // Free and subscription activation are offered only when isSS returns true.
-            btnSubActivation.Visible = zenlelixTaskManager.isSS();
+            btnSubActivation.Visible = csiTaskManager.isSS();
         }
         #region regioni predefinite
         /// <summary>

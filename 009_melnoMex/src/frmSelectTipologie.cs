@@ -12,14 +12,14 @@ namespace melnoMex
         /// <summary>
         /// Must be set before the form loads; every handler reads it without a null check.
         /// </summary>
-        public zenlelixComponent component;
+        public csiComponent component;
         public int ot_type;
         /// <summary>
         /// Must be non-null before loadElementi runs, since its type selects which access entries
         /// are listed.
         /// </summary>
-        public zenlelixObject zenlelixObj;
-        public IPellelixView view;
+        public csiObject csiObj;
+        public IEdsView view;
         /// <summary>
         /// Entry i holds the type of combo item (alias count + i). Items and entries are added
         /// together, so the two stay aligned.
@@ -43,19 +43,19 @@ namespace melnoMex
             {
                 // Combo order is all alias names first, then the access objects. With 3 aliases,
                 // item 4 maps to _listElementi[1].
-                if (ElementiComboBox.SelectedIndex >= component.zenlelixAliasObjects.Values.Count)
+                if (ElementiComboBox.SelectedIndex >= component.csiAliasObjects.Values.Count)
                 {
                     // ot_type changes only for access entries. Choosing an alias keeps the
                     // previous value, which the style handler then uses.
-                    ot_type = _listElementi[ElementiComboBox.SelectedIndex - component.zenlelixAliasObjects.Values.Count];
-                    zenlelixObj = component.getObject(ot_type);
+                    ot_type = _listElementi[ElementiComboBox.SelectedIndex - component.csiAliasObjects.Values.Count];
+                    csiObj = component.getObject(ot_type);
                 }
 
-                if (ElementiComboBox.SelectedIndex < component.zenlelixAliasObjects.Values.Count)
+                if (ElementiComboBox.SelectedIndex < component.csiAliasObjects.Values.Count)
                 {
                     // This relies on Values enumerating in the same order as when loadElementi
                     // filled the combo. If the aliases change, Refresh is needed.
-                    zenlelixObjectAlias oAlias = component.zenlelixAliasObjects.Values.ToArray()[ElementiComboBox.SelectedIndex];
+                    csiObjectAlias oAlias = component.csiAliasObjects.Values.ToArray()[ElementiComboBox.SelectedIndex];
                     loadCategorieTipologie(oAlias);
                     // Setting the category index above already reloaded the types from the combo
                     // text. This call rebuilds them from the stored default category and
@@ -64,11 +64,11 @@ namespace melnoMex
                 }
                 else
                 {
-                    int ot = _listElementi[ElementiComboBox.SelectedIndex - component.zenlelixAliasObjects.Values.Count];
-                    zenlelixObj = component.getObject(ot);
-                    if (object.Equals(zenlelixObj, null) == false)
+                    int ot = _listElementi[ElementiComboBox.SelectedIndex - component.csiAliasObjects.Values.Count];
+                    csiObj = component.getObject(ot);
+                    if (object.Equals(csiObj, null) == false)
                     {
-                        zenlelixTypeObject tObj = component.getTypeObject(zenlelixObj.zenlelixType());
+                        csiTypeObject tObj = component.getTypeObject(csiObj.csiType());
                         loadCategorieTipologie(tObj);
                         loadTipologie(tObj);
                         loadStili();
@@ -81,22 +81,22 @@ namespace melnoMex
         {
             if (ElementiComboBox.SelectedIndex >= 0)
             {
-                if (ElementiComboBox.SelectedIndex < component.zenlelixAliasObjects.Values.Count)
+                if (ElementiComboBox.SelectedIndex < component.csiAliasObjects.Values.Count)
                 {
-                    zenlelixObjectAlias oAlias = component.zenlelixAliasObjects.Values.ToArray()[ElementiComboBox.SelectedIndex];
-                    zenlelixTypeObject tObj = null;
+                    csiObjectAlias oAlias = component.csiAliasObjects.Values.ToArray()[ElementiComboBox.SelectedIndex];
+                    csiTypeObject tObj = null;
 
                     // An alias stores its default type on the type object. An access entry stores
                     // it on the default object instead.
-                    if (component.zenlelixTypeObjects.TryGetValue(oAlias.ot_type, out tObj))
+                    if (component.csiTypeObjects.TryGetValue(oAlias.ot_type, out tObj))
                         tObj.defaultTipologia = (string)TipologieComboBox.SelectedItem;
                 }
                 else
                 {
-                    if (object.Equals(zenlelixObj, null) == false)
+                    if (object.Equals(csiObj, null) == false)
                     {
-                        zenlelixObj.setVar("Tipologia", (string)TipologieComboBox.SelectedItem);
-                        component.setDefaultObject(zenlelixObj);
+                        csiObj.setVar("Tipologia", (string)TipologieComboBox.SelectedItem);
+                        component.setDefaultObject(csiObj);
                     }
                 }
             }
@@ -105,7 +105,7 @@ namespace melnoMex
         public void loadElementi()
         {
             ElementiComboBox.Items.Clear();
-            foreach (zenlelixObjectAlias oAlias in component.zenlelixAliasObjects.Values)
+            foreach (csiObjectAlias oAlias in component.csiAliasObjects.Values)
             {
                 ElementiComboBox.Items.Add(oAlias.objectName);
             }
@@ -113,18 +113,18 @@ namespace melnoMex
             _listElementi.Clear();
             // Called on Load and on Refresh; the combo and the index map are both rebuilt from
             // scratch.
-            List<zenlelixObjectAccess> lAccess = component.getAccessObject(zenlelixObj.zenlelixType());
+            List<csiObjectAccess> lAccess = component.getAccessObject(csiObj.csiType());
             if (object.Equals(lAccess, null) == false)
             {
                 for (int i = 1; i <= lAccess.Count; i++)
                 {
-                    zenlelixObjectAccess acc = lAccess[i - 1];
-                    zenlelixObject o = component.getObject(acc.ot_type);
+                    csiObjectAccess acc = lAccess[i - 1];
+                    csiObject o = component.getObject(acc.ot_type);
 
                     if (object.Equals(o, null) == false)
                     {
                         ElementiComboBox.Items.Add(o.objectName());
-                        _listElementi.Add(o.zenlelixType());
+                        _listElementi.Add(o.csiType());
                     }
                 }
             }
@@ -134,23 +134,23 @@ namespace melnoMex
             if (ElementiComboBox.Items.Count > 0)
                 ElementiComboBox.SelectedIndex = 0;
         }
-        private void loadCategorieTipologie(zenlelixObjectAlias alias)
+        private void loadCategorieTipologie(csiObjectAlias alias)
         {
-            zenlelixTypeObject tObj;
+            csiTypeObject tObj;
 
-            if (component.zenlelixTypeObjects.TryGetValue(alias.ot_type, out tObj) == false)
+            if (component.csiTypeObjects.TryGetValue(alias.ot_type, out tObj) == false)
                 return;
 
             CategorieComboBox.Items.Clear();
 
             // The shared catalogue is consulted only when the project returns null. An empty
             // project array does not fall back.
-            zenlelixObject[] tObjects = component.getObjects(226);
+            csiObject[] tObjects = component.getObjects(226);
             if (object.Equals(tObjects, null) == true) if (object.Equals(component.cmpTipologie, null) == false)
                     tObjects = component.cmpTipologie.getObjects(226);
             if (object.Equals(tObjects, null) == true) return;
 
-            foreach (zenlelixObject o in tObjects)
+            foreach (csiObject o in tObjects)
             {
                 CategorieComboBox.Items.Add(o.getVarS("Descrizione"));
             }
@@ -158,20 +158,20 @@ namespace melnoMex
             if (CategorieComboBox.Items.Count > 0)
                 CategorieComboBox.SelectedIndex = CategorieComboBox.Items.IndexOf(tObj.defaultCategoriaTipologia);
         }
-        private void loadTipologie(zenlelixObjectAlias alias)
+        private void loadTipologie(csiObjectAlias alias)
         {
             TipologieComboBox.Items.Clear();
 
-            zenlelixTypeObject tObj;
-            if (component.zenlelixTypeObjects.TryGetValue(alias.ot_type, out tObj) == false)
+            csiTypeObject tObj;
+            if (component.csiTypeObjects.TryGetValue(alias.ot_type, out tObj) == false)
                 return;
 
-            zenlelixObject[] tObjects = component.getObjects(208, "Categoria", tObj.defaultCategoriaTipologia);
+            csiObject[] tObjects = component.getObjects(208, "Categoria", tObj.defaultCategoriaTipologia);
             if (object.Equals(tObjects, null) == true) if (object.Equals(component.cmpTipologie, null) == false)
                     tObjects = component.cmpTipologie.getObjects(208, "Categoria", tObj.defaultCategoriaTipologia);
             if (object.Equals(tObjects, null) == true) return;
 
-            foreach (zenlelixObject o in tObjects)
+            foreach (csiObject o in tObjects)
             {
                 TipologieComboBox.Items.Add(o.getVarS("Nome"));
             }
@@ -180,13 +180,13 @@ namespace melnoMex
                 TipologieComboBox.SelectedIndex = TipologieComboBox.Items.IndexOf(tObj.defaultTipologia);
         }
 
-        private void loadCategorieTipologie(zenlelixTypeObject tObj)
+        private void loadCategorieTipologie(csiTypeObject tObj)
         {
             CategorieComboBox.Items.Clear();
 
-            zenlelixObject[] tObjects = component.getObjects(226, "Elemento", zenlelixObj.objectName());
+            csiObject[] tObjects = component.getObjects(226, "Elemento", csiObj.objectName());
             if (object.Equals(tObjects, null) == false)
-                foreach (zenlelixObject o in tObjects)
+                foreach (csiObject o in tObjects)
                 {
                     CategorieComboBox.Items.Add(o.getVarS("Descrizione"));
                 }
@@ -194,9 +194,9 @@ namespace melnoMex
             // is not already listed.
             if (object.Equals(component.cmpTipologie, null) == false)
             {
-                tObjects = component.cmpTipologie.getObjects(226, "Elemento", zenlelixObj.objectName());
+                tObjects = component.cmpTipologie.getObjects(226, "Elemento", csiObj.objectName());
                 if (object.Equals(tObjects, null) == false)
-                    foreach (zenlelixObject o in tObjects)
+                    foreach (csiObject o in tObjects)
                     {
                         if (CategorieComboBox.Items.IndexOf(o.getVarS("Descrizione")) == -1)
                             CategorieComboBox.Items.Add(o.getVarS("Descrizione"));
@@ -216,16 +216,16 @@ namespace melnoMex
             TipologiaLabel.Visible = (CategorieComboBox.Items.Count > 0);
             CategoriaLabel.Visible = (CategorieComboBox.Items.Count > 0);
         }
-        private void loadTipologie(zenlelixTypeObject tObj)
+        private void loadTipologie(csiTypeObject tObj)
         {
             TipologieComboBox.Items.Clear();
 
-            zenlelixObject[] tObjects = component.getObjects(208, "Categoria", tObj.defaultCategoriaTipologia);
+            csiObject[] tObjects = component.getObjects(208, "Categoria", tObj.defaultCategoriaTipologia);
             if (object.Equals(tObjects, null) == true) if (object.Equals(component.cmpTipologie, null) == false)
                     tObjects = component.cmpTipologie.getObjects(208, "Categoria", tObj.defaultCategoriaTipologia);
             if (object.Equals(tObjects, null) == true) return;
 
-            foreach (zenlelixObject o in tObjects)
+            foreach (csiObject o in tObjects)
             {
                 TipologieComboBox.Items.Add(o.getVarS("Nome"));
             }
@@ -243,12 +243,12 @@ namespace melnoMex
         {
             TipologieComboBox.Items.Clear();
 
-            zenlelixObject[] tObjects = component.getObjects(208, "Categoria", CategorieComboBox.Text);
+            csiObject[] tObjects = component.getObjects(208, "Categoria", CategorieComboBox.Text);
             if (object.Equals(tObjects, null) == true) if (object.Equals(component.cmpTipologie, null) == false)
                     tObjects = component.cmpTipologie.getObjects(208, "Categoria", CategorieComboBox.Text);
             if (object.Equals(tObjects, null) == true) return;
 
-            foreach (zenlelixObject o in tObjects)
+            foreach (csiObject o in tObjects)
             {
                 TipologieComboBox.Items.Add(o.getVarS("Nome"));
             }
@@ -267,8 +267,8 @@ namespace melnoMex
             _list = component.fillStringList(_list, 258, "Nome", "Elemento", ElementiComboBox.Text, true);
             StileComboBox.Items.AddRange(_list);
 
-            if (object.Equals(zenlelixObj, null) == false)
-                StileComboBox.SelectedIndex = StileComboBox.Items.IndexOf(zenlelixObj.getVarS("Stile"));
+            if (object.Equals(csiObj, null) == false)
+                StileComboBox.SelectedIndex = StileComboBox.Items.IndexOf(csiObj.getVarS("Stile"));
         }
 
         private void frmSelectTipologie_FormClosing(object sender, FormClosingEventArgs e)
@@ -296,10 +296,10 @@ namespace melnoMex
         {
             // This local hides the field, so the field's object is untouched. loadStili reaches
             // here whenever it changes the index, which writes the style back.
-            zenlelixObject zenlelixObj = component.getDefaultObject2(ot_type);
+            csiObject csiObj = component.getDefaultObject2(ot_type);
 
-            zenlelixObj.setVar("Stile", StileComboBox.Text);
-            component.setDefaultObject(zenlelixObj);
+            csiObj.setVar("Stile", StileComboBox.Text);
+            component.setDefaultObject(csiObj);
         }
 
     }

@@ -7,7 +7,7 @@ namespace melnoMex
 {
     public partial class frmSezIdrEditor : Form
     {
-        public IZenlelixSezIdr sezIdrObj;
+        public ICsiSezIdr sezIdrObj;
 
         public frmSezIdrEditor()
         {

@@ -14,7 +14,7 @@ namespace melnoMex
     /// </summary>
     public class frmTags : System.Windows.Forms.Form
     {
-        public zenlelixObject[] objs;
+        public csiObject[] objs;
 
         /// <summary>
         /// Static, so recently used tags outlive each dialog. It is set on close and copied into
@@ -51,8 +51,8 @@ namespace melnoMex
             {
                 // Precondition: objs is non-empty. The first object's component receives the whole
                 // array.
-                zenlelixComponent component = objs[0].component;
-                foreach (zenlelixObject item in objs)
+                csiComponent component = objs[0].component;
+                foreach (csiObject item in objs)
                 {
                     component.setTags(objs, tags);
                 }

@@ -12,11 +12,11 @@ namespace melnoMex
         /// <summary>
         /// Every node's Tag holds the link of an object from this component.
         /// </summary>
-        public zenlelixComponent component;
+        public csiComponent component;
 
         public int ot_type = 0;
         public int objID = 0;
-        public zenlelixObject zenlelixObj;
+        public csiObject csiObj;
         /// <summary>
         /// Names of the variables that define each tree level, taken from the first object
         /// returned. Index 0 is the root level.
@@ -50,7 +50,7 @@ namespace melnoMex
         {
             if (MdiParent == null)
             {
-                MdiParent = zenlelixTaskManager.mainForm;
+                MdiParent = csiTaskManager.mainForm;
             }
             else
             {
@@ -61,34 +61,34 @@ namespace melnoMex
         public void createTree()
         {
             // Reads the object at index 1 when the type has data, and falls back to index 0
-            // otherwise. zenlelixObj supplies the position variable that orders every query below.
+            // otherwise. csiObj supplies the position variable that orders every query below.
             if (component.getDataCount(ot_type) > 0)
             {
-                zenlelixObj = component.getObject(ot_type, 1);
+                csiObj = component.getObject(ot_type, 1);
             }
             else
             {
-                zenlelixObj = component.getObject(ot_type, 0);
+                csiObj = component.getObject(ot_type, 0);
             }
 
             //
             // Struttura
             //
 
-            for (int i = 1; i <= zenlelixObj.getNProperties(); i++)
+            for (int i = 1; i <= csiObj.getNProperties(); i++)
             {
-                string propName = zenlelixObj.getPropertyName(i);
+                string propName = csiObj.getPropertyName(i);
 
                 if (propName.Equals("ID") || propName.Equals("Pos")) continue;
-                if (!zenlelixObj.getBrowsableAttribute(i)) continue;
+                if (!csiObj.getBrowsableAttribute(i)) continue;
 
-                zenlelixObj.getDisplayNameAttribute(i);
-                int refType = zenlelixObj.getRefTypeAttribute(i);
-                zenlelixObj.getRefValueAttribute(i);
+                csiObj.getDisplayNameAttribute(i);
+                int refType = csiObj.getRefTypeAttribute(i);
+                csiObj.getRefValueAttribute(i);
 
-                zenlelixObj.getDescriptionAttribute(i);
-                int[] dim = zenlelixObj.getSdM(i, 0);
-                zenlelixObj.isReadOnlyProperty(i);
+                csiObj.getDescriptionAttribute(i);
+                int[] dim = csiObj.getSdM(i, 0);
+                csiObj.isReadOnlyProperty(i);
             }
 
             //
@@ -101,7 +101,7 @@ namespace melnoMex
             this.dataTreeView.Nodes.Clear();
 
             // An empty filter fetches every object of ot_type, ordered by the position variable.
-            zenlelixObject[] objs = component.getObjectsFS(ot_type, "", ((IEdsTreeObject)zenlelixObj).getVarPos());
+            csiObject[] objs = component.getObjectsFS(ot_type, "", ((IEdsTreeObject)csiObj).getVarPos());
 
             if (objs != null)
             {
@@ -109,7 +109,7 @@ namespace melnoMex
                 livelli = ((IEdsTreeObject)objs[0]).getVarsLevel();
                 if ((livelli == null) || (livelli.Length == 0)) return;
 
-                foreach (zenlelixObject obj in objs)
+                foreach (csiObject obj in objs)
                 {
                     IEdsTreeObject treeObj = (IEdsTreeObject)obj;
                     string var10 = obj.getVarS(livelli[0]);
@@ -127,7 +127,7 @@ namespace melnoMex
                         string imgkey = ("_" + treeObj.getIconsLevel()[0].ToString());
                         if (imageList.Images.IndexOfKey(imgkey) == -1)
                         {
-                            imageList.Images.Add(imgkey, zenlelixComponent.getImage(imgkey));
+                            imageList.Images.Add(imgkey, csiComponent.getImage(imgkey));
                         }
 
                         newNode.ImageIndex = imageList.Images.IndexOfKey(imgkey);
@@ -156,7 +156,7 @@ namespace melnoMex
         /// </summary>
         string makeFilter(TreeNode node)
         {
-            zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(component, (string)node.Tag);
+            csiObject obj = csiObjectLink.getCsiObject(component, (string)node.Tag);
 
             if (object.Equals(obj, null)) return "";
 
@@ -190,10 +190,10 @@ namespace melnoMex
 
                 string filter = makeFilter(node);
 
-                zenlelixObject[] objs = component.getObjectsFS(ot_type, filter, ((IEdsTreeObject)zenlelixObj).getVarPos());
+                csiObject[] objs = component.getObjectsFS(ot_type, filter, ((IEdsTreeObject)csiObj).getVarPos());
                 if (!object.Equals(objs, null))
                 {
-                    foreach (zenlelixObject obj in objs)
+                    foreach (csiObject obj in objs)
                     {
                         IEdsTreeObject treeObj = (IEdsTreeObject)obj;
                         // Children are keyed by the next level's value, with the same folding as
@@ -209,7 +209,7 @@ namespace melnoMex
                             string imgkey = ("_" + treeObj.getIconsLevel()[node.Level + 1].ToString());
                             if (imageList.Images.IndexOfKey(imgkey) == -1)
                             {
-                                imageList.Images.Add(imgkey, zenlelixComponent.getImage(imgkey));
+                                imageList.Images.Add(imgkey, csiComponent.getImage(imgkey));
                             }
 
                             newNode.ImageIndex = imageList.Images.IndexOfKey(imgkey);
@@ -238,11 +238,11 @@ namespace melnoMex
             if (dataTreeView.SelectedNode != null)
             {
                 string link = (string)dataTreeView.SelectedNode.Tag;
-                zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(component, link);
+                csiObject obj = csiObjectLink.getCsiObject(component, link);
                 if (obj != null)
                 {
                     IEdsTreeObject treeObj = (IEdsTreeObject)obj;
-                    zenlelixActionCommand.ShowDataEdit(component, this, obj.zenlelixType(), obj.ID);
+                    csiActionCommand.ShowDataEdit(component, this, obj.csiType(), obj.ID);
                 }
             }
         }
@@ -251,7 +251,7 @@ namespace melnoMex
         //Function for IEdsView
         //
 
-        public void deleteZenlelixRef(zenlelixComponent component)
+        public void deleteCsiRef(csiComponent component)
         {
             // Closes the view whatever component is passed.
             Close();
@@ -267,7 +267,7 @@ namespace melnoMex
             return 0;
         }
 
-        public void RefreshView(zenlelixObject obj)
+        public void RefreshView(csiObject obj)
         {
             this.RefreshView();
         }
@@ -297,13 +297,13 @@ namespace melnoMex
             Close();
         }
 
-        public void getData(zenlelixObject zenlelixObj)
+        public void getData(csiObject csiObj)
         { }
 
-        public void getData(zenlelixOpenViewInfo obj)
+        public void getData(csiOpenViewInfo obj)
         { }
 
-        public void setData(zenlelixObject zenlelixObj)
+        public void setData(csiObject csiObj)
         { }
 
         public IEdsView getAssociateView()
@@ -318,7 +318,7 @@ namespace melnoMex
         private void ViewTableToolStripButton_Click(object sender, EventArgs e)
         {
             //Visualizza DataGridView
-            zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+            csiActionCommand ac = new csiActionCommand(component, this);
             ac.cmd = 1;
             ac.ot_type = this.ot_type;
             component.handleCommand(ac);
@@ -338,8 +338,8 @@ namespace melnoMex
                 // tree is rebuilt.
                 if (!link.Equals(""))
                 {
-                    component.removeObject(zenlelixObjectLink.getType(link),
-                        zenlelixObjectLink.getObjID(link));
+                    component.removeObject(csiObjectLink.getType(link),
+                        csiObjectLink.getObjID(link));
                     updateTree();
                 }
             }
@@ -352,19 +352,19 @@ namespace melnoMex
 
         private void HelpToolStripButton_Click(object sender, EventArgs e)
         {
-            if (!object.Equals(zenlelixObj, null))
+            if (!object.Equals(csiObj, null))
             {
-                string ss = component.createHelpObject(zenlelixObj, "object");
+                string ss = component.createHelpObject(csiObj, "object");
                 if (!ss.Equals(""))
                 {
                     if (ss.StartsWith("http"))
                     {
-                        zenlelixActionCommand.ShowHelp(component, this, ss);
+                        csiActionCommand.ShowHelp(component, this, ss);
                     }
                     else
                     {
-                        zenlelixActionCommand zenlelixAC = new zenlelixActionCommand(component, this);
-                        zenlelixAC.ShowHelp(ss);
+                        csiActionCommand csiAC = new csiActionCommand(component, this);
+                        csiAC.ShowHelp(ss);
                     }
                 }
             }
@@ -377,7 +377,7 @@ namespace melnoMex
             String link = (String)dataTreeView.SelectedNode.Tag;
             if (link.Equals("")) return;
 
-            zenlelixObject tmpObj = component.getObject(zenlelixObjectLink.getType(link), "ID", zenlelixObjectLink.getObjID(link).ToString());
+            csiObject tmpObj = component.getObject(csiObjectLink.getType(link), "ID", csiObjectLink.getObjID(link).ToString());
 
             if (object.Equals(tmpObj, null)) return;
 
@@ -388,7 +388,7 @@ namespace melnoMex
             //
             // Creo Oggetto di default incollando i tipi del sottolivello
             //
-            zenlelixObject defaultObj = component.getDefaultObject2(ot_type);
+            csiObject defaultObj = component.getDefaultObject2(ot_type);
 
             IEdsTreeObject defaultTreeObj = (IEdsTreeObject)defaultObj;
 
@@ -409,15 +409,15 @@ namespace melnoMex
             //
             // Cerco di inserire il nuovo oggetto
             //
-            int lastID = component.getDataCount(zenlelixObjectLink.getType(link));
+            int lastID = component.getDataCount(csiObjectLink.getType(link));
             component.ExecuteAction(this, 198, ot_type, 0, "");
 
             //
             // Posiziono il nuovo elemento e aggiorno l'albero
             //
-            if (component.getDataCount(zenlelixObjectLink.getType(link)) > lastID)
+            if (component.getDataCount(csiObjectLink.getType(link)) > lastID)
             {
-                (((IEdsTreeObject)component.getObject(zenlelixObjectLink.getType(link), lastID + 1))).reOrder(pos);
+                (((IEdsTreeObject)component.getObject(csiObjectLink.getType(link), lastID + 1))).reOrder(pos);
                 updateTree();
             }
         }
@@ -442,11 +442,11 @@ namespace melnoMex
             {
                 string var = (string)((TreeNode)e.Data.GetData("System.Windows.Forms.TreeNode")).Tag;
 
-                zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(component, var);
+                csiObject obj = csiObjectLink.getCsiObject(component, var);
                 if (!object.Equals(obj, null))
                 {
                     component.ExecuteAction(this, 181, 0, 0, "");
-                    component.ExecuteAction(this, 192, obj.zenlelixType(), obj.ID, "");
+                    component.ExecuteAction(this, 192, obj.csiType(), obj.ID, "");
                 }
             }
         }
@@ -597,13 +597,13 @@ namespace melnoMex
 
             createTree();
 
-            if (!object.Equals(zenlelixObj, null))
+            if (!object.Equals(csiObj, null))
             {
                 // Help is enabled when either list help or object help exists for the object.
-                HelpToolStripButton.Enabled = (!component.createHelpObject(zenlelixObj, "list").Equals("")) ||
-                    (!component.createHelpObject(zenlelixObj, "object").Equals(""));
+                HelpToolStripButton.Enabled = (!component.createHelpObject(csiObj, "list").Equals("")) ||
+                    (!component.createHelpObject(csiObj, "object").Equals(""));
                 // Import is offered only when the object can load external data.
-                LoadToolStripButton.Visible = (zenlelixObj.canLoadExternalData(0));
+                LoadToolStripButton.Visible = (csiObj.canLoadExternalData(0));
             }
         }
     }

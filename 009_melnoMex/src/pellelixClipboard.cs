@@ -4,12 +4,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace melnoMex {
-    public static class pellelixClipboard {
+    public static class edsClipboard {
 
-        public static zenlelixComponent sourceComponent = null;
+        public static csiComponent sourceComponent = null;
         public static List<ClipboardData> clipboard;
 
-        static pellelixClipboard() {
+        static edsClipboard() {
             clipboard = new List<ClipboardData>();
         }
 
@@ -19,14 +19,14 @@ namespace melnoMex {
 
         public static void copyObjectToClipboard(Object component, int ot_type, int ID) {
             // Every entry is resolved against the component from the latest copy.
-            sourceComponent = (zenlelixComponent)component;
+            sourceComponent = (csiComponent)component;
             clipboard.Add(new ClipboardData(ot_type, ID));
         }
 
         public static void pasteObjectFromClipboard(Object component, int ot_type) {
-            zenlelixObject objToPasteFrom;
-            zenlelixObject objToPasteTo;
-            zenlelixComponent zenlelixTo = (zenlelixComponent)component;
+            csiObject objToPasteFrom;
+            csiObject objToPasteTo;
+            csiComponent csiTo = (csiComponent)component;
             foreach (ClipboardData data in clipboard) {
                 // A type of 0 pastes every entry whatever its type.
                 if ((data.ot_type == ot_type) || (ot_type==0)) {
@@ -40,36 +40,36 @@ namespace melnoMex {
                         // An empty or "ID" key name never matches by name, so such objects are
                         // always pasted as new ones.
                         if (!keyName.Equals("") && !keyName.Equals("ID")) {
-                            objToPasteTo = zenlelixTo.getObject(data.ot_type, keyName, varAsString);
+                            objToPasteTo = csiTo.getObject(data.ot_type, keyName, varAsString);
 
                         }
                         if (Equals(objToPasteTo, null)) {
                             // Sync is turned back on after the insert even when addNewObject
                             // refuses the object.
-                            zenlelixTo.setSyncronizeTable(data.ot_type, false);
-                            objToPasteTo = zenlelixTo.getObject(data.ot_type, 0);
+                            csiTo.setSyncronizeTable(data.ot_type, false);
+                            objToPasteTo = csiTo.getObject(data.ot_type, 0);
                             objToPasteTo.createDataRow(true);
                             objToPasteTo.setDefault();
                             objToPasteTo.init();
-                            if (zenlelixTo.addNewObject(objToPasteTo)) {
+                            if (csiTo.addNewObject(objToPasteTo)) {
                                 objToPasteTo.copyFrom(objToPasteFrom);
                                 objToPasteTo.onPasteClipboard();
                             }
-                            zenlelixTo.setSyncronizeTable(data.ot_type, true);
+                            csiTo.setSyncronizeTable(data.ot_type, true);
                         }
                         else {
-                            varAsString = zenlelixTo.getNextName(data.ot_type, varAsString + "_");
-                            objToPasteTo = zenlelixTo.getObject(data.ot_type, keyName, varAsString);
+                            varAsString = csiTo.getNextName(data.ot_type, varAsString + "_");
+                            objToPasteTo = csiTo.getObject(data.ot_type, keyName, varAsString);
                             // If the derived name is also taken, this entry is not pasted.
                             if (Equals(objToPasteTo, null)) {
-                                zenlelixTo.setSyncronizeTable(data.ot_type, false);
-                                objToPasteTo = zenlelixTo.getObject(data.ot_type, 0);
+                                csiTo.setSyncronizeTable(data.ot_type, false);
+                                objToPasteTo = csiTo.getObject(data.ot_type, 0);
                                 objToPasteTo.createDataRow(true);
                                 objToPasteTo.setDefault();
                                 // The new name is set before adding, so the added object does not
                                 // clash with the existing one.
                                 objToPasteTo.setVar(keyName, varAsString);
-                                if (zenlelixTo.addNewObject(objToPasteTo)) {
+                                if (csiTo.addNewObject(objToPasteTo)) {
                                     objToPasteTo.copyFrom(objToPasteFrom);
                                     // copyFrom brings over the source's key name too; restore the
                                     // new name if it came across unchanged.
@@ -77,7 +77,7 @@ namespace melnoMex {
                                         objToPasteTo.setVar(keyName, varAsString);
                                     }
                                 }
-                                zenlelixTo.setSyncronizeTable(data.ot_type, true);
+                                csiTo.setSyncronizeTable(data.ot_type, true);
                             }
                         }
                     }
@@ -87,8 +87,8 @@ namespace melnoMex {
         }
 
         public static void pasteFormatFromClipboard(Object component, int ot_type, int objID) {
-            zenlelixObject objToPasteFrom;
-            zenlelixComponent zenlelixTo = (zenlelixComponent)component;
+            csiObject objToPasteFrom;
+            csiComponent csiTo = (csiComponent)component;
 
             foreach (ClipboardData data in clipboard) {
                 if (data.ot_type == ot_type) {
@@ -96,7 +96,7 @@ namespace melnoMex {
                     if (!Equals(objToPasteFrom, null)) {
                         // Each matching entry is copied onto the same target, so the last one
                         // wins.
-                        zenlelixObject objToPasteTo = zenlelixTo.getObject(ot_type, "ID", objID.ToString());
+                        csiObject objToPasteTo = csiTo.getObject(ot_type, "ID", objID.ToString());
                         objToPasteTo.copyFrom(objToPasteFrom);
                     }
                 }

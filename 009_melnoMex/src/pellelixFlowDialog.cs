@@ -10,20 +10,20 @@ using selbeZa;
 namespace melnoMex
 {
     // gestione dialogo ini
-    public class pellelixFlowDialog : Form
+    public class edsFlowDialog : Form
     {
         /// <summary>
         /// Filled only when OK is clicked, mapping each named control's Name to its Text. It stays
         /// empty after Cancel.
         /// </summary>
         public Dictionary<string, string> controls;
-        public zenlelixComponent component;
+        public csiComponent component;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel;
         private System.Windows.Forms.Panel BottomPanel;
         private System.Windows.Forms.Button CancelButton;
         private System.Windows.Forms.Button OKbutton;
-        public pellelixFlowDialog()
+        public edsFlowDialog()
         {
             InitializeComponent();
             controls = new Dictionary<String, String>();
@@ -75,11 +75,11 @@ namespace melnoMex
         }
 
         // aggiunta della combo leggendo il contenuto dal componente
-        public void addPellelixComboBox(String name, int ot_type, String propName)
+        public void addEdsComboBox(String name, int ot_type, String propName)
         {
             // component must be set before this is called. Object indices run from 1 to
             // getDataCount inclusive.
-            zenlelixObject obj;
+            csiObject obj;
             ComboBox comboBox = new ComboBox();
             comboBox.Name = name;
             comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -203,9 +203,9 @@ namespace melnoMex
                                 items = Value.Split(new char[]{';'});
                                 addComboBox(Var, items, int.Parse(Selected));
                             }
-                            else if (Type.Equals("pellelixComboBox"))
+                            else if (Type.Equals("edsComboBox"))
                             {
-                                addPellelixComboBox(Var, int.Parse(ObjType), PropName);
+                                addEdsComboBox(Var, int.Parse(ObjType), PropName);
                             }
                             else if (Type.Equals("CheckBox"))
                             {
@@ -282,7 +282,7 @@ namespace melnoMex
         #region codice generato da Windows Form Designer
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pellelixFlowDialog));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(edsFlowDialog));
             this.flowLayoutPanel = new System.Windows.Forms.FlowLayoutPanel();
             this.BottomPanel = new System.Windows.Forms.Panel();
             this.CancelButton = new System.Windows.Forms.Button();
@@ -335,7 +335,7 @@ namespace melnoMex
             this.OKbutton.UseVisualStyleBackColor = true;
             this.OKbutton.Click += new System.EventHandler(this.OKbutton_Click);
             // 
-            // pellelixFlowDialog
+            // edsFlowDialog
             // 
             this.AcceptButton = this.OKbutton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -347,7 +347,7 @@ namespace melnoMex
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
-            this.Name = "pellelixFlowDialog";
+            this.Name = "edsFlowDialog";
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.BottomPanel.ResumeLayout(false);

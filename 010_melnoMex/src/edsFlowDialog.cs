@@ -17,7 +17,7 @@ namespace melnoMex
         /// <summary>
         /// Must be set before execute when the XML holds edsComboBox items.
         /// </summary>
-        public zenlelixComponent component;
+        public csiComponent component;
         public edsFlowDialog()
         {
             InitializeComponent();
@@ -63,7 +63,7 @@ namespace melnoMex
 
         public void addEdsComboBox(string name, int ot_type, string propName)
         {
-            zenlelixObject obj;
+            csiObject obj;
             ComboBox cm = new ComboBox();
             cm.Name = name;
             cm.DropDownStyle = ComboBoxStyle.DropDownList;

@@ -13,8 +13,8 @@ namespace melnoMex
         /// <summary>
         /// Both statics must be set before the form loads; if either is null the list stays empty.
         /// </summary>
-        public static zenlelixApp app;
-        public static List<zenlelixDomainInfo> DomainsInfo;
+        public static csiApp app;
+        public static List<csiDomainInfo> DomainsInfo;
 
         public string modelName = "";
         public frmNewModel()
@@ -26,7 +26,7 @@ namespace melnoMex
         {
             LoadModel();
             // The subscription link shows only when isSS() holds and the app config is 0.
-            linkLabel1.Visible = zenlelixTaskManager.isSS() && zenlelixTaskManager.app.config==0;
+            linkLabel1.Visible = csiTaskManager.isSS() && csiTaskManager.app.config==0;
         }
 
         private void LoadModel()
@@ -37,7 +37,7 @@ namespace melnoMex
             {
                 for (int i =1; i <= DomainsInfo.Count; i++)
                 {
-                    zenlelixDomainInfo ext = DomainsInfo[i - 1];
+                    csiDomainInfo ext = DomainsInfo[i - 1];
 
                     /* mappe ora sono in una task esterna unica */
                     if (ext.extension.Contains("mapps")) continue;
@@ -78,7 +78,7 @@ namespace melnoMex
             {
                 string ext = (string)listModels.SelectedItems[0].Tag;
                 modelName = ext;
-                zenlelixDomainInfo domain = zenlelixTaskManager.findDomain(modelName);
+                csiDomainInfo domain = csiTaskManager.findDomain(modelName);
                 if (domain!=null)
                 {
                     if (!app.getDomainEnabled(domain.extension) && !app.getDomainTest(domain.extension))

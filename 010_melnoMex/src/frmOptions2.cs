@@ -66,7 +66,7 @@ namespace melnoMex
 			InitializeComponent();
 		}
         /// <summary>
-        /// Turns a chosen executable into the form stored in the configuration. With PellelixDIR =
+        /// Turns a chosen executable into the form stored in the configuration. With EdsDIR =
         /// C:\App, "C:\App\bin\x.exe" becomes "x.exe" and "C:\App\tools\y.exe" becomes
         /// "..\tools\y.exe" (Substring(7) after "C:\App\"), i.e. relative to bin. Anything outside
         /// the install folder keeps its full name.
@@ -75,12 +75,12 @@ namespace melnoMex
         {
             // Length of the install folder plus its trailing backslash, so Substring starts right
             // after it.
-            int posizione = (selbeZa.zenlelixTaskManager.PellelixDIR + "\\").Length;
+            int posizione = (selbeZa.csiTaskManager.EdsDIR + "\\").Length;
             // Se il file .exe è contenuto direttamente nella cartella BIN
-            if (System.IO.Path.GetDirectoryName(path) == (selbeZa.zenlelixTaskManager.PellelixDIR + "\\" + "bin"))
+            if (System.IO.Path.GetDirectoryName(path) == (selbeZa.csiTaskManager.EdsDIR + "\\" + "bin"))
                 return System.IO.Path.GetFileName(path);
             // Se il file .exe è contenuto in un'altra cartella, interna alla cartella dell'applicazione...
-            else if (path.StartsWith(selbeZa.zenlelixTaskManager.PellelixDIR + "\\"))
+            else if (path.StartsWith(selbeZa.csiTaskManager.EdsDIR + "\\"))
                 return "..\\" + path.Substring(posizione);
             else
                 return ofd.FileName;           
@@ -88,39 +88,39 @@ namespace melnoMex
 		private void frmOptions2_Load(object sender, EventArgs e)
 		{
 			//---Generali
-			WizardOnNewCheckBox.Checked=selbeZa.zenlelixConfig.getValue("Wizard.Visible",true);
-			ViewDocFormatComboBox.Text=selbeZa.zenlelixConfig.getValue("Document.ViewFormat","Pdf");
+			WizardOnNewCheckBox.Checked=selbeZa.csiConfig.getValue("Wizard.Visible",true);
+			ViewDocFormatComboBox.Text=selbeZa.csiConfig.getValue("Document.ViewFormat","Pdf");
 			// With no stored author, the licence name is shown, or an empty box if that is missing
 			// too.
-			IntestazioneTextBox.Text=selbeZa.zenlelixConfig.getValue("Document.Author",selbeZa.zenlelixConfig.getValue("LicenseName",""));
-			View2DcheckBox.Checked=selbeZa.zenlelixConfig.getValue("View2D.Disable",false);
-			View3DcheckBox.Checked=selbeZa.zenlelixConfig.getValue("View3D.Disable",false);
-			SaveViewsCheckBox.Checked=selbeZa.zenlelixConfig.getValue("SaveViews",false);
-			NotMdiCADViewCheckBox.Checked=selbeZa.zenlelixConfig.getValue("NotMdiCADView",false);
-			BackupCheckBox.Checked=selbeZa.zenlelixConfig.getValue("Backup.Enable",false);
+			IntestazioneTextBox.Text=selbeZa.csiConfig.getValue("Document.Author",selbeZa.csiConfig.getValue("LicenseName",""));
+			View2DcheckBox.Checked=selbeZa.csiConfig.getValue("View2D.Disable",false);
+			View3DcheckBox.Checked=selbeZa.csiConfig.getValue("View3D.Disable",false);
+			SaveViewsCheckBox.Checked=selbeZa.csiConfig.getValue("SaveViews",false);
+			NotMdiCADViewCheckBox.Checked=selbeZa.csiConfig.getValue("NotMdiCADView",false);
+			BackupCheckBox.Checked=selbeZa.csiConfig.getValue("Backup.Enable",false);
 			// The control's range is 5..60, so a stored interval outside it makes this assignment
 			// throw.
-			BakcupIntervalNumericUpDown.Value=(decimal)selbeZa.zenlelixConfig.getValue("Backup.Interval",5);
-            chkQuerySaveCADView.Checked = selbeZa.zenlelixConfig.getValue("QuerySaveCADView", true);
+			BakcupIntervalNumericUpDown.Value=(decimal)selbeZa.csiConfig.getValue("Backup.Interval",5);
+            chkQuerySaveCADView.Checked = selbeZa.csiConfig.getValue("QuerySaveCADView", true);
             // The designer disables these controls; they are enabled here but stay hidden.
             EnglishSdMCheckBox.Enabled = true;
-			EnglishSdMCheckBox.Checked=selbeZa.zenlelixConfig.getValue("SDM.English",false);
+			EnglishSdMCheckBox.Checked=selbeZa.csiConfig.getValue("SDM.English",false);
             LanguageComboBox.Enabled = true;
             // A stored language that is not in the list gives -1, which leaves nothing selected.
-            LanguageComboBox.SelectedIndex = LanguageComboBox.Items.IndexOf(selbeZa.zenlelixConfig.getValue("Language", "Italiano"));
-            EpanetExeTextBox.Text=selbeZa.zenlelixConfig.getValue("Epanet.Exe", "");
-            SWMMExeTextBox.Text=selbeZa.zenlelixConfig.getValue("SWMM.Exe", "");
-            txtIfc.Text = selbeZa.zenlelixConfig.getValue("zenlelixIfc.Exe", "");
-            txtCAD.Text = selbeZa.zenlelixConfig.getValue("zenlelixCAD.Exe", "");
-            checkBoxStudio.Checked = selbeZa.zenlelixConfig.getValue("Toolbox.Studio", true);
-            checkBoxIdraulica.Checked = selbeZa.zenlelixConfig.getValue("Toolbox.Idraulica", true);
-            checkBoxStrutture.Checked = selbeZa.zenlelixConfig.getValue("Toolbox.Strutture", true);
-            checkBoxGeotecnica.Checked = selbeZa.zenlelixConfig.getValue("Toolbox.Geotecnica", true);
-            checkBoxImpianti.Checked = selbeZa.zenlelixConfig.getValue("Toolbox.Impianti", true);
-            checkBoxTopografia.Checked = selbeZa.zenlelixConfig.getValue("Toolbox.Topografia", true);
+            LanguageComboBox.SelectedIndex = LanguageComboBox.Items.IndexOf(selbeZa.csiConfig.getValue("Language", "Italiano"));
+            EpanetExeTextBox.Text=selbeZa.csiConfig.getValue("Epanet.Exe", "");
+            SWMMExeTextBox.Text=selbeZa.csiConfig.getValue("SWMM.Exe", "");
+            txtIfc.Text = selbeZa.csiConfig.getValue("csiIfc.Exe", "");
+            txtCAD.Text = selbeZa.csiConfig.getValue("csiCAD.Exe", "");
+            checkBoxStudio.Checked = selbeZa.csiConfig.getValue("Toolbox.Studio", true);
+            checkBoxIdraulica.Checked = selbeZa.csiConfig.getValue("Toolbox.Idraulica", true);
+            checkBoxStrutture.Checked = selbeZa.csiConfig.getValue("Toolbox.Strutture", true);
+            checkBoxGeotecnica.Checked = selbeZa.csiConfig.getValue("Toolbox.Geotecnica", true);
+            checkBoxImpianti.Checked = selbeZa.csiConfig.getValue("Toolbox.Impianti", true);
+            checkBoxTopografia.Checked = selbeZa.csiConfig.getValue("Toolbox.Topografia", true);
             // When isSS() is true, the simulator fields are hidden and the whole external tools
             // tab is removed, so those paths are not edited here.
-            if (selbeZa.zenlelixTaskManager.isSS())
+            if (selbeZa.csiTaskManager.isSS())
             {
                 SWMMExeTextBox.Visible = false;
                 SWMMlabel.Visible = false;
@@ -134,33 +134,33 @@ namespace melnoMex
 
 		private void OKButton_Click(object sender, EventArgs e)
 		{
-			selbeZa.zenlelixConfig.setValue("Wizard.Visible",WizardOnNewCheckBox.Checked);
-			selbeZa.zenlelixConfig.setValue("Document.ViewFormat",ViewDocFormatComboBox.Text);
-			selbeZa.zenlelixConfig.setValue("Document.Author",IntestazioneTextBox.Text);
-			selbeZa.zenlelixConfig.setValue("View2D.Disable",View2DcheckBox.Checked);
-			selbeZa.zenlelixConfig.setValue("View3D.Disable",View3DcheckBox.Checked);
-			selbeZa.zenlelixConfig.setValue("SaveViews",SaveViewsCheckBox.Checked);
-			selbeZa.zenlelixConfig.setValue("NotMdiCADView",NotMdiCADViewCheckBox.Checked);
-            selbeZa.zenlelixConfig.setValue("QuerySaveCADView", chkQuerySaveCADView.Checked);
-            selbeZa.zenlelixConfig.setValue("Backup.Enable", BackupCheckBox.Checked);
+			selbeZa.csiConfig.setValue("Wizard.Visible",WizardOnNewCheckBox.Checked);
+			selbeZa.csiConfig.setValue("Document.ViewFormat",ViewDocFormatComboBox.Text);
+			selbeZa.csiConfig.setValue("Document.Author",IntestazioneTextBox.Text);
+			selbeZa.csiConfig.setValue("View2D.Disable",View2DcheckBox.Checked);
+			selbeZa.csiConfig.setValue("View3D.Disable",View3DcheckBox.Checked);
+			selbeZa.csiConfig.setValue("SaveViews",SaveViewsCheckBox.Checked);
+			selbeZa.csiConfig.setValue("NotMdiCADView",NotMdiCADViewCheckBox.Checked);
+            selbeZa.csiConfig.setValue("QuerySaveCADView", chkQuerySaveCADView.Checked);
+            selbeZa.csiConfig.setValue("Backup.Enable", BackupCheckBox.Checked);
 			// The control works in steps of 5 minutes between 5 and 60, so the cast to int loses
 			// nothing.
-			selbeZa.zenlelixConfig.setValue("Backup.Interval",(int)BakcupIntervalNumericUpDown.Value);
-			selbeZa.zenlelixConfig.setValue("SDM.English",EnglishSdMCheckBox.Checked);
+			selbeZa.csiConfig.setValue("Backup.Interval",(int)BakcupIntervalNumericUpDown.Value);
+			selbeZa.csiConfig.setValue("SDM.English",EnglishSdMCheckBox.Checked);
             // With nothing selected, SelectedItem is null and that is what gets passed.
-            selbeZa.zenlelixConfig.setValue("Language", (string)LanguageComboBox.SelectedItem);
-            selbeZa.zenlelixConfig.setValue("Epanet.Exe" , EpanetExeTextBox.Text) ;
-            selbeZa.zenlelixConfig.setValue("SWMM.Exe", SWMMExeTextBox.Text);
-            selbeZa.zenlelixConfig.setValue("zenlelixIfc.exe", txtIfc.Text);
-            selbeZa.zenlelixConfig.setValue("zenlelixCAD.exe", txtCAD.Text);
-            selbeZa.zenlelixConfig.setValue("Toolbox.Studio", checkBoxStudio.Checked);
-            selbeZa.zenlelixConfig.setValue("Toolbox.Idraulica", checkBoxIdraulica.Checked);
-            selbeZa.zenlelixConfig.setValue("Toolbox.Strutture", checkBoxStrutture.Checked);
-            selbeZa.zenlelixConfig.setValue("Toolbox.Geotecnica", checkBoxGeotecnica.Checked);
-            selbeZa.zenlelixConfig.setValue("Toolbox.Impianti", checkBoxImpianti.Checked);
-            selbeZa.zenlelixConfig.setValue("Toolbox.Topografia", checkBoxTopografia.Checked);
+            selbeZa.csiConfig.setValue("Language", (string)LanguageComboBox.SelectedItem);
+            selbeZa.csiConfig.setValue("Epanet.Exe" , EpanetExeTextBox.Text) ;
+            selbeZa.csiConfig.setValue("SWMM.Exe", SWMMExeTextBox.Text);
+            selbeZa.csiConfig.setValue("csiIfc.exe", txtIfc.Text);
+            selbeZa.csiConfig.setValue("csiCAD.exe", txtCAD.Text);
+            selbeZa.csiConfig.setValue("Toolbox.Studio", checkBoxStudio.Checked);
+            selbeZa.csiConfig.setValue("Toolbox.Idraulica", checkBoxIdraulica.Checked);
+            selbeZa.csiConfig.setValue("Toolbox.Strutture", checkBoxStrutture.Checked);
+            selbeZa.csiConfig.setValue("Toolbox.Geotecnica", checkBoxGeotecnica.Checked);
+            selbeZa.csiConfig.setValue("Toolbox.Impianti", checkBoxImpianti.Checked);
+            selbeZa.csiConfig.setValue("Toolbox.Topografia", checkBoxTopografia.Checked);
             // Every key is set first and then written in one save, before the dialog closes.
-            selbeZa.zenlelixConfig.save();
+            selbeZa.csiConfig.save();
             Close();
         }
 
@@ -179,7 +179,7 @@ namespace melnoMex
             ofd.FileName = "";
             // Browsing starts in the bin folder, because getRelativePath stores a bare file name
             // for executables there.
-            ofd.InitialDirectory = selbeZa.zenlelixTaskManager.PellelixDIR + "\\" + "bin";
+            ofd.InitialDirectory = selbeZa.csiTaskManager.EdsDIR + "\\" + "bin";
             ofd.Title = "Seleziona eseguibile vdfCAD";
             ofd.Filter = "Eseguibile|*.exe";
             // Se l'utente ha selezionato un oggetto e ha premuto OK
@@ -192,8 +192,8 @@ namespace melnoMex
         private void btnIfc_Click(object sender, EventArgs e)
         {
             ofd.FileName = "";
-            ofd.InitialDirectory = selbeZa.zenlelixTaskManager.PellelixDIR + "\\" + "bin";
-            ofd.Title = "Seleziona eseguibile zenlelixIfc";
+            ofd.InitialDirectory = selbeZa.csiTaskManager.EdsDIR + "\\" + "bin";
+            ofd.Title = "Seleziona eseguibile csiIfc";
             ofd.Filter = "Eseguibile|*.exe";
             // Se l'utente ha selezionato un oggetto e ha premuto OK
             if (ofd.ShowDialog() == DialogResult.OK)
@@ -202,7 +202,7 @@ namespace melnoMex
         private void btnEpanet_Click(object sender, EventArgs e)
         {
             ofd.FileName = "";
-            ofd.InitialDirectory = selbeZa.zenlelixTaskManager.PellelixDIR + "\\" + "bin";
+            ofd.InitialDirectory = selbeZa.csiTaskManager.EdsDIR + "\\" + "bin";
             ofd.Title = "Seleziona eseguibile Epanet";
             ofd.Filter = "Eseguibile|*.exe";
             // Se l'utente ha selezionato un oggetto e ha premuto OK
@@ -212,7 +212,7 @@ namespace melnoMex
         private void btnSWMM_Click(object sender, EventArgs e)
         {
             ofd.FileName = "";
-            ofd.InitialDirectory = selbeZa.zenlelixTaskManager.PellelixDIR + "\\" + "bin";
+            ofd.InitialDirectory = selbeZa.csiTaskManager.EdsDIR + "\\" + "bin";
             ofd.Title = "Seleziona eseguibile SWMM";
             ofd.Filter = "Eseguibile|*.exe";
 

@@ -43,9 +43,9 @@ namespace melnoMex
         private void frmSelectActivation_Load(object sender, EventArgs e)
         {
             // Demo shows only under isEI(); Free and Subscription show only under isSS().
-            btnActivationDemo.Visible = zenlelixTaskManager.isEI();
-            btnFreeActivation.Visible = zenlelixTaskManager.isSS();
-            btnSubActivation.Visible = zenlelixTaskManager.isSS();
+            btnActivationDemo.Visible = csiTaskManager.isEI();
+            btnFreeActivation.Visible = csiTaskManager.isSS();
+            btnSubActivation.Visible = csiTaskManager.isSS();
         }
 
         private void btnActivationDemo_Click(object sender, EventArgs e)

@@ -18,7 +18,7 @@ namespace melnoMex
         
         
         
-        public selbeZa.zenlelixObject zenlelixObj;
+        public selbeZa.csiObject csiObj;
 
         bool bSito = false;
         public frmWizardEdificio()
@@ -31,9 +31,9 @@ namespace melnoMex
         private void frmWizardUI_Load(object sender, EventArgs e)
         {
 
-            if (zenlelixObj != null)
+            if (csiObj != null)
             {
-                txtNome.Text = zenlelixObj.getVarS("Nome");
+                txtNome.Text = csiObj.getVarS("Nome");
                 // IndexOf gives -1 for a value not in the list, which leaves the combo with no
                 // selection.
                 cmbCategoria.SelectedIndex = cmbCategoria.Items.IndexOf(Categoria);
@@ -48,8 +48,8 @@ namespace melnoMex
         {
             // The object was made before the wizard opened, so cancelling removes it instead of
             // leaving an empty building.
-            if (zenlelixObj != null)
-                zenlelixObj.component.removeObject(zenlelixObj.zenlelixType(), zenlelixObj.ID);
+            if (csiObj != null)
+                csiObj.component.removeObject(csiObj.csiType(), csiObj.ID);
 
             Close();
         }
@@ -68,32 +68,32 @@ namespace melnoMex
             nPianiInterrati = (int)numPianiInterrati.Value;
 
 
-            zenlelixObj.setVar("Nome", txtNome.Text);
+            csiObj.setVar("Nome", txtNome.Text);
             // Floors created below are attached to this building; the cast gives null when the
-            // object is not a zenlelixEdificio.
-            zenlelixPiano.edificio = zenlelixObj as zenlelixEdificio;
+            // object is not a csiEdificio.
+            csiPiano.edificio = csiObj as csiEdificio;
 
 
-            if (zenlelixObj.getExt() == "edimur" || zenlelixObj.getExt() == "edi")
+            if (csiObj.getExt() == "edimur" || csiObj.getExt() == "edi")
             {
                 //Livelli
-                zenlelixLivello liv = null;
-                liv = zenlelixLivello.add(zenlelixObj.component, "LIV_0.00", "Livello piano campagna", 0);
+                csiLivello liv = null;
+                liv = csiLivello.add(csiObj.component, "LIV_0.00", "Livello piano campagna", 0);
                 for (int j = 1; j <= nPiani; j++)
                 {
                     // The "0.00" format uses the current culture, so the decimal separator in
                     // level names and descriptions follows the user's locale.
-                    liv = zenlelixLivello.add(zenlelixObj.component, $"LIV_{(z + hp + ha).ToString("0.00")}", $"Livello a quota {(z + hp + ha).ToString("0.00")}", z + hp + ha);
+                    liv = csiLivello.add(csiObj.component, $"LIV_{(z + hp + ha).ToString("0.00")}", $"Livello a quota {(z + hp + ha).ToString("0.00")}", z + hp + ha);
                     if (liv != null)
-                        liv.Edificio = zenlelixObj.getVarS("Nome");
+                        liv.Edificio = csiObj.getVarS("Nome");
                     z += hp + ha;
 
                 }
-                zenlelixPiano pi = null;
-                zenlelixSolaio sol = null;
+                csiPiano pi = null;
+                csiSolaio sol = null;
                 //Piani
                 //Prima elenca i livelli
-                zenlelixObject[] livelli = zenlelixObj.component.getObjects((int)OGGETTI.LIVELLO);
+                csiObject[] livelli = csiObj.component.getObjects((int)OGGETTI.LIVELLO);
                 // Floors and slabs are built only when the component holds exactly the nPiani + 1
                 // levels just added; any other count skips them. Later indexing assumes getObjects
                 // returns levels in creation order.
@@ -109,25 +109,25 @@ namespace melnoMex
                             ID = "PT";
                             sDescr = "Piano terra";
                         }
-                        pi = zenlelixPiano.add(zenlelixObj.component, ID, null, livelli[j - 1].getVarS("Nome"), livelli[j].getVarS("Nome"));
+                        pi = csiPiano.add(csiObj.component, ID, null, livelli[j - 1].getVarS("Nome"), livelli[j].getVarS("Nome"));
                         if (pi != null)
                         {
-                            pi.Edificio = zenlelixObj.getVarS("Nome");
+                            pi.Edificio = csiObj.getVarS("Nome");
                             pi.Descrizione = sDescr;
                         }
                         z += hp + ha;
 
                     }
                     //Piano di copertura
-                    pi = zenlelixPiano.add(zenlelixObj.component, "PC", null, livelli[nPiani].getVarS("Nome"), (z + 1).ToString());
+                    pi = csiPiano.add(csiObj.component, "PC", null, livelli[nPiani].getVarS("Nome"), (z + 1).ToString());
                     if (pi != null)
                     {
-                        pi.Edificio = zenlelixObj.getVarS("Nome");
+                        pi.Edificio = csiObj.getVarS("Nome");
                         pi.Descrizione = "Piano di copertura";
                     }
 
                     //Solai
-                    zenlelixObject[] piani = zenlelixObj.component.getObjects((int)OGGETTI.PIANO);
+                    csiObject[] piani = csiObj.component.getObjects((int)OGGETTI.PIANO);
                     if (piani != null && piani.Length == nPiani + 1)
                     {
                         z = 0;
@@ -145,9 +145,9 @@ namespace melnoMex
                             // Slab j sits at the quota of level j with thickness ha and spans
                             // floor j-1 below to floor j above; the last one, under the roof floor
                             // PC, becomes SC.
-                            sol = zenlelixSolaio.add(zenlelixObj.component, ID, sDescr, livelli[j].getVarS("quota"), ha, piani[j - 1].getVarS("Nome"), piani[j].getVarS("Nome"));
+                            sol = csiSolaio.add(csiObj.component, ID, sDescr, livelli[j].getVarS("quota"), ha, piani[j - 1].getVarS("Nome"), piani[j].getVarS("Nome"));
                             if (sol != null)
-                                sol.Edificio = zenlelixObj.getVarS("Nome");
+                                sol.Edificio = csiObj.getVarS("Nome");
                             z += hp + ha;
                         }
                     }
@@ -157,13 +157,13 @@ namespace melnoMex
                         //Livelli
                         for (int j = 1; j <= nPianiInterrati; j++)
                         {
-                            liv = zenlelixLivello.add(zenlelixObj.component, $"LIV_{(z - (hp + ha)).ToString("0.00")}", $"Livello a quota {(z - (hp + ha)).ToString("0.00")}", z - (hp + ha));
+                            liv = csiLivello.add(csiObj.component, $"LIV_{(z - (hp + ha)).ToString("0.00")}", $"Livello a quota {(z - (hp + ha)).ToString("0.00")}", z - (hp + ha));
                             if (liv != null)
-                                liv.Edificio = zenlelixObj.getVarS("Nome");
+                                liv.Edificio = csiObj.getVarS("Nome");
                             z -= hp + ha;
                         }
                         // Re-read so the list also holds the basement levels just added.
-                        livelli = zenlelixObj.component.getObjects((int)OGGETTI.LIVELLO);
+                        livelli = csiObj.component.getObjects((int)OGGETTI.LIVELLO);
 
                         //Piani
                         z = 0;
@@ -173,18 +173,18 @@ namespace melnoMex
                             string sDescr = "Piano -" + j.ToString();
 
                             if (j == 1)
-                                pi = zenlelixPiano.add(zenlelixObj.component, ID, null, livelli[nPiani+j].getVarS("Nome"), livelli[0].getVarS("Nome"));
+                                pi = csiPiano.add(csiObj.component, ID, null, livelli[nPiani+j].getVarS("Nome"), livelli[0].getVarS("Nome"));
                             else
-                                pi = zenlelixPiano.add(zenlelixObj.component, ID, null, livelli[nPiani + j].getVarS("Nome"), livelli[nPiani + j-1].getVarS("Nome"));
+                                pi = csiPiano.add(csiObj.component, ID, null, livelli[nPiani + j].getVarS("Nome"), livelli[nPiani + j-1].getVarS("Nome"));
                             if (pi != null)
                             {
-                                pi.Edificio = zenlelixObj.getVarS("Nome");
+                                pi.Edificio = csiObj.getVarS("Nome");
                                 pi.Descrizione = sDescr;
                             }
                             z -= hp + ha;
                         }
                         //Solai
-                        piani = zenlelixObj.component.getObjects((int)OGGETTI.PIANO);
+                        piani = csiObj.component.getObjects((int)OGGETTI.PIANO);
                         for (int j = 1; j <= nPianiInterrati; j++)
                         {
                             string ID = "S-" + (j-1).ToString();
@@ -197,11 +197,11 @@ namespace melnoMex
                                 
 
                             if(j==1)
-                                sol = zenlelixSolaio.add(zenlelixObj.component, ID, sDescr, livelli[0].getVarS("quota"), ha, piani[nPiani + j].getVarS("Nome"), piani[0].getVarS("Nome"));
+                                sol = csiSolaio.add(csiObj.component, ID, sDescr, livelli[0].getVarS("quota"), ha, piani[nPiani + j].getVarS("Nome"), piani[0].getVarS("Nome"));
                             else
-                                sol = zenlelixSolaio.add(zenlelixObj.component, ID, sDescr, livelli[nPiani+j-1].getVarS("quota"), ha, piani[nPiani + j].getVarS("Nome"), piani[nPiani+j-1].getVarS("Nome"));
+                                sol = csiSolaio.add(csiObj.component, ID, sDescr, livelli[nPiani+j-1].getVarS("quota"), ha, piani[nPiani + j].getVarS("Nome"), piani[nPiani+j-1].getVarS("Nome"));
                             if (sol != null)
-                                sol.Edificio = zenlelixObj.getVarS("Nome");
+                                sol.Edificio = csiObj.getVarS("Nome");
                         }
                     }
                 }
@@ -217,9 +217,9 @@ namespace melnoMex
                         ID = "PT";
                     // Outside edimur/edi no levels or slabs are made; floors are added only with
                     // numeric arguments.
-                    zenlelixPiano pi = zenlelixPiano.add(zenlelixObj.component, ID, null, -1, 0, 0);
+                    csiPiano pi = csiPiano.add(csiObj.component, ID, null, -1, 0, 0);
                     if (pi != null)
-                        pi.Edificio = zenlelixObj.getVarS("Nome");
+                        pi.Edificio = csiObj.getVarS("Nome");
 
                 }
                 z = 0;
@@ -227,10 +227,10 @@ namespace melnoMex
                 {
                     string ID = "P-" + j.ToString();
                     string sDescr = "Piano -" + j.ToString();
-                    zenlelixPiano pi = zenlelixPiano.add(zenlelixObj.component, ID, null, z - (hp + ha), hp, ha);
+                    csiPiano pi = csiPiano.add(csiObj.component, ID, null, z - (hp + ha), hp, ha);
                     if (pi != null)
                     {
-                        pi.Edificio = zenlelixObj.getVarS("Nome");
+                        pi.Edificio = csiObj.getVarS("Nome");
                     }
                     z -= hp + ha;
                 }
@@ -238,16 +238,16 @@ namespace melnoMex
             //Scale
             for (int j = 1; j <= nScale; j++)
             {
-                zenlelixVanoScala sc = zenlelixVanoScala.add(zenlelixObj.component, zenlelixObj.component.getNextName((int)OGGETTI.VANOSCALA));
+                csiVanoScala sc = csiVanoScala.add(csiObj.component, csiObj.component.getNextName((int)OGGETTI.VANOSCALA));
                 if (sc != null)
-                    sc.Edificio = zenlelixObj.getVarS("Nome");
+                    sc.Edificio = csiObj.getVarS("Nome");
 
             }
 
             //Se il sito è stato modificato, aggiorna l'edificio e ne ripete il calcolo
             if (bSito)
             {
-                selbeZa.zenlelixEdificio edi = (selbeZa.zenlelixEdificio)zenlelixObj.component.getObject((int)selbeZa.OGGETTI.EDIFICIO, 1);
+                selbeZa.csiEdificio edi = (selbeZa.csiEdificio)csiObj.component.getObject((int)selbeZa.OGGETTI.EDIFICIO, 1);
 
                 if (edi != null)
                 {
@@ -255,16 +255,16 @@ namespace melnoMex
                 }
 
                 // The automatic analysis runs only for edimur buildings.
-                if (zenlelixObj.getExt() == "edimur")
+                if (csiObj.getExt() == "edimur")
                 {
                     //Esegue il calcolo
-                    selbeZa.zenlelixCalcoloEdificio o = (selbeZa.zenlelixCalcoloEdificio)zenlelixObj.component.getObject((int)selbeZa.OGGETTI.VERIFICA_EDI_N, 1);
+                    selbeZa.csiCalcoloEdificio o = (selbeZa.csiCalcoloEdificio)csiObj.component.getObject((int)selbeZa.OGGETTI.VERIFICA_EDI_N, 1);
 
                     if (o != null)
                         o.calcAutomatic();
                 }
             }
-            zenlelixObj.component.setCurrentObject(zenlelixObj);
+            csiObj.component.setCurrentObject(csiObj);
         }
 
         private void cmbStruttura_SelectedIndexChanged(object sender, EventArgs e)
@@ -274,10 +274,10 @@ namespace melnoMex
 
         private void btnSito_Click(object sender, EventArgs e)
         {
-            selbeZa.zenlelixSito si = (selbeZa.zenlelixSito)zenlelixObj.component.getObject((int)selbeZa.OGGETTI.SITO, 1);
+            selbeZa.csiSito si = (selbeZa.csiSito)csiObj.component.getObject((int)selbeZa.OGGETTI.SITO, 1);
             if (si != null)
             {
-                selbeZa.point2D p = selbeZa.zenlelixActionCommand.getInputLatLon(zenlelixObj.component, this, 0, 0);
+                selbeZa.point2D p = selbeZa.csiActionCommand.getInputLatLon(csiObj.component, this, 0, 0);
                 if (p != null)
                 {
                     // The position is stored as "x;y"; the number format follows the current

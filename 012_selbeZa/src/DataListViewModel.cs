@@ -5,33 +5,33 @@ namespace selbeZa
 {
     public class DataListViewModel
     {
-        public zenlelixComponent component = null;
-        public zenlelixUndoList undoList = null;
+        public csiComponent component = null;
+        public csiUndoList undoList = null;
         public int ot_type = 0;
-        public zenlelixDataListInfo objDataListInfo = null;
+        public csiDataListInfo objDataListInfo = null;
 
-        public DataListViewModel(zenlelixComponent component, int ot_type)
+        public DataListViewModel(csiComponent component, int ot_type)
         {
             this.component = component;
             this.ot_type = ot_type;
-            undoList = new zenlelixUndoList(component, 10);
+            undoList = new csiUndoList(component, 10);
         }
 
         /// <summary>
         /// Rebuilds the list menu only when an object is given. With a null object the old items
         /// stay, but the menu is still refreshed below.
         /// </summary>
-        public void makeActionCommands(zenlelixObject zenlelixObj, int selectedCount)
+        public void makeActionCommands(csiObject csiObj, int selectedCount)
         {
-            if (zenlelixObj != null)
+            if (csiObj != null)
             {
-                zenlelixTaskManager.menu.mnuListCmd.items.Clear();
-                Dictionary<string, zenlelixActionCommand> commands = zenlelixObj.getCommands();
+                csiTaskManager.menu.mnuListCmd.items.Clear();
+                Dictionary<string, csiActionCommand> commands = csiObj.getCommands();
                 if (commands != null)
                 {
                     if (commands.Count > 0)
                     {
-                        List<zenlelixMenu> groups = new List<zenlelixMenu>();
+                        List<csiMenu> groups = new List<csiMenu>();
                         foreach (var ac in commands.Values)
                         {
                             // A command is shown only if it is meant for the list view and fits
@@ -44,46 +44,46 @@ namespace selbeZa
 
                             ImageSource src = new ImageSource(ac.icon.ToString());
                             if (ac.menu_group == "")
-                                zenlelixTaskManager.menu.mnuListCmd.items.Add(new zenlelixMenu(ac.title, "ListAction." + ac.title, src));
+                                csiTaskManager.menu.mnuListCmd.items.Add(new csiMenu(ac.title, "ListAction." + ac.title, src));
                             else
                             {
                                 // Grouped commands become submenus, appended after all ungrouped
                                 // ones in order of first appearance. Each submenu takes the icon
                                 // of its first command.
-                                zenlelixMenu mnu = groups.Find(g => g.text == ac.menu_group);
+                                csiMenu mnu = groups.Find(g => g.text == ac.menu_group);
                                 if (mnu != null)
                                 {
-                                    mnu.items.Add(new zenlelixMenu(ac.title, "ListAction." + ac.title, src));
+                                    mnu.items.Add(new csiMenu(ac.title, "ListAction." + ac.title, src));
                                 }
                                 else
                                 {
-                                    mnu = new zenlelixMenu(ac.menu_group, "0", src);
-                                    mnu.items.Add(new zenlelixMenu(ac.title, "ListAction." + ac.title, src));
+                                    mnu = new csiMenu(ac.menu_group, "0", src);
+                                    mnu.items.Add(new csiMenu(ac.title, "ListAction." + ac.title, src));
                                     groups.Add(mnu);
                                 }
                             }
                         }
-                        foreach (zenlelixMenu mnu in groups)
-                            zenlelixTaskManager.menu.mnuListCmd.items.Add(mnu);
+                        foreach (csiMenu mnu in groups)
+                            csiTaskManager.menu.mnuListCmd.items.Add(mnu);
                     }
                 }
             }
-            (zenlelixTaskManager.mainForm as IZenlelixMenu).updateMenu("list.commands", component, this);
+            (csiTaskManager.mainForm as ICsiMenu).updateMenu("list.commands", component, this);
         }
 
-        public void childListComponent(zenlelixObject zenlelixObj, string tag, bool bRO)
+        public void childListComponent(csiObject csiObj, string tag, bool bRO)
         {
             // The tag has the form "type.title", e.g. "5.Voci" gives ot_type 5 and title "Voci".
             // Text after a second dot is ignored.
             string[] roots = tag.Split('.');
-            zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+            csiActionCommand ac = new csiActionCommand(component, this);
             ac.cmd = 1;
             ac.ot_type = Convert.ToInt32(roots[0]);
             ac.title = roots[1];
             ac.bRO = bRO;
             // The current object is set before switchCommand, so the command runs on the selected
             // item.
-            component.setCurrentObject(zenlelixObj.zenlelixType(), zenlelixObj.index + 1);
+            component.setCurrentObject(csiObj.csiType(), csiObj.index + 1);
             component.switchCommand(ac);
         }
 

@@ -7,10 +7,10 @@ namespace selbeZa
 {
     public class ProjectTreeViewModel
     {
-        public zenlelixComponent component = null;
+        public csiComponent component = null;
         Timer backupTimer = null;
 
-        public ProjectTreeViewModel(zenlelixComponent component)
+        public ProjectTreeViewModel(csiComponent component)
         {
             this.component = component;
         }
@@ -26,7 +26,7 @@ namespace selbeZa
                 string msg = "Il progetto è stato modificato. Salvare le modifiche?";
                 if (component.isArchivio(""))
                     msg = "L'archivio " + component.tArchivio + " è stato modificato. Salvare le modifiche?";
-                string query = zenlelixActionCommand.ShowQueryYesNoCancel(component, this, msg);
+                string query = csiActionCommand.ShowQueryYesNoCancel(component, this, msg);
                 if (query == "yes")
                     component.Save();
                 else if (query == "cancel")
@@ -37,8 +37,8 @@ namespace selbeZa
 
         public void makeTimer()
         {
-            bool bTimer = zenlelixConfig.getValue("Backup.Enable", false);
-            int nTimer = zenlelixConfig.getValue("Backup.Interval", 5);
+            bool bTimer = csiConfig.getValue("Backup.Enable", false);
+            int nTimer = csiConfig.getValue("Backup.Interval", 5);
             // The interval is in minutes and only 1 to 60 is accepted. Any other value, or backup
             // disabled, creates no timer. For example, 5 gives 300000 ms.
             if (bTimer && (nTimer > 0) && (nTimer <= 60))
@@ -74,8 +74,8 @@ namespace selbeZa
         {
             component.delRefView(view);
             component.Close();
-            zenlelixTaskManager.RemoveDomain(component);
-            (zenlelixTaskManager.mainForm as IZenlelixMenu).updateMenu("tree.closed", component, view);
+            csiTaskManager.RemoveDomain(component);
+            (csiTaskManager.mainForm as ICsiMenu).updateMenu("tree.closed", component, view);
         }
 
         public void onRefreshView(IEdsView view)
@@ -85,48 +85,48 @@ namespace selbeZa
 
         public void onActivatedView(IEdsView view)
         {
-            zenlelixActionCommand.SetActiveDomain(component, view);
-            (zenlelixTaskManager.mainForm as IZenlelixMenu).updateMenu("tree.activate", component, view);
+            csiActionCommand.SetActiveDomain(component, view);
+            (csiTaskManager.mainForm as ICsiMenu).updateMenu("tree.activate", component, view);
         }
 
         public void onEnterView(IEdsView view)
         {
-            (zenlelixTaskManager.mainForm as IZenlelixMenu).updateMenu("tree.activate", component, this);
+            (csiTaskManager.mainForm as ICsiMenu).updateMenu("tree.activate", component, this);
         }
 
         public void onClosingView(IEdsView view)
         {
-            (zenlelixTaskManager.mainForm as IZenlelixMenu).updateMenu("tree.hide", component, this);
+            (csiTaskManager.mainForm as ICsiMenu).updateMenu("tree.hide", component, this);
         }
 
         /// <summary>
         /// Returns true only when the action is run on an object. The switchCommand and component
         /// paths return false even when they run.
         /// </summary>
-        public bool onActionCommand(string key, zenlelixDataNode zenlelixNode)
+        public bool onActionCommand(string key, csiDataNode csiNode)
         {
-            Dictionary<string, zenlelixActionCommand> actions = zenlelixNode.commands;
-            zenlelixActionCommand ac;
+            Dictionary<string, csiActionCommand> actions = csiNode.commands;
+            csiActionCommand ac;
             if (actions.TryGetValue(key, out ac))
             {
-                zenlelixObject zenlelixObj = null;
+                csiObject csiObj = null;
                 // A command bound to an object type needs an object at position 1 of that type.
                 // Without one nothing runs.
                 if (ac.ot_type != 0)
                 {
-                    zenlelixObj = component.getObject(ac.ot_type, 1);
-                    if (zenlelixObj == null) return false;
-                    ac.objID = zenlelixObj.ID;
+                    csiObj = component.getObject(ac.ot_type, 1);
+                    if (csiObj == null) return false;
+                    ac.objID = csiObj.ID;
                 }
                 if (ac.bSend2obj)
                 {
-                    if (zenlelixObj != null)
+                    if (csiObj != null)
                     {
-                        zenlelixCheck check = zenlelixObj.CheckAction(ac.cmd);
+                        csiCheck check = csiObj.CheckAction(ac.cmd);
                         if (check.bResult)
                         {
                             component.clearMessages();
-                            zenlelixObj.ExecuteAction(this, ac.cmd, ac.param1, ac.param2, ac.param3);
+                            csiObj.ExecuteAction(this, ac.cmd, ac.param1, ac.param2, ac.param3);
                             component.checkMessages("[" + component.getActiveFileName(2) + "] " + key);
                             return true;
                         }
@@ -134,13 +134,13 @@ namespace selbeZa
                         // then checking component messages, unlike the direct path above.
                         if (check.bQuery)
                         {
-                            if (zenlelixActionCommand.ShowQueryYesNo(component, this, check.status))
+                            if (csiActionCommand.ShowQueryYesNo(component, this, check.status))
                             {
-                                zenlelixObj.ExecuteAction(this, ac.cmd, ac.param1, ac.param2, ac.param3);
+                                csiObj.ExecuteAction(this, ac.cmd, ac.param1, ac.param2, ac.param3);
                                 return true;
                             }
                         }
-                        else zenlelixActionCommand.ShowMessage(component, this, "Impossibile eseguire il comando: " + check.status);
+                        else csiActionCommand.ShowMessage(component, this, "Impossibile eseguire il comando: " + check.status);
                     }
                 }
                 else
@@ -157,7 +157,7 @@ namespace selbeZa
             return false;
         }
 
-        public void onDefaultActionCommand(zenlelixActionDataNode actionData)
+        public void onDefaultActionCommand(csiActionDataNode actionData)
         {
             // With no command attached, ".Documento" is appended to param3 to name the target.
             if (actionData.ac == null)
@@ -214,20 +214,20 @@ namespace selbeZa
                 {
                     // An "@" prefix names an object. If no object has that name, nothing runs.
                     string ownerObj = owner.Substring(1);
-                    zenlelixObject zenlelixObj = component.getZenlelixObjectByName(ownerObj);
-                    if (zenlelixObj != null)
-                        zenlelixObj.ExecuteAction(this, nCmd, nOType, nObjID, nameFilter);
+                    csiObject csiObj = component.getCsiObjectByName(ownerObj);
+                    if (csiObj != null)
+                        csiObj.ExecuteAction(this, nCmd, nOType, nObjID, nameFilter);
                 }
             }
         }
 
-        public void onDefaultActionCommand(zenlelixDataNode zenlelixNode)
+        public void onDefaultActionCommand(csiDataNode csiNode)
         {
             // Only the first default action of a node is used.
-            if (zenlelixNode.defaultActions.Count > 0)
+            if (csiNode.defaultActions.Count > 0)
             {
                 //is Branch
-                zenlelixActionDataNode actionData = zenlelixNode.defaultActions[0];
+                csiActionDataNode actionData = csiNode.defaultActions[0];
                 if (actionData.ac == null)
                     component.ExecuteAction(this, actionData.action, actionData.param1, actionData.param2, actionData.param3 + "." + actionData.filename);
                 else
@@ -235,62 +235,62 @@ namespace selbeZa
                     component.switchCommand(actionData.ac);
                 }
             }
-            else if (zenlelixNode.ot_type != 0 && zenlelixNode.tipo != 11 /*oggetto normale*/)
+            else if (csiNode.ot_type != 0 && csiNode.tipo != 11 /*oggetto normale*/)
             {
-                int count = component.getDataCount(zenlelixNode.ot_type);
+                int count = component.getDataCount(csiNode.ot_type);
                 if (count > 0)
                 {
                     // The action gets the ID of the object at position 1 when one exists, and 0
                     // otherwise.
-                    zenlelixObject zenlelixObj = component.getObject(zenlelixNode.ot_type, 1);
-                    if (!Object.Equals(zenlelixObj, null))
-                        component.ExecuteAction(this, zenlelixNode.action, zenlelixNode.ot_type, zenlelixObj.ID, zenlelixNode.caption);
+                    csiObject csiObj = component.getObject(csiNode.ot_type, 1);
+                    if (!Object.Equals(csiObj, null))
+                        component.ExecuteAction(this, csiNode.action, csiNode.ot_type, csiObj.ID, csiNode.caption);
                     else
-                        component.ExecuteAction(this, zenlelixNode.action, zenlelixNode.ot_type, 0, zenlelixNode.caption);
+                        component.ExecuteAction(this, csiNode.action, csiNode.ot_type, 0, csiNode.caption);
                 }
                 else
-                    component.ExecuteAction(this, zenlelixNode.action, zenlelixNode.ot_type, 0, zenlelixNode.caption);
+                    component.ExecuteAction(this, csiNode.action, csiNode.ot_type, 0, csiNode.caption);
             }
             else
             {
-                switch (zenlelixNode.tipo)
+                switch (csiNode.tipo)
                 {
                     case 7:	//oggetto speciale del programma es. Stampati
-                        component.ExecuteAction(this, zenlelixNode.action, 0, 0, zenlelixNode.filename);
+                        component.ExecuteAction(this, csiNode.action, 0, 0, csiNode.filename);
                         break;
                     case 11://oggetto speciale documento
-                        component.ExecuteAction(this, zenlelixNode.action, zenlelixNode.ot_type, 0, zenlelixNode.filename + "." + zenlelixNode.caption);
+                        component.ExecuteAction(this, csiNode.action, csiNode.ot_type, 0, csiNode.filename + "." + csiNode.caption);
                         break;
                     case 12://visualizzazione guida
                         // A name starting with "http" opens as-is. Otherwise it is joined to the
                         // product help path with ".html". Without a product nothing opens.
-                        if (zenlelixNode.filename.StartsWith("http")) zenlelixActionCommand.ShowHelp(component, this, zenlelixNode.filename);
+                        if (csiNode.filename.StartsWith("http")) csiActionCommand.ShowHelp(component, this, csiNode.filename);
                         else
                         {
                             if (component.product != null)
-                                zenlelixActionCommand.ShowHelp(component, this, component.product.getUrlHelpPath() + zenlelixNode.filename + ".html");
+                                csiActionCommand.ShowHelp(component, this, component.product.getUrlHelpPath() + csiNode.filename + ".html");
                         }
                         break;
                     case 13:  //visualizzazione foglio di stile xml (primo file di tipo foglio stile definito nel config)
-                        component.ExecuteAction(this, zenlelixNode.action, 0, 0, zenlelixNode.filename);
+                        component.ExecuteAction(this, csiNode.action, 0, 0, csiNode.filename);
                         break;
                     case 17:  //visualizzazione filepath
-                        if (zenlelixNode.filename.StartsWith("http")) zenlelixActionCommand.ShowHelp(component, this, zenlelixNode.filename);
+                        if (csiNode.filename.StartsWith("http")) csiActionCommand.ShowHelp(component, this, csiNode.filename);
                         else
-                            component.ExecuteAction(this, zenlelixNode.action, 0, 0, zenlelixNode.filename);
+                            component.ExecuteAction(this, csiNode.action, 0, 0, csiNode.filename);
                         break;
                     case 18:  //prezzario
-                        component.ExecuteAction(this, zenlelixNode.action, zenlelixNode.ot_type, 0, zenlelixNode.filename + "." + zenlelixNode.caption);
+                        component.ExecuteAction(this, csiNode.action, csiNode.ot_type, 0, csiNode.filename + "." + csiNode.caption);
                         break;
                     case 19:  //voci analisi
-                        component.ExecuteAction(this, zenlelixNode.action, zenlelixNode.ot_type, 0, zenlelixNode.filename + "." + zenlelixNode.caption);
+                        component.ExecuteAction(this, csiNode.action, csiNode.ot_type, 0, csiNode.filename + "." + csiNode.caption);
                         break;
                     case 20:	//editor computo xls
                         // Only the extension changes, e.g. "computo.xml" becomes "computo.xls".
-                        component.ExecuteAction(this, zenlelixNode.action, zenlelixNode.ot_type, 0, Path.ChangeExtension(zenlelixNode.filename, "xls"));
+                        component.ExecuteAction(this, csiNode.action, csiNode.ot_type, 0, Path.ChangeExtension(csiNode.filename, "xls"));
                         break;
                     default:
-                        component.ExecuteAction(this, zenlelixNode.action, 0, 0, zenlelixNode.caption);
+                        component.ExecuteAction(this, csiNode.action, 0, 0, csiNode.caption);
                         break;
                 }
             }

@@ -10,13 +10,13 @@ namespace selbeZa
     /// <summary>
     /// Vista
     /// </summary>
-    public class zenlelixVista : zenlelixObject
+    public class csiVista : csiObject
     {
         /// <summary>
         /// 
         /// </summary>
         /// <param name="component"></param>
-        public zenlelixVista(zenlelixComponent component) : base(component)
+        public csiVista(csiComponent component) : base(component)
         {
         }
 
@@ -25,7 +25,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component"></param>
         /// <param name="index"></param>
-        public zenlelixVista(zenlelixComponent component, int index) : base(component, index)
+        public csiVista(csiComponent component, int index) : base(component, index)
         {
             // Runs init, unlike the single-argument constructor.
             init();
@@ -37,7 +37,7 @@ namespace selbeZa
         /// <param name="component"></param>
         /// <param name="index"></param>
         /// <param name="bInit"></param>
-        public zenlelixVista(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiVista(csiComponent component, int index, bool bInit) : base(component, index)
         {
             // bInit lets a caller build the object without running init.
             if (bInit) init();
@@ -81,24 +81,24 @@ namespace selbeZa
         /// Restituisce il tipo dell'oggetto
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType() { return 909; }// structures.h
+        public override int csiType() { return 909; }// structures.h
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
 
-            // Throws InvalidCastException if the source is not a zenlelixVista.
-            zenlelixVista zenlelixObjT = (zenlelixVista)zenlelixObj;
+            // Throws InvalidCastException if the source is not a csiVista.
+            csiVista csiObjT = (csiVista)csiObj;
 
             // Setting Elemento triggers onChangeElemento. The Nome, ViewType and ViewMode lines
             // that follow overwrite what it chose, so keep them below it and in this order.
-            Elemento = zenlelixObjT.Elemento;
-            Nome = zenlelixObjT.Nome;
-            scala_x = zenlelixObjT.scala_x;
-            scala_y = zenlelixObjT.scala_y;
-            rotZ = zenlelixObjT.rotZ;
-            ViewType = zenlelixObjT.ViewType;
-            ViewMode = zenlelixObjT.ViewMode;
+            Elemento = csiObjT.Elemento;
+            Nome = csiObjT.Nome;
+            scala_x = csiObjT.scala_x;
+            scala_y = csiObjT.scala_y;
+            rotZ = csiObjT.rotZ;
+            ViewType = csiObjT.ViewType;
+            ViewMode = csiObjT.ViewMode;
         }
 
         /// <summary>
@@ -106,26 +106,26 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode"></param>
         /// <returns></returns>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             // A view is never reported as failing a check.
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         public override void removeFromDraw(IEdsDrawView view)
         {
             // The view is removed by Nome, so Nome must still equal the name that draw gave to
             // addView.
-            view.removeLink(zenlelixType(), ID);
+            view.removeLink(csiType(), ID);
             ((IEdsCADView)view).removeView(Nome);
         }
 
         // COMMANDS ///////////////////////////////////////////////////////////////////////////////////////////
         public static string parentLink = "";
-        public static zenlelixVista add(zenlelixComponent component, string Link, string Elemento,int IDElemento, string Nome, string ViewType, string ViewMode, double X, double Y, double scalaX, double scalaY, double rotZ)
+        public static csiVista add(csiComponent component, string Link, string Elemento,int IDElemento, string Nome, string ViewType, string ViewMode, double X, double Y, double scalaX, double scalaY, double rotZ)
         {
             // This uses the constructor that skips init, so the scale defaults and the Elementi
             // list are not set up here. scalaX and scalaY arrive as arguments instead.
-            zenlelixVista view = new zenlelixVista(component);
+            csiVista view = new csiVista(component);
 
             // The data row is created before setDefault and before the setters, all of which store
             // their values through setVar.
@@ -168,9 +168,9 @@ namespace selbeZa
             double y = 0;
             double dx = 25;
             double dy = 0;
-            zenlelixObject[] list = component.getObjects(484);
+            csiObject[] list = component.getObjects(484);
             if (list != null)
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
                     // Name and ID come from the object itself. The view type string passed here
                     // replaces whatever onChangeElemento picked, because add writes ViewType after
@@ -181,16 +181,16 @@ namespace selbeZa
                 }
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
             // Commands are keyed by title, so each title must be unique; Dictionary.Add throws on
             // a duplicate. ExecuteAction also matches "Sezioni tracciato" by this title.
-            Dictionary<string, zenlelixActionCommand> cmds = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> cmds = new Dictionary<string, csiActionCommand>();
 
             // DataEditAction: apri vista DataEdit
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+            csiActionCommand cmd = new csiActionCommand(component, this);
             cmd.cmd = 6;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Proprietà";
             cmd.icon = 14; //"edit_db_16.png";
@@ -198,10 +198,10 @@ namespace selbeZa
             cmd.bDataListView = true;
             cmds.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 17;
             cmd.cmd_cad = 6;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Aggiorna";
             cmd.icon = 1087; //"cad_vista.png"
@@ -214,7 +214,7 @@ namespace selbeZa
             if (getExt().Equals("road"))
             {
 
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.bSend2obj = true;
                 // Numbered after the commands already added. With the two above, this gives 3.
                 cmd.cmd = cmds.Count + 1;
@@ -284,19 +284,19 @@ namespace selbeZa
         /// </summary>
         void onChangeElemento()
         {
-            int zenlelixType = component.getZenlelixTypeByName(Elemento);
-            if (zenlelixType > 0)
+            int csiType = component.getCsiTypeByName(Elemento);
+            if (csiType > 0)
             {
                 // The name list covers the objects of that type, and its first entry becomes Nome
                 // below.
-                _ListofNomi = component.fillStringList(_ListofNomi, zenlelixType, "Nome", false);
-                zenlelixObject obj = component.getObject(zenlelixType);
+                _ListofNomi = component.fillStringList(_ListofNomi, csiType, "Nome", false);
+                csiObject obj = component.getObject(csiType);
                 if (obj != null)
                 {
                     // The view type list is replaced only when the component returns an object for
                     // the type. Otherwise the list from the previous call stays in place, and its
                     // first entry is still applied below.
-                    _ListofViewType = getViewTypes(zenlelixType);
+                    _ListofViewType = getViewTypes(csiType);
 
                 }
                 if (_ListofNomi != null && _ListofNomi.Length > 0)
@@ -314,15 +314,15 @@ namespace selbeZa
         void onChangeViewType()
         {
             _ListofViewMode = new string[] { "Default" };
-            int zenlelixType = component.getZenlelixTypeByName(Elemento);
-            if (zenlelixType > 0)
+            int csiType = component.getCsiTypeByName(Elemento);
+            if (csiType > 0)
             {
-                zenlelixObject obj = component.getObject(zenlelixType);
+                csiObject obj = component.getObject(csiType);
                 if (obj != null)
                 {
                     // The object receives the numeric view type from getViewTypeI, not the name.
-                    int zenlelixViewType = getViewTypeI(ViewType);
-                    List<string> viewModes = obj.getViewMode(zenlelixViewType);
+                    int csiViewType = getViewTypeI(ViewType);
+                    List<string> viewModes = obj.getViewMode(csiViewType);
                     if (viewModes != null && viewModes.Count > 0) _ListofViewMode = viewModes.ToArray();
                 }
             }
@@ -371,13 +371,13 @@ namespace selbeZa
             /// </summary>
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
-                if (context.PropertyDescriptor.Name.Equals("Elemento")) return new StandardValuesCollection(zenlelixVista._ListofElementi);
+                if (context.PropertyDescriptor.Name.Equals("Elemento")) return new StandardValuesCollection(csiVista._ListofElementi);
 
-                if (context.PropertyDescriptor.Name.Equals("Nome")) return new StandardValuesCollection(zenlelixVista._ListofNomi);
+                if (context.PropertyDescriptor.Name.Equals("Nome")) return new StandardValuesCollection(csiVista._ListofNomi);
 
-                if (context.PropertyDescriptor.Name.Equals("ViewType")) return new StandardValuesCollection(zenlelixVista._ListofViewType);
+                if (context.PropertyDescriptor.Name.Equals("ViewType")) return new StandardValuesCollection(csiVista._ListofViewType);
 
-                if (context.PropertyDescriptor.Name.Equals("ViewMode")) return new StandardValuesCollection(zenlelixVista._ListofViewMode);
+                if (context.PropertyDescriptor.Name.Equals("ViewMode")) return new StandardValuesCollection(csiVista._ListofViewMode);
 
                 // Properties other than these four get no standard values.
                 return null;
@@ -499,9 +499,9 @@ namespace selbeZa
         /// <param name="req"></param>
         /// <param name="index"></param>
         /// <returns></returns>
-        public override bool setLocation(zenlelixDrawMode mode, double X, double Y, double Z, ref zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double X, double Y, double Z, ref csiNewObjectRequest req, int index)
         {
-            zenlelixRifInfo global = mode.cadView().getGlobal();
+            csiRifInfo global = mode.cadView().getGlobal();
             // Position is kept relative to the drawing's global origin. With global.x = 1000 and a
             // click at X = 1250, the stored X is 250.
             this.X = X-global.x;
@@ -514,13 +514,13 @@ namespace selbeZa
         /// </summary>
         /// <param name="dx"></param>
         /// <param name="dy"></param>
-        public override void moveLocation(zenlelixDrawMode mode, double dx, double dy)
+        public override void moveLocation(csiDrawMode mode, double dx, double dy)
         {
             X += dx;
             Y += dy;
             // Here the element is found by "Elemento.Nome", while draw looks it up by type number
             // and IDElemento. If no element is found, the view is moved but not redrawn.
-            zenlelixObject obj = zenlelixObjectLink.getZenlelixObjectByName(component, Elemento + "." + Nome);
+            csiObject obj = csiObjectLink.getCsiObjectByName(component, Elemento + "." + Nome);
             if (obj != null)
             {
                 // The element's old drawing is removed before this view is redrawn.
@@ -533,19 +533,19 @@ namespace selbeZa
         /// Visualizza il valore
         /// </summary>
         /// <param name="mode"></param>
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             IEdsCADView dwg = mode.cadView();
 
             // The lookup key is the type number and IDElemento joined by a dot, e.g. "484.12". If
             // nothing matches, neither the marker block nor the view is drawn.
-            int zenlelixType = component.getZenlelixTypeByName(Elemento);
-            zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(component, zenlelixType.ToString() + "." + IDElemento.ToString());
+            int csiType = component.getCsiTypeByName(Elemento);
+            csiObject obj = csiObjectLink.getCsiObject(component, csiType.ToString() + "." + IDElemento.ToString());
 
             if (obj != null)
             {
                 string layerName = getLayerName(mode);
-                dwg.addLayer(layerName, zenlelixColor.fucsia, 0, true);
+                dwg.addLayer(layerName, csiColor.fucsia, 0, true);
                 // The previous layer is saved so it can be restored once the marker block is in
                 // place.
                 string layerOld = mode.view.changeLayer(layerName);
@@ -554,7 +554,7 @@ namespace selbeZa
                 ((IEdsDrawView)dwg).setLink(getLink());
 
                 // 2D         
-                dwg.setColor(zenlelixColor.byLayer);
+                dwg.setColor(csiColor.byLayer);
                 // The marker block file is the blocks path followed by "vista.dwg". It is inserted
                 // at scale 1 and rotated by rotZ.
                 dwg.addBlock3d(X, Y, 0, component.getBlocksPath() + "vista" + extView, 1, 1, rotZ, getLink(), false);
@@ -598,13 +598,13 @@ namespace selbeZa
     /// <summary>
     /// 
     /// </summary>
-    public class zenlelixOpenViewInfo : zenlelixObject
+    public class csiOpenViewInfo : csiObject
     {
         /// <summary>
         /// 
         /// </summary>
         /// <param name="component"></param>
-        public zenlelixOpenViewInfo(zenlelixComponent component) : base(component)
+        public csiOpenViewInfo(csiComponent component) : base(component)
         {
         }
 
@@ -613,7 +613,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component"></param>
         /// <param name="index"></param>
-        public zenlelixOpenViewInfo(zenlelixComponent component, int index) : base(component, index)
+        public csiOpenViewInfo(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -627,7 +627,7 @@ namespace selbeZa
         /// Restituisce il tipo dell'oggetto
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType() { return 228; }// structures.h
+        public override int csiType() { return 228; }// structures.h
 
         // Properties
         /// <summary>
@@ -714,13 +714,13 @@ namespace selbeZa
     /// <summary>
     /// 
     /// </summary>
-    public class zenlelixDataListInfo : zenlelixObject
+    public class csiDataListInfo : csiObject
     {
         /// <summary>
         /// 
         /// </summary>
         /// <param name="component"></param>
-        public zenlelixDataListInfo(zenlelixComponent component) : base(component)
+        public csiDataListInfo(csiComponent component) : base(component)
         {
         }
 
@@ -729,7 +729,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component"></param>
         /// <param name="index"></param>
-        public zenlelixDataListInfo(zenlelixComponent component, int index) : base(component, index)
+        public csiDataListInfo(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -749,20 +749,20 @@ namespace selbeZa
         /// Restituisce il tipo dell'oggetto
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType() { return 302; }//structures.h
+        public override int csiType() { return 302; }//structures.h
 
         /// <summary>
         /// 
         /// </summary>
-        /// <param name="zenlelixObj"></param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        /// <param name="csiObj"></param>
+        public override void copyFrom(csiObject csiObj)
         {
             // A null source leaves this object unchanged.
-            if (zenlelixObj == null) return;
+            if (csiObj == null) return;
 
-            // The source must be a zenlelixDataListInfo. For any other type the cast gives null and
+            // The source must be a csiDataListInfo. For any other type the cast gives null and
             // the next line throws NullReferenceException.
-            zenlelixDataListInfo obj = zenlelixObj as zenlelixDataListInfo;
+            csiDataListInfo obj = csiObj as csiDataListInfo;
 
             // base.copyFrom is not called, so only the fields below are copied, written through
             // setVar directly. Vista is derived from objType and needs no copy.
@@ -905,13 +905,13 @@ namespace selbeZa
     /// <summary>
     /// 
     /// </summary>
-    public class zenlelixDataEditInfo : zenlelixObject
+    public class csiDataEditInfo : csiObject
     {
         /// <summary>
         /// 
         /// </summary>
         /// <param name="component"></param>
-        public zenlelixDataEditInfo(zenlelixComponent component) : base(component)
+        public csiDataEditInfo(csiComponent component) : base(component)
         {
         }
 
@@ -920,7 +920,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component"></param>
         /// <param name="index"></param>
-        public zenlelixDataEditInfo(zenlelixComponent component, int index) : base(component, index)
+        public csiDataEditInfo(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -947,7 +947,7 @@ namespace selbeZa
         /// Restituisce il tipo dell'oggetto
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType() { return 303; }//structures.h
+        public override int csiType() { return 303; }//structures.h
 
         public void setBound(int X, int Y, int Width, int Height)
         {
@@ -1061,13 +1061,13 @@ namespace selbeZa
     /// <summary>
     /// 
     /// </summary>
-    public class zenlelixChartInfo : zenlelixObject
+    public class csiChartInfo : csiObject
     {
         /// <summary>
         /// 
         /// </summary>
         /// <param name="component"></param>
-        public zenlelixChartInfo(zenlelixComponent component) : base(component)
+        public csiChartInfo(csiComponent component) : base(component)
         {
         }
 
@@ -1076,7 +1076,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component"></param>
         /// <param name="index"></param>
-        public zenlelixChartInfo(zenlelixComponent component, int index) : base(component, index)
+        public csiChartInfo(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -1105,7 +1105,7 @@ namespace selbeZa
         /// Restituisce il tipo dell'oggetto
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType() { return 307; }//structures.h
+        public override int csiType() { return 307; }//structures.h
 
         // Properties
         /// <summary>
@@ -1151,7 +1151,7 @@ namespace selbeZa
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 // Only Tipo gets a value list here.
-                if (context.PropertyDescriptor.Name.Equals("Tipo")) return new StandardValuesCollection(zenlelixChartInfo._ListofChart);
+                if (context.PropertyDescriptor.Name.Equals("Tipo")) return new StandardValuesCollection(csiChartInfo._ListofChart);
 
                 return null;
             }
@@ -1216,7 +1216,7 @@ namespace selbeZa
     /// <summary>
     /// 
     /// </summary>
-    public class zenlelixCadInfo : zenlelixObject
+    public class csiCadInfo : csiObject
     {
         /// <summary>
         /// Each category name starts with a letter. The property grid sorts categories
@@ -1234,7 +1234,7 @@ namespace selbeZa
         /// 
         /// </summary>
         /// <param name="component"></param>
-        public zenlelixCadInfo(zenlelixComponent component) : base(component)
+        public csiCadInfo(csiComponent component) : base(component)
         {
         }
 
@@ -1243,7 +1243,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component"></param>
         /// <param name="index"></param>
-        public zenlelixCadInfo(zenlelixComponent component, int index) : base(component, index)
+        public csiCadInfo(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -1272,7 +1272,7 @@ namespace selbeZa
         /// Restituisce il tipo dell'oggetto
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType() { return 301; }//structures.h
+        public override int csiType() { return 301; }//structures.h
 
         /// <summary>
         /// Restituisce l'estensione del file quando si usa il browser per definire una variabile
@@ -1298,16 +1298,16 @@ namespace selbeZa
         public static string[] _ListofLayerMode = new string[] { "Standard", "Elemento", "Tipologia", "Tags", "Unico" };
 
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = base.getCommands();
+            Dictionary<string, csiActionCommand> cmds = base.getCommands();
             // The base class may return null, in which case a new dictionary is started.
-            if (Equals(cmds, null)) cmds = new Dictionary<string, zenlelixActionCommand>();
+            if (Equals(cmds, null)) cmds = new Dictionary<string, csiActionCommand>();
 
             //  Per effettuare il DataEdit Apertura finestra DataEdit
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+            csiActionCommand cmd = new csiActionCommand(component, this);
             cmd.cmd = 118;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Proprietà vista";
             cmd.icon = 35; //"setting.png";

@@ -430,7 +430,7 @@ namespace selbeZa
         {
             string result = "";
             // Returns null when no "parasisma" output is present.
-            if (zenlelixTaskManager.extOutput.TryGetValue("parasisma", out result))            
+            if (csiTaskManager.extOutput.TryGetValue("parasisma", out result))            
                 return getParameters(result, lat, lon, SL);
             else
                 return null;

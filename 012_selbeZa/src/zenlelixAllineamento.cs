@@ -7,15 +7,15 @@ namespace selbeZa
     //****************
     // Allineamento
 
-    class zenlelixAllineamento: zenlelixElement,IZenlelixPolyline
+    class csiAllineamento: csiElement,ICsiPolyline
     {
         /// <summary>
         /// Leaves the object uninitialised; the three-argument form runs init only when bInit is
         /// true.
         /// </summary>
-        public zenlelixAllineamento(zenlelixComponent component) :base(component) { }
-        public zenlelixAllineamento(zenlelixComponent component,int index) : base(component,index) { }
-        public zenlelixAllineamento(zenlelixComponent component,int index,bool bInit) : base(component,index) { if (bInit) this.init(); }
+        public csiAllineamento(csiComponent component) :base(component) { }
+        public csiAllineamento(csiComponent component,int index) : base(component,index) { }
+        public csiAllineamento(csiComponent component,int index,bool bInit) : base(component,index) { if (bInit) this.init(); }
 
         public override void init()
         {
@@ -28,7 +28,7 @@ namespace selbeZa
         }
 
 		public override string objectName() { return "Allineamento"; }
-        public override int zenlelixType() { return (int)ObjectTypes.Allineamento; }
+        public override int csiType() { return (int)ObjectTypes.Allineamento; }
         public override int getIcon(int mode) { return 460; }
 		/// <summary>
 		/// Linear in the plan, profile, schema and map views; any other view name gets an empty
@@ -47,35 +47,35 @@ namespace selbeZa
         /// <summary>
         /// Always returns a passing check, whatever the mode.
         /// </summary>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
         /// b3D is ignored, so 2D and 3D requests give the same length.
         /// </summary>
-        public double getLunghezza(bool b3D) { return zenlelixRappresentazioneMultiLinea.getLunghezza(this); }
-        public point3D getVertex(int index) { return zenlelixRappresentazioneMultiLinea.getVertex(this, index); }
+        public double getLunghezza(bool b3D) { return csiRappresentazioneMultiLinea.getLunghezza(this); }
+        public point3D getVertex(int index) { return csiRappresentazioneMultiLinea.getVertex(this, index); }
             
         /// <summary>
-        /// Vertex editing through IZenlelixPolyline is not supported: every editing member below
+        /// Vertex editing through ICsiPolyline is not supported: every editing member below
         /// throws NotSupportedException, while the length and vertex reads above work.
         /// </summary>
-        public string checkOperation(zenlelixDrawMode mode, zenlelixPolylineOperation op)
+        public string checkOperation(csiDrawMode mode, csiPolylineOperation op)
         { throw new NotSupportedException(); }
 
-        public void setFirstPointVertex(zenlelixDrawMode mode, int index)
+        public void setFirstPointVertex(csiDrawMode mode, int index)
         { throw new NotSupportedException (); }
-        public void moveVertex(zenlelixDrawMode mode,int index,double dx,double dy)
+        public void moveVertex(csiDrawMode mode,int index,double dx,double dy)
         { throw new NotSupportedException (); }
 		public void removeVertex(int index)
 		{ throw new NotSupportedException (); }
-		public void insertVertex(zenlelixDrawMode mode,int index,double x,double y)
+		public void insertVertex(csiDrawMode mode,int index,double x,double y)
 		{ throw new NotSupportedException (); }
-		public void insertVertexRelative(zenlelixDrawMode mode,int index,double dx,double dy)
+		public void insertVertexRelative(csiDrawMode mode,int index,double dx,double dy)
 		{ throw new NotSupportedException (); }
-		public int getNearestVertex(zenlelixDrawMode mode,point3D[] coords,double x,double y,bool bLocal)
+		public int getNearestVertex(csiDrawMode mode,point3D[] coords,double x,double y,bool bLocal)
 		{ throw new NotSupportedException(); }
 		public void invertVertex()
 		{ throw new NotSupportedException (); }

@@ -6,24 +6,24 @@ namespace selbeZa
     /// <summary>
     /// Technical anomaly listed under a parent object, linked by ElementoTecnico and Titolo.
     /// </summary>
-    public class zenlelixAnomaliaTecnica : zenlelixObject
+    public class csiAnomaliaTecnica : csiObject
     {
 
         #region Constructors
 
-        public zenlelixAnomaliaTecnica(zenlelixComponent component)
+        public csiAnomaliaTecnica(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public zenlelixAnomaliaTecnica(zenlelixComponent component, int index)
+        public csiAnomaliaTecnica(csiComponent component, int index)
             : base(component, index)
         {
         }
         /// <summary>
         /// No constructor runs init, whatever bInit says.
         /// </summary>
-        public zenlelixAnomaliaTecnica(zenlelixComponent component, int index, bool bInit)
+        public csiAnomaliaTecnica(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -33,14 +33,14 @@ namespace selbeZa
 
         public override string objectName() { return ("AnomaliaTecnica"); }
 		public override string objectListName() { return ("Anomalie"); }
-		public override int zenlelixType() { return (476); } // obbligatorio concordare con la store procedure AnomaliaTecnica_insert
-		public override int zenlelixParent() { return (473); }
+		public override int csiType() { return (476); } // obbligatorio concordare con la store procedure AnomaliaTecnica_insert
+		public override int csiParent() { return (473); }
 		/// <summary>
 		/// Fields that tie this row to its parent type, in this order.
 		/// </summary>
-		public override string[] zenlelixParentRelation() { return (new string[] { "ElementoTecnico", "Titolo" }); }
-		public override int getIcon(int mode) { return (1190 /*zenlelixImageList.zenlelixIcons.i_varianti_corpi*/); }
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) { return (zenlelixCheck.getTrue()); }
+		public override string[] csiParentRelation() { return (new string[] { "ElementoTecnico", "Titolo" }); }
+		public override int getIcon(int mode) { return (1190 /*csiImageList.csiIcons.i_varianti_corpi*/); }
+		public override csiCheck getCheck(csiObject.checkMode mode) { return (csiCheck.getTrue()); }
 
         #endregion
 
@@ -51,9 +51,9 @@ namespace selbeZa
 		/// take precedence over any default. ElementoTecnico is not set here. The object is
 		/// registered with the component before it is returned.
 		/// </summary>
-		public static zenlelixAnomaliaTecnica add(zenlelixComponent component, string titolo, string descrizione)
+		public static csiAnomaliaTecnica add(csiComponent component, string titolo, string descrizione)
 		{
-			zenlelixAnomaliaTecnica obj = new zenlelixAnomaliaTecnica(component);
+			csiAnomaliaTecnica obj = new csiAnomaliaTecnica(component);
 			obj.createDataRow();
 			obj.setDefault();
 			obj.Titolo = titolo;

@@ -25,7 +25,7 @@ namespace selbeZa
     /// <summary>
     /// Module registration for condominium asset management.
     /// </summary>
-    public class appAssetManagement: zenlelixApp
+    public class appAssetManagement: csiApp
     {
         public override string getVersion()
         {

@@ -9,15 +9,15 @@ namespace selbeZa
     /// Link between two records, stored as two link names with their descriptions plus an
     /// association type.
     /// </summary>
-    public class zenlelixAssociazione : zenlelixObject
+    public class csiAssociazione : csiObject
     {
-        public zenlelixAssociazione(zenlelixComponent component) : base(component, 0)
+        public csiAssociazione(csiComponent component) : base(component, 0)
         {
         }
         /// <summary>
         /// Only this constructor runs init().
         /// </summary>
-        public zenlelixAssociazione(zenlelixComponent component,int index) : base(component,index)
+        public csiAssociazione(csiComponent component,int index) : base(component,index)
         {
             init();
         }
@@ -43,15 +43,15 @@ namespace selbeZa
         }
 
         //restituisce il tipo di oggetto
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 162;
         }
 
         //check dell'oggetto
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
 
@@ -82,10 +82,10 @@ namespace selbeZa
             // A cancelled pick, or one with index 0 or below, adds nothing.
             if (objLink1.Equals("") && !objLink2.Equals("") && !TipoAssociazione.Equals("") && ot_type_new>0)
             {
-                zenlelixObject obj = zenlelixActionCommand.SelectByListEditor(component, this,"Seleziona da lista",ot_type_new, "",true);
+                csiObject obj = csiActionCommand.SelectByListEditor(component, this,"Seleziona da lista",ot_type_new, "",true);
                 if (obj!=null && obj.index>0)
                 {
-                    zenlelixAssociazione associazione = component.addAssociazione(obj.getLinkName(),TipoAssociazione,objLink2);
+                    csiAssociazione associazione = component.addAssociazione(obj.getLinkName(),TipoAssociazione,objLink2);
                     if (associazione != null)
                     {
                         associazione.Descrizione1 = obj.getTooltip(null);
@@ -98,13 +98,13 @@ namespace selbeZa
         /// </summary>
         public static void set(string objLink1,string TipoAssociazione,string objLink2,int ot_type)
         {
-            zenlelixAssociazione.objLink1 = objLink1;
-            zenlelixAssociazione.objLink2 = objLink2;
-            zenlelixAssociazione.TipoAssociazione = TipoAssociazione;
-            zenlelixAssociazione.ot_type_new = ot_type;
+            csiAssociazione.objLink1 = objLink1;
+            csiAssociazione.objLink2 = objLink2;
+            csiAssociazione.TipoAssociazione = TipoAssociazione;
+            csiAssociazione.ot_type_new = ot_type;
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             // For command 1 in mode 0, the list shows the columns of whichever side is still open,
             // checking the first link before the second. If both are set the columns are left

@@ -7,21 +7,21 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixCampoSolaio : zenlelixBuildingElement
+    public class csiCampoSolaio : csiBuildingElement
     {
         public const string catCarichi = "D) Carichi distribuiti al mq";
         #region Constuctors
 
-        public zenlelixCampoSolaio(zenlelixComponent component) : base(component)
+        public csiCampoSolaio(csiComponent component) : base(component)
         {
         }
 
-        public zenlelixCampoSolaio(zenlelixComponent component, int index) : base(component, index)
+        public csiCampoSolaio(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixCampoSolaio(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCampoSolaio(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -31,11 +31,11 @@ namespace selbeZa
             base.setDefault();
             // Values are copied from the existing object of this type before the name is assigned,
             // so the copied name is replaced.
-            this.copyFrom(component.getObject(zenlelixType()));
+            this.copyFrom(component.getObject(csiType()));
             string s = component.getCurrentObjectName((int)c._ot_Story);
             // When a floor is current, the name is generated with that floor as prefix.
-            if (s != "") Nome = component.getNextNameF(zenlelixType(), "", "Piano", s);
-            else Nome = component.getNextName(zenlelixType(), "");
+            if (s != "") Nome = component.getNextNameF(csiType(), "", "Piano", s);
+            else Nome = component.getNextName(csiType(), "");
             Stile = objectName();
         }
 
@@ -49,7 +49,7 @@ namespace selbeZa
             if (Tipologia == "")
             {
                 // With no profile type set, the first available type for this element is assigned.
-                zenlelixTipologia tip = component.getFirstTipologia(zenlelixType(), "");
+                csiTipologia tip = component.getFirstTipologia(csiType(), "");
                 if (tip != null) Tipologia = tip.Nome;
             }
         }
@@ -61,12 +61,12 @@ namespace selbeZa
         public override string objectName() { return "CampoSolaio"; }
         public override string objectListName() { return "CampiSolaio"; }
         public override string getName() { return Nome; }
-        public override int zenlelixType() { return (int)c._ot_CampoSolaio; }
-        public override int zenlelixParent() { return (int)c._ot_Story; }
-        public override string[] zenlelixParentRelation() { return new string[] { "Piano", "Nome" }; }
+        public override int csiType() { return (int)c._ot_CampoSolaio; }
+        public override int csiParent() { return (int)c._ot_Story; }
+        public override string[] csiParentRelation() { return new string[] { "Piano", "Nome" }; }
         public override int getIcon(int mode) { return 540; }
 
-        public override string getTooltip(zenlelixDrawMode drawmode)
+        public override string getTooltip(csiDrawMode drawmode)
         {
             string tooltip = objectName() + " " + Nome + "(" + getRotZ().ToString("0.##") + "°)";
             tooltip += string.Format("\nArea={0} mq", getSuperficie());
@@ -74,20 +74,20 @@ namespace selbeZa
             return tooltip;
         }
 
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
-            zenlelixPiano p = (zenlelixPiano)getObjPiano();
+            csiPiano p = (csiPiano)getObjPiano();
             return p.getChildRif();
         }
 
         /// <summary>
         /// Copia le proprità dall'oggetto src passato come parametro in questo oggetto
         /// </summary>
-        /// <param name="zenlelixObj"></param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        /// <param name="csiObj"></param>
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixCampoSolaio s = (zenlelixCampoSolaio)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiCampoSolaio s = (csiCampoSolaio)csiObj;
             this.Piano = this.Piano;
             this.Solaio = this.Solaio;
             this.InclX = s.InclX;
@@ -106,7 +106,7 @@ namespace selbeZa
             return true;
         }
 
-        public override bool checkSection(zenlelixSection section)
+        public override bool checkSection(csiSection section)
         {
             double deltarot = Math.Abs(this.getRotZ() - section.rotZ);
             return (Math.Cos(deltarot) - 1) < 0.001;
@@ -145,10 +145,10 @@ namespace selbeZa
             // returned.
             if (varname.Equals("Solaio"))
             {
-                zenlelixObject zenlelixObj = zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona elemento", (int)c._ot_Solaio, "", true);
-                if (zenlelixObj != null)
+                csiObject csiObj = csiActionCommand.SelectByListEditor(component, this, "Seleziona elemento", (int)c._ot_Solaio, "", true);
+                if (csiObj != null)
                 {
-                    return zenlelixObj.getVarS("Nome");
+                    return csiObj.getVarS("Nome");
                 }
             }
             else return base.find(sender, varname, value);
@@ -162,13 +162,13 @@ namespace selbeZa
         /// </summary>
         /// <param name="piano"></param>
         /// <returns></returns>
-        public override bool isInPiano(zenlelixObject piano)
+        public override bool isInPiano(csiObject piano)
         {
             if (this.getExt() == "edimur" || this.getExt() == "edi")
             {
                 // In these formats the floor level comes from the referenced slab's upper floor.
                 // Otherwise the name stored in Piano is compared.
-                zenlelixSolaio s = (zenlelixSolaio)component.getObject((int)c._ot_Solaio, "Nome", this.Solaio);
+                csiSolaio s = (csiSolaio)component.getObject((int)c._ot_Solaio, "Nome", this.Solaio);
                 if (s != null && s.piano_superiore == piano.getVarS("Nome")) return true;
                 else return false;
 
@@ -182,7 +182,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="ac"></param>
         /// <returns></returns>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == (int)c.cmd_OpenTable)
             {
@@ -203,11 +203,11 @@ namespace selbeZa
         /// Funzione che crea i comandi che poi saranno mostrati nell'object editor del sw
         /// </summary>
         /// <returns></returns>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> ret = base.getCommands();
-            if (object.Equals(ret, null)) ret = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ac = null;
+            Dictionary<string, csiActionCommand> ret = base.getCommands();
+            if (object.Equals(ret, null)) ret = new Dictionary<string, csiActionCommand>();
+            csiActionCommand ac = null;
 
 
             ret.Remove("Disegna");
@@ -215,28 +215,28 @@ namespace selbeZa
             ret.Remove("Tipologia");
 
             // Apri tipologia
-            ac = new zenlelixActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
             ac.cmd = (int)c.cmd_Dialog;
             ac.bDataEditView = true;
             ac.bDataListView = true;
             ac.bCADView = true;
-            ac.icon = (int)zenlelixImages2.Enum.Tipology;
+            ac.icon = (int)csiImages2.Enum.Tipology;
             ac.ot_type = (int)c._ot_Tipologia;
             ac.objID = getTipologia().ID;
             ac.title = "Parametri tipologia";
             ret.Add(ac.title, ac);
 
-            ac = new zenlelixActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
             ac.bSend2obj = true; // il comando viene inviato all'elemento
             // The command number equals the command's position in the dictionary at the moment it
             // is added. ExecuteAction finds the command again by its title.
             ac.cmd = ret.Count + 1;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.objID = ID;
             ac.bMultipleAction = true;
             ac.bDataListView = true;
             ac.title = "Calcola peso proprio";
-            ac.icon = (int)zenlelixImages2.Enum.Weight;
+            ac.icon = (int)csiImages2.Enum.Weight;
             ret.Add(ac.title, ac);
 
 
@@ -285,7 +285,7 @@ namespace selbeZa
                 // and 270 becomes 0.
                 if (rot + 90 < 360) this.setVarD("rotZ", rot + 90);
                 else this.setVarD("rotZ", rot + 90 - 360);
-                zenlelixDrawMode mode = ((IEdsCADView)sender).getZenlelixDrawMode();
+                csiDrawMode mode = ((IEdsCADView)sender).getCsiDrawMode();
                 this.redraw(mode);
                 return true;
             }
@@ -308,7 +308,7 @@ namespace selbeZa
 
         public point2D getBaricentro()
         {
-            double[] vals = zenlelixRappresentazioneArea.calcGeometry(this.loadCoords(0));
+            double[] vals = csiRappresentazioneArea.calcGeometry(this.loadCoords(0));
             // The result is null when the outline has no computable geometry.
             if (vals != null) return new point2D(vals[1], vals[2]);
             else return null;
@@ -321,7 +321,7 @@ namespace selbeZa
             {
                 retta cut = new retta(false);
                 cut.rettaAlfa(p.x, p.y, rotZ);
-                point3D[] pt = zenlelixMath.geometry.intersecaPoly(loadCoords(0), cut);
+                point3D[] pt = csiMath.geometry.intersecaPoly(loadCoords(0), cut);
                 // The line through the centroid at angle rotZ is kept only when it crosses the
                 // outline at exactly two points. Otherwise the method returns null.
                 if (pt != null && pt.Length == 2) return new retta(pt[0], pt[1], true);
@@ -338,7 +338,7 @@ namespace selbeZa
             {
                 // Each vertex is linked to the nearest node within 0.1. Vertices with no node
                 // nearby are skipped, so the link list can be shorter than the vertex list.
-                zenlelixObject n = component.getNearestElemento((int)c._ot_Nodo, p, 0.1);
+                csiObject n = component.getNearestElemento((int)c._ot_Nodo, p, 0.1);
                 if (n != null)
                 {
                     if (nodi != "") nodi += ";";
@@ -385,8 +385,8 @@ namespace selbeZa
         public virtual void createAnalisiCarichi(string tipo) { }
 
         /// <summary>
-        /// Restituisce le coordinate del punto di ancoraggio all'interno del zenlelixRegionBlock per permettere la giusta
-        /// rotazione dell' eventuale zenlelixLineBlock
+        /// Restituisce le coordinate del punto di ancoraggio all'interno del csiRegionBlock per permettere la giusta
+        /// rotazione dell' eventuale csiLineBlock
         /// </summary>
         /// <returns></returns>
         public virtual point3D getPickPoint() { return new point3D(0, 0); }
@@ -431,7 +431,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Cancella i zenlelixObj generati dal comando genera pannelli
+        /// Cancella i csiObj generati dal comando genera pannelli
         /// </summary>
         /// <param name="cadView"></param>
         public virtual void eliminaElementiGenerati(IEdsCADView cadView)
@@ -439,10 +439,10 @@ namespace selbeZa
             this.component.clearData(425, "CampoSolaio", Nome);
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
             //ritrona la Shape2D dell'oggetto
-            zenlelixShape2D ret = zenlelixRappresentazioneArea.getShape2D(this, mode, rif);
+            csiShape2D ret = csiRappresentazioneArea.getShape2D(this, mode, rif);
 
             point3D[] pol = this.loadCoords(0);
             // The copy lets the shift below work without changing this.coords.
@@ -457,54 +457,54 @@ namespace selbeZa
             }
             // calcGeometry returns the centroid in vals[1] and vals[2]. Here it is measured from
             // the first vertex, which places the floor symbol block.
-            double[] vals = zenlelixRappresentazioneArea.calcGeometry(np);
+            double[] vals = csiRappresentazioneArea.calcGeometry(np);
             if (vals != null) ret.addAuxiliaryBlock(vals[1], vals[2], component.getBlocksPath() + "solaio.dwg", 1, 1, rotZ, "");
             return ret;
         }
 
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
             double quota = 0;
-            zenlelixSolaio sol = (zenlelixSolaio)component.getObject((int)c._ot_Solaio, "Nome", this.Solaio);
+            csiSolaio sol = (csiSolaio)component.getObject((int)c._ot_Solaio, "Nome", this.Solaio);
             if (sol != null) quota = sol.getQuota();
-            zenlelixTipologia tip = getTipologia();
+            csiTipologia tip = getTipologia();
             if (tip == null) return null;
 
             // The slab is extruded by H/100 (H is in cm) and then shifted down by the same amount.
             // Its top face therefore lies at the slab level. For example, H=24 gives a 0.24 thick
             // solid spanning from quota−0.24 to quota.
-            zenlelixShape3D vals = new zenlelixShape3D();
-            vals.color = zenlelixColor.yellow;
+            csiShape3D vals = new csiShape3D();
+            vals.color = csiColor.yellow;
             vals.color.Alpha = 50;
             this.coords = loadCoords(mode.drawmode);
             if (this.coords == null) return null;
             vals.makePolylineXY(this.coords, this.H / 100, true, true, true);
             vals.translate(rif.x, rif.y, rif.z + quota - H / 100);
             vals.setTooltip(objectName() + Nome);
-            vals.setLink(this.zenlelixType(), this.ID);
+            vals.setLink(this.csiType(), this.ID);
             return vals;
         }
 
-        public virtual void drawSezioneTrasversale(zenlelixDrawMode mode)
+        public virtual void drawSezioneTrasversale(csiDrawMode mode)
         {
 
         }
 
-        public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req)
+        public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req)
         {
         }
 
-        public override void onAfterGraphCreate(zenlelixObject.zenlelixNewObjectRequest req)
+        public override void onAfterGraphCreate(csiObject.csiNewObjectRequest req)
         {
-            if (req.ac.zenlelixObj != null)
+            if (req.ac.csiObj != null)
             {
                 // A new field takes the floor currently being drawn. In these formats it also
                 // takes that floor's slab. It is then linked to the nodes at its vertices.
-                zenlelixPiano p = (zenlelixPiano)(req.view as IEdsCADView).getObjectDraw();
+                csiPiano p = (csiPiano)(req.view as IEdsCADView).getObjectDraw();
                 if (p != null)
                 {                    
                     this.Piano = p.Nome;
-                    if (this.getExt() == "edimur" || this.getExt() == "edi") this.Solaio = zenlelixSolaio.getSolaioByPiano(component, p.Nome);
+                    if (this.getExt() == "edimur" || this.getExt() == "edi") this.Solaio = csiSolaio.getSolaioByPiano(component, p.Nome);
                 }
                 this.setLink();
             }
@@ -513,7 +513,7 @@ namespace selbeZa
         public override double getSuperficie()
         {
             // The area is computed from the plan outline with a tolerance of 0.01.
-            return zenlelixRappresentazioneArea.getSuperficie(loadCoords(0),0.01);
+            return csiRappresentazioneArea.getSuperficie(loadCoords(0),0.01);
         }
 
         #region Inclinazioni
@@ -555,12 +555,12 @@ namespace selbeZa
         public double calcNeve()
         {
             double qs = 0;
-            zenlelixCalcAzioniNeve azNeve = (zenlelixCalcAzioniNeve)component.getObject((int)c._ot_CalcAzioniNeve, 1);
+            csiCalcAzioniNeve azNeve = (csiCalcAzioniNeve)component.getObject((int)c._ot_CalcAzioniNeve, 1);
             if (!object.Equals(azNeve, null))
             {
                 // The editor of the action data is opened first; the value is read after it
                 // closes. If no action object exists, the result is 0.
-                zenlelixActionCommand.ShowDataEdit(component, this, azNeve.zenlelixType(), azNeve.ID, true);
+                csiActionCommand.ShowDataEdit(component, this, azNeve.csiType(), azNeve.ID, true);
                 qs = azNeve.qs;
             }
             return qs;
@@ -572,17 +572,17 @@ namespace selbeZa
         public double calcVento()
         {
             double qb = 0;
-            zenlelixCalcAzioniVento azVento = (zenlelixCalcAzioniVento)component.getObject((int)c._ot_CalcAzioniVento, 1);
+            csiCalcAzioniVento azVento = (csiCalcAzioniVento)component.getObject((int)c._ot_CalcAzioniVento, 1);
             if (!object.Equals(azVento, null))
             {
-                zenlelixActionCommand.ShowDataEdit(component, this, azVento.zenlelixType(), azVento.ID, true);
+                csiActionCommand.ShowDataEdit(component, this, azVento.csiType(), azVento.ID, true);
                 // The value is divided by 1000, so 600 becomes 0.6.
                 qb = azVento.qb / 1000;
             }
             return qb;
         }
         /// <summary>
-        /// se esistono dati sufficenti in zenlelixCalcAzioniSisma
+        /// se esistono dati sufficenti in csiCalcAzioniSisma
         /// calcola il valore dell'accelerazione al suolo in g
         /// per il relativo SLU e passa il calcolo all'elemento
         /// </summary>
@@ -590,10 +590,10 @@ namespace selbeZa
         public double calcSisma()
         {
             double qag = 0;
-            zenlelixCalcAzioniSisma azSisma = (zenlelixCalcAzioniSisma)component.getObject((int)c._ot_CalcAzioniSisma, 1);
+            csiCalcAzioniSisma azSisma = (csiCalcAzioniSisma)component.getObject((int)c._ot_CalcAzioniSisma, 1);
             if (!object.Equals(azSisma, null))
             {
-                zenlelixActionCommand.ShowDataEdit(component, this, azSisma.zenlelixType(), azSisma.ID, true);
+                csiActionCommand.ShowDataEdit(component, this, azSisma.csiType(), azSisma.ID, true);
                 qag = azSisma.ag;
             }
             return qag;
@@ -659,10 +659,10 @@ namespace selbeZa
             else if (varname.Equals("G2"))
             {
                 string arg = getLink() + "|G2";
-                zenlelixCaricoElementare.LinkDefault = arg;
+                csiCaricoElementare.LinkDefault = arg;
                 // The list of linked elementary loads is edited here. The value passed in is
                 // returned unchanged, and the G2 getter recomputes the sum.
-                zenlelixActionCommand.ShowListEditor(component, this, (int)c._ot_CaricoElementare, "Carichi Permanenti non strutturali", true, "Link='" + arg + "'");
+                csiActionCommand.ShowListEditor(component, this, (int)c._ot_CaricoElementare, "Carichi Permanenti non strutturali", true, "Link='" + arg + "'");
                 return value;
             }
             else if (varname.Equals("Qneve"))
@@ -719,7 +719,7 @@ namespace selbeZa
         {
             get
             {
-                zenlelixPiano p = (zenlelixPiano)getObjPiano();
+                csiPiano p = (csiPiano)getObjPiano();
                 double qc = 0;
                 // Walking level = the floor's walking level plus the Z of the first vertex, stored
                 // on each read. The result is 0 when the field has no floor.
@@ -787,7 +787,7 @@ namespace selbeZa
             {
                 // Each read sums the elementary loads linked as "<link>|G2" and stores the total.
                 // Any value assigned through the setter is replaced on the next read.
-                return setVarD("G2", zenlelixCaricoElementare.calc(component, this.getLink() + "|G2"));
+                return setVarD("G2", csiCaricoElementare.calc(component, this.getLink() + "|G2"));
                 
             }
             set
@@ -813,9 +813,9 @@ namespace selbeZa
             {
                 //create a string list
                 if (context.PropertyDescriptor.Name.Equals("Piano"))
-                    return new StandardValuesCollection(zenlelixEdificio._ListofPiani);
+                    return new StandardValuesCollection(csiEdificio._ListofPiani);
                 else if (context.PropertyDescriptor.Name.Equals("TipoQk"))
-                    return new StandardValuesCollection(zenlelixComponent._ListofQacc);
+                    return new StandardValuesCollection(csiComponent._ListofQacc);
                 else return null;
             }
         }
@@ -832,15 +832,15 @@ namespace selbeZa
 
                 // When nothing is stored, this falls back to the first entry of the variable-load
                 // list.
-                return this.getCheckString("TipoQk", zenlelixComponent._ListofQacc[0]);
+                return this.getCheckString("TipoQk", csiComponent._ListofQacc[0]);
             }
             set
             {
                 setVar("TipoQk", value);
                 // The variable load is copied from the load condition whose description matches
                 // the chosen type. If none matches, Qk keeps its value.
-                zenlelixCondizioneCarico zenlelixObj = (zenlelixCondizioneCarico)component.getObject((int)c._ot_CondizioneCarico, "Descrizione", value);
-                if (!object.Equals(zenlelixObj, null)) Qk = zenlelixObj.qk;
+                csiCondizioneCarico csiObj = (csiCondizioneCarico)component.getObject((int)c._ot_CondizioneCarico, "Descrizione", value);
+                if (!object.Equals(csiObj, null)) Qk = csiObj.qk;
             }
         }
 
@@ -897,7 +897,7 @@ namespace selbeZa
             get
             {
                 // Unlike Qc, this uses the floor's reference z and is not stored.
-                zenlelixRifInfo rif = getRif();
+                csiRifInfo rif = getRif();
                 return rif.z+getZ(0);
             }
         }

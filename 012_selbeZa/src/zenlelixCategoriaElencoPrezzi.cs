@@ -6,7 +6,7 @@ namespace selbeZa
     /// <summary>
     /// A price-list category identified by its description.
     /// </summary>
-    public class zenlelixCategoriaElencoPrezzi : zenlelixObject
+    public class csiCategoriaElencoPrezzi : csiObject
     {
         #region Properties
 
@@ -22,13 +22,13 @@ namespace selbeZa
 
         #endregion
         #region Constructors
-        public zenlelixCategoriaElencoPrezzi(zenlelixComponent component) : base(component, 0)
+        public csiCategoriaElencoPrezzi(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixCategoriaElencoPrezzi(zenlelixComponent component, int index) : base(component, index)
+        public csiCategoriaElencoPrezzi(csiComponent component, int index) : base(component, index)
         {
         }
-        public zenlelixCategoriaElencoPrezzi(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCategoriaElencoPrezzi(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
@@ -45,9 +45,9 @@ namespace selbeZa
         {
             return "Categoria Elenco Prezzi";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)ZENLELIX_OBJTYPE.CATEGORIA_ELENCO_PREZZI;
+            return (int)CSI_OBJTYPE.CATEGORIA_ELENCO_PREZZI;
         }
         public override string getPropKeyName()
         {
@@ -59,21 +59,21 @@ namespace selbeZa
         }
 
         //-------------- CONTROLLO DI INTEGRITA'  -------------
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            var obj = (zenlelixCategoriaElencoPrezzi)zenlelixObj;
+            var obj = (csiCategoriaElencoPrezzi)csiObj;
             Descrizione = obj.Descrizione;
         }
 
         /// <summary>
         /// On insert, the description must be unique. In every mode it must be non-empty.
         /// </summary>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0)
-                return zenlelixCheck.getFalse("Descrizione già esistente");
-            else if (Descrizione.Equals("")) return zenlelixCheck.getFalse("Descrizione non assegnata");
-            return zenlelixCheck.getTrue();
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0)
+                return csiCheck.getFalse("Descrizione già esistente");
+            else if (Descrizione.Equals("")) return csiCheck.getFalse("Descrizione non assegnata");
+            return csiCheck.getTrue();
         }
         public override string ToString()
         {
@@ -85,15 +85,15 @@ namespace selbeZa
 
         #region INSERT
         //-------------- INSERIMENTO NUOVO  ------------------
-        public static zenlelixCategoriaElencoPrezzi add(zenlelixComponent component, string Descrizione)
+        public static csiCategoriaElencoPrezzi add(csiComponent component, string Descrizione)
         {
             // Get-or-create by description. If a category with that description exists, it is
             // returned unchanged, so repeated calls never add a duplicate.
-            zenlelixCategoriaElencoPrezzi obj = (zenlelixCategoriaElencoPrezzi)component.getObject(
-                (int)ZENLELIX_OBJTYPE.CATEGORIA_ELENCO_PREZZI, "Descrizione", Descrizione);
+            csiCategoriaElencoPrezzi obj = (csiCategoriaElencoPrezzi)component.getObject(
+                (int)CSI_OBJTYPE.CATEGORIA_ELENCO_PREZZI, "Descrizione", Descrizione);
             if (Object.Equals(obj, null))
             {
-                obj = new zenlelixCategoriaElencoPrezzi(component);
+                obj = new csiCategoriaElencoPrezzi(component);
                 obj.createDataRow();          // create new datarow
                 obj.setDefault();             // set the default values
                 obj.Descrizione = Descrizione;
@@ -105,13 +105,13 @@ namespace selbeZa
         /// Same get-or-create as add, for callers that only need the category to exist. The object
         /// is not returned.
         /// </summary>
-        public static void check(zenlelixComponent component, string Descrizione)
+        public static void check(csiComponent component, string Descrizione)
         {
-            zenlelixCategoriaElencoPrezzi obj = (zenlelixCategoriaElencoPrezzi)component.getObject(
-                (int)ZENLELIX_OBJTYPE.CATEGORIA_ELENCO_PREZZI, "Descrizione", Descrizione);
+            csiCategoriaElencoPrezzi obj = (csiCategoriaElencoPrezzi)component.getObject(
+                (int)CSI_OBJTYPE.CATEGORIA_ELENCO_PREZZI, "Descrizione", Descrizione);
             if (Object.Equals(obj, null))
             {
-                obj = new zenlelixCategoriaElencoPrezzi(component);
+                obj = new csiCategoriaElencoPrezzi(component);
                 obj.createDataRow();          // create new datarow
                 obj.setDefault();             // set the default values
                 obj.Descrizione = Descrizione;

@@ -6,7 +6,7 @@ namespace selbeZa
     /// <summary>
     /// A type category: Descrizione is both its property key and its display text.
     /// </summary>
-    public class zenlelixCategoriaTipo : zenlelixObject
+    public class csiCategoriaTipo : csiObject
     {
         
         #region Properties
@@ -22,19 +22,19 @@ namespace selbeZa
         #region CAD calls
         #endregion
         #region Constructors
-        public zenlelixCategoriaTipo(zenlelixComponent component) : base(component, 0)
+        public csiCategoriaTipo(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixCategoriaTipo(zenlelixComponent component, int index) : base(component, index)
+        public csiCategoriaTipo(csiComponent component, int index) : base(component, index)
         {
         }
         #endregion
         #region System methods
 
         //-------------- DISPLAY THE OBJECT  ------------------
-        public override int zenlelixType()
+        public override int csiType()
 		{
-			return (int) ZENLELIX_OBJTYPE.CATEGORIA_TIPO;
+			return (int) CSI_OBJTYPE.CATEGORIA_TIPO;
 		}
 		public override string objectName()
 		{
@@ -54,12 +54,12 @@ namespace selbeZa
             return (int)CFG_ICONID.CATEGORIA;
         }
         //-------------- INSERIMENTO NUOVO  ------------------
-        public static zenlelixCategoriaTipo add(zenlelixComponent component, string Descrizione)
+        public static csiCategoriaTipo add(csiComponent component, string Descrizione)
         {
             // The row is created before defaults are applied, and the given description is set
             // after them so it overrides any copied default; only then is the object registered
             // with the component.
-            zenlelixCategoriaTipo o = new zenlelixCategoriaTipo(component);
+            csiCategoriaTipo o = new csiCategoriaTipo(component);
             o.createDataRow();          // create new datarow
             o.setDefault();             // set the default values
             o.Descrizione = Descrizione;
@@ -67,22 +67,22 @@ namespace selbeZa
             return o;
         }
         //-------------- COPIA PARAMETRI  ------------------
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
             // Any other object type throws InvalidCastException here.
-            zenlelixCategoriaTipo o = (zenlelixCategoriaTipo) zenlelixObj;
+            csiCategoriaTipo o = (csiCategoriaTipo) csiObj;
             Descrizione = o.Descrizione;
         }
 
         //-------------- CONTROLLO DI INTEGRITA'  -------------
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             // On insert, the description must not already exist. In every mode it must be
             // non-empty.
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0)
-                return zenlelixCheck.getFalse("Descrizione già esistente");
-            else if (Descrizione.Equals("")) return zenlelixCheck.getFalse("Descrizione non assegnata");
-            return zenlelixCheck.getTrue() ;
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0)
+                return csiCheck.getFalse("Descrizione già esistente");
+            else if (Descrizione.Equals("")) return csiCheck.getFalse("Descrizione non assegnata");
+            return csiCheck.getTrue() ;
         }
 
         public override string ToString()

@@ -10,22 +10,22 @@ namespace selbeZa
     /// A typology category that records which element kind (Elemento) it applies to, plus its risks
     /// text.
     /// </summary>
-    public class zenlelixCategoriaTipologia : zenlelixObject
+    public class csiCategoriaTipologia : csiObject
     {
         
         #region Set default
         /// <summary>
         /// Defaults are first copied from the template object the component returns for this type.
-        /// Elemento is then replaced by the first key enumerated from zenlelixTipologia.elementi.
+        /// Elemento is then replaced by the first key enumerated from csiTipologia.elementi.
         /// </summary>
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
 
             // With a null or empty elementi, Elemento keeps the value copied from the template.
-            if ( zenlelixTipologia.elementi != null && zenlelixTipologia.elementi.Keys.Count > 0 ) {
-                foreach (string key in zenlelixTipologia.elementi.Keys) {
+            if ( csiTipologia.elementi != null && csiTipologia.elementi.Keys.Count > 0 ) {
+                foreach (string key in csiTipologia.elementi.Keys) {
                     Elemento = key;
                     break;
                 }
@@ -74,7 +74,7 @@ namespace selbeZa
                 // The keys are read each time the dropdown opens, so later changes to elementi
                 // show up without a rebuild.
                 if (context.PropertyDescriptor.Name.Equals("Elemento")) 
-                    return new TypeConverter.StandardValuesCollection(zenlelixTipologia.elementi.Keys);
+                    return new TypeConverter.StandardValuesCollection(csiTipologia.elementi.Keys);
                 else
                     return null;  
             }
@@ -89,10 +89,10 @@ namespace selbeZa
         #region CAD calls
         #endregion
         #region Constructors
-        public zenlelixCategoriaTipologia(zenlelixComponent component) : base(component, 0)
+        public csiCategoriaTipologia(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixCategoriaTipologia(zenlelixComponent component, int index) : base(component, index)
+        public csiCategoriaTipologia(csiComponent component, int index) : base(component, index)
         {
         }
         #endregion
@@ -100,9 +100,9 @@ namespace selbeZa
         #region System methods
 
         //-------------- DISPLAY THE OBJECT  ------------------
-        public override int zenlelixType()
+        public override int csiType()
 		{
-			return (int) ZENLELIX_OBJTYPE.CATEGORIA_TIPOLOGIA;
+			return (int) CSI_OBJTYPE.CATEGORIA_TIPOLOGIA;
 		}
 		public override string objectName()
 		{
@@ -122,9 +122,9 @@ namespace selbeZa
             return (int)CFG_ICONID.CATEGORIA;
         }
         //-------------- INSERIMENTO NUOVO  ------------------
-        public static zenlelixCategoriaTipologia add(zenlelixComponent component, string Descrizione, string Elemento)
+        public static csiCategoriaTipologia add(csiComponent component, string Descrizione, string Elemento)
         {
-            zenlelixCategoriaTipologia o = new zenlelixCategoriaTipologia(component);
+            csiCategoriaTipologia o = new csiCategoriaTipologia(component);
             o.createDataRow();          // create new datarow
             o.setDefault();             // set the default values
             o.Descrizione = Descrizione;
@@ -134,21 +134,21 @@ namespace selbeZa
             return o;
         }
         //-------------- COPIA PARAMETRI  ------------------
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixCategoriaTipologia o = (zenlelixCategoriaTipologia) zenlelixObj;
+            csiCategoriaTipologia o = (csiCategoriaTipologia) csiObj;
             Descrizione = o.Descrizione;
             Elemento = o.Elemento;
         }
 
         //-------------- CONTROLLO DI INTEGRITA'  -------------
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             // On insert, the description must be unique. In every mode it must be non-empty.
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0)
-                return zenlelixCheck.getFalse("Descrizione già esistente");
-            else if (Descrizione.Equals("")) return zenlelixCheck.getFalse("Descrizione non assegnata");
-            return zenlelixCheck.getTrue() ;
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0)
+                return csiCheck.getFalse("Descrizione già esistente");
+            else if (Descrizione.Equals("")) return csiCheck.getFalse("Descrizione non assegnata");
+            return csiCheck.getTrue() ;
         }
 
         public override string ToString()

@@ -1,7 +1,7 @@
 /*
  * Keeps hierarchical code items in order. Setting a non-empty Codice, inserting an item, or a
  * cmResult action naming "Codice" re-sorts every item of the same type and renumbers their Pos
- * from 1. The first two cases also refresh grouping data through zenlelixWp. An item's depth is the
+ * from 1. The first two cases also refresh grouping data through csiWp. An item's depth is the
  * number of dots in its code. Subclasses supply the position variable name and per-level data
  * through the virtual hooks, which return empty results here.
  */
@@ -14,17 +14,17 @@ using System.Linq;
 
 namespace selbeZa
 {
-    public class zenlelixCodeTaxonomyItem : zenlelixTaxonomyItem, IEdsTreeObject
+    public class csiCodeTaxonomyItem : csiTaxonomyItem, IEdsTreeObject
     {
         // costruttore predefinito
-        public zenlelixCodeTaxonomyItem(zenlelixComponent component) : base(component, 0) { }
+        public csiCodeTaxonomyItem(csiComponent component) : base(component, 0) { }
         
         // Costruttore
-        public zenlelixCodeTaxonomyItem(zenlelixComponent component, int index) : base(component, index)
+        public csiCodeTaxonomyItem(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixCodeTaxonomyItem(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCodeTaxonomyItem(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -34,16 +34,16 @@ namespace selbeZa
         /// with SortCodeTaxonomyItem. It then writes Pos 1, 2, 3… in that order. A null result from
         /// getObjects leaves all positions untouched.
         /// </summary>
-        public static void sort(zenlelixComponent component, int ot_type)
+        public static void sort(csiComponent component, int ot_type)
         {
-            zenlelixObject[] objs = component.getObjects(ot_type);
+            csiObject[] objs = component.getObjects(ot_type);
             if (Object.Equals(objs, null)) return;
-            List<zenlelixCodeTaxonomyItem> list = new List<zenlelixCodeTaxonomyItem>();
-            foreach (zenlelixObject item in objs) list.Add((zenlelixCodeTaxonomyItem)item);
+            List<csiCodeTaxonomyItem> list = new List<csiCodeTaxonomyItem>();
+            foreach (csiObject item in objs) list.Add((csiCodeTaxonomyItem)item);
             list.Sort(new SortCodeTaxonomyItem());
-            zenlelixObject[] objs1 = list.ToArray();
+            csiObject[] objs1 = list.ToArray();
             int pos = 1;
-            foreach (zenlelixObject item in objs1) item.Pos = pos++;
+            foreach (csiObject item in objs1) item.Pos = pos++;
         }
 
         // Indica la profondità del codice
@@ -59,8 +59,8 @@ namespace selbeZa
         // Evento: alla variazione della proprietà Codice
         public void OnChangeCodice()
         {
-            sort(component, zenlelixType());
-            zenlelixWp.updateRaggruppamenti(component, zenlelixType());
+            sort(component, csiType());
+            csiWp.updateRaggruppamenti(component, csiType());
         }
 
         // Evento associato alla insert di un nuovo CodeTaxonomyItem
@@ -68,8 +68,8 @@ namespace selbeZa
         {
             // Runs the same two steps as OnChangeCodice, so a new item takes its place in the
             // order as soon as it is inserted.
-            sort(component, zenlelixType());
-            zenlelixWp.updateRaggruppamenti(component, zenlelixType());
+            sort(component, csiType());
+            csiWp.updateRaggruppamenti(component, csiType());
         }
         
         public virtual String[] getVarsLevel() { return null; }
@@ -86,7 +86,7 @@ namespace selbeZa
             // Example with items A, B, C, where this is B and pos is 1: A gets 2, B gets 1 and C
             // gets 4, because the counter also advances on this item.
             String sname = getVarPos();
-            zenlelixObject[] objs = component.getObjects(zenlelixType());
+            csiObject[] objs = component.getObjects(csiType());
             if (!Object.Equals(objs, null))
             {
                 int i = 1;
@@ -109,7 +109,7 @@ namespace selbeZa
             {
                 if (param3.Equals("Codice"))
                 {
-                    sort(component, zenlelixType());
+                    sort(component, csiType());
                     return true;
                 }
             }

@@ -4,7 +4,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-	public class zenlelixCombinazioneParatia : zenlelixObject
+	public class csiCombinazioneParatia : csiObject
 	{
         public static string[] _ListofAnalisi;
         public static string[] _ListofCombinazioni;
@@ -18,13 +18,13 @@ namespace selbeZa
         private const string catPressioniFondazione = "T.2) Pressioni sul terreno di fondazione";
         private const string catVerifiche = "V) Verifiche";
 
-		public zenlelixCombinazioneParatia(zenlelixComponent component)
+		public csiCombinazioneParatia(csiComponent component)
           : base(component, 0)
         { }
-		public zenlelixCombinazioneParatia(zenlelixComponent component, int index)
+		public csiCombinazioneParatia(csiComponent component, int index)
             : base(component, index) 
 		{ init(); }
-        public zenlelixCombinazioneParatia(zenlelixComponent component, int index, bool bInit)
+        public csiCombinazioneParatia(csiComponent component, int index, bool bInit)
             : base(component, index)
         { if(bInit) init(); }
 		public override void setDefault()
@@ -33,7 +33,7 @@ namespace selbeZa
 
 			Disabilitato = false;
 
-			Nome = component.getNextName(zenlelixType(), "");
+			Nome = component.getNextName(csiType(), "");
 		}
         public override void init()
         {
@@ -41,20 +41,20 @@ namespace selbeZa
             _ListofCombinazioni = component.fillStringList(_ListofCombinazioni, 140, "Nome", false);
         }
 		public override String objectName() { return "CombinazioneParatia"; }
-		public override int zenlelixType() { return 503; }
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override int csiType() { return 503; }
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
-			if ((mode == checkMode.insert) && (component.getDataCount(zenlelixType(), "Nome", Nome) > 0))
-				return zenlelixCheck.getFalse("Nome già utilizzato");
+			if ((mode == checkMode.insert) && (component.getDataCount(csiType(), "Nome", Nome) > 0))
+				return csiCheck.getFalse("Nome già utilizzato");
             else if (Nome.Equals(""))
-                return zenlelixCheck.getFalse("Nome non assegnato");
-			else return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Nome non assegnato");
+			else return csiCheck.getTrue();
 		}
         public override string find(object sender, string varname, string value)
         {
             if (varname.Equals("Combinazione"))
             {
-                zenlelixCombinazioneCaricoGEO res = (zenlelixCombinazioneCaricoGEO)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 140, "", true);
+                csiCombinazioneCaricoGEO res = (csiCombinazioneCaricoGEO)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 140, "", true);
                 if (res != null) return res.Nome; else return "";
             }
             else return value;
@@ -66,7 +66,7 @@ namespace selbeZa
                 "AltezzaC", "QQ1", "QQ2", "SpintaN_H", "SpintaN_V" });
             bool bFaldaMonte = false, bFaldaValle = false;
             int nQ = 0;
-            zenlelixParatia obj = (zenlelixParatia)this.component.getObject(651, 1);
+            csiParatia obj = (csiParatia)this.component.getObject(651, 1);
             if (obj != null)
             {
                 bFaldaMonte = !obj.FaldaMonte.Equals("Assente");
@@ -80,9 +80,9 @@ namespace selbeZa
             if (nQ == 0) res.AddRange(new string[] { "SpintaQm_H", "SpintaQm_V", "SpintaQv_H", "SpintaQv_V","Ppq" });
             return res.ToArray();
         }
-        public static zenlelixCombinazioneParatia add(zenlelixComponent component, string Nome, string Verifica, string Analisi, string comb)
+        public static csiCombinazioneParatia add(csiComponent component, string Nome, string Verifica, string Analisi, string comb)
         {
-            zenlelixCombinazioneParatia obj = new zenlelixCombinazioneParatia(component);
+            csiCombinazioneParatia obj = new csiCombinazioneParatia(component);
             obj.createDataRow();
             obj.setDefault();
 
@@ -96,14 +96,14 @@ namespace selbeZa
             return obj;
         }
 
-        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+        public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
         {
-            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> res = base.getCommands();
-            if (res == null) res = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
+            System.Collections.Generic.Dictionary<string, csiActionCommand> res = base.getCommands();
+            if (res == null) res = new System.Collections.Generic.Dictionary<string, csiActionCommand>();
 
-            zenlelixActionCommand ac;
-            ac = new zenlelixActionCommand(this.component, (object)this);
-            ac.cmd = (int)actionFunction.uOpenForm; ac.ot_type = this.zenlelixType(); ac.objID = this.ID;
+            csiActionCommand ac;
+            ac = new csiActionCommand(this.component, (object)this);
+            ac.cmd = (int)actionFunction.uOpenForm; ac.ot_type = this.csiType(); ac.objID = this.ID;
             ac.title = "Proprietà";
             ac.icon = 14;
             ac.bCADView = true;
@@ -113,7 +113,7 @@ namespace selbeZa
             res.Add(ac.title, ac);
             return res;
         }
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             switch (ac.cmd)
             {
@@ -128,10 +128,10 @@ namespace selbeZa
             }
             return ac;
         }
-        public override zenlelixParameter.ParametersList getParameters()
+        public override csiParameter.ParametersList getParameters()
         {
-            zenlelixParameter.ParametersList res = new zenlelixParameter.ParametersList(this.Nome);
-            zenlelixCombinazioneCaricoGEO comb = (zenlelixCombinazioneCaricoGEO)this.component.getObject(140, "Nome", this.Combinazione);
+            csiParameter.ParametersList res = new csiParameter.ParametersList(this.Nome);
+            csiCombinazioneCaricoGEO comb = (csiCombinazioneCaricoGEO)this.component.getObject(140, "Nome", this.Combinazione);
             if (comb != null) return comb.getParameters();
             else return res;
         }

@@ -1,6 +1,6 @@
 /*
  * Models an irrigation command area drawn as a closed area on plan or map views. All geometry work
- * is delegated to zenlelixRappresentazioneArea, using the coordinate set from loadCoords(0):
+ * is delegated to csiRappresentazioneArea, using the coordinate set from loadCoords(0):
  * placement, creation from polylines, area, perimeter, 2D shape, drawing and vertex moves.
  * Placement references come from the territory object fetched in init. The "Calcola" command runs
  * the component's calculateComizioIrriguo through CalculateProcess. recalc derives the minimum
@@ -15,7 +15,7 @@ using System.ComponentModel;
 using System.Linq;
 
 namespace selbeZa {
-	public class zenlelixComizioIrriguo : zenlelixAnnotation, IZenlelixPolyline
+	public class csiComizioIrriguo : csiAnnotation, ICsiPolyline
     {
         public const String catFabbisogno = "F) Fabbisogno";
 
@@ -25,15 +25,15 @@ namespace selbeZa {
         public static bool bUpdateAut = true;
 
         // *** Oggetto di riferimento ***
-        private zenlelixTerritorio territorio = null;
+        private csiTerritorio territorio = null;
 
         // Costruttore
-        public zenlelixComizioIrriguo(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixComizioIrriguo(zenlelixComponent component, int index) : base(component, index)
+        public csiComizioIrriguo(csiComponent component) : base(component, 0) { }
+        public csiComizioIrriguo(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixComizioIrriguo(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiComizioIrriguo(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -42,10 +42,10 @@ namespace selbeZa {
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
             // Nome and Stile are assigned after copyFrom, so the copied values cannot replace the
             // fresh name from getNextName with prefix "S" or the fixed style.
-            Nome = component.getNextName(zenlelixType(), "S");
+            Nome = component.getNextName(csiType(), "S");
             Stile = "ComizioIrriguo";
         }
 
@@ -53,7 +53,7 @@ namespace selbeZa {
         public override void init()
         {
             base.init();
-            territorio = (zenlelixTerritorio)component.getTerritorio();
+            territorio = (csiTerritorio)component.getTerritorio();
         }
 
         // Nome di come sarà trattato l'Object all'interno del CSMart
@@ -67,17 +67,17 @@ namespace selbeZa {
         }
 
         // Tipologia dell'Object
-        public override Int32 zenlelixType()
+        public override Int32 csiType()
         {
-            return (int)selbeZaType.zenlelixComizioIrriguo;
+            return (int)selbeZaType.csiComizioIrriguo;
         }
 
         // Questo obbligo a far nascere l'Object all'interno del proprio Parent
-        public override Int32 zenlelixParent()
+        public override Int32 csiParent()
         {
-            return (int)selbeZaType.zenlelixInfrastruttura;
+            return (int)selbeZaType.csiInfrastruttura;
         }
-        public override String[] zenlelixParentRelation()
+        public override String[] csiParentRelation()
         {
             return new String[] { "$ID", "1" };
         }
@@ -89,21 +89,21 @@ namespace selbeZa {
         }
 
         // rif
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             // Uses territorio, which only init sets. Objects built with the one-argument
             // constructor or with bInit false need init before getRif is called.
             return territorio.getChildRif();
         }
-        public override zenlelixRifInfo getRif(double x, double y)
+        public override csiRifInfo getRif(double x, double y)
         {
             return territorio.getChildRif(x, y);
         }
 
         // Valuta dove l'Object può essere inserito
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         // Tipo di geometria accetta
@@ -126,7 +126,7 @@ namespace selbeZa {
         {
             // The polyline-creation entry is offered only in resume draw mode; other modes get
             // null.
-            if (drawmode == (int)zenlelixDrawModeObjectList.modeDrawResume)
+            if (drawmode == (int)csiDrawModeObjectList.modeDrawResume)
                 return new String[] { "Crea da polilinee" };
 
             return null;
@@ -143,7 +143,7 @@ namespace selbeZa {
         }
 
         // ToolTip dell'Object
-        public override String getTooltip(zenlelixDrawMode drawmode)
+        public override String getTooltip(csiDrawMode drawmode)
         {
             // The area is divided by 10000, the same scale the Superficie property uses for
             // hectares. For example, 25000 becomes 2.5, and "0.##" keeps at most two decimals, so
@@ -155,12 +155,12 @@ namespace selbeZa {
         }
 
         // Copy parametri
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom((zenlelixObject)zenlelixObj);
+            base.copyFrom((csiObject)csiObj);
             // The cast throws InvalidCastException for a source of another type, but only after
             // the base copy has already run.
-            zenlelixComizioIrriguo obj = (zenlelixComizioIrriguo)((zenlelixObject)zenlelixObj);
+            csiComizioIrriguo obj = (csiComizioIrriguo)((csiObject)csiObj);
             
         }
 
@@ -175,15 +175,15 @@ namespace selbeZa {
         {
             // GIS handling needs both the application's GIS flag for this extension and a
             // component that can be georeferenced.
-            return zenlelixTaskManager.app.getFlagGIS(getExt()) && zenlelixGeoreferenziazione.canGeoreference(component);
+            return csiTaskManager.app.getFlagGIS(getExt()) && csiGeoreferenziazione.canGeoreference(component);
         }
         public override void updateObjByGIS()
         {
-            zenlelixGeoreferenziazione.updateObjByGIS(component, this, coords);
+            csiGeoreferenziazione.updateObjByGIS(component, this, coords);
         }
         public override void updateObjByCAD()
         {
-            zenlelixGeoreferenziazione.updateObjByCAD(component, this, coords);
+            csiGeoreferenziazione.updateObjByCAD(component, this, coords);
         }
 
         // Ricalcolo della portata minima
@@ -206,17 +206,17 @@ namespace selbeZa {
         }
 
         // Creazione del rettangolo
-        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixObject.zenlelixNewObjectRequest req, Int32 index)
+        public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z, ref csiObject.csiNewObjectRequest req, Int32 index)
         {
             // req and index are ignored; the picked coordinates go straight to the shared area
             // helper.
-            return zenlelixRappresentazioneArea.setLocation(this, mode, X, Y, Z, false);
+            return csiRappresentazioneArea.setLocation(this, mode, X, Y, Z, false);
         }
 
         // Creazione di nuovo persorso da polilinee
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
-            return zenlelixRappresentazioneArea.newGraphObject(this, req);
+            return csiRappresentazioneArea.newGraphObject(this, req);
         }
 
         // Calcolo della area del rettangolo
@@ -224,36 +224,36 @@ namespace selbeZa {
         {
             // Works on the first coordinate set. Callers in this class divide the result by 10000
             // to get hectares.
-            return zenlelixRappresentazioneArea.getSuperficie(loadCoords(0), 0.01);
+            return csiRappresentazioneArea.getSuperficie(loadCoords(0), 0.01);
         }
 
         // Shape 2D
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif) { return zenlelixRappresentazioneArea.getShape2D(this, mode, rif); }
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) { return csiRappresentazioneArea.getShape2D(this, mode, rif); }
 
 
         // Draw
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             // The view's draw object is read before drawing. Linked objects are drawn only when it
             // is this command area, so other command areas show just their outline.
-            zenlelixObject objDraw = (zenlelixObject)mode.view.getObjectDraw();
+            csiObject objDraw = (csiObject)mode.view.getObjectDraw();
 
-            zenlelixRappresentazioneArea.draw(this, mode, false);
+            csiRappresentazioneArea.draw(this, mode, false);
 
             if (objDraw == this)
             {
                 // Links are made by Descrizione: Area and Funzione objects whose "Comizio" field
                 // equals this Descrizione are drawn. Changing the Descrizione therefore detaches
                 // them from this drawing.
-                zenlelixObject[] objs = component.getObjects((int)selbeZaType.zenlelixArea, "Comizio", this.Descrizione);
+                csiObject[] objs = component.getObjects((int)selbeZaType.csiArea, "Comizio", this.Descrizione);
                 if (objs != null)
                 {
-                    foreach (zenlelixObject item in objs) item.draw(mode);
+                    foreach (csiObject item in objs) item.draw(mode);
                 }
-                zenlelixObject[] selezioni = component.getObjects((int)selbeZaType.zenlelixFunzione, "Comizio", this.Descrizione);
+                csiObject[] selezioni = component.getObjects((int)selbeZaType.csiFunzione, "Comizio", this.Descrizione);
                 if (selezioni != null)
                 {
-                    foreach (zenlelixObject item in selezioni) item.draw(mode);
+                    foreach (csiObject item in selezioni) item.draw(mode);
                 }
                 // The layer is reset to "0" only on this path, after the linked objects are drawn.
                 mode.view.changeLayer("0");
@@ -291,7 +291,7 @@ namespace selbeZa {
             get
             {
                 // Ricalcola la Superficie
-                return setVarD("Superficie", zenlelixRappresentazioneArea.getSuperficie(loadCoords(0),0.01)/10000.0);
+                return setVarD("Superficie", csiRappresentazioneArea.getSuperficie(loadCoords(0),0.01)/10000.0);
             }
         }
 
@@ -308,7 +308,7 @@ namespace selbeZa {
             get
             {
                 // Ricalcola il Perimetro
-                return setVarD("Perimetro", zenlelixRappresentazioneArea.getPerimetro(loadCoords(0)));
+                return setVarD("Perimetro", csiRappresentazioneArea.getPerimetro(loadCoords(0)));
             }
         }
 
@@ -383,23 +383,23 @@ namespace selbeZa {
         }
 
         // Comandi disponibili
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<String, zenlelixActionCommand> commands = base.getCommands();
-            if (commands == null) commands = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ac2;
+            Dictionary<String, csiActionCommand> commands = base.getCommands();
+            if (commands == null) commands = new Dictionary<string, csiActionCommand>();
+            csiActionCommand ac2;
             // A "Disegna" command returned by the base is also made visible in the data-list view.
             if (commands.TryGetValue("Disegna", out ac2))
             {
                 ac2.bDataListView = true;
             }
-            ac2 = new zenlelixActionCommand(component, this);
+            ac2 = new csiActionCommand(component, this);
             ac2.bSend2obj = true;
             // The Calcola command number is one past the base commands. ExecuteAction finds it
             // again by rebuilding this dictionary and mapping the action number back through
             // getCommandKey, so the base command set must stay the same between the two calls.
             ac2.cmd = commands.Count + 1;
-            ac2.ot_type = zenlelixType();
+            ac2.ot_type = csiType();
             ac2.objID = ID;
             ac2.icon = 1055;  // Immagine del cx
             ac2.title = "Calcola";
@@ -417,8 +417,8 @@ namespace selbeZa {
             string key = component.getCommandKey(getCommands(), action);
             if (key.Equals("Calcola"))
             {
-                // The component must be a zenlelixIrrNet, or this cast throws.
-                zenlelixActionCommand.CalculateProcess(component, this, "Calcola", ((zenlelixIrrNet)component).calculateComizioIrriguo, (zenlelixObject)this, 0);
+                // The component must be a csiIrrNet, or this cast throws.
+                csiActionCommand.CalculateProcess(component, this, "Calcola", ((csiIrrNet)component).calculateComizioIrriguo, (csiObject)this, 0);
                 return true;
             }
             else
@@ -426,28 +426,28 @@ namespace selbeZa {
         }
 
         // Definisce alcuni parametri del comando
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == (int)reservedCommands.cmGridView)
             {
-                if (ac.mode == (int)zenlelixActionCommand.hmode.omDataListView)
+                if (ac.mode == (int)csiActionCommand.hmode.omDataListView)
                     ac.columns = "Nome;Descrizione;Superficie;Fabbisogno;Qmin";
             }
             return ac;
         }
 
         // Modalità di editazione delle polilinee
-        public void setFirstPointVertex(zenlelixDrawMode mode, int index)
+        public void setFirstPointVertex(csiDrawMode mode, int index)
         {
             // Only setting the first vertex and moving a vertex are supported. The remaining
-            // IZenlelixPolyline members below throw NotSupportedException, so editing tools cannot
+            // ICsiPolyline members below throw NotSupportedException, so editing tools cannot
             // insert, remove, invert or look up vertices of this type.
-            zenlelixRappresentazioneArea.setFirstPointVertex(this, mode, index);
+            csiRappresentazioneArea.setFirstPointVertex(this, mode, index);
         }
 
-        public void moveVertex(zenlelixDrawMode mode, int index, double dx, double dy)
+        public void moveVertex(csiDrawMode mode, int index, double dx, double dy)
         {
-            zenlelixRappresentazioneArea.moveVertex(this, mode, index, dx, dy);
+            csiRappresentazioneArea.moveVertex(this, mode, index, dx, dy);
         }
 
         // Non gestito
@@ -462,11 +462,11 @@ namespace selbeZa {
        
 
         // Non gestito
-        public void insertVertex(zenlelixDrawMode mode, int index, double x, double y)
+        public void insertVertex(csiDrawMode mode, int index, double x, double y)
         {
             throw new NotSupportedException();
         }
-        public void insertVertexRelative(zenlelixDrawMode mode, int index, double dx, double dy)
+        public void insertVertexRelative(csiDrawMode mode, int index, double dx, double dy)
         {
             throw new NotSupportedException();
         }
@@ -475,11 +475,11 @@ namespace selbeZa {
             throw new NotSupportedException();
         }
 
-        public int getNearestVertex(zenlelixDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
+        public int getNearestVertex(csiDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
         {
             throw new NotSupportedException();
         }
-        public string checkOperation(zenlelixDrawMode mode, zenlelixPolylineOperation op)
+        public string checkOperation(csiDrawMode mode, csiPolylineOperation op)
         {
             throw new NotSupportedException();
         }

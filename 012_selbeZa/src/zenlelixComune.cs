@@ -10,7 +10,7 @@ namespace selbeZa
 	/// <summary>
 	/// A municipality entry, imported from and exported to semicolon-delimited files.
 	/// </summary>
-	public class zenlelixComune : zenlelixObject
+	public class csiComune : csiObject
 	{
         #region Set default
         /// <summary>
@@ -27,7 +27,7 @@ namespace selbeZa
             CAP = "00000";
             Provincia = "PR";
             Regione = "Regione";
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
         #endregion
         #region Properties
@@ -99,10 +99,10 @@ namespace selbeZa
         #region CAD calls
         #endregion
         #region Constructors
-        public zenlelixComune(zenlelixComponent component) : base (component, 0)
+        public csiComune(csiComponent component) : base (component, 0)
 		{
 		}
-		public zenlelixComune(zenlelixComponent component, int index) : base(component, index)
+		public csiComune(csiComponent component, int index) : base(component, index)
 		{
 		}
 		#endregion
@@ -110,9 +110,9 @@ namespace selbeZa
 		#region System methods
 
 		//-------------- DISPLAY THE OBJECT  ------------------
-        public override int zenlelixType()
+        public override int csiType()
 		{
-			return (int) ZENLELIX_OBJTYPE.COMUNE;
+			return (int) CSI_OBJTYPE.COMUNE;
 		}
 		public override string objectName()
 		{
@@ -162,7 +162,7 @@ namespace selbeZa
                     // Lines whose field count is not NUM_CAMPI are dropped without any message.
                     string[] data = s.Split(';');
                     if (data.Length == (int)FileComuni.CSV.NUM_CAMPI) {
-                        zenlelixComune o = (zenlelixComune) component.getObject(zenlelixType(), 0);
+                        csiComune o = (csiComune) component.getObject(csiType(), 0);
                         // Only Nome comes from the file. Every other field keeps the placeholder
                         // set by setDefault.
                         o.createDataRow();
@@ -197,13 +197,13 @@ namespace selbeZa
         {
             StreamWriter sw = new StreamWriter(filename);
             sw.WriteLine("#Nome;Prov;Reg;CAP;Prefisso;CodCat;CodNaz;Ute");                          
-            zenlelixObject[] objs = component.getObjects(zenlelixType());
+            csiObject[] objs = component.getObjects(csiType());
             if ( ! Object.Equals(objs, null) )
             {
                 // The loop index is 1-based, hence objs[i - 1].
                 for ( int i = 1; i <= objs.Length; i++)
                 {
-                    zenlelixComune o = (zenlelixComune) objs[i - 1];
+                    csiComune o = (csiComune) objs[i - 1];
                     sw.WriteLine(o.Nome + ";" + o.Provincia + ";" + o.Regione + ";" + o.CAP + ";" + o.Prefisso + ";" +
                     o.CodCat + ";" + o.CodNaz + ";" + o.Ute);
                 }
@@ -213,24 +213,24 @@ namespace selbeZa
         }
 
         //-------------- CONTROLLO DI INTEGRITA'  -------------
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
             // On insert, the name must be unique. In every mode it must be non-empty.
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0) 
-                return zenlelixCheck.getFalse("Nome già presente");
-            else if (Nome.Equals("")) return zenlelixCheck.getFalse("Nome mancante");
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0) 
+                return csiCheck.getFalse("Nome già presente");
+            else if (Nome.Equals("")) return csiCheck.getFalse("Nome mancante");
       
-            return zenlelixCheck.getTrue() ;
+            return csiCheck.getTrue() ;
         }
         //-------------- ESECUZIONE DEI COMANDI  -------------
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> dic = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand action = new zenlelixActionCommand(component, this);
+            Dictionary<string, csiActionCommand> dic = new Dictionary<string, csiActionCommand>();
+            csiActionCommand action = new csiActionCommand(component, this);
             action.cmd = dic.Count + 1;
             action.bSend2obj = true;
-            action.ot_type = zenlelixType();
+            action.ot_type = csiType();
             action.objID = ID;
             action.title = "Esporta dati";
             action.bDataListView = true;

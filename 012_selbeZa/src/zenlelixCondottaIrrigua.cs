@@ -11,7 +11,7 @@ namespace selbeZa
     /// <summary>
     /// Classe tubazione acquedotto
     /// </summary>
-    public class zenlelixCondottaIrrigua : zenlelixCondottaPressione
+    public class csiCondottaIrrigua : csiCondottaPressione
     {
         public const string catAliGocciolanti = "K) Ali gocciolanti";
 
@@ -52,9 +52,9 @@ namespace selbeZa
             }
         }
 
-        public zenlelixCondottaIrrigua(zenlelixComponent component) : base(component) { }
-        public zenlelixCondottaIrrigua(zenlelixComponent component, int index): base(component, index) { init(); }
-		public zenlelixCondottaIrrigua(zenlelixComponent component, int index, bool bInit) : base(component,index)
+        public csiCondottaIrrigua(csiComponent component) : base(component) { }
+        public csiCondottaIrrigua(csiComponent component, int index): base(component, index) { init(); }
+		public csiCondottaIrrigua(csiComponent component, int index, bool bInit) : base(component,index)
 		{
 			if (bInit) this.init();
 		}
@@ -65,8 +65,8 @@ namespace selbeZa
 
             // Origin and destination choices are rebuilt from this pipe's allowed origin and
             // destination types, so they follow the current extension.
-            zenlelixEMTrasporto._ListofOrigini = component.fillLinkNameList(getTipiOrigine().ToArray(), true);
-            zenlelixEMTrasporto._ListofRecapiti = component.fillLinkNameList(getTipiRecapito().ToArray(), true);
+            csiEMTrasporto._ListofOrigini = component.fillLinkNameList(getTipiOrigine().ToArray(), true);
+            csiEMTrasporto._ListofRecapiti = component.fillLinkNameList(getTipiRecapito().ToArray(), true);
             _ListofDistretti = component.fillStringList(_ListofDistretti, (int)ObjectTypes.Distretto, "Descrizione", true);
             _ListofComizi = component.fillStringList(_ListofComizi, (int)ObjectTypes.Comizio, "Descrizione", true);
 
@@ -74,7 +74,7 @@ namespace selbeZa
             // adduttrice/distrettuale/comiziale roles; every other case uses the four private
             // roles. The Tipo tests in getHideProperties, getCommands and getTipoElementiInterni
             // rely on these exact strings.
-            if (this.getExt() == "irr" && zenlelixParser.resolve(component, "ReteIrrigua.Tipo") == "rete collettiva")
+            if (this.getExt() == "irr" && csiParser.resolve(component, "ReteIrrigua.Tipo") == "rete collettiva")
                 _ListofTipo = new string[] { "adduttrice", "distrettuale", "comiziale" };
             else
                 _ListofTipo = new string[] { "principale", "secondaria", "con irrigatori puntuali", "con irrigatori distribuiti" };
@@ -90,14 +90,14 @@ namespace selbeZa
 
             // Copies the stored template of this type first, then assigns a fresh name, so the
             // copied name is overwritten.
-            copyFrom(component.getObject(this.zenlelixType()));
+            copyFrom(component.getObject(this.csiType()));
 
-            Nome = component.getNextName(this.zenlelixType(), "");
+            Nome = component.getNextName(this.csiType(), "");
         }
 
         public override string objectName() { return "CondottaIrrigua"; }
         public override string objectListName() { return "CondotteIrrigue"; }
-        public override int zenlelixType() { return (int)ObjectTypes.CondottaIrrigua; }
+        public override int csiType() { return (int)ObjectTypes.CondottaIrrigua; }
 
         public override string[] getHideProperties()
         {
@@ -107,7 +107,7 @@ namespace selbeZa
 
             // Uses the same condition as init, so Tipo is compared against the role set init
             // chose.
-            if (this.getExt() == "irr" && zenlelixParser.resolve(component, "ReteIrrigua.Tipo") == "rete collettiva")
+            if (this.getExt() == "irr" && csiParser.resolve(component, "ReteIrrigua.Tipo") == "rete collettiva")
             {   
                 // Adduttrice hides both district and sector, distrettuale hides only the sector,
                 // comiziale shows both.
@@ -117,7 +117,7 @@ namespace selbeZa
                     ls.AddRange(new string[] {"Comizio"});
 
                 // Origin and destination are shown only when the network is built with nodes.
-                if (!zenlelixParser.resolveB(component,"ReteIrrigua.UsaNodi"))
+                if (!csiParser.resolveB(component,"ReteIrrigua.UsaNodi"))
                     ls.AddRange(new string[] { "Origine", "Recapito" });
             } 
             else
@@ -139,7 +139,7 @@ namespace selbeZa
             return ls.ToArray();
         }
 
-        public override string getTooltip(zenlelixDrawMode drawmode)
+        public override string getTooltip(csiDrawMode drawmode)
         {
             string str = "";
             // Viewmode 1 and below give the full tooltip, 3 a compact one, any other mode just the
@@ -162,7 +162,7 @@ namespace selbeZa
                 // irrigo always.
                 if (this.getExt() == "irr")
                 {
-                    if (zenlelixParser.resolveB(component,"ReteIrrigua.UsaNodi"))
+                    if (csiParser.resolveB(component,"ReteIrrigua.UsaNodi"))
                         str += "\r\n" + Origine + "->" + Recapito;
                 }
                 else if (this.getExt() == "irrigo")
@@ -171,7 +171,7 @@ namespace selbeZa
                 str += "\r\nL=" + lunghezza_calc.ToString("0.##") + " m";
                 // Non-collective networks get an extra line with Qo as stored and the loss per 100
                 // m: DH 0.5 m over 200 m gives 0.25 m/100m.
-                if (zenlelixParser.resolve(component, "ReteIrrigua.Tipo") != "rete collettiva")
+                if (csiParser.resolve(component, "ReteIrrigua.Tipo") != "rete collettiva")
                     str += "\r\nQo=" + Qo.ToString("0.##") + " mc/h DH=" + (this.DH * 100 / this.lunghezza_calc).ToString("0.##") + " m/100m";
                 // Dividing by 3.6 turns mc/h into l/s: Qo 36 gives 10 l/s. Printed for every
                 // network type.
@@ -199,7 +199,7 @@ namespace selbeZa
 
             // In this mode only draw mode 0 offers the polyline imports; other draw modes return
             // null and offer no creation entries at all.
-            if (zenlelixTaskManager.isEI())
+            if (csiTaskManager.isEI())
             {
                 if (drawmode == 0)
                     ls.AddRange(new string[] { "Crea da polilinee", "Crea da polilinee 3D" });
@@ -347,14 +347,14 @@ namespace selbeZa
 
         public override string getNomeFormula()
         {
-            return zenlelixParser.resolve(component,"ImpiantoIrriguo.Formula");
+            return csiParser.resolve(component,"ImpiantoIrriguo.Formula");
         }
 
         public override bool recalc(string name)
         {
             base.recalc(name);
 
-            zenlelixTipologia tb = getTipologia();
+            csiTipologia tb = getTipologia();
             if (tb != null)
             {
                 // These two values are stored first because the next lines read them back through
@@ -384,7 +384,7 @@ namespace selbeZa
 			};
         }
 
-        public override void onAfterGraphCreate(zenlelixNewObjectRequest req)
+        public override void onAfterGraphCreate(csiNewObjectRequest req)
         {
             if ((req != null) && (req.query != null))
             {
@@ -435,16 +435,16 @@ namespace selbeZa
             }
         }
 
-		public static zenlelixCondottaIrrigua add(zenlelixComponent component,string Name,point3D[] coords)
+		public static csiCondottaIrrigua add(csiComponent component,string Name,point3D[] coords)
 		{
-			zenlelixCondottaIrrigua tubo = new zenlelixCondottaIrrigua(component);
+			csiCondottaIrrigua tubo = new csiCondottaIrrigua(component);
 			// The data row must exist before setDefault writes variables into it.
 			tubo.createDataRow();
 			tubo.setDefault();
 			
 			// The requested name is used only when no pipe already has it; otherwise the generated
 			// name from setDefault stays.
-			zenlelixObject tb = component.getObject(tubo.zenlelixType(),"Nome",Name);
+			csiObject tb = component.getObject(tubo.csiType(),"Nome",Name);
 			if (tb == null)
 				tubo.Nome = Name;
 			
@@ -452,7 +452,7 @@ namespace selbeZa
 			
 			// Takes the first pipe typology of the tubazioni material catalogue; when none exists
 			// Tipologia is left unchanged.
-			zenlelixTipologia tp = component.getFirstTipologia((int)ObjectTypes.CondottaIrrigua,"Materiali.tubazioni");
+			csiTipologia tp = component.getFirstTipologia((int)ObjectTypes.CondottaIrrigua,"Materiali.tubazioni");
 			if (tp!=null)
 				tubo.Tipologia = tp.Nome;
 			
@@ -462,36 +462,36 @@ namespace selbeZa
 			return tubo;
 		}
 
-        public override bool newGraphObject(zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiNewObjectRequest req)
         {
-            zenlelixActionCommand ac = new zenlelixActionCommand();
-            ac.cmd = (int)zenlelixActionCommand.Cmd.AddObjDrawPoly;
+            csiActionCommand ac = new csiActionCommand();
+            ac.cmd = (int)csiActionCommand.Cmd.AddObjDrawPoly;
             ac.target = req.view;
-            ac.zenlelixObj = component.getObject(zenlelixType(), 0);
-            ac.zenlelixObj.createDataRow();
-            ac.zenlelixObj.setDefault();
-            ac.ot_type = zenlelixType();
+            ac.csiObj = component.getObject(csiType(), 0);
+            ac.csiObj.createDataRow();
+            ac.csiObj.setDefault();
+            ac.ot_type = csiType();
             //Imposto il tipo di tubazione
             if (req != null && req.query.Contains("principale"))
             {
-                ac.zenlelixObj.setVar("Tipo", "principale");
-                ac.zenlelixObj.setVar("Stile", "CondottaPrincipale");
+                ac.csiObj.setVar("Tipo", "principale");
+                ac.csiObj.setVar("Stile", "CondottaPrincipale");
             }
             else if (req != null && req.query.Contains("secondaria"))
             {
-                ac.zenlelixObj.setVar("Tipo", "secondaria");
-                ac.zenlelixObj.setVar("Stile", "CondottaSecondaria");
+                ac.csiObj.setVar("Tipo", "secondaria");
+                ac.csiObj.setVar("Stile", "CondottaSecondaria");
             }
             else if (req != null && req.query.Contains("puntuali"))
             {
-                ac.zenlelixObj.setVar("Tipo", "con irrigatori puntuali");
-                ac.zenlelixObj.setVar("Stile", "CondottaIrrPuntuali");
+                ac.csiObj.setVar("Tipo", "con irrigatori puntuali");
+                ac.csiObj.setVar("Stile", "CondottaIrrPuntuali");
 
             }
             else if (req != null && req.query.Contains("distribuiti"))
             {
-                ac.zenlelixObj.setVar("Tipo", "con irrigatori distribuiti");
-                ac.zenlelixObj.setVar("Stile", "CondottaIrrDistribuiti");
+                ac.csiObj.setVar("Tipo", "con irrigatori distribuiti");
+                ac.csiObj.setVar("Stile", "CondottaIrrDistribuiti");
 
             }
             ac.component = component;
@@ -499,9 +499,9 @@ namespace selbeZa
             return (component.switchCommand(req.view, ac) != null)?false:true;
 		}
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == (int)zenlelixActionCommand.Cmd.OpenList)
+            if (ac.cmd == (int)csiActionCommand.Cmd.OpenList)
             {
 
                 // Modes 0 and 1 share the geometry columns used by the Geometria table; mode 2
@@ -516,15 +516,15 @@ namespace selbeZa
             return ac;
         }
 
-		public override Dictionary<string,zenlelixActionCommand> getCommands()
+		public override Dictionary<string,csiActionCommand> getCommands()
 		{
-			Dictionary<string,zenlelixActionCommand> cmds = base.getCommands();
-			if (cmds == null) cmds = new Dictionary<string, zenlelixActionCommand>();
+			Dictionary<string,csiActionCommand> cmds = base.getCommands();
+			if (cmds == null) cmds = new Dictionary<string, csiActionCommand>();
 
-			zenlelixActionCommand ac = new zenlelixActionCommand(component,this);
-			ac.cmd = (int)zenlelixActionCommand.Cmd.OpenList;
+			csiActionCommand ac = new csiActionCommand(component,this);
+			ac.cmd = (int)csiActionCommand.Cmd.OpenList;
 			ac.bRO = true;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.mode = 1;
 			ac.title = "Geometria";
@@ -536,10 +536,10 @@ namespace selbeZa
 			// Dictionary.Add throws if the base already registered a command with this title.
 			cmds.Add(ac.title, ac);
 
-			ac = new zenlelixActionCommand(component,this);
-			ac.cmd = (int)zenlelixActionCommand.Cmd.OpenList;
+			ac = new csiActionCommand(component,this);
+			ac.cmd = (int)csiActionCommand.Cmd.OpenList;
 			ac.bRO = true;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.mode = 2;
 			ac.title = "Verifiche";
@@ -581,7 +581,7 @@ namespace selbeZa
 
             // && binds tighter than ||: irrigo always takes this branch, irr only for a private
             // network.
-            if (ext == "irrigo" || ext == "irr" && zenlelixParser.resolve(component, "ReteIrrigua.Tipo") == "rete privata")
+            if (ext == "irrigo" || ext == "irr" && csiParser.resolve(component, "ReteIrrigua.Tipo") == "rete privata")
             {
                 if (Tipo == "principale")
                     tps.Add(148);
@@ -630,9 +630,9 @@ namespace selbeZa
 			return tps;
 		}
 
-		public override zenlelixVerificaIdraulica getVerificaIdraulica(int mode)
+		public override csiVerificaIdraulica getVerificaIdraulica(int mode)
 		{
-			zenlelixVerificaIdraulica vi = new zenlelixVerificaIdraulica();
+			csiVerificaIdraulica vi = new csiVerificaIdraulica();
 			vi.V = V;
 			// Fixed limit of 3; only the status text marks an excess, and a velocity equal to the
 			// limit passes.
@@ -647,7 +647,7 @@ namespace selbeZa
 			return vi;
 		}
 
-		public override zenlelixVerifica getVerifica(int mode)
+		public override csiVerifica getVerifica(int mode)
 		{
 			return base.getVerifica(mode);
 		}
@@ -655,16 +655,16 @@ namespace selbeZa
         // ritorna true se la rete è collettiva
         public bool isReteCollettiva()
         {
-            return zenlelixParser.resolve(component, "ReteIrrigua.Tipo") == "rete collettiva";
+            return csiParser.resolve(component, "ReteIrrigua.Tipo") == "rete collettiva";
         }
 
         // ritorna il pozzetto di origine della condotta
-        private zenlelixPozzettoIrriguo getPozzettoIni()
+        private csiPozzettoIrriguo getPozzettoIni()
         {
             // Only a manhole origin counts; an outlet or unresolved origin gives null.
-            zenlelixObject obj = zenlelixObjectLink.getZenlelixObjectByKeyName(this.component, this.Origine);
-            if (obj != null && obj.zenlelixType() == (int)ObjectTypes.PozzettoIrriguo)
-                return obj as zenlelixPozzettoIrriguo;
+            csiObject obj = csiObjectLink.getCsiObjectByKeyName(this.component, this.Origine);
+            if (obj != null && obj.csiType() == (int)ObjectTypes.PozzettoIrriguo)
+                return obj as csiPozzettoIrriguo;
             return null;
         }
 
@@ -672,7 +672,7 @@ namespace selbeZa
         public void updateH()
         {
             point3D[] coords = this.loadCoords();
-            zenlelixPozzettoIrriguo origine = this.getPozzettoIni();
+            csiPozzettoIrriguo origine = this.getPozzettoIni();
             // Without a manhole origin, HIni, HEnd, Pmin and Pmax keep their previous values.
             if (origine != null)
             {
@@ -682,14 +682,14 @@ namespace selbeZa
                 this.HEnd = this.HIni - this.DH;
 
                 // calcola pressioni
-                if (coords != null && coords.Length >= 2 && zenlelixEMTrasporto.territorio!=null)
+                if (coords != null && coords.Length >= 2 && csiEMTrasporto.territorio!=null)
                 {
                     // zmin and zmax are ground levels at the first and last vertex, not sorted
                     // values; the Min/Max below orders the pressures instead. Example: head 50
                     // over ground 30 gives 20, head 48 over ground 35 gives 13, so Pmin 13 and
                     // Pmax 20.
-                    double zmin = zenlelixEMTrasporto.territorio.getZ(coords[0].x, coords[0].y, uSdM.m);
-                    double zmax = zenlelixEMTrasporto.territorio.getZ(coords[coords.Length - 1].x, coords[coords.Length-1].y, uSdM.m);
+                    double zmin = csiEMTrasporto.territorio.getZ(coords[0].x, coords[0].y, uSdM.m);
+                    double zmax = csiEMTrasporto.territorio.getZ(coords[coords.Length - 1].x, coords[coords.Length-1].y, uSdM.m);
                     double pmin = this.HIni - zmin;
                     double pmax = this.HEnd - zmax;
                     this.setVar("Pmin", Math.Min(pmin,pmax));

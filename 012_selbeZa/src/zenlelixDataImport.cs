@@ -4,23 +4,23 @@ using System.IO;
 
 namespace selbeZa
 {
-    public class zenlelixDataImport
+    public class csiDataImport
     {
         /*
          * Riempe logicamente un oggetto in base alla mappa che lega il fields all'oggetto
          */
-        public static bool fillObject(zenlelixObject zenlelixObj, Dictionary<string, string> map, string[] fields, string[] values)
+        public static bool fillObject(csiObject csiObj, Dictionary<string, string> map, string[] fields, string[] values)
         {
             // Positions from ExtStrings.indexOf are taken as 1-based. A result of 0 or less skips
             // that mapping; otherwise values[id - 1] is used. Always returns true.
             foreach (KeyValuePair<string, string> field in map)
             {
                 int id = ExtStrings.indexOf(field.Key, fields);
-                if (id > 0) zenlelixObj.setVar(field.Value, values[id - 1]);
+                if (id > 0) csiObj.setVar(field.Value, values[id - 1]);
             }
             return true;
         }
-        public static bool importCSV(string filename,zenlelixComponent component,int ot_type,Dictionary<string,string> map)
+        public static bool importCSV(string filename,csiComponent component,int ot_type,Dictionary<string,string> map)
         {
             /*leggo le righe del file in memoria*/
             string[] rows = File.ReadAllLines(filename);
@@ -37,7 +37,7 @@ namespace selbeZa
                 // A row that throws is skipped and the import goes on with the next.
                 try
                 {
-                    zenlelixObject OBJ = component.getObjectAutomatic(ot_type, 0);
+                    csiObject OBJ = component.getObjectAutomatic(ot_type, 0);
                     if (OBJ!=null)
                     {
                         OBJ.createDataRow();

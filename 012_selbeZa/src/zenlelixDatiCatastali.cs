@@ -9,12 +9,12 @@ namespace selbeZa
     /// <summary>
     /// Dati catastali di un oggetto
     /// </summary>
-    public class zenlelixDatiCatastali : zenlelixObject
+    public class csiDatiCatastali : csiObject
     {
-        public zenlelixDatiCatastali(string s) : base(null, 0) { }
-        public zenlelixDatiCatastali(zenlelixComponent component) : base(component) { }
-        public zenlelixDatiCatastali(zenlelixComponent component, int index) : base(component, index) { }
-        public zenlelixDatiCatastali(zenlelixComponent component, int index, bool bInit) : base(component, index) { }
+        public csiDatiCatastali(string s) : base(null, 0) { }
+        public csiDatiCatastali(csiComponent component) : base(component) { }
+        public csiDatiCatastali(csiComponent component, int index) : base(component, index) { }
+        public csiDatiCatastali(csiComponent component, int index, bool bInit) : base(component, index) { }
         /// <summary>
         /// descrizione del tipo oggetto
         /// </summary>
@@ -36,7 +36,7 @@ namespace selbeZa
         /// tipo oggetto
         /// </summary>
         /// <returns>tipo</returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             // Type code by which the component identifies this kind of object.
             return 222;
@@ -57,22 +57,22 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">modo</param>
         /// <returns>controllo</returns>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
             // No field is validated. The check always passes, even with every field empty.
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
         /// Copia un oggetto correlato 
         /// </summary>
-        /// <param name="zenlelixObj">oggetto</param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        /// <param name="csiObj">oggetto</param>
+        public override void copyFrom(csiObject csiObj)
         {
-            // The argument must be a zenlelixDatiCatastali. Another type throws
+            // The argument must be a csiDatiCatastali. Another type throws
             // InvalidCastException, and null fails at the first property read. Each property is
             // copied one by one, so a new property must also be added here.
-            zenlelixDatiCatastali obj = (zenlelixDatiCatastali)zenlelixObj;
+            csiDatiCatastali obj = (csiDatiCatastali)csiObj;
             this.Provincia = obj.Provincia;
             this.Comune = obj.Comune;
             this.Sezione = obj.Sezione;

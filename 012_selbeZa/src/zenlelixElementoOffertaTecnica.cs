@@ -8,7 +8,7 @@ namespace selbeZa
 	/// Technical offer element: a description with its attributable points and maximum score, all
 	/// kept in the base object's named variables.
 	/// </summary>
-	public class zenlelixElementoOffertaTecnica : zenlelixObject
+	public class csiElementoOffertaTecnica : csiObject
 	{
 
 		#region Constructors
@@ -16,18 +16,18 @@ namespace selbeZa
 		/// <summary>
 		/// This constructor skips init; the other two run it, the last one only when bInit is true.
 		/// </summary>
-		public zenlelixElementoOffertaTecnica(zenlelixComponent component)
+		public csiElementoOffertaTecnica(csiComponent component)
 			: base(component, 0)
 		{
 		}
 
-		public zenlelixElementoOffertaTecnica(zenlelixComponent component, int index)
+		public csiElementoOffertaTecnica(csiComponent component, int index)
 			: base(component, index)
 		{
 			this.init();
         }
 
-        public zenlelixElementoOffertaTecnica(zenlelixComponent component, int index, bool bInit)
+        public csiElementoOffertaTecnica(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit)
@@ -43,7 +43,7 @@ namespace selbeZa
 			base.setDefault();
 			// Replaces the base defaults with the values of the object the component holds for
 			// this type code.
-			this.copyFrom(component.getObject(this.zenlelixType()));
+			this.copyFrom(component.getObject(this.csiType()));
 		}
 		public override void init()
 		{
@@ -54,20 +54,20 @@ namespace selbeZa
 		/// <summary>
 		/// The same code also picks the template object copied in setDefault.
 		/// </summary>
-		public override int zenlelixType() { return 334; }  // obbligatorio concordare con la store procedure ElementoOffertaTecnica_insert
+		public override int csiType() { return 334; }  // obbligatorio concordare con la store procedure ElementoOffertaTecnica_insert
 
-		public override int getIcon(int mode) { return 114; /*zenlelixImageList.zenlelixIcons.i_offertatecnica*/ }
+		public override int getIcon(int mode) { return 114; /*csiImageList.csiIcons.i_offertatecnica*/ }
 
-		public override void copyFrom(zenlelixObject zenlelixObj)
+		public override void copyFrom(csiObject csiObj)
 		{
-			base.copyFrom(zenlelixObj);
+			base.copyFrom(csiObj);
 
-			zenlelixElementoOffertaTecnica obj = (zenlelixElementoOffertaTecnica)zenlelixObj;
+			csiElementoOffertaTecnica obj = (csiElementoOffertaTecnica)csiObj;
 		}
 
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
         #endregion

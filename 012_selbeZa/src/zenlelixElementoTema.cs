@@ -15,13 +15,13 @@ namespace selbeZa
     /// A theme rule that recolours, hides or colour-maps elements of kind Elemento matching Filtro,
     /// depending on Operazione.
     /// </summary>
-    public class zenlelixElementoTema : zenlelixObject
+    public class csiElementoTema : csiObject
     {
         #region Set default
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
         #endregion
         #region init
@@ -81,13 +81,13 @@ namespace selbeZa
         [Editor(typeof(edsColorEditor), typeof(UITypeEditor))]
         [DisplayName("Colore")]
         [Category("A) Generale")]
-        [DefaultValue(typeof(zenlelixColor),"0 0 0")]
+        [DefaultValue(typeof(csiColor),"0 0 0")]
         [Description("Colore")]
-        public zenlelixColor Colore
+        public csiColor Colore
         {
-            // Colours are stored as the string form of zenlelixColor and parsed again on every
+            // Colours are stored as the string form of csiColor and parsed again on every
             // read.
-            get { return new zenlelixColor(getVarS("Colore")); }
+            get { return new csiColor(getVarS("Colore")); }
             set { setVar("Colore", value.ToString()); }
         }
        
@@ -104,22 +104,22 @@ namespace selbeZa
         [Editor(typeof(edsColorEditor), typeof(UITypeEditor))]
         [DisplayName("Da colore")]
         [Category("A) Generale")]
-        [DefaultValue(typeof(zenlelixColor), "0 0 0")]
+        [DefaultValue(typeof(csiColor), "0 0 0")]
         [Description("Colore iniziale dell'intervallo")]
-        public zenlelixColor ColoreIniziale
+        public csiColor ColoreIniziale
         {
-            get { return new zenlelixColor(getVarS("ColoreIniziale")); }
+            get { return new csiColor(getVarS("ColoreIniziale")); }
             set { setVar("ColoreIniziale", value.ToString()); }
         }
 
         [Editor(typeof(edsColorEditor), typeof(UITypeEditor))]
         [DisplayName("A colore")]
         [Category("A) Generale")]
-        [DefaultValue(typeof(zenlelixColor), "0 0 0")]
+        [DefaultValue(typeof(csiColor), "0 0 0")]
         [Description("Colore finale dell'intervallo")]
-        public zenlelixColor ColoreFinale
+        public csiColor ColoreFinale
         {
-            get { return new zenlelixColor(getVarS("ColoreFinale")); }
+            get { return new csiColor(getVarS("ColoreFinale")); }
             set { setVar("ColoreFinale", value.ToString()); }
         }
 
@@ -141,11 +141,11 @@ namespace selbeZa
             public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Elemento"))
-                    return new TypeConverter.StandardValuesCollection(zenlelixElementoTema._ListofElementiTema);
+                    return new TypeConverter.StandardValuesCollection(csiElementoTema._ListofElementiTema);
                 else if (context.PropertyDescriptor.Name.Equals("Operazione"))
-                    return new TypeConverter.StandardValuesCollection(zenlelixElementoTema._ListofTipoOperazione);
+                    return new TypeConverter.StandardValuesCollection(csiElementoTema._ListofTipoOperazione);
                 else if (context.PropertyDescriptor.Name.Equals("Proprieta"))
-                    return new TypeConverter.StandardValuesCollection(zenlelixElementoTema._ListofProprieta);
+                    return new TypeConverter.StandardValuesCollection(csiElementoTema._ListofProprieta);
                 else
                     return null;
             }
@@ -161,10 +161,10 @@ namespace selbeZa
         /// Unlike the indexed constructor, this one does not call init, so objects built by add
         /// keep whatever lists are already loaded.
         /// </summary>
-        public zenlelixElementoTema(zenlelixComponent component) : base(component, 0)
+        public csiElementoTema(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixElementoTema(zenlelixComponent component, int index) : base(component, index)
+        public csiElementoTema(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -180,9 +180,9 @@ namespace selbeZa
         }
 
         //-------------- DISPLAY THE OBJECT  ------------------
-        public override int zenlelixType()
+        public override int csiType()
 		{
-			return (int) ZENLELIX_OBJTYPE.ELEMENTO_TEMA;
+			return (int) CSI_OBJTYPE.ELEMENTO_TEMA;
 		}
 
 		public override string objectName()
@@ -202,10 +202,10 @@ namespace selbeZa
         {
             return true;
         }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             // Always passes: duplicate or unassigned rules are accepted.
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         //-------------- NASCONDI PARAMETRI IN BASE AL TIPO DI STILE  ------------------
         public override string[] getHideProperties()
@@ -221,9 +221,9 @@ namespace selbeZa
         }
 
         //-------------- COPIA PARAMETRI  ------------------
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixElementoTema o = (zenlelixElementoTema)zenlelixObj;
+            csiElementoTema o = (csiElementoTema)csiObj;
             Elemento = o.Elemento;
             Filtro = o.Filtro;
             Operazione = o.Operazione;
@@ -235,9 +235,9 @@ namespace selbeZa
 
     
         //-------------- INSERIMENTO NUOVO  ------------------
-        public static zenlelixElementoTema add(zenlelixComponent component, string Elemento)
+        public static csiElementoTema add(csiComponent component, string Elemento)
         {
-            zenlelixElementoTema o = new zenlelixElementoTema(component);
+            csiElementoTema o = new csiElementoTema(component);
             o.createDataRow();          // create new datarow
             o.setDefault();             // set the default values
             o.Elemento = Elemento;
@@ -251,12 +251,12 @@ namespace selbeZa
             int ret = 0;
             if ( Elemento != null && ! Elemento.Equals("")) {
                 if (Elemento.Equals("Profilo"))
-                    return (int)ZENLELIX_OBJTYPE.L_PROFILE;
+                    return (int)CSI_OBJTYPE.L_PROFILE;
                 try {
-                    zenlelixProduct p = (zenlelixProduct )component.getZenlelixObjectByName(Elemento);
+                    csiProduct p = (csiProduct )component.getCsiObjectByName(Elemento);
                     if (p == null)
                         return ret;
-                    ret = p.zenlelixType();
+                    ret = p.csiType();
                 }
                 catch { }
             }
@@ -270,16 +270,16 @@ namespace selbeZa
         {
             if (Operazione.Equals("Mappa colore"))
             {
-                zenlelixObject o = component.getZenlelixObjectByName(Elemento);
+                csiObject o = component.getCsiObjectByName(Elemento);
                 if ( o != null)
                     _ListofProprieta = o.getTemaProperties();
             }
         }
         //-------------- ESECUZIONE DEI COMANDI  -------------
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> dic = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand action = new zenlelixActionCommand(component, this);
+            Dictionary<string, csiActionCommand> dic = new Dictionary<string, csiActionCommand>();
+            csiActionCommand action = new csiActionCommand(component, this);
             action.bSend2obj = true;
             action.cmd = dic.Count + 1;
             action.bDataListView = true;
@@ -288,7 +288,7 @@ namespace selbeZa
             action.bListAction = true;
             action.bNoObjAction = true;
             dic.Add(action.title, action);
-            action = new zenlelixActionCommand(component, this);
+            action = new csiActionCommand(component, this);
             action.bSend2obj = true;
             action.cmd = dic.Count + 1;
             action.bDataListView = true;
@@ -341,8 +341,8 @@ namespace selbeZa
         /// </summary>
         public override bool saveExternalData(string filename, string filter)
         {
-            DataSet ds = component.getDataSet(zenlelixType());
-            DataTable dt = component.getDataTable(zenlelixType());
+            DataSet ds = component.getDataSet(csiType());
+            DataTable dt = component.getDataTable(csiType());
             if (!Object.Equals(dt, null))
             {
                 string tableName = ds.DataSetName;
@@ -368,8 +368,8 @@ namespace selbeZa
         /// </summary>
         public override bool loadExternalData(string filename)
         {
-            DataSet ds = component.getDataSet(zenlelixType());
-            DataTable dt = component.getDataTable(zenlelixType());
+            DataSet ds = component.getDataSet(csiType());
+            DataTable dt = component.getDataTable(csiType());
             if (!Object.Equals(dt, null))
             {
                 dt.Clear();

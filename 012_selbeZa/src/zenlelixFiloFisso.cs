@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace selbeZa {
-    public class zenlelixFiloFisso : zenlelixElement {
+    public class csiFiloFisso : csiElement {
 
         private const string catGenerale = "A) Generale";
 
@@ -18,33 +18,33 @@ namespace selbeZa {
 		/// This field is set only by init, and both getRif overloads dereference it, so init must
 		/// have run first.
 		/// </summary>
-		private zenlelixStruttura struttura = null;
+		private csiStruttura struttura = null;
 
-		public zenlelixFiloFisso(zenlelixComponent component) : base(component) { }
-        public zenlelixFiloFisso(zenlelixComponent component, int index) : base(component, index) {
+		public csiFiloFisso(csiComponent component) : base(component) { }
+        public csiFiloFisso(csiComponent component, int index) : base(component, index) {
             init();
         }
-        public zenlelixFiloFisso(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+        public csiFiloFisso(csiComponent component, int index, bool bInit) : base(component, index) {
             if(bInit) init();
         }
 
         public override void init() {
             base.init();
 			// Tipologia is cleared every time the point is initialised.
-			struttura = (zenlelixStruttura2D)component.getObject(3236, 1);
+			struttura = (csiStruttura2D)component.getObject(3236, 1);
 			Tipologia = "";
         }
 
         public override void setDefault() {
             base.setDefault();
-            Nome = component.getNextName(this.zenlelixType(), "");
+            Nome = component.getNextName(this.csiType(), "");
             Stile = "FiloFisso";
         }
 
         public override string objectName() {
             return "FiloFisso";
         }
-        public override int zenlelixType() {
+        public override int csiType() {
             return 3337;
         }
 
@@ -52,26 +52,26 @@ namespace selbeZa {
             return 460;
         }
 
-		public override int zenlelixParent() {
+		public override int csiParent() {
 			return 3236;
 		}
-		public override string[] zenlelixParentRelation() {
+		public override string[] csiParentRelation() {
 			return new string[] { "$ID", "1" };
 		}
 
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) {
-            return zenlelixCheck.getTrue();
+		public override csiCheck getCheck(csiObject.checkMode mode) {
+            return csiCheck.getTrue();
         }
 
-        public override string getTooltip(zenlelixDrawMode drawmode) {
+        public override string getTooltip(csiDrawMode drawmode) {
             string tt = Nome;
             return tt;
         }
 
-		public override zenlelixRifInfo getRif() {
+		public override csiRifInfo getRif() {
 			return struttura.getChildRif();
 		}
-		public override zenlelixRifInfo getRif(double x,double y) {
+		public override csiRifInfo getRif(double x,double y) {
 			return struttura.getChildRif(x,y);
 		}
 
@@ -86,7 +86,7 @@ namespace selbeZa {
 		/// <summary>
 		/// Returns true for any piano passed in.
 		/// </summary>
-		public override bool isInPiano(zenlelixObject piano) {
+		public override bool isInPiano(csiObject piano) {
 			return true;
 		}
 		public override point3D getBasePoint() {
@@ -99,19 +99,19 @@ namespace selbeZa {
 		/// matches a query at (5.08, 2.95). Returns null when there are no points or none is close
 		/// enough.
 		/// </summary>
-		public static zenlelixFiloFisso find(zenlelixComponent component, point3D pt, double prec) {
-			zenlelixObject[] objs = component.getObjects(3337);
+		public static csiFiloFisso find(csiComponent component, point3D pt, double prec) {
+			csiObject[] objs = component.getObjects(3337);
 			if(objs != null) {
-				foreach(zenlelixObject obj in objs) {
-					point3D pt1 = new point3D((obj as zenlelixElement).getX(0), (obj as zenlelixElement).getY(0));
-					if(Math.Abs(pt1.x - pt.x) <= prec && Math.Abs(pt1.y - pt.y) <= prec) return (zenlelixFiloFisso)obj;
+				foreach(csiObject obj in objs) {
+					point3D pt1 = new point3D((obj as csiElement).getX(0), (obj as csiElement).getY(0));
+					if(Math.Abs(pt1.x - pt.x) <= prec && Math.Abs(pt1.y - pt.y) <= prec) return (csiFiloFisso)obj;
 				}
 			}
 
 			return null;
 		}
 
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
+		public override csiActionCommand checkActionCommand(csiActionCommand ac) {
 
             if(ac.cmd == 1) {
                 if(ac.mode == 0) ac.columns = "Nome;X;Y";
@@ -120,10 +120,10 @@ namespace selbeZa {
             return ac;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands() {
-            Dictionary<string, zenlelixActionCommand> items = base.getCommands();
+        public override Dictionary<string, csiActionCommand> getCommands() {
+            Dictionary<string, csiActionCommand> items = base.getCommands();
             // Never returns null: a missing base dictionary is replaced by an empty one.
-            if(items == null) items = new Dictionary<string, zenlelixActionCommand>();
+            if(items == null) items = new Dictionary<string, csiActionCommand>();
 
             return items;
         }
@@ -135,15 +135,15 @@ namespace selbeZa {
         }
 
 		// === ALGORITMI ===
-		public static zenlelixFiloFisso add(zenlelixComponent component,string Name, point3D pt) {
-			zenlelixFiloFisso filo;
+		public static csiFiloFisso add(csiComponent component,string Name, point3D pt) {
+			csiFiloFisso filo;
 
 			// When a point within 0.1 on both axes already exists, it is returned as is, and the
 			// Name argument is not applied to it.
 			filo = find(component, pt, 0.1);
 			if(filo != null) return filo;       // Punto trovato
 			else {  // Punto non trovato
-				filo = new zenlelixFiloFisso(component);
+				filo = new csiFiloFisso(component);
 				// createDataRow runs before setDefault, which writes Nome and Stile. An empty Name
 				// keeps the name that getNextName produced.
 				filo.createDataRow();

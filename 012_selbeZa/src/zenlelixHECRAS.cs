@@ -13,23 +13,23 @@ using selbeZa;
 
 namespace selbeZa
 {
-  public class zenlelixHECRAS : zenlelixComponent
+  public class csiHECRAS : csiComponent
   {
-    private zenlelixTerritorio territorio = null;
-    private zenlelixHECRASProject project = null;
+    private csiTerritorio territorio = null;
+    private csiHECRASProject project = null;
 
-    public zenlelixHECRAS(string path) : base(path,  ""){}
+    public csiHECRAS(string path) : base(path,  ""){}
 
     public override void registerObjects()
     {
       base.registerObjects();
 
-      registerObject(new zenlelixHECRASProject(this));
-      registerObject(new zenlelixHECRASRiver(this));
-      registerObject(new zenlelixHECRASReach(this));
-      registerObject(new zenlelixHecRasStation(this));
-      registerObject(new zenlelixHecRasJunction(this));
-      registerObject(new zenlelixHECRASOptions(this));
+      registerObject(new csiHECRASProject(this));
+      registerObject(new csiHECRASRiver(this));
+      registerObject(new csiHECRASReach(this));
+      registerObject(new csiHecRasStation(this));
+      registerObject(new csiHecRasJunction(this));
+      registerObject(new csiHECRASOptions(this));
 
       // Any leftover wizard data is discarded during registration.
       if (!object.Equals(wizardData, null))
@@ -48,30 +48,30 @@ namespace selbeZa
       createDataSet();
       
       // Registration starts with an empty warning list.
-      warnings = new List<zenlelixObjectMsgLink>();
+      warnings = new List<csiObjectMsgLink>();
 
     }
 
     public override int getRootImage(){ return 177;}
 
-    public override zenlelixObject getObject(int ot_type, int index, bool bInit)
+    public override csiObject getObject(int ot_type, int index, bool bInit)
     {
-      zenlelixObject obj = null;
+      csiObject obj = null;
 
       switch (ot_type)
       {
         case 1203:
-          obj = new zenlelixHECRASProject(this, index); break;
+          obj = new csiHECRASProject(this, index); break;
         case 1204:
-          obj = new zenlelixHECRASRiver(this, index); break;
+          obj = new csiHECRASRiver(this, index); break;
         case 1205:
-          obj = new zenlelixHECRASReach(this, index); break;
+          obj = new csiHECRASReach(this, index); break;
         case 1206:
-          obj = new zenlelixHecRasStation(this, index); break;
+          obj = new csiHecRasStation(this, index); break;
         case 1201:
-          obj = new zenlelixHecRasJunction(this, index); break;
+          obj = new csiHecRasJunction(this, index); break;
         case 1202:
-          obj = new zenlelixHECRASOptions(this, index); break;
+          obj = new csiHECRASOptions(this, index); break;
         default:
           obj = base.getObject(ot_type, index, bInit); break;
       }
@@ -86,12 +86,12 @@ namespace selbeZa
     public override string getVersion() { return "1.0.1";}
     public override string getInfo() { return "HECRAS";}
     
-    public override int getCodeApp(){ return (int)zenlelixApps.APP_HECRAS; }
+    public override int getCodeApp(){ return (int)csiApps.APP_HECRAS; }
     public override string getDriverName(){ return "HECRAS"; }
 
     public override void ExecuteAction(object sender, int action, int param1, int param2, string param3)
     {
-      zenlelixActionCommand acmd = new zenlelixActionCommand(this, sender);
+      csiActionCommand acmd = new csiActionCommand(this, sender);
 
       base.ExecuteAction(sender, action, param1, param2, param3);
     }
@@ -109,15 +109,15 @@ namespace selbeZa
       setModified(false);
     }
 
-    public override zenlelixObject getMainObject()
+    public override csiObject getMainObject()
     {
       // The project object is always fetched at index 1; getProject returns the same object cast
       // to its class.
       return getObject(1203, 1);
     }
-    public zenlelixHECRASProject getProject()
+    public csiHECRASProject getProject()
     {
-      return (zenlelixHECRASProject)getObject(1203, 1);
+      return (csiHECRASProject)getObject(1203, 1);
     }
   }
 }

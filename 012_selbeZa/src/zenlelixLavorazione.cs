@@ -14,22 +14,22 @@ namespace selbeZa
 	/// The extension string from getExt() ("studio", "cantiere", "pos") changes which properties
 	/// are shown, how Importo and costs are computed, and which commands exist.
 	/// </summary>
-	public class zenlelixCommessa : zenlelixProcess, IBill
+	public class csiCommessa : csiProcess, IBill
     {
 		bool bStudio = false;
-		zenlelixStudioTecnico studio = null;
+		csiStudioTecnico studio = null;
 		/// <summary>
 		/// This constructor never calls init(), so _ListofStato, bStudio and studio stay unset
 		/// until init() is called separately.
 		/// </summary>
-		public zenlelixCommessa(zenlelixComponent component) : base(component, 0)
+		public csiCommessa(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixCommessa(zenlelixComponent component, int index) : base(component, index)
+        public csiCommessa(csiComponent component, int index) : base(component, index)
         {
 			init();
         }
-        public zenlelixCommessa(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCommessa(csiComponent component, int index, bool bInit) : base(component, index)
         {
 			if (bInit)
 				init();
@@ -38,7 +38,7 @@ namespace selbeZa
 		public override void setDefault()
         {
 			base.setDefault();
-			Codice = component.getNextName(zenlelixType(), "Codice", "C");
+			Codice = component.getNextName(csiType(), "Codice", "C");
 		}
         public override void init()
 		{
@@ -47,9 +47,9 @@ namespace selbeZa
 			if (getExt().Equals("studio"))
 			{
 				bStudio = true;
-				// The main object is cast to zenlelixStudioTecnico only for "studio" jobs. Its
+				// The main object is cast to csiStudioTecnico only for "studio" jobs. Its
 				// CalcImportoCommesse setting then drives getHideProperties and recalc.
-				studio = (zenlelixStudioTecnico)component.getMainObject();
+				studio = (csiStudioTecnico)component.getMainObject();
 			}
 		}
         public override string objectName()
@@ -60,7 +60,7 @@ namespace selbeZa
         {
             return "Commesse";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 646;
         }
@@ -74,7 +74,7 @@ namespace selbeZa
 			{
 				// Cancelling or picking index 0 keeps the current Comune value. For Responsabile
 				// and Committente the same case clears the field.
-				zenlelixComune o = (zenlelixComune)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 108, "", true);
+				csiComune o = (csiComune)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 108, "", true);
 				if (o != null && o.index > 0)
 					return o.Nome;
 				else
@@ -82,7 +82,7 @@ namespace selbeZa
 			}
 			else if (varname.Equals("Responsabile"))
 			{
-				zenlelixAddetto o = (zenlelixAddetto)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 363, "", true);
+				csiAddetto o = (csiAddetto)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 363, "", true);
 				if (o != null && o.index>0)
 					return o.Nominativo;
 				else
@@ -94,13 +94,13 @@ namespace selbeZa
 				// store the client's Codice from type 641.
 				if (getExt() != "pos" && getExt() != "cantiere")
 				{
-					zenlelixCliente o = (zenlelixCliente)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 641, "", true, null, false);
+					csiCliente o = (csiCliente)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 641, "", true, null, false);
 					if (o != null && o.index > 0)
 						return o.Codice;
 				}
 				else
 				{
-					zenlelixAnagrafica o = (zenlelixAnagrafica)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 100, "", true, null, false);
+					csiAnagrafica o = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 100, "", true, null, false);
 					if (o != null && o.index > 0)
 						return o.Nominativo;
 				}
@@ -143,7 +143,7 @@ namespace selbeZa
 
 			return hidelist.ToArray();
 		}
-		public override void setPrintObjectOption(int mode, zenlelixPrintDocument print)
+		public override void setPrintObjectOption(int mode, csiPrintDocument print)
 		{
 			//accesso a documenti, immagini e allegati
 			if (getExt() != "pos")
@@ -152,11 +152,11 @@ namespace selbeZa
 				// type-396 records linked to those activities, and their link names select the
 				// type-162 records through Link2.
 				print.addFilter(310, "Link='" + getLink() + "'");
-				zenlelixObject[] activitys = component.getObjects(310, "Link", getLink());
+				csiObject[] activitys = component.getObjects(310, "Link", getLink());
 				string strLink = "";
 				if (activitys != null && activitys.Length > 0)
 				{
-					foreach (zenlelixObject o in activitys)
+					foreach (csiObject o in activitys)
 					{
 						if (strLink != "")
 							strLink += " OR ";
@@ -168,7 +168,7 @@ namespace selbeZa
 					activitys = component.getObjects(396, strLink);
 					if (activitys != null && activitys.Length > 0)
 					{
-						foreach (zenlelixObject o in activitys)
+						foreach (csiObject o in activitys)
 						{
 							if (strLink2 != "")
 								strLink2 += " OR ";
@@ -190,10 +190,10 @@ namespace selbeZa
 					
 			}
 		}
-		public override void copyFrom(zenlelixObject zenlelixObj)
+		public override void copyFrom(csiObject csiObj)
 		{
-			base.copyFrom(zenlelixObj);
-			zenlelixCommessa commessa = (zenlelixCommessa)zenlelixObj;
+			base.copyFrom(csiObj);
+			csiCommessa commessa = (csiCommessa)csiObj;
 			// A) Generale
 			Comune = commessa.Comune;
 			Indirizzo = commessa.Indirizzo;
@@ -205,15 +205,15 @@ namespace selbeZa
 
 			// Activities are copied only if the user confirms. Each copy gets a fresh name from
 			// getNextName and is relinked to this job, so the source job keeps its own activities.
-			zenlelixObject[] activitys = component.getObjects(310, "Link", commessa.getLink());
+			csiObject[] activitys = component.getObjects(310, "Link", commessa.getLink());
 			if (activitys != null && activitys.Length > 0)
 			{
-				if (zenlelixActionCommand.ShowQueryYesNo(component, this, "Copiare anche le lavorazioni(" + activitys.Length + ")?"))
+				if (csiActionCommand.ShowQueryYesNo(component, this, "Copiare anche le lavorazioni(" + activitys.Length + ")?"))
 				{
-					foreach(zenlelixObject o in activitys)
+					foreach(csiObject o in activitys)
 					{
-						zenlelixLavorazione lav = o as zenlelixLavorazione;
-						zenlelixLavorazione lavNew = zenlelixLavorazione.add(component, component.getNextName(310, ""), lav.Titolo, lav.Descrizione, lav.DataInizio, lav.DataFine, lav.Costo);
+						csiLavorazione lav = o as csiLavorazione;
+						csiLavorazione lavNew = csiLavorazione.add(component, component.getNextName(310, ""), lav.Titolo, lav.Descrizione, lav.DataInizio, lav.DataFine, lav.Costo);
 						if (lavNew != null)
 						{
 							lavNew.Link = getLink();
@@ -390,24 +390,24 @@ namespace selbeZa
 		public int getNumAddetti()
 		{
 			int addetti = 0;
-			zenlelixObject[] activitys = component.getObjects(310, "Link", getLink());
+			csiObject[] activitys = component.getObjects(310, "Link", getLink());
 			if (activitys != null)
 			{
-				foreach (zenlelixObject o in activitys)
-					addetti += ((zenlelixLavorazione)o).getNumAddetti();
+				foreach (csiObject o in activitys)
+					addetti += ((csiLavorazione)o).getNumAddetti();
 			}
 			return addetti;
 		}
 		#endregion
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
 			var commands = base.getCommands();
-			zenlelixActionCommand ac = null;
+			csiActionCommand ac = null;
 			if (commands.TryGetValue("Attività", out ac))
 				ac.bDataTreeView = getExt() != "pos";
-			ac = new zenlelixActionCommand(component, this);
-			ac.cmd = (int)zenlelixActionCommand.commandType.GO_VIEW;
-			ac.ot_type = zenlelixType();
+			ac = new csiActionCommand(component, this);
+			ac.cmd = (int)csiActionCommand.commandType.GO_VIEW;
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Proprietà";
 			ac.icon = 14;
@@ -417,7 +417,7 @@ namespace selbeZa
 			// Dictionary.Add throws if the base commands already hold a "Proprietà" key.
 			commands.Add(ac.title, ac);
 
-			ac = new zenlelixActionCommand(component, this);
+			ac = new csiActionCommand(component, this);
 			// The command id is the dictionary size plus one. ExecuteAction maps the id back to a
 			// title by calling getCommands() again, so commands must be added in the same order
 			// and under the same conditions each time.
@@ -436,7 +436,7 @@ namespace selbeZa
 
 			if (getExt().Equals("cantiere"))
 			{
-				ac = new zenlelixActionCommand(component, this);
+				ac = new csiActionCommand(component, this);
 				ac.cmd = commands.Count + 1;
 				ac.bSend2obj = true;
 				ac.ot_type = 3185;
@@ -456,12 +456,12 @@ namespace selbeZa
 			if (title.Equals("Attività"))
 			{
 				if (getExt() != "pos")
-					zenlelixActivity._linkProcess = getLink();
-				zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+					csiActivity._linkProcess = getLink();
+				csiActionCommand ac = new csiActionCommand(component, this);
 				if (getExt() != "pos")
-					ac.cmd = (int)zenlelixActionCommand.commandType.GO_VIEW_TREE;
+					ac.cmd = (int)csiActionCommand.commandType.GO_VIEW_TREE;
 				else
-					ac.cmd = (int)zenlelixActionCommand.commandType.GO_DATALIST2;
+					ac.cmd = (int)csiActionCommand.commandType.GO_DATALIST2;
 				ac.ot_type = 310;
 				ac.title = "Attività";
 				ac.bDataEditView = true;
@@ -474,13 +474,13 @@ namespace selbeZa
 			{
 				// Object 359/1 is one shared schedule. Pointing its Link at this job replaces the
 				// job it showed before.
-				zenlelixCronoprogramma.ot_type = 310;
-				zenlelixCronoprogramma cronoprogramma = (zenlelixCronoprogramma)component.getObject(359, 1);
+				csiCronoprogramma.ot_type = 310;
+				csiCronoprogramma cronoprogramma = (csiCronoprogramma)component.getObject(359, 1);
                 if (cronoprogramma != null)
                 {
 					cronoprogramma.Link = getLink();
-					zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
-					ac.cmd = (int)zenlelixActionCommand.commandType.GO_VIEW;
+					csiActionCommand ac = new csiActionCommand(component, this);
+					ac.cmd = (int)csiActionCommand.commandType.GO_VIEW;
 					ac.ot_type = 359;
 					ac.objID = 1;
 					ac.title = "Cronoprogramma";
@@ -493,15 +493,15 @@ namespace selbeZa
 				// The shared man-day object 3185/1 is overwritten with this job's description,
 				// overheads, margin and price. The handler returns true even when that object is
 				// missing, so the base action is never tried.
-				zenlelixCalcUominiGiorno calcolo = (zenlelixCalcUominiGiorno)component.getObject(3185, 1);
+				csiCalcUominiGiorno calcolo = (csiCalcUominiGiorno)component.getObject(3185, 1);
 				if (calcolo != null)
 				{
 					calcolo.Descrizione = Descrizione;
 					calcolo.SpeseGenerali = SpeseGenerali;
 					calcolo.Utile = Utile;
 					calcolo.ImportoLordo = Importo;
-					zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
-					ac.cmd = (int)zenlelixActionCommand.commandType.GO_VIEW;
+					csiActionCommand ac = new csiActionCommand(component, this);
+					ac.cmd = (int)csiActionCommand.commandType.GO_VIEW;
 					ac.ot_type = 3185;
 					ac.objID = 1;
 					ac.title = "Calcolo uomini-giorno";
@@ -511,9 +511,9 @@ namespace selbeZa
 			}
 			return base.ExecuteAction(sender, action, param1, param2, param3);
 		}
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+		public override csiActionCommand checkActionCommand(csiActionCommand ac)
 		{
-			if (ac.cmd == (int)zenlelixActionCommand.commandType.GO_DATALIST2)
+			if (ac.cmd == (int)csiActionCommand.commandType.GO_DATALIST2)
 			{
 				if (ac.mode == 0)
 				{
@@ -531,16 +531,16 @@ namespace selbeZa
 	/// One row comparing an activity code across two jobs: values "1" come from Link1, values "2"
 	/// from Link2.
 	/// </summary>
-	public class zenlelixRaffrontoLavorazione : zenlelixObject
+	public class csiRaffrontoLavorazione : csiObject
 	{
-		public zenlelixRaffrontoLavorazione(zenlelixComponent component) : base(component, 0)
+		public csiRaffrontoLavorazione(csiComponent component) : base(component, 0)
 		{
 		}
-		public zenlelixRaffrontoLavorazione(zenlelixComponent component, int index) : base(component, index)
+		public csiRaffrontoLavorazione(csiComponent component, int index) : base(component, index)
 		{
 			init();
 		}
-		public zenlelixRaffrontoLavorazione(zenlelixComponent component, int index, bool bInit) : base(component, index)
+		public csiRaffrontoLavorazione(csiComponent component, int index, bool bInit) : base(component, index)
 		{
 			if (bInit)
 				init();
@@ -558,7 +558,7 @@ namespace selbeZa
 		{
 			return "RaffrontoLavorazioni";
 		}
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 644;
 		}
@@ -566,17 +566,17 @@ namespace selbeZa
 		{
 			return 1197;
 		}
-		public override zenlelixCheck getCheck(checkMode mode)
+		public override csiCheck getCheck(checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 		#region static method
 
-		public static zenlelixRaffrontoLavorazione add(zenlelixComponent component, string codice, string titolo, double costo1, double durata1, DateTime start1, double costo2, double durata2, DateTime start2)
+		public static csiRaffrontoLavorazione add(csiComponent component, string codice, string titolo, double costo1, double durata1, DateTime start1, double costo2, double durata2, DateTime start2)
 		{
 			// Object 644/0 is the template row. createDataRow and setDefault must run before the
 			// values are set.
-			zenlelixRaffrontoLavorazione lav = (zenlelixRaffrontoLavorazione)component.getObject(644, 0);
+			csiRaffrontoLavorazione lav = (csiRaffrontoLavorazione)component.getObject(644, 0);
 			lav.createDataRow();
 			lav.setDefault();
 			lav.setVar("Codice", codice);
@@ -601,33 +601,33 @@ namespace selbeZa
 		{
 			return new string[] { "Costi", "Durate" };
 		}
-		public override zenlelixChartData getChartData(zenlelixChartMode mode)
+		public override csiChartData getChartData(csiChartMode mode)
 		{
-			zenlelixObject[] objs = component.getObjects(644);
+			csiObject[] objs = component.getObjects(644);
 			if (objs == null || objs.Length == 0)
 				return null;
-			zenlelixChartData chartData = new zenlelixChartData();
-			zenlelixSeriesDataChart serieEconomica = null;
-			zenlelixSeriesDataChart serieFisica = null;
+			csiChartData chartData = new csiChartData();
+			csiSeriesDataChart serieEconomica = null;
+			csiSeriesDataChart serieFisica = null;
 
 			if (mode.mode == 1)
 			{
 				chartData.Title = "Differenza costi";
-				serieEconomica = new zenlelixSeriesDataChart("1", "Lavorazione", "Costo Progetto", zenlelixChartType.Column);
-				serieFisica = new zenlelixSeriesDataChart("2", "Lavorazione", "Costo Cantiere", zenlelixChartType.Column);
+				serieEconomica = new csiSeriesDataChart("1", "Lavorazione", "Costo Progetto", csiChartType.Column);
+				serieFisica = new csiSeriesDataChart("2", "Lavorazione", "Costo Cantiere", csiChartType.Column);
 			}
 			else if (mode.mode == 2)
 			{
 				chartData.Title = "Differenza durate";
-				serieEconomica = new zenlelixSeriesDataChart("1", "Lavorazione", "Durata Progetto", zenlelixChartType.Column);
-				serieFisica = new zenlelixSeriesDataChart("2", "Lavorazione", "Durata Cantiere", zenlelixChartType.Column);
+				serieEconomica = new csiSeriesDataChart("1", "Lavorazione", "Durata Progetto", csiChartType.Column);
+				serieFisica = new csiSeriesDataChart("2", "Lavorazione", "Durata Cantiere", csiChartType.Column);
 			}
 
 			// Points use x = 1..n in the order of getObjects(644). Mode 1 charts costs, mode 2
 			// durations.
 			for (int i = 1; i <= objs.Length; i++)
 			{
-				zenlelixRaffrontoLavorazione lav = objs[i - 1] as zenlelixRaffrontoLavorazione;
+				csiRaffrontoLavorazione lav = objs[i - 1] as csiRaffrontoLavorazione;
 				if (mode.mode == 1)
 				{
 					serieEconomica.addPoint(i, lav.Costo1);
@@ -643,36 +643,36 @@ namespace selbeZa
 			chartData.addSeries(serieFisica);
 			return chartData;
 		}
-		public static void makeRaffronto(zenlelixComponent component,string Link1, string Link2)
+		public static void makeRaffronto(csiComponent component,string Link1, string Link2)
 		{
 			// Earlier comparison rows are cleared first, so if either job has no activities the
 			// result is empty.
 			component.clearData(644);
-			zenlelixObject[] objs1 = component.getObjects(310, "Link", Link1, false);
-			zenlelixObject[] objs2 = component.getObjects(310, "Link", Link2, false);
+			csiObject[] objs1 = component.getObjects(310, "Link", Link1, false);
+			csiObject[] objs2 = component.getObjects(310, "Link", Link2, false);
 			if (objs1 != null && objs2 != null)
 			{
-				foreach(zenlelixObject obj in objs1)
+				foreach(csiObject obj in objs1)
 				{
-					zenlelixLavorazione lav1 = obj as zenlelixLavorazione;
+					csiLavorazione lav1 = obj as csiLavorazione;
 					// Rows are matched by Codice. Codes present only in Link1 or only in Link2
 					// produce no row.
-					zenlelixLavorazione lav2 = (zenlelixLavorazione)component.getObject(310, "Link", Link2, "Codice", lav1.Codice);
+					csiLavorazione lav2 = (csiLavorazione)component.getObject(310, "Link", Link2, "Codice", lav1.Codice);
 					if(lav2 !=null)
 						add(component,lav1.Codice, lav1.Titolo, lav1.Costo, lav1.Durata,lav1.DataInizio,lav2.Costo,lav2.Durata,lav2.DataInizio);
 				}
 			}
 		}
 		#endregion
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> commands = base.getCommands();
+			Dictionary<string, csiActionCommand> commands = base.getCommands();
 			if (Object.Equals(commands, null))
-				commands = new Dictionary<string, zenlelixActionCommand>();
+				commands = new Dictionary<string, csiActionCommand>();
 
-			zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
-			ac.cmd = (int)zenlelixActionCommand.commandType.GO_CHART;
-			ac.ot_type = zenlelixType();
+			csiActionCommand ac = new csiActionCommand(component, this);
+			ac.cmd = (int)csiActionCommand.commandType.GO_CHART;
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Grafici";
 			ac.icon = 250;
@@ -713,12 +713,12 @@ namespace selbeZa
 		{
 			get { return getVarD("Durata2"); }
 		}
-		[Editor(typeof(zenlelixDateTimeEditor), typeof(UITypeEditor)), DisplayName("Data di inizio lavorazione 1"), Description("Data di inizio lavorazione 1"), Category("A) Generale")]
+		[Editor(typeof(csiDateTimeEditor), typeof(UITypeEditor)), DisplayName("Data di inizio lavorazione 1"), Description("Data di inizio lavorazione 1"), Category("A) Generale")]
 		public DateTime DataInizio1
 		{
 			get { return getVarDateTime("DataInizio1"); }
 		}
-		[Editor(typeof(zenlelixDateTimeEditor), typeof(UITypeEditor)), DisplayName("Data di inizio lavorazione 2"), Description("Data di inizio lavorazione 2"), Category("A) Generale")]
+		[Editor(typeof(csiDateTimeEditor), typeof(UITypeEditor)), DisplayName("Data di inizio lavorazione 2"), Description("Data di inizio lavorazione 2"), Category("A) Generale")]
 		public DateTime DataInizio2
 		{
 			get { return getVarDateTime("DataInizio2"); }
@@ -744,16 +744,16 @@ namespace selbeZa
 	/// <summary>
 	/// Breakdown code item of type 356, filled by add or imported from text.
 	/// </summary>
-	public class zenlelixPd : zenlelixCodeTaxonomyItem
+	public class csiPd : csiCodeTaxonomyItem
     {
-        public zenlelixPd(zenlelixComponent component) : base(component, 0)
+        public csiPd(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixPd(zenlelixComponent component, int index) : base(component, index)
+        public csiPd(csiComponent component, int index) : base(component, index)
         {
 			init();
         }
-        public zenlelixPd(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiPd(csiComponent component, int index, bool bInit) : base(component, index)
         {
 			if (bInit)
 				init();
@@ -763,8 +763,8 @@ namespace selbeZa
 		{
 			base.setDefault();
 			// Defaults come from the first object of this type
-			// (component.getObject(zenlelixType())), copying its Codice and Descrizione.
-			copyFrom(component.getObject(zenlelixType()));
+			// (component.getObject(csiType())), copying its Codice and Descrizione.
+			copyFrom(component.getObject(csiType()));
 		}
         public override void init()
 		{
@@ -778,7 +778,7 @@ namespace selbeZa
         {
             return "Pbs";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
 			return 356;
         }
@@ -786,22 +786,22 @@ namespace selbeZa
         {
             return 264;
         }
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
 		{
 			// base.copyFrom is not called, so only Codice and Descrizione are copied.
-			zenlelixPd pos = (zenlelixPd)zenlelixObj;
+			csiPd pos = (csiPd)csiObj;
 			// A) Generale
 			Codice = pos.Codice;
 			Descrizione = pos.Descrizione;
 		}
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         #region Command
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> va = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> va = new Dictionary<string, csiActionCommand>();
             return va;
         }
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
@@ -813,9 +813,9 @@ namespace selbeZa
         }
         #endregion
         #region Method static
-        public static zenlelixPd add(zenlelixComponent component, string codice, string titolo, string descrizione)
+        public static csiPd add(csiComponent component, string codice, string titolo, string descrizione)
 		{
-			zenlelixPd pd = new zenlelixPd(component);
+			csiPd pd = new csiPd(component);
 			pd.createDataRow();
 			pd.setDefault();
 			pd.Codice = codice;
@@ -867,7 +867,7 @@ namespace selbeZa
 				codice = arrStr[0];
 				codice = codice.Trim();
 				titolo = arrStr[1];
-				zenlelixPd cpt = zenlelixPd.add(component, codice, titolo, descrizione);
+				csiPd cpt = csiPd.add(component, codice, titolo, descrizione);
 				line = reader.ReadLine();
 			}
 			reader.Close();
@@ -888,9 +888,9 @@ namespace selbeZa
 	/// <summary>
 	/// Orders items by Pos ascending; equal Pos values compare as equal.
 	/// </summary>
-	public class SortTaxonomyItem : IComparer<zenlelixTaxonomyItem>
+	public class SortTaxonomyItem : IComparer<csiTaxonomyItem>
 	{
-		public int Compare(zenlelixTaxonomyItem p1,zenlelixTaxonomyItem p2)
+		public int Compare(csiTaxonomyItem p1,csiTaxonomyItem p2)
 		{
 			if (p1.Pos < p2.Pos)
 				return -1;
@@ -904,9 +904,9 @@ namespace selbeZa
 	/// Orders dotted codes segment by segment as numbers, so "1.9" comes before "1.10" and "1.2"
 	/// before "1.2.1".
 	/// </summary>
-	public class SortCodeTaxonomyItem : IComparer<zenlelixCodeTaxonomyItem>
+	public class SortCodeTaxonomyItem : IComparer<csiCodeTaxonomyItem>
     {
-		public int Compare(zenlelixCodeTaxonomyItem p1, zenlelixCodeTaxonomyItem p2)
+		public int Compare(csiCodeTaxonomyItem p1, csiCodeTaxonomyItem p2)
 		{
 			string[] arr1 = p1.Codice.Split('.');
 			string[] arr2 = p2.Codice.Split('.');
@@ -932,16 +932,16 @@ namespace selbeZa
 				return 0;
 		}
 	}
-	public class zenlelixTaxonomyItem : zenlelixObject
+	public class csiTaxonomyItem : csiObject
 	{
-		public zenlelixTaxonomyItem(zenlelixComponent component) : base(component, 0)
+		public csiTaxonomyItem(csiComponent component) : base(component, 0)
 		{
 		}
-		public zenlelixTaxonomyItem(zenlelixComponent component, int index) : base(component, index)
+		public csiTaxonomyItem(csiComponent component, int index) : base(component, index)
 		{
 			init();
 		}
-		public zenlelixTaxonomyItem(zenlelixComponent component, int index, bool bInit) : base(component, index)
+		public csiTaxonomyItem(csiComponent component, int index, bool bInit) : base(component, index)
 		{
 			if (bInit)
 				init();
@@ -969,14 +969,14 @@ namespace selbeZa
         {
 			return 0;
         }
-		public zenlelixObject[] getChildreen()
+		public csiObject[] getChildreen()
 		{
 			// Children are found by a "parent" value of the form "type;ID".
-			return component.getObjects(zenlelixType(), "parent", zenlelixType().ToString() + ";" + ID.ToString());
+			return component.getObjects(csiType(), "parent", csiType().ToString() + ";" + ID.ToString());
 		}
-		public zenlelixObject[] getBrothers()
+		public csiObject[] getBrothers()
 		{
-			return component.getObjects(zenlelixType(), "parent", zenlelixType().ToString() + ";" + parent);
+			return component.getObjects(csiType(), "parent", csiType().ToString() + ";" + parent);
 		}
 		public void move_first()
         {
@@ -1001,12 +1001,12 @@ namespace selbeZa
 		public void moveToLastBrother()
         {
 			posParent = 1;
-			zenlelixObject[] brothers = getBrothers();
+			csiObject[] brothers = getBrothers();
 			if(!Object.Equals(brothers, null))
             {
-				foreach(zenlelixObject item in brothers)
+				foreach(csiObject item in brothers)
                 {
-					int val = ((zenlelixTaxonomyItem)item).posParent;
+					int val = ((csiTaxonomyItem)item).posParent;
 					if (posParent <= val)
 						posParent = val + 1;
 				}

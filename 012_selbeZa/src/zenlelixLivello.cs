@@ -16,7 +16,7 @@ using PIC = DocumentFormat.OpenXml.Drawing.Pictures;
 
 namespace selbeZa
 {
-    public class zenlelixLivello : zenlelixObject
+    public class csiLivello : csiObject
     {
         #region costruttori dell'oggetto
         private const string catGenerale = "A) Generale";
@@ -25,17 +25,17 @@ namespace selbeZa
         /// <summary>
         /// Skips init(), so the default building and the pick list are not refreshed.
         /// </summary>
-        public zenlelixLivello(zenlelixComponent component)
+        public csiLivello(csiComponent component)
             : base(component, 0)
         {
 
         }
-        public zenlelixLivello(zenlelixComponent component, int index)
+        public csiLivello(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
-        public zenlelixLivello(zenlelixComponent component, int index, bool bInit)
+        public csiLivello(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -47,22 +47,22 @@ namespace selbeZa
         private static string[] _ListofEdifici = null;
 
 
-        private zenlelixEdificio edificio= null;
+        private csiEdificio edificio= null;
 
         public override void init()
         {
             base.init();
-            edificio = (zenlelixEdificio)component.getObject((int)selbeZa.zenlelixType.Edificio, 1);
+            edificio = (csiEdificio)component.getObject((int)selbeZa.csiType.Edificio, 1);
             // An empty or "(non assegnato)" building is replaced by the building at index 1, if
             // one exists.
             if ((this.Edificio == "" || this.Edificio == "(non assegnato)") && edificio != null) this.Edificio = edificio.Nome;
-            _ListofEdifici = component.fillStringList(_ListofEdifici, (int)selbeZa.zenlelixType.Edificio, "Nome", true);
+            _ListofEdifici = component.fillStringList(_ListofEdifici, (int)selbeZa.csiType.Edificio, "Nome", true);
         }
         public override void setDefault()
         {
             base.setDefault();
             // New level names are generated with the "LIV_" prefix.
-            this.Nome = component.getNextName(this.zenlelixType(), "LIV_");
+            this.Nome = component.getNextName(this.csiType(), "LIV_");
         }
         #endregion
 
@@ -76,15 +76,15 @@ namespace selbeZa
             return "Livelli";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)selbeZa.zenlelixType.Livello;
+            return (int)selbeZa.csiType.Livello;
         }
-        public override int zenlelixParent()
+        public override int csiParent()
         {
-            return (int)selbeZa.zenlelixType.Edificio;
+            return (int)selbeZa.csiType.Edificio;
         }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[2] { "Edificio", "Nome" };
         }
@@ -105,7 +105,7 @@ namespace selbeZa
             return props.ToArray();
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string s = this.Nome;
             return s;
@@ -113,28 +113,28 @@ namespace selbeZa
         #endregion
 
         #region operazioni sull'oggetto
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixLivello obj = (zenlelixLivello)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiLivello obj = (csiLivello)csiObj;
             this.Edificio = obj.Edificio;
             // A copied "(non assegnato)" building falls back to the building at index 1 when any
             // building exists.
-            if (this.Edificio.Equals("(non assegnato)") && this.component.getDataCount((int)selbeZa.zenlelixType.Edificio) > 0)
+            if (this.Edificio.Equals("(non assegnato)") && this.component.getDataCount((int)selbeZa.csiType.Edificio) > 0)
             {
-                zenlelixObject edificio = this.component.getObject((int)selbeZa.zenlelixType.Edificio, 1);
+                csiObject edificio = this.component.getObject((int)selbeZa.csiType.Edificio, 1);
                 if (edificio != null) this.Edificio = edificio.getName();
             }
         }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            if (mode == checkMode.insert && this.component.getDataCount(zenlelixType(), "Nome", this.Nome) > 0)
+            if (mode == checkMode.insert && this.component.getDataCount(csiType(), "Nome", this.Nome) > 0)
             {
-                return zenlelixCheck.getTrue();
+                return csiCheck.getTrue();
             }
             else if (this.Nome.Equals(""))
-                return zenlelixCheck.getFalse("Nome non assegnato");
-            else return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Nome non assegnato");
+            else return csiCheck.getTrue();
         }
 
         #endregion
@@ -145,10 +145,10 @@ namespace selbeZa
         /// Unlike a slab, a level's quota is numeric. setDefault runs first, so a non-empty Nome
         /// replaces the generated name.
         /// </summary>
-        public static zenlelixLivello add(zenlelixComponent component, string Nome, string descrizione,
+        public static csiLivello add(csiComponent component, string Nome, string descrizione,
                                 double quota)
         {
-            zenlelixLivello s = (zenlelixLivello)component.getObject((int)selbeZa.zenlelixType.Livello, 0);
+            csiLivello s = (csiLivello)component.getObject((int)selbeZa.csiType.Livello, 0);
 
             s.createDataRow();
             s.setDefault();
@@ -228,9 +228,9 @@ namespace selbeZa
         /// Looks a level up by name and returns its quota. A missing level gives 0, the same as a
         /// level at 0.
         /// </summary>
-        public static double getQuota(zenlelixComponent component, string nome)
+        public static double getQuota(csiComponent component, string nome)
         {
-            zenlelixLivello livello = (zenlelixLivello)component.getObject((int)selbeZa.zenlelixType.Livello, "Nome", nome);
+            csiLivello livello = (csiLivello)component.getObject((int)selbeZa.csiType.Livello, "Nome", nome);
             if (livello!=null) return livello.quota;
             return 0;
         }

@@ -1,7 +1,7 @@
 /*
  * Records a maintenance entry made of a date, a resource and a note. Entries are created in code
  * through add or edited in the property grid. There, Risorsa is filled through find by picking a
- * zenlelixAttrezzatura from a list editor and storing its link name. The data-list view shows the
+ * csiAttrezzatura from a list editor and storing its link name. The data-list view shows the
  * three fields as columns. New entries start as copies of an object of the same type returned by
  * the component.
  */
@@ -11,21 +11,21 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixManutenzioneRisorsa : zenlelixObject
+    public class csiManutenzioneRisorsa : csiObject
     {
         public static string _Risorsa = "";
 
         /// <summary>
         /// Unlike the two-argument constructor, this one does not call init.
         /// </summary>
-        public zenlelixManutenzioneRisorsa(zenlelixComponent component) : base(component, 0) { }
+        public csiManutenzioneRisorsa(csiComponent component) : base(component, 0) { }
 
         // Costruttore
-        public zenlelixManutenzioneRisorsa(zenlelixComponent component, int index) : base(component, index)
+        public csiManutenzioneRisorsa(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixManutenzioneRisorsa(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiManutenzioneRisorsa(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -35,7 +35,7 @@ namespace selbeZa
             base.setDefault();
             // Values are copied from the component's object of the same type after the base
             // defaults have been applied.
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
 
         public override void init()
@@ -54,9 +54,9 @@ namespace selbeZa
         }
 
         // Tipologia dell'Object
-        public override Int32 zenlelixType()
+        public override Int32 csiType()
         {
-            return (int)selbeZaType.zenlelixManutenzioneRisorsa;
+            return (int)selbeZaType.csiManutenzioneRisorsa;
         }
 
         // Icona associata all'Object
@@ -66,9 +66,9 @@ namespace selbeZa
         }
 
         // Valuta dove l'Object può essere inserito
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         // Proprietà da non visualizzare nella finestra proprietà
@@ -81,24 +81,24 @@ namespace selbeZa
 
         public override string find(object sender, string varname, string value)
         {
-            // Only the Risorsa field opens the selection list, limited to zenlelixAttrezzatura
+            // Only the Risorsa field opens the selection list, limited to csiAttrezzatura
             // objects, and the choice is returned as its link name. Closing the list without a
             // choice returns an empty string rather than the current value. Any other field gets
             // its value back unchanged.
             if (varname.Equals("Risorsa"))
             {
-                zenlelixAttrezzatura obj = (zenlelixAttrezzatura)zenlelixActionCommand.SelectByListEditor(component,this, "Seleziona da lista", (int)selbeZaType.zenlelixAttrezzatura, "", true, component, true);
+                csiAttrezzatura obj = (csiAttrezzatura)csiActionCommand.SelectByListEditor(component,this, "Seleziona da lista", (int)selbeZaType.csiAttrezzatura, "", true, component, true);
                 if (obj != null) return obj.getLinkName();
                 return "";
             }
             return value;
         }
 
-        public static zenlelixManutenzioneRisorsa add(zenlelixComponent component, DateTime data, string risorsa, string nota)
+        public static csiManutenzioneRisorsa add(csiComponent component, DateTime data, string risorsa, string nota)
         {
             // The data row has to exist before setDefault and setVar write into it. The object is
             // handed to the component only after every field is set.
-            zenlelixManutenzioneRisorsa obj = new zenlelixManutenzioneRisorsa(component, 0);
+            csiManutenzioneRisorsa obj = new csiManutenzioneRisorsa(component, 0);
             obj.createDataRow();
             obj.setDefault();
             obj.Data = data;
@@ -110,23 +110,23 @@ namespace selbeZa
         }
 
         // Comandi disponibili
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
             // When the base returns null an empty dictionary is used, and no commands of its own
             // are added.
-            Dictionary<String, zenlelixActionCommand> commands = base.getCommands();
+            Dictionary<String, csiActionCommand> commands = base.getCommands();
             if (Object.Equals(commands, null))
-                commands = new Dictionary<string, zenlelixActionCommand>();
+                commands = new Dictionary<string, csiActionCommand>();
             
             return commands;
         }
 
         // Definisce alcuni parametri del comando
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == (int)reservedCommands.cmGridView)
             {
-                if (ac.mode == (int)zenlelixActionCommand.hmode.omDataListView)
+                if (ac.mode == (int)csiActionCommand.hmode.omDataListView)
                 {
                     // Semicolon-separated column list for the data-list grid, naming the three
                     // properties below.

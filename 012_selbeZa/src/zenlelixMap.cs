@@ -85,7 +85,7 @@ namespace selbeZa
         public static string GoogleApiKeyMapElevation = "YOUR_GOOGLE_ELEVATION_API_KEY";
         public static string GoogleApiKeyMapGeoCoding = "";
 
-        public static string zenlelixMapPath = "";
+        public static string csiMapPath = "";
         /// <summary>
         /// Filled by getBBox and getPoint; a line that does not parse leaves the previous values.
         /// </summary>
@@ -106,10 +106,10 @@ namespace selbeZa
         /// <returns>La risposta del server.</returns>
         public static string[] ExecuteMap(string service)
         {
-            // Runs the executable at zenlelixMapPath with service as its argument and returns its
+            // Runs the executable at csiMapPath with service as its argument and returns its
             // standard output lines.
-            ProcessStartInfo psi = new ProcessStartInfo(zenlelixMapPath);
-            psi.WorkingDirectory = Path.GetDirectoryName(zenlelixMapPath);
+            ProcessStartInfo psi = new ProcessStartInfo(csiMapPath);
+            psi.WorkingDirectory = Path.GetDirectoryName(csiMapPath);
             psi.Arguments = service;
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;

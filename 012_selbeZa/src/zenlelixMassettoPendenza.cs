@@ -16,23 +16,23 @@ using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
 using PIC = DocumentFormat.OpenXml.Drawing.Pictures;
 
 namespace selbeZa {
-    public class zenlelixMassettoPendenza : zenlelixBuildingElement
+    public class csiMassettoPendenza : csiBuildingElement
     {
         #region proprietà dell'oggetto - metodi costruttori
         internal static string[] _ListofRecapiti = null;
 
-        public zenlelixMassettoPendenza(zenlelixComponent component)
+        public csiMassettoPendenza(csiComponent component)
             : base(component)
         {
 
         }
-        public zenlelixMassettoPendenza(zenlelixComponent component, int index)
+        public csiMassettoPendenza(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
 
-        public zenlelixMassettoPendenza(zenlelixComponent component, int index, bool bInit)
+        public csiMassettoPendenza(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -46,8 +46,8 @@ namespace selbeZa {
         public override void setDefault()
         {
             base.setDefault();
-            this.copyFrom(this.component.getObject(this.zenlelixType()));
-            this.Nome = component.getNextName(this.zenlelixType(), "");
+            this.copyFrom(this.component.getObject(this.csiType()));
+            this.Nome = component.getNextName(this.csiType(), "");
         }
         #endregion
 
@@ -69,9 +69,9 @@ namespace selbeZa {
         {
             return "Massetti";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)selbeZa.zenlelixType.Massetto;
+            return (int)selbeZa.csiType.Massetto;
         }
         public override int getIcon(int mode)
         {
@@ -103,7 +103,7 @@ namespace selbeZa {
         /// For example "Massetto M1(1.5%)", then "-&gt;P1" and "S=12.5 mq" on separate lines.
         /// Numbers keep up to two decimals.
         /// </summary>
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string s = "";
             s += "Massetto " + this.Nome + "(" + this.pendenza.ToString("0.##") + "%)";
@@ -111,10 +111,10 @@ namespace selbeZa {
             s += "\nS=" + this.getSuperficie().ToString("0.##") + " mq";
             return s;
         }
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixMassettoPendenza obj = (zenlelixMassettoPendenza)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiMassettoPendenza obj = (csiMassettoPendenza)csiObj;
             this.pendenza = obj.pendenza;
             this.spessore = obj.spessore;
             this.superficie = obj.superficie;
@@ -125,23 +125,23 @@ namespace selbeZa {
         /// insert (null coords pass), non-zero area except on delete, and an assigned outlet only
         /// on verify.
         /// </summary>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             //dati presenti
-            zenlelixCheck chk1 = base.getCheck(mode);
+            csiCheck chk1 = base.getCheck(mode);
             if (!chk1.bResult) return chk1;
 
             //verifica coordinate
             if (mode == checkMode.insert && this.coords != null && this.coords.Length < 3)
-                return zenlelixCheck.getFalse("Coordinate non valide");
+                return csiCheck.getFalse("Coordinate non valide");
             //verifica dimensioni dell'elemento
             if (mode != checkMode.delete && this.getSuperficie() == 0)
-                return zenlelixCheck.getFalse("La superficie dell'elemento è nulla");
+                return csiCheck.getFalse("La superficie dell'elemento è nulla");
             //verifica presenza Recapito
             if (mode == checkMode.verify && (this.Recapito.Equals("") || this.Recapito.Equals("(non assegnato)")))
-                return zenlelixCheck.getFalse("Recapito mancante");
+                return csiCheck.getFalse("Recapito mancante");
 
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace selbeZa {
             {
                 this.coords = this.loadCoords(0);
                 if (this.coords != null && this.coords.Length >= 3)
-                    return zenlelixRappresentazioneArea.getSuperficie(this.coords, 0.01);
+                    return csiRappresentazioneArea.getSuperficie(this.coords, 0.01);
                 
             }
             return value;
@@ -185,11 +185,11 @@ namespace selbeZa {
         /// <summary>
         /// For open in read mode, the table shows these columns in this order.
         /// </summary>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == (int)zenlelixCommand.open)
+            if (ac.cmd == (int)csiCommand.open)
             {
-                if (ac.mode == (int)zenlelixCommandMode.read) ac.columns = "Nome;Pendenza;Spessore;Piano;Recapito";
+                if (ac.mode == (int)csiCommandMode.read) ac.columns = "Nome;Pendenza;Spessore;Piano;Recapito";
             }
             
             return ac;
@@ -219,27 +219,27 @@ namespace selbeZa {
         public List<int> getTipiRecapito()
         {
             List<int> l = new List<int>();
-            l.Add((int)selbeZa.zenlelixType.Pozzetto);
-            l.Add((int)selbeZa.zenlelixType.Sifone);
-            l.Add((int)selbeZa.zenlelixType.Scossalina);
-            l.Add((int)selbeZa.zenlelixType.Colonna);
+            l.Add((int)selbeZa.csiType.Pozzetto);
+            l.Add((int)selbeZa.csiType.Sifone);
+            l.Add((int)selbeZa.csiType.Scossalina);
+            l.Add((int)selbeZa.csiType.Colonna);
             return l;
         }
         /// <summary>
         /// Resolves the stored link name across all outlet types. Callers check the result for
         /// null.
         /// </summary>
-        public IZenlelixElementoImpianto getRecapito()
+        public ICsiElementoImpianto getRecapito()
         {
-            return (IZenlelixElementoImpianto)component.getElementoByLinkName(getTipiRecapito().ToArray(), this.Recapito);
+            return (ICsiElementoImpianto)component.getElementoByLinkName(getTipiRecapito().ToArray(), this.Recapito);
         }
         /// <summary>
         /// Rebuilds the shared pick list with "(non assegnato)" first, then link names in
-        /// getTipiRecapito order. Each object must be a zenlelixProduct or the cast throws.
+        /// getTipiRecapito order. Each object must be a csiProduct or the cast throws.
         /// </summary>
         public void checkRecapiti()
         {
-            zenlelixObject[] objs = null;
+            csiObject[] objs = null;
             List<string> l = new List<string>();
             l.Add("(non assegnato)");
             foreach (int t in getTipiRecapito())
@@ -247,9 +247,9 @@ namespace selbeZa {
                 objs = component.getObjects(t);
                 if (!object.Equals(objs,null))
                 {
-                    foreach (zenlelixObject o in objs)
+                    foreach (csiObject o in objs)
                     {
-                        l.Add(((zenlelixProduct)o).getLinkName());
+                        l.Add(((csiProduct)o).getLinkName());
                     }
                 }
             }
@@ -276,8 +276,8 @@ namespace selbeZa {
         /// <summary>
         /// The area is refreshed only after a successful placement in draw mode 0.
         /// </summary>
-        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z
-            , ref zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z
+            , ref csiNewObjectRequest req, int index)
         {
             if (base.setLocation(mode, X, Y, Z, ref req, index))
             {
@@ -292,7 +292,7 @@ namespace selbeZa {
         /// <summary>
         /// The style is set to the object name, "MassettoPendenza".
         /// </summary>
-        public override void onBeforeGraphCreate(zenlelixNewObjectRequest req)
+        public override void onBeforeGraphCreate(csiNewObjectRequest req)
         {
             this.setVar("Stile", this.objectName());
         }
@@ -302,24 +302,24 @@ namespace selbeZa {
         /// INFO layer. All link points are shifted by -coords[0], so they are relative to the first
         /// vertex.
         /// </summary>
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
             if (mode.drawmode == 0)
             {
-                zenlelixShape2D shp = zenlelixRappresentazioneArea.getShape2D(this, mode, rif);
+                csiShape2D shp = csiRappresentazioneArea.getShape2D(this, mode, rif);
 
                 //disegno collegamenti al recapito
                 if (!this.Recapito.Equals("") && !this.Recapito.Equals("(non assegnato)"))
                 {
                     //ricavo baricentro del massetto
-                    point3D bar = zenlelixRappresentazioneArea.getBaricentro(loadCoords(0));
+                    point3D bar = csiRappresentazioneArea.getBaricentro(loadCoords(0));
                     //recupero recapito
-                    IZenlelixElementoImpianto rec=this.getRecapito();
+                    ICsiElementoImpianto rec=this.getRecapito();
 
                     if (!object.Equals(bar, null) && !object.Equals(rec,null))
                     {
                         //recupero recapito
-                        zenlelixElement recap = (zenlelixElement)component.getObject(rec.zenlelixType(), "ID", rec.getObjID().ToString());
+                        csiElement recap = (csiElement)component.getObject(rec.csiType(), "ID", rec.getObjID().ToString());
                         if(recap!=null)
                         {
                             bar = bar.toTranslate(-this.coords[0].x, -this.coords[0].y, 0);
@@ -332,21 +332,21 @@ namespace selbeZa {
                                 {
                                     rec_bar = rec_bar.toTranslate(-this.coords[0].x, -this.coords[0].y, 0);
                                     //linea
-                                    zenlelixShape2D.line2D l = shp.addLine(bar.x, bar.y, rec_bar.x, rec_bar.y,
+                                    csiShape2D.line2D l = shp.addLine(bar.x, bar.y, rec_bar.x, rec_bar.y,
                                         PenStyle.dash, "->>" + this.Recapito
                                         , this.component.getPrefixLayer() + "INFO");
                                     if (l != null)
                                     {
-                                        l.color = zenlelixColor.byLayer;
+                                        l.color = csiColor.byLayer;
                                         l.ps = PenStyle.dash;
                                     }
                                     //freccia orientata
                                     double rot = geometry.calcAngle(bar.x, bar.y, rec_bar.x, rec_bar.y) * 180 / System.Math.PI;
                                     point3D mid_l = new point3D((bar.x + rec_bar.x) / 2, (bar.y + rec_bar.y) / 2);
-                                    zenlelixShape2D a = shp.addAuxiliaryBlock(mid_l.x, mid_l.y,
+                                    csiShape2D a = shp.addAuxiliaryBlock(mid_l.x, mid_l.y,
                                         "VDDIM_DEFAULT", 0.3, 0.3, rot
                                         , this.component.getPrefixLayer() + "INFO");
-                                    if (a != null) a.color = zenlelixColor.byLayer;
+                                    if (a != null) a.color = csiColor.byLayer;
 
                                 }
                             }
@@ -355,8 +355,8 @@ namespace selbeZa {
                                 point3D[] xs = recap.loadCoords(mode.drawmode);
                                 if (xs != null && xs.Length >= 2)
                                 {
-                                    zenlelixShape2D.line2D l = null;
-                                    zenlelixShape2D a = null;
+                                    csiShape2D.line2D l = null;
+                                    csiShape2D a = null;
                                     point3D rec_bar = null; double rot = 0;
 
                                     point3D rec_p1 = xs[0].toTranslate(-this.coords[0].x, -this.coords[0].y, 0);
@@ -367,7 +367,7 @@ namespace selbeZa {
                                         , this.component.getPrefixLayer() + "INFO");
                                     if (l != null)
                                     {
-                                        l.color = zenlelixColor.byLayer;
+                                        l.color = csiColor.byLayer;
                                         l.ps = PenStyle.dash;
                                     }
                                     //freccia orientata
@@ -376,7 +376,7 @@ namespace selbeZa {
                                     a = shp.addAuxiliaryBlock(rec_bar.x, rec_bar.y,
                                         "VDDIM_DEFAULT", 0.3, 0.3, rot
                                         , this.component.getPrefixLayer() + "INFO");
-                                    if (a != null) a.color = zenlelixColor.byLayer;
+                                    if (a != null) a.color = csiColor.byLayer;
 
                                     //linea
                                     l = shp.addLine(bar.x, bar.y, rec_p2.x, rec_p2.y,
@@ -384,7 +384,7 @@ namespace selbeZa {
                                         , this.component.getPrefixLayer() + "INFO");
                                     if (l != null)
                                     {
-                                        l.color = zenlelixColor.byLayer;
+                                        l.color = csiColor.byLayer;
                                         l.ps = PenStyle.dash;
                                     }
                                     //freccia orientata
@@ -393,7 +393,7 @@ namespace selbeZa {
                                     a = shp.addAuxiliaryBlock(rec_bar.x, rec_bar.y,
                                         "VDDIM_DEFAULT", 0.3, 0.3, rot
                                         , this.component.getPrefixLayer() + "INFO");
-                                    if (a != null) a.color = zenlelixColor.byLayer;
+                                    if (a != null) a.color = csiColor.byLayer;
                                 }
                             }
                         }
@@ -410,13 +410,13 @@ namespace selbeZa {
                     this.setX(mode.drawmode, rnd.NextDouble() * 5);
                     if (!this.Piano.Equals(""))
                     {
-                        zenlelixObject piano = this.getObjPiano();
+                        csiObject piano = this.getObjPiano();
                         if (piano != null)
                             this.setY(mode.drawmode, piano.getVarD("quota_pc") + 1);
                     }
                 }
                 //area punto
-                return zenlelixRappresentazionePunto.getShape2D(this, mode, rif);
+                return csiRappresentazionePunto.getShape2D(this, mode, rif);
             }
         }
 
@@ -430,9 +430,9 @@ namespace selbeZa {
             if (name.Equals("Recapito"))
             {
                 //ricavo baricentro del massetto
-                point3D bar = zenlelixRappresentazioneArea.getBaricentro(loadCoords(0));
+                point3D bar = csiRappresentazioneArea.getBaricentro(loadCoords(0));
                 //recupero recapito
-                IZenlelixElementoImpianto rec = this.getRecapito();
+                ICsiElementoImpianto rec = this.getRecapito();
                 if (!object.Equals(rec, null))
                 {
                     //ricavo recapito
@@ -465,9 +465,9 @@ namespace selbeZa {
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Piano"))
-                    return new StandardValuesCollection(zenlelixEdificio._ListofPiani);
+                    return new StandardValuesCollection(csiEdificio._ListofPiani);
                 else if (context.PropertyDescriptor.Name.Equals("Recapito"))
-                    return new StandardValuesCollection(zenlelixMassettoPendenza._ListofRecapiti);
+                    return new StandardValuesCollection(csiMassettoPendenza._ListofRecapiti);
                 return null;
             }
         }

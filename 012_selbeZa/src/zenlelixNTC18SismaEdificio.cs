@@ -8,16 +8,16 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixNTC18SismaEdificio : zenlelixNTC18Sisma
+    public class csiNTC18SismaEdificio : csiNTC18Sisma
     {
-        public zenlelixNTC18SismaEdificio(zenlelixComponent component) : base(component)
+        public csiNTC18SismaEdificio(csiComponent component) : base(component)
         {
         }
-        public zenlelixNTC18SismaEdificio(zenlelixComponent component, int index) : base(component, index)
+        public csiNTC18SismaEdificio(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixNTC18SismaEdificio(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiNTC18SismaEdificio(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -35,7 +35,7 @@ namespace selbeZa
         {
             return "NTC18SismaEdificio";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3332;
         }
@@ -84,9 +84,9 @@ namespace selbeZa
             return agout;
         }
 
-        public override zenlelixParameter.ParametersList getParameters()
+        public override csiParameter.ParametersList getParameters()
         {
-            zenlelixParameter.ParametersList pl = new zenlelixParameter.ParametersList("Sisma");
+            csiParameter.ParametersList pl = new csiParameter.ParametersList("Sisma");
             // ag_g_SLV is a fraction of g, and multiplying by 9.81 exports it in m/s², so 0.25
             // becomes 2.4525.
             pl.set("ag_SLV", (this.ag_g_SLV * 9.81));

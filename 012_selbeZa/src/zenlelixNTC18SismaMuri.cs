@@ -10,7 +10,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixNTC18SismaMuri : zenlelixNTC18Sisma
+    public class csiNTC18SismaMuri : csiNTC18Sisma
     {
         /// <summary>
         /// These are the SLV beta choices, and the getter hands the first entry to getCheckString
@@ -22,14 +22,14 @@ namespace selbeZa
         /// <summary>
         /// This constructor skips init, so the coefficients stay uncomputed until update is called.
         /// </summary>
-        public zenlelixNTC18SismaMuri(zenlelixComponent component) : base(component)
+        public csiNTC18SismaMuri(csiComponent component) : base(component)
         {
         }
-        public zenlelixNTC18SismaMuri(zenlelixComponent component, int index) : base(component, index)
+        public csiNTC18SismaMuri(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixNTC18SismaMuri(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiNTC18SismaMuri(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -50,7 +50,7 @@ namespace selbeZa
         {
             return "NTC18SismaMuri";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3253;
         }
@@ -73,9 +73,9 @@ namespace selbeZa
                 // The list is chosen by property name; any other property gets null and so has no
                 // list.
                 if (context.PropertyDescriptor.Name.Equals("Beta_SLV"))
-                    return new StandardValuesCollection(zenlelixNTC18SismaMuri._ListofBetaSLV);
+                    return new StandardValuesCollection(csiNTC18SismaMuri._ListofBetaSLV);
                 else if (context.PropertyDescriptor.Name.Equals("Beta_SLD"))
-                    return new StandardValuesCollection(zenlelixNTC18SismaMuri._ListofBetaSLD);
+                    return new StandardValuesCollection(csiNTC18SismaMuri._ListofBetaSLD);
                 else
                     return null;
             }
@@ -153,9 +153,9 @@ namespace selbeZa
             setVar("Kv_SLD", Math.Round(NTC18.Sisma.Kv, 4));
         }
 
-        public override zenlelixParameter.ParametersList getParameters()
+        public override csiParameter.ParametersList getParameters()
         {
-            zenlelixParameter.ParametersList pl = new zenlelixParameter.ParametersList("Sisma");
+            csiParameter.ParametersList pl = new csiParameter.ParametersList("Sisma");
             // Accelerations are exported in m/s². The coefficients are whatever the last update
             // stored, rounded to four decimals.
             pl.set("ag_SLV", (this.ag_g_SLV * 9.81));
@@ -174,10 +174,10 @@ namespace selbeZa
         // Beta SLV
         [Position(-1,3,-1)]
         [DisplayName("Beta"), Description("Coefficiente Beta"), Category("B) SLV (Pvr=10%)")]
-        [TypeConverter(typeof(zenlelixNTC18SismaMuri.objStringConverter))]
+        [TypeConverter(typeof(csiNTC18SismaMuri.objStringConverter))]
         public string Beta_SLV
         {
-            get { return getCheckString("Beta_SLV",zenlelixNTC18SismaMuri._ListofBetaSLV[0]); }
+            get { return getCheckString("Beta_SLV",csiNTC18SismaMuri._ListofBetaSLV[0]); }
             // Any change of beta reruns update, refreshing all eight coefficients.
             set { setVar("Beta_SLV", value); update(); }
         }
@@ -229,11 +229,11 @@ namespace selbeZa
         // Beta SLD
         [Position(-1, 3, -1)]
         [DisplayName("Beta"), Description("Coefficiente Beta"), Category("C) SLD (Pvr=63%)")]
-        [TypeConverter(typeof(zenlelixNTC18SismaMuri.objStringConverter))]
+        [TypeConverter(typeof(csiNTC18SismaMuri.objStringConverter))]
         public string Beta_SLD
         {
             // Hands the first SLD list entry to getCheckString with the key.
-            get { return getCheckString("Beta_SLD", zenlelixNTC18SismaMuri._ListofBetaSLD[0]); }
+            get { return getCheckString("Beta_SLD", csiNTC18SismaMuri._ListofBetaSLD[0]); }
             set { setVar("Beta_SLD", value); update(); }
         }
         [DisplayName("Kh"), Description("Valore di Kh"), Category("C) SLD (Pvr=63%)")]

@@ -12,7 +12,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixNTC18SismaParatie : zenlelixNTC18Sisma
+    public class csiNTC18SismaParatie : csiNTC18Sisma
     {
         /// <summary>
         /// These are the choices offered for Beta_SLV, and the getter passes the first entry to
@@ -25,14 +25,14 @@ namespace selbeZa
         /// Unlike the other two constructors, this one never calls init, so no coefficients are
         /// computed until update runs.
         /// </summary>
-        public zenlelixNTC18SismaParatie(zenlelixComponent component) : base(component)
+        public csiNTC18SismaParatie(csiComponent component) : base(component)
         {
         }
-        public zenlelixNTC18SismaParatie(zenlelixComponent component, int index) : base(component, index)
+        public csiNTC18SismaParatie(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixNTC18SismaParatie(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiNTC18SismaParatie(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -53,7 +53,7 @@ namespace selbeZa
         {
             return "NTC18SismaParatie";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3338;
         }
@@ -77,9 +77,9 @@ namespace selbeZa
                 // The list is chosen by property name; any other property gets null, so no list is
                 // offered for it.
                 if (context.PropertyDescriptor.Name.Equals("Beta_SLV"))
-                    return new StandardValuesCollection(zenlelixNTC18SismaParatie._ListofBetaSLV);
+                    return new StandardValuesCollection(csiNTC18SismaParatie._ListofBetaSLV);
                 else if (context.PropertyDescriptor.Name.Equals("Beta_SLD"))
-                    return new StandardValuesCollection(zenlelixNTC18SismaParatie._ListofBetaSLD);
+                    return new StandardValuesCollection(csiNTC18SismaParatie._ListofBetaSLD);
                 else
                     return null;
             }
@@ -159,9 +159,9 @@ namespace selbeZa
             setVar("Kv_SLD", Math.Round(NTC18.Sisma.Kv, 4));
         }
 
-        public override zenlelixParameter.ParametersList getParameters()
+        public override csiParameter.ParametersList getParameters()
         {
-            zenlelixParameter.ParametersList pl = new zenlelixParameter.ParametersList("Sisma");
+            csiParameter.ParametersList pl = new csiParameter.ParametersList("Sisma");
             // Accelerations are exported in m/s², not as fractions of g. The coefficients are the
             // stored values rounded to four decimals by the last update.
             pl.set("ag_SLV", (this.ag_g_SLV * 9.81));
@@ -180,10 +180,10 @@ namespace selbeZa
         // Beta SLV
         [Position(-1,3,-1)]
         [DisplayName("Beta"), Description("Coefficiente Beta"), Category("B) SLV (Pvr=10%)")]
-        [TypeConverter(typeof(zenlelixNTC18SismaParatie.objStringConverter))]
+        [TypeConverter(typeof(csiNTC18SismaParatie.objStringConverter))]
         public string Beta_SLV
         {
-            get { return getCheckString("Beta_SLV",zenlelixNTC18SismaParatie._ListofBetaSLV[0]); }
+            get { return getCheckString("Beta_SLV",csiNTC18SismaParatie._ListofBetaSLV[0]); }
             // Setting beta recomputes all eight coefficients at once, not only the SLV pair.
             set { setVar("Beta_SLV", value); update(); }
         }
@@ -235,11 +235,11 @@ namespace selbeZa
         // Beta SLD
         [Position(-1, 3, -1)]
         [DisplayName("Beta"), Description("Coefficiente Beta"), Category("C) SLD (Pvr=63%)")]
-        [TypeConverter(typeof(zenlelixNTC18SismaParatie.objStringConverter))]
+        [TypeConverter(typeof(csiNTC18SismaParatie.objStringConverter))]
         public string Beta_SLD
         {
             // Passes the first SLD list entry to getCheckString with the key.
-            get { return getCheckString("Beta_SLD", zenlelixNTC18SismaParatie._ListofBetaSLD[0]); }
+            get { return getCheckString("Beta_SLD", csiNTC18SismaParatie._ListofBetaSLD[0]); }
             set { setVar("Beta_SLD", value); update(); }
         }
         [DisplayName("Kh"), Description("Valore di Kh"), Category("C) SLD (Pvr=63%)")]

@@ -10,19 +10,19 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixNTC18StatiLimite : zenlelixObject
+    public class csiNTC18StatiLimite : csiObject
     {
         private const string catResistenza = "F1) Fattori di resistenza di calcolo Gamma";
         private const string catFessurazione = "F2) Verifica a Fessurazione"; 
 
-        public zenlelixNTC18StatiLimite(zenlelixComponent component) : base(component)
+        public csiNTC18StatiLimite(csiComponent component) : base(component)
         {
         }
-        public zenlelixNTC18StatiLimite(zenlelixComponent component,int index) : base(component,index)
+        public csiNTC18StatiLimite(csiComponent component,int index) : base(component,index)
         {
             init();
         }
-        public zenlelixNTC18StatiLimite(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiNTC18StatiLimite(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if(bInit) init();
         }
@@ -44,7 +44,7 @@ namespace selbeZa
         {
             return "NTC18StatiLimite";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3152;
         }
@@ -54,7 +54,7 @@ namespace selbeZa
         }
 
         [Description("Verifica armatura longitudinale per SLU di taglio"), Category("A) Generale")]
-        [TypeConverter(typeof(zenlelixObject.edsBooleanConverter))]
+        [TypeConverter(typeof(csiObject.edsBooleanConverter))]
         public bool SLU_VerArmTaglio
         {
             get
@@ -83,7 +83,7 @@ namespace selbeZa
         }
 
         [Description("Condizioni ambiente per SL fessurazione"), Category("F2) Verifica a Fessurazione")]
-        [TypeConverter(typeof(zenlelixNTC18StatiLimite.objStringConverter))]
+        [TypeConverter(typeof(csiNTC18StatiLimite.objStringConverter))]
         public string SLF_ambiente
         {
             // The first entry of NTC18._ListofTipoAmbiente is passed to getCheckString with the
@@ -92,7 +92,7 @@ namespace selbeZa
             set { setVar("SLF_ambiente", value); }
         }
         [Description("Tipo di armatura per SL fessurazione"), Category("F2) Verifica a Fessurazione")]
-        [TypeConverter(typeof(zenlelixNTC18StatiLimite.objStringConverter))]
+        [TypeConverter(typeof(csiNTC18StatiLimite.objStringConverter))]
         public string SLF_armatura
         {
             // The first entry of NTC18._ListofTipoArmatura is passed to getCheckString with the

@@ -9,17 +9,17 @@ using System;
 using System.ComponentModel;
 
 namespace selbeZa {
-    public class zenlelixPalo : zenlelixElement {
+    public class csiPalo : csiElement {
 
         private const string catGenerale = "A) Generale";
         private const string catGeometria = "G) Geometria";
         private const string catRisultati = "R) Risultati";
 
-        public zenlelixPalo(zenlelixComponent component) : base(component) { }
-        public zenlelixPalo(zenlelixComponent component, int index) : base(component, index) {
+        public csiPalo(csiComponent component) : base(component) { }
+        public csiPalo(csiComponent component, int index) : base(component, index) {
             init();
         }
-        public zenlelixPalo(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+        public csiPalo(csiComponent component, int index, bool bInit) : base(component, index) {
             if(bInit) init();
         }
 
@@ -29,16 +29,16 @@ namespace selbeZa {
             base.setDefault();
 
             // Copia l'ultimo valore presente per
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
 
             // Nome base
-            Nome = component.getNextName(this.zenlelixType(), "");
+            Nome = component.getNextName(this.csiType(), "");
 
             // Carica le informazioni della parete di pali
             if(this.getExt().Equals("pali")) {
-                // The object fetched with 654 and index 1 is cast to zenlelixPalificata. If none is
+                // The object fetched with 654 and index 1 is cast to csiPalificata. If none is
                 // returned, diameter and length keep the values copied above.
-                zenlelixPalificata parete = (zenlelixPalificata)component.getObject(654, 1);
+                csiPalificata parete = (csiPalificata)component.getObject(654, 1);
                 if(parete != null) {
                     this.Diametro = parete.DiamPali;
                     this.Lunghezza = parete.Lunghezza;
@@ -48,13 +48,13 @@ namespace selbeZa {
 
         public override void init() {
             base.init();
-            zenlelixEdificio.checkPiani(component);
+            csiEdificio.checkPiani(component);
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj) {
-            // The source must be a zenlelixPalo, or the cast throws. Position is shifted by 1 on X
+        public override void copyFrom(csiObject csiObj) {
+            // The source must be a csiPalo, or the cast throws. Position is shifted by 1 on X
             // and Y, so copying a pile at (4, 2) places the new one at (5, 3).
-            zenlelixPalo obj = (zenlelixPalo)zenlelixObj;
+            csiPalo obj = (csiPalo)csiObj;
 
             // Non vengono copiate le informazioni di geometria per
             Nome = ID.ToString(); // evitare doppioni
@@ -72,10 +72,10 @@ namespace selbeZa {
         public override string objectListName() {
             return "Pali";
         }
-        public override int zenlelixType() {
+        public override int csiType() {
             return 657;
         }
-        public override int zenlelixParent() {
+        public override int csiParent() {
             return 0113; // Fondazione
         }
 
@@ -85,19 +85,19 @@ namespace selbeZa {
         public override int getIcon(int mode) {
             return 071; // Pali.bmp
         }
-        public override string getTooltip(zenlelixDrawMode mode) {
+        public override string getTooltip(csiDrawMode mode) {
             return "Palo "+Nome;
         }
         /// <summary>
         /// Duplicate names are checked only on insert, by counting piles of this type with the same
         /// Nome. An empty name fails in every mode.
         /// </summary>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) {
+        public override csiCheck getCheck(csiObject.checkMode mode) {
             // Controlla il nome
-            if(mode == checkMode.insert && component.getDataCount(this.zenlelixType(),"Nome",Nome) > 0) return zenlelixCheck.getFalse("Nome già utilizzato");
-            else if(Nome.Equals("")) return zenlelixCheck.getFalse("Nome non assegnato");
+            if(mode == checkMode.insert && component.getDataCount(this.csiType(),"Nome",Nome) > 0) return csiCheck.getFalse("Nome già utilizzato");
+            else if(Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
 
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace selbeZa {
             return Lunghezza;
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
+        public override csiActionCommand checkActionCommand(csiActionCommand ac) {
 
             // For command 1 in mode 0 the columns become name, position, diameter and length.
             // Every other command passes through unchanged.

@@ -10,7 +10,7 @@ namespace selbeZa
 	/// Bidder in a tender, with name, economic offer, proposed duration, scores and a status that a
 	/// command toggles between Valido and Escluso.
 	/// </summary>
-	public class zenlelixPartecipanteGara : zenlelixObject
+	public class csiPartecipanteGara : csiObject
 	{
 
 		#region Variables
@@ -24,23 +24,23 @@ namespace selbeZa
 		/// Set only in init, so objects built without init keep it null. When it is null no score
 		/// field is hidden and changing the offer leaves Aggiudicatario untouched.
 		/// </summary>
-		private zenlelixGara gara = null;
+		private csiGara gara = null;
         #endregion
 
         #region Constructors
 
-        public zenlelixPartecipanteGara(zenlelixComponent component)
+        public csiPartecipanteGara(csiComponent component)
 			: base(component, 0)
 		{
 		}
 
-		public zenlelixPartecipanteGara(zenlelixComponent component, int index)
+		public csiPartecipanteGara(csiComponent component, int index)
 			: base(component, index)
 		{
 			this.init();
         }
 
-        public zenlelixPartecipanteGara(zenlelixComponent component, int index, bool bInit)
+        public csiPartecipanteGara(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit)
@@ -53,31 +53,31 @@ namespace selbeZa
         public override void setDefault()
 		{
 			base.setDefault();
-			this.copyFrom(component.getObject(this.zenlelixType()));
+			this.copyFrom(component.getObject(this.csiType()));
 		}
 		public override void init()
 		{
 			component.updateAnagrafica("Nominativo", false);
-			// The cast to zenlelixGara gives null when the component returns nothing, and the code
+			// The cast to csiGara gives null when the component returns nothing, and the code
 			// checks for that null.
-			gara = (zenlelixGara)component.getObject(331, 1);
+			gara = (csiGara)component.getObject(331, 1);
 		}
 
 		public override string objectName() { return "PartecipanteGara"; }
 
-		public override int zenlelixType() { return 332; }  // obbligatorio concordare con la store procedure PartecipanteGara_insert
+		public override int csiType() { return 332; }  // obbligatorio concordare con la store procedure PartecipanteGara_insert
 
-		public override int getIcon(int mode) { return 1113; /*zenlelixImageList.zenlelixIcons.i_partecipante_gara*/ }
+		public override int getIcon(int mode) { return 1113; /*csiImageList.csiIcons.i_partecipante_gara*/ }
 
-		public override void copyFrom(zenlelixObject zenlelixObj)
+		public override void copyFrom(csiObject csiObj)
 		{
-			base.copyFrom(zenlelixObj);
-			zenlelixPartecipanteGara obj = (zenlelixPartecipanteGara)zenlelixObj;
+			base.copyFrom(csiObj);
+			csiPartecipanteGara obj = (csiPartecipanteGara)csiObj;
 		}
 
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
 		public override int getArchivioMode(string key)
@@ -128,7 +128,7 @@ namespace selbeZa
 				// A registry pick also copies the province into NominativoProvincia, which has no
 				// setter. A cancelled pick returns an empty string and so clears the name. For
 				// other fields the typed value is kept.
-				zenlelixAnagrafica ana = (zenlelixAnagrafica)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
+				csiAnagrafica ana = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
 				if (!object.Equals(ana, null))
 				{
 					setVar("NominativoProvincia", ana.Provincia);
@@ -140,13 +140,13 @@ namespace selbeZa
 			else
 				return value;
 		}
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> retVal = new Dictionary<string, zenlelixActionCommand>();
-			zenlelixActionCommand title = null;
+			Dictionary<string, csiActionCommand> retVal = new Dictionary<string, csiActionCommand>();
+			csiActionCommand title = null;
 
 			// Escludi/Includi
-			title = new zenlelixActionCommand(component, this);
+			title = new csiActionCommand(component, this);
 			title.bSend2obj = true;
 			// The number is the position of the command plus one. ExecuteAction maps it back to
 			// the title through getCommandKey, so adding commands in a different order renumbers
@@ -189,7 +189,7 @@ namespace selbeZa
 		public double getRibasso()
 		{
 			double retVal = 0;
-			zenlelixGara gara = (zenlelixGara)component.getObject(331, 1);
+			csiGara gara = (csiGara)component.getObject(331, 1);
 			if (gara != null)
 			{
 				if (gara.ImportoGara != 0)
@@ -338,7 +338,7 @@ namespace selbeZa
             public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name == "Stato")
-                    return new TypeConverter.StandardValuesCollection(zenlelixPartecipanteGara._ListofStati);
+                    return new TypeConverter.StandardValuesCollection(csiPartecipanteGara._ListofStati);
                 else
                     return null;
             }

@@ -20,7 +20,7 @@ namespace selbeZa
     /// Footing object. Its values live in the component's data row, and each property reads or
     /// writes a variable of the same name.
     /// </summary>
-    public class zenlelixPlinto : zenlelixElement
+    public class csiPlinto : csiElement
     {
 
         /// <summary>
@@ -41,24 +41,24 @@ namespace selbeZa
         /// Cached by getGlobalCoords from getProgetto. Other methods call getProgetto directly
         /// rather than reading this field.
         /// </summary>
-        private zenlelixProgettoPlinto progetto = null;
+        private csiProgettoPlinto progetto = null;
 
         /// <summary>
         /// Set only by init. getRif and getZo dereference it, so they need an instance built
         /// through a constructor that runs init.
         /// </summary>
-        private zenlelixTerritorio territorio = null;
+        private csiTerritorio territorio = null;
 
         public bool bCalculate = false;
 
         /// <summary>
         /// Builds the object without init, so territorio stays null and no coordinates are loaded.
         /// </summary>
-        public zenlelixPlinto(zenlelixComponent component)
+        public csiPlinto(csiComponent component)
             : base(component)
         { }
 
-        public zenlelixPlinto(zenlelixComponent component, int index)
+        public csiPlinto(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -67,7 +67,7 @@ namespace selbeZa
         /// <summary>
         /// Lets the caller defer init, for instance when the data row does not exist yet.
         /// </summary>
-        public zenlelixPlinto(zenlelixComponent component, int index, bool bInit)
+        public csiPlinto(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -81,7 +81,7 @@ namespace selbeZa
         {
             // Terrain object with index 1. Later terrain lookups (getRif, getZo) all go through
             // this reference.
-            territorio = (zenlelixTerritorio)component.getObject(eTypeObj.OT_TERRITORIO, 1);
+            territorio = (csiTerritorio)component.getObject(eTypeObj.OT_TERRITORIO, 1);
 
             coords = loadCoords(0);
             // A missing or one-point coordinate set is replaced by the default pair (0,0) and
@@ -129,7 +129,7 @@ namespace selbeZa
         public override string[] getHideProperties()
         {
             List<string> prop = new List<string>(base.getHideProperties());
-            prop.AddRange(new string[] { zenlelixVarName.Piano, zenlelixVarName.X, zenlelixVarName.Y, zenlelixVarName.Z, "X2", "Y2", zenlelixVarName.rotZ, zenlelixVarName.Tipologia, zenlelixVarName.Stile });
+            prop.AddRange(new string[] { csiVarName.Piano, csiVarName.X, csiVarName.Y, csiVarName.Z, "X2", "Y2", csiVarName.rotZ, csiVarName.Tipologia, csiVarName.Stile });
             // With Pali false, all five pile properties disappear, including NumPali and its
             // drop-down.
             if (!Pali) prop.AddRange(new string[] { "NumPali", "DiamPali", "IntPali", "LungPali", "RicPali" });
@@ -143,7 +143,7 @@ namespace selbeZa
             return "Plinto";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return (int)eTypeObj.OT_PLINTO;
         }
@@ -166,17 +166,17 @@ namespace selbeZa
             return new point3D();
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return (int)eTypeObj.OT_TERRITORIO;
         }
 
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             return territorio.getChildRif();
         }
 
-        public override zenlelixRifInfo getRif(double x, double y)
+        public override csiRifInfo getRif(double x, double y)
         {
             return territorio.getChildRif(x, y);
         }
@@ -186,7 +186,7 @@ namespace selbeZa
             return "Muri esterni";
         }
 
-        public override string getTooltip(zenlelixDrawMode drawmode)
+        public override string getTooltip(csiDrawMode drawmode)
         {
             return "Muro " + Nome;
         }
@@ -195,10 +195,10 @@ namespace selbeZa
         /// Refuses insertion as soon as any object of this type exists. The count covers all rows
         /// of the type, not only this one.
         /// </summary>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            if (component.getDataCount(zenlelixType()) > 0) return zenlelixCheck.getFalse("Impossibile inserire più di un muro in questa versione");
-            return zenlelixCheck.getTrue();
+            if (component.getDataCount(csiType()) > 0) return csiCheck.getFalse("Impossibile inserire più di un muro in questa versione");
+            return csiCheck.getTrue();
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace selbeZa
         /// Returns a copy of the point unchanged, since footing coordinates are already global. It
         /// also refreshes the cached progetto field as a side effect.
         /// </summary>
-        public override point3D getGlobalCoords(zenlelixDrawMode mode, zenlelixObject zenlelixObj, point3D pt)
+        public override point3D getGlobalCoords(csiDrawMode mode, csiObject csiObj, point3D pt)
         {
             point3D res = new point3D(pt.x, pt.y, pt.z);
             progetto = getProgetto();
@@ -247,22 +247,22 @@ namespace selbeZa
         /// Creates the data row for object index 0 of this type, fills defaults, sets Nome to the
         /// object's ID, then sends an edit command to the requesting view.
         /// </summary>
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
             base.newGraphObject(req);
 
-            zenlelixActionCommand zenlelixCmd = new zenlelixActionCommand();
-            zenlelixCmd.cmd = eCommandBarCode.CB_EDIT_OBJECT;
-            zenlelixCmd.target = req.view;
-            zenlelixCmd.zenlelixObj = component.getObject(zenlelixType(), 0);
-            zenlelixCmd.zenlelixObj.createDataRow();
-            zenlelixCmd.zenlelixObj.setDefault();
-            zenlelixCmd.zenlelixObj.setVar(zenlelixVarName.Nome, zenlelixCmd.zenlelixObj.getVarI(zenlelixVarName.ID));
-            zenlelixCmd.ot_type = zenlelixType();
-            zenlelixCmd.component = component;
+            csiActionCommand csiCmd = new csiActionCommand();
+            csiCmd.cmd = eCommandBarCode.CB_EDIT_OBJECT;
+            csiCmd.target = req.view;
+            csiCmd.csiObj = component.getObject(csiType(), 0);
+            csiCmd.csiObj.createDataRow();
+            csiCmd.csiObj.setDefault();
+            csiCmd.csiObj.setVar(csiVarName.Nome, csiCmd.csiObj.getVarI(csiVarName.ID));
+            csiCmd.ot_type = csiType();
+            csiCmd.component = component;
             // A non-null result from switchCommand makes this method return false. A null result
             // returns true.
-            if (!object.Equals(component.switchCommand(req.view, zenlelixCmd), null)) return false;
+            if (!object.Equals(component.switchCommand(req.view, csiCmd), null)) return false;
             return true;
         }
 
@@ -291,13 +291,13 @@ namespace selbeZa
         /// footing's link and the bar's Posizione, or 0 when there is none. Example: matching bars
         /// with IDs 7, 9 and 12 give 2 for the bar with ID 9.
         /// </summary>
-        public int getNumFerro(zenlelixFerroCA ferro) {
-            zenlelixObject[] ferri = component.getObjects(eTypeObj.OT_FERROCA, "Link", getLink(), "Posizione", ferro.Posizione, false);
+        public int getNumFerro(csiFerroCA ferro) {
+            csiObject[] ferri = component.getObjects(eTypeObj.OT_FERROCA, "Link", getLink(), "Posizione", ferro.Posizione, false);
             if (!object.Equals(ferri, null))
             {
                 for (int i = 1; i <= ferri.Length; i++)
                 {
-                    zenlelixFerroCA f = (zenlelixFerroCA)ferri[i - 1];
+                    csiFerroCA f = (csiFerroCA)ferri[i - 1];
                     if (f.ID == ferro.ID) return i;
                 }
             }
@@ -307,26 +307,26 @@ namespace selbeZa
         /// <summary>
         /// Project object with index 1. The cast yields null when no such object exists.
         /// </summary>
-        public zenlelixProgettoPlinto getProgetto()
+        public csiProgettoPlinto getProgetto()
         {
-            return (zenlelixProgettoPlinto)component.getObject(eTypeObj.OT_PROGETTO_PLINTO, 1);
+            return (csiProgettoPlinto)component.getObject(eTypeObj.OT_PROGETTO_PLINTO, 1);
         }
 
         /// <summary>
         /// Adds four commands to the base set. The dictionary is keyed by title, and Add throws on
         /// a title the base set already uses.
         /// </summary>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = base.getCommands();
+            Dictionary<string, csiActionCommand> cmds = base.getCommands();
 
-            zenlelixActionCommand p = new zenlelixActionCommand(component, this);
+            csiActionCommand p = new csiActionCommand(component, this);
             p.bSend2obj = true;
             // The code is computed before the Add, so each command sent to this object gets the
             // next free number after those already in the dictionary. ExecuteAction maps the
             // number back to the title.
             p.cmd = cmds.Count + 1;
-            p.ot_type = zenlelixType();
+            p.ot_type = csiType();
             p.objID = ID;
             p.icon = (int)eResourceIcon.ICON_DESIGN;
             p.title = "Carichi";
@@ -336,7 +336,7 @@ namespace selbeZa
             p.bDataTreeView = false;
             cmds.Add(p.title, p);
 
-            p = new zenlelixActionCommand(component, this);
+            p = new csiActionCommand(component, this);
             // Unlike the other three, this command is not sent to this object. It switches the
             // editor to project object 1.
             p.cmd = eCommandBarCode.CB_SWITCH_OBJECT;
@@ -348,10 +348,10 @@ namespace selbeZa
             p.bCADView = true;
             cmds.Add(p.title, p);
 
-            p = new zenlelixActionCommand(component, this);
+            p = new csiActionCommand(component, this);
             p.bSend2obj = true;
             p.cmd = cmds.Count + 1;
-            p.ot_type = zenlelixType();
+            p.ot_type = csiType();
             p.objID = ID;
             p.icon = (int)eResourceIcon.ICON_ARMATURE;
             p.title = "Armature";
@@ -361,10 +361,10 @@ namespace selbeZa
             p.bDataTreeView = false;
             cmds.Add(p.title, p);
 
-            p = new zenlelixActionCommand(component, this);
+            p = new csiActionCommand(component, this);
             p.bSend2obj = true;
             p.cmd = cmds.Count + 1;
-            p.ot_type = zenlelixType();
+            p.ot_type = csiType();
             p.objID = ID;
             p.icon = (int)eResourceIcon.ICON_CALCULATE_ACTION;
             p.title = "Calcola";
@@ -390,7 +390,7 @@ namespace selbeZa
             else if (key.Equals("Carichi"))
             {
                 // getProgetto can return null, so this branch checks before showing the loads.
-                zenlelixProgettoPlinto prog = getProgetto();
+                csiProgettoPlinto prog = getProgetto();
                 if (prog != null) prog.VisualizzaCarichi();
             }
             else if (key.Equals("Armature"))
@@ -405,7 +405,7 @@ namespace selbeZa
                     getProgetto().calculate();
                 } catch (Exception ex)
                 {
-                    zenlelixActionCommand.ShowMessage(component, this, ex.Message);
+                    csiActionCommand.ShowMessage(component, this, ex.Message);
                 }
             }
             return false;
@@ -693,7 +693,7 @@ namespace selbeZa
             get
             {
                 string falda = "Assente";
-                zenlelixSondaggio sondaggio = (zenlelixSondaggio)component.getObject(eTypeObj.OT_SONDAGGIO, zenlelixVarName.Nome, Terreno);
+                csiSondaggio sondaggio = (csiSondaggio)component.getObject(eTypeObj.OT_SONDAGGIO, csiVarName.Nome, Terreno);
                 if (!object.Equals(sondaggio, null)) if (sondaggio.Falda) falda = "Falda a profondità " + sondaggio.Zw.ToString() + " metri";
 
                 // The derived text is also stored through setVarS, and the value that call returns
@@ -723,13 +723,13 @@ namespace selbeZa
             string res = base.find(sender, varname, value);
             if (!res.Equals(value)) return res;
             else if (varname.Equals("Terreno")) {
-                zenlelixSondaggio t = (zenlelixSondaggio)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", eTypeObj.OT_SONDAGGIO, "", true);
+                csiSondaggio t = (csiSondaggio)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", eTypeObj.OT_SONDAGGIO, "", true);
                 if (!object.Equals(t, null)) return t.Nome;
                 return "";
             }
             else if (varname.Equals("tipoQ"))
             {
-                zenlelixCondizioneCarico c = (zenlelixCondizioneCarico)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", eTypeObj.OT_CONDIZIONECARICO, "", true);
+                csiCondizioneCarico c = (csiCondizioneCarico)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", eTypeObj.OT_CONDIZIONECARICO, "", true);
                 if (!object.Equals(c, null)) return c.Nome;
                 return "";
             }
@@ -744,20 +744,20 @@ namespace selbeZa
         /// </summary>
         public override string printDocument(int index, string title, int mode)
         {
-            zenlelixActionCommand zenlelixCmd = new zenlelixActionCommand(component, this);
+            csiActionCommand csiCmd = new csiActionCommand(component, this);
             string rootTemplateFolder = component.getOutputPath();
             string templateName = rootTemplateFolder + component.getModelExt().Substring(1) + "\\" + "object.Template." + index.ToString() + ".docx";
 
             switch (index)
             {
                 case 1:
-                    zenlelixCmd.PrintProcess(title, printRelazioneCalcolo, templateName, mode);
+                    csiCmd.PrintProcess(title, printRelazioneCalcolo, templateName, mode);
                     break;
                 case 2:
                     // The type-usage data is refreshed before the materials report, so its tables
                     // reflect the current model.
                     component.UpdateUtilizzoTipologie();
-                    zenlelixCmd.PrintProcess(title, printRelazioneMateriali, templateName, mode);
+                    csiCmd.PrintProcess(title, printRelazioneMateriali, templateName, mode);
                     break;
             }
 
@@ -772,11 +772,11 @@ namespace selbeZa
         /// </summary>
         public string printRelazioneCalcolo(string template, int mode)
         {
-            zenlelixPrintDocument doc = new zenlelixPrintDocument(component, objectName(), 1);
+            csiPrintDocument doc = new csiPrintDocument(component, objectName(), 1);
             // Mode 0 uses the configured viewing format, defaulting to pdf. Any other mode uses
             // the editing format, defaulting to docx.
-            if (mode == 0) doc.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
-            else doc.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+            if (mode == 0) doc.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
+            else doc.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
             string fileoutput = component.getActiveFileName(3) + component.getActiveFileName(2) + ".Relazione di calcolo." + doc.formatExt;
 
             if (doc.open(template, component.getOutputPath() + "muro\\", null))
@@ -828,9 +828,9 @@ namespace selbeZa
         /// </summary>
         public string printRelazioneMateriali(string template, int mode)
         {
-            zenlelixPrintDocument doc = new zenlelixPrintDocument(component, "ImpiantoScaricoAcqueMeteoriche", 1);
-            if (mode == 0) doc.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
-            else doc.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+            csiPrintDocument doc = new csiPrintDocument(component, "ImpiantoScaricoAcqueMeteoriche", 1);
+            if (mode == 0) doc.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
+            else doc.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
             doc.open(template);
             doc.setProcess(30);
             doc.testConditionalBlocks();
@@ -854,14 +854,14 @@ namespace selbeZa
         /// Loads the coordinates for the current draw mode and draws on this object's own layer.
         /// The previous layer is restored at the end.
         /// </summary>
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             coords = loadCoords(mode.drawmode);
             // Nothing is drawn, and the layer is left unchanged, when no coordinates are stored
             // for this draw mode.
             if (coords == null) return;
-            zenlelixObject ObjG = component.getDrawObject(mode.view);
-            mode.view.addLayer(getLayerName(mode), zenlelixColor.foreground, 0, true);
+            csiObject ObjG = component.getDrawObject(mode.view);
+            mode.view.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
             string oldlayer = mode.view.changeLayer(getLayerName(mode));
 
             if (mode.drawmode == 0)
@@ -898,20 +898,20 @@ namespace selbeZa
         /// section X-X at 2·Lunghezza and section Y-Y at 4·Lunghezza, and the origin is reset at
         /// the end.
         /// </summary>
-        public void drawPlanimetria(zenlelixDrawMode mode) {
+        public void drawPlanimetria(csiDrawMode mode) {
             double textsize = 0.05;
             IEdsCADView o = mode.cadView();
-            zenlelixColor color = zenlelixColor.foreground;
+            csiColor color = csiColor.foreground;
             o.setTooltip(getTooltip(mode));
             o.setGlobal(0, 0, 1, 0);
             o.setLink(getLink());
 
             o.setTextJustify(HTextJustifyStyle.center, VTextJustifyStyle.baseline);
             o.addText(Lunghezza / 2, Larghezza * 1.5, "PIANTA", textsize);
-            o.addRectangle(zenlelixColor.grey, "SOLIDO", 0, 0, Lunghezza, Larghezza, 0);
+            o.addRectangle(csiColor.grey, "SOLIDO", 0, 0, Lunghezza, Larghezza, 0);
             // The column rectangle is centred. With Lunghezza 2 and LungPil 0.4 it starts 0.8 from
             // the edge.
-            o.addRectangle(zenlelixColor.black, "//", Lunghezza / 2 - LungPil / 2, Larghezza / 2 - LargPil / 2, LungPil, LargPil, 0);
+            o.addRectangle(csiColor.black, "//", Lunghezza / 2 - LungPil / 2, Larghezza / 2 - LargPil / 2, LungPil, LargPil, 0);
 
             o.setTextJustify(HTextJustifyStyle.left, VTextJustifyStyle.baseline);
             o.setMisure(1, 2);
@@ -926,7 +926,7 @@ namespace selbeZa
             o.addText(Lunghezza / 2, Larghezza * 1.5, "SEZIONE X-X", textsize);
             // The section outline runs along the base, up one side and across the top, with a
             // 0.1-high column stub rising between the two setback points.
-            o.polylineStart(zenlelixColor.red, "//", 8);
+            o.polylineStart(csiColor.red, "//", 8);
             o.polylineAdd(0, 0);
             o.polylineAdd(Lunghezza, 0);
             o.polylineAdd(Lunghezza, Spessore);
@@ -944,7 +944,7 @@ namespace selbeZa
             o.setGlobal(Lunghezza * 4, 0, 1, 0);
             // The Y-Y title and offsets still use Lunghezza, while the outline uses Larghezza.
             o.addText(Lunghezza / 2, Larghezza * 1.5, "SEZIONE Y-Y", textsize);
-            o.polylineStart(zenlelixColor.red, "//", 8);
+            o.polylineStart(csiColor.red, "//", 8);
             o.polylineAdd(0, 0);
             o.polylineAdd(Larghezza, 0);
             o.polylineAdd(Larghezza, Spessore);
@@ -964,17 +964,17 @@ namespace selbeZa
         /// Draws the two sections only, with section Y-Y placed at 3·Lunghezza. When viewCarichi is
         /// set, the load overlay is added before the origin is reset.
         /// </summary>
-        public void drawSezione(zenlelixDrawMode mode, ViewOption options) {
+        public void drawSezione(csiDrawMode mode, ViewOption options) {
             IEdsCADView o = mode.cadView();
             double textsize = 0.1;
-            zenlelixColor color = zenlelixColor.foreground;
+            csiColor color = csiColor.foreground;
             o.setTooltip(getTooltip(mode));
             o.setLink(getLink());
 
             o.setTextJustify(HTextJustifyStyle.center, VTextJustifyStyle.baseline);
             o.setGlobal(0, 0, 1, 0);
             o.addText(Lunghezza / 2, Larghezza * 1.5, "SEZIONE X-X", textsize);
-            o.polylineStart(zenlelixColor.red, "//", 8);
+            o.polylineStart(csiColor.red, "//", 8);
             o.polylineAdd(0, 0);
             o.polylineAdd(Lunghezza, 0);
             o.polylineAdd(Lunghezza, Spessore);
@@ -991,7 +991,7 @@ namespace selbeZa
 
             o.setGlobal(Lunghezza * 3, 0, 1, 0);
             o.addText(Lunghezza / 2, Larghezza * 1.5, "SEZIONE Y-Y", textsize);
-            o.polylineStart(zenlelixColor.red, "//", 8);
+            o.polylineStart(csiColor.red, "//", 8);
             o.polylineAdd(0, 0);
             o.polylineAdd(Larghezza, 0);
             o.polylineAdd(Larghezza, Spessore);
@@ -1012,10 +1012,10 @@ namespace selbeZa
 
         }
 
-        public void drawSezionePlinto(zenlelixDrawMode mode, ViewOption options) { 
+        public void drawSezionePlinto(csiDrawMode mode, ViewOption options) { 
         }
 
-        public void drawSezioneCarichi(zenlelixDrawMode mode, ViewOption options) { 
+        public void drawSezioneCarichi(csiDrawMode mode, ViewOption options) { 
         }
 
         /// <summary>
@@ -1032,16 +1032,16 @@ namespace selbeZa
                 cadView.addLine(x1 + (i - 1) * delta, y1 + (i - 1) * delta * ang, x1 + i * delta, y1 + (i - 1) * delta * ang - spess);
         }
 
-        public void drawVLocale(zenlelixDrawMode mode, ViewOption options) { 
+        public void drawVLocale(csiDrawMode mode, ViewOption options) { 
         }
 
-        public void drawVStrutturale(zenlelixDrawMode mode, ViewOption options) { 
+        public void drawVStrutturale(csiDrawMode mode, ViewOption options) { 
         }
 
-        public void drawVGlobale(zenlelixDrawMode mode, ViewOption options) { 
+        public void drawVGlobale(csiDrawMode mode, ViewOption options) { 
         }
 
-        public void drawArmature(zenlelixDrawMode mode, ViewOption options) { 
+        public void drawArmature(csiDrawMode mode, ViewOption options) { 
         }
 
         /// <summary>
@@ -1049,13 +1049,13 @@ namespace selbeZa
         /// of it, and a centred column block of height 1. The colour in effect before the call is
         /// restored.
         /// </summary>
-        public void draw3D(zenlelixDrawMode mode) {
+        public void draw3D(csiDrawMode mode) {
             IEdsCADView o = mode.cadView();
-            zenlelixColor oldcol = o.setColor(zenlelixColor.white);
+            csiColor oldcol = o.setColor(csiColor.white);
             o.addRectangle3D(0, 0, 0, Lunghezza + 2 * Lmagrone, Larghezza + 2 * Lmagrone, Hmagrone, 0);
-            o.setColor(zenlelixColor.grey);
+            o.setColor(csiColor.grey);
             o.addRectangle3D(Lmagrone, Lmagrone, Hmagrone, Lunghezza, Larghezza, Spessore, 0);
-            o.setColor(zenlelixColor.white);
+            o.setColor(csiColor.white);
             // Column position is footing offset plus setback. With Lmagrone 0.1, Lunghezza 2 and
             // LungPil 0.4 it starts at 0.1 + 0.8 = 0.9.
             o.addRectangle3D(Lmagrone + (Lunghezza - LungPil) / 2, Lmagrone + (Larghezza - LargPil) / 2, Hmagrone + Spessore, LungPil, LargPil, 1, 0);
@@ -1098,8 +1098,8 @@ namespace selbeZa
         /// choose what to draw in draw mode 2.
         /// </summary>
         public class ViewOption {
-            private zenlelixComponent component = null;
-            private zenlelixPlinto plinto = null;
+            private csiComponent component = null;
+            private csiPlinto plinto = null;
 
             public bool viewFondazione = true;
             public bool viewTerreno = true;
@@ -1110,7 +1110,7 @@ namespace selbeZa
             /// </summary>
             public bool viewMisure = true;
 
-            public ViewOption(zenlelixComponent component, zenlelixPlinto plinto)
+            public ViewOption(csiComponent component, csiPlinto plinto)
             {
                 this.component = component;
                 this.plinto = plinto;

@@ -7,14 +7,14 @@ using edsLibrary.Geometry;
 
 namespace selbeZa
 {    
-	public class zenlelixPresaIrrigua : zenlelixBuildingElement
+	public class csiPresaIrrigua : csiBuildingElement
 	{
         /// <summary>
         /// Leaves territorio null; only init fills it, and both getRif overloads need it.
         /// </summary>
-        public zenlelixPresaIrrigua(zenlelixComponent component) : base(component) { }
-        public zenlelixPresaIrrigua(zenlelixComponent component, int index): base(component, index) { init(); }
-		public zenlelixPresaIrrigua(zenlelixComponent component,int index,bool bInit) : base(component,index)
+        public csiPresaIrrigua(csiComponent component) : base(component) { }
+        public csiPresaIrrigua(csiComponent component, int index): base(component, index) { init(); }
+		public csiPresaIrrigua(csiComponent component,int index,bool bInit) : base(component,index)
 		{
 			if (bInit) this.init();
 		}
@@ -22,17 +22,17 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            Nome = component.getNextName(this.zenlelixType(), "");
+            Nome = component.getNextName(this.csiType(), "");
         }
 
-        zenlelixTerritorio territorio = null;
+        csiTerritorio territorio = null;
 
-		#region zenlelixObject
+		#region csiObject
         public override void init()
         {
             base.init();
             // Footprint object 1 supplies the placement references returned by getRif.
-            territorio = (zenlelixTerritorio)component.getObject((int)ObjectTypes.Building_footprint, 1);
+            territorio = (csiTerritorio)component.getObject((int)ObjectTypes.Building_footprint, 1);
             this.updateLink();
         }
 
@@ -45,21 +45,21 @@ namespace selbeZa
             return "PreseIrrigue";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return (int)ObjectTypes.PresaIrrigua;
         }
         /// <summary>
-        /// indice per tabella zenlelixParent
+        /// indice per tabella csiParent
         /// </summary>
         /// <returns></returns>
-		public override int zenlelixParent()
+		public override int csiParent()
 		{
             // Outlets are children of building footprints.
-            return (int)ObjectTypes.Building_footprint; /* zenlelixImpronteFabricati */
+            return (int)ObjectTypes.Building_footprint; /* csiImpronteFabricati */
 		}
 
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "$ID", "1" };
         }
@@ -69,7 +69,7 @@ namespace selbeZa
             return 465;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
 		{
 			string str = "Presa "+Nome;
 			return str;
@@ -84,7 +84,7 @@ namespace selbeZa
         }
         #endregion
 
-        #region zenlelixGraph
+        #region csiGraph
         /// <summary>
         /// Outlets are never rotated.
         /// </summary>
@@ -92,13 +92,13 @@ namespace selbeZa
         {
             return 0;
         }
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             // Dereferences territorio, so init must have run and found footprint object 1.
             return territorio.getChildRif();
         }
 
-        public override zenlelixRifInfo getRif(double x,double y)
+        public override csiRifInfo getRif(double x,double y)
         {
             return territorio.getChildRif(x,y);
         }
@@ -134,16 +134,16 @@ namespace selbeZa
 
         #endregion
 
-        public override void onBeforeGraphCreate(zenlelixNewObjectRequest req)
+        public override void onBeforeGraphCreate(csiNewObjectRequest req)
         {
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = base.getCommands();
+            Dictionary<string, csiActionCommand> cmds = base.getCommands();
             // The base may return null; an empty dictionary keeps callers from receiving null.
             if (Object.Equals(cmds, null))
-                cmds = new Dictionary<string, zenlelixActionCommand>();
+                cmds = new Dictionary<string, csiActionCommand>();
 
          return cmds;
 		}

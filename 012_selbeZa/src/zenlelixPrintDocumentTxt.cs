@@ -9,7 +9,7 @@ namespace selbeZa
     /// <summary>
     /// Fills a plain-text template line by line and writes the result to a text file.
     /// </summary>
-    public class zenlelixPrintDocumentTxt
+    public class csiPrintDocumentTxt
     {
         public class Document
         {
@@ -24,25 +24,25 @@ namespace selbeZa
         public List<string> lines;
         private string template;
         public string outfilename;
-        public zenlelixComponent component;
-        public zenlelixComponent cmpArchivio;
+        public csiComponent component;
+        public csiComponent cmpArchivio;
         public string defaultObjName;
         public bool bChangeDoc;
         public string dir;
         public Dictionary<int, string> Filters;
         public Dictionary<int, string> baseFilters;
-        public zenlelixParser parser=null;
+        public csiParser parser=null;
         public string formatExt = "pdf";
         public int defaultCurrent = 1;
-        public zenlelixObject defaultObj = null;
+        public csiObject defaultObj = null;
         public string sort = "";
         public int currentTable = 0;
-        public zenlelixPrintDocumentTxt(zenlelixComponent component, string objectName, int index)
+        public csiPrintDocumentTxt(csiComponent component, string objectName, int index)
         {
             this.component = component;
             this.defaultObjName = objectName;
             this.defaultCurrent = index;
-            parser = new zenlelixParser(component);
+            parser = new csiParser(component);
             parser.setCurrent(objectName, index);
             Filters = new Dictionary<int, string>();
             baseFilters = new Dictionary<int, string>();
@@ -50,7 +50,7 @@ namespace selbeZa
             // If the default object cannot be resolved, defaultObj stays null.
             try
             {
-                defaultObj = component.getObject(component.getZenlelixTypeByName(defaultObjName),defaultCurrent);
+                defaultObj = component.getObject(component.getCsiTypeByName(defaultObjName),defaultCurrent);
             }
             catch
             {
@@ -67,7 +67,7 @@ namespace selbeZa
             }
             catch (Exception e)
             {
-                zenlelixActionCommand ac = new zenlelixActionCommand(component,this);
+                csiActionCommand ac = new csiActionCommand(component,this);
 
                 ac.ShowError("Impossibile aprire il template: " + template + " (" + e.Message+")");
                 return false;
@@ -236,7 +236,7 @@ namespace selbeZa
         {
             string value = text.Replace("{", "");
             value = value.Replace("}", "");
-            return component.getZenlelixTypeByName(value);
+            return component.getCsiTypeByName(value);
         }
         /// <summary>
         /// Match evaluator: strips the braces and converts the statement. When the component runs
@@ -287,8 +287,8 @@ namespace selbeZa
             
             string gruppo = val.Substring(0,vp);
             string azione = val.Substring(vp+1,val.Length-vp-1);
-            int ot_type = component.getZenlelixTypeByName(gruppo);
-            zenlelixObject OBJ=null;
+            int ot_type = component.getCsiTypeByName(gruppo);
+            csiObject OBJ=null;
             if (ot_type != 0)
             {
                 /*recupero l'oggetto corrente*/
@@ -367,7 +367,7 @@ namespace selbeZa
             // columns use "{0}\t{1}\t{2}". If getObjectsFS returns null, not even the header is
             // written.
             if (columns == null || columns.Length == 0) return;
-            zenlelixObject[] objs = component.getObjectsFS(ot_type, filter, order);
+            csiObject[] objs = component.getObjectsFS(ot_type, filter, order);
             if (objs!=null)
             {
                 string format = "{0}";

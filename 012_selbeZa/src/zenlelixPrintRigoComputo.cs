@@ -10,15 +10,15 @@ namespace selbeZa
     /// Printable estimate line. Every column is stored as a preformatted string, so numbers are
     /// rendered once, with Italian decimal commas, when the line is built.
     /// </summary>
-    public class zenlelixPrintRigoComputo : zenlelixObject
+    public class csiPrintRigoComputo : csiObject
     {
-        public zenlelixPrintRigoComputo(zenlelixComponent component) : base(component, 0)
+        public csiPrintRigoComputo(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixPrintRigoComputo(zenlelixComponent component, int index) : base(component, index)
+        public csiPrintRigoComputo(csiComponent component, int index) : base(component, index)
         {
         }
-        public zenlelixPrintRigoComputo(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiPrintRigoComputo(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
         public override String objectName()
@@ -29,16 +29,16 @@ namespace selbeZa
         {
             return "Righi Computo";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 292;
         }
         /// <summary>
         /// Print lines are always accepted, whatever the check mode.
         /// </summary>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         public override int getIcon(int mode)
         {
@@ -50,13 +50,13 @@ namespace selbeZa
         /// line. Each line is added to the component and returned in that same order. With no
         /// measurements only the heading and total are produced.
         /// </summary>
-        public static zenlelixObject[] add( zenlelixComponent component,zenlelixVoceComputo voce,int num,int progRighi,double progImporto)
+        public static csiObject[] add( csiComponent component,csiVoceComputo voce,int num,int progRighi,double progImporto)
         {
-            List<zenlelixObject> list = new List<zenlelixObject>();
-            zenlelixPrintRigoComputo pRigo = null;
-            zenlelixObject[] misure = voce.getMisurazioni();
+            List<csiObject> list = new List<csiObject>();
+            csiPrintRigoComputo pRigo = null;
+            csiObject[] misure = voce.getMisurazioni();
 
-            pRigo = new zenlelixPrintRigoComputo(component);
+            pRigo = new csiPrintRigoComputo(component);
             pRigo.createDataRow();
             pRigo.setDefault();
             pRigo.Num = num.ToString();
@@ -71,8 +71,8 @@ namespace selbeZa
             {
                 for (int i = 1; i <= misure.Length; i++)
                 {
-                    zenlelixRigoComputo rigo = misure[i - 1] as zenlelixRigoComputo;
-                    pRigo = new zenlelixPrintRigoComputo(component);
+                    csiRigoComputo rigo = misure[i - 1] as csiRigoComputo;
+                    pRigo = new csiPrintRigoComputo(component);
                     pRigo.createDataRow();
                     pRigo.setDefault();
                     pRigo.Descrizione = rigo.Descrizione;
@@ -92,7 +92,7 @@ namespace selbeZa
                     list.Add(pRigo);
                 }
             }
-            pRigo = new zenlelixPrintRigoComputo(component);
+            pRigo = new csiPrintRigoComputo(component);
             pRigo.createDataRow();
             pRigo.setDefault();
             pRigo.Descrizione = "Sommano";
@@ -114,9 +114,9 @@ namespace selbeZa
         /// Builds one "A riportare" carry-forward line holding only the running amount, with every
         /// other column blank. It is added to the component and, unlike add, returned on its own.
         /// </summary>
-        public static zenlelixObject addRiporto(zenlelixComponent component,double progImporto)
+        public static csiObject addRiporto(csiComponent component,double progImporto)
         {
-            zenlelixPrintRigoComputo pRigo = new zenlelixPrintRigoComputo(component);
+            csiPrintRigoComputo pRigo = new csiPrintRigoComputo(component);
             pRigo.createDataRow();
             pRigo.setDefault();
             pRigo.Descrizione = "A riportare";

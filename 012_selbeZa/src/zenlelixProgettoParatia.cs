@@ -1,7 +1,7 @@
 namespace selbeZa
 {
-    //zenlelixProgettoParatia
-    public class zenlelixProgettoParatia : zenlelixObject
+    //csiProgettoParatia
+    public class csiProgettoParatia : csiObject
     {
         #region  lista tipi di Paratie
         /// <summary>
@@ -22,7 +22,7 @@ namespace selbeZa
             public override System.ComponentModel.TypeConverter.StandardValuesCollection GetStandardValues(System.ComponentModel.ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Combinazione"))
-                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixProgettoParatia._ListofCombinazioni);
+                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiProgettoParatia._ListofCombinazioni);
                 return null;
             }
         }
@@ -47,13 +47,13 @@ namespace selbeZa
         /// This constructor does not call init, so the combination list and the default tables are
         /// not loaded.
         /// </summary>
-        public zenlelixProgettoParatia(zenlelixComponent component) : base(component, 0) { }
+        public csiProgettoParatia(csiComponent component) : base(component, 0) { }
 
-        public zenlelixProgettoParatia(zenlelixComponent component, int index) : base(component, index)
+        public csiProgettoParatia(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixProgettoParatia(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiProgettoParatia(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -79,7 +79,7 @@ namespace selbeZa
         {
             return "ProgettoParatia";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3323;
         }
@@ -96,7 +96,7 @@ namespace selbeZa
             if (varname.Equals("Committente") ||
                 varname.Equals("Progettista"))
             {
-                zenlelixAnagrafica ana = (zenlelixAnagrafica)zenlelixActionCommand.SelectByListEditor(component,this, "Seleziona da lista", 100, "", true);
+                csiAnagrafica ana = (csiAnagrafica)csiActionCommand.SelectByListEditor(component,this, "Seleziona da lista", 100, "", true);
                 if (!object.Equals(ana, null))
                     return ana.Nominativo;
                 else return "";
@@ -107,13 +107,13 @@ namespace selbeZa
         /// Keys are the command titles, and ExecuteAction compares against them as strings.
         /// Dictionary.Add throws on a duplicate title, so every title here must be unique.
         /// </summary>
-        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+        public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
         {
-            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> list = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
+            System.Collections.Generic.Dictionary<string, csiActionCommand> list = new System.Collections.Generic.Dictionary<string, csiActionCommand>();
 
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+            csiActionCommand cmd = new csiActionCommand(component, this);
             cmd.cmd = 6;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Proprietà";
             cmd.icon = 14;
@@ -121,7 +121,7 @@ namespace selbeZa
             cmd.bDataListView = true;
             list.Add(cmd.title, cmd);
             //------------------
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 1;
             cmd.ot_type = 140;
             cmd.icon = 361;
@@ -129,7 +129,7 @@ namespace selbeZa
             cmd.bDataEditView = true;
             list.Add(cmd.title, cmd);
             //------------------
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 6;
             cmd.ot_type = 3152;
             cmd.icon = 1037;
@@ -137,7 +137,7 @@ namespace selbeZa
             cmd.bDataEditView = true;
             list.Add(cmd.title, cmd);
             //------------------
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             // The number comes from the position in the dictionary: three entries come before this
             // one, so it gets 4. "Predimensiona" and "Verifica" get 8 and 9 the same way. Adding
             // or moving an entry above these shifts all of them.
@@ -149,7 +149,7 @@ namespace selbeZa
             cmd.title = "Coefficienti di sicurezza combinazioni";
             list.Add(cmd.title, cmd);
             //------------------
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 6;
             cmd.ot_type = 3338;
             cmd.objID = 1;
@@ -158,7 +158,7 @@ namespace selbeZa
             cmd.bDataEditView = true;
             list.Add(cmd.title, cmd);
             //------------------
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 6;
             cmd.ot_type = 3147;
             cmd.objID = 1;
@@ -167,7 +167,7 @@ namespace selbeZa
             cmd.bDataEditView = true;
             list.Add(cmd.title, cmd);
             //------------------
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 1;
             cmd.ot_type = 503;
             cmd.icon = 361;
@@ -179,10 +179,10 @@ namespace selbeZa
             list.Add(cmd.title, cmd);
              
             //------------------
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = list.Count + 1;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.icon = 446;
             cmd.title = "Predimensiona";
@@ -190,10 +190,10 @@ namespace selbeZa
             cmd.bCADView = true;
             list.Add(cmd.title, cmd);
             //------------------
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = list.Count + 1;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.icon = 1055;
             cmd.title = "Verifica";
@@ -232,11 +232,11 @@ namespace selbeZa
                 try
                 {
                     // Mode 0 sizes the wall. Verifica passes 1 and checks the current geometry.
-                    zenlelixActionCommand.ExecuteProcess(component, this, "Predimensiona", this.calculate, 0);
+                    csiActionCommand.ExecuteProcess(component, this, "Predimensiona", this.calculate, 0);
                 }
                 catch (System.Exception exc)
                 {
-                    zenlelixActionCommand.ShowMessage(component, this, "Errore di calcolo: " + exc.Message);
+                    csiActionCommand.ShowMessage(component, this, "Errore di calcolo: " + exc.Message);
                 }
                 component.checkMessages("Calcolo Muro");
                 return true;
@@ -246,11 +246,11 @@ namespace selbeZa
                 component.clearMessages();
                 try
                 {
-                    zenlelixActionCommand.ExecuteProcess(component, this, "Verifica", this.calculate, 1);
+                    csiActionCommand.ExecuteProcess(component, this, "Verifica", this.calculate, 1);
                 }
                 catch (System.Exception exc)
                 {
-                    zenlelixActionCommand.ShowMessage(component, this, "Errore di calcolo: " + exc.Message);
+                    csiActionCommand.ShowMessage(component, this, "Errore di calcolo: " + exc.Message);
                 }
                 component.checkMessages("Calcolo Muro");
                 return true;
@@ -270,7 +270,7 @@ namespace selbeZa
             {
                 System.Data.DataTable tab = NTC08.getTableTab2_5_I(tab2_5_I);
                 if (tab != null)
-                    if (zenlelixActionCommand.ShowDataSheet(component, this, "tab 2.5.I", tab, null))
+                    if (csiActionCommand.ShowDataSheet(component, this, "tab 2.5.I", tab, null))
                     {
                         tab2_5_I = NTC08.getDataTab2_5_I(tab);
                     }
@@ -280,7 +280,7 @@ namespace selbeZa
             {
                 System.Data.DataTable tab = NTC08.getTableTab2_6_I(tab2_6_I);
                 if (tab != null)
-                    if (zenlelixActionCommand.ShowDataSheet(component, this, "tab 2.6.I", tab, null))
+                    if (csiActionCommand.ShowDataSheet(component, this, "tab 2.6.I", tab, null))
                     {
                         tab2_6_I = NTC08.getDataTab2_6_I(tab);
                     }
@@ -290,14 +290,14 @@ namespace selbeZa
         }
 
         #endregion
-        public zenlelixParatia getParatia()
+        public csiParatia getParatia()
         {
-            return (zenlelixParatia)component.getObject(651, 1);
+            return (csiParatia)component.getObject(651, 1);
         }
         public void VisualizzaCarichi()
         {
-            zenlelixParatia parent = getParatia();
-            zenlelixCarico data = (zenlelixCarico)component.getObject(136);
+            csiParatia parent = getParatia();
+            csiCarico data = (csiCarico)component.getObject(136);
             if (data != null)
             {
                 data.createDataRow(false);
@@ -309,9 +309,9 @@ namespace selbeZa
                 component.setDefaultObject(data);
             }
             //elenco delle posizioni disponibili
-            zenlelixCarico.setPosizioni(new string[] { "SommitàParatia" });
+            csiCarico.setPosizioni(new string[] { "SommitàParatia" });
 
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+            csiActionCommand cmd = new csiActionCommand(component, this);
             cmd.cmd = 1;
             cmd.ot_type = 136;
             cmd.title = "Carichi";
@@ -323,8 +323,8 @@ namespace selbeZa
         }
         public void VisualizzaArmature()
         {
-            zenlelixParatia parent = getParatia();
-            zenlelixFerroCA data = (zenlelixFerroCA)component.getObject(119);
+            csiParatia parent = getParatia();
+            csiFerroCA data = (csiFerroCA)component.getObject(119);
             if (data != null)
             {
                 data.createDataRow(false);
@@ -334,13 +334,13 @@ namespace selbeZa
                 component.setDefaultObject(data);
             }
             //elenco dei tipi di ferri disponibili
-            zenlelixFerroCA.setTipoFerri(new string[] { "diritto verticale", "diritto orizzontale" });
+            csiFerroCA.setTipoFerri(new string[] { "diritto verticale", "diritto orizzontale" });
             //elenco delle armature disponibili
-            zenlelixFerroCA.setPosizioni(new string[] { "ParamentoMonte", "ParamentoValle", "FondazioneSuperiore", "FondazioneInferiore" });
+            csiFerroCA.setPosizioni(new string[] { "ParamentoMonte", "ParamentoValle", "FondazioneSuperiore", "FondazioneInferiore" });
 
             // Unlike the loads view, this command is built for the wall object itself and carries
             // the wall's link.
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component,parent);
+            csiActionCommand cmd = new csiActionCommand(component,parent);
             cmd.cmd = 54;
             cmd.ot_type = 119;
             cmd.bRO = true;
@@ -467,45 +467,45 @@ namespace selbeZa
             #region statiche
             // Nine checks per analysis. Static, seismic+ and seismic- each repeat the same list,
             // which gives 27 rows in total.
-            zenlelixCombinazioneMuroSostegno.add(component, "Statica1", "ribaltamento", "statica", "SLU_A1_M1_R3");
-            zenlelixCombinazioneMuroSostegno.add(component, "Statica2", "scorrimento", "statica", "SLU_A1_M1_R3");
-            zenlelixCombinazioneMuroSostegno.add(component, "Statica3", "portanza", "statica", "SLU_A1_M1_R3");
-            zenlelixCombinazioneMuroSostegno.add(component, "Statica4", "SLU strutturale", "statica", "SLU_strutturale");
-            zenlelixCombinazioneMuroSostegno.add(component, "Statica5", "stabilità globale", "statica", "SLU_A2_M2_R2");
-            zenlelixCombinazioneMuroSostegno.add(component, "Statica6", "fessurazione QPERM", "statica", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Statica7", "fessurazione FREQ", "statica", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Statica8", "tensioni QPERM", "statica", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Statica9", "tensioni RARA", "statica", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Statica1", "ribaltamento", "statica", "SLU_A1_M1_R3");
+            csiCombinazioneMuroSostegno.add(component, "Statica2", "scorrimento", "statica", "SLU_A1_M1_R3");
+            csiCombinazioneMuroSostegno.add(component, "Statica3", "portanza", "statica", "SLU_A1_M1_R3");
+            csiCombinazioneMuroSostegno.add(component, "Statica4", "SLU strutturale", "statica", "SLU_strutturale");
+            csiCombinazioneMuroSostegno.add(component, "Statica5", "stabilità globale", "statica", "SLU_A2_M2_R2");
+            csiCombinazioneMuroSostegno.add(component, "Statica6", "fessurazione QPERM", "statica", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Statica7", "fessurazione FREQ", "statica", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Statica8", "tensioni QPERM", "statica", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Statica9", "tensioni RARA", "statica", "Base");
             #endregion
             #region sismiche+
             // Each seismic direction uses the same check list as the static set, with its own set
             // of factors.
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica1+", "ribaltamento", "sismica+", "SLV_R3");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica2+", "scorrimento", "sismica+", "SLV_R3");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica3+", "portanza", "sismica+", "SLV_R3");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica4+", "SLU strutturale", "sismica+", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica5+", "stabilità globale", "sismica+", "SLV_R2");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica6+", "fessurazione QPERM", "sismica+", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica7+", "fessurazione FREQ", "sismica+", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica8+", "tensioni QPERM", "sismica+", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica9+", "tensioni RARA", "sismica+", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Sismica1+", "ribaltamento", "sismica+", "SLV_R3");
+            csiCombinazioneMuroSostegno.add(component, "Sismica2+", "scorrimento", "sismica+", "SLV_R3");
+            csiCombinazioneMuroSostegno.add(component, "Sismica3+", "portanza", "sismica+", "SLV_R3");
+            csiCombinazioneMuroSostegno.add(component, "Sismica4+", "SLU strutturale", "sismica+", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Sismica5+", "stabilità globale", "sismica+", "SLV_R2");
+            csiCombinazioneMuroSostegno.add(component, "Sismica6+", "fessurazione QPERM", "sismica+", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Sismica7+", "fessurazione FREQ", "sismica+", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Sismica8+", "tensioni QPERM", "sismica+", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Sismica9+", "tensioni RARA", "sismica+", "Base");
             #endregion
             #region sismiche-
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica1-", "ribaltamento", "sismica-", "SLV_R3");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica2-", "scorrimento", "sismica-", "SLV_R3");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica3-", "portanza", "sismica-", "SLV_R3");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica4-", "SLU strutturale", "sismica-", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica5-", "stabilità globale", "sismica-", "SLV_R2");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica6-", "fessurazione QPERM", "sismica-", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica7-", "fessurazione FREQ", "sismica-", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica8-", "tensioni QPERM", "sismica-", "Base");
-            zenlelixCombinazioneMuroSostegno.add(component, "Sismica9-", "tensioni RARA", "sismica-", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Sismica1-", "ribaltamento", "sismica-", "SLV_R3");
+            csiCombinazioneMuroSostegno.add(component, "Sismica2-", "scorrimento", "sismica-", "SLV_R3");
+            csiCombinazioneMuroSostegno.add(component, "Sismica3-", "portanza", "sismica-", "SLV_R3");
+            csiCombinazioneMuroSostegno.add(component, "Sismica4-", "SLU strutturale", "sismica-", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Sismica5-", "stabilità globale", "sismica-", "SLV_R2");
+            csiCombinazioneMuroSostegno.add(component, "Sismica6-", "fessurazione QPERM", "sismica-", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Sismica7-", "fessurazione FREQ", "sismica-", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Sismica8-", "tensioni QPERM", "sismica-", "Base");
+            csiCombinazioneMuroSostegno.add(component, "Sismica9-", "tensioni RARA", "sismica-", "Base");
             #endregion
         }
         public void generaArmature()
         {
-            zenlelixParatia parent = getParatia();
-            zenlelixFerroCA data = null;
+            csiParatia parent = getParatia();
+            csiFerroCA data = null;
 
             // Removes every reinforcement row. calculate refuses to run while table 119 is empty.
             component.clearData(119);
@@ -519,7 +519,7 @@ namespace selbeZa
             double d2 = 0;
             double d3 = 0;
 
-            zenlelixParatia parent = getParatia();
+            csiParatia parent = getParatia();
         }
         public bool calculate(int mode)
         {
@@ -530,14 +530,14 @@ namespace selbeZa
             // exception leaves the result marked as not calculated.
             IsCalc = false;
 
-            zenlelixParameter.ParametersList parameters = null;
+            csiParameter.ParametersList parameters = null;
             #region legge i dati da component
-            zenlelixCombinazioneParatia comb = null;
+            csiCombinazioneParatia comb = null;
             component.addMessage("#MATERIALI");
 
             // Missing prerequisites throw ApplicationException. ExecuteAction catches it and shows
             // the text. A missing material type further down only logs an error and returns false.
-            zenlelixOpzioniMateriali opzMat =(zenlelixOpzioniMateriali)component.getObject(3147,1);
+            csiOpzioniMateriali opzMat =(csiOpzioniMateriali)component.getObject(3147,1);
             if (opzMat == null)
             {
                 throw new System.ApplicationException("Materiali non disponibili");
@@ -553,33 +553,33 @@ namespace selbeZa
             component.addMessage("Calcestruzzo: " + opzMat.Calcestruzzo);
             component.addMessage("Acciaio: " + opzMat.Acciaio);
 
-            zenlelixParatia parent = getParatia();
+            csiParatia parent = getParatia();
             // Both tables must have rows before anything is computed. Empty tables throw here.
             if (component.getDataCount(119) == 0) throw new System.ApplicationException("Armature non presenti");
             if (component.getDataCount(503) == 0) throw new System.ApplicationException("Combinazioni non presenti");
 
-            zenlelixNTC18SismaParatie sisma = (zenlelixNTC18SismaParatie)component.getObject(3338, 1);
+            csiNTC18SismaParatie sisma = (csiNTC18SismaParatie)component.getObject(3338, 1);
             if (sisma == null) throw new System.ApplicationException("Opzioni sismiche non presenti");
-            zenlelixNTC18StatiLimite oLS = (zenlelixNTC18StatiLimite)component.getObject(3152, 1);
+            csiNTC18StatiLimite oLS = (csiNTC18StatiLimite)component.getObject(3152, 1);
             if (oLS == null) throw new System.ApplicationException("Opzioni stati limite non presenti");
             #region Sondaggi e strati
             component.addMessage("#TERRENO");
             // The uphill soil is looked up by the survey name stored on the wall. A wall without a
             // matching survey cannot be calculated.
-            zenlelixSondaggio sondaggio = (zenlelixSondaggio)component.getObject(175, "Nome", parent.TerrenoMonte);
+            csiSondaggio sondaggio = (csiSondaggio)component.getObject(175, "Nome", parent.TerrenoMonte);
             if (sondaggio == null) throw new System.ApplicationException("Terreno di monte non presente");
             #endregion
             #region Tiranti
 
             component.addMessage("#TIRANTI");
-            zenlelixObject[] ftd = component.getObjects(3331);
+            csiObject[] ftd = component.getObjects(3331);
            
             if (ftd != null && ftd.Length > 0)
             {
                 
-                foreach (zenlelixObject tddd in ftd)
+                foreach (csiObject tddd in ftd)
                 {
-                    zenlelixFilaTiranti td = tddd as zenlelixFilaTiranti;
+                    csiFilaTiranti td = tddd as csiFilaTiranti;
                     component.addMessage(string.Format("Tirante: {0}", td.NumTondini));
                 }
             }
@@ -591,7 +591,7 @@ namespace selbeZa
             // hit, the engine object cached by an earlier run for this wall name is reused and
             // re-initialised.
             if (!paratie.TryGetValue(parent.Nome, out paratia))
-            paratia = new Paratia(zenlelixTaskManager.test);
+            paratia = new Paratia(csiTaskManager.test);
             paratia.init(true);//creazione degli strati di progetto
             paratia.StratiMonte.Add(new Paratia.StratoTerreno(50, 2, 0, 30, 20, 0));//aggiungo una fondazione
             Paratia.StratoTerreno stv = new Paratia.StratoTerreno(50, 2, 0, 30, 0, 0);
@@ -599,7 +599,7 @@ namespace selbeZa
             // y by 3 above the constructed value.
             stv.y = stv.y + parent.Dislivello;
             paratia.StratiValle.Add(stv);
-            zenlelixTipo tipo = component.getTipo("Calcestruzzi", opzMat.Calcestruzzo);
+            csiTipo tipo = component.getTipo("Calcestruzzi", opzMat.Calcestruzzo);
             if (tipo != null) paratia.matCls = tipo.getParameters();
             else
             {
@@ -650,8 +650,8 @@ namespace selbeZa
             component.addMessage("Dislivello: " + parent.Dislivello.ToString() + " m");
             component.addMessage("Tipo: " + parent.Tipo);
 
-            zenlelixStratoTerreno stratoMonte = null;
-            zenlelixObject[] objs = component.getObjects(134, "Sondaggio", sondaggio.Nome);
+            csiStratoTerreno stratoMonte = null;
+            csiObject[] objs = component.getObjects(134, "Sondaggio", sondaggio.Nome);
             if (objs == null || objs.Length == 0)
             {
                 component.addError("Strati non presenti");
@@ -661,16 +661,16 @@ namespace selbeZa
             {
                 // Only the first stratum object of the uphill survey is used. Its levels are
                 // updated before use.
-                stratoMonte = (zenlelixStratoTerreno)objs[0];
+                stratoMonte = (csiStratoTerreno)objs[0];
                 stratoMonte.updateQuote();
                 #region combinazioni di carico
                 component.addMessage("#COMBINAZIONI DI CARICO");
                 objs = component.getObjects(503);
                 if (objs != null && objs.Length > 0)
                 {
-                    foreach (zenlelixObject obj in objs)
+                    foreach (csiObject obj in objs)
                     {
-                        comb = (zenlelixCombinazioneParatia)obj;
+                        comb = (csiCombinazioneParatia)obj;
                         if (!comb.Disabilitato)
                         {
                             component.addMessage(string.Format("-combinazione {0}: {1}-{2}-{3}", comb.Nome, comb.Analisi, comb.Verifica, comb.Combinazione));
@@ -698,12 +698,12 @@ namespace selbeZa
                 component.addMessage("#CARICHI UNIFORMI");
                 // Only loads linked to this wall are read. VisualizzaCarichi gives new loads that
                 // link through the default object.
-                zenlelixObject[] loads = component.getObjects(136, "Link", parent.getLink());
+                csiObject[] loads = component.getObjects(136, "Link", parent.getLink());
                 if (loads != null && loads.Length > 0)
                 {
-                    foreach (zenlelixObject obj in loads)
+                    foreach (csiObject obj in loads)
                     {
-                        zenlelixCarico load = (zenlelixCarico)obj;
+                        csiCarico load = (csiCarico)obj;
                         if (load.Disabilitato || load.Valore == 0) continue;
                     }
                 }
@@ -719,7 +719,7 @@ namespace selbeZa
                 }
                 catch (System.Exception exc)
                 {
-                    zenlelixActionCommand.ShowMessage(component, this, "Errore di calcolo: " + exc.Message);
+                    csiActionCommand.ShowMessage(component, this, "Errore di calcolo: " + exc.Message);
                     component.addError("Errore di calcolo: " + exc.Message);
                     // The log is written on failure as well. Each run overwrites the same file,
                     // named after the active model.
@@ -735,9 +735,9 @@ namespace selbeZa
                 // objs now holds every row of table 503 (reassigned above), disabled ones
                 // included. Each row is reset first, so a combination the engine returns no
                 // parameters for keeps no stale results.
-                foreach (zenlelixObject obj in objs)
+                foreach (csiObject obj in objs)
                 {
-                    comb = (zenlelixCombinazioneParatia)obj;
+                    comb = (csiCombinazioneParatia)obj;
                     comb.reset();
                     parameters = paratia.getParametersCombinazione(comb.Nome);
                     if (parameters != null)
@@ -825,7 +825,7 @@ namespace selbeZa
         /// Returns without doing anything when no calculation has cached a result for the named
         /// wall.
         /// </summary>
-        public static void selectCombinazione(zenlelixComponent component,string NomeParatia, string NomeComb)
+        public static void selectCombinazione(csiComponent component,string NomeParatia, string NomeComb)
         {
             
             Paratia paratia = null;

@@ -4,7 +4,7 @@
  * choice lists from hierarchy objects (type 925) and profile objects (type 5026), and the nested
  * converter offers those lists as drop-down values. getCommands builds the command table, and
  * ExecuteAction maps the chosen action back to a title to decide what to run. Most commands run a
- * process on the owning zenlelixFgnNet component after a yes/no prompt naming the current
+ * process on the owning csiFgnNet component after a yes/no prompt naming the current
  * Selezione. recalc derives the sewer flows, and update copies the component's statistics array
  * into the read-only statistic variables.
  */
@@ -20,7 +20,7 @@ namespace selbeZa
   /// the base object, so the names passed to getVar/setVar must match across getters, recalc and
   /// update.
   /// </summary>
-  public class zenlelixProgettoReteFognatura : zenlelixObject
+  public class csiProgettoReteFognatura : csiObject
   {
    
     /// <summary>
@@ -36,10 +36,10 @@ namespace selbeZa
     public const string catStatistiche = "S) Statistiche";
 
     /// <summary>
-    /// Owning component cast to zenlelixFgnNet in every constructor; a component of another type
+    /// Owning component cast to csiFgnNet in every constructor; a component of another type
     /// makes the cast throw InvalidCastException. The process commands and update call into it.
     /// </summary>
-    private zenlelixFgnNet _component = null;
+    private csiFgnNet _component = null;
 
     /// <summary>
     /// Static, so all instances share it and init replaces it for all of them. update relies on
@@ -61,21 +61,21 @@ namespace selbeZa
     /// <summary>
     /// Skips init, so the static choice lists keep whatever contents they already have.
     /// </summary>
-    public zenlelixProgettoReteFognatura(zenlelixComponent component) : base(component)
+    public csiProgettoReteFognatura(csiComponent component) : base(component)
     {
-      _component = (zenlelixFgnNet)component;
+      _component = (csiFgnNet)component;
     }
-    public zenlelixProgettoReteFognatura(zenlelixComponent component, int index) : base(component, index)
+    public csiProgettoReteFognatura(csiComponent component, int index) : base(component, index)
     {
-      _component = (zenlelixFgnNet)component;
+      _component = (csiFgnNet)component;
       init();
     }
     /// <summary>
     /// Same as the indexed constructor, but lets the caller decide whether init runs.
     /// </summary>
-    public zenlelixProgettoReteFognatura(zenlelixComponent component, int index, bool bInit) : base(component, index)
+    public csiProgettoReteFognatura(csiComponent component, int index, bool bInit) : base(component, index)
     {
-      _component = (zenlelixFgnNet)component;
+      _component = (csiFgnNet)component;
       if (bInit) init();
     }
     public override void init() {
@@ -84,10 +84,10 @@ namespace selbeZa
       _ListofGerarchia = _component.fillStringList(_ListofGerarchia, 925, "Nome", true);
 
       List<string> ltemp = new List<string>();
-      zenlelixObject[] pfilo = _component.getObjects(5026);
+      csiObject[] pfilo = _component.getObjects(5026);
       if (pfilo != null)  // profili disponibili
       {
-        foreach (zenlelixObject o in pfilo)
+        foreach (csiObject o in pfilo)
           if (o.getVarS("Nome")[0] != '_') ltemp.Add("profilo " + o.getVarS("Nome"));
       }
       // With no visible profiles, _ListofSelezione keeps its previous contents. Example: profiles
@@ -109,7 +109,7 @@ namespace selbeZa
     {
       return "ProgettoReteFognatura";
     }
-    public override int zenlelixType()
+    public override int csiType()
     {
       // Numeric type code of this object; getCommands puts it into ot_type of the commands that
       // target this object.
@@ -127,7 +127,7 @@ namespace selbeZa
       // recupero i flag
       List<string> l = new List<string>();
 
-      if (!zenlelixActionCommand.CheckFlag(component, this, "GR.8", false)) l.Add(nameof(Gerarchia));
+      if (!csiActionCommand.CheckFlag(component, this, "GR.8", false)) l.Add(nameof(Gerarchia));
       if (!PosizionePozzetti.Equals("Progressiva")) l.Add(nameof(PassoPozzetti));
 
       return l.ToArray();
@@ -140,32 +140,32 @@ namespace selbeZa
     /// ricoprimenti 5, Verifiche statiche 6. ExecuteAction rebuilds this table on every call and
     /// looks the title up by action number, so the numbering and the titles must stay consistent.
     /// </summary>
-    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    public override Dictionary<string, csiActionCommand> getCommands()
     {
-      Dictionary<string, zenlelixActionCommand> cmds = new Dictionary<string, zenlelixActionCommand>();
-      zenlelixActionCommand act;
+      Dictionary<string, csiActionCommand> cmds = new Dictionary<string, csiActionCommand>();
+      csiActionCommand act;
 
-      act = new zenlelixActionCommand(component, this);
+      act = new csiActionCommand(component, this);
       act.cmd = cmds.Count + 1;
       act.bSend2obj = true;
-      act.ot_type = zenlelixType();
+      act.ot_type = csiType();
       act.title = "Aggiorna";
       act.icon = 1087;
       act.bDataEditView = true;
       cmds.Add(act.title, act);
 
-      act = new zenlelixActionCommand(component, this);
+      act = new csiActionCommand(component, this);
       // Fixed command number rather than a position-based one.
       act.cmd = 62;
-      act.ot_type = zenlelixType();
+      act.ot_type = csiType();
       act.title = "Esplora dati";
       act.icon = 320;
       act.bDataEditView = true;
       cmds.Add(act.title, act);
             
-      if (zenlelixTaskManager.isEI())
+      if (csiTaskManager.isEI())
       {
-        act = new zenlelixActionCommand(component, this);
+        act = new csiActionCommand(component, this);
         act.cmd = 1;  // parametri dell'eseguibile
         act.ot_type = 156;
         act.icon = 1325;
@@ -174,7 +174,7 @@ namespace selbeZa
         cmds.Add(act.title, act);
       }
 
-      act = new zenlelixActionCommand(component, this);
+      act = new csiActionCommand(component, this);
       act.cmd = cmds.Count + 1;
       act.bSend2obj = true;
       act.bCADView = true;
@@ -183,7 +183,7 @@ namespace selbeZa
       act.title = "Posizionamento pozzetti";
       cmds.Add(act.title, act);
 
-      act = new zenlelixActionCommand(component, this);
+      act = new csiActionCommand(component, this);
       act.cmd = cmds.Count + 1;
       act.bSend2obj = true;
       act.bCADView = true;
@@ -193,9 +193,9 @@ namespace selbeZa
       cmds.Add(act.title, act);
 
       // gerarchia usata per il dimensionamento
-      if (zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("GR.8"))
+      if (csiTaskManager.isEI() && csiTaskManager.app.getFlag("GR.8"))
       {
-        act = new zenlelixActionCommand(component, this);
+        act = new csiActionCommand(component, this);
         act.cmd = 91;
         // Restricts the managed items to categories under "Materiali.Tubazioni.".
         act.filter = "Categoria like 'Materiali.Tubazioni.%'";
@@ -207,7 +207,7 @@ namespace selbeZa
         cmds.Add(act.title, act);
       }
 
-        act = new zenlelixActionCommand(component, this);
+        act = new csiActionCommand(component, this);
       act.cmd = cmds.Count + 1;
       act.bSend2obj = true;
       act.bCADView = true;
@@ -216,7 +216,7 @@ namespace selbeZa
       act.title = "Verifica ricoprimenti";
       cmds.Add(act.title, act);
 
-      act = new zenlelixActionCommand(component, this);
+      act = new csiActionCommand(component, this);
       act.cmd = cmds.Count + 1;
       act.bSend2obj = true;
       act.bCADView = true;
@@ -256,20 +256,20 @@ namespace selbeZa
       {
         // The process runs only on a "yes" answer; the prompt names the current Selezione so the
         // user sees which part of the network is affected.
-        if (zenlelixActionCommand.ShowQueryYesNo(component, this, "Inserire automaticamente i pozzetti in: " + Selezione + "?"))
+        if (csiActionCommand.ShowQueryYesNo(component, this, "Inserire automaticamente i pozzetti in: " + Selezione + "?"))
         {
          // The actual work is done by the component's method, passed as a delegate with parameter
          // 0.
-         zenlelixActionCommand.CalculateProcess(component, this, "Posizionamento pozzetti",
+         csiActionCommand.CalculateProcess(component, this, "Posizionamento pozzetti",
            new executeProcess2DelegateI(_component.posizionamento_pozzetti), 0);
         }
         return true;
       }
       else if (currCommand.Contains("pendenze"))
       {
-        if (zenlelixActionCommand.ShowQueryYesNo(component, this, "Calcolare le pendenze in: " + Selezione + "?"))
+        if (csiActionCommand.ShowQueryYesNo(component, this, "Calcolare le pendenze in: " + Selezione + "?"))
         {
-          zenlelixActionCommand.CalculateProcess(component, this, "Calcolo pendenze",
+          csiActionCommand.CalculateProcess(component, this, "Calcolo pendenze",
             new executeProcess2DelegateI(_component.calcolo_pendenze), 0);
         }
         return true;
@@ -278,8 +278,8 @@ namespace selbeZa
       // allineamento
       else if (currCommand.Contains("Allineamento"))
         {
-          if (zenlelixActionCommand.ShowQueryYesNo(component, this, "Allineare i collettori in: " + Selezione + "?"))
-           zenlelixActionCommand.CalculateProcess(component, this, "Allineamento collettori",
+          if (csiActionCommand.ShowQueryYesNo(component, this, "Allineare i collettori in: " + Selezione + "?"))
+           csiActionCommand.CalculateProcess(component, this, "Allineamento collettori",
               new executeProcess2DelegateI(_component.allineamento_collettori), 0);
           return true;
       }
@@ -287,7 +287,7 @@ namespace selbeZa
       else if (currCommand.Equals("Verifica ricoprimenti"))
       {
         // Runs without a confirmation prompt, unlike the other process commands.
-        zenlelixActionCommand.CalculateProcess(component, this, "Verifica ricoprimenti", new executeProcess2DelegateI(_component.verificaRicoprimenti), 0);
+        csiActionCommand.CalculateProcess(component, this, "Verifica ricoprimenti", new executeProcess2DelegateI(_component.verificaRicoprimenti), 0);
         return true;
       }
 
@@ -295,8 +295,8 @@ namespace selbeZa
       {
         // The prompt states that previous static checks are deleted before new ones are prepared,
         // so a "no" leaves them untouched.
-        if (zenlelixActionCommand.ShowQueryYesNo(component, this, "Eliminare le verifiche statiche precedenti e predisporre nuove verifiche?"))
-          zenlelixActionCommand.CalculateProcess(component, this, "Verifiche statiche", new executeProcess2DelegateI(_component.verificheStatiche), 0);
+        if (csiActionCommand.ShowQueryYesNo(component, this, "Eliminare le verifiche statiche precedenti e predisporre nuove verifiche?"))
+          csiActionCommand.CalculateProcess(component, this, "Verifiche statiche", new executeProcess2DelegateI(_component.verificheStatiche), 0);
         return true;
       }
 
@@ -311,7 +311,7 @@ namespace selbeZa
     /// </summary>
     public override double calc(object sender, string varname, double value)
     {
-      if (varname.Contains("Abitanti")) return ((zenlelixTerritorio)_component.getTerritorio()).getNumAbitanti(_component.getTerritorio().loadCoords());
+      if (varname.Contains("Abitanti")) return ((csiTerritorio)_component.getTerritorio()).getNumAbitanti(_component.getTerritorio().loadCoords());
       else return value;
     }
 

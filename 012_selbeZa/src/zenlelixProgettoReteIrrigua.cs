@@ -4,10 +4,10 @@ using System.Linq;
 using System.ComponentModel;
 
 namespace selbeZa {
-  public class zenlelixProgettoReteIrrigua : zenlelixObject
+  public class csiProgettoReteIrrigua : csiObject
   {
     // Esplora dati fa riferimento alla corrente selezione oppure alle condotte selezionate
-    private zenlelixIrrNet _component;
+    private csiIrrNet _component;
 
     #region Costruttori
 
@@ -15,20 +15,20 @@ namespace selbeZa {
     /// This constructor sets _component directly without calling init, so update works at once but
     /// the profile list and default spacing are not prepared.
     /// </summary>
-    public zenlelixProgettoReteIrrigua(zenlelixComponent component) : base(component, 0)
+    public csiProgettoReteIrrigua(csiComponent component) : base(component, 0)
     {
-      _component = (zenlelixIrrNet)component;
+      _component = (csiIrrNet)component;
     }
 
     /// <summary>
     /// _component stays null until init runs; update returns without doing anything before then.
     /// </summary>
-    public zenlelixProgettoReteIrrigua(zenlelixComponent component, int index) : base(component, index)
+    public csiProgettoReteIrrigua(csiComponent component, int index) : base(component, index)
     {
       init();
     }
 
-    public zenlelixProgettoReteIrrigua(zenlelixComponent component, int index, bool bInit) : base(component, index)
+    public csiProgettoReteIrrigua(csiComponent component, int index, bool bInit) : base(component, index)
     {
       if (bInit) init();
     }
@@ -184,9 +184,9 @@ namespace selbeZa {
 
     #region Public methods
     public override string objectName() { return "ProgettoReteIrrigua"; }
-    public override int zenlelixType() { return zenlelixDefine.OT_PROGETTORETEIRR; }
+    public override int csiType() { return csiDefine.OT_PROGETTORETEIRR; }
     public override bool isSingle() { return true; }
-    public override int getIcon(int mode) { return (int)zenlelixIconIndexer.icons.RI_CALCOLA; }
+    public override int getIcon(int mode) { return (int)csiIconIndexer.icons.RI_CALCOLA; }
 
     #region Elementi della rete
     [Description("Numero di condotte"), Category("E) Elementi"), DisplayName(@"Condotte"), Json(true)]
@@ -309,7 +309,7 @@ namespace selbeZa {
     {
       if (varname.Contains("Abitanti"))
       {
-        return ((zenlelixTerritorio)component.getTerritorio()).getNumAbitanti(component.getTerritorio().loadCoords(0));
+        return ((csiTerritorio)component.getTerritorio()).getNumAbitanti(component.getTerritorio().loadCoords(0));
       }
       return value;
     }
@@ -320,12 +320,12 @@ namespace selbeZa {
     public override void init()
     {
       base.init();
-      _component = (zenlelixIrrNet)component;
+      _component = (csiIrrNet)component;
       // Zero is treated as unset and replaced by a spacing of 25 (metres, per the unit attribute).
       if (PassoPozzetti == 0)
         PassoPozzetti = 25;
       List<string> lst = new List<string>();
-      var profili = component.getObjects(zenlelixDefine.OT_PROFILO);
+      var profili = component.getObjects(csiDefine.OT_PROFILO);
       if (profili != null)
       {
         // Profiles whose name starts with '_' are left out of the selection list.
@@ -345,7 +345,7 @@ namespace selbeZa {
       }
       // This fills a static list in another class from the first irrigation network object, so it
       // affects every configuration parameter.
-      zenlelixParametroConfigurazione._ListofTipoElemento = ((zenlelixReteIrrigua)component.getObject(zenlelixDefine.OT_RETEIRRIGUA, 0)).getConfigurationElementsForModify();
+      csiParametroConfigurazione._ListofTipoElemento = ((csiReteIrrigua)component.getObject(csiDefine.OT_RETEIRRIGUA, 0)).getConfigurationElementsForModify();
       update();
     }
     #endregion
@@ -368,50 +368,50 @@ namespace selbeZa {
     /// getCommandKey. Titles must therefore be unique and match the strings tested there. cmd =
     /// Count + 1 shifts with the optional entry: pozzetti gets 3 or 4 and blocchi gets 4 or 5.
     /// </summary>
-    public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+    public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
     {
-      System.Collections.Generic.Dictionary<string, zenlelixActionCommand> list = new Dictionary<string, zenlelixActionCommand>();
-      zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+      System.Collections.Generic.Dictionary<string, csiActionCommand> list = new Dictionary<string, csiActionCommand>();
+      csiActionCommand ac = new csiActionCommand(component, this);
       ac.cmd = list.Count + 1;
       ac.bSend2obj = true;
-      ac.ot_type = zenlelixType();
+      ac.ot_type = csiType();
       ac.title = "Aggiorna";
-      ac.icon = (int)zenlelixIconIndexer.icons.RI_AGGIORNA;
+      ac.icon = (int)csiIconIndexer.icons.RI_AGGIORNA;
       ac.bDataEditView = true;
       list.Add(ac.title, ac);
-      ac = new zenlelixActionCommand(component, this);
+      ac = new csiActionCommand(component, this);
       ac.cmd = (int)eObjAction.eoaView;
-      ac.ot_type = zenlelixType();
+      ac.ot_type = csiType();
       ac.title = "Esplora dati";
       ac.icon = (int)eIcons.TABLE;
       ac.bDataEditView = true;
       list.Add(ac.title, ac);
       // "Configurazioni" is offered only when isEI is true. It reuses cmd 1 but targets a
       // different object type.
-      if (zenlelixTaskManager.isEI())
+      if (csiTaskManager.isEI())
       {
-        ac = new zenlelixActionCommand(component, this);
+        ac = new csiActionCommand(component, this);
         ac.cmd = 1;
-        ac.ot_type = zenlelixDefine.OT_CONFIGURAZIONE;
+        ac.ot_type = csiDefine.OT_CONFIGURAZIONE;
         ac.icon = (int)eIcons.LINE;
         ac.title = "Configurazioni";
         ac.bDataEditView = true;
         list.Add(ac.title, ac);
       }
-      ac = new zenlelixActionCommand(component, this); ;
+      ac = new csiActionCommand(component, this); ;
       ac.cmd = list.Count + 1;
       ac.bSend2obj = true;
       ac.bCADView = true;
       ac.bDataEditView = true;
-      ac.icon = (int)zenlelixIconIndexer.icons.RI_POZZETTINATURALI;
+      ac.icon = (int)csiIconIndexer.icons.RI_POZZETTINATURALI;
       ac.title = "Posizionamento pozzetti";
       list.Add(ac.title, ac);
-      ac = new zenlelixActionCommand(component, this); ;
+      ac = new csiActionCommand(component, this); ;
       ac.cmd = list.Count + 1;
       ac.bSend2obj = true;
       ac.bCADView = true;
       ac.bDataEditView = true;
-      ac.icon = (int)zenlelixIconIndexer.icons.RI_BLOCCO_ANCORAGGIO;
+      ac.icon = (int)csiIconIndexer.icons.RI_BLOCCO_ANCORAGGIO;
       ac.title = "Posizionamento blocchi";
       list.Add(ac.title, ac);
 
@@ -425,21 +425,21 @@ namespace selbeZa {
       // choice acts like the whole network.
       if (key.Equals("Posizionamento blocchi"))
       {
-        ((zenlelixIrrNet)component).posizionamentoBlocchiAncoraggio(Selezione.Equals(_ListofSelezione[1]));
+        ((csiIrrNet)component).posizionamentoBlocchiAncoraggio(Selezione.Equals(_ListofSelezione[1]));
         return true;
       }
       else if (key.Equals("Calcola erogazioni automatiche"))
       {
-        ((zenlelixIrrNet)component).calcolaErogazionePozzetti(Selezione.Equals(_ListofSelezione[1]));
+        ((csiIrrNet)component).calcolaErogazionePozzetti(Selezione.Equals(_ListofSelezione[1]));
         return true;
       }
       else if (key.Equals("Posizionamento pozzetti"))
       {
         // Placement starts only after the user confirms, and then runs through CalculateProcess.
         // The method returns true even when the user declines, so the action counts as handled.
-        if (zenlelixActionCommand.ShowQueryYesNo(component, this, "Inserire automaticamente i pozzetti in: " + this.Selezione + "?"))
+        if (csiActionCommand.ShowQueryYesNo(component, this, "Inserire automaticamente i pozzetti in: " + this.Selezione + "?"))
         {
-          zenlelixActionCommand.CalculateProcess(component, this, "Posizionamento pozzetti", ((zenlelixIrrNet)component).posizionamento_pozzetti, 0);
+          csiActionCommand.CalculateProcess(component, this, "Posizionamento pozzetti", ((csiIrrNet)component).posizionamento_pozzetti, 0);
         }
         return true;
       }
@@ -466,20 +466,20 @@ namespace selbeZa {
         if (o != null)
           tipo = getDefaultClass("Tipologia").ToString();
         string where = "Elemento='PozzettoAcquedotto'";
-        zenlelixTipologia tip = null;
+        csiTipologia tip = null;
         // The source of the types depends on tipotipologie. "misto" uses the base list plus the
         // archive, "condiviso" uses the shared component when it exists, and anything else uses
         // this component.
         if (component.getFileInfo().tipotipologie.Equals("misto"))
-          tip = (zenlelixTipologia)zenlelixActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona",
-              (int)zenlelixDefine.OBJECT_TYPE.OT_TIPOLOGIA, where, true, component.getCmpArchivio("tipologie"), false);
+          tip = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona",
+              (int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA, where, true, component.getCmpArchivio("tipologie"), false);
         else if (component.getFileInfo().tipotipologie.Equals("condiviso") &&
           component.cmpTipologie != null)
-          tip = (zenlelixTipologia)zenlelixActionCommand.SelectByListEditor(component.cmpTipologie, this, "Seleziona",
-              (int)zenlelixDefine.OBJECT_TYPE.OT_TIPOLOGIA, where, true);
+          tip = (csiTipologia)csiActionCommand.SelectByListEditor(component.cmpTipologie, this, "Seleziona",
+              (int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA, where, true);
         else
-          tip = (zenlelixTipologia)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona",
-              (int)zenlelixDefine.OBJECT_TYPE.OT_TIPOLOGIA, where, true);
+          tip = (csiTipologia)csiActionCommand.SelectByListEditor(component, this, "Seleziona",
+              (int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA, where, true);
         if (tip != null && !tip.Nome.Equals(""))
           return tip.getVarS("Nome");
         return value;

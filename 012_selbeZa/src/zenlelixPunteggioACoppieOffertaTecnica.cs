@@ -11,19 +11,19 @@ namespace selbeZa
 	/// One pairwise comparison made by a juror on a technical element between bidders A and B, with
 	/// a signed preference.
 	/// </summary>
-	public class zenlelixPunteggioACoppieOffertaTecnica : zenlelixObject
+	public class csiPunteggioACoppieOffertaTecnica : csiObject
 	{
 		#region Constructors
-		public zenlelixPunteggioACoppieOffertaTecnica(zenlelixComponent component) : base(component, 0)
+		public csiPunteggioACoppieOffertaTecnica(csiComponent component) : base(component, 0)
 		{
 		}
 
-		public zenlelixPunteggioACoppieOffertaTecnica(zenlelixComponent component, int index) : base(component, index)
+		public csiPunteggioACoppieOffertaTecnica(csiComponent component, int index) : base(component, index)
 		{
 			this.init();
         }
 
-        public zenlelixPunteggioACoppieOffertaTecnica(zenlelixComponent component, int index, bool bInit)
+        public csiPunteggioACoppieOffertaTecnica(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit)
@@ -36,7 +36,7 @@ namespace selbeZa
         public override void setDefault()
 		{
 			base.setDefault();
-			this.copyFrom(component.getObject(this.zenlelixType()));
+			this.copyFrom(component.getObject(this.csiType()));
 		}
 		public override void init()
 		{
@@ -44,34 +44,34 @@ namespace selbeZa
 
 		public override string objectName() { return "PunteggioACoppieOffertaTecnica"; }
 
-		public override int zenlelixType() { return 337; }
+		public override int csiType() { return 337; }
 
-		public override int getIcon(int mode) { return 1116; /*zenlelixImageList.zenlelixIcons.i_punteggiaCoppieOffertaTecnica*/ }
+		public override int getIcon(int mode) { return 1116; /*csiImageList.csiIcons.i_punteggiaCoppieOffertaTecnica*/ }
 
-		public override void copyFrom(zenlelixObject zenlelixObj)
+		public override void copyFrom(csiObject csiObj)
 		{
-			base.copyFrom(zenlelixObj);
+			base.copyFrom(csiObj);
 
-			zenlelixPunteggioACoppieOffertaTecnica obj = (zenlelixPunteggioACoppieOffertaTecnica)zenlelixObj;
+			csiPunteggioACoppieOffertaTecnica obj = (csiPunteggioACoppieOffertaTecnica)csiObj;
 		}
 
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
-		private zenlelixGara getGara()
+		private csiGara getGara()
 		{
 			// Fetched on every call. A null result makes both commands do nothing.
-			return (zenlelixGara)component.getObject(331, 1);
+			return (csiGara)component.getObject(331, 1);
 		}
 
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> retVal = new Dictionary<string, zenlelixActionCommand>();
-			zenlelixActionCommand title = null;
+			Dictionary<string, csiActionCommand> retVal = new Dictionary<string, csiActionCommand>();
+			csiActionCommand title = null;
 
-			title = new zenlelixActionCommand(component, this);
+			title = new csiActionCommand(component, this);
 			title.bSend2obj = true;
 			title.cmd = retVal.Count + 1;
 			title.title = "Crea coppie di confronto";
@@ -81,10 +81,10 @@ namespace selbeZa
 			title.bListAction = true;
 			retVal.Add(title.title, title);
 
-			title = new zenlelixActionCommand(component, this);
+			title = new csiActionCommand(component, this);
 			title.bSend2obj = true;
 			title.cmd = retVal.Count + 1;
-			title.ot_type = zenlelixType();
+			title.ot_type = csiType();
 			title.title = "Assegna coppie random";
 			title.bDataEditView = true;
 			title.bDataListView = true;
@@ -106,7 +106,7 @@ namespace selbeZa
 			// way.
 			if (key == "Crea coppie di confronto")
 			{
-				zenlelixGara gara = getGara();
+				csiGara gara = getGara();
 				if (gara != null)
 				{
 					if (gara.Criterio.Contains("Offerta"))
@@ -116,7 +116,7 @@ namespace selbeZa
 			}
 			else if (key == "Assegna coppie random")
 			{
-				zenlelixGara gara = getGara();
+				csiGara gara = getGara();
 				if (gara != null)
 				{
 					if (gara.Criterio.Contains("Offerta"))

@@ -5,25 +5,25 @@ namespace selbeZa
 {
 	/// <summary>
 	/// Score a bidder gets on a technical element. It has no juror field, unlike
-	/// zenlelixPunteggioOffertaTecnica.
+	/// csiPunteggioOffertaTecnica.
 	/// </summary>
-	public class zenlelixPunteggioElementoOffertaTecnica : zenlelixObject
+	public class csiPunteggioElementoOffertaTecnica : csiObject
 	{
 
 		#region Constructors
 
-		public zenlelixPunteggioElementoOffertaTecnica(zenlelixComponent component)
+		public csiPunteggioElementoOffertaTecnica(csiComponent component)
 			: base(component, 0)
 		{
 		}
 
-		public zenlelixPunteggioElementoOffertaTecnica(zenlelixComponent component, int index)
+		public csiPunteggioElementoOffertaTecnica(csiComponent component, int index)
 			: base(component, index)
 		{
 			this.init();
         }
 
-        public zenlelixPunteggioElementoOffertaTecnica(zenlelixComponent component, int index, bool bInit)
+        public csiPunteggioElementoOffertaTecnica(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit)
@@ -36,7 +36,7 @@ namespace selbeZa
         public override void setDefault()
 		{
 			base.setDefault();
-			this.copyFrom(component.getObject(this.zenlelixType()));
+			this.copyFrom(component.getObject(this.csiType()));
 		}
 		public override void init()
 		{
@@ -44,23 +44,23 @@ namespace selbeZa
 
 		public override string objectName() { return "PunteggioElementoOffertaTecnica"; }
 
-		public override int zenlelixType() { return 379; }  // obbligatorio concordare con la store procedure PunteggioElementoOffertaTecnica_insert
+		public override int csiType() { return 379; }  // obbligatorio concordare con la store procedure PunteggioElementoOffertaTecnica_insert
 
 		/// <summary>
-		/// Same icon as zenlelixPunteggioOffertaTecnica.
+		/// Same icon as csiPunteggioOffertaTecnica.
 		/// </summary>
 		public override int getIcon(int mode) { return 1117; }
 
-		public override void copyFrom(zenlelixObject zenlelixObj)
+		public override void copyFrom(csiObject csiObj)
 		{
-			base.copyFrom(zenlelixObj);
+			base.copyFrom(csiObj);
 
-			zenlelixPunteggioElementoOffertaTecnica obj = (zenlelixPunteggioElementoOffertaTecnica)zenlelixObj;
+			csiPunteggioElementoOffertaTecnica obj = (csiPunteggioElementoOffertaTecnica)csiObj;
 		}
 
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
         #endregion

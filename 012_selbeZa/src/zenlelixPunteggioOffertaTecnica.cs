@@ -14,23 +14,23 @@ namespace selbeZa
 	/// Score from one juror to one bidder on one technical element, either a 0..1 discretionary
 	/// value or a pairwise sum. It can be imported and exported as semicolon-separated text.
 	/// </summary>
-	public class zenlelixPunteggioOffertaTecnica : zenlelixObject
+	public class csiPunteggioOffertaTecnica : csiObject
 	{
 
 		#region Constructors
 
-		public zenlelixPunteggioOffertaTecnica(zenlelixComponent component)
+		public csiPunteggioOffertaTecnica(csiComponent component)
 			: base(component, 0)
 		{
 		}
 
-		public zenlelixPunteggioOffertaTecnica(zenlelixComponent component, int index)
+		public csiPunteggioOffertaTecnica(csiComponent component, int index)
 			: base(component, index)
 		{
 			this.init();
 		}
 
-        public zenlelixPunteggioOffertaTecnica(zenlelixComponent component, int index, bool bInit)
+        public csiPunteggioOffertaTecnica(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit)
@@ -44,7 +44,7 @@ namespace selbeZa
         public override void setDefault()
 		{
 			base.setDefault();
-			this.copyFrom(component.getObject(this.zenlelixType()));
+			this.copyFrom(component.getObject(this.csiType()));
 		}
 		public override void init()
 		{
@@ -52,27 +52,27 @@ namespace selbeZa
 
 		public override string objectName() { return "PunteggioOffertaTecnica"; }
 
-		public override int zenlelixType() { return 335; }  // obbligatorio concordare con la store procedure PunteggioOffertaTecnica_insert
+		public override int csiType() { return 335; }  // obbligatorio concordare con la store procedure PunteggioOffertaTecnica_insert
 
 		public override int getIcon(int mode) { return 1117; }
 
-		public override void copyFrom(zenlelixObject zenlelixObj)
+		public override void copyFrom(csiObject csiObj)
 		{
-			base.copyFrom(zenlelixObj);
+			base.copyFrom(csiObj);
 
-			zenlelixPunteggioOffertaTecnica obj = (zenlelixPunteggioOffertaTecnica)zenlelixObj;
+			csiPunteggioOffertaTecnica obj = (csiPunteggioOffertaTecnica)csiObj;
 		}
 
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
 		public override string[] getHideProperties()
 		{
 			List<string> retVal = new List<string>();
 
-			zenlelixGara gara = getGara();
+			csiGara gara = getGara();
 			if (gara == null)
 				return retVal.ToArray();
 
@@ -87,15 +87,15 @@ namespace selbeZa
 			return retVal.ToArray();
 		}
 
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> retVal = new Dictionary<string, zenlelixActionCommand>();
-			zenlelixActionCommand title = null;
+			Dictionary<string, csiActionCommand> retVal = new Dictionary<string, csiActionCommand>();
+			csiActionCommand title = null;
 
-			title = new zenlelixActionCommand(component, this);
+			title = new csiActionCommand(component, this);
 			title.bSend2obj = true;
 			title.cmd = retVal.Count + 1;
-			title.ot_type = this.zenlelixType();
+			title.ot_type = this.csiType();
 			title.title = "Crea punteggi";
 			title.bDataEditView = true;
 			title.bDataListView = true;
@@ -104,10 +104,10 @@ namespace selbeZa
 			title.icon = 1056;
 			retVal.Add(title.title, title);
 
-			title = new zenlelixActionCommand(component, this);
+			title = new csiActionCommand(component, this);
 			title.bSend2obj = true;
 			title.cmd = retVal.Count + 1;
-			title.ot_type = this.zenlelixType();
+			title.ot_type = this.csiType();
 			title.title = "Assegna punteggi random";
 			title.bDataEditView = true;
 			title.bDataListView = true;
@@ -129,7 +129,7 @@ namespace selbeZa
 			// still returned.
 			if (key == "Crea punteggi")
 			{
-				zenlelixGara gara = getGara();
+				csiGara gara = getGara();
 				if (gara != null)
 				{
 					if (gara.Criterio.Contains("Offerta"))
@@ -139,7 +139,7 @@ namespace selbeZa
 			}
 			else if (key == "Assegna punteggi random")
 			{
-				zenlelixGara gara = getGara();
+				csiGara gara = getGara();
 				if (gara != null)
 				{
 					if (gara.Criterio.Contains("Offerta"))
@@ -151,9 +151,9 @@ namespace selbeZa
 				return base.ExecuteAction(sender, action, param1, param2, param3);
 		}
 
-		private zenlelixGara getGara()
+		private csiGara getGara()
 		{
-			return (zenlelixGara)component.getObject(331, 1);
+			return (csiGara)component.getObject(331, 1);
 		}
 
 		public override bool canLoadExternalData(int mode)
@@ -181,7 +181,7 @@ namespace selbeZa
 			int idx = 1;
 			// Existing scores of this type are cleared before any row is parsed, so a file with no
 			// usable rows leaves none.
-			component.clearData(this.zenlelixType());
+			component.clearData(this.csiType());
 			while (!object.Equals(curr, null))
 			{
 				string[] dati = curr.Split(';');
@@ -189,7 +189,7 @@ namespace selbeZa
 				// name contains ';'.
 				if (!object.Equals(dati, null) && dati.Length == 4)
 				{
-					zenlelixPunteggioOffertaTecnica info = new zenlelixPunteggioOffertaTecnica(component, 0);
+					csiPunteggioOffertaTecnica info = new csiPunteggioOffertaTecnica(component, 0);
 					info.createDataRow();
 					info.setDefault();
 
@@ -199,7 +199,7 @@ namespace selbeZa
 
 					// forzo il punto per avere la stessa conversione su più macchine
 					CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
-					Thread.CurrentThread.CurrentCulture = component.zenlelixCulture;
+					Thread.CurrentThread.CurrentCulture = component.csiCulture;
 					info.Punteggio = Convert.ToDouble(dati[3]);
 					Thread.CurrentThread.CurrentCulture = oldCulture;
 
@@ -228,12 +228,12 @@ namespace selbeZa
 			StreamWriter stream = new StreamWriter(filename);
 			stream.WriteLine("File Punteggi formato: Commissario;ElementoTecnico;Partecipante;Punteggio");
 
-			zenlelixObject[] objs = component.getObjects(this.zenlelixType());
+			csiObject[] objs = component.getObjects(this.csiType());
 			if (!object.Equals(objs, null))
 			{
 				for (int i = 1; i <= objs.Length; i++)
 				{
-					zenlelixPunteggioOffertaTecnica obj = (zenlelixPunteggioOffertaTecnica)objs[i - 1];
+					csiPunteggioOffertaTecnica obj = (csiPunteggioOffertaTecnica)objs[i - 1];
 					stream.WriteLine((obj.Commissario + ";" + obj.ElementoTecnico + ";" + obj.Partecipante + ";" + obj.Punteggio.ToString()));
 				}
 			}

@@ -7,7 +7,7 @@ namespace selbeZa
   /// <summary>
   /// Classe contenente i risultati di simulazione relativi ad un bacino.
   /// </summary>
-  public class zenlelixRDBacinoSimul : zenlelixObject
+  public class csiRDBacinoSimul : csiObject
   {
     #region Category constants
 
@@ -19,10 +19,10 @@ namespace selbeZa
     /// <summary>
     /// This constructor does not call init. add uses it, then creates the data row itself.
     /// </summary>
-    public zenlelixRDBacinoSimul(zenlelixComponent component) : base(component) { }
-    public zenlelixRDBacinoSimul(zenlelixComponent component, int index) : base(component, index) { init(); }
+    public csiRDBacinoSimul(csiComponent component) : base(component) { }
+    public csiRDBacinoSimul(csiComponent component, int index) : base(component, index) { init(); }
 
-    public zenlelixRDBacinoSimul(zenlelixComponent component, int index, bool bInit)
+    public csiRDBacinoSimul(csiComponent component, int index, bool bInit)
       : base(component, index)
     {
       if (bInit) init();
@@ -95,11 +95,11 @@ namespace selbeZa
     public override string objectName() { return "RDBacinoSimul"; }
     public override string objectListName() { return "Bacini"; }
     /// <summary><inheritdoc/></summary>
-    public override int zenlelixType() { return (int)zenlelixDefine.OBJECT_TYPE.OT_RD_BACINOSIMUL; }
+    public override int csiType() { return (int)csiDefine.OBJECT_TYPE.OT_RD_BACINOSIMUL; }
     /// <summary><inheritdoc/></summary>
-    public override int getIcon(int mode) { return (int)zenlelixIconIndexer.icons.RESULT; }
+    public override int getIcon(int mode) { return (int)csiIconIndexer.icons.RESULT; }
     /// <summary><inheritdoc/></summary>
-    public override System.String getTooltip(zenlelixDrawMode mode)
+    public override System.String getTooltip(csiDrawMode mode)
     {
       // The tooltip is only the catchment name.
       string s = Nome;
@@ -113,16 +113,16 @@ namespace selbeZa
     }
 
     /// <summary><inheritdoc/></summary>
-    public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+    public override csiCheck getCheck(csiObject.checkMode mode)
     {
       // Result records are never flagged by the checks.
-      zenlelixCheck check = zenlelixCheck.getTrue();
+      csiCheck check = csiCheck.getTrue();
       return check;
     }
     /// <summary>Aggiunge un nuovo risultato di bacino.</summary>
-    public static zenlelixRDBacinoSimul add(zenlelixComponent component, string Nome, string tempo, double pioggia, double deflusso, double infil, double evap)
+    public static csiRDBacinoSimul add(csiComponent component, string Nome, string tempo, double pioggia, double deflusso, double infil, double evap)
     {
-      zenlelixRDBacinoSimul obj = new zenlelixRDBacinoSimul(component);
+      csiRDBacinoSimul obj = new csiRDBacinoSimul(component);
       obj.createDataRow();
       obj.setDefault();
       obj.setVar("Nome", Nome);
@@ -138,40 +138,40 @@ namespace selbeZa
 
     #region Commands
     /// <summary><inheritdoc/></summary>
-    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    public override Dictionary<string, csiActionCommand> getCommands()
     {
       // Base commands are kept, and a null result from the base is replaced by an empty
       // dictionary. Titles must not clash with base keys, because Add throws on a duplicate.
-      Dictionary<string, zenlelixActionCommand> lst = base.getCommands();
-      if (lst == null) lst = new Dictionary<string, zenlelixActionCommand>();
-      zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
-      ac.cmd = (int)zenlelixAction.ACT_GOTOPROPERTY;
-      ac.ot_type = zenlelixType();
+      Dictionary<string, csiActionCommand> lst = base.getCommands();
+      if (lst == null) lst = new Dictionary<string, csiActionCommand>();
+      csiActionCommand ac = new csiActionCommand(component, this);
+      ac.cmd = (int)csiAction.ACT_GOTOPROPERTY;
+      ac.ot_type = csiType();
       ac.objID = ID;
       ac.title = "Proprietà";
-      ac.icon = (int)zenlelixIconIndexer.icons.ZOOM;
+      ac.icon = (int)csiIconIndexer.icons.ZOOM;
       ac.bCADView = true;
       ac.bDataListView = true;
       lst.Add(ac.title, ac);
-      ac = new zenlelixActionCommand(component, this);
-      ac.cmd = (int)zenlelixAction.ACT_REFRESH;
+      ac = new csiActionCommand(component, this);
+      ac.cmd = (int)csiAction.ACT_REFRESH;
       // In the CAD view this command goes to the property page instead of refreshing.
-      ac.cmd_cad = (int)zenlelixAction.ACT_GOTOPROPERTY;
-      ac.ot_type = zenlelixType();
+      ac.cmd_cad = (int)csiAction.ACT_GOTOPROPERTY;
+      ac.ot_type = csiType();
       ac.objID = ID;
       ac.title = "Aggiorna";
-      ac.icon = (int)zenlelixIconIndexer.icons.UpdateFromDocument;
+      ac.icon = (int)csiIconIndexer.icons.UpdateFromDocument;
       ac.bCADView = true;
       ac.bDataEditView = true;
       ac.drawmode = 1; //flag per ribassare cad view
       lst.Add(ac.title, ac);
 
-      ac = new zenlelixActionCommand(component, this);
-      ac.cmd = (int)zenlelixAction.ACT_GRAPH;
-      ac.ot_type = zenlelixType();
+      ac = new csiActionCommand(component, this);
+      ac.cmd = (int)csiAction.ACT_GRAPH;
+      ac.ot_type = csiType();
       ac.objID = ID;
       ac.title = "Grafico";
-      ac.icon = (int)zenlelixIconIndexer.icons.CHART;
+      ac.icon = (int)csiIconIndexer.icons.CHART;
       ac.bDataEditView = true;
       ac.bCADView = true;
       ac.bDataListView = true;
@@ -180,9 +180,9 @@ namespace selbeZa
       return lst;
     }
     /// <summary><inheritdoc/></summary>
-    public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+    public override csiActionCommand checkActionCommand(csiActionCommand ac)
     {
-      if (ac.cmd == (int)zenlelixAction.ACT_VIEW)
+      if (ac.cmd == (int)csiAction.ACT_VIEW)
       {
         if (ac.mode == (int)deDataViewType.LIST)
           ac.columns = "Nome;Tempo;Tipo;ResPioggia;ResDeflusso;ResInfiltrazione;ResEvaporazione";
@@ -202,10 +202,10 @@ namespace selbeZa
     /// The chart is read from the catchment object with the same Nome. It is null when no catchment
     /// matches or the mode is outside 1–4.
     /// </summary>
-    public override zenlelixChartData getChartData(zenlelixChartMode mode)
+    public override csiChartData getChartData(csiChartMode mode)
     {
-      zenlelixChartData cd = null;
-      var o = component.getObject(zenlelixDefine.OT_BACINO, "Nome", Nome);
+      csiChartData cd = null;
+      var o = component.getObject(csiDefine.OT_BACINO, "Nome", Nome);
       if (o != null)
       {
         if (mode.mode == 1)

@@ -5,7 +5,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixRDPioggia : zenlelixObject
+    public class csiRDPioggia : csiObject
     {
         /// <summary>
         /// These lists are static and shared by all stations. init() and the converter below read
@@ -52,7 +52,7 @@ namespace selbeZa
         public string Tag { get { return getVarS("Tag"); } set { setVar("Tag", value); } }
 
         [DisplayName("Formato"), Description("Formato dei dati di pioggia"), Category(catGenerale),
-        TypeConverter(typeof(zenlelixRDPioggia.objStringConverter)), Refresh(true, false, false)]
+        TypeConverter(typeof(csiRDPioggia.objStringConverter)), Refresh(true, false, false)]
         public string Formato { get { return getCheckString("Formato", _ListofFormato[0]); } set { setVar("Formato", value); } }
 
         [Category(catIetogramma), DisplayName("Serie temporale"), Description("Valori della serie temporale"), Editor(typeof(edsTimeSeriesEditor), typeof(UITypeEditor))]
@@ -60,7 +60,7 @@ namespace selbeZa
 
         //Legge Pioggia
         [Category(catGenerale), DisplayName("Tipo legge"), Description("Tipo di legge di pioggia"),
-        TypeConverter(typeof(zenlelixRDPioggia.objStringConverter)), Refresh(true, false, false)]
+        TypeConverter(typeof(csiRDPioggia.objStringConverter)), Refresh(true, false, false)]
         public string TipoLegPio { get { return getCheckString("TipoLegPio", LegPio._ListofTipoLeggePioggiaPlus[0]); } set { setVar("TipoLegPio", value); } }
 
         [Category(catITratto), SdM(uSdM.mm_h, uSdM.mm_h), Description("Parametro a"), Range("[0;300]")]
@@ -140,7 +140,7 @@ namespace selbeZa
         [Category(cat3P), Description("Parametro m")]
         public double m { get { return getVarD("m"); } set { setVar("m", value); } }
 
-        [System.ComponentModel.Category(catVAPI), Description("Compartimento"), System.ComponentModel.TypeConverter(typeof(zenlelixRDPioggia.objStringConverter))]
+        [System.ComponentModel.Category(catVAPI), Description("Compartimento"), System.ComponentModel.TypeConverter(typeof(csiRDPioggia.objStringConverter))]
         public string Compartimento
         {
             get
@@ -166,10 +166,10 @@ namespace selbeZa
 
 
         [Category(catSimul), DisplayName("Generazione pioggia"), Description("Modalità di generazione dati pioggia"),
-        TypeConverter(typeof(zenlelixRDPioggia.objStringConverter)), Refresh(true, false, false)]
+        TypeConverter(typeof(csiRDPioggia.objStringConverter)), Refresh(true, false, false)]
         public string GenerazionePioggia { get { return getCheckString("GenerazionePioggia", _ListofGenerazionePioggia[0]); } set { setVar("GenerazionePioggia", value); } }
 
-        [Category(catSimul), DisplayName("Ietogramma pioggia"), Description("Ietogramma pioggia"), TypeConverter(typeof(zenlelixRDPioggia.objStringConverter))]
+        [Category(catSimul), DisplayName("Ietogramma pioggia"), Description("Ietogramma pioggia"), TypeConverter(typeof(csiRDPioggia.objStringConverter))]
         public string SeriePioggia
         {
             get
@@ -184,7 +184,7 @@ namespace selbeZa
             set { setVar("SeriePioggia", value); }
         }
 
-        [Category(catSimul), DisplayName("Forma della pioggia"), Description("Forma della pioggia"), TypeConverter(typeof(zenlelixRDPioggia.objStringConverter))]
+        [Category(catSimul), DisplayName("Forma della pioggia"), Description("Forma della pioggia"), TypeConverter(typeof(csiRDPioggia.objStringConverter))]
         public string formap
         {
             get { return getCheckString("formap", _ListofTipoFormaPioggia[0]); }
@@ -197,30 +197,30 @@ namespace selbeZa
         [Category(catSimul), DisplayName("Passo della pioggia"), Description("Passo della pioggia del formato hh:mm")]
         public string dp { get { return getVarS("dp"); } set { setVar("dp", value); } }
 
-        public zenlelixRDPioggia(zenlelixComponent component) : base(component) { }
-        public zenlelixRDPioggia(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixRDPioggia(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) this.init(); }
+        public csiRDPioggia(csiComponent component) : base(component) { }
+        public csiRDPioggia(csiComponent component, int index) : base(component, index) { init(); }
+        public csiRDPioggia(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) this.init(); }
 
         public override void setDefault()
         {
             base.setDefault();
             // A fresh name is taken from the component, which checks for duplicates among stations
             // of this type.
-            Nome = component.getNextName(zenlelixType(), "Nome", "");
+            Nome = component.getNextName(csiType(), "Nome", "");
         }
 
         public override void init()
         {
             base.init();
-            // component must be a zenlelixRetiDeflusso, otherwise the cast yields null and this
+            // component must be a csiRetiDeflusso, otherwise the cast yields null and this
             // line throws. The lists are static, so this replaces the choices for every station,
             // not just this one.
-            if ((component as zenlelixRetiDeflusso).IsSimulation())
+            if ((component as csiRetiDeflusso).IsSimulation())
             {
                 _ListofFormato = new[] { "Legge di pioggia", "Ietogramma" };
                 // Only in simulation mode are the names of existing time series loaded as
                 // hyetogram choices.
-                _ListofSeriePioggia = component.fillStringList(_ListofSeriePioggia, (int)zenlelixResults.zenlelixInfoCat.serietemporale, "Nome", true);
+                _ListofSeriePioggia = component.fillStringList(_ListofSeriePioggia, (int)csiResults.csiInfoCat.serietemporale, "Nome", true);
             }
             else
                 _ListofFormato = new[] { "Legge di pioggia" };
@@ -236,14 +236,14 @@ namespace selbeZa
             return "Stazioni Pioggia";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return zenlelixComponent.zenlelixDataType.pioggia;
+            return csiComponent.csiDataType.pioggia;
         }
 
         public override int getIcon(int mode)
         {
-            return zenlelixToolsBarItem.csiicon.iTableApp;
+            return csiToolsBarItem.csiicon.iTableApp;
         }
 
         public override string getName()
@@ -256,27 +256,27 @@ namespace selbeZa
             return "Nome";
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string s;
             s = objectGoodName() + "." + Nome;
             return s;
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             // The duplicate check runs only on insert, so editing an existing station does not
             // count it against itself.
-            if (mode == checkMode.insert && (component.getDataCount(zenlelixType(), "Nome", Nome)) > 0) return zenlelixCheck.getFalse("Nome già presente");
-            if (Nome.Equals("")) return zenlelixCheck.getFalse("Nome mancante");
-            return zenlelixCheck.getTrue();
+            if (mode == checkMode.insert && (component.getDataCount(csiType(), "Nome", Nome)) > 0) return csiCheck.getFalse("Nome già presente");
+            if (Nome.Equals("")) return csiCheck.getFalse("Nome mancante");
+            return csiCheck.getTrue();
         }
 
         public override string find(object sender, string varname, string value)
         {
             if (varname.Equals("SerieTemporale"))
             {
-                zenlelixRDTimeSeries f = (zenlelixRDTimeSeries)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona una serie temporale:", (int)zenlelixResults.zenlelixInfoCat.serietemporale);
+                csiRDTimeSeries f = (csiRDTimeSeries)csiActionCommand.SelectByListEditor(component, this, "Seleziona una serie temporale:", (int)csiResults.csiInfoCat.serietemporale);
                 if (f != null) return f.Nome;
                 return "";
             }
@@ -287,7 +287,7 @@ namespace selbeZa
         public override string[] getHideProperties()
         {
             List<string> l = new List<string>(base.getHideProperties());
-            bool issimul = (component as zenlelixRetiDeflusso).IsSimulation();
+            bool issimul = (component as csiRetiDeflusso).IsSimulation();
             // GenerazionePioggia is hidden in every mode, because it is added here unconditionally
             // and again below.
             l.Add("GenerazionePioggia");
@@ -328,10 +328,10 @@ namespace selbeZa
             return new[] { "Descrizione", "a", "n" };
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixRDPioggia nObj = (zenlelixRDPioggia)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiRDPioggia nObj = (csiRDPioggia)csiObj;
             Descrizione = nObj.Descrizione;
             Formato = nObj.Formato;
             SerieTemporale = nObj.SerieTemporale;
@@ -365,11 +365,11 @@ namespace selbeZa
             tp = nObj.tp;
         }
 
-        public static zenlelixRDPioggia add(zenlelixComponent component, string Nome)
+        public static csiRDPioggia add(csiComponent component, string Nome)
         {
             // The constructor without an index skips init(). The data row must exist before
             // setDefault writes to it, and Nome is set last so it replaces the generated name.
-            zenlelixRDPioggia p = new zenlelixRDPioggia(component);
+            csiRDPioggia p = new csiRDPioggia(component);
             p.createDataRow();
             p.setDefault();
             p.Nome = Nome;
@@ -377,17 +377,17 @@ namespace selbeZa
             return p;
         }
 
-        public override bool newGraphObject(zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiNewObjectRequest req)
         {
-            zenlelixActionCommand cmd = new zenlelixActionCommand();
-            cmd.cmd = zenlelixActionCommand.cmdEnum.dataNew;
+            csiActionCommand cmd = new csiActionCommand();
+            cmd.cmd = csiActionCommand.cmdEnum.dataNew;
             cmd.target = req.view;
             // The object at index 0 is reused as the template for the new station and reset to
             // defaults.
-            cmd.zenlelixObj = component.getObject(zenlelixType(), 0);
-            cmd.zenlelixObj.createDataRow();
-            cmd.zenlelixObj.setDefault();
-            cmd.ot_type = zenlelixType();
+            cmd.csiObj = component.getObject(csiType(), 0);
+            cmd.csiObj.createDataRow();
+            cmd.csiObj.setDefault();
+            cmd.ot_type = csiType();
             cmd.component = component;
             // A non-null result from switchCommand is reported as failure.
             if (component.switchCommand(req.view, cmd) != null) return false; else return true;
@@ -397,11 +397,11 @@ namespace selbeZa
         /// In GIS mode, or when no reference is found, X and Y stay unchanged, yet true is still
         /// returned.
         /// </summary>
-        public bool setLocation(zenlelixDrawMode mode, double X, double Y, double Z)
+        public bool setLocation(csiDrawMode mode, double X, double Y, double Z)
         {
-            zenlelixObject rect = component.getDrawObject(mode.view);
-            zenlelixRifInfo rif = null;
-            if (mode.drawmode != zenlelixDrawMode.emode.gis)
+            csiObject rect = component.getDrawObject(mode.view);
+            csiRifInfo rif = null;
+            if (mode.drawmode != csiDrawMode.emode.gis)
             {
                 rif = getRif(rect);
                 if (rif != null)
@@ -415,62 +415,62 @@ namespace selbeZa
             return (true);
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape2D shape = new zenlelixShape2D(this);
-            shape.setLink(zenlelixType(), ID);
+            csiShape2D shape = new csiShape2D(this);
+            shape.setLink(csiType(), ID);
             shape.setTooltip(getTooltip(mode));
             // The shape is always returned with its link and tooltip, so it can be picked. The
             // circle of radius 10 is added only when the static bDraw flag is set.
             if (bDraw != false)
-                shape.addCircle(X, Y, 10, PenStyle.solid, getTooltip(mode), zenlelixColor.fucsia);
+                shape.addCircle(X, Y, 10, PenStyle.solid, getTooltip(mode), csiColor.fucsia);
             return (shape);
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             string layer;
-            zenlelixObject rect = component.getDrawObject(mode.view);
+            csiObject rect = component.getDrawObject(mode.view);
             // The current layer is saved and restored at the end, so drawing the station does not
             // change the layer used by later objects.
-            mode.view.addLayer(getLayerName(mode), zenlelixColor.foreground, 0, true);
+            mode.view.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
             layer = mode.view.changeLayer(getLayerName(mode));
             component.drawReferences(mode, getLink());
-            if (mode.drawmode == zenlelixDrawMode.emode.graphic)
+            if (mode.drawmode == csiDrawMode.emode.graphic)
             {
-                zenlelixRifInfo rif = getRif(rect);
-                zenlelixShape2D shape = getShape2D(mode, rif);
+                csiRifInfo rif = getRif(rect);
+                csiShape2D shape = getShape2D(mode, rif);
                 if (shape != null)
                     shape.draw(mode.cadView());
             }
             mode.view.changeLayer(layer);
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> dict = base.getCommands();
-            if (dict == null) dict = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ac;
-            ac = new zenlelixActionCommand(component, this);
-            ac = new zenlelixActionCommand(component, this);
-            ac.cmd = zenlelixActionCommand.cmdEnum.dataAction;
-            ac.cmd_cad = zenlelixActionCommand.cmdCadEnum.solveOT;
-            ac.ot_type = zenlelixType();
+            Dictionary<string, csiActionCommand> dict = base.getCommands();
+            if (dict == null) dict = new Dictionary<string, csiActionCommand>();
+            csiActionCommand ac;
+            ac = new csiActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
+            ac.cmd = csiActionCommand.cmdEnum.dataAction;
+            ac.cmd_cad = csiActionCommand.cmdCadEnum.solveOT;
+            ac.ot_type = csiType();
             ac.objID = ID;
             ac.title = "Aggiorna";
-            ac.icon = zenlelixImageList.zenlelixIconList.icalsetting;
+            ac.icon = csiImageList.csiIconList.icalsetting;
             ac.bCADView = true;
             ac.bDataEditView = true;
-            ac.drawmode = zenlelixDrawMode.emode.model;
+            ac.drawmode = csiDrawMode.emode.model;
             // Titles are dictionary keys. Add throws if the base commands already contain
             // "Aggiorna" or "Ietogramma".
             dict.Add(ac.title, ac);
-            ac = new zenlelixActionCommand(component, this);
-            ac.cmd = zenlelixActionCommand.cmdEnum.dataOT;
-            ac.ot_type = zenlelixType();
+            ac = new csiActionCommand(component, this);
+            ac.cmd = csiActionCommand.cmdEnum.dataOT;
+            ac.ot_type = csiType();
             ac.objID = ID;
             ac.title = "Ietogramma";
-            ac.icon = zenlelixImageList.zenlelixIconList.idrologia;
+            ac.icon = csiImageList.csiIconList.idrologia;
             ac.bDataEditView = true;
             ac.bGISView = true;
             dict.Add(ac.title, ac);
@@ -484,9 +484,9 @@ namespace selbeZa
         }
 
         /* modifica dei comandi */
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == zenlelixActionCommand.cmdEnum.dataEditView)
+            if (ac.cmd == csiActionCommand.cmdEnum.dataEditView)
             {
                 // Only the mode 0 table view is limited to these three columns, and other modes
                 // keep their own columns.
@@ -522,9 +522,9 @@ namespace selbeZa
                         };
         }
 
-        public override zenlelixChartData getChartData(zenlelixChartMode mode)
+        public override csiChartData getChartData(csiChartMode mode)
         {
-            zenlelixChartData res = new zenlelixChartData();
+            csiChartData res = new csiChartData();
             // mode.mode is 1-based, so chart mode 1 picks the first entry of getChartList(). When
             // Formato is not "Legge di pioggia" the list holds only "utente", so any mode other
             // than 1 indexes past the end and throws.
@@ -538,9 +538,9 @@ namespace selbeZa
 
             res.Title = "Ietogramma " + type;
 
-            zenlelixSeriesDataChart s = null;
-            s = new zenlelixSeriesDataChart("Ietogramma", "t[sec]", "i[mm/h]", zenlelixChartType.Column);
-            zenlelixRefreshMode r = new zenlelixRefreshMode(false, true, false);
+            csiSeriesDataChart s = null;
+            s = new csiSeriesDataChart("Ietogramma", "t[sec]", "i[mm/h]", csiChartType.Column);
+            csiRefreshMode r = new csiRefreshMode(false, true, false);
             res.minX = 0;
             if (type != "utente")
             {

@@ -8,7 +8,7 @@ namespace selbeZa
   /// <summary>
   /// Classe contenente i risultati di simulazione relativi ad un tratto.
   /// </summary>
-  public class zenlelixRDTrattoSimul : zenlelixObject
+  public class csiRDTrattoSimul : csiObject
   {
     #region Category constants
 
@@ -20,10 +20,10 @@ namespace selbeZa
     /// <summary>
     /// This constructor does not call init. add uses it, then creates the data row itself.
     /// </summary>
-    public zenlelixRDTrattoSimul(zenlelixComponent component) : base(component) { }
-    public zenlelixRDTrattoSimul(zenlelixComponent component, int index) : base(component, index) { init(); }
+    public csiRDTrattoSimul(csiComponent component) : base(component) { }
+    public csiRDTrattoSimul(csiComponent component, int index) : base(component, index) { init(); }
 
-    public zenlelixRDTrattoSimul(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+    public csiRDTrattoSimul(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
     #endregion
 
@@ -79,11 +79,11 @@ namespace selbeZa
     public override string objectName() { return "RDTrattoSimul"; }
     public override string objectListName() { return "Tratti"; }
     /// <summary><inheritdoc/></summary>
-    public override int zenlelixType() { return (int)zenlelixDefine.OBJECT_TYPE.OT_RD_TRATTOSIMUL; }
+    public override int csiType() { return (int)csiDefine.OBJECT_TYPE.OT_RD_TRATTOSIMUL; }
     /// <summary><inheritdoc/></summary>
-    public override int getIcon(int mode) { return (int)zenlelixIconIndexer.icons.RESULT; }
+    public override int getIcon(int mode) { return (int)csiIconIndexer.icons.RESULT; }
     /// <summary><inheritdoc/></summary>
-    public override String getTooltip(zenlelixDrawMode mode)
+    public override String getTooltip(csiDrawMode mode)
     {
       // The tooltip is type and name joined by a dot, e.g. Tipo "A" and Nome "T1" give "A.T1".
       string s = Tipo + "." + Nome;
@@ -97,16 +97,16 @@ namespace selbeZa
     }
 
     /// <summary><inheritdoc/></summary>
-    public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+    public override csiCheck getCheck(csiObject.checkMode mode)
     {
       // Result records are never flagged by the checks.
-      zenlelixCheck check = zenlelixCheck.getTrue();
+      csiCheck check = csiCheck.getTrue();
       return check;
     }
     /// <summary>Aggiunge un nuovo risultato di tratto.</summary>
-    public static zenlelixRDTrattoSimul add(zenlelixComponent component, string Nome, string tipo, string tempo, double Q, double V, double h, double Vol)
+    public static csiRDTrattoSimul add(csiComponent component, string Nome, string tipo, string tempo, double Q, double V, double h, double Vol)
     {
-      zenlelixRDTrattoSimul obj = new zenlelixRDTrattoSimul(component);
+      csiRDTrattoSimul obj = new csiRDTrattoSimul(component);
       obj.createDataRow();
       obj.setDefault();
       obj.setVar("Nome", Nome);
@@ -123,40 +123,40 @@ namespace selbeZa
 
     #region Commands
     /// <summary><inheritdoc/></summary>
-    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    public override Dictionary<string, csiActionCommand> getCommands()
     {
       // Base commands are kept, and a null result from the base is replaced by an empty
       // dictionary. Titles must not clash with base keys, because Add throws on a duplicate.
-      Dictionary<string, zenlelixActionCommand> list = base.getCommands();
-      if (list == null) list = new Dictionary<string, zenlelixActionCommand>();
-      zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
-      ac.cmd = (int)zenlelixAction.ACT_GOTOPROPERTY;
-      ac.ot_type = zenlelixType();
+      Dictionary<string, csiActionCommand> list = base.getCommands();
+      if (list == null) list = new Dictionary<string, csiActionCommand>();
+      csiActionCommand ac = new csiActionCommand(component, this);
+      ac.cmd = (int)csiAction.ACT_GOTOPROPERTY;
+      ac.ot_type = csiType();
       ac.objID = ID;
       ac.title = "Proprietà";
-      ac.icon = (int)zenlelixIconIndexer.icons.ZOOM;
+      ac.icon = (int)csiIconIndexer.icons.ZOOM;
       ac.bCADView = true;
       ac.bDataListView = true;
       list.Add(ac.title, ac);
-      ac = new zenlelixActionCommand(component, this);
-      ac.cmd = (int)zenlelixAction.ACT_REFRESH;
+      ac = new csiActionCommand(component, this);
+      ac.cmd = (int)csiAction.ACT_REFRESH;
       // In the CAD view this command goes to the property page instead of refreshing.
-      ac.cmd_cad = (int)zenlelixAction.ACT_GOTOPROPERTY;
-      ac.ot_type = zenlelixType();
+      ac.cmd_cad = (int)csiAction.ACT_GOTOPROPERTY;
+      ac.ot_type = csiType();
       ac.objID = ID;
       ac.title = "Aggiorna";
-      ac.icon = (int)zenlelixIconIndexer.icons.UpdateFromDocument;
+      ac.icon = (int)csiIconIndexer.icons.UpdateFromDocument;
       ac.bCADView = true;
       ac.bDataEditView = true;
       ac.drawmode = 1; //flag per ribassare cad view
       list.Add(ac.title, ac);
 
-      ac = new zenlelixActionCommand(component, this);
-      ac.cmd = (int)zenlelixAction.ACT_GRAPH;
-      ac.ot_type = zenlelixType();
+      ac = new csiActionCommand(component, this);
+      ac.cmd = (int)csiAction.ACT_GRAPH;
+      ac.ot_type = csiType();
       ac.objID = ID;
       ac.title = "Grafico";
-      ac.icon = (int)zenlelixIconIndexer.icons.CHART;
+      ac.icon = (int)csiIconIndexer.icons.CHART;
       ac.bDataEditView = true;
       ac.bCADView = true;
       ac.bDataListView = true;
@@ -165,9 +165,9 @@ namespace selbeZa
       return list;
     }
     /// <summary><inheritdoc/></summary>
-    public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+    public override csiActionCommand checkActionCommand(csiActionCommand ac)
     {
-      if (ac.cmd == (int)zenlelixAction.ACT_VIEW)
+      if (ac.cmd == (int)csiAction.ACT_VIEW)
       {
         if (ac.mode == (int)deDataViewType.LIST)
           ac.columns = "Nome;Tempo;Tipo;ResQ;ResV;Resh;ResVol";
@@ -190,10 +190,10 @@ namespace selbeZa
     /// The chart is read from the pipe (OT_CONDOTTA) with the same Nome; Tipo plays no part in the
     /// lookup. It is null when no pipe matches or the mode is outside 1–4.
     /// </summary>
-    public override zenlelixChartData getChartData(zenlelixChartMode mode)
+    public override csiChartData getChartData(csiChartMode mode)
     {
-      zenlelixChartData cd = null;
-      var o = component.getObject(zenlelixDefine.OT_CONDOTTA, "Nome", Nome);
+      csiChartData cd = null;
+      var o = component.getObject(csiDefine.OT_CONDOTTA, "Nome", Nome);
       if (o != null)
       {
         if (mode.mode == 1)

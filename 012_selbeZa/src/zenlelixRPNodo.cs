@@ -1,7 +1,7 @@
 #region "Header"
 
 using System.Windows.Forms;
-using zenlelixSdF;
+using csiSdF;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,7 +14,7 @@ using Microsoft.Win32;
 
 namespace selbeZa
 {
-	public class zenlelixRPNodo : zenlelixObject
+	public class csiRPNodo : csiObject
 	{
 		#region "Variabili e strutture per categorie e tipi"
 
@@ -49,39 +49,39 @@ namespace selbeZa
 		#region "Costruzione, inizializzazione e tipo"
 
 		/// <summary>
-		///     Create a zenlelixRPNodo component
+		///     Create a csiRPNodo component
 		/// </summary>
-		/// <param name= "component">zenlelixComponent component to connect</param>
+		/// <param name= "component">csiComponent component to connect</param>
 		/// <remarks>
-		///     This method create a zenlelixRPNodo item and connect it to the zenlelixComponent given as input.
+		///     This method create a csiRPNodo item and connect it to the csiComponent given as input.
 		/// </remarks>
-		public zenlelixRPNodo(zenlelixComponent component) : base(component)
+		public csiRPNodo(csiComponent component) : base(component)
 		{
 		}
 
 		/// <summary>
-		///     Create a zenlelixRPNodo component and load a data row
+		///     Create a csiRPNodo component and load a data row
 		/// </summary>
-		/// <param name= "component">zenlelixComponent component to connect</param>
+		/// <param name= "component">csiComponent component to connect</param>
 		/// <param name= "index">index of data row to load</param>
 		/// <remarks>
-		///     This method create a zenlelixRPNodo item and load selected data row/>.
+		///     This method create a csiRPNodo item and load selected data row/>.
 		/// </remarks>
-		public zenlelixRPNodo(zenlelixComponent component, int index) : base(component, index)
+		public csiRPNodo(csiComponent component, int index) : base(component, index)
 		{
 			init();
 		}
 
 		/// <summary>
-		///     Create a zenlelixRPNodo component and load or initialize a data row
+		///     Create a csiRPNodo component and load or initialize a data row
 		/// </summary>
-		/// <param name= "component">zenlelixComponent component to connect</param>
+		/// <param name= "component">csiComponent component to connect</param>
 		/// <param name= "index">index of data row to load</param>
 		/// <param name= "bInit">load or initialize</param>
 		/// <remarks>
-		///     This method create a zenlelixRPNodo item and load or initialize a data row
+		///     This method create a csiRPNodo item and load or initialize a data row
 		/// </remarks>
-		public zenlelixRPNodo(zenlelixComponent component, int index, bool bInit) : base(component, index)
+		public csiRPNodo(csiComponent component, int index, bool bInit) : base(component, index)
 		{
 			if (bInit) init();
 		}
@@ -95,7 +95,7 @@ namespace selbeZa
 			HasCoords = true;
 			// While a project is loading, the name comes from the stored row and no new name is
 			// generated.
-			if (!zenlelixComponent.bLoading)
+			if (!csiComponent.bLoading)
 			{
 				Nome = component.getNextName(1101, "Nome", "");
 			}
@@ -141,8 +141,8 @@ namespace selbeZa
 		/// <summary>
 		///     Object type number
 		/// </summary>
-		/// <returns>ZENLELIX type.</returns>
-		public override int zenlelixType()
+		/// <returns>CSI type.</returns>
+		public override int csiType()
 		{
 			return 1101;
         }
@@ -152,7 +152,7 @@ namespace selbeZa
             return 15;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             // Erogatori match no branch and get an empty tooltip.
             String tip = "";
@@ -225,7 +225,7 @@ namespace selbeZa
                 ll.AddRange(new string[] { "Ke"});
 
             // The distribution field is shown only while the project is a simulation.
-            if (!(component as zenlelixRetiPressione).IsSimulation())
+            if (!(component as csiRetiPressione).IsSimulation())
                 ll.AddRange(new string[] { "Distribuzione" });
 
             return ll.ToArray();
@@ -274,7 +274,7 @@ namespace selbeZa
 		///         /* example: */
 		///         if (varname.Endwith("Shape"))
 		///         {
-		///         zenlelixShape obj = zenlelixActionCommand.SelectByListEditor(component, sender, "Choose Shape", zenlelixConstants.zenlelixShape, value);
+		///         csiShape obj = csiActionCommand.SelectByListEditor(component, sender, "Choose Shape", csiConstants.csiShape, value);
 		///         if (obj != null) return (obj.getVarS("Code"));
 		///         return value;
 		///         }
@@ -286,7 +286,7 @@ namespace selbeZa
 		{
             if (varname.EndsWith("Distribuzione"))
             {
-                zenlelixObject obj = zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona distribuzione", 1111, "", true);
+                csiObject obj = csiActionCommand.SelectByListEditor(component, this, "Seleziona distribuzione", 1111, "", true);
 
                 if (obj != null) return (obj.getVarS("Nome"));
                 return value;
@@ -310,15 +310,15 @@ namespace selbeZa
 		/// <remarks>
 		///     return a structure with 'flag' field=true if data are ok, and a 'text' field with string to show in warning.
 		/// </remarks>
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
 			// Duplicate names are rejected only in insert mode. An empty name is rejected in every
 			// mode.
-			if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-				return zenlelixCheck.getFalse("Nome già presente");
+			if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
+				return csiCheck.getFalse("Nome già presente");
 			if (Nome.Equals(""))
-				return zenlelixCheck.getFalse("Nome non presente");
-			return zenlelixCheck.getTrue();
+				return csiCheck.getFalse("Nome non presente");
+			return csiCheck.getTrue();
 		}
 
 		/// <summary>
@@ -329,10 +329,10 @@ namespace selbeZa
 		/// <param name="pt">Location point (X,Y)</param>
 		/// <param name="prec">Distance in meter for search</param>
 		/// <returns>Null if object not find.</returns>
-		public static zenlelixRPNodo find(zenlelixComponent component, int ot_type, point3D pt, double prec)
+		public static csiRPNodo find(csiComponent component, int ot_type, point3D pt, double prec)
 		{
-			zenlelixObject[] objs;
-			zenlelixRPNodo pNodo;
+			csiObject[] objs;
+			csiRPNodo pNodo;
 			double dist;
 
 			objs = component.getObjects(ot_type);
@@ -344,9 +344,9 @@ namespace selbeZa
 				// prec 6 but not for prec 5.
 				for (int i = 1; i <= objs.Length; i++)
 				{
-					// Every object returned for ot_type is cast to zenlelixRPNodo. Any other type
+					// Every object returned for ot_type is cast to csiRPNodo. Any other type
 					// throws InvalidCastException.
-					pNodo = (zenlelixRPNodo) objs[i - 1];
+					pNodo = (csiRPNodo) objs[i - 1];
 					dist = Math.Sqrt(Math.Pow(pNodo.X - pt.x, 2) + Math.Pow(pNodo.Y - pt.y, 2));
 					if (dist < prec)
 						return pNodo;
@@ -356,14 +356,14 @@ namespace selbeZa
 			return null;
 		}
         
-        public static zenlelixRPNodo find(zenlelixComponent component,  string Nome)
+        public static csiRPNodo find(csiComponent component,  string Nome)
         {
-            zenlelixObject obj = component.getObject(1101, "Nome", Nome);
+            csiObject obj = component.getObject(1101, "Nome", Nome);
 
             if (obj != null)
-                return (zenlelixRPNodo)obj;
+                return (csiRPNodo)obj;
 
-            return (zenlelixRPNodo)obj;
+            return (csiRPNodo)obj;
         }
 
         [Description("Nome")]
@@ -385,7 +385,7 @@ namespace selbeZa
         public virtual bool isGis()
         {
             // Both the GIS flag for this extension and the component's georeferencing must hold.
-            return zenlelixTaskManager.app.getFlagGIS(this.getExt()) && zenlelixGeoreferenziazione.canGeoreference(component);
+            return csiTaskManager.app.getFlagGIS(this.getExt()) && csiGeoreferenziazione.canGeoreference(component);
         }
 
         public override string getGeometryType(String viewtype)
@@ -398,10 +398,10 @@ namespace selbeZa
         }
 
 
-        public virtual void copyFrom(zenlelixObject zenlelixObj)
+        public virtual void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixRPNodo temp = zenlelixObj as zenlelixRPNodo;
+            base.copyFrom(csiObj);
+            csiRPNodo temp = csiObj as csiRPNodo;
 
             this.Tipo = temp.Tipo;
             this.Z = temp.Z;
@@ -633,11 +633,11 @@ namespace selbeZa
 		/// <param name="Qm">Demand</param>
 		/// <param name="Pattern">Pattern name</param>
 		/// <param name="Ke">Ke coefficient</param>
-		/// <returns>Return zenlelixRPNodo object</returns>
-		public static zenlelixRPNodo add(zenlelixComponent component, string Name, double X, double Y,
+		/// <returns>Return csiRPNodo object</returns>
+		public static csiRPNodo add(csiComponent component, string Name, double X, double Y,
 			string Description, string Tag, double Z, double Qm, string Pattern, double Ke)
 		{
-			zenlelixRPNodo pNodo = new zenlelixRPNodo(component);
+			csiRPNodo pNodo = new csiRPNodo(component);
 			pNodo.createDataRow();
 			// The data row must exist before setDefault, because the defaults are written into it.
 			// Name and values set afterwards override the defaults.
@@ -646,7 +646,7 @@ namespace selbeZa
 			pNodo.X = X;
 			pNodo.Y = Y;
 			// Nodes added here are always junctions.
-			pNodo.Tipo = zenlelixRPNodo._ListofTipo[0];
+			pNodo.Tipo = csiRPNodo._ListofTipo[0];
 			pNodo.Descrizione = Description;
 			pNodo.Tag = Tag;
 			pNodo.Z = Z;
@@ -661,7 +661,7 @@ namespace selbeZa
 		///     Function called on CAD disegn for set SdF variable before create CAD graph
 		/// </summary>
 		/// <param name= "req">Request to create graph element.</param>
-		public override void onBeforeGraphCreate(zenlelixNewObjectRequest req) 
+		public override void onBeforeGraphCreate(csiNewObjectRequest req) 
 		{
 			// "Nodo" is the default style. The creation queries below replace both type and style.
 			// Any other query leaves Tipo unset, so it reads as "giunzione".
@@ -692,38 +692,38 @@ namespace selbeZa
 		///     Function called on CAD disegn after create CAD graph for set Features
 		/// </summary>
 		/// <param name= "req">Request to create graph element.</param>
-		public override void onAfterGraphCreate(zenlelixNewObjectRequest req)
+		public override void onAfterGraphCreate(csiNewObjectRequest req)
 		{
 			if (req.query != null && req.query.Equals("Crea nodo"))
 			{
 				string qm = ExtConvert.ToString(Qm);
 				// An empty answer keeps the current value. Otherwise the text is converted and
 				// stored.
-				qm = zenlelixActionCommand.getInputNumber(component, this, "Erogazione", "", qm, 250);
+				qm = csiActionCommand.getInputNumber(component, this, "Erogazione", "", qm, 250);
 				if (!qm.Equals("")) Qm = ExtConvert.ToDouble(qm);
 			}
 			else if (req.query != null && req.query.Equals("Crea nodo sorgente"))
 			{
 				string z = ExtConvert.ToString(Z);
-				z = zenlelixActionCommand.getInputNumber(component, this, "Quota", "", z, 250);
+				z = csiActionCommand.getInputNumber(component, this, "Quota", "", z, 250);
 				if (!z.Equals("")) Z = ExtConvert.ToDouble(z);
 			}
 			else if (req.query != null && req.query.Equals("Crea nodo serbatoio"))
 			{
 				string z = ExtConvert.ToString(Z);
-				z = zenlelixActionCommand.getInputNumber(component, this, "Quota", "", z, 250);
+				z = csiActionCommand.getInputNumber(component, this, "Quota", "", z, 250);
 				if (!z.Equals("")) Z = ExtConvert.ToDouble(z);
 			}
 			else if (req.query != null && req.query.Equals("Crea nodo erogatore"))
 			{
 				string z = ExtConvert.ToString(Z);
-				z = zenlelixActionCommand.getInputNumber(component, this, "Quota", "", z, 250);
+				z = csiActionCommand.getInputNumber(component, this, "Quota", "", z, 250);
 				if (!z.Equals("")) Z = ExtConvert.ToDouble(z);
 			}
 			else if (req.query != null && req.query.Equals("Crea nodo idrante"))
 			{
 				string z = ExtConvert.ToString(Z);
-				z = zenlelixActionCommand.getInputNumber(component, this, "Quota", "", z, 250);
+				z = csiActionCommand.getInputNumber(component, this, "Quota", "", z, 250);
 				if (!z.Equals("")) Z = ExtConvert.ToDouble(z);
 			}
 		}
@@ -738,7 +738,7 @@ namespace selbeZa
 		/// <remarks>
 		///     If object contain more variable with XY coordinates, This function must be overridden to move it.
 		/// </remarks>
-		public override void moveLocation(zenlelixDrawMode mode, double dx, double dy)
+		public override void moveLocation(csiDrawMode mode, double dx, double dy)
 		{
 			// The position is changed before updateLink, because updateLink reads this node's
 			// coordinates to move the ends of attached pipes.
@@ -748,32 +748,32 @@ namespace selbeZa
 		}
 
 		/// <summary>
-		///     Overridden New with help values for new zenlelixRPNodo
+		///     Overridden New with help values for new csiRPNodo
 		/// </summary>
 		/// <param name="req"></param>
 		/// <returns></returns>
-		public override bool newGraphObject(zenlelixNewObjectRequest req)
+		public override bool newGraphObject(csiNewObjectRequest req)
 		{
-			req.ac = new zenlelixActionCommand();
+			req.ac = new csiActionCommand();
 			req.ac.cmd = 8;
 			req.ac.target = req.view;
-			req.ac.zenlelixObj = component.getObject(zenlelixType(), 0);
+			req.ac.csiObj = component.getObject(csiType(), 0);
 
-			req.ac.zenlelixObj.createDataRow();
-			req.ac.zenlelixObj.setDefault();
-			req.ac.ot_type = zenlelixType();
+			req.ac.csiObj.createDataRow();
+			req.ac.csiObj.setDefault();
+			req.ac.ot_type = csiType();
 			req.ac.req = req;
 			req.ac.component = component;
 
 			// Type and style are set before switchCommand places the graphic, so the new node
 			// starts with the right look.
-			if ((req.ac != null) && (req.ac.zenlelixObj != null)) req.ac.zenlelixObj.onBeforeGraphCreate(req);
+			if ((req.ac != null) && (req.ac.csiObj != null)) req.ac.csiObj.onBeforeGraphCreate(req);
 
 			// Returns false once switchCommand yields a command, with onAfterGraphCreate already
 			// run. Returns true when it yields null.
 			if (!Equals(component.switchCommand(req.view, req.ac), null))
 			{
-				if ((req.ac != null) && (req.ac.zenlelixObj != null)) req.ac.zenlelixObj.onAfterGraphCreate(req);
+				if ((req.ac != null) && (req.ac.csiObj != null)) req.ac.csiObj.onAfterGraphCreate(req);
 
 				return false;
 			}
@@ -782,11 +782,11 @@ namespace selbeZa
 		}
 
 
-		public override bool setLocation(zenlelixDrawMode mode, double X, double Y, double Z, ref zenlelixNewObjectRequest req, Int32 index)
+		public override bool setLocation(csiDrawMode mode, double X, double Y, double Z, ref csiNewObjectRequest req, Int32 index)
 		{
-			zenlelixObject drawObj = component.getDrawObject(mode.view);
+			csiObject drawObj = component.getDrawObject(mode.view);
 
-			zenlelixRifInfo rif = null;
+			csiRifInfo rif = null;
 
 			if (mode.drawmode == 0)
 			{
@@ -802,7 +802,7 @@ namespace selbeZa
 				// The map position is updated from the CAD point only when georeferencing is
 				// active.
 				if (this.isGis())
-					zenlelixGeoreferenziazione.updateObjByCAD(component, this, new point3D(X, Y, Z));
+					csiGeoreferenziazione.updateObjByCAD(component, this, new point3D(X, Y, Z));
 			}
 			if (mode.drawmode == 10)
 			{
@@ -815,7 +815,7 @@ namespace selbeZa
 				
 				this.setZ(z);
 
-				zenlelixGeoreferenziazione.updateObjByGIS(component, this, new point3D(X, Y, Z));
+				csiGeoreferenziazione.updateObjByGIS(component, this, new point3D(X, Y, Z));
 			}
             // Inside this method Z is the parameter, not the property. Only the "Crea da entità"
             // and "Crea da layer" queries keep the incoming elevation. Every other placement
@@ -835,7 +835,7 @@ namespace selbeZa
             if (req != null && req.bQuery && req.query.Equals("Crea con quota"))
             {
                 string qm = ExtConvert.ToString(this.getZ());
-                qm = zenlelixActionCommand.getInputNumber(component, this, "Quota[m.s.l.m.]", "", qm, 100);
+                qm = csiActionCommand.getInputNumber(component, this, "Quota[m.s.l.m.]", "", qm, 100);
                 if (!qm.Equals("")) this.setZ(ExtConvert.ToDouble(qm));
             }
 
@@ -843,7 +843,7 @@ namespace selbeZa
 		}
 
 
-        public void updateLink(zenlelixDrawMode mode)
+        public void updateLink(csiDrawMode mode)
         {
             string Nome = this.Nome;
             // Single quotes are doubled so a name containing one does not break the filter string,
@@ -856,10 +856,10 @@ namespace selbeZa
 
             for (Int32 i = 1; i <= objTypes.Length; i++)
             {
-                zenlelixObject[] objs = component.getObjectsFS(objTypes[i - 1], "Origine='" + NomeFiltro + "' OR Recapito='" + NomeFiltro + "'", "");
+                csiObject[] objs = component.getObjectsFS(objTypes[i - 1], "Origine='" + NomeFiltro + "' OR Recapito='" + NomeFiltro + "'", "");
                 if (objs != null)
                 {
-                    foreach (zenlelixObject obj in objs)
+                    foreach (csiObject obj in objs)
                     {
                         // A pipe whose Origine and Recapito are both this node only gets its first
                         // point moved, because the Recapito test is in the else branch.
@@ -894,9 +894,9 @@ namespace selbeZa
         }
 
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
 		{
-			zenlelixStile stile = component.getStile(this.Stile);
+			csiStile stile = component.getStile(this.Stile);
 
 			string name = "EpanetNode.dwg";
 			double scala = 1.0;
@@ -910,7 +910,7 @@ namespace selbeZa
 				}
 			}
 
-			zenlelixShape2D p = new zenlelixShape2D(this);
+			csiShape2D p = new csiShape2D(this);
 			// With no block configured nothing is drawn. This check comes before any drawmode
 			// test.
 			if (name.Equals("") || name.Equals("(non assegnato)")) return null;
@@ -929,7 +929,7 @@ namespace selbeZa
 
 					p.setBlock(fname, scala, scala, 0, "");
 					p.setTooltip(getTooltip(mode));
-					p.setLink(zenlelixType(), ID);
+					p.setLink(csiType(), ID);
 					p.translate(X, Y);
 				}
                 // Outside drawmode 0 this returns a shape with no block, tooltip or position set.
@@ -937,16 +937,16 @@ namespace selbeZa
 			}
 
 
-            public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+            public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
 		{
-			zenlelixStile stile = component.getStile(this.Stile);
+			csiStile stile = component.getStile(this.Stile);
 			// Without a style there is no 3D shape. Only the "Cubo" form gets geometry. Any other
 			// form yields a shape that only carries tooltip, link and colour.
 			if (stile == null) return null;
-			zenlelixShape3D p = new zenlelixShape3D();
+			csiShape3D p = new csiShape3D();
 
 			p.setTooltip(getTooltip(mode));
-			p.setLink(zenlelixType(), ID);
+			p.setLink(csiType(), ID);
 			string tipo = "";
 			double lung = 0.0;
 			double larg = 0.0;
@@ -977,29 +977,29 @@ namespace selbeZa
 		/// <summary>
 		///     Overridden draw to draw node features
 		/// </summary>
-		public override void draw(zenlelixDrawMode mode)
+		public override void draw(csiDrawMode mode)
 		{
-			zenlelixObject drawObj = component.getDrawObject(mode.view);
+			csiObject drawObj = component.getDrawObject(mode.view);
 
 			// The node is drawn on its own layer. The previous layer is restored at the end so
 			// later objects do not land on this one.
-			mode.view.addLayer(this.getLayerName(mode), zenlelixColor.foreground, 0, true);
+			mode.view.addLayer(this.getLayerName(mode), csiColor.foreground, 0, true);
 			String oldLayer = mode.view.changeLayer(this.getLayerName(mode));
 
 			component.drawReferences(mode, this.getLink());
 
 			if (mode.drawmode == 0)
 			{
-				zenlelixRifInfo rif = this.getRif(drawObj);
+				csiRifInfo rif = this.getRif(drawObj);
 
-				zenlelixShape2D p = this.getShape2D(mode, rif);
+				csiShape2D p = this.getShape2D(mode, rif);
 				if (p != null) p.draw(mode.cadView());
 			}
 			if (mode.drawmode == 1)
 			{
-				zenlelixRifInfo rif = this.getRif(drawObj);
+				csiRifInfo rif = this.getRif(drawObj);
 
-				zenlelixShape3D p = this.getShape3D(mode, rif);
+				csiShape3D p = this.getShape3D(mode, rif);
 				if (p != null) p.drawSolid(mode.cadView());
 			}
 			else if (mode.drawmode == 10)
@@ -1008,7 +1008,7 @@ namespace selbeZa
 				mode.view.setLink(getLink());
 				Bitmap bitmap = null;
 
-				zenlelixStile stile = component.getStile(Stile);
+				csiStile stile = component.getStile(Stile);
 				if (stile != null && !stile.ImmagineMappa.Equals(""))
 				{
 					// A missing or unreadable map image leaves bitmap null, and the point is added
@@ -1043,25 +1043,25 @@ namespace selbeZa
 		///     else think that dictionary in input can be null,
 		///     example:
 		///     if (Object.Equals(d, null))
-		///     d = new Dictionary&lt;string, zenlelixActionCommand&gt;
+		///     d = new Dictionary&lt;string, csiActionCommand&gt;
 		///     Think that if item in dictionary are present you MUST reasign it,
 		///     because actioncommand is a structure (pass by value)
 		///     example:
-		///     zenlelixActionCommand ac = d["One"];
+		///     csiActionCommand ac = d["One"];
 		///     ac.title = "New title";
 		///     d["One"] = ac;
 		/// </remarks>
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> d = base.getCommands();
+			Dictionary<string, csiActionCommand> d = base.getCommands();
 			// The base may return null. Titles are dictionary keys, so a title already added by
 			// the base makes Add throw ArgumentException.
 			if (Object.Equals(d, null))
-				d = new Dictionary<string, zenlelixActionCommand>();
+				d = new Dictionary<string, csiActionCommand>();
 
-			zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+			csiActionCommand ac = new csiActionCommand(component, this);
 			ac.cmd = 6;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Proprietà";
 			ac.icon = 14;
@@ -1071,10 +1071,10 @@ namespace selbeZa
 			d.Add(ac.title, ac);
 
 
-			ac = new zenlelixActionCommand(component, this);
+			ac = new csiActionCommand(component, this);
 			ac.cmd = 17;
 			ac.cmd_cad = 6;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Aggiorna";
 			ac.icon = 1087;
@@ -1085,10 +1085,10 @@ namespace selbeZa
 			d.Add(ac.title, ac);
 
 
-			ac = new zenlelixActionCommand(component, this);
+			ac = new csiActionCommand(component, this);
 			ac.cmd = 17;
 			ac.cmd_cad = 15;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Localizza";
 			ac.icon = 320;
@@ -1097,11 +1097,11 @@ namespace selbeZa
 			d.Add(ac.title, ac);
 
 			// The chart command exists only in simulation projects.
-			if ((component as zenlelixRetiPressione).IsSimulation())
+			if ((component as csiRetiPressione).IsSimulation())
 			{
-				ac = new zenlelixActionCommand(component, this);
+				ac = new csiActionCommand(component, this);
 				ac.cmd = 12;
-				ac.ot_type = zenlelixType();
+				ac.ot_type = csiType();
 				ac.objID = ID;
 				ac.title = "Grafico";
 				ac.icon = 250;
@@ -1113,10 +1113,10 @@ namespace selbeZa
 			}
 
 
-            ac = new zenlelixActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
             ac.cmd = 1;
             ac.bRO = true;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.objID = ID;
             // The mode value selects the column set in checkActionCommand, so modes 0 to 4 here
             // must match the branches there.
@@ -1130,10 +1130,10 @@ namespace selbeZa
             ac.filter = "";
             d.Add(ac.title, ac);
 
-            ac = new zenlelixActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
             ac.cmd = 1;
             ac.bRO = true;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.objID = ID;
             ac.mode = 1;
             ac.title = "Nodi giunzione";
@@ -1146,10 +1146,10 @@ namespace selbeZa
             ac.filter = "Tipo='giunzione'";
             d.Add(ac.title, ac);
 
-            ac = new zenlelixActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
             ac.cmd = 1;
             ac.bRO = true;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.objID = ID;
             ac.mode = 2;
             ac.title = "Nodi sorgente";
@@ -1161,10 +1161,10 @@ namespace selbeZa
             ac.filter = "Tipo='sorgente'";
             d.Add(ac.title, ac);
 
-            ac = new zenlelixActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
             ac.cmd = 1;
             ac.bRO = true;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.objID = ID;
             ac.mode = 3;
             ac.title = "Nodi serbatoio";
@@ -1176,10 +1176,10 @@ namespace selbeZa
             ac.filter = "Tipo='serbatoio'";
             d.Add(ac.title, ac);
 
-            ac = new zenlelixActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
             ac.cmd = 1;
             ac.bRO = true;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.objID = ID;
             ac.mode = 4;
             ac.title = "Nodi erogatori";
@@ -1201,13 +1201,13 @@ namespace selbeZa
 		/// </summary>
 		/// <param name="ac"></param>
 		/// <returns></returns>
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+		public override csiActionCommand checkActionCommand(csiActionCommand ac)
 		{
 			if (ac.cmd == 1)
 			{
                 // Simulation tables add the Pattern column, except for erogatori. Commands other
                 // than cmd 1 pass through unchanged.
-                if (!(component as zenlelixRetiPressione).IsSimulation())
+                if (!(component as csiRetiPressione).IsSimulation())
                 {
                     if (ac.mode == 0)
                         ac.columns = "Nome;X;Y;Tipo;Z";
@@ -1256,9 +1256,9 @@ namespace selbeZa
 		/// </summary>
 		/// <param name="mode">mode for selected chart</param>
 		/// <returns>ChartData or null if no chart</returns>
-		public override zenlelixChartData getChartData(zenlelixChartMode mode)
+		public override csiChartData getChartData(csiChartMode mode)
 		{
-			zenlelixChartData chart = null;
+			csiChartData chart = null;
 
 			// Any mode outside 1 to 3 returns null.
 			if (mode.mode == 1)
@@ -1293,7 +1293,7 @@ namespace selbeZa
 			public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 			{
 				if (context.PropertyDescriptor.Name.Equals("Tipo"))
-					return (new StandardValuesCollection(zenlelixRPNodo._ListofTipo));
+					return (new StandardValuesCollection(csiRPNodo._ListofTipo));
 				if (context.PropertyDescriptor.Name.Equals("Stile"))
 				{
 					// This is null until a node has run init.

@@ -20,19 +20,19 @@ using Newtonsoft.Json;
 
 namespace selbeZa
 {
-    #region Classi zenlelixRPTratto
+    #region Classi csiRPTratto
 
     /// <summary>
-    /// zenlelixRPTratto
-    /// Questa classe implementa l'oggetto zenlelixRPTratto. L'oggetto zenlelixRPTratto 
+    /// csiRPTratto
+    /// Questa classe implementa l'oggetto csiRPTratto. L'oggetto csiRPTratto 
     /// implementano la rappresentazione grafica dei Tratti di un sistema di 
     /// distribuzione in pressione
     /// </summary>
     /// 
-    public class zenlelixRPTratto :
-        zenlelixObject, IZenlelixPolyline
+    public class csiRPTratto :
+        csiObject, ICsiPolyline
     {
-        #region Costanti categorie proprietà tabella zenlelixCollection
+        #region Costanti categorie proprietà tabella csiCollection
 
         /// <summary>
         /// Category labels for the property grid, whose letter prefix orders the groups; the
@@ -59,7 +59,7 @@ namespace selbeZa
 
         // Properties ----------------------------------------------------------------
 
-        #region Proprietà tabella zenlelixData
+        #region Proprietà tabella csiData
 
         public static string[] _ListofTipo = new string[] { "condotta", "pompa", "valvola" };
 
@@ -291,8 +291,8 @@ namespace selbeZa
                 // The reference info is read twice, first without arguments and then for the
                 // location reached by adding that offset to the base point. The second offset is
                 // added to X, Y and Z, and the result is formatted with two decimals as (x,y,z).
-                zenlelixRifInfo rifRef = getRif();
-                zenlelixRifInfo rif = getRif(rifRef.x + X, rifRef.y + Y);
+                csiRifInfo rifRef = getRif();
+                csiRifInfo rif = getRif(rifRef.x + X, rifRef.y + Y);
                 Double newx = rif.x + X;
                 Double newy = rif.y + Y;
                 Double newz = rif.z + Z;
@@ -329,8 +329,8 @@ namespace selbeZa
         {
             // Map coordinates, kept in a separate row field from the plan ones and edited through
             // the coordinate editor.
-            get { return loadCoords(zenlelixDrawMode.LatLng); }
-            set { saveCoords(zenlelixDrawMode.LatLng, value); }
+            get { return loadCoords(csiDrawMode.LatLng); }
+            set { saveCoords(csiDrawMode.LatLng, value); }
         }
 
         // Simulazione
@@ -502,11 +502,11 @@ namespace selbeZa
 
         // Functions -----------------------------------------------------------------
 
-        public zenlelixRPTratto(zenlelixComponent component) : base(component) { }
+        public csiRPTratto(csiComponent component) : base(component) { }
 
-        public zenlelixRPTratto(zenlelixComponent component, int index) : base(component, index) { }
+        public csiRPTratto(csiComponent component, int index) : base(component, index) { }
 
-        public zenlelixRPTratto(zenlelixComponent component, int index, bool bInit)
+        public csiRPTratto(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             // With bInit true, the style list is loaded and the style fixed right after
@@ -514,18 +514,18 @@ namespace selbeZa
             if (bInit) init();
         }
 
-        #region Metodi zenlelixObject
+        #region Metodi csiObject
 
         /// <summary>
-        /// Valori iniziali campi di zenlelixData
+        /// Valori iniziali campi di csiData
         /// </summary>
         public override void setDefault()
         {
             // Base defaults come first. A fresh sequential name is requested from the component
             // only outside file loading, where names come from the data instead.
             base.setDefault();
-            if (!zenlelixComponent.bLoading)
-                Nome = component.getNextName(new int[] { (int)zenlelixObject.ot_type.OT_RPTRATTO }, "Nome", "");
+            if (!csiComponent.bLoading)
+                Nome = component.getNextName(new int[] { (int)csiObject.ot_type.OT_RPTRATTO }, "Nome", "");
             Diametro = 0.6;
             Ks = 0.01;
             Lunghezza = 20.0;
@@ -543,7 +543,7 @@ namespace selbeZa
             base.init();
             // Refills the shared static style list from the component's style objects, filtered by
             // this object name; because the list is static, the latest call serves every instance.
-            _ListofStili = component.fillStringList(_ListofStili, (int)zenlelixObject.ot_type.OT_STILE,
+            _ListofStili = component.fillStringList(_ListofStili, (int)csiObject.ot_type.OT_STILE,
                 "Nome", "Elemento", objectName(), true);
             // An empty or placeholder style is replaced with the object name through setVar, which
             // avoids the redraw the Stile setter would trigger.
@@ -569,9 +569,9 @@ namespace selbeZa
         /// <summary>
         /// Restituisce il tipo dell'oggetto
         /// </summary>
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)zenlelixObject.ot_type.OT_RPTRATTO;
+            return (int)csiObject.ot_type.OT_RPTRATTO;
         }
 
         /// <summary>
@@ -585,7 +585,7 @@ namespace selbeZa
         /// <summary>
         /// Restituisce il testo associato al task
         /// </summary>
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tooltip = "";
             // Only pipes get extra lines for length, diameter, flow and velocity; pumps and valves
@@ -607,15 +607,15 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Effettua la copia dei dati da un oggetto di classe zenlelixObject
+        /// Effettua la copia dei dati da un oggetto di classe csiObject
         /// </summary>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            // The cast requires the source to be a zenlelixRPTratto. The base point values are
+            base.copyFrom(csiObj);
+            // The cast requires the source to be a csiRPTratto. The base point values are
             // copied as raw row values, then the plan geometry is taken from the source's stored
             // string.
-            zenlelixRPTratto obj = (zenlelixRPTratto)zenlelixObj;
+            csiRPTratto obj = (csiRPTratto)csiObj;
             setVar("X", obj.X);
             setVar("Y", obj.Y);
             setVar("Z", obj.Z);
@@ -682,11 +682,11 @@ namespace selbeZa
             string SS = null;
             // The plan string is read for WorldCAD or mode 3 and the map string for LatLng; any
             // other mode leaves SS null.
-            if (drawmode == zenlelixDrawMode.WorldCAD || drawmode == 3)
+            if (drawmode == csiDrawMode.WorldCAD || drawmode == 3)
             {
                 SS = getVarS("Coordinate");
             }
-            else if (drawmode == zenlelixDrawMode.LatLng)
+            else if (drawmode == csiDrawMode.LatLng)
             {
                 SS = getVarS("CoordinateLatLng");
             }
@@ -711,9 +711,9 @@ namespace selbeZa
             {
                 // Numbers are parsed with the component's culture and rounded to six decimals; the
                 // new array replaces the cached coords field.
-                Double Px = Convert.ToDouble(pars[i - 1], component.zenlelixCulture);
-                Double Py = Convert.ToDouble(pars[i - 0], component.zenlelixCulture);
-                Double Pz = Convert.ToDouble(pars[i + 1], component.zenlelixCulture);
+                Double Px = Convert.ToDouble(pars[i - 1], component.csiCulture);
+                Double Py = Convert.ToDouble(pars[i - 0], component.csiCulture);
+                Double Pz = Convert.ToDouble(pars[i + 1], component.csiCulture);
 
                 coords[j - 1] = new point3D(Math.Round(Px, 6), Math.Round(Py, 6), Math.Round(Pz, 6));
             }
@@ -739,11 +739,11 @@ namespace selbeZa
             }
             // Only WorldCAD and LatLng have a storage field; in any other mode the string is built
             // and discarded.
-            if (drawmode == zenlelixDrawMode.WorldCAD)
+            if (drawmode == csiDrawMode.WorldCAD)
             {
                 setVar("Coordinate", SS);
             }
-            else if (drawmode == zenlelixDrawMode.LatLng)
+            else if (drawmode == csiDrawMode.LatLng)
             {
                 setVar("CoordinateLatLng", SS);
             }
@@ -752,13 +752,13 @@ namespace selbeZa
         /// <summary>
         /// Restituisce una etichetta in associazione a coordinate del punto (x,y)
         /// </summary>
-        public override string getLabelCoordsExtra(zenlelixDrawMode mode, double x, double y)
+        public override string getLabelCoordsExtra(csiDrawMode mode, double x, double y)
         {
             // The point is moved into the object's local frame by subtracting the drawing
             // reference offset, then matched against the cached vertices within 5 units. A match
             // returns its 1-based number as the label; no match returns an empty string.
-            zenlelixObject refObj = component.getDrawObject(mode.view);
-            zenlelixRifInfo rif = getRif(refObj);
+            csiObject refObj = component.getDrawObject(mode.view);
+            csiRifInfo rif = getRif(refObj);
 
             int k = getIndexVertex(coords, x - rif.x, y - rif.y, 5);
             if (k > 0) return k.ToString();
@@ -768,16 +768,16 @@ namespace selbeZa
         /// <summary>
         /// Controlla la congruità dei dati dell'oggetto 
         /// </summary>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
             // Duplicate names are checked only on insert, by counting rows of this type with the
             // same Nome; an empty name fails in every mode.
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-                return zenlelixCheck.getFalse("Nome già presente");
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
+                return csiCheck.getFalse("Nome già presente");
             else if (Nome.Equals(""))
-                return zenlelixCheck.getFalse("Nome mancante");
+                return csiCheck.getFalse("Nome mancante");
             else
-                return zenlelixCheck.getTrue();
+                return csiCheck.getTrue();
         }
 
         /// <summary>
@@ -793,14 +793,14 @@ namespace selbeZa
         /// </summary>
         public override string find(object sender, string varname, string value)
         {
-            zenlelixObject res = null;
+            csiObject res = null;
             // For the end-node fields a picker of RPNodo objects opens. The chosen node's Nome is
             // returned, while a cancelled picker returns the previous value so the field is
             // unchanged. Other fields go to the base search.
             if (varname.Equals("Origine") || varname.Equals("Recapito"))
             {
-                res = zenlelixActionCommand.SelectByListEditor(component, this,
-                        "Seleziona nodo", (int)zenlelixObject.ot_type.OT_RPNODO, "", true);
+                res = csiActionCommand.SelectByListEditor(component, this,
+                        "Seleziona nodo", (int)csiObject.ot_type.OT_RPNODO, "", true);
                 if (res != null)
                     return res.getVarS("Nome");
                 else
@@ -850,8 +850,8 @@ namespace selbeZa
             // geometry is left as it was.
             if (mode == "dataedit")
             {
-                zenlelixRPNodo nOrigine = (zenlelixRPNodo)component.getObject((int)zenlelixObject.ot_type.OT_RPNODO, "Nome", this.Origine);
-                zenlelixRPNodo nRecapito = (zenlelixRPNodo)component.getObject((int)zenlelixObject.ot_type.OT_RPNODO, "Nome", this.Recapito);
+                csiRPNodo nOrigine = (csiRPNodo)component.getObject((int)csiObject.ot_type.OT_RPNODO, "Nome", this.Origine);
+                csiRPNodo nRecapito = (csiRPNodo)component.getObject((int)csiObject.ot_type.OT_RPNODO, "Nome", this.Recapito);
                 if (nOrigine != null && nRecapito != null)
                 {
                     saveCoords(0, new point3D[] { new point3D(nOrigine.X, nOrigine.Y, nOrigine.Z),
@@ -868,12 +868,12 @@ namespace selbeZa
         /// Effettua la localizzazione dell'oggetto
         /// Le coordinate X,Y,Z devono essere in CM
         /// </summary>
-        public bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z)
+        public bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z)
         {
             // Tolerance used when snapping the first vertex to a node. The reference info has zero
             // offsets, so the subtraction below leaves the given values as they are.
             double tolX = 1;
-            zenlelixRifInfo rif = new zenlelixRifInfo(0, 0, 0, 1, 0);
+            csiRifInfo rif = new csiRifInfo(0, 0, 0, 1, 0);
 
             coords = new point3D[X.Length];
             for (int i = 1; i <= X.Length; i++)
@@ -881,28 +881,28 @@ namespace selbeZa
             saveCoords(mode.drawmode, coords);
             // After saving, the other coordinate system is refreshed: a plan edit updates the map
             // copy when georeferencing is active, and a map edit always updates the plan copy.
-            if (mode.drawmode == zenlelixDrawMode.WorldCAD)
+            if (mode.drawmode == csiDrawMode.WorldCAD)
             {
                 if (isGis())
-                    zenlelixGeoreferenziazione.updateObjByCAD(component, this, coords);
+                    csiGeoreferenziazione.updateObjByCAD(component, this, coords);
             }
-            else if (mode.drawmode == zenlelixDrawMode.LatLng)
-                zenlelixGeoreferenziazione.updateObjByGIS(component, this, coords);
+            else if (mode.drawmode == csiDrawMode.LatLng)
+                csiGeoreferenziazione.updateObjByGIS(component, this, coords);
             if (coords != null && coords.Length >= 2)
             {
                 // Coordinates are reloaded from the plan string so the node search runs in plan
                 // units whatever mode was edited. The first vertex is scaled by 0.01 through
                 // toScale before the search, and only Origine is assigned here.
                 coords = loadCoords(0);
-                zenlelixObject nodo1 = null;
-                nodo1 = zenlelixRPNodo.find(component, (int)zenlelixObject.ot_type.OT_RPNODO, coords[0].toScale(0.01, 1), tolX);
+                csiObject nodo1 = null;
+                nodo1 = csiRPNodo.find(component, (int)csiObject.ot_type.OT_RPNODO, coords[0].toScale(0.01, 1), tolX);
                 if (nodo1 != null)
                     Origine = nodo1.getVarS("Nome");
 
             }
             // The network settings come from the first RPRETE object; with automatic length on,
             // Lunghezza follows the plan polyline.
-            zenlelixRPRete rete = (zenlelixRPRete)component.getObject((int)zenlelixObject.ot_type.OT_RPRETE, 1);
+            csiRPRete rete = (csiRPRete)component.getObject((int)csiObject.ot_type.OT_RPRETE, 1);
             if (rete != null && rete.LungCalcAutom == true)
                 Lunghezza = geometry.calcLenPolilinea(loadCoords(0));
             return true;
@@ -911,15 +911,15 @@ namespace selbeZa
         /// <summary>
         /// Effettua la localizzazione multipla dell'oggetto 
         /// </summary>
-        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z,
-            ref zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z,
+            ref csiNewObjectRequest req, int index)
         {
             // Handles plan and map edits only; in any other draw mode nothing changes and the
             // method still returns true.
-            zenlelixRifInfo rif = getRif();
+            csiRifInfo rif = getRif();
 
-            if (mode.drawmode == zenlelixDrawMode.WorldCAD ||
-                mode.drawmode == zenlelixDrawMode.LatLng)
+            if (mode.drawmode == csiDrawMode.WorldCAD ||
+                mode.drawmode == csiDrawMode.LatLng)
             {
                 // The previous vertices in the same mode are kept to tell which ends moved; the
                 // new vertices all get z 0.
@@ -936,7 +936,7 @@ namespace selbeZa
                 if (oldCoords != null && X.Length == oldCoords.Length &&
                     ((X[0] != oldCoords[0].x || Y[0] != oldCoords[0].y)))
                 {
-                    zenlelixRPNodo nodoOrigine = zenlelixRPNodo.find(component, Origine);
+                    csiRPNodo nodoOrigine = csiRPNodo.find(component, Origine);
                     if (nodoOrigine != null)
                     {
                         nodoOrigine.X = X[0];
@@ -951,7 +951,7 @@ namespace selbeZa
                     ((X[X.Length - 1] != oldCoords[X.Length - 1].x ||
                     Y[X.Length - 1] != oldCoords[X.Length - 1].y)))
                 {
-                    zenlelixRPNodo nodoRientro = zenlelixRPNodo.find(component, Recapito);
+                    csiRPNodo nodoRientro = csiRPNodo.find(component, Recapito);
                     if (nodoRientro != null)
                     {
                         nodoRientro.X = X[X.Length - 1];
@@ -963,38 +963,38 @@ namespace selbeZa
 
                 // With automatic length on, the length is computed from the coordinates of the
                 // mode being edited.
-                zenlelixRPRete rete = (zenlelixRPRete)component.getObject((int)zenlelixObject.ot_type.OT_RPRETE, 1);
+                csiRPRete rete = (csiRPRete)component.getObject((int)csiObject.ot_type.OT_RPRETE, 1);
                 if (rete != null && rete.LungCalcAutom == true)
                     Lunghezza = geometry.calcLenPolilinea(loadCoords(mode.drawmode));
 
                 // Keeps the plan and map copies aligned, following the same rule as the
                 // single-object setLocation.
-                if (mode.drawmode == zenlelixDrawMode.WorldCAD)
+                if (mode.drawmode == csiDrawMode.WorldCAD)
                 {
                     if (isGis())
-                        zenlelixGeoreferenziazione.updateObjByCAD(component, this, coords);
+                        csiGeoreferenziazione.updateObjByCAD(component, this, coords);
                 }
-                else if (mode.drawmode == zenlelixDrawMode.LatLng)
-                    zenlelixGeoreferenziazione.updateObjByGIS(component, this, coords);
+                else if (mode.drawmode == csiDrawMode.LatLng)
+                    csiGeoreferenziazione.updateObjByGIS(component, this, coords);
 
                 // A null previous geometry means the link is being created. Its ends are snapped
                 // to nodes within tolerance 1 in plan coordinates, taking each node's name and
                 // elevation.
                 if (oldCoords == null)
                 {
-                    zenlelixRPNodo nodo1 = null, nodo2 = null;
+                    csiRPNodo nodo1 = null, nodo2 = null;
                     double tolX = 1;
                     coords = loadCoords(0);
                     if (coords != null && coords.Length >= 2)
                     {
                         int n = coords.Length;
-                        nodo1 = zenlelixRPNodo.find(component, (int)zenlelixObject.ot_type.OT_RPNODO, new point3D(coords[0].x, coords[0].y), tolX);
+                        nodo1 = csiRPNodo.find(component, (int)csiObject.ot_type.OT_RPNODO, new point3D(coords[0].x, coords[0].y), tolX);
                         if (nodo1 != null)
                         {
                             Origine = nodo1.Nome;
                             coords[0].z = nodo1.Z;
                         }
-                        nodo2 = zenlelixRPNodo.find(component, (int)zenlelixObject.ot_type.OT_RPNODO, new point3D(coords[n - 1].x, coords[n - 1].y), tolX);
+                        nodo2 = csiRPNodo.find(component, (int)csiObject.ot_type.OT_RPNODO, new point3D(coords[n - 1].x, coords[n - 1].y), tolX);
                         if (nodo2 != null)
                         {
                             Recapito = nodo2.Nome;
@@ -1030,18 +1030,18 @@ namespace selbeZa
         /// <summary>
         /// Effettua la localizzazione al click dell'oggetto 
         /// </summary>
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
             // Starts interactive insertion by handing the view an insert command. Its object is
             // the component's index-0 instance of this type, given a new data row and defaults. A
             // non-null result from switchCommand is reported as false, and null as true.
-            zenlelixActionCommand ac = new zenlelixActionCommand();
-            ac.cmd = (int)zenlelixCloseCommand.cmdInsert;
+            csiActionCommand ac = new csiActionCommand();
+            ac.cmd = (int)csiCloseCommand.cmdInsert;
             ac.target = req.view;
-            ac.zenlelixObj = component.getObject(zenlelixType(), 0);
-            ac.zenlelixObj.createDataRow();
-            ac.zenlelixObj.setDefault();
-            ac.ot_type = zenlelixType();
+            ac.csiObj = component.getObject(csiType(), 0);
+            ac.csiObj.createDataRow();
+            ac.csiObj.setDefault();
+            ac.ot_type = csiType();
             ac.component = component;
             if (component.switchCommand(req.view, ac) != null)
                 return false;
@@ -1079,7 +1079,7 @@ namespace selbeZa
         /// Sposta l'oggetto
         /// Le coordinate dx e dy devono essere in CAD in cm
         /// </summary>
-        public override void moveLocation(zenlelixDrawMode mode, double dx, double dy)
+        public override void moveLocation(csiDrawMode mode, double dx, double dy)
         {
             // Goes through the X and Y setters, which shift every vertex and save; the two steps
             // are bracketed by syncronize(false) and syncronize(true).
@@ -1093,7 +1093,7 @@ namespace selbeZa
         /// Sposta un vertice della spezzata
         /// Le coordinate dx e dy devono essere in CAD in cm
         /// </summary>
-        public virtual void moveVertex(zenlelixDrawMode mode, int index, double dx, double dy)
+        public virtual void moveVertex(csiDrawMode mode, int index, double dx, double dy)
         {
             // index is 1-based, and an index outside 1 to the vertex count throws; the edited
             // array is saved in the same mode it was loaded from.
@@ -1123,14 +1123,14 @@ namespace selbeZa
         /// <summary>
         /// Inserisce un vertice
         /// </summary>
-        public virtual void insertVertex(zenlelixDrawMode mode, int index, double x, double y)
+        public virtual void insertVertex(csiDrawMode mode, int index, double x, double y)
         {
             coords = loadCoords(mode.drawmode);
             if (coords == null)
                 return;
             // The given point is in drawing coordinates and is moved into the local frame by
             // subtracting the reference offset before insertion.
-            zenlelixRifInfo rif = getRif();
+            csiRifInfo rif = getRif();
             coords = Polygon.insertVertex(coords, index, x - rif.x, y - rif.y);
             coords = Polygon.trasform2Standard(coords);
             saveCoords(mode.drawmode, coords);
@@ -1140,7 +1140,7 @@ namespace selbeZa
         /// <summary>
         /// Inserisce un vertice con offset dx=ordinata e dy=ascissa
         /// </summary>
-        public virtual void insertVertexRelative(zenlelixDrawMode mode, int index, double dx, double dy)
+        public virtual void insertVertexRelative(csiDrawMode mode, int index, double dx, double dy)
         {
             coords = loadCoords(mode.drawmode);
             if (coords == null)
@@ -1170,7 +1170,7 @@ namespace selbeZa
         /// <summary>
         /// Definisce il primo vertice
         /// </summary>
-        public virtual void setFirstPointVertex(zenlelixDrawMode mode, int index)
+        public virtual void setFirstPointVertex(csiDrawMode mode, int index)
         {
             coords = loadCoords(mode.drawmode);
             if (coords == null)
@@ -1188,7 +1188,7 @@ namespace selbeZa
         /// <summary>
         /// Verifica se la modifica del vettore coordinate è possibile
         /// </summary>
-        public virtual string checkOperation(zenlelixDrawMode mode, zenlelixPolylineOperation op)
+        public virtual string checkOperation(csiDrawMode mode, csiPolylineOperation op)
         {
             // An empty string means the operation is allowed, and every operation is allowed here.
             return "";
@@ -1199,22 +1199,22 @@ namespace selbeZa
         /// <summary>
         /// Restituisce la forma che rappresenta l'oggetto in pianta
         /// </summary>
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixObject.zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiObject.csiRifInfo rif)
         {
             // Starts from the layer colour. A style overrides it only when its Elemento equals
             // this object name, using the plan colour in WorldCAD and the 3D colour in View3D.
-            zenlelixColor color = zenlelixColor.byLayer;
+            csiColor color = csiColor.byLayer;
 
-            zenlelixShape2D shape = new zenlelixShape2D(this);
+            csiShape2D shape = new csiShape2D(this);
             shape.setTooltip(getTooltip(mode));
-            shape.setLink(this.zenlelixType(), this.ID);
+            shape.setLink(this.csiType(), this.ID);
 
-            zenlelixStile stile = component.getStile(Stile);
+            csiStile stile = component.getStile(Stile);
             if (stile != null && stile.Elemento != null && stile.Elemento.Equals(this.objectName()))
             {
-                if (mode.drawmode == zenlelixDrawMode.WorldCAD)
+                if (mode.drawmode == csiDrawMode.WorldCAD)
                     color = stile.ColoreLineaPianta;
-                else if (mode.drawmode == zenlelixDrawMode.View3D)
+                else if (mode.drawmode == csiDrawMode.View3D)
                     color = stile.Colore3D;
             }
 
@@ -1238,7 +1238,7 @@ namespace selbeZa
                 p.y -= pts2[0].y;
             }
 
-            shape.setPolyline("VUOTO", zenlelixColor.black, pts2, false, 0.0, "");
+            shape.setPolyline("VUOTO", csiColor.black, pts2, false, 0.0, "");
             shape.translate(pts[0].x, pts[0].y);
 
             return shape;
@@ -1247,9 +1247,9 @@ namespace selbeZa
         /// <summary>
         /// Restituisce la forma che rappresenta l'oggetto in 3D
         /// </summary>
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixObject.zenlelixRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, csiObject.csiRifInfo rif)
         {
-            zenlelixColor color = zenlelixColor.byLayer;
+            csiColor color = csiColor.byLayer;
 
             point3D[] coords = loadCoords(0);
             // Fewer than two vertices give no 3D shape. The style colour here also covers
@@ -1257,21 +1257,21 @@ namespace selbeZa
             if (coords == null || coords.Length < 2)
                 return null;
 
-            zenlelixStile stile = component.getStile(Stile);
+            csiStile stile = component.getStile(Stile);
             if (stile != null && stile.Elemento.Equals(this.objectName()))
             {
-                if (mode.drawmode == zenlelixDrawMode.WorldCAD)
+                if (mode.drawmode == csiDrawMode.WorldCAD)
                     color = stile.ColoreLineaPianta;
-                else if (mode.drawmode == zenlelixDrawMode.View3D)
+                else if (mode.drawmode == csiDrawMode.View3D)
                     color = stile.Colore3D;
-                else if (mode.drawmode == zenlelixDrawMode.LogSchema)
+                else if (mode.drawmode == csiDrawMode.LogSchema)
                     color = stile.ColoreLineaSchema;
             }
 
-            zenlelixShape3D shape = new zenlelixShape3D(this);
+            csiShape3D shape = new csiShape3D(this);
             shape.color = color;
             shape.setTooltip(getTooltip(mode));
-            shape.setLink(this.zenlelixType(), this.ID);
+            shape.setLink(this.csiType(), this.ID);
 
             if (coords != null)
                 shape.makePipeXY(coords, this.Diametro / 1000 / 2.0, getLayerName(mode));
@@ -1282,48 +1282,48 @@ namespace selbeZa
         /// <summary>
         /// Disegna l'oggetto
         /// </summary>
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             // The object's own layer is created and made current for the drawing; the previous
             // layer is restored at the end whatever mode was drawn.
-            zenlelixObject refObj = component.getDrawObject(mode.view);
+            csiObject refObj = component.getDrawObject(mode.view);
             // Aggiunge e cambia il nome del layer
-            mode.view.addLayer(getLayerName(mode), zenlelixColor.foreground, 0, true);
+            mode.view.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
             string currentLayer = mode.view.changeLayer(getLayerName(mode));
 
             // References linked to this object are drawn in every mode except the map.
-            if (mode.drawmode != zenlelixDrawMode.LatLng)
+            if (mode.drawmode != csiDrawMode.LatLng)
                 component.drawReferences(mode, getLink());
 
-            if (mode.drawmode == zenlelixDrawMode.WorldCAD)
+            if (mode.drawmode == csiDrawMode.WorldCAD)
             {
-                zenlelixRifInfo rif = getRif(refObj);
-                zenlelixShape2D shape = getShape2D(mode, rif);
+                csiRifInfo rif = getRif(refObj);
+                csiShape2D shape = getShape2D(mode, rif);
                 if (shape != null)
                     shape.draw(mode.cadView());
             }
-            else if (mode.drawmode == zenlelixDrawMode.View3D)
+            else if (mode.drawmode == csiDrawMode.View3D)
             {
                 // View3D draws the same plan shape as WorldCAD; the tube from getShape3D is not
                 // used by this method.
-                zenlelixRifInfo rif = getRif(refObj);
-                zenlelixShape2D shape = getShape2D(mode, rif);
+                csiRifInfo rif = getRif(refObj);
+                csiShape2D shape = getShape2D(mode, rif);
                 if (shape != null)
                     shape.draw(mode.cadView());
             }
-            else if (mode.drawmode == zenlelixDrawMode.LOCAL)
+            else if (mode.drawmode == csiDrawMode.LOCAL)
             {
                 // LOCAL mode draws the longitudinal profile, placed with the reference the drawing
                 // object gives for this child.
                 drawProfilo(mode, refObj.getChildRif(this));
             }
-            else if (mode.drawmode == zenlelixDrawMode.LatLng)
+            else if (mode.drawmode == csiDrawMode.LatLng)
             {
                 // The map uses the style's map colour and width, falling back to acqua and width 1
                 // when no style is found; the width is truncated to an integer.
-                zenlelixColor color = zenlelixColor.acqua;
+                csiColor color = csiColor.acqua;
                 Double dim = 1.0;
-                zenlelixStile stile = component.getStile(Stile);
+                csiStile stile = component.getStile(Stile);
                 if (stile != null)
                 {
                     color = stile.ColoreMappa;
@@ -1342,13 +1342,13 @@ namespace selbeZa
         /// <summary>
         /// Disegna il profilo
         /// </summary>
-        public virtual void drawProfilo(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public virtual void drawProfilo(csiDrawMode mode, csiRifInfo rif)
         {
             IEdsCADView view = mode.cadView();
-            zenlelixObject drawingObj = (zenlelixObject)view.getObjectDraw();
-            zenlelixProfilo.ViewOption opt = (zenlelixProfilo.ViewOption)mode.viewObjectOptions;
+            csiObject drawingObj = (csiObject)view.getObjectDraw();
+            csiProfilo.ViewOption opt = (csiProfilo.ViewOption)mode.viewObjectOptions;
 
-            zenlelixStile stile = component.getStile(Stile);
+            csiStile stile = component.getStile(Stile);
 
             // Missing end nodes count as elevation 0 through getElevation.
             Double Z1 = getElevation(Origine);
@@ -1374,7 +1374,7 @@ namespace selbeZa
             {
                 for (int i = 1; i <= coords.Length; i++)
                 {
-                    prog = zenlelixRappresentazioneMultiLinea.getProg(this, i, false);
+                    prog = csiRappresentazioneMultiLinea.getProg(this, i, false);
                     yb = Z1 + prog * pend;
                     lst.Add(new point3D(rif.x + prog * rif.sc, rif.y + yb * rif.sc2));
                 }
@@ -1383,7 +1383,7 @@ namespace selbeZa
             {
                 for (int i = coords.Length; i >= 1; i--)
                 {
-                    prog = L - zenlelixRappresentazioneMultiLinea.getProg(this, i, false);
+                    prog = L - csiRappresentazioneMultiLinea.getProg(this, i, false);
                     yb = Z1 - prog * pend;
                     lst.Add(new point3D(rif.x + prog * rif.sc, rif.y + yb * rif.sc2));
                 }
@@ -1394,15 +1394,15 @@ namespace selbeZa
             opt.bAsseProgetto = true;
             // opt.bAsseProgetto is forced to true just above, so the axis line is always drawn;
             // the view colour is saved so it can be restored at the end.
-            zenlelixColor colSave = view.getColor();
+            csiColor colSave = view.getColor();
             if (opt.bAsseProgetto)
             {
-                zenlelixColor color = zenlelixColor.red;
+                csiColor color = csiColor.red;
                 mode.tags = "asse";
                 view.setTooltip(getTooltip(mode));
-                ((IEdsDrawView)view).setLink(this.zenlelixType(), this.ID);
+                ((IEdsDrawView)view).setLink(this.csiType(), this.ID);
 
-                view.polyline3DStart(zenlelixColor.foreground, "VUOTO", pts.Length);
+                view.polyline3DStart(csiColor.foreground, "VUOTO", pts.Length);
                 foreach (point3D pt in pts)
                 {
                     x = pt.x;
@@ -1415,12 +1415,12 @@ namespace selbeZa
             // Cielo condotta
             if (opt.bCieloProgetto)
             {
-                zenlelixColor color = zenlelixColor.red;
+                csiColor color = csiColor.red;
                 mode.tags = "asse";
                 view.setTooltip(getTooltip(mode));
-                ((IEdsDrawView)view).setLink(this.zenlelixType(), this.ID);
+                ((IEdsDrawView)view).setLink(this.csiType(), this.ID);
 
-                view.polyline3DStart(zenlelixColor.foreground, "VUOTO", pts.Length);
+                view.polyline3DStart(csiColor.foreground, "VUOTO", pts.Length);
                 foreach (point3D pt in pts)
                 {
                     // The crown lies half a diameter above the axis, scaled by the vertical
@@ -1434,12 +1434,12 @@ namespace selbeZa
             // Piano profilo
             if (opt.bFondoProgetto)
             {
-                zenlelixColor color = zenlelixColor.red;
+                csiColor color = csiColor.red;
                 mode.tags = "asse";
                 view.setTooltip(getTooltip(mode));
-                ((IEdsDrawView)view).setLink(this.zenlelixType(), this.ID);
+                ((IEdsDrawView)view).setLink(this.csiType(), this.ID);
 
-                view.polyline3DStart(zenlelixColor.foreground, "VUOTO", pts.Length);
+                view.polyline3DStart(csiColor.foreground, "VUOTO", pts.Length);
                 foreach (point3D pt in pts)
                 {
                     // The invert lies half a diameter below the axis, with the same vertical
@@ -1459,11 +1459,11 @@ namespace selbeZa
 
         #region Metodi di classe
 
-        public static zenlelixRPTratto add(zenlelixComponent component, string Nome, string Origine, string Recapito)
+        public static csiRPTratto add(csiComponent component, string Nome, string Origine, string Recapito)
         {
             // Creates, defaults and registers a pipe between two named nodes with Tipo forced to
             // condotta; no geometry is set here.
-            zenlelixRPTratto w = new zenlelixRPTratto(component);
+            csiRPTratto w = new csiRPTratto(component);
             w.createDataRow();
             w.setDefault();
             w.Nome = Nome;
@@ -1479,7 +1479,7 @@ namespace selbeZa
             // Sets vertex elevations from the terrain model minus a depth that changes linearly
             // from Qini along the link. Without a terrain, or with fewer than two vertices,
             // nothing changes.
-            zenlelixTerritorio terr = (zenlelixTerritorio)component.getTerritorio();
+            csiTerritorio terr = (csiTerritorio)component.getTerritorio();
             if (terr != null)
             {
                 point3D[] coords = loadCoords(0);
@@ -1498,7 +1498,7 @@ namespace selbeZa
                     for (int i = 1; i <= this.coords.Length; i++)
                     {
                         Double quotaTerreno = terr.getZ(coords[i - 1].x, coords[i - 1].y, uSdM.m, false);
-                        Double x = (zenlelixRappresentazioneMultiLinea.getProg(this, i, false)) * pend / 100;
+                        Double x = (csiRappresentazioneMultiLinea.getProg(this, i, false)) * pend / 100;
                         Double deltah = h1 - x;
                         coords[i - 1].z = quotaTerreno - deltah;
 
@@ -1520,9 +1520,9 @@ namespace selbeZa
         /// <summary>
         /// Dati grafici
         /// </summary>
-        public override zenlelixChartData getChartData(zenlelixChartMode mode)
+        public override csiChartData getChartData(csiChartMode mode)
         {
-            zenlelixChartData Data = null;
+            csiChartData Data = null;
             // Modes 1, 2 and 3 read the simulation series Q, V and DH; any other mode returns
             // null.
             if (mode.mode == 1)
@@ -1537,18 +1537,18 @@ namespace selbeZa
         /// <summary>
         /// Comandi associabili
         /// </summary>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
             // Commands are keyed by title, and Dictionary.Add throws if a base command already
             // uses one of the titles below.
-            Dictionary<string, zenlelixActionCommand> lst = base.getCommands();
-            if (lst == null) lst = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> lst = base.getCommands();
+            if (lst == null) lst = new Dictionary<string, csiActionCommand>();
 
-            zenlelixActionCommand cmd;
+            csiActionCommand cmd;
 
-            cmd = new zenlelixActionCommand(component, this);
-            cmd.cmd = (int)zenlelixCloseCommand.cmdProperty;
-            cmd.ot_type = zenlelixType();
+            cmd = new csiActionCommand(component, this);
+            cmd.cmd = (int)csiCloseCommand.cmdProperty;
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Proprietà";
             cmd.icon = 14;
@@ -1557,10 +1557,10 @@ namespace selbeZa
             cmd.bGISView = true;
             lst.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
-            cmd.cmd = (int)zenlelixCloseCommand.cmdAction;
-            cmd.cmd_cad = (int)zenlelixReaction.Update;
-            cmd.ot_type = zenlelixType();
+            cmd = new csiActionCommand(component, this);
+            cmd.cmd = (int)csiCloseCommand.cmdAction;
+            cmd.cmd_cad = (int)csiReaction.Update;
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Aggiorna";
             cmd.icon = 1087;
@@ -1568,13 +1568,13 @@ namespace selbeZa
             cmd.bDataEditView = true;
             cmd.bGISView = true;
             // The update action is requested with drawmode View3D.
-            cmd.drawmode = zenlelixDrawMode.View3D;
+            cmd.drawmode = csiDrawMode.View3D;
             lst.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
-            cmd.cmd = (int)zenlelixCloseCommand.cmdAction;
-            cmd.cmd_cad = (int)zenlelixReaction.Locate;
-            cmd.ot_type = zenlelixType();
+            cmd = new csiActionCommand(component, this);
+            cmd.cmd = (int)csiCloseCommand.cmdAction;
+            cmd.cmd_cad = (int)csiReaction.Locate;
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Localizza";
             cmd.icon = 320;
@@ -1583,13 +1583,13 @@ namespace selbeZa
             lst.Add(cmd.title, cmd);
 
             // Grafico se simulazione
-            if ((component as zenlelixRetiPressione).IsSimulation())
+            if ((component as csiRetiPressione).IsSimulation())
             {
                 // The chart command is offered only while a simulation is active; component must
-                // be a zenlelixRetiPressione for this check.
-                cmd = new zenlelixActionCommand(component, this);
-                cmd.cmd = (int)zenlelixCloseCommand.cmdChart;
-                cmd.ot_type = zenlelixType();
+                // be a csiRetiPressione for this check.
+                cmd = new csiActionCommand(component, this);
+                cmd.cmd = (int)csiCloseCommand.cmdChart;
+                cmd.ot_type = csiType();
                 cmd.objID = ID;
                 cmd.title = "Grafico";
                 cmd.icon = 250;
@@ -1600,7 +1600,7 @@ namespace selbeZa
                 lst.Add(cmd.title, cmd);
             }
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             // This command's number is one past the commands already listed, so its value depends
             // on how many the base class and the blocks above added.
@@ -1608,7 +1608,7 @@ namespace selbeZa
             cmd.bRefreshView = false;
             cmd.bCADView = true;
             cmd.icon = 328;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Disegna profilo";
             cmd.bMultipleAction = false;
@@ -1618,51 +1618,51 @@ namespace selbeZa
 
             // Shape editing commands are offered only when View2D.Disable is not set in the
             // configuration.
-            if (!zenlelixConfig.getValue("View2D.Disable", false))
+            if (!csiConfig.getValue("View2D.Disable", false))
             {
-                cmd = new zenlelixActionCommand(component, this);
-                cmd.cmd = (int)zenlelixCloseCommand.cmdAction;
-                cmd.cmd_cad = (int)zenlelixReaction.EditPolyline;
+                cmd = new csiActionCommand(component, this);
+                cmd.cmd = (int)csiCloseCommand.cmdAction;
+                cmd.cmd_cad = (int)csiReaction.EditPolyline;
                 cmd.action = -1;
                 cmd.bMultipleAction = false;
-                cmd.ot_type = zenlelixType();
+                cmd.ot_type = csiType();
                 cmd.objID = ID;
                 cmd.title = "Modifica forma da polilinea";
                 lst.Add(cmd.title, cmd);
 
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.bSend2obj = true;
-                cmd.cmd = (int)zenlelixCloseCommand.cmdChangeVertex;
-                cmd.ot_type = zenlelixType();
+                cmd.cmd = (int)csiCloseCommand.cmdChangeVertex;
+                cmd.ot_type = csiType();
                 cmd.objID = ID;
                 cmd.title = "Aumenta vertici";
                 cmd.bRefreshView = false;
                 lst.Add(cmd.title, cmd);
 
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.bSend2obj = true;
-                cmd.cmd = (int)zenlelixCloseCommand.cmdInvertVertex;
+                cmd.cmd = (int)csiCloseCommand.cmdInvertVertex;
                 cmd.bRefreshView = false;
-                cmd.ot_type = zenlelixType();
+                cmd.ot_type = csiType();
                 cmd.objID = ID;
                 cmd.title = "Inverti direzione";
                 cmd.bRefreshView = false;
                 lst.Add(cmd.title, cmd);
 
-                cmd = new zenlelixActionCommand(component, this);
-                cmd.cmd = (int)zenlelixCloseCommand.cmdAction;
-                cmd.cmd_cad = (int)zenlelixReaction.Split;
+                cmd = new csiActionCommand(component, this);
+                cmd.cmd = (int)csiCloseCommand.cmdAction;
+                cmd.cmd_cad = (int)csiReaction.Split;
                 // The split action number is likewise the list count plus one at this point.
                 cmd.action = lst.Count + 1;
-                cmd.ot_type = zenlelixType();
+                cmd.ot_type = csiType();
                 cmd.objID = ID;
                 cmd.title = "Dividi";
                 lst.Add(cmd.title, cmd);
             }
 
-            cmd = new zenlelixActionCommand(component, this);
-            cmd.cmd = (int)zenlelixCloseCommand.cmdEditVertex;
-            cmd.ot_type = zenlelixType();
+            cmd = new csiActionCommand(component, this);
+            cmd.cmd = (int)csiCloseCommand.cmdEditVertex;
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.icon = 264;
             cmd.title = "Modifica forma da tabella";
@@ -1673,10 +1673,10 @@ namespace selbeZa
             cmd.bMultipleAction = false;
             lst.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
-            cmd.cmd = (int)zenlelixCloseCommand.cmdListView;
+            cmd = new csiActionCommand(component, this);
+            cmd.cmd = (int)csiCloseCommand.cmdListView;
             cmd.bRO = true;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             // List views share cmdListView and differ by mode, which checkActionCommand turns into
             // a column set; filter selects rows by Tipo.
@@ -1690,10 +1690,10 @@ namespace selbeZa
             cmd.filter = "";
             lst.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
-            cmd.cmd = (int)zenlelixCloseCommand.cmdListView;
+            cmd = new csiActionCommand(component, this);
+            cmd.cmd = (int)csiCloseCommand.cmdListView;
             cmd.bRO = true;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.mode = 1;
             cmd.title = "Tratti condotta";
@@ -1705,10 +1705,10 @@ namespace selbeZa
             cmd.filter = "Tipo='condotta'";
             lst.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
-            cmd.cmd = (int)zenlelixCloseCommand.cmdListView;
+            cmd = new csiActionCommand(component, this);
+            cmd.cmd = (int)csiCloseCommand.cmdListView;
             cmd.bRO = true;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.mode = 2;
             cmd.title = "Tratti pompa";
@@ -1720,10 +1720,10 @@ namespace selbeZa
             cmd.filter = "Tipo='pompa'";
             lst.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
-            cmd.cmd = (int)zenlelixCloseCommand.cmdListView;
+            cmd = new csiActionCommand(component, this);
+            cmd.cmd = (int)csiCloseCommand.cmdListView;
             cmd.bRO = true;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             // The valve table uses mode 2, as the pump table does, so both show the same columns.
             cmd.mode = 2;
@@ -1743,12 +1743,12 @@ namespace selbeZa
         /// <summary>
         /// Ottimizza il comando prima della sua esecuzione
         /// </summary>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             // Parametri alternativi per il comando List
-            if (ac.cmd == (int)zenlelixCloseCommand.cmdListView)
+            if (ac.cmd == (int)csiCloseCommand.cmdListView)
             {
-                if (ac.cmd == (int)zenlelixCloseCommand.cmdListView)
+                if (ac.cmd == (int)csiCloseCommand.cmdListView)
                 {
                     // Mode 0 lists every link with its ends, mode 1 adds pipe data and results,
                     // mode 2 adds length only, and mode 3 adds length and diameter; other commands
@@ -1781,7 +1781,7 @@ namespace selbeZa
                 // and the action counts as handled.
                 if (this.getNumVertex() < 3)
                 {
-                    zenlelixActionCommand.ShowMessage(component, this, "Impossibile dividere elemento con meno di tre vertici");
+                    csiActionCommand.ShowMessage(component, this, "Impossibile dividere elemento con meno di tre vertici");
                     return true;
                 }
 
@@ -1797,7 +1797,7 @@ namespace selbeZa
                         int indexV = this.getNearestVertex(coords, Convert.ToDouble(pars[0]), Convert.ToDouble(pars[1]));
                         if (indexV >= 1)
                         {
-                            this.splitByVertex((sender as IEdsCADView).getZenlelixDrawMode(), indexV);
+                            this.splitByVertex((sender as IEdsCADView).getCsiDrawMode(), indexV);
                             return true;
                         }
                     }
@@ -1811,31 +1811,31 @@ namespace selbeZa
                 makePoints();
                 return true;
             }
-            else if (action == (int)zenlelixObject.zenlelixActions.Synchronize3D)
+            else if (action == (int)csiObject.csiActions.Synchronize3D)
             {
                 // 3D synchronisation is reported as not handled.
                 return false;
             }
-            else if (action == (int)zenlelixObject.zenlelixActions.EditVertice)
+            else if (action == (int)csiObject.csiActions.EditVertice)
             {
                 // Table edits arrive as a full x;y;z coordinate string and are stored as given,
                 // without parsing.
                 setVar("Coordinate", param3);
                 return true;
             }
-            else if (action == (int)zenlelixObject.zenlelixActions.Expand)
+            else if (action == (int)csiObject.csiActions.Expand)
             {
                 expandVertex();
-                zenlelixActionCommand.Redraw(component, sender, zenlelixType(), ID, false);
+                csiActionCommand.Redraw(component, sender, csiType(), ID, false);
                 return true;
             }
-            else if (action == (int)zenlelixObject.zenlelixActions.InvertVertex)
+            else if (action == (int)csiObject.csiActions.InvertVertex)
             {
                 invertVertex();
-                zenlelixActionCommand.Redraw(component, sender, zenlelixType(), ID, false);
+                csiActionCommand.Redraw(component, sender, csiType(), ID, false);
                 return true;
             }
-            else if (action == (int)zenlelixObject.zenlelixActions.MoveVertice)
+            else if (action == (int)csiObject.csiActions.MoveVertice)
             {
                 // Rows of the vertex type are cleared first, so the list then shows only the
                 // vertices made from this link.
@@ -1850,30 +1850,30 @@ namespace selbeZa
                 // points at this link's ID. Otherwise it is removed and rebuilt in multidrawing
                 // mode with this link as its element, and then opened in LOCAL draw mode.
                 string name = "_" + this.objectName() + this.Nome;
-                zenlelixProfilo p = (zenlelixProfilo)component.getObject((int)zenlelixObject.ot_type.OT_PROFILO,
+                csiProfilo p = (csiProfilo)component.getObject((int)csiObject.ot_type.OT_PROFILO,
                     "Nome", name);
                 if (p != null && (p.Elementi != null && p.Elementi[0] != null && p.Elementi[0].objID == ID) == false)
                 {
-                    component.removeObject((int)zenlelixObject.ot_type.OT_PROFILO, p.ID);
+                    component.removeObject((int)csiObject.ot_type.OT_PROFILO, p.ID);
                     p = null;
                 }
                 if (p == null)
                 {
-                    p = new zenlelixProfilo(component);
+                    p = new csiProfilo(component);
                     p.createDataRow();
                     p.setDefault();
                     p.Nome = name;
-                    p.Tipo = zenlelixProfilo.ViewType.mode_multidrawing;
+                    p.Tipo = csiProfilo.ViewType.mode_multidrawing;
                     p.setElements(this.getLink());
                     p.Descrizione = "Profilo " + p.Nome;
 
                     component.addNewObject(p);
                 }
-                zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
-                ac.cmd = (int)zenlelixCloseCommand.cmdList;
-                ac.ot_type = p.zenlelixType();
+                csiActionCommand ac = new csiActionCommand(component, this);
+                ac.cmd = (int)csiCloseCommand.cmdList;
+                ac.ot_type = p.csiType();
                 ac.objID = p.ID;
-                ac.drawmode = zenlelixDrawMode.LOCAL;
+                ac.drawmode = csiDrawMode.LOCAL;
                 this.component.switchCommand(ac);
                 return true;
             }
@@ -1889,7 +1889,7 @@ namespace selbeZa
             // Makes sure a topographic point exists at every plan vertex. A vertex with no point
             // within distance 1 gets a new one at the terrain elevation, georeferenced when that
             // point reports GIS use. Without a terrain nothing happens.
-            zenlelixTerritorio ter = (zenlelixTerritorio)component.getTerritorio();
+            csiTerritorio ter = (csiTerritorio)component.getTerritorio();
             if (ter == null)
                 return;
             point3D[] pts;
@@ -1898,15 +1898,15 @@ namespace selbeZa
             {
                 foreach (point3D pt in pts)
                 {
-                    zenlelixPuntoTopografico p = zenlelixPuntoTopografico.find(component, pt, 1);
+                    csiPuntoTopografico p = csiPuntoTopografico.find(component, pt, 1);
                     if (p == null)
                     {
                         double Z = 0;
                         Z = ter.getZ(pt.x, pt.y, uSdM.m, false);
                         point3D pz = new point3D(pt.x, pt.y, Z);
-                        p = zenlelixPuntoTopografico.add(component, "", pz);
+                        p = csiPuntoTopografico.add(component, "", pz);
                         if (p != null && p.isGis())
-                            zenlelixGeoreferenziazione.updateObjByCAD(component, p, pz);
+                            csiGeoreferenziazione.updateObjByCAD(component, p, pz);
                     }
                 }
             }
@@ -1916,7 +1916,7 @@ namespace selbeZa
         {
             // True only when the application flags GIS for this object's extension and the
             // component can be georeferenced.
-            return (zenlelixTaskManager.app.getFlagGIS(getExt()) && zenlelixGeoreferenziazione.canGeoreference(component));
+            return (csiTaskManager.app.getFlagGIS(getExt()) && csiGeoreferenziazione.canGeoreference(component));
         }
 
         /// <summary>
@@ -1926,11 +1926,11 @@ namespace selbeZa
         {
             // Returns the Z of the named node, or 0 when no node is found or the object found is
             // not an RPNodo.
-            zenlelixObject nodo = zenlelixRPNodo.find(component, nodename);
+            csiObject nodo = csiRPNodo.find(component, nodename);
             if (nodo != null)
             {
-                if (nodo.zenlelixType() == (int)zenlelixObject.ot_type.OT_RPNODO)
-                    return ((nodo as zenlelixRPNodo).Z);
+                if (nodo.csiType() == (int)csiObject.ot_type.OT_RPNODO)
+                    return ((nodo as csiRPNodo).Z);
             }
             return 0;
         }
@@ -2043,7 +2043,7 @@ namespace selbeZa
         /// <summary>
         /// Trova il primo indice del vertice in coords più vicino a x,y
         /// </summary>
-        public int getNearestVertex(zenlelixDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
+        public int getNearestVertex(csiDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
         {
             // In local mode the point is used as given; otherwise the drawing reference offset is
             // subtracted first to reach the object's frame.
@@ -2051,8 +2051,8 @@ namespace selbeZa
                 return getNearestVertex(coords, x, y);
             else
             {
-                zenlelixObject refObj = component.getDrawObject(mode.view);
-                zenlelixRifInfo rif = getRif(refObj);
+                csiObject refObj = component.getDrawObject(mode.view);
+                csiRifInfo rif = getRif(refObj);
                 return getNearestVertex(coords, x - rif.x, y - rif.y);
             }
         }
@@ -2061,7 +2061,7 @@ namespace selbeZa
         /// Trova la progressiva della proiezione del punto x,y in 2D in
         /// base all'inclinazione del segmento più vicino
         /// </summary>
-        public double getProgByPoint(zenlelixDrawMode mode, double x, double y, bool bLocal)
+        public double getProgByPoint(csiDrawMode mode, double x, double y, bool bLocal)
         {
             // The nearest vertex is found in the mode's coordinates, and loadCoords also leaves
             // them in the coords field used below. The result is that vertex's plan progressive
@@ -2101,12 +2101,12 @@ namespace selbeZa
         /// <summary>
         /// divide in due parti la rete per vertice
         /// </summary>
-        public void splitByVertex(zenlelixDrawMode mode, int i)
+        public void splitByVertex(csiDrawMode mode, int i)
         {
             // The clone gets defaults and then this link's data. It keeps vertices i to n while
             // this link keeps 1 to i, so vertex i belongs to both. Example: five vertices split at
             // 3 leave this link with 1, 2, 3 and the new one with 3, 4, 5.
-            zenlelixElement newEl = (zenlelixElement)this.clone();
+            csiElement newEl = (csiElement)this.clone();
             if (newEl != null)
             {
                 newEl.setDefault();
@@ -2361,10 +2361,10 @@ namespace selbeZa
         /// <summary>
         /// Controlla se due o più elementi sono convergenti in un vertice 
         /// </summary>
-        public static string[] getConvergentElements(zenlelixObject[] elements, point3D pt, double prec,
+        public static string[] getConvergentElements(csiObject[] elements, point3D pt, double prec,
             string excludeName)
         {
-            // Each element is cast to zenlelixElement and its plan coordinates reloaded, and the
+            // Each element is cast to csiElement and its plan coordinates reloaded, and the
             // excluded name is skipped. A start match adds "I." and an end match "E." before the
             // name; the start is tested first, so an element meeting the point at both ends is
             // listed once, as I.
@@ -2373,7 +2373,7 @@ namespace selbeZa
             {
                 for (int i = 1; i <= elements.Length; i++)
                 {
-                    zenlelixElement elo = (zenlelixElement)elements[i - 1];
+                    csiElement elo = (csiElement)elements[i - 1];
                     if (elo.Nome.Equals(excludeName))
                         continue;
                     elo.coords = elo.loadCoords(0);
@@ -2387,31 +2387,31 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Tipo all'interno di zenlelixDataset di un vertice
+        /// Tipo all'interno di csiDataset di un vertice
         /// </summary>
         public virtual int getTypeVertex()
         {
             // Row type used for vertex objects by makeVertex, drawVertex and the vertex list.
-            return (int)zenlelixObject.ot_type.OT_VERTICE;
+            return (int)csiObject.ot_type.OT_VERTICE;
         }
 
         /// <summary>
-        /// Splitta l'oggetto zenlelixElement in tanti vertici
+        /// Splitta l'oggetto csiElement in tanti vertici
         /// </summary>
         public virtual void makeVertex()
         {
             // Creates one vertex row per plan vertex, linked to this object, with LinkPos as its
             // 1-based number and Nome formed as Nome.i. Each position is the reference offset plus
             // the vertex, divided by 100.
-            zenlelixRifInfo rif = getRif();
+            csiRifInfo rif = getRif();
 
             coords = loadCoords(0);
             for (int i = 1; i <= coords.Length; i++)
             {
-                zenlelixVertice vertex = new zenlelixVertice(component);
+                csiVertice vertex = new csiVertice(component);
                 vertex.createDataRow();
                 vertex.setDefault();
-                vertex.Tipologia = component.getDefaultTipologia(vertex.zenlelixType()).Nome;
+                vertex.Tipologia = component.getDefaultTipologia(vertex.csiType()).Nome;
                 vertex.Link = this.getLink();
                 vertex.LinkPos = i.ToString();
                 vertex.Nome = this.Nome + "." + i.ToString();
@@ -2429,8 +2429,8 @@ namespace selbeZa
         public virtual void showVertex()
         {
             // Opens the list of vertex-type rows, titled with this link's kind and name.
-            zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
-            ac.cmd = (int)zenlelixCloseCommand.cmdListView;
+            csiActionCommand ac = new csiActionCommand(component, this);
+            ac.cmd = (int)csiCloseCommand.cmdListView;
             ac.ot_type = getTypeVertex();
             ac.title = "Vertici di " + objectGoodName() + "." + Nome;
             component.switchCommand(ac);
@@ -2439,7 +2439,7 @@ namespace selbeZa
         /// <summary>
         /// Disegna i vertici
         /// </summary>
-        public virtual void drawVertex(zenlelixDrawMode mode, Boolean bOnlyInternal)
+        public virtual void drawVertex(csiDrawMode mode, Boolean bOnlyInternal)
         {
             // Counts every row of the vertex type in the component and draws them by position.
             // Fewer than two draws nothing, and bOnlyInternal skips the first and last.
@@ -2455,7 +2455,7 @@ namespace selbeZa
             }
 
             for (int i = from; i <= to; i++)
-                (component.getObject(this.getTypeVertex(), i) as zenlelixVertice).draw(mode);
+                (component.getObject(this.getTypeVertex(), i) as csiVertice).draw(mode);
         }
         
         /// <summary>
@@ -2501,7 +2501,7 @@ namespace selbeZa
         /// <summary>
         /// Modifica il punto base a seconda del componente che ha richiesto la modifica
         /// </summary>
-        public virtual void OnChangeBasePoint(zenlelixDrawMode mode, point3D fromPt, point3D toPt)
+        public virtual void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt)
         { UpdateDraw = true; }
 
         /// <summary>
@@ -2527,10 +2527,10 @@ namespace selbeZa
                 // The list is chosen by property name: Tipo gets the fixed kinds, Stile the shared
                 // static list filled by init, and any other property gets no list.
                 if (context.PropertyDescriptor.Name.Equals("Tipo"))
-                    return new StandardValuesCollection(zenlelixRPTratto._ListofTipo);
+                    return new StandardValuesCollection(csiRPTratto._ListofTipo);
                 else if (context.PropertyDescriptor.Name.Equals("Stile"))
                 {
-                    return new StandardValuesCollection(zenlelixRPTratto._ListofStili);
+                    return new StandardValuesCollection(csiRPTratto._ListofStili);
                 }
                 else
                     return null;

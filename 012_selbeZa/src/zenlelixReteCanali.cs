@@ -8,14 +8,14 @@ namespace selbeZa {
 	classe principale di tipo delle reti di canali
     indice 5017; gruppo OT: trasporto       
     */
-    public class zenlelixReteCanali : zenlelixReteTrasporto {
+    public class csiReteCanali : csiReteTrasporto {
         /// <summary>
         /// This constructor does not call init(), so _ListofTipo stays unset until init() is
         /// called; the indexed constructor below does call it.
         /// </summary>
-        public zenlelixReteCanali(zenlelixComponent component):base(component) { }
+        public csiReteCanali(csiComponent component):base(component) { }
 
-        public zenlelixReteCanali(zenlelixComponent component,int index) : base(component,index) { init(); }
+        public csiReteCanali(csiComponent component,int index) : base(component,index) { init(); }
 
         public override void init() {
             base.init();
@@ -33,13 +33,13 @@ namespace selbeZa {
             return "ReteCanali";
         }        
         // Identifica l'oggetto in modo univoco
-        public override int zenlelixType() { return 5017; }
+        public override int csiType() { return 5017; }
         
         // modo icon: nil=0,selected=1,removed=2,solved=3
         public override int getIcon(int mode) { return 177; }
 
         // Carica messaggi myErr
-        public override List<zenlelixObjectMsgLink> check() {
+        public override List<csiObjectMsgLink> check() {
             return null;
         }
 
@@ -47,14 +47,14 @@ namespace selbeZa {
             List<string> ret = new List<string>();
             if(drawmode == (int)viewModeType.Plan) {
                 ret.Add("Modello");                        
-                if(zenlelixTaskManager.isSS()) {
+                if(csiTaskManager.isSS()) {
                     if(getExt().Equals("can"))
                         ret.Add("Verifica idraulica");
                 }
-                else if(zenlelixTaskManager.isEI()) {
-                    if(zenlelixTaskManager.app.getFlag("GR.7"))
+                else if(csiTaskManager.isEI()) {
+                    if(csiTaskManager.app.getFlag("GR.7"))
                         ret.Add("Definizione profili");
-                    if(zenlelixTaskManager.app.getFlag("GR.4"))
+                    if(csiTaskManager.app.getFlag("GR.4"))
                         ret.Add("Verifica idraulica");
                     ret.Add("Progetto");
                 }
@@ -63,8 +63,8 @@ namespace selbeZa {
         }
 
         public override object getWizardData() {
-            zenlelixWizardDataDefNet wiz = new zenlelixWizardDataDefNet(component);
-            wiz.Nome = component.getNextName(zenlelixType(),""); // nome NON specificato
+            csiWizardDataDefNet wiz = new csiWizardDataDefNet(component);
+            wiz.Nome = component.getNextName(csiType(),""); // nome NON specificato
 
             // Wizard data goes to the sub-component only when there is exactly one.
             if(component.subComponents.Count == 1)
@@ -74,8 +74,8 @@ namespace selbeZa {
         }
         // esegue le operazioni necessarie al seguito del wizard NON chiamato    
         public override void setWizardData(object data) {
-            zenlelixWizardDataDefNet wiz = (zenlelixWizardDataDefNet)data;
-            zenlelixReteCanali e = (zenlelixReteCanali)component.getObject(zenlelixType(),1);
+            csiWizardDataDefNet wiz = (csiWizardDataDefNet)data;
+            csiReteCanali e = (csiReteCanali)component.getObject(csiType(),1);
             e.Nome = wiz.Nome;
             e.Tipo = wiz.Tipo;
 
@@ -83,7 +83,7 @@ namespace selbeZa {
 			if(!object.Equals(wiz.canale,null))
 				component.setDefaultObject(wiz.canale);
 
-            zenlelixLeggePioggia lp = (zenlelixLeggePioggia)component.getObject(3122,1);
+            csiLeggePioggia lp = (csiLeggePioggia)component.getObject(3122,1);
             if(!object.Equals(lp,null)) {            
                 // wiz.legpio indexes the list directly, and a value outside it throws. Option 0
                 // sets a and n, option 1 sets the five two-branch parameters, and any other option
@@ -151,7 +151,7 @@ namespace selbeZa {
 
         // restituisce true se l'attributo del componente può essere utilizzato nel viewmode specificato
         // default: tutte le modalità
-        public override bool isEnabledChild(string child,zenlelixDrawMode mode) {
+        public override bool isEnabledChild(string child,csiDrawMode mode) {
             // Child attributes are enabled only in "Modello", "Default" or an empty view mode
             // name.
             if(!mode.viewmodeName.Equals("Modello") && !mode.viewmodeName.Equals("") && !mode.viewmodeName.Equals("Default") )
@@ -160,16 +160,16 @@ namespace selbeZa {
             return true;
         }
 
-		public override Dictionary<string,zenlelixActionCommand> getCommands() {
-			Dictionary<string,zenlelixActionCommand> list = base.getCommands();
+		public override Dictionary<string,csiActionCommand> getCommands() {
+			Dictionary<string,csiActionCommand> list = base.getCommands();
 			if (list == null)
-				list = new Dictionary<string,zenlelixActionCommand>();
-			zenlelixActionCommand cmd;
-            if(zenlelixActionCommand.CheckFlag(component,this,"GR.7",false)) {
-                cmd = new zenlelixActionCommand(component, this);							// define profile
+				list = new Dictionary<string,csiActionCommand>();
+			csiActionCommand cmd;
+            if(csiActionCommand.CheckFlag(component,this,"GR.7",false)) {
+                cmd = new csiActionCommand(component, this);							// define profile
                 cmd.cmd = (int)cmRef.cmLink;
                 cmd.cmd_cad = (int)cmCAD.acLink;
-                cmd.ot_type = zenlelixType();								// tipo dell'ogg
+                cmd.ot_type = csiType();								// tipo dell'ogg
                 cmd.objID = ID;											// identificativo dell'ogg
                 cmd.icon = 328;
                 // The action number is the list size before adding, so it counts the base commands
@@ -183,8 +183,8 @@ namespace selbeZa {
             }
             // This condition must stay the same as the one for "Verifica idraulica" in getViewMode
             // and for "Calcolo" in isEnabledCommand.
-            if((zenlelixTaskManager.isSS() && getExt().Equals("can")) || (zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("GR.4"))) {
-                cmd = new zenlelixActionCommand(component, this);							// esegui calcolo
+            if((csiTaskManager.isSS() && getExt().Equals("can")) || (csiTaskManager.isEI() && csiTaskManager.app.getFlag("GR.4"))) {
+                cmd = new csiActionCommand(component, this);							// esegui calcolo
                 cmd.cmd = (int)cmRef.cmObj;
                 cmd.ot_type = 3133;
                 cmd.objID = 1;
@@ -194,8 +194,8 @@ namespace selbeZa {
                 cmd.bCADView = true;
                 list.Add(cmd.title,cmd);
             }            
-            if(zenlelixTaskManager.isEI()) {
-                cmd = new zenlelixActionCommand(component, this);							// progetto
+            if(csiTaskManager.isEI()) {
+                cmd = new csiActionCommand(component, this);							// progetto
                 cmd.cmd = (int)cmRef.cmObj;
                 cmd.ot_type = 0xC7E;
                 cmd.objID = 1;
@@ -206,7 +206,7 @@ namespace selbeZa {
                 cmd.bDataTreeView = true;
                 list.Add(cmd.title,cmd);
                 
-                cmd = new zenlelixActionCommand(component, this);							// computo
+                cmd = new csiActionCommand(component, this);							// computo
                 cmd.cmd = (int)cmRef.cmObj;
                 cmd.ot_type = 0xF8;
                 cmd.objID = 1;
@@ -219,7 +219,7 @@ namespace selbeZa {
             return list;		
 		}
 
-        public override bool isEnabledCommand(string title,zenlelixDrawMode mode) {
+        public override bool isEnabledCommand(string title,csiDrawMode mode) {
             // Each view mode allows its own set of titles, matched by substring, so any title
             // containing "Proprietà" passes. View modes not listed here allow every command.
             if(mode.viewmodeName.Equals("Modello") || mode.viewmodeName.Equals("") || mode.viewmodeName.Equals("Default")) {
@@ -230,7 +230,7 @@ namespace selbeZa {
                 else if(title.Contains("schema"))		
                     return true;			
                 else if(title.Equals("Crea Profilo semplificato"))		
-                    return zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("GR.7");			
+                    return csiTaskManager.isEI() && csiTaskManager.app.getFlag("GR.7");			
                 else 
                     return false;
             }
@@ -240,7 +240,7 @@ namespace selbeZa {
                 else if(title.Contains("Check"))		
                     return true;			
                 else if(title.Equals("Definisci Profilo") && component.getDataCount(127) > 0)	
-                    return zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("GR.7");			
+                    return csiTaskManager.isEI() && csiTaskManager.app.getFlag("GR.7");			
                 else 
                     return false;
             }
@@ -252,7 +252,7 @@ namespace selbeZa {
                 else if(title.Contains("Vertici"))		
                     return true;
                 else if(title.Contains("Calcolo"))		
-                    return (zenlelixTaskManager.isSS() && getExt().Equals("can")) || (zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("GR.4"));			
+                    return (csiTaskManager.isSS() && getExt().Equals("can")) || (csiTaskManager.isEI() && csiTaskManager.app.getFlag("GR.4"));			
                 else 
                     return false;
             }
@@ -292,7 +292,7 @@ namespace selbeZa {
                 return true;
         }
 
-        public override bool isEnabledViewMode(string title,zenlelixDrawMode mode) { return true; }
+        public override bool isEnabledViewMode(string title,csiDrawMode mode) { return true; }
 
 		// esecuzione azione remota
 		// action: 0 = genrico esegui; altro: eseguito comando di menu
@@ -306,9 +306,9 @@ namespace selbeZa {
                 return true;            
 			}            
             else if(title.Equals("Definisci Profilo")) {
-				zenlelixProfilo profilo = zenlelixProfilo.add(component,(int)sezType.srOpenChannel,"",param3);
+				csiProfilo profilo = csiProfilo.add(component,(int)sezType.srOpenChannel,"",param3);
                 if(profilo != null)
-                    zenlelixActionCommand.ShowMessage(component,this,"Profilo <" + profilo.Nome + "> creato con successo");
+                    csiActionCommand.ShowMessage(component,this,"Profilo <" + profilo.Nome + "> creato con successo");
                 return true;           
             }
             else
@@ -320,9 +320,9 @@ namespace selbeZa {
             // The measured length and slope are copied into the calculation fields only when
             // automatic calculation is switched on for each of them.
             if(LungCalcAutom || PendCalcAutom) {
-                zenlelixObject[] list = component.getObjects(127);			// canali della rete
-                foreach(zenlelixObject ogg in list) {
-                    zenlelixCanale canale = ogg as zenlelixCanale;
+                csiObject[] list = component.getObjects(127);			// canali della rete
+                foreach(csiObject ogg in list) {
+                    csiCanale canale = ogg as csiCanale;
                     if(LungCalcAutom)
                         canale.setVar("lunghezza_calc",canale.Lunghezza);
                     if(PendCalcAutom)
@@ -354,11 +354,11 @@ namespace selbeZa {
 			set { if(checkRange("deltaZ",value))setVar("deltaZ",value);else showRange("deltaZ"); }
 		}
 		
-		public override void draw(zenlelixDrawMode mode) {
+		public override void draw(csiDrawMode mode) {
 			// The static references are cleared before drawing so values from an earlier draw are
 			// not reused.
-			zenlelixEMTrasporto.territorio = null;
-			zenlelixEMTrasporto.rif = null;
+			csiEMTrasporto.territorio = null;
+			csiEMTrasporto.rif = null;
 			base.draw(mode);
 		}
 
@@ -369,19 +369,19 @@ namespace selbeZa {
             // character. The extension ".can" with index 1 gives
             // <output>can\object.Template.1.docx.
             string template = basepath + component.getModelExt().Substring(1) + "\\" + @"object.Template." + index.ToString() + @".docx";
-            zenlelixActionCommand ofrmStatus = new zenlelixActionCommand(component,this);
+            csiActionCommand ofrmStatus = new csiActionCommand(component,this);
             switch(index) {
 				case 1:
                     // If the network is not calculated and the user answers no, nothing is
                     // printed. Indexes other than 1 and 5 print nothing, and the result is always
                     // "".
                     if(!component.bCalculate)
-                        if(!zenlelixActionCommand.ShowQueryYesNo(component,this,"La rete non è calcolata. Continuare?"))
+                        if(!csiActionCommand.ShowQueryYesNo(component,this,"La rete non è calcolata. Continuare?"))
                             return "";
-                    ofrmStatus.PrintProcess(title,new zenlelixPrintDocument.printDocDelegate(printRelazioneCalcolo),template,mode);
+                    ofrmStatus.PrintProcess(title,new csiPrintDocument.printDocDelegate(printRelazioneCalcolo),template,mode);
                     break;
                 case 5:
-                    ofrmStatus.PrintProcess(title,new zenlelixPrintDocument.printDocDelegate(printRelazioneLeggePioggia),template,mode);
+                    ofrmStatus.PrintProcess(title,new csiPrintDocument.printDocDelegate(printRelazioneLeggePioggia),template,mode);
                     break;
             }
             return "";
@@ -401,10 +401,10 @@ namespace selbeZa {
 			
             // If either the calculation-method object or the rainfall-law object is missing, "" is
             // returned before any file is written.
-            zenlelixObject dcalc = component.getObject(3133,1);					// metodo di calcolo
+            csiObject dcalc = component.getObject(3133,1);					// metodo di calcolo
             if(object.Equals(dcalc,null))
                 return "";
-            zenlelixLeggePioggia leg = component.getObject(3122,1) as zenlelixLeggePioggia;
+            csiLeggePioggia leg = component.getObject(3122,1) as csiLeggePioggia;
             if(object.Equals(leg,null))
                 return "";            
             int tipolegge = ExtStrings.indexOf(leg.Descrizione,LegPio._ListofTipoLeggePioggia); 			
@@ -419,19 +419,19 @@ namespace selbeZa {
                 // is reported as unknown; position 3 selects LeggePioggia4_2.docx.
                 int icomp = ExtStrings.indexOf(leg.Compartimento,LegPio._ListofCompartimenti) - 1;									
                 if(icomp == -1) {
-                    zenlelixActionCommand.ShowMessage(component,this,"Compartimento sconosciuto: " + leg.Compartimento);
+                    csiActionCommand.ShowMessage(component,this,"Compartimento sconosciuto: " + leg.Compartimento);
                     return "";
                 }
                 tlegge = basepath + @"LeggePioggia4_" + icomp.ToString() + ".docx";
             }
             if(!System.IO.File.Exists(tlegge)) {
-                zenlelixActionCommand.ShowMessage(component,this,"Impossibile trovare il template: " + tlegge);
+                csiActionCommand.ShowMessage(component,this,"Impossibile trovare il template: " + tlegge);
                 return "";
             }
             component.printProcess = 15;
             
             // converto legge pioggia 
-            zenlelixPrintDocument ofrmPrint = new zenlelixPrintDocument(component,"LeggePioggia",leg.index);
+            csiPrintDocument ofrmPrint = new csiPrintDocument(component,"LeggePioggia",leg.index);
             ofrmPrint.setFormatExt("docx");
             ofrmPrint.open(tlegge);
             ofrmPrint.expandTables(true);
@@ -484,7 +484,7 @@ namespace selbeZa {
                 // written under its name.
                 if(System.IO.File.Exists(ftipologia)) {			             
                     component.UpdateUtilizzoTipologie(filename,"Canale");
-                    zenlelixPrintDocument ofrmPrintTipologia = new zenlelixPrintDocument(component,"Tipologia",1);
+                    csiPrintDocument ofrmPrintTipologia = new csiPrintDocument(component,"Tipologia",1);
                     ofrmPrintTipologia.setFormatExt("docx");
                     ofrmPrintTipologia.addFilter(208,"Utilizzata=true");
                     ofrmPrintTipologia.open(ftipologia);
@@ -496,11 +496,11 @@ namespace selbeZa {
                 }
             }
             component.printProcess = 20;
-            zenlelixPrintDocument ofrmPrint2 = new zenlelixPrintDocument(component,"ReteDeflusso",index);
-            ofrmPrint2.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat","pdf"));
+            csiPrintDocument ofrmPrint2 = new csiPrintDocument(component,"ReteDeflusso",index);
+            ofrmPrint2.setFormatExt(csiConfig.getValue("Document.ViewFormat","pdf"));
             // The view format is the default, and only mode 1 switches to the edit format.
             if(mode == 1)
-                ofrmPrint2.setFormatExt(zenlelixConfig.getValue("Document.EditFormat","docx"));
+                ofrmPrint2.setFormatExt(csiConfig.getValue("Document.EditFormat","docx"));
             // The final name is built from the active file names plus ".Relazione di
             // calcolo.<ext>", so an earlier report with the same name is overwritten.
             string output = component.getActiveFileName(3) + component.getActiveFileName(2);
@@ -541,20 +541,20 @@ namespace selbeZa {
         }
 
         public string printRelazioneLeggePioggia(string template,int mode) {            
-            zenlelixLeggePioggia leg = component.getObject(3122,1) as zenlelixLeggePioggia;
+            csiLeggePioggia leg = component.getObject(3122,1) as csiLeggePioggia;
             if(object.Equals(leg,null))
                 return "";
             // The station is looked up by the law's Stazione name and made current before the
             // document is built. If no station has that name, the current station stays unchanged.
-            zenlelixStazionePioggia stazione = component.getObject(5012,"Nome",leg.Stazione) as zenlelixStazionePioggia;
+            csiStazionePioggia stazione = component.getObject(5012,"Nome",leg.Stazione) as csiStazionePioggia;
             if(!object.Equals(stazione,null))
                 component.setCurrentObject(5012,stazione.index);
-            zenlelixPrintDocument ofrmPrintLegge = new zenlelixPrintDocument(component,"LeggePioggia",1);
+            csiPrintDocument ofrmPrintLegge = new csiPrintDocument(component,"LeggePioggia",1);
             // Unlike the calculation report, any mode other than 0 uses the edit format here.
             if(mode == 0)
-                ofrmPrintLegge.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat","pdf"));
+                ofrmPrintLegge.setFormatExt(csiConfig.getValue("Document.ViewFormat","pdf"));
             else
-                ofrmPrintLegge.setFormatExt(zenlelixConfig.getValue("Document.EditFormat","docx"));
+                ofrmPrintLegge.setFormatExt(csiConfig.getValue("Document.EditFormat","docx"));
             string output = component.getActiveFileName(3) + component.getActiveFileName(2);
             output += ".Relazione legge di pioggia."+ofrmPrintLegge.formatExt;
             ofrmPrintLegge.open(template);

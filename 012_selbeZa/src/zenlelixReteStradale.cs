@@ -9,13 +9,13 @@ namespace selbeZa {
 	classe principale di tipo delle reti aperte in pressione di tipo viabilità
     indice 3183; gruppo OT: trasporto       
     */
-    public class zenlelixReteStradale : zenlelixReteTrasporto {
-        public zenlelixReteStradale(zenlelixComponent component):base(component) { }
-        public zenlelixReteStradale(zenlelixComponent component,int index) : base(component,index) { init(); }
+    public class csiReteStradale : csiReteTrasporto {
+        public csiReteStradale(csiComponent component):base(component) { }
+        public csiReteStradale(csiComponent component,int index) : base(component,index) { init(); }
         /// <summary>
         /// With bInit false, init() is skipped and _ListofTipo is not set.
         /// </summary>
-        public zenlelixReteStradale(zenlelixComponent component,int index,bool bInit) : base(component,index) { if(bInit) init(); }
+        public csiReteStradale(csiComponent component,int index,bool bInit) : base(component,index) { if(bInit) init(); }
 
         public override void init() {
             base.init();
@@ -31,7 +31,7 @@ namespace selbeZa {
         // Decodifica l'oggetto corrente
         public override string objectName() {return "ReteStradale"; }
         // Identifica l'oggetto in modo univoco
-        public override int zenlelixType() { return 3183; }
+        public override int csiType() { return 3183; }
         
         // modo icon: nil=0,selected=1,removed=2,solved=3
         public override int getIcon(int mode) { return 1251; }
@@ -50,16 +50,16 @@ namespace selbeZa {
         /// straight lengths and circular curve radii give warnings, while RStar and R25 are only
         /// reported.
         /// </summary>
-        public override List<zenlelixObjectMsgLink> check() {
+        public override List<csiObjectMsgLink> check() {
             component.clearMessages();		// resetta messaggi
             component.addMessage("CHECK NORMATIVA");
             component.addMessage("-check elementi di tracciato");
 
              // checka tutti i tracciati
-            zenlelixObject[] strade = component.getObjects(192);
+            csiObject[] strade = component.getObjects(192);
             if(strade != null) {
-                foreach(zenlelixObject ogg in strade) {
-                    zenlelixStrada strada = ogg as zenlelixStrada;
+                foreach(csiObject ogg in strade) {
+                    csiStrada strada = ogg as csiStrada;
                     component.addMessage("STRADA: " + strada.Nome);
                     component.addMessage("Vp max: " + strada.Vmax.ToString());
                     component.addMessage("Vp min: " + strada.Vmin.ToString());
@@ -76,19 +76,19 @@ namespace selbeZa {
                     component.addMessage("RStar: " + ExtConvert.ToString(rststar));
                     component.addMessage("R25: " + ExtConvert.ToString(r25));
                     // check elementi
-                    zenlelixObject[] elementi = component.getObjects(198,"Elemento",strada.Nome);
+                    csiObject[] elementi = component.getObjects(198,"Elemento",strada.Nome);
                     if(elementi != null) {
-                        foreach(zenlelixObject olmt in elementi) {
-                            zenlelixElementoTracciato elmt = olmt as zenlelixElementoTracciato;
+                        foreach(csiObject olmt in elementi) {
+                            csiElementoTracciato elmt = olmt as csiElementoTracciato;
                             if(elmt.Tipo.Equals("rettifilo")) {
                                 if(elmt.Lunghezza < lmin)
-                                    component.addWarning(new zenlelixObjectMsgLink("il rettifilo ha una lunghezza inferiore a quella minima: " + ExtConvert.ToString(elmt.Lunghezza),elmt.zenlelixType(),elmt.ID));
+                                    component.addWarning(new csiObjectMsgLink("il rettifilo ha una lunghezza inferiore a quella minima: " + ExtConvert.ToString(elmt.Lunghezza),elmt.csiType(),elmt.ID));
                                 if(elmt.Lunghezza > lmax)
-                                    component.addWarning(new zenlelixObjectMsgLink("il rettifilo ha una lunghezza superiore a quella massima: " + ExtConvert.ToString(elmt.Lunghezza),elmt.zenlelixType(),elmt.ID));
+                                    component.addWarning(new csiObjectMsgLink("il rettifilo ha una lunghezza superiore a quella massima: " + ExtConvert.ToString(elmt.Lunghezza),elmt.csiType(),elmt.ID));
                             }
                             else if(elmt.Tipo.Equals("curva circolare")) {
                                 if(elmt.Raggio < rmin)
-                                    component.addWarning(new zenlelixObjectMsgLink("la curva circolare ha un raggio inferiore a quello minimo: " + ExtConvert.ToString(elmt.Raggio),elmt.zenlelixType(),elmt.ID));
+                                    component.addWarning(new csiObjectMsgLink("la curva circolare ha un raggio inferiore a quello minimo: " + ExtConvert.ToString(elmt.Raggio),elmt.csiType(),elmt.ID));
                             }
                         }
                     }
@@ -118,17 +118,17 @@ namespace selbeZa {
             return strings.ToArray();
         }
 
-        public override Dictionary<string,zenlelixActionCommand> getCommands() {
-            Dictionary<string,zenlelixActionCommand> list = base.getCommands();
+        public override Dictionary<string,csiActionCommand> getCommands() {
+            Dictionary<string,csiActionCommand> list = base.getCommands();
             if(object.Equals(list,null))
-                list = new Dictionary<string,zenlelixActionCommand>();
-            zenlelixActionCommand cmd;
-            cmd = new zenlelixActionCommand(component,this);							// analisi tracciati
+                list = new Dictionary<string,csiActionCommand>();
+            csiActionCommand cmd;
+            cmd = new csiActionCommand(component,this);							// analisi tracciati
             // bSend2obj routes the command to this object, where ExecuteAction matches it by the
             // "Analizza" prefix.
             cmd.cmd = list.Count+1;
             cmd.bSend2obj = true;
-            cmd.ot_type = zenlelixType();						// tipo dell'ogg
+            cmd.ot_type = csiType();						// tipo dell'ogg
             cmd.objID = ID;							// identificativo dell'ogg
             cmd.icon = 1191;
             cmd.title = "Analizza";
@@ -146,10 +146,10 @@ namespace selbeZa {
         public override bool ExecuteAction(object sender,int action,int param1,int param2,string param3) {
 			string cmd = component.getCommandKey(getCommands(),action);          
 			if(cmd.StartsWith("Analizza")) {
-				zenlelixActionCommand ofrmStatus = new zenlelixActionCommand(component,sender);
-                // The component is cast to zenlelixRoadNet, and any other component type throws
+				csiActionCommand ofrmStatus = new csiActionCommand(component,sender);
+                // The component is cast to csiRoadNet, and any other component type throws
                 // InvalidCastException.
-                ofrmStatus.CalculateProcess("Calcola",new executeProcess2DelegateI(((zenlelixRoadNet)component).AnalisiTracciati),0);
+                ofrmStatus.CalculateProcess("Calcola",new executeProcess2DelegateI(((csiRoadNet)component).AnalisiTracciati),0);
                 return true;
             }
             return base.ExecuteAction(sender,action,param1,param2,param3);
@@ -179,13 +179,13 @@ namespace selbeZa {
 		}
 		
 		// Disegna l'oggetto in Vista Autocad
-		public override void draw(zenlelixDrawMode mode) {
+		public override void draw(csiDrawMode mode) {
 			// In "Definizione profili" the base drawing is skipped entirely. Profiles are read
 			// from index 1 up to and including the count, and any profile with fewer than two
 			// elements is skipped.
 			if(getViewModeLabel(mode).Equals("Definizione profili")) {
-				for(int i=1;i<=component.getDataCount((int)zenlelixGeoObjectType.ogProfilo);i++) {
-					zenlelixProfilo profilo = component.getObject((int)zenlelixGeoObjectType.ogProfilo,i) as zenlelixProfilo;
+				for(int i=1;i<=component.getDataCount((int)csiGeoObjectType.ogProfilo);i++) {
+					csiProfilo profilo = component.getObject((int)csiGeoObjectType.ogProfilo,i) as csiProfilo;
 					if(object.Equals(profilo.Elementi,null) || profilo.Elementi.Length <= 1)
 						continue;
 					mode.view.changeLayer(profilo.objectListName());

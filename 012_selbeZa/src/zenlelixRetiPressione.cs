@@ -14,11 +14,11 @@ using System.Xml.Serialization;
 
 namespace selbeZa
 {
-    public class zenlelixRetiPressione : zenlelixComponent
+    public class csiRetiPressione : csiComponent
     {
-        private zenlelixRPRete rete = null;
+        private csiRPRete rete = null;
 
-        public zenlelixRetiPressione(string path) : base(path, "")
+        public csiRetiPressione(string path) : base(path, "")
         {
         }
 
@@ -31,13 +31,13 @@ namespace selbeZa
         {
             base.registerObjects();
             //registra gli oggetti
-            registerObject(new zenlelixRPRete(this));
-            registerObject(new zenlelixRPNodo(this));
-            registerObject(new zenlelixRPTratto(this));
-            registerObject(new zenlelixRPPattern(this));
-            registerObject(new zenlelixRPControllo(this));
-            registerObject(new zenlelixRPCurva(this));
-            registerObject(new zenlelixRPQualita(this));
+            registerObject(new csiRPRete(this));
+            registerObject(new csiRPNodo(this));
+            registerObject(new csiRPTratto(this));
+            registerObject(new csiRPPattern(this));
+            registerObject(new csiRPControllo(this));
+            registerObject(new csiRPCurva(this));
+            registerObject(new csiRPQualita(this));
 
             // registra subcomponenti
             if (wizardData != null) wizardData = null;
@@ -52,7 +52,7 @@ namespace selbeZa
                 }
             }
             createDataSet();
-            warnings = new System.Collections.Generic.List<zenlelixObjectMsgLink>();
+            warnings = new System.Collections.Generic.List<csiObjectMsgLink>();
         }
 
         public override int getRootImage()
@@ -65,18 +65,18 @@ namespace selbeZa
         /// base. createDataRow runs only when an object came back, so an unknown code yields null
         /// and no row. bInit reaches only the base call.
         /// </summary>
-        public override zenlelixObject getObject(int ot_type, int index, bool bInit)
+        public override csiObject getObject(int ot_type, int index, bool bInit)
         {
-            zenlelixObject obj = null;
+            csiObject obj = null;
 
             switch (ot_type)
             {
                 case 1111:
-                    obj = new zenlelixRPPattern(this, index); break;
+                    obj = new csiRPPattern(this, index); break;
                 case 1112:
-                    obj = new zenlelixRPCurva(this, index); break;
+                    obj = new csiRPCurva(this, index); break;
                 case 1110:
-                    obj = new zenlelixRPQualita(this, index); break;
+                    obj = new csiRPQualita(this, index); break;
                 default:
                     obj = base.getObject(ot_type, index, bInit);
                     break;
@@ -112,17 +112,17 @@ namespace selbeZa
             return "RP";
         }
 
-        public override zenlelixObject getMainObject()
+        public override csiObject getMainObject()
         {
             return getRete();
         }
 
-        public zenlelixRPRete getRete()
+        public csiRPRete getRete()
         {
-            return (zenlelixRPRete)getObject(5075, 1);
+            return (csiRPRete)getObject(5075, 1);
         }
 
-        public override bool canAddNode(zenlelixDataNode node)
+        public override bool canAddNode(csiDataNode node)
         {
             // These two captions are allowed only while the network reports simulation. Any other
             // caption follows the base rule.
@@ -135,7 +135,7 @@ namespace selbeZa
         /// </summary>
         public bool IsSimulation()
         {
-            zenlelixRPRete r = (zenlelixRPRete)getObject(5075, 1);
+            csiRPRete r = (csiRPRete)getObject(5075, 1);
             if (r != null) return r.IsSimulation();
             return false;
         }
@@ -156,7 +156,7 @@ namespace selbeZa
             // network object, nothing is imported and no error is raised.
             clearMessages();
 
-            zenlelixRPRete rete = getRete();
+            csiRPRete rete = getRete();
             if (rete != null)
                 rete.importINP(filename);
         }
@@ -164,18 +164,18 @@ namespace selbeZa
         #endregion
         #region Export Acquedotto
 
-        public override zenlelixMenu[] getExportTask()
+        public override csiMenu[] getExportTask()
         {
             // The base tasks are copied into a list so that an entry can be appended. The aqueduct
             // entry exists only while the test flag is set.
-            List<zenlelixMenu> L = new List<zenlelixMenu>((zenlelixMenu[])base.getExportTask());
-            if (zenlelixTaskManager.test) L.Add(new zenlelixMenu("Acquedotto", "ExportAcq"));
+            List<csiMenu> L = new List<csiMenu>((csiMenu[])base.getExportTask());
+            if (csiTaskManager.test) L.Add(new csiMenu("Acquedotto", "ExportAcq"));
             return L.ToArray();
         }
 
         public void ExportToAcqNet()
         {
-            zenlelixDomainInfo d = zenlelixTaskManager.findDomain("Acquedotto");
+            csiDomainInfo d = csiTaskManager.findDomain("Acquedotto");
             if (d != null)
             {
                 // The target keeps the active file's path and name and takes the acq extension, so
@@ -183,8 +183,8 @@ namespace selbeZa
                 // any component is created, and a missing domain does nothing.
                 string filename = System.IO.Path.ChangeExtension(this.getActiveFileName(0), "acq");
                 if (System.IO.File.Exists(filename))
-                    if (!zenlelixActionCommand.ShowQueryYesNo(this, this, "Il file esiste. Lo sovrascrivo?")) return;
-                zenlelixComponent c = zenlelixTaskManager.CreateNewComponent(d, filename, false);
+                    if (!csiActionCommand.ShowQueryYesNo(this, this, "Il file esiste. Lo sovrascrivo?")) return;
+                csiComponent c = csiTaskManager.CreateNewComponent(d, filename, false);
                 if (c != null)
                 {
                     makeReteAcq(c);
@@ -192,9 +192,9 @@ namespace selbeZa
             }
         }
 
-        private void makeReteAcq(zenlelixComponent cmp)
+        private void makeReteAcq(csiComponent cmp)
         {
-            zenlelixObject[] nodi = this.getObjects(1104);
+            csiObject[] nodi = this.getObjects(1104);
             if (nodi != null)
             {
 

@@ -1,10 +1,10 @@
 /*
- * Holds two kinds of irrigation objects. zenlelixSettoreIrriguo is a named sector with no geometry,
+ * Holds two kinds of irrigation objects. csiSettoreIrriguo is a named sector with no geometry,
  * and its Nome is the primary key. On init it totals the area and minimum flow of the command
  * areas whose "Settore" field equals that name, and rebuilds the shared list offered for Origine.
- * zenlelixDistrettoIrriguo is a district drawn as a closed area on plan or map views. Its
+ * csiDistrettoIrriguo is a district drawn as a closed area on plan or map views. Its
  * placement, creation from polylines, area, perimeter and drawing are delegated to
- * zenlelixRappresentazioneArea, with references from the territory fetched in init.
+ * csiRappresentazioneArea, with references from the territory fetched in init.
  */
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ using Newtonsoft.Json.Linq;
 
 namespace selbeZa
 {
-    public class zenlelixSettoreIrriguo : zenlelixObject
+    public class csiSettoreIrriguo : csiObject
     {
         /// <summary>
         /// Static, so one list is shared by every sector. Each init rebuilds it, and
@@ -22,12 +22,12 @@ namespace selbeZa
         /// </summary>
         public static string[] _ListofOrigini;
         // Costruttore
-        public zenlelixSettoreIrriguo(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixSettoreIrriguo(zenlelixComponent component, int index) : base(component, index)
+        public csiSettoreIrriguo(csiComponent component) : base(component, 0) { }
+        public csiSettoreIrriguo(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixSettoreIrriguo(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSettoreIrriguo(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -36,10 +36,10 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
             // Nome is reassigned after copyFrom because copyFrom copies the source's Nome. Without
             // this, the new sector would carry an existing name and fail getCheck on insert.
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
             
         }
 
@@ -52,12 +52,12 @@ namespace selbeZa
             // element 1 of each returned array is stored. Since SupArea and Qmin have no setters,
             // this is the only place that writes them. Changes to the command areas show up only
             // after the next init.
-            double[] arr = component.getStatisticData2((int)selbeZaType.zenlelixComizioIrriguo, "SupArea", "Settore", Nome);
+            double[] arr = component.getStatisticData2((int)selbeZaType.csiComizioIrriguo, "SupArea", "Settore", Nome);
             if (!Object.Equals(arr, null) && arr.Length >= 1)
             {
                 setVar("SupArea", arr[1]);
             }
-            arr = component.getStatisticData2((int)selbeZaType.zenlelixComizioIrriguo, "Qmin", "Settore", Nome);
+            arr = component.getStatisticData2((int)selbeZaType.csiComizioIrriguo, "Qmin", "Settore", Nome);
             if (!Object.Equals(arr, null) && arr.Length >= 1)
             {
                 setVar("Qmin", arr[1]);
@@ -65,11 +65,11 @@ namespace selbeZa
 
         }
 
-        public static zenlelixSettoreIrriguo add(zenlelixComponent component)
+        public static csiSettoreIrriguo add(csiComponent component)
         {
             // Uses the constructor that skips init, so SupArea, Qmin and the origin list are not
             // computed here. The row is created before setDefault writes the default name into it.
-            zenlelixSettoreIrriguo obj = new zenlelixSettoreIrriguo(component);
+            csiSettoreIrriguo obj = new csiSettoreIrriguo(component);
             obj.createDataRow();
             obj.setDefault();
             component.addNewObject(obj);
@@ -87,9 +87,9 @@ namespace selbeZa
         }
 
         // Tipologia dell'Object
-        public override Int32 zenlelixType()
+        public override Int32 csiType()
         {
-            return (int)selbeZaType.zenlelixSettoreIrriguo;
+            return (int)selbeZaType.csiSettoreIrriguo;
         }
 
         // Primary key
@@ -111,14 +111,14 @@ namespace selbeZa
         }
 
         // Valuta dove l'Object può essere inserito
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             // Insertion is refused when a row already has this Nome, and an empty Nome is refused
             // in every mode.
-            if(mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0) return zenlelixCheck.getFalse("Nome già utilizzato");
-            if(Nome.Equals("")) return zenlelixCheck.getFalse("Nome non assegnato");
+            if(mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0) return csiCheck.getFalse("Nome già utilizzato");
+            if(Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
 
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         // Proprietà da non visualizzare nella finestra proprietà
@@ -129,17 +129,17 @@ namespace selbeZa
         }
 
         // ToolTip dell'Object
-        public override String getTooltip(zenlelixDrawMode drawmode)
+        public override String getTooltip(csiDrawMode drawmode)
         {
             String testo = Nome;
             return testo;
         }
 
         // Copy parametri
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom((zenlelixObject)zenlelixObj);
-            zenlelixSettoreIrriguo obj = (zenlelixSettoreIrriguo)((zenlelixObject)zenlelixObj);
+            base.copyFrom((csiObject)csiObj);
+            csiSettoreIrriguo obj = (csiSettoreIrriguo)((csiObject)csiObj);
             // Writes Nome through setVar, which bypasses the primary-key check the Nome setter
             // performs. The preceding cast throws for a source of another type.
             setVar("Nome", obj.Nome);
@@ -216,10 +216,10 @@ namespace selbeZa
         }
 
         // Comandi disponibili
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<String, zenlelixActionCommand> commands = base.getCommands();
-            if (commands == null) commands = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<String, csiActionCommand> commands = base.getCommands();
+            if (commands == null) commands = new Dictionary<string, csiActionCommand>();
             return commands;
         }
 
@@ -233,11 +233,11 @@ namespace selbeZa
         }
 
         // Definisce alcuni parametri del comando
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == (int)reservedCommands.cmGridView)
             {
-                if (ac.mode == (int)zenlelixActionCommand.hmode.omDataListView)
+                if (ac.mode == (int)csiActionCommand.hmode.omDataListView)
                     ac.columns = "Nome;Descrizione;Origine;SupArea;Qmin";
             }
             return ac;
@@ -250,10 +250,10 @@ namespace selbeZa
             // entry remains.
             List<string> list = new List<string>();
             list.Add("(non assegnato)");
-            zenlelixObject[] objs = component.getObjects((int)selbeZaType.zenlelixFunzione, "Funzione", "presa", false);
+            csiObject[] objs = component.getObjects((int)selbeZaType.csiFunzione, "Funzione", "presa", false);
             if (objs != null && objs.Length != 0)
             {
-                foreach (zenlelixObject item in objs) list.Add(item.getLinkName());
+                foreach (csiObject item in objs) list.Add(item.getLinkName());
             }
             return list.ToArray();
 
@@ -276,7 +276,7 @@ namespace selbeZa
                 // Choices are supplied only for a property named Origine, taken from the shared
                 // static list. Because the list is exclusive, values outside it are not offered as
                 // typed text. Any other property gets null.
-                if (context.PropertyDescriptor.Name.Equals("Origine")) return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixSettoreIrriguo._ListofOrigini);
+                if (context.PropertyDescriptor.Name.Equals("Origine")) return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiSettoreIrriguo._ListofOrigini);
                 else return null;
             }
         }
@@ -284,10 +284,10 @@ namespace selbeZa
     }
 
     /// <summary>
-    /// Mirrors zenlelixComizioIrriguo for geometry, tooltip, GIS and vertex editing. It has no flow
+    /// Mirrors csiComizioIrriguo for geometry, tooltip, GIS and vertex editing. It has no flow
     /// calculation and no Calcola command, and it draws only its own outline.
     /// </summary>
-    public class zenlelixDistrettoIrriguo : zenlelixAnnotation, IZenlelixPolyline
+    public class csiDistrettoIrriguo : csiAnnotation, ICsiPolyline
     {
         public static String[] _ListofRecapiti = null;
         public static String[] _ListofProfiloConsumi = null;
@@ -295,15 +295,15 @@ namespace selbeZa
         public static bool bUpdateAut = true;
 
         // *** Oggetto di riferimento ***
-        private zenlelixTerritorio territorio = null;
+        private csiTerritorio territorio = null;
 
         // Costruttore
-        public zenlelixDistrettoIrriguo(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixDistrettoIrriguo(zenlelixComponent component, int index) : base(component, index)
+        public csiDistrettoIrriguo(csiComponent component) : base(component, 0) { }
+        public csiDistrettoIrriguo(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixDistrettoIrriguo(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDistrettoIrriguo(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -312,10 +312,10 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
             // Assigned after copyFrom so the copied values do not replace the next name with
             // prefix "D" or the fixed style.
-            Nome = component.getNextName(zenlelixType(), "D");
+            Nome = component.getNextName(csiType(), "D");
             Stile = "DistrettoIrriguo";
         }
 
@@ -323,7 +323,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            territorio = (zenlelixTerritorio)component.getTerritorio();
+            territorio = (csiTerritorio)component.getTerritorio();
         }
 
         // Nome di come sarà trattato l'Object all'interno del CSMart
@@ -337,17 +337,17 @@ namespace selbeZa
         }
 
         // Tipologia dell'Object
-        public override Int32 zenlelixType()
+        public override Int32 csiType()
         {
-            return (int)selbeZaType.zenlelixDistrettoIrriguo;
+            return (int)selbeZaType.csiDistrettoIrriguo;
         }
 
         // Questo obbligo a far nascere l'Object all'interno del proprio Parent
-        public override Int32 zenlelixParent()
+        public override Int32 csiParent()
         {
-            return (int)selbeZaType.zenlelixInfrastruttura;
+            return (int)selbeZaType.csiInfrastruttura;
         }
-        public override String[] zenlelixParentRelation()
+        public override String[] csiParentRelation()
         {
             return new String[] { "$ID", "1" };
         }
@@ -359,20 +359,20 @@ namespace selbeZa
         }
 
         // rif
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             // Depends on territorio being set by init; constructors that skip init leave it null.
             return territorio.getChildRif();
         }
-        public override zenlelixRifInfo getRif(double x, double y)
+        public override csiRifInfo getRif(double x, double y)
         {
             return territorio.getChildRif(x, y);
         }
 
         // Valuta dove l'Object può essere inserito
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         // Tipo di geometria accetta
@@ -393,7 +393,7 @@ namespace selbeZa
         // Aggiungi obj
         public override String[] getNewObjectList(int drawmode)
         {
-            if (drawmode == (int)zenlelixDrawModeObjectList.modeDrawResume)
+            if (drawmode == (int)csiDrawModeObjectList.modeDrawResume)
                 return new String[] { "Crea da polilinee" };
 
             return null;
@@ -408,7 +408,7 @@ namespace selbeZa
         }
 
         // ToolTip dell'Object
-        public override String getTooltip(zenlelixDrawMode drawmode)
+        public override String getTooltip(csiDrawMode drawmode)
         {
             // Converts to hectares as Superficie does. For example, 12345 becomes 1.2345, shown as
             // "1.23" by the "0.##" format.
@@ -419,12 +419,12 @@ namespace selbeZa
         }
 
         // Copy parametri
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom((zenlelixObject)zenlelixObj);
+            base.copyFrom((csiObject)csiObj);
             // The cast throws InvalidCastException for a source of another type, after the base
             // copy has run.
-            zenlelixDistrettoIrriguo obj = (zenlelixDistrettoIrriguo)((zenlelixObject)zenlelixObj);
+            csiDistrettoIrriguo obj = (csiDistrettoIrriguo)((csiObject)csiObj);
 
         }
 
@@ -439,27 +439,27 @@ namespace selbeZa
         {
             // Requires both the application's GIS flag for this extension and a component that can
             // be georeferenced.
-            return zenlelixTaskManager.app.getFlagGIS(getExt()) && zenlelixGeoreferenziazione.canGeoreference(component);
+            return csiTaskManager.app.getFlagGIS(getExt()) && csiGeoreferenziazione.canGeoreference(component);
         }
         public override void updateObjByGIS()
         {
-            zenlelixGeoreferenziazione.updateObjByGIS(component, this, coords);
+            csiGeoreferenziazione.updateObjByGIS(component, this, coords);
         }
         public override void updateObjByCAD()
         {
-            zenlelixGeoreferenziazione.updateObjByCAD(component, this, coords);
+            csiGeoreferenziazione.updateObjByCAD(component, this, coords);
         }
 
         // Creazione del rettangolo
-        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixObject.zenlelixNewObjectRequest req, Int32 index)
+        public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z, ref csiObject.csiNewObjectRequest req, Int32 index)
         {
-            return zenlelixRappresentazioneArea.setLocation(this, mode, X, Y, Z, false);
+            return csiRappresentazioneArea.setLocation(this, mode, X, Y, Z, false);
         }
 
         // Creazione di nuovo persorso da polilinee
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
-            return zenlelixRappresentazioneArea.newGraphObject(this, req);
+            return csiRappresentazioneArea.newGraphObject(this, req);
         }
 
         // Calcolo della area del rettangolo
@@ -467,18 +467,18 @@ namespace selbeZa
         {
             // Computed from the first coordinate set; the tooltip and Superficie divide it by
             // 10000 to get hectares.
-            return zenlelixRappresentazioneArea.getSuperficie(loadCoords(0), 0.01);
+            return csiRappresentazioneArea.getSuperficie(loadCoords(0), 0.01);
         }
 
         // Shape 2D
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif) { return zenlelixRappresentazioneArea.getShape2D(this, mode, rif); }
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) { return csiRappresentazioneArea.getShape2D(this, mode, rif); }
 
 
         // Draw
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             // Draws only the district outline, without linked objects or a layer change.
-            zenlelixRappresentazioneArea.draw(this, mode, false);
+            csiRappresentazioneArea.draw(this, mode, false);
         }
 
         // === PROPRIETA ===
@@ -511,7 +511,7 @@ namespace selbeZa
             get
             {
                 // Ricalcola la Superficie
-                return setVarD("Superficie", zenlelixRappresentazioneArea.getSuperficie(loadCoords(0), 0.01) / 10000.0);
+                return setVarD("Superficie", csiRappresentazioneArea.getSuperficie(loadCoords(0), 0.01) / 10000.0);
             }
         }
 
@@ -527,15 +527,15 @@ namespace selbeZa
             get
             {
                 // Ricalcola il Perimetro
-                return setVarD("Perimetro", zenlelixRappresentazioneArea.getPerimetro(loadCoords(0)));
+                return setVarD("Perimetro", csiRappresentazioneArea.getPerimetro(loadCoords(0)));
             }
         }
 
         // Comandi disponibili
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<String, zenlelixActionCommand> commands = base.getCommands();
-            if (commands == null) commands = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<String, csiActionCommand> commands = base.getCommands();
+            if (commands == null) commands = new Dictionary<string, csiActionCommand>();
             return commands;
         }
 
@@ -548,27 +548,27 @@ namespace selbeZa
         }
 
         // Definisce alcuni parametri del comando
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == (int)reservedCommands.cmGridView)
             {
-                if (ac.mode == (int)zenlelixActionCommand.hmode.omDataListView)
+                if (ac.mode == (int)csiActionCommand.hmode.omDataListView)
                     ac.columns = "Nome;Descrizione;Superficie";
             }
             return ac;
         }
 
         // Modalità di editazione delle polilinee
-        public void setFirstPointVertex(zenlelixDrawMode mode, int index)
+        public void setFirstPointVertex(csiDrawMode mode, int index)
         {
             // As with command areas, only setting the first vertex and moving a vertex work. The
-            // other IZenlelixPolyline members below throw NotSupportedException.
-            zenlelixRappresentazioneArea.setFirstPointVertex(this, mode, index);
+            // other ICsiPolyline members below throw NotSupportedException.
+            csiRappresentazioneArea.setFirstPointVertex(this, mode, index);
         }
 
-        public void moveVertex(zenlelixDrawMode mode, int index, double dx, double dy)
+        public void moveVertex(csiDrawMode mode, int index, double dx, double dy)
         {
-            zenlelixRappresentazioneArea.moveVertex(this, mode, index, dx, dy);
+            csiRappresentazioneArea.moveVertex(this, mode, index, dx, dy);
         }
 
         // Non gestito
@@ -583,11 +583,11 @@ namespace selbeZa
 
 
         // Non gestito
-        public void insertVertex(zenlelixDrawMode mode, int index, double x, double y)
+        public void insertVertex(csiDrawMode mode, int index, double x, double y)
         {
             throw new NotSupportedException();
         }
-        public void insertVertexRelative(zenlelixDrawMode mode, int index, double dx, double dy)
+        public void insertVertexRelative(csiDrawMode mode, int index, double dx, double dy)
         {
             throw new NotSupportedException();
         }
@@ -596,11 +596,11 @@ namespace selbeZa
             throw new NotSupportedException();
         }
 
-        public int getNearestVertex(zenlelixDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
+        public int getNearestVertex(csiDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
         {
             throw new NotSupportedException();
         }
-        public string checkOperation(zenlelixDrawMode mode, zenlelixPolylineOperation op)
+        public string checkOperation(csiDrawMode mode, csiPolylineOperation op)
         {
             throw new NotSupportedException();
         }

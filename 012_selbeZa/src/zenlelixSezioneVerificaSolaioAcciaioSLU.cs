@@ -8,20 +8,20 @@ namespace selbeZa
     /// <summary>
     /// Sezione alla quale si fanno le verifiche con i risultati dell'analisi strutturale del singolo solaio
     /// </summary>
-    public class zenlelixSezioneVerificaSolaioAcciaioSLU : zenlelixObject
+    public class csiSezioneVerificaSolaioAcciaioSLU : csiObject
     {
         #region Constuctors
 
-        public zenlelixSezioneVerificaSolaioAcciaioSLU(zenlelixComponent component) : base(component)
+        public csiSezioneVerificaSolaioAcciaioSLU(csiComponent component) : base(component)
         {
         }
         
-        public zenlelixSezioneVerificaSolaioAcciaioSLU(zenlelixComponent component, int index) : base(component, index)
+        public csiSezioneVerificaSolaioAcciaioSLU(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixSezioneVerificaSolaioAcciaioSLU(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSezioneVerificaSolaioAcciaioSLU(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -42,10 +42,10 @@ namespace selbeZa
 
         public override string objectName() { return "SezioneVerificaSolaioAcciaioSLU"; }
         public override string objectListName() { return "SezioniVerificaSolaiAcciaioSLU"; }
-        public override int zenlelixType() { return (int) c._ot_SezioneVerificaSolaioAcciaioSLU; }
-        public override int getIcon(int mode) { return (int)zenlelixImages2.Enum.Section; }
-        public override int zenlelixParent() { return (int)c._ot_SezioneSolaioAcciaio; }
-        public override string[] zenlelixParentRelation() { return new string[] { "Sezione", "Nome" }; }
+        public override int csiType() { return (int) c._ot_SezioneVerificaSolaioAcciaioSLU; }
+        public override int getIcon(int mode) { return (int)csiImages2.Enum.Section; }
+        public override int csiParent() { return (int)c._ot_SezioneSolaioAcciaio; }
+        public override string[] csiParentRelation() { return new string[] { "Sezione", "Nome" }; }
         
         #endregion
 
@@ -156,26 +156,26 @@ namespace selbeZa
         #endregion
         #region Public Methods
 
-        public zenlelixSezioneSolaioAcciaio getSezione()
+        public csiSezioneSolaioAcciaio getSezione()
         {
             // The section is looked up by the name stored in Sezione. If no section has that name,
             // the current section object is used instead.
-            zenlelixSezioneSolaioAcciaio sez = (zenlelixSezioneSolaioAcciaio)component.getObject((int)c._ot_SezioneSolaioAcciaio, "Nome", this.Sezione);
+            csiSezioneSolaioAcciaio sez = (csiSezioneSolaioAcciaio)component.getObject((int)c._ot_SezioneSolaioAcciaio, "Nome", this.Sezione);
             if (!object.Equals(sez, null)) return sez;
-            return (zenlelixSezioneSolaioAcciaio)component.getCurrentObject2((int)c._ot_SezioneSolaioAcciaio);
+            return (csiSezioneSolaioAcciaio)component.getCurrentObject2((int)c._ot_SezioneSolaioAcciaio);
         }
 
-        public zenlelixProgettoSolaioAcciaio getProgetto()
+        public csiProgettoSolaioAcciaio getProgetto()
         {
-            return (zenlelixProgettoSolaioAcciaio)component.getObject((int)c._ot_ProgettoSolaioAcciaio, 1);
+            return (csiProgettoSolaioAcciaio)component.getObject((int)c._ot_ProgettoSolaioAcciaio, 1);
         }
 
         public void fill(SolaioInAcciaio solaio, int t, double x)
         {
-            zenlelixSezioneSolaioAcciaio sez = getSezione();
+            csiSezioneSolaioAcciaio sez = getSezione();
             // Without a section or a profile type the method returns silently and stores nothing.
             if (sez == null) return;
-            zenlelixTipologia tip = component.getTipologia(sez.Profilato, false);
+            csiTipologia tip = component.getTipologia(sez.Profilato, false);
             if (tip == null) return;
 
             // Partial safety factor for the material; only the first element of the returned array
@@ -227,29 +227,29 @@ namespace selbeZa
         /// Disegno delle sezioni di verifica
         /// </summary>
         /// <param name="mode">Modalità di disegno</param>
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject pout = component.getDrawObject(mode.view);
-            mode.view.addLayer(getLayerName(mode), zenlelixColor.foreground, 0, true);
+            csiObject pout = component.getDrawObject(mode.view);
+            mode.view.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
 
             // changeLayer returns the active layer, which is restored at the end. The layer must
             // be added before switching to it.
             string prevlayer = mode.view.changeLayer(getLayerName(mode));
-            if (mode.drawmode == zenlelixDrawTreeMode.drawList)
+            if (mode.drawmode == csiDrawTreeMode.drawList)
             {
                 // LIST VIEW
-                mode.view.setLink(zenlelixType(), ID);
+                mode.view.setLink(csiType(), ID);
                 mode.view.setTooltip("X=" + x.ToString("0.##"));
                 mode.cadView().addCircle(x, 0, 1);
             }
-            else if (mode.drawmode == zenlelixDrawTreeMode.drawCAD)
+            else if (mode.drawmode == csiDrawTreeMode.drawCAD)
             {
                 // DRAW CAD VIEW
             }
-            else if (mode.drawmode == zenlelixDrawTreeMode.drawTree && mode.bShowChildreen)
+            else if (mode.drawmode == csiDrawTreeMode.drawTree && mode.bShowChildreen)
             {
                 // TREE VIEW
-                mode.view.setLink(zenlelixType(), ID);
+                mode.view.setLink(csiType(), ID);
                 mode.view.setTooltip("X=" + ExtStrings.ToString(x, 2) + " M=" + ExtStrings.ToString(M, 2) + " T=" + ExtStrings.ToString(T, 2));
                 // The tree view places the circle at x·100, while the list view places it at x.
                 mode.cadView().addCircle(x*100, 0, 1);

@@ -9,11 +9,11 @@ namespace selbeZa
     /// <summary>
     /// Siti di principale riferimento
     /// </summary>
-    public class zenlelixSito : zenlelixObject
+    public class csiSito : csiObject
     {
-        public zenlelixSito(zenlelixComponent component) : base(component) { }
-        public zenlelixSito(zenlelixComponent component, int index) : base(component, index) { }
-        public zenlelixSito(zenlelixComponent component, int index, bool bInit) : base(component, index) { }
+        public csiSito(csiComponent component) : base(component) { }
+        public csiSito(csiComponent component, int index) : base(component, index) { }
+        public csiSito(csiComponent component, int index, bool bInit) : base(component, index) { }
         /// <summary>
         /// descrizione del tipo oggetto
         /// </summary>
@@ -35,7 +35,7 @@ namespace selbeZa
         /// tipo oggetto
         /// </summary>
         /// <returns>tipo</returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 255;
         }
@@ -81,7 +81,7 @@ namespace selbeZa
 				    Altitudine = Math.Round(pos.z,2);
                     // Looks up the Comune just set above. With no match, Prov keeps its previous
                     // value.
-                    zenlelixComune c = (zenlelixComune)component.getObject(108, "Nome", Comune);
+                    csiComune c = (csiComune)component.getObject(108, "Nome", Comune);
                     if (c != null) Prov = c.Provincia;
 			    }
             }
@@ -162,9 +162,9 @@ namespace selbeZa
             // keep their value.
             if (varname.Equals("Comune"))
             {
-                zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+                csiActionCommand cmd = new csiActionCommand(component, this);
                 cmd.SelectByListEditor("Seleziona da lista comuni", 108, "", true);
-                zenlelixComune c = (zenlelixComune)component.getObject(108, component.getCurrentObject(108));
+                csiComune c = (csiComune)component.getObject(108, component.getCurrentObject(108));
                 if (c != null)
                 {
                     Prov = c.Provincia;

@@ -16,7 +16,7 @@ using PIC = DocumentFormat.OpenXml.Drawing.Pictures;
 
 namespace selbeZa
 {
-    public class zenlelixSolaio : zenlelixObject
+    public class csiSolaio : csiObject
     {
         #region costruttori dell'oggetto
         private const string catGenerale = "A) Generale";
@@ -25,17 +25,17 @@ namespace selbeZa
         /// <summary>
         /// Skips init(), so the default building and the pick lists are not refreshed.
         /// </summary>
-        public zenlelixSolaio(zenlelixComponent component)
+        public csiSolaio(csiComponent component)
             : base(component, 0)
         {
 
         }
-        public zenlelixSolaio(zenlelixComponent component, int index)
+        public csiSolaio(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
-        public zenlelixSolaio(zenlelixComponent component, int index, bool bInit)
+        public csiSolaio(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -50,23 +50,23 @@ namespace selbeZa
         private static string[] _ListofPiani = null;
 
 
-        private zenlelixEdificio edificio= null;
+        private csiEdificio edificio= null;
 
         public override void init()
         {
             base.init();
-            edificio = (zenlelixEdificio)component.getObject((int)selbeZa.zenlelixType.Edificio, 1);
+            edificio = (csiEdificio)component.getObject((int)selbeZa.csiType.Edificio, 1);
             // An empty or "(non assegnato)" building is replaced by the building at index 1, if
             // one exists.
             if ((this.Edificio == "" || this.Edificio == "(non assegnato)") && edificio != null) this.Edificio = edificio.Nome;
-            _ListofEdifici = component.fillStringList(_ListofEdifici, (int)selbeZa.zenlelixType.Edificio, "Nome", true);
-            _ListofLivelli = component.fillStringList(_ListofLivelli, (int)selbeZa.zenlelixType.Livello, "Nome", true);
-            _ListofPiani = component.fillStringList(_ListofPiani, (int)selbeZa.zenlelixType.Piani, "Nome", true);
+            _ListofEdifici = component.fillStringList(_ListofEdifici, (int)selbeZa.csiType.Edificio, "Nome", true);
+            _ListofLivelli = component.fillStringList(_ListofLivelli, (int)selbeZa.csiType.Livello, "Nome", true);
+            _ListofPiani = component.fillStringList(_ListofPiani, (int)selbeZa.csiType.Piani, "Nome", true);
         }
         public override void setDefault()
         {
             base.setDefault();
-            this.Nome = component.getNextName(this.zenlelixType(), "");
+            this.Nome = component.getNextName(this.csiType(), "");
         }
         #endregion
 
@@ -80,15 +80,15 @@ namespace selbeZa
             return "Solai";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)selbeZa.zenlelixType.Solaio;
+            return (int)selbeZa.csiType.Solaio;
         }
-        public override int zenlelixParent()
+        public override int csiParent()
         {
-            return (int)selbeZa.zenlelixType.Edificio;
+            return (int)selbeZa.csiType.Edificio;
         }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[2] { "Edificio", "Nome" };
         }
@@ -112,7 +112,7 @@ namespace selbeZa
             return props.ToArray();
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string s = this.Nome;
             return s;
@@ -120,28 +120,28 @@ namespace selbeZa
         #endregion
 
         #region operazioni sull'oggetto
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixSolaio obj = (zenlelixSolaio)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiSolaio obj = (csiSolaio)csiObj;
             this.Edificio = obj.Edificio;
             // A copied "(non assegnato)" building falls back to the building at index 1 when any
             // building exists.
-            if (this.Edificio.Equals("(non assegnato)") && this.component.getDataCount((int)selbeZa.zenlelixType.Edificio) > 0)
+            if (this.Edificio.Equals("(non assegnato)") && this.component.getDataCount((int)selbeZa.csiType.Edificio) > 0)
             {
-                zenlelixObject edificio = this.component.getObject((int)selbeZa.zenlelixType.Edificio, 1);
+                csiObject edificio = this.component.getObject((int)selbeZa.csiType.Edificio, 1);
                 if (edificio != null) this.Edificio = edificio.getName();
             }
         }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            if (mode == checkMode.insert && this.component.getDataCount(zenlelixType(), "Nome", this.Nome) > 0)
+            if (mode == checkMode.insert && this.component.getDataCount(csiType(), "Nome", this.Nome) > 0)
             {
-                return zenlelixCheck.getTrue();
+                return csiCheck.getTrue();
             }
             else if (this.Nome.Equals(""))
-                return zenlelixCheck.getFalse("Nome non assegnato");
-            else return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Nome non assegnato");
+            else return csiCheck.getTrue();
         }
         /// <summary>
         /// Only quota gets a picker here. The user chooses a level and its name becomes the quota;
@@ -151,7 +151,7 @@ namespace selbeZa
         {
             if (varname.Equals("quota"))
             {
-                zenlelixObject obj = zenlelixActionCommand.SelectByListEditor(this.component, this, "Seleziona elemento", (int)selbeZa.zenlelixType.Livello, "", true);
+                csiObject obj = csiActionCommand.SelectByListEditor(this.component, this, "Seleziona elemento", (int)selbeZa.csiType.Livello, "", true);
                 if (obj != null)
                 {
                     return obj.getVarS("Nome");
@@ -168,10 +168,10 @@ namespace selbeZa
         /// setDefault runs before the caller's values, so a non-empty Nome replaces the generated
         /// name and an empty one keeps it.
         /// </summary>
-        public static zenlelixSolaio add(zenlelixComponent component, string Nome, string descrizione,
+        public static csiSolaio add(csiComponent component, string Nome, string descrizione,
                                 string quota, double spessore, string piano_inferiore, string piano_superiore)
         {
-            zenlelixSolaio s = (zenlelixSolaio)component.getObject((int)selbeZa.zenlelixType.Solaio, 0);
+            csiSolaio s = (csiSolaio)component.getObject((int)selbeZa.csiType.Solaio, 0);
 
             s.createDataRow();
             s.setDefault();
@@ -288,24 +288,24 @@ namespace selbeZa
         {
             double Q = 0;
             if (double.TryParse(this.quota, out Q)) return Q;
-            else return zenlelixLivello.getQuota(this.component, this.quota);
+            else return csiLivello.getQuota(this.component, this.quota);
         }
 
         /// <summary>
         /// Matches on piano_superiore and returns an empty string when no slab matches.
         /// </summary>
-        public static string getSolaioByPiano(zenlelixComponent component, string nomepiano)
+        public static string getSolaioByPiano(csiComponent component, string nomepiano)
         {
-            zenlelixSolaio s=(zenlelixSolaio)component.getObject((int)selbeZa.zenlelixType.Solaio,"piano_superiore", nomepiano);
+            csiSolaio s=(csiSolaio)component.getObject((int)selbeZa.csiType.Solaio,"piano_superiore", nomepiano);
             if (s != null) return s.Nome;
             else return "";
         }
         /// <summary>
         /// Matches on piano_inferiore and returns an empty string when no slab matches.
         /// </summary>
-        public static string getSolaioByMuro(zenlelixComponent component, string nomepianomuro)
+        public static string getSolaioByMuro(csiComponent component, string nomepianomuro)
         {
-            zenlelixSolaio s = (zenlelixSolaio)component.getObject((int)selbeZa.zenlelixType.Solaio, "piano_inferiore", nomepianomuro);
+            csiSolaio s = (csiSolaio)component.getObject((int)selbeZa.csiType.Solaio, "piano_inferiore", nomepianomuro);
             if (s != null) return s.Nome;
             else return "";
         }
@@ -314,16 +314,16 @@ namespace selbeZa
         /// Returns the slab with the highest level above -1000. It returns null when there are no
         /// slabs or none is higher. On ties the first one found is kept.
         /// </summary>
-        public static zenlelixSolaio getSolaioSuperiore(zenlelixComponent component)
+        public static csiSolaio getSolaioSuperiore(csiComponent component)
         {
             double Q=-1000;
-            zenlelixSolaio S = null;
-            zenlelixObject[] objs = component.getObjects((int)selbeZa.zenlelixType.Solaio);
+            csiSolaio S = null;
+            csiObject[] objs = component.getObjects((int)selbeZa.csiType.Solaio);
             if (objs != null && objs.Length > 0)
             {
-                foreach (zenlelixObject x in objs)
+                foreach (csiObject x in objs)
                 {
-                    zenlelixSolaio S1 = x as zenlelixSolaio;
+                    csiSolaio S1 = x as csiSolaio;
                     if (S1.getQuota() > Q)
                     {
                         Q = S1.getQuota();

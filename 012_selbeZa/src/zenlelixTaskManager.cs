@@ -27,7 +27,7 @@ namespace selbeZa
     /// Static coordinator for the whole suite. All state lives in static fields shared by every
     /// window and component, and the timer handlers reach it from pool threads.
     /// </summary>
-    public class zenlelixTaskManager
+    public class csiTaskManager
     {
         public const string AppKey = "2025";
         public const string SSregKey = "SOFTWARE\\2025";
@@ -36,43 +36,43 @@ namespace selbeZa
         public static string EdsSharedDIR = "";
         public static Object mainForm = null;
         public static edsMenu menu;
-        public static zenlelixComponent activeDomain = null;
+        public static csiComponent activeDomain = null;
         public static IEdsView activeView = null;
         /// <summary>
         /// Open components. Every component holds a reference to this same list, set by
         /// notifyDomains.
         /// </summary>
-        public static List<zenlelixComponent> Domains = new List<zenlelixComponent>();
-        public static List<zenlelixDomainInfo> DomainsInfo = new List<zenlelixDomainInfo>();
-        public static List<zenlelixToolInfo> ToolsInfo = new List<zenlelixToolInfo>();
-        public static Dictionary<string, zenlelixArchiveInfo> Archives = new Dictionary<string, zenlelixArchiveInfo>();
+        public static List<csiComponent> Domains = new List<csiComponent>();
+        public static List<csiDomainInfo> DomainsInfo = new List<csiDomainInfo>();
+        public static List<csiToolInfo> ToolsInfo = new List<csiToolInfo>();
+        public static Dictionary<string, csiArchiveInfo> Archives = new Dictionary<string, csiArchiveInfo>();
         public static string mainName = "";
-        public static zenlelixProductInfo product = null;
+        public static csiProductInfo product = null;
         public static string mainTitle = "";
-        public static zenlelixApp app = null;
-        public static zenlelixUser user = null;
+        public static csiApp app = null;
+        public static csiUser user = null;
         public static bool debug = false;
         public static bool test = false;
         public static bool demo = false;
         public static bool free = false;
         public static bool subscription = false;
         public static bool standard = false;
-        public static zenlelixComponent.handleCommandFunction handleCommand;
-        public static zenlelixComponent.handleCommandFunction handleCommandCAD;
-        public static zenlelixComponent.handleCommandFunction handleCommandGIS;
-        public static zenlelixComponent.handleCommandFunction handleCommandBIM;
-        public static zenlelixComponent.handleCommandFunction handleCommandBridge;
-        public static zenlelixComponent last = null;
+        public static csiComponent.handleCommandFunction handleCommand;
+        public static csiComponent.handleCommandFunction handleCommandCAD;
+        public static csiComponent.handleCommandFunction handleCommandGIS;
+        public static csiComponent.handleCommandFunction handleCommandBIM;
+        public static csiComponent.handleCommandFunction handleCommandBridge;
+        public static csiComponent last = null;
         /// <summary>
         /// Stays true until CheckScadenzaByServer completes every check.
         /// </summary>
         public static bool bHybernate = true;
         public static List<string> extension = new List<string>();
         public static List<string> modelName = new List<string>();
-        public static zenlelixVersionInfo versionInfo;
+        public static csiVersionInfo versionInfo;
         private static System.Timers.Timer registerTimer;
         private static System.Timers.Timer authenticateTimer;
-        public static zenlelixComponent cmpResources = null;
+        public static csiComponent cmpResources = null;
         public static List<string> toOpen = new List<string>();
         public static Dictionary<string, string> extOutput = new Dictionary<string, string>();
 
@@ -81,7 +81,7 @@ namespace selbeZa
         /// "...\suite". Every "\bin\", "\etc\", "\modules\" and "\shared\" path in this class is
         /// built from it.
         /// </summary>
-        static zenlelixTaskManager() 
+        static csiTaskManager() 
         { 
             DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             EdsDIR = d.Parent.FullName;
@@ -135,7 +135,7 @@ namespace selbeZa
                 Log.start();
             }
             
-            zenlelixComponent.loadLimits();
+            csiComponent.loadLimits();
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace selbeZa
         public static void UpdateUserWithEmail(string email)
         {
 		    if (user == null)
-			    user = new zenlelixUser();
+			    user = new csiUser();
 		    user.username = email;
 	    }
         
@@ -307,7 +307,7 @@ namespace selbeZa
             return ToolsInfo.Count;
         }
 
-        public static zenlelixToolInfo getTool(int index)
+        public static csiToolInfo getTool(int index)
         {
             // The index is 1-based: getTool(1) returns the first tool, and 0 throws
             // ArgumentOutOfRangeException. The same holds for the other index accessors below.
@@ -326,7 +326,7 @@ namespace selbeZa
             int i = 1;
             while (i <= DomainsInfo.Count)
             {
-                zenlelixDomainInfo info = DomainsInfo[i - 1];
+                csiDomainInfo info = DomainsInfo[i - 1];
                 if (info.extension.Contains("mapps"))
                 {
                     i++;
@@ -361,11 +361,11 @@ namespace selbeZa
             return false;
         }
 
-        public static zenlelixVersionInfo getMonoDomainVersionInfo()
+        public static csiVersionInfo getMonoDomainVersionInfo()
         {
             if (isMonoDomain())
             {
-                return new zenlelixVersionInfo(app.getCode(), app.getVersion());
+                return new csiVersionInfo(app.getCode(), app.getVersion());
             }
             return null;
         }
@@ -386,11 +386,11 @@ namespace selbeZa
                 return "";
         }
 
-        public static zenlelixVersionInfo getMultiDomainVersionInfo()
+        public static csiVersionInfo getMultiDomainVersionInfo()
         {
             if (DomainsInfo.Count > 0)
             {
-                return new zenlelixVersionInfo(app.getCode(), app.getVersion());
+                return new csiVersionInfo(app.getCode(), app.getVersion());
             }
             return null;
         }
@@ -417,23 +417,23 @@ namespace selbeZa
 
         public static string getDomainDriver(int code)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if (info.code == code)
                     return info.driver;
             return "";
         }
 
-        public static zenlelixDomainInfo findDomain(string name)
+        public static csiDomainInfo findDomain(string name)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if (info.name.Equals(name))
                     return info;
             return null;
         }
 
-        public static zenlelixComponent findActiveDomain(string filename)
+        public static csiComponent findActiveDomain(string filename)
         {
-            foreach (zenlelixComponent c in Domains)
+            foreach (csiComponent c in Domains)
             {
                 if (c.getActiveFileName(0).Equals(filename))
                     return c;
@@ -446,7 +446,7 @@ namespace selbeZa
         {
             for (int i = 1; i <= DomainsInfo.Count; i++)
             {
-                zenlelixDomainInfo info = DomainsInfo[i - 1];
+                csiDomainInfo info = DomainsInfo[i - 1];
                 if (info.code == code)
                     return i;
             }
@@ -458,7 +458,7 @@ namespace selbeZa
         {
             for (int i = 1; i <= DomainsInfo.Count; i++)
             {
-                zenlelixDomainInfo domain = DomainsInfo[i - 1];
+                csiDomainInfo domain = DomainsInfo[i - 1];
                 // Driver names compare case-insensitively using the current culture, and the first
                 // match wins.
                 if (domain.driver.Equals(drivername, StringComparison.CurrentCultureIgnoreCase))
@@ -471,7 +471,7 @@ namespace selbeZa
 
         public static string getDomainExtension(int code)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if (info.code == code)
                     return info.extension;
             return "";
@@ -479,7 +479,7 @@ namespace selbeZa
 
         public static int getDomainApplicationCount(int code)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if (info.code == code)
                     return info.applications.Count;
             return 0;
@@ -487,7 +487,7 @@ namespace selbeZa
 
         public static string getDomainApplicationModelName(int code, int app)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if (info.code == code)
                     return info.applications[app - 1].modelName;
             return "";
@@ -495,7 +495,7 @@ namespace selbeZa
 
         public static string getDomainApplicationTitle(int code, int app)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if (info.code == code)
                     return info.applications[app - 1].title;
             return "";
@@ -503,39 +503,39 @@ namespace selbeZa
 
         public static string getDomainApplicationCode(int code, int app)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if (info.code == code)
                     return info.applications[app - 1].code;
             return "";
         }
 
-        public static zenlelixApplicationInfo getDomainApplication(int code, int app)
+        public static csiApplicationInfo getDomainApplication(int code, int app)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if (info.code == code)
                     return info.applications[app - 1];
             return null;
         }
 
-        public static zenlelixApplicationInfo getDomainApplicationByExt(string ext)
+        public static csiApplicationInfo getDomainApplicationByExt(string ext)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if (ext.Contains(info.extension))
                     return info.applications[0];
             return null;
         }
 
-        public static List<zenlelixConfigObject> getDomainApplicationConfigObjs(int code, string ext, int app)
+        public static List<csiConfigObject> getDomainApplicationConfigObjs(int code, string ext, int app)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if ((info.code == code) && (info.extension.Equals(ext)))
                     return info.applications[app - 1].configObjs;
             return null;
         }
 
-        public static List<zenlelixActionObject> getDomainApplicationStartupActions(int code, string ext, int app)
+        public static List<csiActionObject> getDomainApplicationStartupActions(int code, string ext, int app)
         {
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
                 if ((info.code == code) && (info.extension.Equals(ext)))
                     return info.applications[app - 1].startupActions;
             return null;
@@ -546,13 +546,13 @@ namespace selbeZa
             // Components share the list instance, not a copy, so they see later Add and Remove
             // calls. Reassigning after each change also covers components created since the last
             // call.
-            foreach (zenlelixComponent c in Domains)
+            foreach (csiComponent c in Domains)
                 c.components = Domains;
         }
 
-        public static zenlelixComponent getDomainByFilename(string filename)
+        public static csiComponent getDomainByFilename(string filename)
         {
-            foreach (zenlelixComponent c in Domains)
+            foreach (csiComponent c in Domains)
             {
                 // File names compare with an exact, case-sensitive string match, so the same path
                 // in a different letter case is not found.
@@ -562,16 +562,16 @@ namespace selbeZa
             return null;
         }
 
-        public static zenlelixComponent createDomainByFile(int TypeZenlelixFile, bool bAddTaskList, string tArchivio)
+        public static csiComponent createDomainByFile(int TypeCsiFile, bool bAddTaskList, string tArchivio)
         {
             // A negative file type stands for the same module as its absolute value.
-            int ot = Math.Abs(TypeZenlelixFile);
+            int ot = Math.Abs(TypeCsiFile);
 
-            zenlelixComponent component = createDomain(ot, bAddTaskList, tArchivio);
+            csiComponent component = createDomain(ot, bAddTaskList, tArchivio);
 
             if (component == null)
             {
-                zenlelixActionCommand.ShowMessage(null, null, "impossibile creare il modello!");
+                csiActionCommand.ShowMessage(null, null, "impossibile creare il modello!");
                 return null;
             }
 
@@ -580,7 +580,7 @@ namespace selbeZa
             // attributes of the ArchiveItem entries.
             if (tArchivio.Equals(""))
             {
-                zenlelixArchiveInfo ai = null;
+                csiArchiveInfo ai = null;
                 if (Archives.TryGetValue("tipologie", out ai))
                     component.dbmTipologie = ai.mode;
                 if (Archives.TryGetValue("anagrafica", out ai))
@@ -595,23 +595,23 @@ namespace selbeZa
             return component;
         }
 
-        public static zenlelixComponent createDomain(int code, bool bAddTaskList, string tArchivio)
+        public static csiComponent createDomain(int code, bool bAddTaskList, string tArchivio)
         {
-           zenlelixComponent component = null;
+           csiComponent component = null;
 
-            zenlelixModules moduli = (zenlelixModules) code;
-            if (moduli == zenlelixModules.Library)
-                component = new zenlelixComponent(EdsDIR, tArchivio);
+            csiModules moduli = (csiModules) code;
+            if (moduli == csiModules.Library)
+                component = new csiComponent(EdsDIR, tArchivio);
             else
             {
                 // Type.GetType with a namespace-qualified name only searches the calling assembly
                 // and mscorlib. The module class must therefore live in this assembly and be named
-                // "selbeZa.zenlelix" plus the enum member name. A code with no enum member turns
-                // into its digits, e.g. 57 gives "selbeZa.zenlelix57", which is not found and
+                // "selbeZa.csi" plus the enum member name. A code with no enum member turns
+                // into its digits, e.g. 57 gives "selbeZa.csi57", which is not found and
                 // yields null.
-                Type domainType = Type.GetType("selbeZa.zenlelix" + moduli.ToString(), false);
+                Type domainType = Type.GetType("selbeZa.csi" + moduli.ToString(), false);
                 if (domainType != null)
-                    component = (zenlelixComponent) Activator.CreateInstance(domainType, EdsDIR);
+                    component = (csiComponent) Activator.CreateInstance(domainType, EdsDIR);
             }
 
             if (!Equals(component, null) & bAddTaskList)
@@ -626,14 +626,14 @@ namespace selbeZa
             return component;
         }
 
-        public static zenlelixComponent getComponentAutomatic(zenlelixModules module)
+        public static csiComponent getComponentAutomatic(csiModules module)
         {
             try
             {
-                zenlelixComponent component = null;
+                csiComponent component = null;
                 // A missing type makes Type.GetType return null and CreateInstance throw; the
                 // catch turns that into null. The component is not added to Domains.
-                component = (zenlelixComponent)Activator.CreateInstance(Type.GetType("selbeZa.zenlelix" + module.ToString()), EdsDIR);
+                component = (csiComponent)Activator.CreateInstance(Type.GetType("selbeZa.csi" + module.ToString()), EdsDIR);
                 if (component != null)
                     return component;
             }
@@ -644,7 +644,7 @@ namespace selbeZa
             return null;
         }
 
-        public static void removeDomain(zenlelixComponent component)
+        public static void removeDomain(csiComponent component)
         {
             Domains.Remove(component);
             notifyDomains();
@@ -686,12 +686,12 @@ namespace selbeZa
                 {
                     if (child.Name == "DomainItem")
                     {
-                        zenlelixDomainInfo domain = null;
+                        csiDomainInfo domain = null;
                         int ott = 0;
                         string name = "";
                         string driver = "";
-                        // The extension defaults to "zenlelix" when the attribute is absent.
-                        string extension = "zenlelix";
+                        // The extension defaults to "csi" when the attribute is absent.
+                        string extension = "csi";
                         foreach (XmlAttribute attr in child.Attributes)
                         {
                             if (attr.Name == "Name")
@@ -709,7 +709,7 @@ namespace selbeZa
                         // therefore non-null whenever an application is added.
                         if ((ott > 0) || (!name.Equals("")))
                         {
-                            domain = new zenlelixDomainInfo(name, ott, driver, extension);
+                            domain = new csiDomainInfo(name, ott, driver, extension);
                             DomainsInfo.Add(domain);
                         }
 
@@ -740,7 +740,7 @@ namespace selbeZa
 
                                 if ((ott > 0) || (!name.Equals("")))
                                 {
-                                    zenlelixApplicationInfo application = new zenlelixApplicationInfo(title, modelName, code, appName);
+                                    csiApplicationInfo application = new csiApplicationInfo(title, modelName, code, appName);
                                     if (!appMainObject.Equals(""))
                                         application.mainObject = appMainObject;
 
@@ -748,7 +748,7 @@ namespace selbeZa
                                     {
                                         if (reregNode.Name.Equals("RegisterObj"))
                                         {
-                                            zenlelixConfigObject co = new zenlelixConfigObject();
+                                            csiConfigObject co = new csiConfigObject();
                                             foreach (XmlAttribute attr in reregNode.Attributes)
                                             {
                                                 if (attr.Name == "typename")
@@ -779,7 +779,7 @@ namespace selbeZa
                                                     {
                                                         // All eight flags start true; the XML can only
                                                         // change individual ones.
-                                                        zenlelixObjectAccess ca = new zenlelixObjectAccess(0, true, true, true, true, true, true, true, true);
+                                                        csiObjectAccess ca = new csiObjectAccess(0, true, true, true, true, true, true, true, true);
 
                                                         foreach (XmlAttribute attr in accessNode.Attributes)
                                                         {
@@ -802,7 +802,7 @@ namespace selbeZa
                                         }
                                         else if (reregNode.Name.Equals("ActionObj"))
                                         {
-                                            zenlelixActionObject ca = new zenlelixActionObject();
+                                            csiActionObject ca = new csiActionObject();
                                             foreach (XmlAttribute attr in reregNode.Attributes)
                                             {
                                                 if (attr.Name == "typename")
@@ -904,7 +904,7 @@ namespace selbeZa
                             // Dictionary.Add throws ArgumentException for a Name already present
                             // in Archives. That covers a name repeated in this file and one left
                             // from an earlier load, since only DomainsInfo is cleared above.
-                            Archives.Add(name, new zenlelixArchiveInfo(name, fileName, md));
+                            Archives.Add(name, new csiArchiveInfo(name, fileName, md));
                         }
                     }
                 }
@@ -952,7 +952,7 @@ namespace selbeZa
                         // and so are those without a title or file name.
                         if (!title.Equals("") && !fileName.Equals("") && File.Exists(EdsDIR + "\\bin\\" + fileName))
                         {
-                            ToolsInfo.Add(new zenlelixToolInfo(title, fileName, open, parameters, bPassword, bUpdate));
+                            ToolsInfo.Add(new csiToolInfo(title, fileName, open, parameters, bPassword, bUpdate));
                         }
                     }
                 }
@@ -1005,12 +1005,12 @@ namespace selbeZa
                     if (!urlHelp.Equals(""))
                         urlHelp = urlHelp.Replace("$INSTALLDIR", EdsDIR);
 
-                    product = new zenlelixProductInfo(name, url, urlHelp, urlTutorial, limits, urlUpdate);
+                    product = new csiProductInfo(name, url, urlHelp, urlTutorial, limits, urlUpdate);
                 }
             }
         }
 
-        public static void RemoveDomain(zenlelixComponent component)
+        public static void RemoveDomain(csiComponent component)
         {
             removeDomain(component);
         }
@@ -1039,7 +1039,7 @@ namespace selbeZa
             int i = 1;
             while (i <= DomainsInfo.Count)
             {
-                zenlelixDomainInfo info = DomainsInfo[i - 1];
+                csiDomainInfo info = DomainsInfo[i - 1];
                 // The test run skips these model and archive extensions and any domain disabled in
                 // the licence. A domain is tested only when test\<ext>.test exists.
                 if (info.extension.Equals("mapps") || info.extension.Equals("edi")
@@ -1074,7 +1074,7 @@ namespace selbeZa
 
                     // The model is opened as new and hidden, so no tree view is shown and comuni
                     // and the shared archives are not opened before Load.
-                    zenlelixComponent component = OpenZenlelixComponent(null, tempname, true, true);
+                    csiComponent component = OpenCsiComponent(null, tempname, true, true);
 
                     if (component != null)
                     {
@@ -1114,7 +1114,7 @@ namespace selbeZa
 
         public static bool isMonoApplication()
         {
-            // getAppName, getHelpMenu, getMonoApplicationVersionInfo and OpenZenlelixComponent all
+            // getAppName, getHelpMenu, getMonoApplicationVersionInfo and OpenCsiComponent all
             // come through here. They all throw until a configuration with at least one domain has
             // been loaded.
             if (DomainsInfo.Count == 0)
@@ -1124,7 +1124,7 @@ namespace selbeZa
             // application is read before the loop, and applications[0] of each domain inside it;
             // an empty list throws ArgumentOutOfRangeException.
             string cod = DomainsInfo[0].applications[0].code;
-            foreach (zenlelixDomainInfo info in DomainsInfo)
+            foreach (csiDomainInfo info in DomainsInfo)
             {
                 if (info.applications.Count > 1)
                     return false;
@@ -1162,13 +1162,13 @@ namespace selbeZa
             return "";
         }
 
-        public static zenlelixVersionInfo getMonoApplicationVersionInfo()
+        public static csiVersionInfo getMonoApplicationVersionInfo()
         {
             if (isMonoApplication())
             {
                 ISubComponent application = app.appClass;
                 if (!Equals(application, null))
-                    return new zenlelixVersionInfo(app.getCode(), app.getVersion());
+                    return new csiVersionInfo(app.getCode(), app.getVersion());
                 // In a mono application a missing appClass throws; otherwise the method returns
                 // null.
                 throw new Exception("impossibile creare l'applicazione " + DomainsInfo[0].applications[0].code);
@@ -1191,16 +1191,16 @@ namespace selbeZa
             return DomainsInfo[domain - 1].applications[app - 1].title;
         }
 
-        public static zenlelixComponent openArchivio(string tipo)
+        public static csiComponent openArchivio(string tipo)
         {
-            zenlelixComponent compArchivio = null;
+            csiComponent compArchivio = null;
 
             // The archive path comes from the "Archivi.<tipo>" setting and falls back to the
             // configured archive file.
-            string tipoFile = zenlelixConfig.getValue("Archivi." + tipo, getArchivioPath(tipo));
+            string tipoFile = csiConfig.getValue("Archivi." + tipo, getArchivioPath(tipo));
             if (File.Exists(tipoFile))
             {
-                int ot = zenlelixComponent.getTypeZenlelixFile(tipoFile);
+                int ot = csiComponent.getTypeCsiFile(tipoFile);
                 // Only files of type 0 open as archives; other types return null.
                 if (ot == 0)
                 {
@@ -1230,7 +1230,7 @@ namespace selbeZa
                             }
                             catch (EvaluateException ex)
                             {
-                                zenlelixActionCommand.ShowMessage(null, null, "Impossibile leggere il file: " + ex.Message);
+                                csiActionCommand.ShowMessage(null, null, "Impossibile leggere il file: " + ex.Message);
                             }
                         }
                     }
@@ -1240,13 +1240,13 @@ namespace selbeZa
             return compArchivio;
         }
 
-        public static zenlelixComponent OpenArchivioComponent(string filename, string tipo)
+        public static csiComponent OpenArchivioComponent(string filename, string tipo)
         {
-            zenlelixComponent comp = null;
-            int ot = zenlelixComponent.getTypeZenlelixFile(filename);
+            csiComponent comp = null;
+            int ot = csiComponent.getTypeCsiFile(filename);
             if (ot < 0)
             {
-                zenlelixActionCommand.ShowMessage(last, last, "Il file non è valido");
+                csiActionCommand.ShowMessage(last, last, "Il file non è valido");
                 return comp;
             }
             // The empty tArchivio makes the configuration's archive modes apply.
@@ -1260,14 +1260,14 @@ namespace selbeZa
             }
             catch (EvaluateException ex)
             {
-                zenlelixActionCommand cmd = new zenlelixActionCommand(comp, last);
+                csiActionCommand cmd = new csiActionCommand(comp, last);
                 cmd.ShowError("Impossibile leggere il file: " + ex.Message);
                 // A component is returned even when loading failed, and it stays in Domains.
                 return comp;
             }
             catch (Exception ex)
             {
-                zenlelixActionCommand cmd = new zenlelixActionCommand(comp, last);
+                csiActionCommand cmd = new csiActionCommand(comp, last);
                 cmd.ShowError("Impossibile leggere il file: " + ex.Message);
                 return comp;
             }
@@ -1275,17 +1275,17 @@ namespace selbeZa
             comp.LoadViews(getFileNameXMLIni(null));
             comp.LoadXMLIni(getFileNameXMLIni(null), "Archivio.Library." + tipo, ext);
 
-            zenlelixActionCommand.ShowTreeView(comp, last, comp.getActiveFileName(1));
+            csiActionCommand.ShowTreeView(comp, last, comp.getActiveFileName(1));
 
             comp.AppName = getAppName();
-            comp.DocumentAuthor = zenlelixConfig.getValue("Document.Author", "");
+            comp.DocumentAuthor = csiConfig.getValue("Document.Author", "");
 
             return comp;
         }
 
-        public static zenlelixComponent NewZenlelixComponent(string domainName)
+        public static csiComponent NewCsiComponent(string domainName)
         {
-            zenlelixDomainInfo info = findDomain(domainName);
+            csiDomainInfo info = findDomain(domainName);
             if (info != null)
             {
                 try
@@ -1294,13 +1294,13 @@ namespace selbeZa
                 }
                 catch (Exception ex)
                 {
-                    zenlelixActionCommand.ShowMessage(last, last, "Impossibile creare il componente: " + ex.Message);
+                    csiActionCommand.ShowMessage(last, last, "Impossibile creare il componente: " + ex.Message);
                 }
             }
             return null;
         }
 
-        public static zenlelixComponent CreateNewComponent(zenlelixDomainInfo domainInfo)
+        public static csiComponent CreateNewComponent(csiDomainInfo domainInfo)
         {
             // The domain name compares case-insensitively. The CAD branch copies the default
             // drawing to the chosen .dwg and then creates a model beside it with the same base
@@ -1311,16 +1311,16 @@ namespace selbeZa
                 string title = "Salva file dwg";
                 string filter = "File dwg|*.dwg";
                 string ext = "dwg";
-                string fileName = zenlelixActionCommand.SaveFileDialog(zenlelixTaskManager.last, zenlelixTaskManager.mainForm, title, filter);
+                string fileName = csiActionCommand.SaveFileDialog(csiTaskManager.last, csiTaskManager.mainForm, title, filter);
                 if (fileName != "")
                 {
                     string miofile = EdsDIR + "\\modules\\" + domainInfo.applications[0].code + "\\models\\default.dwg";
                     File.Copy(miofile, fileName, true);
                     string cadName = Path.ChangeExtension(fileName, "cad");
 
-                    zenlelixComponent failed = CreateNewComponent(domainInfo, cadName, false);
+                    csiComponent failed = CreateNewComponent(domainInfo, cadName, false);
                     if (failed != null)
-                        zenlelixActionCommand.ShowCAD2D(failed, mainForm, fileName);
+                        csiActionCommand.ShowCAD2D(failed, mainForm, fileName);
                 }
                 return null;
             }
@@ -1329,13 +1329,13 @@ namespace selbeZa
                 string title = "Salva componente";
                 string filter = "Documento " + domainInfo.name + "|*." + domainInfo.extension;
                 string ext = domainInfo.extension;
-                string fileName = zenlelixActionCommand.SaveFileDialog(zenlelixTaskManager.last, mainForm, title, filter);
+                string fileName = csiActionCommand.SaveFileDialog(csiTaskManager.last, mainForm, title, filter);
 
                 return CreateNewComponent(domainInfo, fileName, true);
             }
         }
     
-        public static zenlelixComponent CreateNewComponent(zenlelixDomainInfo domainInfo, string fileName, bool bStartWorkflow)
+        public static csiComponent CreateNewComponent(csiDomainInfo domainInfo, string fileName, bool bStartWorkflow)
         {
 		    // An empty file name returns null without creating anything.
 		    if (!fileName.Equals(""))
@@ -1359,7 +1359,7 @@ namespace selbeZa
                 // cad models open hidden.
                 if (ext == "cad")
                     bhide = true;
-                zenlelixComponent component = OpenZenlelixComponent(mainForm, fileName, true, bhide);
+                csiComponent component = OpenCsiComponent(mainForm, fileName, true, bhide);
                 // The workflow starts only when the open succeeded and the caller asked for it.
                 if (component != null & bStartWorkflow)
                     component.startWorkflow();
@@ -1379,19 +1379,19 @@ namespace selbeZa
             return false;
 	    }
     
-        public static zenlelixComponent OpenZenlelixComponent(object sender, string filename, bool bNew, bool bHide)
+        public static csiComponent OpenCsiComponent(object sender, string filename, bool bNew, bool bHide)
         {
             if (string.IsNullOrEmpty(filename) || !File.Exists(filename))
             {
-                zenlelixActionCommand.ShowMessage(null, null, "Impossibile caricare il file: " + filename);
+                csiActionCommand.ShowMessage(null, null, "Impossibile caricare il file: " + filename);
                 return null;
             }
 
-            zenlelixComponent component = null;
-            int ot = zenlelixComponent.getTypeZenlelixFile(filename);
+            csiComponent component = null;
+            int ot = csiComponent.getTypeCsiFile(filename);
             if (ot < 0)
             {
-                zenlelixActionCommand.ShowMessage(null, null, "Il file non è valido");
+                csiActionCommand.ShowMessage(null, null, "Il file non è valido");
                 return null;
             }
             else
@@ -1400,7 +1400,7 @@ namespace selbeZa
                 // created.
                 if (getDomainDriver(Math.Abs(ot)).Equals(""))
                 {
-                    zenlelixActionCommand.ShowMessage(null, null, "Impossibile caricare il file: " + filename);
+                    csiActionCommand.ShowMessage(null, null, "Impossibile caricare il file: " + filename);
                     return null;
                 }
             }
@@ -1419,7 +1419,7 @@ namespace selbeZa
             if (!bApp)
                 return null;
 
-            List<zenlelixConfigObject> listConfig = getDomainApplicationConfigObjs(ot, ext.Substring(1), 1);
+            List<csiConfigObject> listConfig = getDomainApplicationConfigObjs(ot, ext.Substring(1), 1);
 
             // The component is added to Domains here, before Load. The early returns after a load
             // or view error below leave it registered.
@@ -1435,17 +1435,17 @@ namespace selbeZa
 
                 // When no handler has been assigned, commands go to the console command manager.
                 if (handleCommand == null)
-                    component.handleCommand = new zenlelixComponent.handleCommandFunction(zenlelixConsoleCommandManager.handleCommand);
+                    component.handleCommand = new csiComponent.handleCommandFunction(csiConsoleCommandManager.handleCommand);
 
                 component.subComponents.Add(new edsApp(component));
 
                 if (!Equals(listConfig, null))
                 {
-                    foreach (zenlelixConfigObject co in listConfig)
+                    foreach (csiConfigObject co in listConfig)
                     {
                         // First pass: a config type the component does not know yet is registered
                         // by name before registerObjects runs.
-                        co.ot_type = component.getZenlelixTypeByName(co.typename);
+                        co.ot_type = component.getCsiTypeByName(co.typename);
                         if (co.ot_type == 0)
                             component.registerObject(co.typename, false);
                     }
@@ -1459,29 +1459,29 @@ namespace selbeZa
                 {
                     // Second pass: types registered in the first pass only get their type number
                     // now. Entries already resolved keep theirs.
-                    foreach (zenlelixConfigObject co in listConfig)
+                    foreach (csiConfigObject co in listConfig)
                     {
                         if (co.ot_type == 0)
-                            co.ot_type = component.getZenlelixTypeByName(co.typename);
+                            co.ot_type = component.getCsiTypeByName(co.typename);
                     }
                 }
 
                 if (!Equals(listConfig, null))
                 {
-                    foreach (zenlelixConfigObject co in listConfig)
+                    foreach (csiConfigObject co in listConfig)
                     {
                         if (co.accesslist.Count > 0)
                         {
-                            foreach (zenlelixObjectAccess oa in co.accesslist)
+                            foreach (csiObjectAccess oa in co.accesslist)
                             {
                                 // Each access entry is copied with the owning config type's name
                                 // and number in place of its own. The copy is then merged into the
                                 // access list of the type the entry names.
-                                oa.ot_type = component.getZenlelixTypeByName(oa.typename);
-                                List<zenlelixObjectAccess> l = component.getAccessList(oa.ot_type);
+                                oa.ot_type = component.getCsiTypeByName(oa.typename);
+                                List<csiObjectAccess> l = component.getAccessList(oa.ot_type);
                                 if (!Equals(l, null))
                                 {
-                                    zenlelixObjectAccess x = new zenlelixObjectAccess(oa);
+                                    csiObjectAccess x = new csiObjectAccess(oa);
                                     x.typename = co.typename;
                                     x.ot_type = co.ot_type;
 
@@ -1497,13 +1497,13 @@ namespace selbeZa
 
                 if (!Equals(listConfig, null))
                 {
-                    foreach (zenlelixConfigObject co in listConfig)
+                    foreach (csiConfigObject co in listConfig)
                     {
                         // Only config objects that resolved to a positive type are indexed.
-                        // Unresolved ones stay out of zenlelixConfigObjects and are also skipped by
+                        // Unresolved ones stay out of csiConfigObjects and are also skipped by
                         // the single-object check below.
                         if (co.ot_type > 0)
-                            component.zenlelixConfigObjects.Add(co.ot_type, co);
+                            component.csiConfigObjects.Add(co.ot_type, co);
                     }
                 }
             }
@@ -1548,13 +1548,13 @@ namespace selbeZa
             }
             catch (EvaluateException ex)
             {
-                zenlelixActionCommand cmd = new zenlelixActionCommand(component, mainForm);
+                csiActionCommand cmd = new csiActionCommand(component, mainForm);
                 cmd.ShowError("Impossibile leggere il file: " + ex.Message);
                 return component;
             }
             catch (Exception ex)
             {
-                zenlelixActionCommand cmd = new zenlelixActionCommand(component, mainForm);
+                csiActionCommand cmd = new csiActionCommand(component, mainForm);
                 cmd.ShowError("Impossibile leggere il file: " + ex.Message);
                 return component;
             }
@@ -1571,7 +1571,7 @@ namespace selbeZa
 
             if (!Equals(listConfig, null))
             {
-                foreach (zenlelixConfigObject co in listConfig)
+                foreach (csiConfigObject co in listConfig)
                 {
                     if ((co.ot_type > 0) && (co.bCheckSingle))
                         component.checkSingleObj(co.ot_type);
@@ -1593,7 +1593,7 @@ namespace selbeZa
             }
             catch (Exception)
             {
-                zenlelixActionCommand.ShowMessage(component, null, "Configurazione errata. Contattare l'assistenza");
+                csiActionCommand.ShowMessage(component, null, "Configurazione errata. Contattare l'assistenza");
                 return null;
             }
 
@@ -1619,22 +1619,22 @@ namespace selbeZa
             }
 
             if (!bHide)
-                zenlelixActionCommand.ShowTreeView(component, mainForm, component.getActiveFileName(1));
+                csiActionCommand.ShowTreeView(component, mainForm, component.getActiveFileName(1));
 
             component.AppName = getAppName();
-            component.DocumentAuthor = zenlelixConfig.getValue("Document.Author", "");
+            component.DocumentAuthor = csiConfig.getValue("Document.Author", "");
 
             if (!bHide)
             {
-                if (zenlelixConfig.getValue("SaveViews", false))
+                if (csiConfig.getValue("SaveViews", false))
                     component.loadOpenViews();
             }
 
-            List<zenlelixActionObject> listAction = getDomainApplicationStartupActions(ot, ext.Substring(1), 1);
+            List<csiActionObject> listAction = getDomainApplicationStartupActions(ot, ext.Substring(1), 1);
             if (listAction != null)
             {
                 // Startup actions run on every open, including hidden opens of shared archives.
-                foreach (zenlelixActionObject ca in listAction)
+                foreach (csiActionObject ca in listAction)
                     ca.run(component);
             }
 
@@ -1647,9 +1647,9 @@ namespace selbeZa
             return component;
         }
 
-        private static void LoadSharedFiles(zenlelixComponent component)
+        private static void LoadSharedFiles(csiComponent component)
         {
-            zenlelixFileInfo info = component.getFileInfo();
+            csiFileInfo info = component.getFileInfo();
             if (info != null)
             {
                 // For each external archive, an empty path opens the suite archive of that kind,
@@ -1659,26 +1659,26 @@ namespace selbeZa
                     if (info.tipologie.Equals(""))
                         component.cmpTipologie = openArchivio("tipologie");
                     else
-                        component.cmpTipologie = OpenZenlelixComponent(null, info.tipologie, false, true);
+                        component.cmpTipologie = OpenCsiComponent(null, info.tipologie, false, true);
                 }
                 if (info.isAnagraficaExternal())
                 {
                     if (info.anagrafica.Equals(""))
                         component.cmpAnagrafica = openArchivio("anagrafica");
                     else
-                        component.cmpAnagrafica = OpenZenlelixComponent(null, info.anagrafica, false, true);
+                        component.cmpAnagrafica = OpenCsiComponent(null, info.anagrafica, false, true);
                 }
                 if (info.isPrezziExternal())
                 {
                     if (info.prezzi.Equals(""))
                         component.cmpPrezzi = openArchivio("prezzi");
                     else
-                        component.cmpPrezzi = OpenZenlelixComponent(null, info.prezzi, false, true);
+                        component.cmpPrezzi = OpenCsiComponent(null, info.prezzi, false, true);
                 }
                 if (info.isTerritorioExternal())
                 {
                     if (!info.territorio.Equals(""))
-                        component.cmpTerritorio = OpenZenlelixComponent(null, info.territorio, false, true);
+                        component.cmpTerritorio = OpenCsiComponent(null, info.territorio, false, true);
                 }
                 // These modes overwrite the ones createDomainByFile took from the configuration.
                 component.dbmAnagrafica = info.getDbmMode("anagrafica");
@@ -1689,7 +1689,7 @@ namespace selbeZa
 
         public static string getArchivioPath(string tipo)
         {
-            zenlelixArchiveInfo ai = null;
+            csiArchiveInfo ai = null;
             if (Archives.TryGetValue(tipo, out ai))
             {
                 // A bare file name lives in the shared folder: "tipologie.tip" gives EdsDIR +
@@ -1712,461 +1712,461 @@ namespace selbeZa
             menu = new edsMenu();
 
             //main
-            menu.mnuMain = new zenlelixMenu("Generale", "0", new ImageSource("exit"));
-            menu.mnuMain.items.Add(new zenlelixMenu("Nuovo", "NewModel", new ImageSource("new")));
-            menu.mnuMain.items.Add(new zenlelixMenu("Apri", "OpenModel", new ImageSource("open")));
-            menu.mnuMain.items.Add(new zenlelixMenu("Progetti recenti", "OpenRecently", new ImageSource("recent")));
-            menu.mnuMain.items.Add(new zenlelixMenu("Esci", "Exit", new ImageSource("exit")));
+            menu.mnuMain = new csiMenu("Generale", "0", new ImageSource("exit"));
+            menu.mnuMain.items.Add(new csiMenu("Nuovo", "NewModel", new ImageSource("new")));
+            menu.mnuMain.items.Add(new csiMenu("Apri", "OpenModel", new ImageSource("open")));
+            menu.mnuMain.items.Add(new csiMenu("Progetti recenti", "OpenRecently", new ImageSource("recent")));
+            menu.mnuMain.items.Add(new csiMenu("Esci", "Exit", new ImageSource("exit")));
 
-            menu.mnuMainArchivi = new zenlelixMenu("Apri Archivio", "0", new ImageSource("typologies"));
-            menu.mnuMainArchivi.items.Add(new zenlelixMenu("Comuni", "ArchivioComuni", new ImageSource("comuni")));
-            menu.mnuMainArchivi.items.Add(new zenlelixMenu("Tipi", "ArchivioTipi", new ImageSource("types")));
-            menu.mnuMainArchivi.items.Add(new zenlelixMenu("Tipologie", "ArchivioTipologie", new ImageSource("typologies")));
-            menu.mnuMainArchivi.items.Add(new zenlelixMenu("Anagrafica", "ArchivioAnagrafica", new ImageSource("anagrafica")));
-            menu.mnuMainArchivi.items.Add(new zenlelixMenu("Prezzi", "ArchivioPrezzi", new ImageSource("price")));
+            menu.mnuMainArchivi = new csiMenu("Apri Archivio", "0", new ImageSource("typologies"));
+            menu.mnuMainArchivi.items.Add(new csiMenu("Comuni", "ArchivioComuni", new ImageSource("comuni")));
+            menu.mnuMainArchivi.items.Add(new csiMenu("Tipi", "ArchivioTipi", new ImageSource("types")));
+            menu.mnuMainArchivi.items.Add(new csiMenu("Tipologie", "ArchivioTipologie", new ImageSource("typologies")));
+            menu.mnuMainArchivi.items.Add(new csiMenu("Anagrafica", "ArchivioAnagrafica", new ImageSource("anagrafica")));
+            menu.mnuMainArchivi.items.Add(new csiMenu("Prezzi", "ArchivioPrezzi", new ImageSource("price")));
 
-            menu.mnuMainView = new zenlelixMenu("Visualizza", "0");
-            menu.mnuMainView.items.Add(new zenlelixMenu("Sovrapponi", "Overlapped"));
-            menu.mnuMainView.items.Add(new zenlelixMenu("Affianca Orizzontalmente", "Tiled"));
+            menu.mnuMainView = new csiMenu("Visualizza", "0");
+            menu.mnuMainView.items.Add(new csiMenu("Sovrapponi", "Overlapped"));
+            menu.mnuMainView.items.Add(new csiMenu("Affianca Orizzontalmente", "Tiled"));
 
-            menu.mnuMainService = new zenlelixMenu("Servizio", "0", new ImageSource("options"));
-            menu.mnuMainService.items.Add(new zenlelixMenu("Attivazione", "SelectActivation", new ImageSource("activation")));
-            menu.mnuMainService.items.Add(new zenlelixMenu("Configurazione", "Configure", new ImageSource("configure")));
-            menu.mnuMainService.items.Add(new zenlelixMenu("Opzioni", "Options", new ImageSource("options")));
+            menu.mnuMainService = new csiMenu("Servizio", "0", new ImageSource("options"));
+            menu.mnuMainService.items.Add(new csiMenu("Attivazione", "SelectActivation", new ImageSource("activation")));
+            menu.mnuMainService.items.Add(new csiMenu("Configurazione", "Configure", new ImageSource("configure")));
+            menu.mnuMainService.items.Add(new csiMenu("Opzioni", "Options", new ImageSource("options")));
             
-            zenlelixMenu dirs = new zenlelixMenu("Cartelle di installazione", "0", new ImageSource("openfind"));
-            dirs.items.Add(new zenlelixMenu("Blocchi cad", "Install.DirBlocks", new ImageSource("160")));
-            dirs.items.Add(new zenlelixMenu("Tipologie", "Install.DirTipologie", new ImageSource("typologies")));
-            dirs.items.Add(new zenlelixMenu("Immagini mappa", "Install.DirMapImages", new ImageSource("globe")));
-            dirs.items.Add(new zenlelixMenu("Esempi", "Install.DirExamples", new ImageSource("371")));
-            dirs.items.Add(new zenlelixMenu("Template di stampa", "Install.DirPrintTemplates", new ImageSource("docx")));
+            csiMenu dirs = new csiMenu("Cartelle di installazione", "0", new ImageSource("openfind"));
+            dirs.items.Add(new csiMenu("Blocchi cad", "Install.DirBlocks", new ImageSource("160")));
+            dirs.items.Add(new csiMenu("Tipologie", "Install.DirTipologie", new ImageSource("typologies")));
+            dirs.items.Add(new csiMenu("Immagini mappa", "Install.DirMapImages", new ImageSource("globe")));
+            dirs.items.Add(new csiMenu("Esempi", "Install.DirExamples", new ImageSource("371")));
+            dirs.items.Add(new csiMenu("Template di stampa", "Install.DirPrintTemplates", new ImageSource("docx")));
             menu.mnuMainService.items.Add(dirs);
 
-            menu.mnuMainHelp = new zenlelixMenu("?", "0", new ImageSource("info"));
-            menu.mnuMainHelp.items.Add(new zenlelixMenu("Help", "Help", new ImageSource("help")));
-            menu.mnuMainHelp.items.Add(new zenlelixMenu("Filmati", "Video", new ImageSource("video")));
-            menu.mnuMainHelp.items.Add(new zenlelixMenu("Manuale", "Manual", new ImageSource("manuale")));
-            menu.mnuMainHelp.items.Add(new zenlelixMenu("Sito", "Site", new ImageSource("website")));
-            menu.mnuMainHelp.items.Add(new zenlelixMenu("Informazioni", "Info", new ImageSource("info")));
+            menu.mnuMainHelp = new csiMenu("?", "0", new ImageSource("info"));
+            menu.mnuMainHelp.items.Add(new csiMenu("Help", "Help", new ImageSource("help")));
+            menu.mnuMainHelp.items.Add(new csiMenu("Filmati", "Video", new ImageSource("video")));
+            menu.mnuMainHelp.items.Add(new csiMenu("Manuale", "Manual", new ImageSource("manuale")));
+            menu.mnuMainHelp.items.Add(new csiMenu("Sito", "Site", new ImageSource("website")));
+            menu.mnuMainHelp.items.Add(new csiMenu("Informazioni", "Info", new ImageSource("info")));
 
             // tree
-            menu.mnuTree = new zenlelixMenu("Progetto", "0", new ImageSource("save"));
-            menu.mnuTree.items.Add(new zenlelixMenu("Salva", "Save", new ImageSource("save")));
-            menu.mnuTree.items.Add(new zenlelixMenu("Aggiorna", "RefreshTree", new ImageSource("update")));
+            menu.mnuTree = new csiMenu("Progetto", "0", new ImageSource("save"));
+            menu.mnuTree.items.Add(new csiMenu("Salva", "Save", new ImageSource("save")));
+            menu.mnuTree.items.Add(new csiMenu("Aggiorna", "RefreshTree", new ImageSource("update")));
 
-            zenlelixMenu menuExtra = new zenlelixMenu("Extra", "0", new ImageSource("saveas"));
-            menuExtra.items.Add(new zenlelixMenu("Salva come", "SaveAs", new ImageSource("saveas")));
-            menuExtra.items.Add(new zenlelixMenu("Salva default", "SaveAsDefault", new ImageSource("save")));
+            csiMenu menuExtra = new csiMenu("Extra", "0", new ImageSource("saveas"));
+            menuExtra.items.Add(new csiMenu("Salva come", "SaveAs", new ImageSource("saveas")));
+            menuExtra.items.Add(new csiMenu("Salva default", "SaveAsDefault", new ImageSource("save")));
             // test must already be set when the menu is built; initialize assigns it before
             // calling loadMenu.
             if (test)
-                menuExtra.items.Add(new zenlelixMenu("Salva Json", "SaveAsJson", new ImageSource("save")));
-            menuExtra.items.Add(new zenlelixMenu("Apri default", "OpenDefault", new ImageSource("open")));
-            menuExtra.items.Add(new zenlelixMenu("Stili", "ShowStyles", zenlelixComponent.getImage("_35"), zenlelixComponent.getImage("_35l")));
-            menuExtra.items.Add(new zenlelixMenu("Stili Etichetta", "ShowTagStyles", zenlelixComponent.getImage("_1062"), zenlelixComponent.getImage("_1062l")));
+                menuExtra.items.Add(new csiMenu("Salva Json", "SaveAsJson", new ImageSource("save")));
+            menuExtra.items.Add(new csiMenu("Apri default", "OpenDefault", new ImageSource("open")));
+            menuExtra.items.Add(new csiMenu("Stili", "ShowStyles", csiComponent.getImage("_35"), csiComponent.getImage("_35l")));
+            menuExtra.items.Add(new csiMenu("Stili Etichetta", "ShowTagStyles", csiComponent.getImage("_1062"), csiComponent.getImage("_1062l")));
             menu.mnuTree.items.Add(menuExtra);
 
-            menu.mnuTree.items.Add(new zenlelixMenu("Limiti", "DemoLimits", new ImageSource("demo")));
+            menu.mnuTree.items.Add(new csiMenu("Limiti", "DemoLimits", new ImageSource("demo")));
 
-            menu.mnuTreeCmd = new zenlelixMenu("Azioni", "0");
+            menu.mnuTreeCmd = new csiMenu("Azioni", "0");
 
             //list
-            menu.mnuList = new zenlelixMenu("Generale", "0", new ImageSource("list"));
-            menu.mnuList.items.Add(new zenlelixMenu("Nuovo", "List.New", new ImageSource("new")));
-            menu.mnuList.items.Add(new zenlelixMenu("Elimina", "List.Remove", new ImageSource("trash")));
-            menu.mnuList.items.Add(new zenlelixMenu("Opzioni", "List.Options", new ImageSource("options")));
-            menu.mnuList.items.Add(new zenlelixMenu("Importa dati", "List.Import", new ImageSource("import")));
-            menu.mnuList.items.Add(new zenlelixMenu("Esporta dati", "List.Export", new ImageSource("export")));
-            menu.mnuList.items.Add(new zenlelixMenu("Visualizza", "List.PrintPdf", new ImageSource("pdf")));
-            menu.mnuList.items.Add(new zenlelixMenu("Modifica", "List.PrintDoc", new ImageSource("docx")));
-            menu.mnuList.items.Add(new zenlelixMenu("Default", "List.ChangeDefault", "Cambia default", new ImageSource("property")));
-            menu.mnuList.items.Add(new zenlelixMenu("Cerca", "List.Search", new ImageSource("search")));
-            menu.mnuList.items.Add(new zenlelixMenu("Sposta su", "List.Up", new ImageSource("up")));
-            menu.mnuList.items.Add(new zenlelixMenu("Sposta giù", "List.Down", new ImageSource("down")));
-            menu.mnuList.items.Add(new zenlelixMenu("Help", "List.Help", new ImageSource("help")));
-            menu.mnuList.items.Add(new zenlelixMenu("Undo", "List.Undo", new ImageSource("undo")));
-            menu.mnuList.items.Add(new zenlelixMenu("Redo", "List.Redo", new ImageSource("redo")));
+            menu.mnuList = new csiMenu("Generale", "0", new ImageSource("list"));
+            menu.mnuList.items.Add(new csiMenu("Nuovo", "List.New", new ImageSource("new")));
+            menu.mnuList.items.Add(new csiMenu("Elimina", "List.Remove", new ImageSource("trash")));
+            menu.mnuList.items.Add(new csiMenu("Opzioni", "List.Options", new ImageSource("options")));
+            menu.mnuList.items.Add(new csiMenu("Importa dati", "List.Import", new ImageSource("import")));
+            menu.mnuList.items.Add(new csiMenu("Esporta dati", "List.Export", new ImageSource("export")));
+            menu.mnuList.items.Add(new csiMenu("Visualizza", "List.PrintPdf", new ImageSource("pdf")));
+            menu.mnuList.items.Add(new csiMenu("Modifica", "List.PrintDoc", new ImageSource("docx")));
+            menu.mnuList.items.Add(new csiMenu("Default", "List.ChangeDefault", "Cambia default", new ImageSource("property")));
+            menu.mnuList.items.Add(new csiMenu("Cerca", "List.Search", new ImageSource("search")));
+            menu.mnuList.items.Add(new csiMenu("Sposta su", "List.Up", new ImageSource("up")));
+            menu.mnuList.items.Add(new csiMenu("Sposta giù", "List.Down", new ImageSource("down")));
+            menu.mnuList.items.Add(new csiMenu("Help", "List.Help", new ImageSource("help")));
+            menu.mnuList.items.Add(new csiMenu("Undo", "List.Undo", new ImageSource("undo")));
+            menu.mnuList.items.Add(new csiMenu("Redo", "List.Redo", new ImageSource("redo")));
 
-            menu.mnuListFilters = new zenlelixMenu("Filtri", "0", new ImageSource("filter"));
-            menu.mnuListFilters.items.Add(new zenlelixMenu("Seleziona", "List.Filter", new ImageSource("filter")));
-            menu.mnuListFilters.items.Add(new zenlelixMenu("Disabilita", "Filter.Disable", new ImageSource("filter")));
-            zenlelixMenu mnuListRowFilters = new zenlelixMenu("Filtri", "0", new ImageSource("filter"));
-            mnuListRowFilters.items.Add(new zenlelixMenu("=", "Filter.E", new ImageSource("filter")));
-            mnuListRowFilters.items.Add(new zenlelixMenu("<=", "Filter.LE", new ImageSource("filter")));
-            mnuListRowFilters.items.Add(new zenlelixMenu(">=", "Filter.GE", new ImageSource("filter")));
-            mnuListRowFilters.items.Add(new zenlelixMenu("<", "Filter.L", new ImageSource("filter")));
-            mnuListRowFilters.items.Add(new zenlelixMenu(">", "Filter.G", new ImageSource("filter")));
+            menu.mnuListFilters = new csiMenu("Filtri", "0", new ImageSource("filter"));
+            menu.mnuListFilters.items.Add(new csiMenu("Seleziona", "List.Filter", new ImageSource("filter")));
+            menu.mnuListFilters.items.Add(new csiMenu("Disabilita", "Filter.Disable", new ImageSource("filter")));
+            csiMenu mnuListRowFilters = new csiMenu("Filtri", "0", new ImageSource("filter"));
+            mnuListRowFilters.items.Add(new csiMenu("=", "Filter.E", new ImageSource("filter")));
+            mnuListRowFilters.items.Add(new csiMenu("<=", "Filter.LE", new ImageSource("filter")));
+            mnuListRowFilters.items.Add(new csiMenu(">=", "Filter.GE", new ImageSource("filter")));
+            mnuListRowFilters.items.Add(new csiMenu("<", "Filter.L", new ImageSource("filter")));
+            mnuListRowFilters.items.Add(new csiMenu(">", "Filter.G", new ImageSource("filter")));
             menu.mnuListFilters.items.Add(mnuListRowFilters);
 
-            menu.mnuListCmd = new zenlelixMenu("Azioni", "0");
+            menu.mnuListCmd = new csiMenu("Azioni", "0");
 
             //edit
-            menu.mnuEdit = new zenlelixMenu("Generale", "0", new ImageSource("edit"));
-            menu.mnuEdit.items.Add(new zenlelixMenu("Help", "Edit.Help", new ImageSource("help")));
-            menu.mnuEdit.items.Add(new zenlelixMenu("Visualizza", "Edit.PrintPdf", new ImageSource("pdf")));
-            menu.mnuEdit.items.Add(new zenlelixMenu("Modifica", "Edit.PrintDoc", new ImageSource("docx")));
-            menu.mnuEdit.items.Add(new zenlelixMenu("Proprietà estese", "Edit.ToogleProps", new ImageSource("tags")));
+            menu.mnuEdit = new csiMenu("Generale", "0", new ImageSource("edit"));
+            menu.mnuEdit.items.Add(new csiMenu("Help", "Edit.Help", new ImageSource("help")));
+            menu.mnuEdit.items.Add(new csiMenu("Visualizza", "Edit.PrintPdf", new ImageSource("pdf")));
+            menu.mnuEdit.items.Add(new csiMenu("Modifica", "Edit.PrintDoc", new ImageSource("docx")));
+            menu.mnuEdit.items.Add(new csiMenu("Proprietà estese", "Edit.ToogleProps", new ImageSource("tags")));
 
-            menu.mnuEditNavigator = new zenlelixMenu("Naviga", "0", new ImageSource("first"));
-            menu.mnuEditNavigator.items.Add(new zenlelixMenu("Primo", "Navigator.First", new ImageSource("first")));
-            menu.mnuEditNavigator.items.Add(new zenlelixMenu("Precedente", "Navigator.Previous", new ImageSource("previous")));
-            menu.mnuEditNavigator.items.Add(new zenlelixMenu("Successivo", "Navigator.Next", new ImageSource("next")));
-            menu.mnuEditNavigator.items.Add(new zenlelixMenu("Ultimo", "Navigator.Last", new ImageSource("last")));
+            menu.mnuEditNavigator = new csiMenu("Naviga", "0", new ImageSource("first"));
+            menu.mnuEditNavigator.items.Add(new csiMenu("Primo", "Navigator.First", new ImageSource("first")));
+            menu.mnuEditNavigator.items.Add(new csiMenu("Precedente", "Navigator.Previous", new ImageSource("previous")));
+            menu.mnuEditNavigator.items.Add(new csiMenu("Successivo", "Navigator.Next", new ImageSource("next")));
+            menu.mnuEditNavigator.items.Add(new csiMenu("Ultimo", "Navigator.Last", new ImageSource("last")));
 
-            menu.mnuEditCmd = new zenlelixMenu("Azioni", "0");
+            menu.mnuEditCmd = new csiMenu("Azioni", "0");
 
             // cad
 
             // generale
-            menu.mnuCadGenerale = new zenlelixMenu("Generale", "0", new ImageSource("CadDefault"));
-            menu.mnuCadGenerale.items.Add(new zenlelixMenu("Salva", "Cad.Save", new ImageSource("save")));
-            menu.mnuCadGenerale.items.Add(new zenlelixMenu("Esporta", "Cad.Export", new ImageSource("export")));
-            menu.mnuCadGenerale.items.Add(new zenlelixMenu("Stampa", "Cad.Print", new ImageSource("print")));
-            menu.mnuCadGenerale.items.Add(new zenlelixMenu("Apri in VdfCad", "Cad.VdfCAD", new ImageSource("vdfCAD")));
-            menu.mnuCadGenerale.items.Add(new zenlelixMenu("Apri in Cad", "Cad.Default", new ImageSource("CadDefault")));
-            menu.mnuCadGenerale.items.Add(new zenlelixMenu("Impostazioni", "Cad.Properties", new ImageSource("cad.selectedproperty")));
+            menu.mnuCadGenerale = new csiMenu("Generale", "0", new ImageSource("CadDefault"));
+            menu.mnuCadGenerale.items.Add(new csiMenu("Salva", "Cad.Save", new ImageSource("save")));
+            menu.mnuCadGenerale.items.Add(new csiMenu("Esporta", "Cad.Export", new ImageSource("export")));
+            menu.mnuCadGenerale.items.Add(new csiMenu("Stampa", "Cad.Print", new ImageSource("print")));
+            menu.mnuCadGenerale.items.Add(new csiMenu("Apri in VdfCad", "Cad.VdfCAD", new ImageSource("vdfCAD")));
+            menu.mnuCadGenerale.items.Add(new csiMenu("Apri in Cad", "Cad.Default", new ImageSource("CadDefault")));
+            menu.mnuCadGenerale.items.Add(new csiMenu("Impostazioni", "Cad.Properties", new ImageSource("cad.selectedproperty")));
 
-            menu.mnuCadModifica = new zenlelixMenu("Modifica", "0", new ImageSource("cad.undo"));
-            menu.mnuCadModifica.items.Add(new zenlelixMenu("Undo", "Cad.Undo", new ImageSource("cad.undo")));
-            menu.mnuCadModifica.items.Add(new zenlelixMenu("Redo", "Cad.Redo", new ImageSource("cad.redo")));
-            menu.mnuCadModifica.items.Add(new zenlelixMenu("Taglia", "Cad.Cut", new ImageSource("cad.cut")));
-            menu.mnuCadModifica.items.Add(new zenlelixMenu("Copia", "Cad.Copy", new ImageSource("cad.copy")));
-            menu.mnuCadModifica.items.Add(new zenlelixMenu("Incolla", "Cad.Paste", new ImageSource("cad.paste")));
+            menu.mnuCadModifica = new csiMenu("Modifica", "0", new ImageSource("cad.undo"));
+            menu.mnuCadModifica.items.Add(new csiMenu("Undo", "Cad.Undo", new ImageSource("cad.undo")));
+            menu.mnuCadModifica.items.Add(new csiMenu("Redo", "Cad.Redo", new ImageSource("cad.redo")));
+            menu.mnuCadModifica.items.Add(new csiMenu("Taglia", "Cad.Cut", new ImageSource("cad.cut")));
+            menu.mnuCadModifica.items.Add(new csiMenu("Copia", "Cad.Copy", new ImageSource("cad.copy")));
+            menu.mnuCadModifica.items.Add(new csiMenu("Incolla", "Cad.Paste", new ImageSource("cad.paste")));
 
-            menu.mnuCadStrumenti = new zenlelixMenu("Strumenti", "0", new ImageSource("cad.area"));
-            menu.mnuCadStrumenti.items.Add(new zenlelixMenu("Posizione", "Cad.Position", new ImageSource("cad.position")));
-            menu.mnuCadStrumenti.items.Add(new zenlelixMenu("Distanza", "Cad.Dist", new ImageSource("cad.dist")));
-            menu.mnuCadStrumenti.items.Add(new zenlelixMenu("Area", "Cad.Area", new ImageSource("cad.area")));
-            menu.mnuCadStrumenti.items.Add(new zenlelixMenu("Porta in primo piano", "Cad.BringToFront", new ImageSource("cad.bringtofront")));
-            menu.mnuCadStrumenti.items.Add(new zenlelixMenu("Porta sullo sfondo", "Cad.SendToBack", new ImageSource("cad.sendtoback")));
+            menu.mnuCadStrumenti = new csiMenu("Strumenti", "0", new ImageSource("cad.area"));
+            menu.mnuCadStrumenti.items.Add(new csiMenu("Posizione", "Cad.Position", new ImageSource("cad.position")));
+            menu.mnuCadStrumenti.items.Add(new csiMenu("Distanza", "Cad.Dist", new ImageSource("cad.dist")));
+            menu.mnuCadStrumenti.items.Add(new csiMenu("Area", "Cad.Area", new ImageSource("cad.area")));
+            menu.mnuCadStrumenti.items.Add(new csiMenu("Porta in primo piano", "Cad.BringToFront", new ImageSource("cad.bringtofront")));
+            menu.mnuCadStrumenti.items.Add(new csiMenu("Porta sullo sfondo", "Cad.SendToBack", new ImageSource("cad.sendtoback")));
             
-            menu.mnuCadFormato = new zenlelixMenu("Formato", "0", new ImageSource("cad.layers"));
-            menu.mnuCadFormato.items.Add(new zenlelixMenu("Layers", "Cad.Layers", new ImageSource("cad.layers")));
-            menu.mnuCadFormato.items.Add(new zenlelixMenu("Modalità OSNAP", "Cad.OSNAP", new ImageSource("cad.osnaps")));
-            menu.mnuCadFormato.items.Add(new zenlelixMenu("Stili di testo", "Cad.TextStyles", new ImageSource("cad.textstyles")));
-            menu.mnuCadFormato.items.Add(new zenlelixMenu("Stili di punto", "Cad.PointStyles", new ImageSource("cad.pointstyle")));
-            menu.mnuCadFormato.items.Add(new zenlelixMenu("Stili quotature", "Cad.DimStyles", new ImageSource("cad.dimstyles")));
-            menu.mnuCadFormato.items.Add(new zenlelixMenu("Stili multilinea", "Cad.MultilineStyles", new ImageSource("cad.multilinestyles")));
-            menu.mnuCadFormato.items.Add(new zenlelixMenu("Riferimenti esterni", "Cad.XRef", new ImageSource("cad.xrefs")));
-            menu.mnuCadFormato.items.Add(new zenlelixMenu("Gestione immagini", "Cad.Images", new ImageSource("cad.image.manager")));
+            menu.mnuCadFormato = new csiMenu("Formato", "0", new ImageSource("cad.layers"));
+            menu.mnuCadFormato.items.Add(new csiMenu("Layers", "Cad.Layers", new ImageSource("cad.layers")));
+            menu.mnuCadFormato.items.Add(new csiMenu("Modalità OSNAP", "Cad.OSNAP", new ImageSource("cad.osnaps")));
+            menu.mnuCadFormato.items.Add(new csiMenu("Stili di testo", "Cad.TextStyles", new ImageSource("cad.textstyles")));
+            menu.mnuCadFormato.items.Add(new csiMenu("Stili di punto", "Cad.PointStyles", new ImageSource("cad.pointstyle")));
+            menu.mnuCadFormato.items.Add(new csiMenu("Stili quotature", "Cad.DimStyles", new ImageSource("cad.dimstyles")));
+            menu.mnuCadFormato.items.Add(new csiMenu("Stili multilinea", "Cad.MultilineStyles", new ImageSource("cad.multilinestyles")));
+            menu.mnuCadFormato.items.Add(new csiMenu("Riferimenti esterni", "Cad.XRef", new ImageSource("cad.xrefs")));
+            menu.mnuCadFormato.items.Add(new csiMenu("Gestione immagini", "Cad.Images", new ImageSource("cad.image.manager")));
 
-            menu.mnuCadNavigator = new zenlelixMenu("Naviga", "0", new ImageSource("first"));
-            menu.mnuCadNavigator.items.Add(new zenlelixMenu("Primo", "Cad.First", new ImageSource("first")));
-            menu.mnuCadNavigator.items.Add(new zenlelixMenu("Precedente", "Cad.Previous", new ImageSource("previous")));
-            menu.mnuCadNavigator.items.Add(new zenlelixMenu("Successivo", "Cad.Next", new ImageSource("next")));
-            menu.mnuCadNavigator.items.Add(new zenlelixMenu("Ultimo", "Cad.Last", new ImageSource("last")));
+            menu.mnuCadNavigator = new csiMenu("Naviga", "0", new ImageSource("first"));
+            menu.mnuCadNavigator.items.Add(new csiMenu("Primo", "Cad.First", new ImageSource("first")));
+            menu.mnuCadNavigator.items.Add(new csiMenu("Precedente", "Cad.Previous", new ImageSource("previous")));
+            menu.mnuCadNavigator.items.Add(new csiMenu("Successivo", "Cad.Next", new ImageSource("next")));
+            menu.mnuCadNavigator.items.Add(new csiMenu("Ultimo", "Cad.Last", new ImageSource("last")));
 
             
-            menu.mnuCadModel = new zenlelixMenu("Model", "0", new ImageSource("cad.setupview"));
-            menu.mnuCadModel.items.Add(new zenlelixMenu("Modello|Definizione profili|Verifica idraulica", "CadSottovista"));
-            menu.mnuCadModel.items.Add(new zenlelixMenu("Rigenera", "Cad.Regen", new ImageSource("regen")));
-            menu.mnuCadModel.items.Add(new zenlelixMenu("On/Off", "Cad.ToogleBackground", "On/Off sfondo", new ImageSource("cad.tooglebackground")));
+            menu.mnuCadModel = new csiMenu("Model", "0", new ImageSource("cad.setupview"));
+            menu.mnuCadModel.items.Add(new csiMenu("Modello|Definizione profili|Verifica idraulica", "CadSottovista"));
+            menu.mnuCadModel.items.Add(new csiMenu("Rigenera", "Cad.Regen", new ImageSource("regen")));
+            menu.mnuCadModel.items.Add(new csiMenu("On/Off", "Cad.ToogleBackground", "On/Off sfondo", new ImageSource("cad.tooglebackground")));
 
-            zenlelixMenu mnuCadModelView = new zenlelixMenu("Vista", "Cad", new ImageSource("cad.setupview"));
-            mnuCadModelView.items.Add(new zenlelixMenu("Impostazione disegno", "Cad.SetBackground", new ImageSource("options")));
-            mnuCadModelView.items.Add(new zenlelixMenu("Filtro colore", "Cad.FiltroColore", new ImageSource("cad.filtrocolore")));
-            mnuCadModelView.items.Add(new zenlelixMenu("Tema", "Cad.Tema", new ImageSource("cad.thema")));
-            mnuCadModelView.items.Add(new zenlelixMenu("Esplora dati", "Cad.DataExplorer", new ImageSource("cad.exploredata")));
-            mnuCadModelView.items.Add(new zenlelixMenu("Blocca/Sblocca", "ToogleMDI", new ImageSource("lock")));
-            mnuCadModelView.items.Add(new zenlelixMenu("Cmd", "Cad.ToogleCmdLine", new ImageSource("cmd")));
-            mnuCadModelView.items.Add(new zenlelixMenu("Inserisci vista", "Cad.InsertView", new ImageSource("cad.setupview")));
-            mnuCadModelView.items.Add(new zenlelixMenu("Esporta DTM", "Cad.ExportDTM", new ImageSource("454")));
+            csiMenu mnuCadModelView = new csiMenu("Vista", "Cad", new ImageSource("cad.setupview"));
+            mnuCadModelView.items.Add(new csiMenu("Impostazione disegno", "Cad.SetBackground", new ImageSource("options")));
+            mnuCadModelView.items.Add(new csiMenu("Filtro colore", "Cad.FiltroColore", new ImageSource("cad.filtrocolore")));
+            mnuCadModelView.items.Add(new csiMenu("Tema", "Cad.Tema", new ImageSource("cad.thema")));
+            mnuCadModelView.items.Add(new csiMenu("Esplora dati", "Cad.DataExplorer", new ImageSource("cad.exploredata")));
+            mnuCadModelView.items.Add(new csiMenu("Blocca/Sblocca", "ToogleMDI", new ImageSource("lock")));
+            mnuCadModelView.items.Add(new csiMenu("Cmd", "Cad.ToogleCmdLine", new ImageSource("cmd")));
+            mnuCadModelView.items.Add(new csiMenu("Inserisci vista", "Cad.InsertView", new ImageSource("cad.setupview")));
+            mnuCadModelView.items.Add(new csiMenu("Esporta DTM", "Cad.ExportDTM", new ImageSource("454")));
             menu.mnuCadModel.items.Add(mnuCadModelView);
-            menu.mnuCadModel.items.Add(new zenlelixMenu("Salva", "Cad.Save", new ImageSource("save")));
-            menu.mnuCadModel.items.Add(new zenlelixMenu("Layers", "Cad.Layers", new ImageSource("cad.layers")));
+            menu.mnuCadModel.items.Add(new csiMenu("Salva", "Cad.Save", new ImageSource("save")));
+            menu.mnuCadModel.items.Add(new csiMenu("Layers", "Cad.Layers", new ImageSource("cad.layers")));
 
-            menu.mnuCadCmd = new zenlelixMenu("Azioni", "0");
-            menu.mnuCadCreate = new zenlelixMenu("Crea", "0");
-            menu.mnuCadSelection = new zenlelixMenu("Selezione", "0");
+            menu.mnuCadCmd = new csiMenu("Azioni", "0");
+            menu.mnuCadCreate = new csiMenu("Crea", "0");
+            menu.mnuCadSelection = new csiMenu("Selezione", "0");
 
             // disegna
-            menu.mnuCadDisegna = new zenlelixMenu("Disegna", "0", new ImageSource("draw"));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Linea", "Cad.Line", new ImageSource("Line")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Arco", "Cad.Arc", new ImageSource("cad.arc")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Cerchio", "Cad.Circle", new ImageSource("cad.circle")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Ellisse", "Cad.Ellipse", new ImageSource("cad.ellipse")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Rettangolo", "Cad.Rect", new ImageSource("cad.rect")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Polilinea", "Cad.Polyline", new ImageSource("cad.polyline")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Testo", "Cad.Text", new ImageSource("cad.text")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Testo multiline", "Cad.MText", new ImageSource("cad.mtext")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Immagine", "Cad.Image", new ImageSource("cad.image")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Linea di costruzione", "Cad.XLine", new ImageSource("XLine")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Multilinea", "Cad.Multiline", new ImageSource("cad.multiline")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Quotatura orizzontale", "Cad.DimRotatedHor", new ImageSource("cad.dimH")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Quotatura verticale", "Cad.DimRotatedVer", new ImageSource("cad.dimV")));
-            menu.mnuCadDisegna.items.Add(new zenlelixMenu("Inserisci blocco", "Cad.Insert", new ImageSource("cad.insert.block")));
+            menu.mnuCadDisegna = new csiMenu("Disegna", "0", new ImageSource("draw"));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Linea", "Cad.Line", new ImageSource("Line")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Arco", "Cad.Arc", new ImageSource("cad.arc")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Cerchio", "Cad.Circle", new ImageSource("cad.circle")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Ellisse", "Cad.Ellipse", new ImageSource("cad.ellipse")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Rettangolo", "Cad.Rect", new ImageSource("cad.rect")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Polilinea", "Cad.Polyline", new ImageSource("cad.polyline")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Testo", "Cad.Text", new ImageSource("cad.text")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Testo multiline", "Cad.MText", new ImageSource("cad.mtext")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Immagine", "Cad.Image", new ImageSource("cad.image")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Linea di costruzione", "Cad.XLine", new ImageSource("XLine")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Multilinea", "Cad.Multiline", new ImageSource("cad.multiline")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Quotatura orizzontale", "Cad.DimRotatedHor", new ImageSource("cad.dimH")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Quotatura verticale", "Cad.DimRotatedVer", new ImageSource("cad.dimV")));
+            menu.mnuCadDisegna.items.Add(new csiMenu("Inserisci blocco", "Cad.Insert", new ImageSource("cad.insert.block")));
 
             // trasforma
-            menu.mnuCadTrasforma = new zenlelixMenu("Trasforma", "0", new ImageSource("Erase"));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Elimina", "Cad.Erase", new ImageSource("Erase")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Copia", "Cad.Copy", new ImageSource("cad.copy")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Sposta", "Cad.Move", new ImageSource("cad.move")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Trim", "Cad.Trim", new ImageSource("Trim")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Estendi", "Cad.Extend", new ImageSource("cad.extend")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Break", "Cad.Break", new ImageSource("cad.break")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Scala", "Cad.Scale", new ImageSource("Scale")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Dividi", "Cad.Divide", new ImageSource("cad.divide")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Specchio", "Cad.Mirror", new ImageSource("cad.mirror")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Offset", "Cad.Offset", new ImageSource("cad.offset")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Serie", "Cad.Array", new ImageSource("cad.array")));
-            menu.mnuCadTrasforma.items.Add(new zenlelixMenu("Esplodi", "Cad.Explode", new ImageSource("cad.explode")));
+            menu.mnuCadTrasforma = new csiMenu("Trasforma", "0", new ImageSource("Erase"));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Elimina", "Cad.Erase", new ImageSource("Erase")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Copia", "Cad.Copy", new ImageSource("cad.copy")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Sposta", "Cad.Move", new ImageSource("cad.move")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Trim", "Cad.Trim", new ImageSource("Trim")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Estendi", "Cad.Extend", new ImageSource("cad.extend")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Break", "Cad.Break", new ImageSource("cad.break")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Scala", "Cad.Scale", new ImageSource("Scale")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Dividi", "Cad.Divide", new ImageSource("cad.divide")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Specchio", "Cad.Mirror", new ImageSource("cad.mirror")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Offset", "Cad.Offset", new ImageSource("cad.offset")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Serie", "Cad.Array", new ImageSource("cad.array")));
+            menu.mnuCadTrasforma.items.Add(new csiMenu("Esplodi", "Cad.Explode", new ImageSource("cad.explode")));
 
             // visualizza
-            menu.mnuCadVisualizza = new zenlelixMenu("Visualizza", "0", new ImageSource("ZoomW"));
-            menu.mnuCadVisualizza.items.Add(new zenlelixMenu("Zoom Finestra", "Cad.ZoomW", new ImageSource("ZoomW")));
-            menu.mnuCadVisualizza.items.Add(new zenlelixMenu("Zoom Estensione", "Cad.ZoomE", new ImageSource("ZoomE")));
-            menu.mnuCadVisualizza.items.Add(new zenlelixMenu("Zoom In", "Cad.ZoomIn", new ImageSource("ZoomIn")));
-            menu.mnuCadVisualizza.items.Add(new zenlelixMenu("Zoom Out", "Cad.ZoomOut", new ImageSource("ZoomOut")));
-            menu.mnuCadVisualizza.items.Add(new zenlelixMenu("Zoom Previous", "Cad.ZoomP", new ImageSource("cad.zoomP")));
-            menu.mnuCadVisualizza.items.Add(new zenlelixMenu("Pan", "Cad.Pan", new ImageSource("Pan")));
+            menu.mnuCadVisualizza = new csiMenu("Visualizza", "0", new ImageSource("ZoomW"));
+            menu.mnuCadVisualizza.items.Add(new csiMenu("Zoom Finestra", "Cad.ZoomW", new ImageSource("ZoomW")));
+            menu.mnuCadVisualizza.items.Add(new csiMenu("Zoom Estensione", "Cad.ZoomE", new ImageSource("ZoomE")));
+            menu.mnuCadVisualizza.items.Add(new csiMenu("Zoom In", "Cad.ZoomIn", new ImageSource("ZoomIn")));
+            menu.mnuCadVisualizza.items.Add(new csiMenu("Zoom Out", "Cad.ZoomOut", new ImageSource("ZoomOut")));
+            menu.mnuCadVisualizza.items.Add(new csiMenu("Zoom Previous", "Cad.ZoomP", new ImageSource("cad.zoomP")));
+            menu.mnuCadVisualizza.items.Add(new csiMenu("Pan", "Cad.Pan", new ImageSource("Pan")));
 
             // 3d
-            menu.mnuCad3D = new zenlelixMenu("3D", "0", new ImageSource("cad3d.orbit"));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Orbita", "Cad3D.View3DVRot", new ImageSource("cad3d.orbit")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Nascondi", "Cad3D.View3DHide", new ImageSource("cad3d.hide")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Ombra lati", "Cad3D.View3DShadeOn", new ImageSource("cad3d.shadeon")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Ombra", "Cad3D.View3DShade", new ImageSource("cad3d.shade")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Wire", "Cad3D.View3DWire", new ImageSource("cad3d.wire")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Render", "Cad3D.View3DRender", new ImageSource("cad3d.render")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Indietro", "Cad3D.View3DVBack", new ImageSource("cad3d.back")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Sotto", "Cad3D.View3DVBottom", new ImageSource("cad3d.bottom")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Di fronte", "Cad3D.View3DVFront", new ImageSource("cad3d.front")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Sinistra", "Cad3D.View3DVLeft", new ImageSource("cad3d.left")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Right", "Cad3D.View3DVRight", new ImageSource("cad3d.right")));
-            menu.mnuCad3D.items.Add(new zenlelixMenu("Top", "Cad3D.View3DVTop", new ImageSource("cad3d.top")));
+            menu.mnuCad3D = new csiMenu("3D", "0", new ImageSource("cad3d.orbit"));
+            menu.mnuCad3D.items.Add(new csiMenu("Orbita", "Cad3D.View3DVRot", new ImageSource("cad3d.orbit")));
+            menu.mnuCad3D.items.Add(new csiMenu("Nascondi", "Cad3D.View3DHide", new ImageSource("cad3d.hide")));
+            menu.mnuCad3D.items.Add(new csiMenu("Ombra lati", "Cad3D.View3DShadeOn", new ImageSource("cad3d.shadeon")));
+            menu.mnuCad3D.items.Add(new csiMenu("Ombra", "Cad3D.View3DShade", new ImageSource("cad3d.shade")));
+            menu.mnuCad3D.items.Add(new csiMenu("Wire", "Cad3D.View3DWire", new ImageSource("cad3d.wire")));
+            menu.mnuCad3D.items.Add(new csiMenu("Render", "Cad3D.View3DRender", new ImageSource("cad3d.render")));
+            menu.mnuCad3D.items.Add(new csiMenu("Indietro", "Cad3D.View3DVBack", new ImageSource("cad3d.back")));
+            menu.mnuCad3D.items.Add(new csiMenu("Sotto", "Cad3D.View3DVBottom", new ImageSource("cad3d.bottom")));
+            menu.mnuCad3D.items.Add(new csiMenu("Di fronte", "Cad3D.View3DVFront", new ImageSource("cad3d.front")));
+            menu.mnuCad3D.items.Add(new csiMenu("Sinistra", "Cad3D.View3DVLeft", new ImageSource("cad3d.left")));
+            menu.mnuCad3D.items.Add(new csiMenu("Right", "Cad3D.View3DVRight", new ImageSource("cad3d.right")));
+            menu.mnuCad3D.items.Add(new csiMenu("Top", "Cad3D.View3DVTop", new ImageSource("cad3d.top")));
 
             // map
-            menu.mnuMapModel = new zenlelixMenu("Vista", "0", new ImageSource("map"));
-            menu.mnuMapModel.items.Add(new zenlelixMenu("Zoom territorio", "Map.ZoomC", new ImageSource("ZoomE")));
-            menu.mnuMapModel.items.Add(new zenlelixMenu("Rigenera", "Map.Regen", new ImageSource("Regen")));
-            menu.mnuMapModel.items.Add(new zenlelixMenu("Attiva Territorio", "Map.ToogleC", new ImageSource("1281")));
-            menu.mnuMapModel.items.Add(new zenlelixMenu("Google Earth", "Map.ExportToGE", new ImageSource("globe")));
-            menu.mnuMapModel.items.Add(new zenlelixMenu("Imposta territorio", "Map.SetToContainer", new ImageSource("")));
-            menu.mnuMapModel.items.Add(new zenlelixMenu("Cambia mappa", "Map.ToogleTypeMap", new ImageSource("319")));
-            menu.mnuMapCmd = new zenlelixMenu("Azioni", "0");
-            menu.mnuMapCreate = new zenlelixMenu("Crea", "0");
-            menu.mnuMapSelection = new zenlelixMenu("Selezione", "0");
+            menu.mnuMapModel = new csiMenu("Vista", "0", new ImageSource("map"));
+            menu.mnuMapModel.items.Add(new csiMenu("Zoom territorio", "Map.ZoomC", new ImageSource("ZoomE")));
+            menu.mnuMapModel.items.Add(new csiMenu("Rigenera", "Map.Regen", new ImageSource("Regen")));
+            menu.mnuMapModel.items.Add(new csiMenu("Attiva Territorio", "Map.ToogleC", new ImageSource("1281")));
+            menu.mnuMapModel.items.Add(new csiMenu("Google Earth", "Map.ExportToGE", new ImageSource("globe")));
+            menu.mnuMapModel.items.Add(new csiMenu("Imposta territorio", "Map.SetToContainer", new ImageSource("")));
+            menu.mnuMapModel.items.Add(new csiMenu("Cambia mappa", "Map.ToogleTypeMap", new ImageSource("319")));
+            menu.mnuMapCmd = new csiMenu("Azioni", "0");
+            menu.mnuMapCreate = new csiMenu("Crea", "0");
+            menu.mnuMapSelection = new csiMenu("Selezione", "0");
 
             // barre
-            menu.mainBarra = new zenlelixMenu("mainBarra", "0");
-            menu.mainBarra.items.Add(new zenlelixMenu("Nuovo", "NewModel", zenlelixComponent.getImage("new")));
-            menu.mainBarra.items.Add(new zenlelixMenu("Apri", "OpenModel", zenlelixComponent.getImage("open")));
-            menu.mainBarra.items.Add(new zenlelixMenu("Salva", "SaveModel", zenlelixComponent.getImage("save")));
-            menu.mainBarra.items.Add(new zenlelixMenu("Aiuto", "MainHelp", zenlelixComponent.getImage("help")));
-            menu.mainBarra.items.Add(new zenlelixMenu("-", "0"));
-            menu.mainBarra.items.Add(new zenlelixMenu("GIS", "GISTool", zenlelixComponent.getImage("_2005")));
-            menu.mainBarra.items.Add(new zenlelixMenu("Cad", "CADTool", zenlelixComponent.getImage("_2006")));
-            menu.mainBarra.items.Add(new zenlelixMenu("Ifc", "IfcTool", zenlelixComponent.getImage("_2007")));
-            menu.mainBarra.items.Add(new zenlelixMenu("Epanet", "EPANETTool", zenlelixComponent.getImage("_2008")));
-            menu.mainBarra.items.Add(new zenlelixMenu("Swmm", "SWMMTool", zenlelixComponent.getImage("_2009")));
+            menu.mainBarra = new csiMenu("mainBarra", "0");
+            menu.mainBarra.items.Add(new csiMenu("Nuovo", "NewModel", csiComponent.getImage("new")));
+            menu.mainBarra.items.Add(new csiMenu("Apri", "OpenModel", csiComponent.getImage("open")));
+            menu.mainBarra.items.Add(new csiMenu("Salva", "SaveModel", csiComponent.getImage("save")));
+            menu.mainBarra.items.Add(new csiMenu("Aiuto", "MainHelp", csiComponent.getImage("help")));
+            menu.mainBarra.items.Add(new csiMenu("-", "0"));
+            menu.mainBarra.items.Add(new csiMenu("GIS", "GISTool", csiComponent.getImage("_2005")));
+            menu.mainBarra.items.Add(new csiMenu("Cad", "CADTool", csiComponent.getImage("_2006")));
+            menu.mainBarra.items.Add(new csiMenu("Ifc", "IfcTool", csiComponent.getImage("_2007")));
+            menu.mainBarra.items.Add(new csiMenu("Epanet", "EPANETTool", csiComponent.getImage("_2008")));
+            menu.mainBarra.items.Add(new csiMenu("Swmm", "SWMMTool", csiComponent.getImage("_2009")));
 
-            menu.resourceBarra = new zenlelixMenu("resourceBarra", "0");
+            menu.resourceBarra = new csiMenu("resourceBarra", "0");
 
             // The resources model is opened hidden from the shared folder, which is why
             // UpdateSharedLibraries runs before loadMenu in initialize. EI and SS cannot start
             // without it. Other products go on with cmpResources null, and executeTool then does
             // nothing.
-            cmpResources = zenlelixTaskManager.OpenZenlelixComponent(mainForm, zenlelixTaskManager.getSharedPath() + "\\standard.mapps", false, true);
-            if ((zenlelixTaskManager.isEI() || zenlelixTaskManager.isSS()) & cmpResources == null)
+            cmpResources = csiTaskManager.OpenCsiComponent(mainForm, csiTaskManager.getSharedPath() + "\\standard.mapps", false, true);
+            if ((csiTaskManager.isEI() || csiTaskManager.isSS()) & cmpResources == null)
                 throw new ApplicationException("Ci sono problemi nella installazione del software (#80). Contattare il servizio di assistenza");
 
-            if (zenlelixTaskManager.isEI())
+            if (csiTaskManager.isEI())
             {
                 cmpResources.subComponents.Add(new edsApp(cmpResources));
 
-                zenlelixMenu pl = new zenlelixMenu("Pelo libero", "0", zenlelixComponent.getImage("_76"), zenlelixComponent.getImage("_76l"));
+                csiMenu pl = new csiMenu("Pelo libero", "0", csiComponent.getImage("_76"), csiComponent.getImage("_76l"));
                 // Tags of the form "<kind>|<argument>" are run by executeTool. Kind 0 edits the
                 // single object of the named type, 1 opens a help page from the module's help
                 // folder, 2 opens a file, and 3 opens the list editor of the named type. A tag of
                 // "0" marks a submenu or a separator.
-                pl.items.Add(new zenlelixMenu("Verifica circolare", "0|VerIdrUniformePeloLiberoCirc", zenlelixComponent.getImage("_76"), zenlelixComponent.getImage("_76l")));
-                pl.items.Add(new zenlelixMenu("Verifica rettangolare", "0|VerIdrUniformePeloLiberoRett", zenlelixComponent.getImage("_165"), zenlelixComponent.getImage("_165l")));
-                pl.items.Add(new zenlelixMenu("Verifica trapezia", "0|VerIdrUniformePeloLiberoTrap", zenlelixComponent.getImage("_82"), zenlelixComponent.getImage("_82l")));
+                pl.items.Add(new csiMenu("Verifica circolare", "0|VerIdrUniformePeloLiberoCirc", csiComponent.getImage("_76"), csiComponent.getImage("_76l")));
+                pl.items.Add(new csiMenu("Verifica rettangolare", "0|VerIdrUniformePeloLiberoRett", csiComponent.getImage("_165"), csiComponent.getImage("_165l")));
+                pl.items.Add(new csiMenu("Verifica trapezia", "0|VerIdrUniformePeloLiberoTrap", csiComponent.getImage("_82"), csiComponent.getImage("_82l")));
                 menu.resourceBarra.items.Add(pl);
-                menu.resourceBarra.items.Add(new zenlelixMenu("Pressione", "0|VerIdrPermanentePressioneCirc", zenlelixComponent.getImage("_1330"), zenlelixComponent.getImage("_1330l")));
-                menu.resourceBarra.items.Add(new zenlelixMenu("Portate bacini", "0|CalcPortataBacino", zenlelixComponent.getImage("VerQBacini16"), zenlelixComponent.getImage("VerQBacini32")));
-                menu.resourceBarra.items.Add(new zenlelixMenu("Adduzioni sanitarie", "0|CalcAddSan", zenlelixComponent.getImage("sink16"), zenlelixComponent.getImage("sink32")));
-                menu.resourceBarra.items.Add(new zenlelixMenu("Scarichi sanitari", "0|CalcScarSan", zenlelixComponent.getImage("wc16"), zenlelixComponent.getImage("wc32")));
-                menu.resourceBarra.items.Add(new zenlelixMenu("Sollevamento fogna", "0|CalcSollevamentoFogna", zenlelixComponent.getImage("pump16"), zenlelixComponent.getImage("pump32")));
-                menu.resourceBarra.items.Add(new zenlelixMenu("Invarianza", "0|CalcInvarianza", zenlelixComponent.getImage("_292"), zenlelixComponent.getImage("_292l")));
-                zenlelixMenu caditoia = new zenlelixMenu("Stradale", "0", zenlelixComponent.getImage("_1227"), zenlelixComponent.getImage("_1227l"));
-                caditoia.items.Add(new zenlelixMenu("Bocca di lupo", "0|CalcCaditoiaBoccaDiLupo", zenlelixComponent.getImage("_1227"), zenlelixComponent.getImage("_1227l")));
-                caditoia.items.Add(new zenlelixMenu("Griglia", "0|CalcCaditoiaGriglia", zenlelixComponent.getImage("_1226"), zenlelixComponent.getImage("_1226l")));
-                caditoia.items.Add(new zenlelixMenu("Cunetta", "0|CalcCunettaStradaleTriangolare", zenlelixComponent.getImage("_1224"), zenlelixComponent.getImage("_1224l")));
+                menu.resourceBarra.items.Add(new csiMenu("Pressione", "0|VerIdrPermanentePressioneCirc", csiComponent.getImage("_1330"), csiComponent.getImage("_1330l")));
+                menu.resourceBarra.items.Add(new csiMenu("Portate bacini", "0|CalcPortataBacino", csiComponent.getImage("VerQBacini16"), csiComponent.getImage("VerQBacini32")));
+                menu.resourceBarra.items.Add(new csiMenu("Adduzioni sanitarie", "0|CalcAddSan", csiComponent.getImage("sink16"), csiComponent.getImage("sink32")));
+                menu.resourceBarra.items.Add(new csiMenu("Scarichi sanitari", "0|CalcScarSan", csiComponent.getImage("wc16"), csiComponent.getImage("wc32")));
+                menu.resourceBarra.items.Add(new csiMenu("Sollevamento fogna", "0|CalcSollevamentoFogna", csiComponent.getImage("pump16"), csiComponent.getImage("pump32")));
+                menu.resourceBarra.items.Add(new csiMenu("Invarianza", "0|CalcInvarianza", csiComponent.getImage("_292"), csiComponent.getImage("_292l")));
+                csiMenu caditoia = new csiMenu("Stradale", "0", csiComponent.getImage("_1227"), csiComponent.getImage("_1227l"));
+                caditoia.items.Add(new csiMenu("Bocca di lupo", "0|CalcCaditoiaBoccaDiLupo", csiComponent.getImage("_1227"), csiComponent.getImage("_1227l")));
+                caditoia.items.Add(new csiMenu("Griglia", "0|CalcCaditoiaGriglia", csiComponent.getImage("_1226"), csiComponent.getImage("_1226l")));
+                caditoia.items.Add(new csiMenu("Cunetta", "0|CalcCunettaStradaleTriangolare", csiComponent.getImage("_1224"), csiComponent.getImage("_1224l")));
                 menu.resourceBarra.items.Add(caditoia);
-                menu.resourceBarra.items.Add(new zenlelixMenu("Formule resistenza", "1|doc.FormuleResistenza.html", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32")));
-                menu.resourceBarra.items.Add(new zenlelixMenu("Coefficienti scabrezza", "1|doc.CoefficientiScabrezza.html", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32")));
-                zenlelixMenu epanet = new zenlelixMenu("Epanet", "0", zenlelixComponent.getImage("epanet16"), zenlelixComponent.getImage("epanet32"));
-                epanet.items.Add(new zenlelixMenu("Apri", "EPANETTool", zenlelixComponent.getImage("epanet16"), zenlelixComponent.getImage("epanet32")));
-                epanet.items.Add(new zenlelixMenu("Manuale", "1|docs\\epanet.pdf", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32")));
+                menu.resourceBarra.items.Add(new csiMenu("Formule resistenza", "1|doc.FormuleResistenza.html", csiComponent.getImage("manual16"), csiComponent.getImage("manual32")));
+                menu.resourceBarra.items.Add(new csiMenu("Coefficienti scabrezza", "1|doc.CoefficientiScabrezza.html", csiComponent.getImage("manual16"), csiComponent.getImage("manual32")));
+                csiMenu epanet = new csiMenu("Epanet", "0", csiComponent.getImage("epanet16"), csiComponent.getImage("epanet32"));
+                epanet.items.Add(new csiMenu("Apri", "EPANETTool", csiComponent.getImage("epanet16"), csiComponent.getImage("epanet32")));
+                epanet.items.Add(new csiMenu("Manuale", "1|docs\\epanet.pdf", csiComponent.getImage("manual16"), csiComponent.getImage("manual32")));
                 menu.resourceBarra.items.Add(epanet);
-                zenlelixMenu swmm = new zenlelixMenu("SWMM", "0", zenlelixComponent.getImage("swmm16"), zenlelixComponent.getImage("swmm32"));
-                swmm.items.Add(new zenlelixMenu("Apri", "SWMMTool", zenlelixComponent.getImage("swmm16"), zenlelixComponent.getImage("swmm32")));
-                swmm.items.Add(new zenlelixMenu("Manuale", "1|docs\\swmm.pdf", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32")));
+                csiMenu swmm = new csiMenu("SWMM", "0", csiComponent.getImage("swmm16"), csiComponent.getImage("swmm32"));
+                swmm.items.Add(new csiMenu("Apri", "SWMMTool", csiComponent.getImage("swmm16"), csiComponent.getImage("swmm32")));
+                swmm.items.Add(new csiMenu("Manuale", "1|docs\\swmm.pdf", csiComponent.getImage("manual16"), csiComponent.getImage("manual32")));
                 menu.resourceBarra.items.Add(swmm);
             }
-            else if (zenlelixTaskManager.isSS())
+            else if (csiTaskManager.isSS())
             {
                 cmpResources.subComponents.Add(new edsApp(cmpResources));
 
                 // Studiotools
-                menu.mnuStudioTools = new zenlelixMenu("StudioTool", "0");
-                menu.mnuStudioTools.items.Add(new zenlelixMenu("Anagrafica", "3|Anagrafica", zenlelixComponent.getImage("_1332"), zenlelixComponent.getImage("_1332l")));
-                menu.mnuStudioTools.items.Add(new zenlelixMenu("Compenso", "0|CalcCompensoDM17", zenlelixComponent.getImage("_259"), zenlelixComponent.getImage("_259l")));
-                menu.mnuStudioTools.items.Add(new zenlelixMenu("Fattura", "0|CalcFatturaProfessionista", zenlelixComponent.getImage("_347"), zenlelixComponent.getImage("_347l")));
-                menu.mnuStudioTools.items.Add(new zenlelixMenu("Uomini giorno", "0|CalcUominiGiorno", zenlelixComponent.getImage("_452"), zenlelixComponent.getImage("_452l")));
+                menu.mnuStudioTools = new csiMenu("StudioTool", "0");
+                menu.mnuStudioTools.items.Add(new csiMenu("Anagrafica", "3|Anagrafica", csiComponent.getImage("_1332"), csiComponent.getImage("_1332l")));
+                menu.mnuStudioTools.items.Add(new csiMenu("Compenso", "0|CalcCompensoDM17", csiComponent.getImage("_259"), csiComponent.getImage("_259l")));
+                menu.mnuStudioTools.items.Add(new csiMenu("Fattura", "0|CalcFatturaProfessionista", csiComponent.getImage("_347"), csiComponent.getImage("_347l")));
+                menu.mnuStudioTools.items.Add(new csiMenu("Uomini giorno", "0|CalcUominiGiorno", csiComponent.getImage("_452"), csiComponent.getImage("_452l")));
 
-                menu.mnuStudioToolsHelp = new zenlelixMenu("StudioToolHelp", "0");
-                menu.mnuStudioToolsHelp.items.Add(new zenlelixMenu("DM17", "linkHelp", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32"),
+                menu.mnuStudioToolsHelp = new csiMenu("StudioToolHelp", "0");
+                menu.mnuStudioToolsHelp.items.Add(new csiMenu("DM17", "linkHelp", csiComponent.getImage("manual16"), csiComponent.getImage("manual32"),
                     "docs\\Allegato_DM_17_06_2016.pdf"));
 
-                menu.mnuStudioToolsApp = new zenlelixMenu("StudioToolApp", "0");
-                menu.mnuStudioToolsApp.items.Add(new zenlelixMenu("Studiotools", "Component.open", zenlelixComponent.getImage("studiotools16"), zenlelixComponent.getImage("studiotools32"),
-                    zenlelixTaskManager.EdsDIR + "\\examples\\studiotools\\esempio.studiotools"));
+                menu.mnuStudioToolsApp = new csiMenu("StudioToolApp", "0");
+                menu.mnuStudioToolsApp.items.Add(new csiMenu("Studiotools", "Component.open", csiComponent.getImage("studiotools16"), csiComponent.getImage("studiotools32"),
+                    csiTaskManager.EdsDIR + "\\examples\\studiotools\\esempio.studiotools"));
 
                 // HydroCalc
-                menu.mnuHydroCalc = new zenlelixMenu("HydroCalc", "0");
-                menu.mnuHydroCalc.items.Add(new zenlelixMenu("Circolare", "0|VerIdrUniformePeloLiberoCirc", zenlelixComponent.getImage("_76"), zenlelixComponent.getImage("_76l")));
-                menu.mnuHydroCalc.items.Add(new zenlelixMenu("Rettangolare", "0|VerIdrUniformePeloLiberoRett", zenlelixComponent.getImage("_1051"), zenlelixComponent.getImage("_1051l")));
-                menu.mnuHydroCalc.items.Add(new zenlelixMenu("Trapezia", "0|VerIdrUniformePeloLiberoTrap", zenlelixComponent.getImage("_82"), zenlelixComponent.getImage("_82l")));
-                menu.mnuHydroCalc.items.Add(new zenlelixMenu("Perdite", "0|VerIdrPermanentePressioneCirc", zenlelixComponent.getImage("_1330"), zenlelixComponent.getImage("_1330l")));
-                menu.mnuHydroCalc.items.Add(new zenlelixMenu("Bacini", "0|CalcPortataBacino", zenlelixComponent.getImage("_1166"), zenlelixComponent.getImage("_1166l")));
+                menu.mnuHydroCalc = new csiMenu("HydroCalc", "0");
+                menu.mnuHydroCalc.items.Add(new csiMenu("Circolare", "0|VerIdrUniformePeloLiberoCirc", csiComponent.getImage("_76"), csiComponent.getImage("_76l")));
+                menu.mnuHydroCalc.items.Add(new csiMenu("Rettangolare", "0|VerIdrUniformePeloLiberoRett", csiComponent.getImage("_1051"), csiComponent.getImage("_1051l")));
+                menu.mnuHydroCalc.items.Add(new csiMenu("Trapezia", "0|VerIdrUniformePeloLiberoTrap", csiComponent.getImage("_82"), csiComponent.getImage("_82l")));
+                menu.mnuHydroCalc.items.Add(new csiMenu("Perdite", "0|VerIdrPermanentePressioneCirc", csiComponent.getImage("_1330"), csiComponent.getImage("_1330l")));
+                menu.mnuHydroCalc.items.Add(new csiMenu("Bacini", "0|CalcPortataBacino", csiComponent.getImage("_1166"), csiComponent.getImage("_1166l")));
 
-                menu.mnuHydroCalcHelp = new zenlelixMenu("HydroCalcHelp", "0");
-                menu.mnuHydroCalcHelp.items.Add(new zenlelixMenu("Coefficienti scabrezza", "linkHelp", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32"),
+                menu.mnuHydroCalcHelp = new csiMenu("HydroCalcHelp", "0");
+                menu.mnuHydroCalcHelp.items.Add(new csiMenu("Coefficienti scabrezza", "linkHelp", csiComponent.getImage("manual16"), csiComponent.getImage("manual32"),
                     "doc.CoefficientiScabrezza.html"));
-                menu.mnuHydroCalcHelp.items.Add(new zenlelixMenu("Formule resistenza", "linkHelp", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32"),
+                menu.mnuHydroCalcHelp.items.Add(new csiMenu("Formule resistenza", "linkHelp", csiComponent.getImage("manual16"), csiComponent.getImage("manual32"),
                     "doc.FormuleResistenza.html"));
 
-                menu.mnuHydroCalcApp = new zenlelixMenu("HydroCalcApp", "0");
-                menu.mnuHydroCalcApp.items.Add(new zenlelixMenu("HydroCalc", "Component.open", zenlelixComponent.getImage("hydrocalc16"), zenlelixComponent.getImage("hydrocalc32"),
-                    zenlelixTaskManager.EdsDIR + "\\examples\\hydrocalc\\esempio.hydrocalc"));
+                menu.mnuHydroCalcApp = new csiMenu("HydroCalcApp", "0");
+                menu.mnuHydroCalcApp.items.Add(new csiMenu("HydroCalc", "Component.open", csiComponent.getImage("hydrocalc16"), csiComponent.getImage("hydrocalc32"),
+                    csiTaskManager.EdsDIR + "\\examples\\hydrocalc\\esempio.hydrocalc"));
 
                 // StruCalc
-                menu.mnuStruCalc = new zenlelixMenu("StruCalc", "0");
-                menu.mnuStruCalc.items.Add(new zenlelixMenu("Sito", "0|Sito", zenlelixComponent.getImage("_457"), zenlelixComponent.getImage("_457l")));
-                menu.mnuStruCalc.items.Add(new zenlelixMenu("Neve", "0|CalcAzioniNeve", zenlelixComponent.getImage("_1145"), zenlelixComponent.getImage("_1145l")));
-                menu.mnuStruCalc.items.Add(new zenlelixMenu("Vento", "0|CalcAzioniVento", zenlelixComponent.getImage("_1144"), zenlelixComponent.getImage("_1144l")));
-                menu.mnuStruCalc.items.Add(new zenlelixMenu("Sisma", "0|CalcAzioniSisma", zenlelixComponent.getImage("_1146"), zenlelixComponent.getImage("_1146l")));
-                menu.mnuStruCalc.items.Add(new zenlelixMenu("Verifica Rett", "0|CalcSLERettCAFS", "Verifica sezione rettangolare soggetta a flessione semplice",
-                    zenlelixComponent.getImage("_1103"), zenlelixComponent.getImage("_1103l")));
-                menu.mnuStruCalc.items.Add(new zenlelixMenu("Solaio LT", "0|CalcSolaioLT", zenlelixComponent.getImage("_188"), zenlelixComponent.getImage("_188l")));
+                menu.mnuStruCalc = new csiMenu("StruCalc", "0");
+                menu.mnuStruCalc.items.Add(new csiMenu("Sito", "0|Sito", csiComponent.getImage("_457"), csiComponent.getImage("_457l")));
+                menu.mnuStruCalc.items.Add(new csiMenu("Neve", "0|CalcAzioniNeve", csiComponent.getImage("_1145"), csiComponent.getImage("_1145l")));
+                menu.mnuStruCalc.items.Add(new csiMenu("Vento", "0|CalcAzioniVento", csiComponent.getImage("_1144"), csiComponent.getImage("_1144l")));
+                menu.mnuStruCalc.items.Add(new csiMenu("Sisma", "0|CalcAzioniSisma", csiComponent.getImage("_1146"), csiComponent.getImage("_1146l")));
+                menu.mnuStruCalc.items.Add(new csiMenu("Verifica Rett", "0|CalcSLERettCAFS", "Verifica sezione rettangolare soggetta a flessione semplice",
+                    csiComponent.getImage("_1103"), csiComponent.getImage("_1103l")));
+                menu.mnuStruCalc.items.Add(new csiMenu("Solaio LT", "0|CalcSolaioLT", csiComponent.getImage("_188"), csiComponent.getImage("_188l")));
 
-                menu.mnuStruCalcHelp = new zenlelixMenu("StruCalcHelp", "0");
-                menu.mnuStruCalcHelp.items.Add(new zenlelixMenu("NTC2018", "linkHelp", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32"),
+                menu.mnuStruCalcHelp = new csiMenu("StruCalcHelp", "0");
+                menu.mnuStruCalcHelp.items.Add(new csiMenu("NTC2018", "linkHelp", csiComponent.getImage("manual16"), csiComponent.getImage("manual32"),
                     "docs/NTC-2018 - dm 17 gennaio 2018.pdf"));
-                menu.mnuStruCalcHelp.items.Add(new zenlelixMenu("Profilati IPE", "linkHelp", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32"),
+                menu.mnuStruCalcHelp.items.Add(new csiMenu("Profilati IPE", "linkHelp", csiComponent.getImage("manual16"), csiComponent.getImage("manual32"),
                     "doc.IPE.html"));
 
-                menu.mnuStruCalcApp = new zenlelixMenu("StruCalcApp", "0");
-                menu.mnuStruCalcApp.items.Add(new zenlelixMenu("StruCalc", "Component.open", zenlelixComponent.getImage("strucalc16"), zenlelixComponent.getImage("strucalc32"),
-                    zenlelixTaskManager.EdsDIR + "\\examples\\strucalc\\esempio.strucalc"));
+                menu.mnuStruCalcApp = new csiMenu("StruCalcApp", "0");
+                menu.mnuStruCalcApp.items.Add(new csiMenu("StruCalc", "Component.open", csiComponent.getImage("strucalc16"), csiComponent.getImage("strucalc32"),
+                    csiTaskManager.EdsDIR + "\\examples\\strucalc\\esempio.strucalc"));
 
                 // ImpCalc
-                menu.mnuImpCalc = new zenlelixMenu("ImpCalc", "0");
-                menu.mnuImpCalc.items.Add(new zenlelixMenu("Pluviali", "0|CalcPluviali", zenlelixComponent.getImage("_1023"), zenlelixComponent.getImage("_1023l")));
-                menu.mnuImpCalc.items.Add(new zenlelixMenu("Adduzioni sanitarie", "0|CalcAddSan", zenlelixComponent.getImage("sink16"), zenlelixComponent.getImage("sink32")));
-                menu.mnuImpCalc.items.Add(new zenlelixMenu("Scarichi sanitari", "0|CalcScarSan", zenlelixComponent.getImage("wc16"), zenlelixComponent.getImage("wc32")));
-                menu.mnuImpCalc.items.Add(new zenlelixMenu("Carichi termici", "0|CalcCarichiTermici", zenlelixComponent.getImage("_1133"), zenlelixComponent.getImage("_1133l")));
-                menu.mnuImpCalc.items.Add(new zenlelixMenu("Calorifero", "0|CalcCalorifero", zenlelixComponent.getImage("_1130"), zenlelixComponent.getImage("_1130l")));
+                menu.mnuImpCalc = new csiMenu("ImpCalc", "0");
+                menu.mnuImpCalc.items.Add(new csiMenu("Pluviali", "0|CalcPluviali", csiComponent.getImage("_1023"), csiComponent.getImage("_1023l")));
+                menu.mnuImpCalc.items.Add(new csiMenu("Adduzioni sanitarie", "0|CalcAddSan", csiComponent.getImage("sink16"), csiComponent.getImage("sink32")));
+                menu.mnuImpCalc.items.Add(new csiMenu("Scarichi sanitari", "0|CalcScarSan", csiComponent.getImage("wc16"), csiComponent.getImage("wc32")));
+                menu.mnuImpCalc.items.Add(new csiMenu("Carichi termici", "0|CalcCarichiTermici", csiComponent.getImage("_1133"), csiComponent.getImage("_1133l")));
+                menu.mnuImpCalc.items.Add(new csiMenu("Calorifero", "0|CalcCalorifero", csiComponent.getImage("_1130"), csiComponent.getImage("_1130l")));
 
-                menu.mnuImpCalcHelp = new zenlelixMenu("ImpCalcHelp", "0");
-                menu.mnuImpCalcHelp.items.Add(new zenlelixMenu("Trasmittanze", "linkHelp", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32"),
+                menu.mnuImpCalcHelp = new csiMenu("ImpCalcHelp", "0");
+                menu.mnuImpCalcHelp.items.Add(new csiMenu("Trasmittanze", "linkHelp", csiComponent.getImage("manual16"), csiComponent.getImage("manual32"),
                     "doc.TrasmittanzeSuperfici.html"));
 
-                menu.mnuImpCalcApp = new zenlelixMenu("ImpCalcApp", "0");
-                menu.mnuImpCalcApp.items.Add(new zenlelixMenu("ImpCalc", "Component.open", zenlelixComponent.getImage("impcalc16"), zenlelixComponent.getImage("impcalc32"),
-                    zenlelixTaskManager.EdsDIR + "\\examples\\impcalc\\esempio.impcalc"));
+                menu.mnuImpCalcApp = new csiMenu("ImpCalcApp", "0");
+                menu.mnuImpCalcApp.items.Add(new csiMenu("ImpCalc", "Component.open", csiComponent.getImage("impcalc16"), csiComponent.getImage("impcalc32"),
+                    csiTaskManager.EdsDIR + "\\examples\\impcalc\\esempio.impcalc"));
 
                 // GeoCalc
-                menu.mnuGeoCalc = new zenlelixMenu("GeoCalc", "0");
-                menu.mnuGeoCalc.items.Add(new zenlelixMenu("Sito", "0|Sito", zenlelixComponent.getImage("_457"), zenlelixComponent.getImage("_457l")));
-                menu.mnuGeoCalc.items.Add(new zenlelixMenu("Carico limite", "0|CalcQlim", zenlelixComponent.getImage("_1267"), zenlelixComponent.getImage("_1267l")));
-                menu.mnuGeoCalc.items.Add(new zenlelixMenu("Tiranti", "0|CalcTiranti", "Calcolo tiranti", zenlelixComponent.getImage("_234"), zenlelixComponent.getImage("_234l")));
-                menu.mnuGeoCalc.items.Add(new zenlelixMenu("Portanza palo", "0|CalcPortanzaPalo", "Calcolo portanza palo", zenlelixComponent.getImage("_200"), zenlelixComponent.getImage("_200l")));
-                menu.mnuGeoCalc.items.Add(new zenlelixMenu("Muro c.a.", "0|CalcMuroCA", "Calcolo muro a mensola in c.a.", zenlelixComponent.getImage("_197"), zenlelixComponent.getImage("_197l")));
-                menu.mnuGeoCalc.items.Add(new zenlelixMenu("Parametri", "0|StimaParametriKStat", "Stima parametri K statistici",
-                    zenlelixComponent.getImage("_291"), zenlelixComponent.getImage("_291l")));
-                menu.mnuGeoCalc.items.Add(new zenlelixMenu("Sondaggi", "3|Sondaggio", zenlelixComponent.getImage("_1075"), zenlelixComponent.getImage("_1075l")));
+                menu.mnuGeoCalc = new csiMenu("GeoCalc", "0");
+                menu.mnuGeoCalc.items.Add(new csiMenu("Sito", "0|Sito", csiComponent.getImage("_457"), csiComponent.getImage("_457l")));
+                menu.mnuGeoCalc.items.Add(new csiMenu("Carico limite", "0|CalcQlim", csiComponent.getImage("_1267"), csiComponent.getImage("_1267l")));
+                menu.mnuGeoCalc.items.Add(new csiMenu("Tiranti", "0|CalcTiranti", "Calcolo tiranti", csiComponent.getImage("_234"), csiComponent.getImage("_234l")));
+                menu.mnuGeoCalc.items.Add(new csiMenu("Portanza palo", "0|CalcPortanzaPalo", "Calcolo portanza palo", csiComponent.getImage("_200"), csiComponent.getImage("_200l")));
+                menu.mnuGeoCalc.items.Add(new csiMenu("Muro c.a.", "0|CalcMuroCA", "Calcolo muro a mensola in c.a.", csiComponent.getImage("_197"), csiComponent.getImage("_197l")));
+                menu.mnuGeoCalc.items.Add(new csiMenu("Parametri", "0|StimaParametriKStat", "Stima parametri K statistici",
+                    csiComponent.getImage("_291"), csiComponent.getImage("_291l")));
+                menu.mnuGeoCalc.items.Add(new csiMenu("Sondaggi", "3|Sondaggio", csiComponent.getImage("_1075"), csiComponent.getImage("_1075l")));
 
-                menu.mnuGeoCalcHelp = new zenlelixMenu("GeoCalcHelp", "0");
+                menu.mnuGeoCalcHelp = new csiMenu("GeoCalcHelp", "0");
 
-                menu.mnuGeoCalcApp = new zenlelixMenu("GeoCalcApp", "0");
-                menu.mnuGeoCalcApp.items.Add(new zenlelixMenu("GeoCalc", "Component.open", zenlelixComponent.getImage("geocalc16"), zenlelixComponent.getImage("geocalc32"),
-                    zenlelixTaskManager.EdsDIR + "\\examples\\geocalc\\esempio.geocalc"));
+                menu.mnuGeoCalcApp = new csiMenu("GeoCalcApp", "0");
+                menu.mnuGeoCalcApp.items.Add(new csiMenu("GeoCalc", "Component.open", csiComponent.getImage("geocalc16"), csiComponent.getImage("geocalc32"),
+                    csiTaskManager.EdsDIR + "\\examples\\geocalc\\esempio.geocalc"));
 
                 // TopoCalc
-                menu.mnuTopoCalc = new zenlelixMenu("TopoCalc", "0");
-                menu.mnuTopoCalc.items.Add(new zenlelixMenu("Clotoide", "0|CalcClotoide", zenlelixComponent.getImage("_1331"), zenlelixComponent.getImage("_1331l")));
-                menu.mnuTopoCalc.items.Add(new zenlelixMenu("Trasforma", "0|CalcConversioniGeo", "Trasforma coordinate geografiche",
-                    zenlelixComponent.getImage("_457"), zenlelixComponent.getImage("_457l")));
-                menu.mnuTopoCalc.items.Add(new zenlelixMenu("Angoli", "0|CalcConversioniAngoli", "Conversione angoli", zenlelixComponent.getImage("_1306"), zenlelixComponent.getImage("_1306l")));
-                menu.mnuTopoCalc.items.Add(new zenlelixMenu("Triangolo", "0|CalcTriangolo", zenlelixComponent.getImage("_1155"), zenlelixComponent.getImage("_1155l")));
-                menu.mnuTopoCalc.items.Add(new zenlelixMenu("Strade", "0|CalcParametriStradali", "Calcolo parametri stradali",
-                    zenlelixComponent.getImage("_1082"), zenlelixComponent.getImage("_1082l")));
+                menu.mnuTopoCalc = new csiMenu("TopoCalc", "0");
+                menu.mnuTopoCalc.items.Add(new csiMenu("Clotoide", "0|CalcClotoide", csiComponent.getImage("_1331"), csiComponent.getImage("_1331l")));
+                menu.mnuTopoCalc.items.Add(new csiMenu("Trasforma", "0|CalcConversioniGeo", "Trasforma coordinate geografiche",
+                    csiComponent.getImage("_457"), csiComponent.getImage("_457l")));
+                menu.mnuTopoCalc.items.Add(new csiMenu("Angoli", "0|CalcConversioniAngoli", "Conversione angoli", csiComponent.getImage("_1306"), csiComponent.getImage("_1306l")));
+                menu.mnuTopoCalc.items.Add(new csiMenu("Triangolo", "0|CalcTriangolo", csiComponent.getImage("_1155"), csiComponent.getImage("_1155l")));
+                menu.mnuTopoCalc.items.Add(new csiMenu("Strade", "0|CalcParametriStradali", "Calcolo parametri stradali",
+                    csiComponent.getImage("_1082"), csiComponent.getImage("_1082l")));
 
-                menu.mnuTopoCalcHelp = new zenlelixMenu("TopoCalcHelp", "0");
-                menu.mnuTopoCalcHelp.items.Add(new zenlelixMenu("DM2001", "linkHelp", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32"),
+                menu.mnuTopoCalcHelp = new csiMenu("TopoCalcHelp", "0");
+                menu.mnuTopoCalcHelp.items.Add(new csiMenu("DM2001", "linkHelp", csiComponent.getImage("manual16"), csiComponent.getImage("manual32"),
                     "docs\\DM2001.Strade.pdf"));
 
-                menu.mnuTopoCalcApp = new zenlelixMenu("TopoCalcApp", "0");
-                menu.mnuTopoCalcApp.items.Add(new zenlelixMenu("TopoCalc", "Component.open", zenlelixComponent.getImage("topocalc16"), zenlelixComponent.getImage("topocalc32"),
-                    zenlelixTaskManager.EdsDIR + "\\examples\\topocalc\\esempio.topocalc"));
+                menu.mnuTopoCalcApp = new csiMenu("TopoCalcApp", "0");
+                menu.mnuTopoCalcApp.items.Add(new csiMenu("TopoCalc", "Component.open", csiComponent.getImage("topocalc16"), csiComponent.getImage("topocalc32"),
+                    csiTaskManager.EdsDIR + "\\examples\\topocalc\\esempio.topocalc"));
 
                 // For SS, resource bar entries appear only for domains enabled in the licence. The
                 // same group check guards the roughness table entry below.
                 if (app.getOneDomainEnabled(new string[] { "hydrocalc", "fgn", "acq", "def", "veridr" }))
-                    menu.resourceBarra.items.Add(new zenlelixMenu("HydroCalc", "Component.open", zenlelixComponent.getImage("hydrocalc16"), zenlelixComponent.getImage("hydrocalc32"),
-                        zenlelixTaskManager.EdsDIR + "\\examples\\hydrocalc\\esempio.hydrocalc"));
+                    menu.resourceBarra.items.Add(new csiMenu("HydroCalc", "Component.open", csiComponent.getImage("hydrocalc16"), csiComponent.getImage("hydrocalc32"),
+                        csiTaskManager.EdsDIR + "\\examples\\hydrocalc\\esempio.hydrocalc"));
                 if (app.getDomainEnabled("geocalc"))
-                    menu.resourceBarra.items.Add(new zenlelixMenu("GeoCalc", "Component.open", zenlelixComponent.getImage("geocalc16"), zenlelixComponent.getImage("geocalc32"),
-                        zenlelixTaskManager.EdsDIR + "\\examples\\geocalc\\esempio.geocalc"));
+                    menu.resourceBarra.items.Add(new csiMenu("GeoCalc", "Component.open", csiComponent.getImage("geocalc16"), csiComponent.getImage("geocalc32"),
+                        csiTaskManager.EdsDIR + "\\examples\\geocalc\\esempio.geocalc"));
                 if (app.getDomainEnabled("strucalc"))
-                    menu.resourceBarra.items.Add(new zenlelixMenu("StruCalc", "Component.open", zenlelixComponent.getImage("strucalc16"), zenlelixComponent.getImage("strucalc32"),
-                        zenlelixTaskManager.EdsDIR + "\\examples\\strucalc\\esempio.strucalc"));
+                    menu.resourceBarra.items.Add(new csiMenu("StruCalc", "Component.open", csiComponent.getImage("strucalc16"), csiComponent.getImage("strucalc32"),
+                        csiTaskManager.EdsDIR + "\\examples\\strucalc\\esempio.strucalc"));
                 if (app.getDomainEnabled("impcalc"))
-                    menu.resourceBarra.items.Add(new zenlelixMenu("Impcalc", "Component.open", zenlelixComponent.getImage("impcalc16"), zenlelixComponent.getImage("impcalc32"),
-                        zenlelixTaskManager.EdsDIR + "\\examples\\impcalc\\esempio.impcalc"));
+                    menu.resourceBarra.items.Add(new csiMenu("Impcalc", "Component.open", csiComponent.getImage("impcalc16"), csiComponent.getImage("impcalc32"),
+                        csiTaskManager.EdsDIR + "\\examples\\impcalc\\esempio.impcalc"));
                 if (app.getDomainEnabled("topocalc"))
-                    menu.resourceBarra.items.Add(new zenlelixMenu("Topocalc", "Component.open", zenlelixComponent.getImage("topocalc16"), zenlelixComponent.getImage("topocalc32"),
-                        zenlelixTaskManager.EdsDIR + "\\examples\\topocalc\\esempio.topocalc"));
+                    menu.resourceBarra.items.Add(new csiMenu("Topocalc", "Component.open", csiComponent.getImage("topocalc16"), csiComponent.getImage("topocalc32"),
+                        csiTaskManager.EdsDIR + "\\examples\\topocalc\\esempio.topocalc"));
                 if (app.getDomainEnabled("studiotools"))
-                    menu.resourceBarra.items.Add(new zenlelixMenu("Studiotools", "Component.open", zenlelixComponent.getImage("studiotools16"), zenlelixComponent.getImage("studiotools32"),
-                        zenlelixTaskManager.EdsDIR + "\\examples\\studiotools\\esempio.studiotools"));
+                    menu.resourceBarra.items.Add(new csiMenu("Studiotools", "Component.open", csiComponent.getImage("studiotools16"), csiComponent.getImage("studiotools32"),
+                        csiTaskManager.EdsDIR + "\\examples\\studiotools\\esempio.studiotools"));
                 if (app.getOneDomainEnabled(new string[] { "hydrocalc", "fgn", "acq", "def", "veridr" }))
-                    menu.resourceBarra.items.Add(new zenlelixMenu("Coefficienti scabrezza", "linkHelp", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32"),
+                    menu.resourceBarra.items.Add(new csiMenu("Coefficienti scabrezza", "linkHelp", csiComponent.getImage("manual16"), csiComponent.getImage("manual32"),
                     "doc.CoefficientiScabrezza.html"));
                 if (app.getOneDomainEnabled(new string[] { "strucalc", "solacc" }))
-                    menu.resourceBarra.items.Add(new zenlelixMenu("Profilati IPE", "linkHelp", zenlelixComponent.getImage("manual16"), zenlelixComponent.getImage("manual32"),
+                    menu.resourceBarra.items.Add(new csiMenu("Profilati IPE", "linkHelp", csiComponent.getImage("manual16"), csiComponent.getImage("manual32"),
                     "doc.IPE.html"));
             }
 
             return menu;
         }
 
-        public static zenlelixMenu findMenuItem(string tag)
+        public static csiMenu findMenuItem(string tag)
         {
             // Only the top level of four main menus is searched. Nested items, such as the
             // installation folders, and the archive menu are never found. The first match wins.
-            foreach (zenlelixMenu m in menu.mnuMain.items)
+            foreach (csiMenu m in menu.mnuMain.items)
             {
                 if (m.tag == tag)
                     return m;
             }
 
-            foreach (zenlelixMenu m in menu.mnuMainView.items)
+            foreach (csiMenu m in menu.mnuMainView.items)
             {
                 if (m.tag == tag)
                     return m;
             }
 
-            foreach (zenlelixMenu m in menu.mnuMainService.items)
+            foreach (csiMenu m in menu.mnuMainService.items)
             {
                 if (m.tag == tag)
                     return m;
             }
 
-            foreach (zenlelixMenu m in menu.mnuMainHelp.items)
+            foreach (csiMenu m in menu.mnuMainHelp.items)
             {
                 if (m.tag == tag)
                     return m;
@@ -2196,9 +2196,9 @@ namespace selbeZa
             }
         }
 
-        public static zenlelixVersionInfo getVersionInfo()
+        public static csiVersionInfo getVersionInfo()
         {
-            return new zenlelixVersionInfo(app.getCode(), app.getVersion());
+            return new csiVersionInfo(app.getCode(), app.getVersion());
         }
 
         public static string getAppUrlHelp()
@@ -2243,7 +2243,7 @@ namespace selbeZa
             return EdsDIR + "\\shared";
         }
 
-        public static string getFileNameXMLIni(zenlelixComponent component)
+        public static string getFileNameXMLIni(csiComponent component)
         {
             // Without a component, the suite-wide tree.xml in etc is used.
             if (!Equals(component, null))
@@ -2252,7 +2252,7 @@ namespace selbeZa
                 return EdsDIR + "\\etc\\tree.xml";
         }
 
-        public static zenlelixApp GetApp()
+        public static csiApp GetApp()
         {
             return app;
         }
@@ -2279,8 +2279,8 @@ namespace selbeZa
 
         public static void LaunchListService(string filename, int ot_type)
         {
-            string fromname = EdsDIR + "\\bin\\zenlelixList.exe";
-            int app = zenlelixTaskManager.app.getCode();
+            string fromname = EdsDIR + "\\bin\\csiList.exe";
+            int app = csiTaskManager.app.getCode();
 
             Process process = new Process();
             process.StartInfo.FileName = fromname;
@@ -2309,10 +2309,10 @@ namespace selbeZa
         /// </summary>
         public static bool checkLocalActivation()
         {
-            zenlelixVersionInfo v = getVersionInfo();
+            csiVersionInfo v = getVersionInfo();
             int code = v.appCode;
             string version = v.getCompactVersion();
-            string productKey = zenlelixConfig.getValue("Protection.ProductKey", "");
+            string productKey = csiConfig.getValue("Protection.ProductKey", "");
             string dllName = EdsDIR + "\\bin\\MatrixLib.dll";
 
             SoftKey.AuthenticateObject ao = SoftKey.checkSWKey(dllName, code, version, productKey);
@@ -2371,12 +2371,12 @@ namespace selbeZa
         /// </summary>
         private static void OnRegisterTimedEvent(Object source, System.Timers.ElapsedEventArgs e)
         {
-            zenlelixActionCommand.updateRegister(activeDomain, mainForm);
+            csiActionCommand.updateRegister(activeDomain, mainForm);
         }
 
         private static void OnAutenticateTimedEvent(Object source, System.Timers.ElapsedEventArgs e)
         {
-            zenlelixActionCommand.checkAuthenticate(activeDomain, mainForm);
+            csiActionCommand.checkAuthenticate(activeDomain, mainForm);
         }
 
         public static void executeTool(object sender, string cmdTool)
@@ -2393,29 +2393,29 @@ namespace selbeZa
                         int t = Convert.ToInt16(cmds[0]);
                         if (t == 0)
                         {
-                            int ott = cmpResources.getZenlelixTypeByName(cmds[1]);
+                            int ott = cmpResources.getCsiTypeByName(cmds[1]);
                             if (ott > 0)
                             {
                                 // Makes sure the single object of that type exists, then edits the
                                 // one at index 1.
                                 cmpResources.checkSingleObj(ott);
-                                zenlelixObject zenlelixObj = cmpResources.getObject(ott, 1);
-                                if (!Equals(zenlelixObj, null))
-                                    zenlelixActionCommand.ShowDataEdit(cmpResources, mainForm, zenlelixObj.zenlelixType(), zenlelixObj.ID);
+                                csiObject csiObj = cmpResources.getObject(ott, 1);
+                                if (!Equals(csiObj, null))
+                                    csiActionCommand.ShowDataEdit(cmpResources, mainForm, csiObj.csiType(), csiObj.ID);
                             }
                         }
                         else if (t == 1)
-                            zenlelixActionCommand.ShowHtml(cmpResources, mainForm, EdsDIR + "\\modules\\" + app.code + "\\help\\" + cmds[1]);
+                            csiActionCommand.ShowHtml(cmpResources, mainForm, EdsDIR + "\\modules\\" + app.code + "\\help\\" + cmds[1]);
                         else if (t == 2)
-                            OpenZenlelixComponent(mainForm, cmds[1], false, false);
+                            OpenCsiComponent(mainForm, cmds[1], false, false);
                         else if (t == 3)
                         {
-                            int ott = cmpResources.getZenlelixTypeByName(cmds[1]);
+                            int ott = cmpResources.getCsiTypeByName(cmds[1]);
                             if (ott > 0)
                             {
-                                zenlelixObject zenlelixObj = cmpResources.getObject(ott, 0);
-                                if (!Equals(zenlelixObj, null))
-                                    zenlelixActionCommand.ShowListEditor(cmpResources, mainForm, ott, zenlelixObj.objectListName(), true);
+                                csiObject csiObj = cmpResources.getObject(ott, 0);
+                                if (!Equals(csiObj, null))
+                                    csiActionCommand.ShowListEditor(cmpResources, mainForm, ott, csiObj.objectListName(), true);
                             }
                         }
                     }
@@ -2439,7 +2439,7 @@ namespace selbeZa
         public static void CheckScadenzaByServer(string SoftKeyFilename, string email)
         {
             SoftKey.AuthenticateObject ao = null;
-            string productKey = setProductKeyWith(zenlelixConfig.getValue("Protection.ProductKey", ""));
+            string productKey = setProductKeyWith(csiConfig.getValue("Protection.ProductKey", ""));
             string flags = "0";
             // bHybernate is set before any check and cleared only at the very end. Every early
             // return, exception or server error therefore leaves it true.
@@ -2478,7 +2478,7 @@ namespace selbeZa
                 return;
             count = (long)ao.getFlag();
             DateTime? v = ao.scadenza;
-            DateTime cd = zenlelixTaskManager.GetCurrentTime();
+            DateTime cd = csiTaskManager.GetCurrentTime();
             // scadenza is nullable, and a null expiry makes the lifted comparison false, so it
             // counts as not expired. The current time comes from GetCurrentTime, which falls back
             // to the local clock when there is no connection.
@@ -2488,7 +2488,7 @@ namespace selbeZa
             bHybernate = false;
         }
 
-        public static void newElement(zenlelixComponent component, int ot_type, string filter)
+        public static void newElement(csiComponent component, int ot_type, string filter)
         {
             int n = component.getNumMaxObjects(ot_type);
             // -1 means no limit; otherwise the current count must stay below the maximum.
@@ -2517,29 +2517,29 @@ namespace selbeZa
                     component.ExecuteAction(mainForm, 200, ot_type, 0, textSearch);
             }
             else
-                zenlelixActionCommand.ShowMessage(component, mainForm, "Impossibile aggiungere altri elementi max: " + n.ToString());
+                csiActionCommand.ShowMessage(component, mainForm, "Impossibile aggiungere altri elementi max: " + n.ToString());
         }
 
-        public static void showEditHelp(zenlelixObject zenlelixObj)
+        public static void showEditHelp(csiObject csiObj)
         {
-            if (!Equals(zenlelixObj, null))
+            if (!Equals(csiObj, null))
             {
-                string templateName = zenlelixObj.component.createHelpObject(zenlelixObj, "object");
+                string templateName = csiObj.component.createHelpObject(csiObj, "object");
                 if (!templateName.Equals(""))
                 {
                     // Gestione http
                     if (templateName.StartsWith("http"))
                     {
-                        zenlelixActionCommand.ShowHelp(zenlelixObj.component, mainForm, templateName);
+                        csiActionCommand.ShowHelp(csiObj.component, mainForm, templateName);
                     }
                     else
                     {
                         if (!File.Exists(templateName))
-                            templateName = templateName = zenlelixObj.component.createHelpObject(zenlelixObj, "object");
+                            templateName = templateName = csiObj.component.createHelpObject(csiObj, "object");
 
                         if (File.Exists(templateName))
                         {
-                            zenlelixActionCommand cmd = new zenlelixActionCommand(zenlelixObj.component, mainForm);
+                            csiActionCommand cmd = new csiActionCommand(csiObj.component, mainForm);
                             cmd.ShowHelp(templateName);
                         }
                     }
@@ -2547,24 +2547,24 @@ namespace selbeZa
             }
         }
 
-        public static void editPrint(zenlelixObject zenlelixObj, int mode)
+        public static void editPrint(csiObject csiObj, int mode)
         {
-            if (!Equals(zenlelixObj, null))
+            if (!Equals(csiObj, null))
             {
                 // Printing needs a data edit template at index 0; without one nothing happens.
-                if (!zenlelixObj.getDataEditTemplate(0).Equals(""))
+                if (!csiObj.getDataEditTemplate(0).Equals(""))
                 {
-                    zenlelixActionCommand cmd = new zenlelixActionCommand(zenlelixObj.component, mainForm);
+                    csiActionCommand cmd = new csiActionCommand(csiObj.component, mainForm);
                     cmd.cmd = 27;
-                    cmd.ot_type = zenlelixObj.zenlelixType();
-                    cmd.objID = zenlelixObj.ID;
+                    cmd.ot_type = csiObj.csiType();
+                    cmd.objID = csiObj.ID;
                     cmd.mode = mode;
-                    zenlelixObj.component.switchCommand(cmd);
+                    csiObj.component.switchCommand(cmd);
                 }
             }
         }
 
-        public static Task<int> RunProcessAsync(zenlelixComponent component, string filename, string arguments, string key)
+        public static Task<int> RunProcessAsync(csiComponent component, string filename, string arguments, string key)
         {
             var tcs = new TaskCompletionSource<int>();
             Process process = new Process()
@@ -2598,7 +2598,7 @@ namespace selbeZa
             return tcs.Task;
         }
 
-        public static string RunProcess(zenlelixComponent component, string filename, string arguments)
+        public static string RunProcess(csiComponent component, string filename, string arguments)
         {
             Process process = new Process();
             process.StartInfo.FileName = filename;

@@ -7,17 +7,17 @@ namespace selbeZa
 	/// Type of technical intervention listed under a parent object, linked by ElementoTecnico and
 	/// Titolo.
 	/// </summary>
-	public class zenlelixTipoInterventoTecnico : zenlelixObject
+	public class csiTipoInterventoTecnico : csiObject
 	{
 
 		#region Constructors
 
-		public zenlelixTipoInterventoTecnico(zenlelixComponent component)
+		public csiTipoInterventoTecnico(csiComponent component)
 			: base(component, 0)
 		{
 		}
 
-		public zenlelixTipoInterventoTecnico(zenlelixComponent component, int index)
+		public csiTipoInterventoTecnico(csiComponent component, int index)
 			: base(component, index)
 		{
 		}
@@ -25,7 +25,7 @@ namespace selbeZa
         /// <summary>
         /// No constructor runs init, whatever bInit says.
         /// </summary>
-        public zenlelixTipoInterventoTecnico(zenlelixComponent component, int index, bool bInit)
+        public csiTipoInterventoTecnico(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -35,14 +35,14 @@ namespace selbeZa
 
         public override string objectName() { return ("TipoInterventoTecnico"); }
 		public override string objectListName() { return ("TipoIntervento"); }
-		public override int zenlelixType() { return (477); } // obbligatorio concordare con la store procedure TipoInterventoTecnico_insert
-		public override int zenlelixParent() { return (473); }
+		public override int csiType() { return (477); } // obbligatorio concordare con la store procedure TipoInterventoTecnico_insert
+		public override int csiParent() { return (473); }
 		/// <summary>
 		/// Fields that tie this row to its parent type, in this order.
 		/// </summary>
-		public override string[] zenlelixParentRelation() { return (new string[] { "ElementoTecnico", "Titolo" }); }
-		public override int getIcon(int mode) { return (1190 /*zenlelixImageList.zenlelixIcons.i_varianti_corpi*/); }
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) { return (zenlelixCheck.getTrue()); }
+		public override string[] csiParentRelation() { return (new string[] { "ElementoTecnico", "Titolo" }); }
+		public override int getIcon(int mode) { return (1190 /*csiImageList.csiIcons.i_varianti_corpi*/); }
+		public override csiCheck getCheck(csiObject.checkMode mode) { return (csiCheck.getTrue()); }
 
         #endregion
 
@@ -53,9 +53,9 @@ namespace selbeZa
 		/// take precedence over any default. ElementoTecnico is not set here. The object is
 		/// registered with the component before it is returned.
 		/// </summary>
-		public static zenlelixTipoInterventoTecnico add(zenlelixComponent component, string titolo, string descrizione)
+		public static csiTipoInterventoTecnico add(csiComponent component, string titolo, string descrizione)
 		{
-			zenlelixTipoInterventoTecnico obj = new zenlelixTipoInterventoTecnico(component);
+			csiTipoInterventoTecnico obj = new csiTipoInterventoTecnico(component);
 			obj.createDataRow();
 			obj.setDefault();
 			obj.Titolo = titolo;

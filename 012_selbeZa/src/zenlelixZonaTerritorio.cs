@@ -10,17 +10,17 @@ namespace selbeZa
     /// <summary>
     /// Zona di Territorio
     /// </summary>
-    public class zenlelixZonaTerritorio : zenlelixAnnotation
+    public class csiZonaTerritorio : csiAnnotation
     {
         /// <summary>
         /// Set only in init(). The one-argument constructor, or bInit false, leaves it null, and
         /// getRif then throws NullReferenceException.
         /// </summary>
-        zenlelixTerritorio territorio = null;
+        csiTerritorio territorio = null;
 
-        public zenlelixZonaTerritorio(zenlelixComponent component) : base(component) { }
-        public zenlelixZonaTerritorio(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixZonaTerritorio(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiZonaTerritorio(csiComponent component) : base(component) { }
+        public csiZonaTerritorio(csiComponent component, int index) : base(component, index) { init(); }
+        public csiZonaTerritorio(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit)
                 init();
@@ -34,8 +34,8 @@ namespace selbeZa
             base.setDefault();
             // Values are copied from the component's object of this type. A new name with prefix
             // "Z" is assigned only after the copy.
-            copyFrom((zenlelixObject)component.getObject(zenlelixType()));
-            this.Nome = component.getNextName(zenlelixType(), "Z");
+            copyFrom((csiObject)component.getObject(csiType()));
+            this.Nome = component.getNextName(csiType(), "Z");
         }
 
         /// <summary>
@@ -44,9 +44,9 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            // The parent is looked up as type 113, index 1, matching zenlelixParent(). References
+            // The parent is looked up as type 113, index 1, matching csiParent(). References
             // and child positions come from it.
-            this.territorio = (zenlelixTerritorio)component.getObject(113, 1);
+            this.territorio = (csiTerritorio)component.getObject(113, 1);
             // Rebuilds Abitanti from the stored density and the current area, so the population
             // follows the drawn outline.
             this.recalc("Densità");
@@ -73,7 +73,7 @@ namespace selbeZa
         /// tipo oggetto
         /// </summary>
         /// <returns>tipo</returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 514;
         }
@@ -82,7 +82,7 @@ namespace selbeZa
         /// tipo padre
         /// </summary>
         /// <returns>tipo padre</returns>
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 113;
         }
@@ -101,7 +101,7 @@ namespace selbeZa
         /// Riferimento dell'oggetto correlato
         /// </summary>
         /// <returns>riferimento</returns>
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             return this.territorio.getChildRif();
         }
@@ -110,7 +110,7 @@ namespace selbeZa
         /// Riferimento dell'oggetto correlato
         /// </summary>
         /// <returns>riferimento</returns>
-        public override zenlelixRifInfo getRif(double x, double y)
+        public override csiRifInfo getRif(double x, double y)
         {
             return this.territorio.getChildRif(x, y);
         }
@@ -120,9 +120,9 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">modo</param>
         /// <returns>controllo</returns>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="drawmode">tipo di stampa</param>
         /// <returns>stampa</returns>
-        public override string getTooltip(zenlelixDrawMode drawmode)
+        public override string getTooltip(csiDrawMode drawmode)
         {
             // Area is shown with up to two decimals, inhabitants and density rounded to whole
             // numbers. Example: "Z1 S=2.5 kmq", then on a new line "1200 ab (480 ab/kmq)".
@@ -153,11 +153,11 @@ namespace selbeZa
         /// <summary>
         /// Copia un oggetto correlato 
         /// </summary>
-        /// <param name="zenlelixObj">oggetto</param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        /// <param name="csiObj">oggetto</param>
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixZonaTerritorio obj = (zenlelixZonaTerritorio)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiZonaTerritorio obj = (csiZonaTerritorio)csiObj;
             // Only Abitanti is added to the base copy; Densità is not copied here.
             this.Abitanti = obj.Abitanti;
         }
@@ -208,18 +208,18 @@ namespace selbeZa
         /// <summary>
         /// gestisce il nuovo oggetto grafico da creare
         /// </summary>
-        public override bool newGraphObject(zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiNewObjectRequest req)
         {
-            zenlelixActionCommand cmd = new zenlelixActionCommand();
+            csiActionCommand cmd = new csiActionCommand();
             cmd.cmd = 24;
             cmd.target = req.view;
             // The template object of this type gets a fresh data row and defaults before being
             // passed on with command 24. A non-null result from switchCommand is reported as
             // false.
-            cmd.zenlelixObj = component.getObject(zenlelixType());
-            cmd.zenlelixObj.createDataRow();
-            cmd.zenlelixObj.setDefault();
-            cmd.ot_type = zenlelixType();
+            cmd.csiObj = component.getObject(csiType());
+            cmd.csiObj.createDataRow();
+            cmd.csiObj.setDefault();
+            cmd.ot_type = csiType();
             cmd.component = component;
             if (component.switchCommand(req.view, cmd) != null)
                 return false;
@@ -283,28 +283,28 @@ namespace selbeZa
         /// disegno dell'oggetto
         /// </summary>
         /// <param name="mode">modo di stampa</param>
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject drawObj = component.getDrawObject(mode.view);
-            mode.cadView().addLayer(objectName(), zenlelixColor.foreground, 0, true);
+            csiObject drawObj = component.getDrawObject(mode.view);
+            mode.cadView().addLayer(objectName(), csiColor.foreground, 0, true);
             // changeLayer returns the previous layer name, which is restored after drawing. Only
             // drawmode 0 draws the outline.
             string nl = mode.cadView().changeLayer(objectName());
             if (mode.drawmode == 0)
             {
-                zenlelixShape2D s = getShape2D(mode, getRif(drawObj));
+                csiShape2D s = getShape2D(mode, getRif(drawObj));
                 if (s != null)
                     s.draw(mode.cadView());
             }
             mode.view.changeLayer(nl);
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape2D shape = new zenlelixShape2D(this);
+            csiShape2D shape = new csiShape2D(this);
             shape.setTooltip(getTooltip(mode));
-            shape.setLink(zenlelixType(), ID);
-            shape.color = zenlelixColor.black;
+            shape.setLink(csiType(), ID);
+            shape.color = csiColor.black;
             // The points are copied, so shifting them leaves coords unchanged.
             point3D[] pts = new point3D[coords.Length];
             for (int i = 1; i <= pts.Length; i++)
@@ -318,11 +318,11 @@ namespace selbeZa
                 item.x -= pts[0].x;
                 item.y -= pts[0].y;
             }
-            shape.setPolyline("//", zenlelixColor.black, pts, true, 0, "");
+            shape.setPolyline("//", csiColor.black, pts, true, 0, "");
             // The relative outline is placed at rif plus X, Y. With no rif it stays at the origin.
             if (rif != null)
                 shape.translate(rif.x + this.X, rif.y + this.Y);
-            point3D Baricentro = zenlelixRappresentazioneArea.getBaricentro(pts);
+            point3D Baricentro = csiRappresentazioneArea.getBaricentro(pts);
             return shape;
         }
         #endregion
