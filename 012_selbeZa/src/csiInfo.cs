@@ -79,13 +79,4 @@ namespace selbeZa
             return s;
         }
     }
-
-    /// <summary>
-    /// Parts of the active file name, as passed to csiComponent.getActiveFileName.
-    /// </summary>
-    public static class csiPathFile
-    {
-        public const int ckFileNameWithoutExt = 2;
-        public const int ckDir = 3;
-    }
 }

@@ -180,14 +180,6 @@ namespace selbeZa
         }
     }
 
-    public static class ExtMath
-    {
-        public static double hypot(double a, double b)
-        {
-            return Math.Sqrt(a * a + b * b);
-        }
-    }
-
     public static class Topo
     {
         /// <summary>
