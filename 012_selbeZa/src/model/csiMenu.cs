@@ -1,0 +1,7 @@
+// Menu items built in code (csiMenu) and the program's named menus (edsMenu).
+namespace selbeZa
+{
+    public partial class csiMenu
+    {
+    }
+}
