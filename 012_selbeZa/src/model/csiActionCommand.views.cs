@@ -18,7 +18,7 @@ namespace selbeZa
         public executeProcessDelegateSI epSI;
 
         // The chosen object is the current one of its type in the component the list was taken from ("Archivio": 0 this, 1 the archive).
-        public static csiObject SelectByListEditor(csiComponent component, object sender, string title, int ot_type, string filter, bool bRO = true, csiComponent cmpArchivio = null, bool bForceNew = false)
+        public static csiObject SelectByListEditor(csiComponent component, object sender, string title, int ot_type, string filter = "", bool bRO = true, csiComponent cmpArchivio = null, bool bForceNew = false)
         {
             csiActionCommand ac = make(component, sender, cmd_SHOW_SELECT_EDITOR, title);
             ac.ot_type = ot_type;
