@@ -1,0 +1,122 @@
+// A model element with a name, a typology, a style and a geometry (coords, X/Y/Z).
+using System;
+
+namespace selbeZa
+{
+    public partial class csiElement : csiObject
+    {
+        public point3D[] coords;
+        public string _curLayer = "";
+
+        public csiElement(csiComponent component) : base(component, 0) { }
+
+        public csiElement(csiComponent component, int index) : base(component, index) { }
+
+        public string Nome
+        {
+            get { return getVarS("Nome"); }
+            set { setVar("Nome", value); }
+        }
+
+        public string Tipologia
+        {
+            get { return getVarS("Tipologia"); }
+            set { setVar("Tipologia", value); }
+        }
+
+        public string Stile
+        {
+            get { return getVarS("Stile"); }
+            set { setVar("Stile", value); }
+        }
+
+        public string LinkPos
+        {
+            get { return getVarS("LinkPos"); }
+            set { setVar("LinkPos", value); }
+        }
+
+        public bool Disabilitato
+        {
+            get { return getVarB("Disabilitato"); }
+            set { setVar("Disabilitato", value); }
+        }
+
+        public double X
+        {
+            get { return getVarD("X"); }
+            set { setVar("X", value); }
+        }
+
+        public double Y
+        {
+            get { return getVarD("Y"); }
+            set { setVar("Y", value); }
+        }
+
+        public double Z
+        {
+            get { return getVarD("Z"); }
+            set { setVar("Z", value); }
+        }
+
+        public double X2
+        {
+            get { return getVarD("X2"); }
+            set { setVar("X2", value); }
+        }
+
+        public double Y2
+        {
+            get { return getVarD("Y2"); }
+            set { setVar("Y2", value); }
+        }
+
+        public double getX2() { return X2; }
+        public double getY2() { return Y2; }
+        public void setX2(double x) { X2 = x; }
+        public void setY2(double y) { Y2 = y; }
+        public void setZ(double z) { Z = z; }
+        public int getObjID() { return ID; }
+
+        public virtual csiTipologia getTipologia()
+        {
+            csiTipologia t = component.getObject((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA, "Nome", Tipologia) as csiTipologia;
+            if (t == null && component.cmpTipologie != null)
+                t = component.cmpTipologie.getObject((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA, "Nome", Tipologia) as csiTipologia;
+            return t;
+        }
+
+        public virtual double getRotZ() { return getVarD("rotZ"); }
+        public void setRotZ(double rot) { setVar("rotZ", rot); }
+
+        public virtual double getLunghezza(int drawmode)
+        {
+            point3D[] p = loadCoords(drawmode);
+            double l = 0;
+            for (int i = 1; i < p.Length; i++)
+                l += Math.Sqrt((p[i].x - p[i - 1].x) * (p[i].x - p[i - 1].x) + (p[i].y - p[i - 1].y) * (p[i].y - p[i - 1].y));
+            return l;
+        }
+
+        public point3D getPoint()
+        {
+            return new point3D(X, Y, Z);
+        }
+
+        public point3D getPoint(int index)
+        {
+            point3D[] p = loadCoords(csiDrawMode.WorldCAD);
+            return index >= 0 && index < p.Length ? p[index] : null;
+        }
+
+        public virtual string getPiano() { return getVarS("Piano"); }
+        public virtual bool isInPiano(csiObject piano) { return piano != null && piano.getName() == getPiano(); }
+        public virtual double getVolume() { return 0; }
+        public virtual bool isMultiline() { return false; }
+        public virtual string getBlockRef(int drawmode) { return ""; }
+        public virtual double getGeometryWidth(string viewtype) { return 0; }
+        public virtual bool view3D() { return true; }
+        public bool canDraw(csiDrawMode mode) { return !Disabilitato; }
+    }
+}

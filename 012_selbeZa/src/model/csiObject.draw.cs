@@ -1,0 +1,23 @@
+// The drawing side of csiObject: the ICsiObject members and what draws on or removes from a view.
+namespace selbeZa
+{
+    public partial class csiObject : ICsiObject
+    {
+        public void redraw(IEdsCADView view)
+        {
+            if (view != null) redraw(new csiDrawMode(view, view.getDrawMode(), true, true));
+        }
+
+        public void redraw(csiDrawMode mode)
+        {
+            if (mode == null || mode.view == null) return;
+            removeFromDraw(mode.view);
+            draw(mode);
+            UpdateDraw = false;
+        }
+
+        public virtual void removeFromDraw(IEdsDrawView view) { if (view != null) view.removeLink(csiType(), ID); }
+        public virtual csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) { return null; }
+        public virtual csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif) { return null; }
+    }
+}

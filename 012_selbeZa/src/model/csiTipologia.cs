@@ -1,0 +1,16 @@
+// A typology (type 208): the archive entry elements take their shape and parameters from. Its members come with the domain classes.
+namespace selbeZa
+{
+    public partial class csiTipologia : csiObject
+    {
+        public csiTipologia(csiComponent component) : base(component, 0) { }
+
+        public csiTipologia(csiComponent component, int index) : base(component, index) { }
+
+        public override string objectName() { return "Tipologia"; }
+
+        public override string objectListName() { return "Tipologie"; }
+
+        public override int csiType() { return (int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA; }
+    }
+}
