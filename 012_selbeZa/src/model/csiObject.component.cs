@@ -1,5 +1,6 @@
 // The parts of csiObject that look into its component: file extension, messages, queries over the objects of its type.
 using System;
+using System.Globalization;
 
 namespace selbeZa
 {
