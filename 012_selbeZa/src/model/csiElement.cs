@@ -118,5 +118,18 @@ namespace selbeZa
         public virtual double getGeometryWidth(string viewtype) { return 0; }
         public virtual bool view3D() { return true; }
         public bool canDraw(csiDrawMode mode) { return !Disabilitato; }
+        public virtual double getSuperficie() { return 0; }
+        public virtual double getAltezzaEstrusione() { return 0; }
+        public virtual bool isGis() { return loadCoords(csiDrawMode.LatLng).Length > 0; }
+        public virtual void updateObjByCAD() { }
+        public virtual void updateObjByGIS() { }
+        public virtual double[] getBlockInsert(int drawmode) { return null; }
+        public virtual string getInfo() { return ""; }
+        public virtual int compare(csiObject obj) { return 0; }
+        public virtual bool hasDisableMode() { return false; }
+        public virtual bool isInContainer(csiObject container) { return false; }
+        public virtual bool isRotation(string name) { return false; }
+        public virtual bool includiInTavola() { return false; }
+        public virtual point3D getGlobalCoords(csiDrawMode mode, csiObject container, point3D p) { return p; }
     }
 }

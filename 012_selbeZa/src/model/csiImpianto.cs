@@ -1,4 +1,6 @@
 // A plant (system of elements) with its selection group and calculation.
+using System.Collections.Generic;
+
 namespace selbeZa
 {
     public partial class csiImpianto : csiObject
@@ -6,5 +8,19 @@ namespace selbeZa
         public csiImpianto(csiComponent component) : base(component, 0) { }
 
         public csiImpianto(csiComponent component, int index) : base(component, index) { }
+
+        public const int CALCULATE_GRAPHANDUC = 1;
+
+        public string Descrizione
+        {
+            get { return getVarS("Descrizione"); }
+            set { setVar("Descrizione", value); }
+        }
+
+        public virtual List<csiObjectMsgLink> calculate(int mode) { return new List<csiObjectMsgLink>(); }
+        public virtual List<csiObjectMsgLink> check(int mode) { return new List<csiObjectMsgLink>(); }
+        public virtual object getWizardData() { return null; }
+        public virtual void setWizardData(object data) { }
+        public virtual bool isInsertChildren(int ot_type) { return true; }
     }
 }

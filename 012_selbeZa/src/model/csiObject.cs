@@ -12,6 +12,13 @@ namespace selbeZa
     {
         public enum checkMode { insert, input, verify, delete }
 
+        public enum csiActions { Synchronize3D = 901, EditVertice, MoveVertice, InvertVertex, Expand }
+
+        public static class csiObjectTypes
+        {
+            public const int IW_DISEG = 159;
+        }
+
         public class csiNewObjectRequest
         {
             public csiActionCommand ac;
@@ -31,7 +38,7 @@ namespace selbeZa
 
         public csiComponent component;
         public DataRow row;
-        public int index;
+        public int index = -1;
         public csiObject parent;
         public bool UpdateDraw;
 
@@ -40,10 +47,10 @@ namespace selbeZa
         public csiObject(csiComponent component, int index)
         {
             this.component = component;
-            this.index = index;
-            if (component == null || index < 0) return;
+            this.index = index - 1;
+            if (component == null || index < 1) return;
             DataTable t = component.getDataTable(csiType());
-            if (index < t.Rows.Count) row = t.Rows[index];
+            if (index <= t.Rows.Count) row = t.Rows[index - 1];
         }
 
         //  Variable store: each variable is a column of the type's table, the object's values are its row.
@@ -372,6 +379,7 @@ namespace selbeZa
         public virtual bool ExecuteAction(object sender, int action, int param1, int param2, string param3) { return false; }
         public virtual csiActionCommand checkActionCommand(csiActionCommand ac) { return ac; }
         public virtual csiCheck getCheck(checkMode mode) { return csiCheck.getTrue(); }
+        public csiCheck CheckAction(int cmd) { return csiCheck.getTrue(); }
         public virtual string find(object sender, string varname, string value) { return value; }
         public virtual double calc(object sender, string varname, double value) { return value; }
         public virtual bool recalc(string name) { return false; }
@@ -403,6 +411,10 @@ namespace selbeZa
         public virtual string[] getChartList() { return new string[0]; }
         public virtual csiChartData getChartData(csiChartMode mode) { return null; }
         public virtual List<csiObjectMsgLink> check() { return new List<csiObjectMsgLink>(); }
+        public virtual List<csiObjectEvent> getListener() { return new List<csiObjectEvent>(); }
+        public virtual void onEvent(csiObjectEvent objEvent) { }
+        public virtual int onRemoving() { return 0; }
+        public virtual double getZ(double x, double y, uSdM udm, bool bInterpola) { return 0; }
 
         //  Drawing
 

@@ -19,5 +19,6 @@ namespace selbeZa
         public virtual void removeFromDraw(IEdsDrawView view) { if (view != null) view.removeLink(csiType(), ID); }
         public virtual csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) { return null; }
         public virtual csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif) { return null; }
+        public virtual object getViewOptionObject(IEdsView view) { return null; }
     }
 }
