@@ -60,12 +60,41 @@ namespace selbeZa
             row = component.getDataTable(csiType()).NewRow();
         }
 
+        //  New variables are stored as double (numbers), bool, DateTime or string; a value a typed column cannot hold turns the column into text.
+
+        static Type storeType(object value)
+        {
+            if (value == null || value is string) return typeof(string);
+            if (value is bool || value is DateTime) return value.GetType();
+            if (value is IConvertible && value.GetType().IsPrimitive || value is decimal) return typeof(double);
+            return typeof(string);
+        }
+
+        static string text(object v)
+        {
+            return v is IFormattable ? ((IFormattable)v).ToString(v is double || v is float ? "R" : null, CultureInfo.InvariantCulture) : v.ToString();
+        }
+
         DataColumn getColumn(string name, Type type)
         {
             if (row == null) createDataRow();
             DataTable t = row.Table;
             if (!t.Columns.Contains(name)) t.Columns.Add(name, type);
             return t.Columns[name];
+        }
+
+        void toText(DataColumn c)
+        {
+            DataTable t = c.Table;
+            DataColumn s = new DataColumn(c.ColumnName + "\u0001", typeof(string));
+            t.Columns.Add(s);
+            foreach (DataRow r in t.Rows)
+                if (r[c] != DBNull.Value) r[s] = text(r[c]);
+            if (row.RowState == DataRowState.Detached && row[c] != DBNull.Value) row[s] = text(row[c]);
+            int ord = c.Ordinal;
+            t.Columns.Remove(c);
+            s.ColumnName = c.ColumnName;
+            s.SetOrdinal(ord);
         }
 
         public object getVar(string name)
@@ -78,8 +107,7 @@ namespace selbeZa
         public string getVarS(string name)
         {
             object v = getVar(name);
-            if (v == null) return "";
-            return v is IFormattable ? ((IFormattable)v).ToString(null, CultureInfo.InvariantCulture) : v.ToString();
+            return v == null ? "" : text(v);
         }
 
         public double getVarD(string name)
@@ -128,16 +156,20 @@ namespace selbeZa
 
         public void setVar(string name, object value)
         {
-            DataColumn c = getColumn(name, value == null ? typeof(string) : value.GetType());
-            if (value == null) { row[name] = DBNull.Value; return; }
-            if (c.DataType == typeof(string) && !(value is string))
-                value = value is IFormattable ? ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture) : value.ToString();
-            else if (c.DataType != value.GetType() && c.DataType != typeof(object))
+            DataColumn c = getColumn(name, storeType(value));
+            object v = value;
+            if (v == null || (v is string && (string)v == "" && c.DataType != typeof(string))) v = DBNull.Value;
+            else if (c.DataType == typeof(string)) v = v is string ? v : text(v);
+            else if (c.DataType != v.GetType())
             {
-                if (value is string && (string)value == "") value = DBNull.Value;
-                else value = Convert.ChangeType(value, c.DataType, CultureInfo.InvariantCulture);
+                try { v = Convert.ChangeType(v, c.DataType, CultureInfo.InvariantCulture); }
+                catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
+                {
+                    toText(c);
+                    v = v is string ? v : text(v);
+                }
             }
-            row[name] = value;
+            row[name] = v;
             UpdateDraw = true;
         }
 
