@@ -129,7 +129,7 @@ namespace selbeZa
             get { return (getVarS("LinkPos")); }
             set { setVar("LinkPos", value); }
         }
-        [edsLibrary.Attributes.SdMAttribute(edsLibrary.utilityGrd.uSdM.m, edsLibrary.utilityGrd.uSdM.ft)]
+        [edsLibrary.Attributes.SdMAttribute(uSdM.m, uSdM.ft)]
         [System.ComponentModel.Description("Coordinata relativa X del punto base")]
         [System.ComponentModel.Category("B) Posizione")]
         [System.ComponentModel.TypeConverter(typeof(edsLibraryDoubleConverter))]
@@ -143,7 +143,7 @@ namespace selbeZa
                 redraw();
             }
         }
-        [edsLibrary.Attributes.SdMAttribute(edsLibrary.utilityGrd.uSdM.m, edsLibrary.utilityGrd.uSdM.ft)]
+        [edsLibrary.Attributes.SdMAttribute(uSdM.m, uSdM.ft)]
         [System.ComponentModel.Description("Coordinata relativa Y del punto base")]
         [System.ComponentModel.Category("B) Posizione")]
         [System.ComponentModel.TypeConverter(typeof(edsLibraryDoubleConverter))]
@@ -156,7 +156,7 @@ namespace selbeZa
                 redraw();
             }
         }
-        [edsLibrary.Attributes.SdMAttribute(edsLibrary.utilityGrd.uSdM.m, edsLibrary.utilityGrd.uSdM.ft)]
+        [edsLibrary.Attributes.SdMAttribute(uSdM.m, uSdM.ft)]
         [System.ComponentModel.Description("Coordinata relativa Z del punto base")]
         [System.ComponentModel.Category("B) Posizione")]
         [System.ComponentModel.TypeConverter(typeof(edsLibraryDoubleConverter))]
