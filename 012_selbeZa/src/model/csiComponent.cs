@@ -230,7 +230,7 @@ namespace selbeZa
             int id = t.Rows.Count + 1;
             if (obj.row.RowState == DataRowState.Detached) t.Rows.Add(obj.row);
             obj.row["ID"] = id;
-            obj.index = id;
+            obj.index = id - 1;
             bModified = true;
         }
 
