@@ -1,15 +1,10 @@
 using System;
+using edsLibrary.Attributes;
 using selbeZa;
 using Xunit;
 
 namespace tests
 {
-    [AttributeUsage(AttributeTargets.Property)]
-    public class RangeAttribute : Attribute
-    {
-        public RangeAttribute(string range) { }
-    }
-
     public class ModelTests
     {
         class Tubo : csiObject
@@ -17,6 +12,7 @@ namespace tests
             public static string[] _ListofMateriale = new string[] { "PVC", "Ghisa" };
 
             public Tubo(csiComponent component) : base(component, 0) { }
+            public Tubo(csiComponent component, int index) : base(component, index) { }
             public override int csiType() { return 9001; }
 
             [Range("[0;1]")]
@@ -99,6 +95,45 @@ namespace tests
             Assert.Equal(4.5, p[1].x);
             Assert.Equal(-6, p[1].y);
             Assert.Equal(45.4, t.loadCoords(csiDrawMode.LatLng)[0].y);
+        }
+
+        [Fact]
+        public void A_model_saved_and_opened_again_keeps_its_objects_and_variables()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ModelTests_" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                csiComponent cmp = new csiComponent("");
+                cmp.registerObject(new Tubo(cmp));
+                foreach (string nome in new[] { "T1", "T2" })
+                {
+                    Tubo t = new Tubo(cmp);
+                    t.createDataRow();
+                    t.setVar("Nome", nome);
+                    t.Riempimento = nome == "T1" ? 0.25 : 0.75;
+                    t.Materiale = "Ghisa";
+                    t.saveCoords(csiDrawMode.WorldCAD, new[] { new point3D(0, 0, 1), new point3D(10, 5, 2) });
+                    cmp.addNewObject(t);
+                }
+                cmp.Save(file);
+
+                csiComponent cmp2 = new csiComponent("");
+                cmp2.registerObject(new Tubo(cmp2));
+                cmp2.Load(file);
+
+                Assert.Equal(2, cmp2.getDataCount(9001));
+                Tubo t2 = (Tubo)cmp2.getObject(9001, 2);
+                Assert.Equal(2, t2.ID);
+                Assert.Equal("T2", t2.getName());
+                Assert.Equal(0.75, t2.Riempimento);
+                Assert.Equal("Ghisa", t2.Materiale);
+                Assert.Equal(10, t2.loadCoords(csiDrawMode.WorldCAD)[1].x);
+                Assert.Equal("T1", cmp2.getObject(9001, "Nome", "T1").getName());
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
         }
     }
 }

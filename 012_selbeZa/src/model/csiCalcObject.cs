@@ -18,5 +18,10 @@ namespace selbeZa
             get { return getVarS("Tipologia"); }
             set { setVar("Tipologia", value); }
         }
+
+        public virtual csiTipologia getTipologia()
+        {
+            return component.getObject((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA, "Nome", Tipologia) as csiTipologia;
+        }
     }
 }

@@ -13,10 +13,8 @@ namespace selbeZa
 
         public void showRange(string name)
         {
-            double min, max; bool minIn, maxIn;
-            if (!getRange(name, out min, out minIn, out max, out maxIn)) return;
-            component.addWarning(name + ": valore fuori dall'intervallo " + (minIn ? "[" : "]") + min.ToString(CultureInfo.InvariantCulture)
-                + ";" + max.ToString(CultureInfo.InvariantCulture) + (maxIn ? "]" : "["));
+            RangeAttribute r = getRange(name);
+            if (r != null) component.addWarning(name + ": valore fuori dall'intervallo " + r.ToString());
         }
 
         public void showPrimaryKey(string name)

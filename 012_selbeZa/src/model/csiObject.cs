@@ -179,41 +179,25 @@ namespace selbeZa
 
         //  Range: a property's [Range("[min;max]")] ("]" or "[" turned outwards marks an open end).
 
-        bool getRange(string name, out double min, out bool minIn, out double max, out bool maxIn)
+        RangeAttribute getRange(string name)
         {
-            min = double.NegativeInfinity; max = double.PositiveInfinity; minIn = maxIn = true;
             PropertyInfo p = GetType().GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            if (p == null) return false;
-            foreach (CustomAttributeData a in p.GetCustomAttributesData())
-            {
-                if (a.AttributeType.Name != "RangeAttribute" || a.ConstructorArguments.Count == 0) continue;
-                string s = a.ConstructorArguments[0].Value as string;
-                if (string.IsNullOrEmpty(s) || s.Length < 3) continue;
-                string[] b = s.Substring(1, s.Length - 2).Split(';');
-                if (b.Length != 2) continue;
-                minIn = s[0] == '[';
-                maxIn = s[s.Length - 1] == ']';
-                if (b[0].Trim() != "") min = double.Parse(b[0], CultureInfo.InvariantCulture);
-                if (b[1].Trim() != "") max = double.Parse(b[1], CultureInfo.InvariantCulture);
-                return true;
-            }
-            return false;
+            return p == null ? null : (RangeAttribute)Attribute.GetCustomAttribute(p, typeof(RangeAttribute));
         }
 
         public bool checkRange(string name, double value)
         {
-            double min, max; bool minIn, maxIn;
-            if (!getRange(name, out min, out minIn, out max, out maxIn)) return true;
-            return (minIn ? value >= min : value > min) && (maxIn ? value <= max : value < max);
+            RangeAttribute r = getRange(name);
+            return r == null || r.check(value);
         }
 
         public void setVarRange(string name, double value)
         {
-            double min, max; bool minIn, maxIn;
-            if (getRange(name, out min, out minIn, out max, out maxIn) && !checkRange(name, value))
+            RangeAttribute r = getRange(name);
+            if (r != null && !r.check(value))
             {
-                if (value < min && minIn) value = min;
-                else if (value > max && maxIn) value = max;
+                if (value < r.Min && r.MinIncluso) value = r.Min;
+                else if (value > r.Max && r.MaxIncluso) value = r.Max;
                 else return;
             }
             PropertyInfo p = GetType().GetProperty(name);
