@@ -79,6 +79,11 @@ namespace selbeZa
         public void setZ(double z) { Z = z; }
         public int getObjID() { return ID; }
 
+        public csiObject getParent()
+        {
+            return csiObjectLink.getCsiObject(component, Link);
+        }
+
         public virtual csiTipologia getTipologia()
         {
             csiTipologia t = component.getObject((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA, "Nome", Tipologia) as csiTipologia;

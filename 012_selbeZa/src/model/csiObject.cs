@@ -14,6 +14,8 @@ namespace selbeZa
 
         public enum csiActions { Synchronize3D = 901, EditVertice, MoveVertice, InvertVertex, Expand }
 
+        public class edsBooleanConverter : selbeZa.edsBooleanConverter { }
+
         public static class csiObjectTypes
         {
             public const int IW_DISEG = 159;
