@@ -3,6 +3,8 @@ namespace selbeZa
 {
     public class csiRifInfo
     {
+        public static readonly csiRifInfo rif0 = new csiRifInfo(0, 0, 0, 1, 0);
+
         public double x, y, z, sc, sc2, alfa;
 
         public csiRifInfo(double x, double y, double z, double sc, double alfa)
