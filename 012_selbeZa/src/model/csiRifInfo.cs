@@ -3,7 +3,7 @@ namespace selbeZa
 {
     public class csiRifInfo
     {
-        public static readonly csiRifInfo rif0 = new csiRifInfo(0, 0, 0, 1, 0);
+        public static csiRifInfo rif0 { get { return new csiRifInfo(0, 0, 0, 1, 0); } }
 
         public double x, y, z, sc, sc2, alfa;
 
