@@ -27,6 +27,21 @@ namespace selbeZa
             return ot_type.ToString() + "." + objID.ToString();
         }
 
+        public static int getType(string link)
+        {
+            return new csiObjectLink(link).ot_type;
+        }
+
+        public static int getObjID(string link)
+        {
+            return new csiObjectLink(link).objID;
+        }
+
+        public static string getLinks(csiObjectLink[] links)
+        {
+            return string.Join(";", Array.ConvertAll(links, l => l.getLink()));
+        }
+
         public csiObject getCsiObject(csiComponent component)
         {
             return ot_type == 0 ? null : component.getObject(ot_type, "ID", objID.ToString());
