@@ -182,4 +182,37 @@ namespace selbeZa
             openFileDialog.CheckFileExists = false;
         }
     }
+
+    /// <summary>A "..." button that lets the object find the value (a picker or a search of its own: csiObject.find).</summary>
+    public class edsFindObjectEditor : UITypeEditor
+    {
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+        {
+            return UITypeEditorEditStyle.Modal;
+        }
+
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            csiObject obj = context?.Instance as csiObject;
+            if (obj == null) return value;
+            return obj.find(context, context.PropertyDescriptor.Name, Convert.ToString(value));
+        }
+    }
+
+    /// <summary>A "..." button that lets the object compute the value (csiObject.calc).</summary>
+    public class edsCalcObjectEditor : UITypeEditor
+    {
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+        {
+            return UITypeEditorEditStyle.Modal;
+        }
+
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            csiObject obj = context?.Instance as csiObject;
+            if (obj == null) return value;
+            double d = obj.calc(context, context.PropertyDescriptor.Name, Convert.ToDouble(value));
+            return value is int ? (object)(int)d : d;
+        }
+    }
 }

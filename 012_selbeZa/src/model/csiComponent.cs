@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Xml;
 
@@ -99,6 +100,12 @@ namespace selbeZa
         /// <summary>
         /// Registers the class selbeZa.typename (it needs a constructor taking the component). False if there is none.
         /// </summary>
+        /// <summary>The names of the registered object classes (mode 1: the model's elements, as a view lists them).</summary>
+        public string[] getRegisters(int mode)
+        {
+            return registered.Values.Select(o => o.objectName()).ToArray();
+        }
+
         public bool registerObject(string typename, bool bSingle)
         {
             Type t = Type.GetType("selbeZa." + typename, false);

@@ -25,6 +25,13 @@ namespace selbeZa
                 if (sc != null) sc.OnLoad(bNew);
         }
 
+        /// <summary>The object a drawing view shows (its level, profile, ...); null for a view that draws none.</summary>
+        public csiObject getDrawObject(IEdsView view)
+        {
+            IEdsDrawView dv = view as IEdsDrawView;
+            return dv == null ? null : dv.getObjectDraw() as csiObject;
+        }
+
         public void registerObject(csiObject obj, string categoria, string tipologia)
         {
             registerObject(obj);
