@@ -57,9 +57,10 @@ namespace selbeZa
 
         //  Variable store: each variable is a column of the type's table, the object's values are its row.
 
+        // An object bound to a row of its table keeps it; a new object gets a new row.
         public void createDataRow()
         {
-            row = component.getDataTable(csiType()).NewRow();
+            if (row == null) row = component.getDataTable(csiType()).NewRow();
         }
 
         //  New variables are stored as double (numbers), bool, DateTime or string; a value a typed column cannot hold turns the column into text.
