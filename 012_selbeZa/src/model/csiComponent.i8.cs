@@ -1,0 +1,100 @@
+// csiComponent: lookups the tender, registry and archive objects make (objects by two fields, position by name, registry copy).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+
+namespace selbeZa
+{
+    public partial class csiComponent
+    {
+        public CultureInfo csiCulture { get { return CultureInfo.InvariantCulture; } }
+
+        /// <summary>1-based position of the object whose variable var equals value; 0 if none.</summary>
+        public static int indexOf(string value, csiObject[] objs, string var)
+        {
+            for (int i = 1; objs != null && i <= objs.Length; i++)
+                if (objs[i - 1] != null && objs[i - 1].getVarS(var).Equals(value)) return i;
+            return 0;
+        }
+
+        public csiObject[] getObjects(int ot_type, string var, string value)
+        {
+            return getObjects(ot_type, var, value, "", "", true);
+        }
+
+        /// <summary>The objects whose var1 equals value1 and (when var2 is given) var2 equals value2.</summary>
+        public csiObject[] getObjects(int ot_type, string var1, string value1, string var2, string value2, bool bInit)
+        {
+            DataTable t = getDataTable(ot_type);
+            List<csiObject> l = new List<csiObject>();
+            if (!t.Columns.Contains(var1) || (var2 != "" && !t.Columns.Contains(var2))) return l.ToArray();
+            for (int i = 0; i < t.Rows.Count; i++)
+                if (Convert.ToString(t.Rows[i][var1]).Equals(value1) && (var2 == "" || Convert.ToString(t.Rows[i][var2]).Equals(value2)))
+                    l.Add(getObject(ot_type, i + 1, bInit));
+            return l.ToArray();
+        }
+
+        /// <summary>
+        /// Copies into this model the registry entries (type 100) of the registry archive that it lacks, matched on key;
+        /// bReplace also overwrites the ones it has.
+        /// </summary>
+        public void updateAnagrafica(string key, bool bReplace)
+        {
+            if (cmpAnagrafica == null || cmpAnagrafica == this) return;
+            DataTable src = cmpAnagrafica.getDataTable(100), dst = getDataTable(100);
+            if (!src.Columns.Contains(key)) return;
+            foreach (DataColumn c in src.Columns)
+                if (!dst.Columns.Contains(c.ColumnName)) dst.Columns.Add(c.ColumnName, c.DataType);
+            foreach (DataRow r in src.Rows)
+            {
+                DataRow d = null;
+                foreach (DataRow x in dst.Rows)
+                    if (Convert.ToString(x[key]).Equals(Convert.ToString(r[key]))) { d = x; break; }
+                if (d != null && !bReplace) continue;
+                if (d == null) { d = dst.NewRow(); dst.Rows.Add(d); d["ID"] = dst.Rows.Count; }
+                foreach (DataColumn c in src.Columns)
+                    if (c.ColumnName != "ID") d[c.ColumnName] = r[c.ColumnName];
+            }
+        }
+
+        public csiObject getObjectAutomatic(int ot_type, int index)
+        {
+            return getObject(ot_type, index);
+        }
+
+        /// <summary>The tables of the type, as a data set of its own (a copy), for a caller that writes or reads it whole.</summary>
+        public DataSet getDataSet(int ot_type)
+        {
+            DataSet ds = new DataSet();
+            ds.Tables.Add(getDataTable(ot_type).Copy());
+            return ds;
+        }
+
+        /// <summary>The municipalities (type 108) written to an XML file.</summary>
+        public void saveComuni(string filename)
+        {
+            getDataSet(108).WriteXml(filename, XmlWriteMode.WriteSchema);
+        }
+
+        /// <summary>A new association (type 162) between two linked objects.</summary>
+        public csiAssociazione addAssociazione(string link1, string tipo, string link2)
+        {
+            csiAssociazione a = new csiAssociazione(this);
+            a.createDataRow();
+            a.setDefault();
+            a.Link1 = link1;
+            a.Tipo = tipo;
+            a.Link2 = link2;
+            addNewObject(a);
+            return a;
+        }
+
+        /// <summary>The kinds of element a theme can act on: the object classes of the model.</summary>
+        public string[] checkElementiTema()
+        {
+            string[] names = getRegisters(1);
+            return names.Length > 0 ? names : new string[] { "(non assegnato)" };
+        }
+    }
+}
