@@ -96,5 +96,26 @@ namespace selbeZa
             string[] names = getRegisters(1);
             return names.Length > 0 ? names : new string[] { "(non assegnato)" };
         }
+
+        /// <summary>The objects whose rows pass a DataTable filter expression.</summary>
+        public csiObject[] getObjects(int ot_type, string filter)
+        {
+            return getObjectsFS(ot_type, filter, "");
+        }
+
+        /// <summary>The archive component by its name (comuni, tipibase, tipologie, anagrafica, prezzi, territorio); null if not loaded.</summary>
+        public csiComponent getCmpArchivio(string name)
+        {
+            switch (name.ToLowerInvariant())
+            {
+                case "comuni": return cmpComuni;
+                case "tipibase": return cmpTipiBase;
+                case "tipologie": return cmpTipologie;
+                case "anagrafica": return cmpAnagrafica;
+                case "prezzi": return cmpPrezzi;
+                case "territorio": return cmpTerritorio;
+            }
+            return null;
+        }
     }
 }
