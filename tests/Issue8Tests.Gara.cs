@@ -1,0 +1,54 @@
+using System;
+using selbeZa;
+using Xunit;
+
+namespace tests
+{
+    public partial class Issue8GaraTests
+    {
+        static csiComponent gara(out csiGara g, params double[] offerte)
+        {
+            csiComponent c = new csiComponent("");
+            foreach (string t in new[] { "csiGara", "csiPartecipanteGara", "csiAnagrafica", "csiCommissarioGara" }) c.registerObject(t, false);
+            g = new csiGara(c);
+            g.createDataRow();
+            g.ImportoGara = 100000;
+            c.addNewObject(g);
+            g = (csiGara)c.getObject(331, 1);
+            for (int i = 0; i < offerte.Length; i++)
+            {
+                csiPartecipanteGara p = new csiPartecipanteGara(c);
+                p.createDataRow();
+                p.setVar("Nominativo", "Impresa " + (char)('A' + i));
+                p.OffertaEconomica = offerte[i];
+                c.addNewObject(p);
+            }
+            return c;
+        }
+
+        [Fact]
+        public void Lowest_price_tender_with_three_bidders_cuts_the_wings_and_awards_the_middle_offer()
+        {
+            csiGara g;
+            csiComponent c = gara(out g, 90000, 80000, 85000);
+            csiAnagrafica a = new csiAnagrafica(c);
+            a.createDataRow();
+            a.Nominativo = "Impresa C"; a.Comune = "Parma"; a.CAP = "43121";
+            c.addNewObject(a);
+
+            g.Criterio = csiGara._ListofCriteri[0];
+            Assert.True(g.ExecuteAction(this, 2, 0, 0, ""));
+            Assert.True(g.ExecuteAction(this, 3, 0, 0, ""));
+
+            Assert.Equal("Impresa C", g.getVarS("Aggiudicatario"));
+            Assert.Equal("Parma", g.getVarS("AggiudicatarioComune"));
+            Assert.Equal(15, g.getVarD("ribassoAggiudicato"), 9);
+            Assert.Equal(15, g.getVarD("mediaRibassi"), 9);
+            Assert.Equal(15, g.getVarD("sogliaAnomalia"), 9);
+            Assert.Equal(new[] { "Anomalo", "Anomalo", "Aggiudicatario" }, Array.ConvertAll(c.getObjects(332), o => o.getVarS("Stato")));
+
+            Assert.True(g.ExecuteAction(this, 2, 0, 0, ""));
+            Assert.Equal(3, c.getDataCount(332, "Stato", "Valido"));
+        }
+    }
+}
