@@ -117,5 +117,44 @@ namespace selbeZa
             }
             return null;
         }
+
+        public csiObject[] getObjects(int ot_type, string var, string value, bool bInit)
+        {
+            return getObjects(ot_type, var, value, "", "", bInit);
+        }
+
+        public csiObject getObject(int ot_type, string var1, string value1, string var2, string value2)
+        {
+            csiObject[] o = getObjects(ot_type, var1, value1, var2, value2, true);
+            return o.Length > 0 ? o[0] : null;
+        }
+
+        /// <summary>The first free value prefix+n of the variable among the objects of the type.</summary>
+        public string getNextName(int ot_type, string var, string prefix)
+        {
+            int n = getDataCount(ot_type) + 1;
+            while (getDataCount(ot_type, var, prefix + n.ToString()) > 0) n++;
+            return prefix + n.ToString();
+        }
+
+        /// <summary>Statistics of a numeric variable over the objects of the type: { count, sum, min, max, mean }; null if none.</summary>
+        public double[] getStatisticData2(int ot_type, string var)
+        {
+            return getStatisticData2(ot_type, var, "", "");
+        }
+
+        public double[] getStatisticData2(int ot_type, string var, string filterVar, string filterValue)
+        {
+            DataTable t = getDataTable(ot_type);
+            if (!t.Columns.Contains(var) || (filterVar != "" && !t.Columns.Contains(filterVar))) return null;
+            List<double> v = new List<double>();
+            foreach (DataRow r in t.Rows)
+                if ((filterVar == "" || Convert.ToString(r[filterVar]).Equals(filterValue)) && r[var] != DBNull.Value)
+                    v.Add(Convert.ToDouble(r[var], CultureInfo.InvariantCulture));
+            if (v.Count == 0) return null;
+            double sum = 0, min = double.MaxValue, max = double.MinValue;
+            foreach (double x in v) { sum += x; min = Math.Min(min, x); max = Math.Max(max, x); }
+            return new double[] { v.Count, sum, min, max, sum / v.Count };
+        }
     }
 }
