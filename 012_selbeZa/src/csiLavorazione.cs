@@ -29,13 +29,10 @@ namespace selbeZa
 		public double Durata { get { return DataFine < DataInizio ? 0 : (DataFine.Date - DataInizio.Date).TotalDays + 1; } }
 		[Description("Costo [euro]"), Category("C) Costi")]
 		public double Costo { get { return getVarD("Costo"); } set { setVar("Costo", value); } }
-		[Description("Addetti (nominativi separati da ';')"), Category("A) Generale")]
-		public string ElencoAddetti { get { return getVarS("ElencoAddetti"); } set { setVar("ElencoAddetti", value); } }
+		[Description("Numero di addetti"), Category("A) Generale")]
+		public int Addetti { get { return getVarI("Addetti"); } set { setVar("Addetti", value); } }
 
-		public int getNumAddetti()
-		{
-			return ElencoAddetti.Split(';').Count(s => s.Trim() != "");
-		}
+		public int getNumAddetti() { return Addetti; }
 
 		public static csiLavorazione add(csiComponent component, string codice, string titolo, string descrizione, DateTime inizio, DateTime fine, double costo)
 		{
