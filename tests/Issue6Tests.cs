@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using selbeZa;
 using Xunit;
 
@@ -51,6 +53,81 @@ namespace tests
             double qi = Qlim.Qlim_BrinchHansen_Vesic_Beer2(18, 1.5, phi, 0, 2, 2, 100, 20);
             Assert.True(qi > 0 && qi < q1);
             Assert.Equal(-1, Qlim.Qlim_BrinchHansen_Vesic_Beer2(18, 1.5, phi, 0, 2, 2, 100, 120));
+        }
+        [Fact]
+        public void A_small_pressure_network_writes_an_inp_that_reads_back()
+        {
+            EPANET net = new EPANET();
+            net.title = "Rete";
+            net.options.DURATION = "0:00";
+            net.addReservoir("S1", 120, "", "Nodo.S1");
+            net.addJunction("N1", 80, 2.5, "P1", "Nodo.N1");
+            net.addCoord("N1", 10, 20);
+            net.addPipe("T1", "S1", "N1", 500, 150, 130, 0, "", "Tratto.T1");
+            net.addVertex("T1", 5, 10);
+            net.addPattern("P1", 1, 0.8, 1.2, 0, 0, 0);
+            net.addEmitter("N1", 0.5);
+            string[] inp = net.getAsInpFile();
+
+            Assert.Contains("N1\t80\t2.5\tP1\t;", inp);
+            Assert.Contains("T1\tS1\tN1\t500\t150\t130\t0\tOpen\t;", inp);
+            Assert.Contains("Duration\t0:00", inp);
+            Assert.Equal("[END]", inp.Last());
+            Assert.Null(net.addJunction("N1", 0, 0, "", ""));
+
+            EPANET back = new EPANET();
+            back.import(inp);
+            Assert.Equal("Rete", back.title);
+            Assert.Equal(2.5, back.findJunction("N1").BaseDemand);
+            Assert.True(back.findJunction("N1").hasCoord);
+            Assert.Equal(150, back.findPipe("T1").Diameter);
+            Assert.Equal(new double[] { 1, 0.8, 1.2, 0, 0, 0 }, back.patterns[0].Multipliers);
+            Assert.Equal(0.5, back.emitters[0].FlowCoefficient);
+            Assert.Single(back.vertices);
+            Assert.Equal("Nodo.N1", net.nodeNames["N1"]);
+        }
+
+        [Fact]
+        public void US_units_convert_to_SI()
+        {
+            EPANET net = new EPANET();
+            net.options.UNITS = "GPM";
+            Assert.Equal(30.48, net.ToSI_L(100), 9);
+            Assert.Equal(254, net.ToSI_Diameter(10), 9);
+            Assert.Equal(6.30902, net.ToLps(100), 5);
+            net.options.UNITS = "LPS";
+            Assert.Equal(100, net.ToSI_L(100));
+        }
+
+        [Fact]
+        public void The_binary_results_give_node_and_link_values_per_period()
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(ms);
+            int[] prolog = { 516114521, 20012, 2, 1, 1, 0, 0, 0, 0, 0, 0, 0, 0, 3600, 3600 };
+            foreach (int i in prolog) w.Write(i);
+            w.Write(new byte[3 * 80 + 2 * 260 + 2 * 32]);
+            foreach (string id in new[] { "S1", "N1", "T1" }) { byte[] b = new byte[32]; System.Text.Encoding.ASCII.GetBytes(id).CopyTo(b, 0); w.Write(b); }
+            w.Write(new byte[4 * (3 * 1 + 2 * 1 + 2 + 2 * 1)]);
+            w.Write(0f);
+            for (int p = 0; p < 2; p++)
+            {
+                foreach (float v in new float[] { -2.5f, 2.5f, 120, 110, 0, 30, 0, 0 }) w.Write(v);
+                foreach (float v in new float[] { 2.5f, 0.14f + p, 10, 0, 3, 0, 0, 0.02f }) w.Write(v);
+            }
+            w.Write(new byte[16]); w.Write(2); w.Write(0); w.Write(516114521);
+            ms.Position = 0;
+
+            EPANET net = new EPANET();
+            Assert.Equal(0, net.loadOutput(ms, false));
+            Assert.Equal(2, net.Nperiods);
+            Assert.Equal(3600, net.RepStep);
+            Assert.Equal(new[] { "S1", "N1" }, net.nodeNamesResults);
+            Assert.Equal("T1", net.linkNamesResults[0]);
+            Assert.Equal(30, net.nodesResultData[1, 1, 2]);
+            Assert.Equal(1.14, net.linksResultData[1, 0, 1], 5);
+            Assert.Equal(10, net.linksResultData[0, 0, 2]);
+            Assert.Equal(10, new EPANET().loadOutput(new MemoryStream(new byte[100]), false));
         }
     }
 }
