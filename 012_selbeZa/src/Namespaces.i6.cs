@@ -8,3 +8,4 @@ namespace MgdView { }
 namespace csiSdF { }
 namespace B2GeoInter { }
 namespace edsLibrary.SO { }
+namespace edsLibrary.SO.CAD { }
