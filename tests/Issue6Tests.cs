@@ -129,5 +129,36 @@ namespace tests
             Assert.Equal(10, net.linksResultData[0, 0, 2]);
             Assert.Equal(10, new EPANET().loadOutput(new MemoryStream(new byte[100]), false));
         }
+        [Fact]
+        public void Roughness_is_checked_against_the_range_of_the_head_loss_formula()
+        {
+            Assert.Equal("", AcqNet.checkScabrezza("H-W", 130));
+            Assert.NotEqual("", AcqNet.checkScabrezza("H-W", 0.1));
+            Assert.Equal("", AcqNet.checkScabrezza("D-W", 0.1));
+            Assert.NotEqual("", AcqNet.checkScabrezza("D-W", 130));
+            Assert.Equal("", AcqNet.checkScabrezza("C-M", 0.012));
+        }
+
+        [Fact]
+        public void Curves_and_patterns_read_their_values_from_text()
+        {
+            CurveTabCollection c = new CurveTabCollection("0;50;10,5;45;20;30", ';');
+            Assert.Equal(3, c.Count);
+            Assert.Equal(10.5, c[1].value1);
+            Assert.Equal(30, c[2].value2);
+            Assert.Equal("0;50;10.5;45;20;30", c.ToString(';'));
+            PatternCollection p = new PatternCollection("[1;0.8;1.2]", ';');
+            Assert.Equal(new double[] { 1, 0.8, 1.2 }, p.Select(m => m.value));
+
+            csiComponent cmp = new csiComponent("");
+            cmp.registerObject(new csiCurveTab(cmp));
+            EPANET net = new EPANET();
+            net.addCurve("C1", 0, 50);
+            net.addCurve("C1", 10, 45);
+            csiCurveTab.fill(cmp, net.curves);
+            csiCurveTab t = (csiCurveTab)cmp.getObject(267, 1);
+            Assert.Equal("C1", t.Nome);
+            Assert.Equal(45, t.Curva[1].value2);
+        }
     }
 }
