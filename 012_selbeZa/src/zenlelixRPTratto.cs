@@ -1199,7 +1199,7 @@ namespace selbeZa
         /// <summary>
         /// Restituisce la forma che rappresenta l'oggetto in pianta
         /// </summary>
-        public override csiShape2D getShape2D(csiDrawMode mode, csiObject.csiRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
             // Starts from the layer colour. A style overrides it only when its Elemento equals
             // this object name, using the plan colour in WorldCAD and the 3D colour in View3D.
@@ -1247,7 +1247,7 @@ namespace selbeZa
         /// <summary>
         /// Restituisce la forma che rappresenta l'oggetto in 3D
         /// </summary>
-        public override csiShape3D getShape3D(csiDrawMode mode, csiObject.csiRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
             csiColor color = csiColor.byLayer;
 
