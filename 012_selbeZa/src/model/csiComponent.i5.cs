@@ -1,0 +1,13 @@
+// The type id of a registered object class by its object name, for the expression resolver.
+namespace selbeZa
+{
+    public partial class csiComponent
+    {
+        public int getCsiTypeByObjectName(string name)
+        {
+            foreach (var r in registered)
+                if (r.Value.objectName().Equals(name) || r.Value.GetType().Name.Equals(name)) return r.Key;
+            return 0;
+        }
+    }
+}
