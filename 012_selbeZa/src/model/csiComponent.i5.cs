@@ -1,4 +1,4 @@
-// The type id of a registered object class by its object name, for the expression resolver.
+// The type id of an object class by its object name (for the expression resolver); the territory object.
 namespace selbeZa
 {
     public partial class csiComponent
@@ -9,5 +9,7 @@ namespace selbeZa
                 if (r.Value.objectName().Equals(name) || r.Value.GetType().Name.Equals(name)) return r.Key;
             return 0;
         }
+
+        public csiObject getTerritorio() { return getObject(csiConstants.CSI_TERRITORIO, 1); }
     }
 }
