@@ -1,4 +1,8 @@
-// The type id of an object class by its object name (for the expression resolver); the territory object.
+// The type id of an object class by its object name (for the expression resolver); objects by a variable's value; the territory object.
+using System;
+using System.Collections.Generic;
+using System.Data;
+
 namespace selbeZa
 {
     public partial class csiComponent
@@ -8,6 +12,17 @@ namespace selbeZa
             foreach (var r in registered)
                 if (r.Value.objectName().Equals(name) || r.Value.GetType().Name.Equals(name)) return r.Key;
             return 0;
+        }
+
+        /// <summary>The objects of the type whose variable equals the value.</summary>
+        public csiObject[] getObjects(int ot_type, string var, string value)
+        {
+            DataTable t = getDataTable(ot_type);
+            if (!t.Columns.Contains(var)) return new csiObject[0];
+            List<csiObject> l = new List<csiObject>();
+            for (int i = 0; i < t.Rows.Count; i++)
+                if (Convert.ToString(t.Rows[i][var]).Equals(value)) l.Add(getObject(ot_type, i + 1));
+            return l.ToArray();
         }
 
         public csiObject getTerritorio() { return getObject(csiConstants.CSI_TERRITORIO, 1); }
