@@ -1,0 +1,234 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using selbeZa;
+using Xunit;
+
+namespace tests
+{
+    public class Issue5Tests
+    {
+        class Rete : csiObject
+        {
+            public Rete(csiComponent component) : base(component, 0) { }
+            public Rete(csiComponent component, int index) : base(component, index) { }
+            public override string objectName() { return "RDRete"; }
+            public override int csiType() { return 5076; }
+            public string MetodoCalcolo { get { return getVarS("MetodoCalcolo"); } set { setVar("MetodoCalcolo", value); } }
+        }
+
+        static csiComponent componenteRete()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new Rete(c));
+            Rete r = new Rete(c);
+            r.createDataRow();
+            r.MetodoCalcolo = "Invaso";
+            r.setVar("Vmax", 3.5);
+            r.setVar("Tipo", "Nera");
+            c.addNewObject(r);
+            return c;
+        }
+
+        [Fact]
+        public void Parser_resolves_object_variables_assigns_them_and_tests_conditions()
+        {
+            csiComponent c = componenteRete();
+            Assert.Equal("Invaso", csiParser.resolve(c, "RDRete.MetodoCalcolo"));
+            Assert.Equal(3.5, csiParser.resolveD(c, "RDRete.Vmax"));
+            Assert.False(csiParser.resolveB(c, "RDRete.Assente"));
+
+            csiParser p = new csiParser(c);
+            Assert.True(p.setCurrent("RDRete", 1));
+            Assert.False(p.setCurrent("Nessuno", 1));
+            Assert.Equal("Altro.Campo", p.parse_var2("Altro.Campo"));
+            Assert.True(p.parse_assignment("RDRete.MetodoCalcolo", "'Corrivazione'"));
+            Assert.Equal("Corrivazione", csiParser.resolve(c, "RDRete.MetodoCalcolo"));
+            Assert.True(p.parse_assignment("X", "5"));
+            Assert.Equal("5", p.parse_var2("X"));
+            Assert.True(p.parse_conditionComplex("RDRete.Tipo='Nera' AND RDRete.Vmax>3"));
+            Assert.False(p.parse_conditionComplex("RDRete.Vmax<=3"));
+            Assert.True(p.parse_conditionComplex("RDRete.Vmax<=3 OR RDRete.Tipo<>'Bianca'"));
+            Assert.Equal("tipo: nera!", p.parse_text("tipo: {IF RDRete.Tipo='Nera' THEN nera}{IF RDRete.Tipo='Bianca' THEN bianca}!"));
+            Assert.Equal("", p.parse_condition(Regex.Match("{IF RDRete.Vmax<1 THEN lenta}", "{.*}")));
+        }
+
+        [Fact]
+        public void Territory_elevation_is_the_point_height_or_the_inverse_square_distance_mean()
+        {
+            csiComponent c = new csiComponent("");
+            csiTerritorio t = new csiTerritorio(c);
+            t.createDataRow();
+            c.addNewObject(t);
+            System.Data.DataTable pt = c.getDataTable(523);
+            pt.Columns.Add("X", typeof(double)); pt.Columns.Add("Y", typeof(double)); pt.Columns.Add("Z", typeof(double));
+            foreach (double[] v in new[] { new[] { 0.0, 0, 10 }, new[] { 10.0, 0, 20 } })
+            {
+                System.Data.DataRow r = pt.NewRow();
+                r["X"] = v[0]; r["Y"] = v[1]; r["Z"] = v[2];
+                pt.Rows.Add(r);
+            }
+            Assert.Equal(10, t.getZ(0, 0, uSdM.m, true), 9);
+            Assert.Equal(15, t.getZ(5, 0, uSdM.m, true), 9);
+            Assert.Equal(1000, t.getZ(1, 0, uSdM.cm, false), 9);
+        }
+
+        [Fact]
+        public void Sections_give_area_perimeter_and_uniform_flow_at_known_depths()
+        {
+            sezCirc c = new sezCirc("C", 1.0, sezIdr.TipoFormulaPL.GS, 80);
+            Assert.Equal(Math.PI / 8, c.getA(0.5), 3);
+            Assert.Equal(Math.PI / 2, c.getP(0.5), 3);
+            Assert.Equal(Math.PI / 4, c.getA(1.0), 3);
+            Assert.Equal(0.25, c.getR(1.0), 3);
+            double qFull = 80 * Math.PI / 4 * Math.Pow(0.25, 2.0 / 3) * Math.Sqrt(0.004);
+            Assert.Equal(qFull, c.getQuMax(0.004), 2);
+            Assert.Equal(0.5, c.getHu(c.getQu(0.5, 0.004), 0.004), 3);
+
+            sezRett r = new sezRett("R", 2, 1, 0, sezIdr.TipoFormulaPL.MS, 0.015);
+            Assert.Equal(1.0, r.getA(0.5), 9);
+            Assert.Equal(3.0, r.getP(0.5), 9);
+            Assert.Equal(1.0 / 0.015 * 1.0 * Math.Pow(1.0 / 3, 2.0 / 3) * Math.Sqrt(0.001), r.getQu(0.5, 0.001), 6);
+
+            sezTrap t = new sezTrap("T", 2, 1, 1.5, sezIdr.TipoFormulaPL.GS, 40);
+            Assert.Equal(2 * 1 + 1.5, t.getA(1), 9);
+            Assert.Equal(2 + 2 * Math.Sqrt(1 + 1.5 * 1.5), t.getP(1), 9);
+            Assert.Equal(5, t.getCordaMax(), 9);
+
+            sezOvoid o = new sezOvoid("O", 1.5, sezIdr.TipoFormulaPL.GS, 80);
+            Assert.Equal(4.594 * 0.25, o.getA(1.5), 2);
+            Assert.Equal(1.0, o.getCordaMax(), 3);
+            Assert.Equal(1.5, o.getHTot(), 9);
+
+            Assert.Equal(1 / 80.0, sezIdr.getKms(sezIdr.TipoFormulaPL.GS, 80), 12);
+        }
+
+        static double[] h(double a, double n, double k, params double[] d) { return d.Select(x => k * a * Math.Pow(x, n)).ToArray(); }
+
+        [Fact]
+        public void Rain_law_fit_gives_the_gumbel_growth_factor_and_a_n_from_annual_maxima()
+        {
+            // Every duration has the same coefficient of variation, so n comes back exactly and a is the mean law times Kt.
+            double[] k = { 0.7, 0.9, 1.0, 1.1, 1.3 };
+            LegPio.Stazione s = new LegPio.Stazione("S", 100);
+            for (int y = 0; y < k.Length; y++)
+            {
+                double[] v = h(30, 0.4, k[y], 1, 3, 6, 12, 24, 0.25, 0.5, 0.75, 1);
+                s.addAnno(2000 + y, v[0], v[1], v[2], v[3], v[4], v[5], v[6], v[7], v[8]);
+            }
+            s.Calculate(new double[] { 2, 10, 100 });
+            double cv = Math.Sqrt(k.Sum(x => (x - 1) * (x - 1)) / 4);
+            double K10 = -Math.Sqrt(6) / Math.PI * (0.5772 + Math.Log(-Math.Log(0.9)));
+            Assert.Equal(1 + cv * K10, s.Kt[1], 9);
+            Assert.Equal(0.4, s.n[1], 9);
+            Assert.Equal(30 * (1 + cv * K10), s.a[1], 6);
+            Assert.True(s.Kt[0] < 1 && s.Kt[2] > s.Kt[1]);
+
+            LeggePioggia lp = new LeggePioggia(40, 0.5);
+            Assert.Equal(80, lp.getH(4), 9);
+            Assert.Equal(20, lp.getI(4), 9);
+            Ietogramma r = new Ietogramma(2, 0.5, lp, Ietogramma.IetoType.rett);
+            Assert.Equal(4, r.getN());
+            Assert.All(r.F.Values, i => Assert.Equal(lp.getI(2), i, 9));
+            foreach (Ietogramma.IetoType tipo in new[] { Ietogramma.IetoType.triang, Ietogramma.IetoType.chicago })
+            {
+                Ietogramma ie = new Ietogramma(2, 0.25, lp, tipo);
+                Assert.Equal(lp.getH(2), ie.F.Values.Sum() * 0.25, 9);
+                Assert.Equal(ie.F.Values.Max(), Math.Max(ie.getF(0.75), ie.getF(1.0)), 9);
+            }
+            Ietogramma u = new Ietogramma("0:00;10;0:05;20;0:10;5");
+            Assert.Equal(3, u.getN());
+            Assert.Equal(300, u.getT(2), 9);
+            Assert.Equal(20, u.getI(2), 9);
+        }
+
+        [Fact]
+        public void Rain_law_of_a_station_is_fitted_from_its_annual_maxima_objects()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiStazionePioggia(c));
+            c.registerObject(new csiMassimiAnnualiPioggia(c));
+            c.registerObject(new csiProbabilitaPioggia(c));
+            csiStazionePioggia.add(c, "Bari");
+            double[] k = { 0.8, 1.0, 1.2 };
+            foreach (double kk in k)
+            {
+                csiMassimiAnnualiPioggia m = new csiMassimiAnnualiPioggia(c);
+                m.createDataRow();
+                m.setDefault();
+                m.Stazione = "Bari";
+                string[] col = { "h1", "h3", "h6", "h12", "h24" };
+                double[] d = { 1, 3, 6, 12, 24 };
+                for (int i = 0; i < 5; i++) m.setVar(col[i], kk * 25 * Math.Pow(d[i], 0.3));
+                c.addNewObject(m);
+            }
+            csiProbabilitaPioggia p = new csiProbabilitaPioggia(c);
+            p.createDataRow();
+            p.Stazione = "Bari";
+            p.T = 50;
+            c.addNewObject(p);
+            csiProbabilitaPioggia p50 = (csiProbabilitaPioggia)c.getObject(5034, "T", "50");
+            Assert.Equal(0.3, p50.n, 9);
+            Assert.Equal(25 * (1 + 0.2 * LegPio.getKGumbel(50)), p50.a, 6);
+        }
+
+        static FgnNet rete(bool ridimensiona, double D3)
+        {
+            // Two heads (T1, T2) flowing into T3; circular pipes, Gauckler-Strickler 80.
+            FgnNet f = new FgnNet(true);
+            f.setMetodoCorrivazione();
+            f.setLeggePioggiaMonomia1(40, 0.5);
+            f.setPrecisione(1e-4);
+            if (ridimensiona) f.setRidimensiona();
+            foreach (string nn in new[] { "N1", "N2", "N3", "N4" }) f.AddNodo(nn, 0, 0, 0);
+            f.AddSezioneCirc("D1", 0.6, "GS", 80);
+            f.AddSezioneCirc("D3", D3, "GS", 80);
+            f.AddTratto("T1", "N1", "N3", "D1", 0.005, 200, 2, 0.6, 40, 10, 1, 0);
+            f.AddTratto("T2", "N2", "N3", "D1", 0.005, 300, 3, 0.5, 40, 10, 1, 0);
+            f.AddTratto("T3", "N3", "N4", "D3", 0.004, 250, 1, 0.8, 40, 5, 1, 0.01);
+            return f;
+        }
+
+        [Fact]
+        public void Sewer_network_is_walked_from_the_heads_and_each_reach_carries_its_upstream_rain_flow()
+        {
+            FgnNet f = rete(false, 1.0);
+            f.Calculate();
+            FgnNet.Tratto t1 = f.Tratti[0], t2 = f.Tratti[1], t3 = f.Tratti[2];
+            Assert.Equal(t1.tc, 10 / 60.0 + 200 / t1.V[0] / 3600, 3);
+            Assert.Equal(0.6 * 2 * 40 * Math.Pow(t1.tc, -0.5) / 360, t1.Q[0], 4);
+            Assert.Equal(Math.Max(t1.tc, t2.tc) + 250 / t3.V[0] / 3600, t3.tc, 3);
+            Assert.Equal((1.2 + 1.5 + 0.8) * 40 * Math.Pow(t3.tc, -0.5) / 360 + 0.01, t3.Q[0], 4);
+            sezIdr s3 = f.getSezione("D3");
+            Assert.Equal(t3.Q[0], s3.getQu(t3.h[0], 0.004), 3);
+            Assert.Equal(t3.Q[0] / s3.getA(t3.h[0]), t3.V[0], 3);
+
+            FgnNet small = rete(false, 0.3);
+            Assert.Throws<InvalidOperationException>(() => small.Calculate());
+            Assert.Equal(FgnNet.Err.SezInsuffQPioggia, small.err.errno);
+            Assert.Equal("T3", small.err.objName);
+
+            FgnNet grown = rete(true, 0.3);
+            grown.Calculate();
+            Assert.True(grown.Tratti[2].bChanged);
+            Assert.Equal(1, grown.result.numChangeSez);
+            Assert.True(grown.getSezione(grown.Tratti[2].Sezione).getHTot() > 0.3);
+        }
+
+        [Fact]
+        public void Storage_method_gives_the_classic_specific_flow()
+        {
+            FgnNet f = new FgnNet(true);
+            f.setMetodoInvaso();
+            f.setLeggePioggiaMonomia1(60, 0.5);
+            f.setPrecisione(1e-5);
+            f.AddSezioneCirc("D", 1.5, "GS", 80);
+            f.AddTratto("T", "A", "B", "D", 0.005, 100, 10, 0.6, 40, 10, 1, 0);
+            f.Calculate();
+            FgnNet.Tratto t = f.Tratti[0];
+            double w = t.W / (10 * 10000);
+            Assert.Equal(2168 * 0.5 * Math.Pow(0.6 * 0.06, 2) / w * 10 / 1000, t.Q[0], 6);
+            Assert.Equal(40 * 10 + f.getSezione("D").getA(t.h[0]) * 100, t.W, 3);
+        }
+    }
+}
