@@ -230,5 +230,36 @@ namespace tests
             Assert.Equal(2168 * 0.5 * Math.Pow(0.6 * 0.06, 2) / w * 10 / 1000, t.Q[0], 6);
             Assert.Equal(40 * 10 + f.getSezione("D").getA(t.h[0]) * 100, t.W, 3);
         }
+    
+        static DefNet canali(bool corrivazione, bool puppini)
+        {
+            DefNet d = new DefNet(true);
+            if (corrivazione) d.setMetodoCorrivazione(); else d.setMetodoRazionale();
+            d.setLeggePioggiaMonomia2(50, 0.3, 1, 40, 0.5);
+            d.setPuppini(puppini);
+            d.setPrecisione(1e-5);
+            d.AddSezioneTrap("T", 1.0, 1.5, 1.0, "GS", 40);
+            d.AddTratto("C1", "N1", "N3", "T", 0.002, 800, 20, 0.3, 0, 30);
+            d.AddTratto("C2", "N2", "N3", "T", 0.002, 400, 5, 0.7, 0, 5);
+            d.AddTratto("C3", "N3", "N4", "T", 0.002, 600, 10, 0.4, 0, 10);
+            d.Calculate();
+            return d;
+        }
+
+        [Fact]
+        public void Channel_network_flows_by_the_rational_and_time_area_methods()
+        {
+            DefNet raz = canali(false, false), cor = canali(true, false), pup = canali(false, true);
+            FgnNet.Tratto r3 = raz.Tratti[2];
+            double i = r3.tc < 1 ? 40 * Math.Pow(r3.tc, -0.5) : 50 * Math.Pow(r3.tc, -0.7);
+            Assert.Equal((20 * 0.3 + 5 * 0.7 + 10 * 0.4) * i / 360, raz.getQtotTratto(3), 6);
+            Assert.Equal(35, raz.getSumAcTratto(3), 9);
+            Assert.Equal(13.5 / 35, raz.getAvgPhiTratto(3), 9);
+            Assert.Equal(raz.getQtotTratto(3) * 1000 / 35, raz.getUTratto(3), 9);
+            Assert.True(cor.getQtotTratto(3) >= raz.getQtotTratto(3) * 0.999);
+            Assert.True(pup.getQtotTratto(3) < raz.getQtotTratto(3));
+            sezIdr s = raz.getSezione("T");
+            Assert.Equal(raz.getQtotTratto(3), s.getQu(r3.h[0], 0.002), 3);
+        }
     }
 }

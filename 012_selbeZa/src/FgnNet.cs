@@ -20,7 +20,7 @@ namespace selbeZa
 
         public enum TipoKparam { Desbordes, Ciaponi }
 
-        protected enum Metodo { Corrivazione, Invaso, InvasoK, Iannelli }
+        protected enum Metodo { Corrivazione, Invaso, InvasoK, Iannelli, Razionale }
 
         public class Errore
         {
@@ -51,7 +51,7 @@ namespace selbeZa
             public bool bChanged;
             public int tipoScar;
             public double Qscar, Qs;
-            public double Atot, PhiA, QeTot, tc, W, Qtolta;
+            public double Atot, PhiA, QeTot, tc, W, Qtolta, I;
             public List<Picchetto> vertici = new List<Picchetto>();
         }
 
@@ -212,19 +212,7 @@ namespace selbeZa
                     bool ok = false;
                     for (int it = 0; it < 200 && !ok; it++)
                     {
-                        double Qp;
-                        if (metodo == Metodo.Corrivazione)
-                        {
-                            t.tc = tc0 + t.L / Math.Max(V, 0.01) / 3600;
-                            Qp = t.PhiA * intensita(t.tc) / 360;
-                        }
-                        else
-                        {
-                            t.W = W0 + sez.getA(h) * t.L;
-                            double w = t.Atot > 0 ? t.W / (t.Atot * 10000) : 0, phi = t.Atot > 0 ? t.PhiA / t.Atot : 0;
-                            Qp = w > 0 ? 2168 * n * Math.Pow(phi * a / 1000, 1 / n) / Math.Pow(w, 1 / n - 1) * t.Atot / 1000 : 0;
-                            t.tc = tc0 + t.L / Math.Max(V, 0.01) / 3600;
-                        }
+                        double Qp = portataPioggia(t, up, tc0, W0, sez, V, h);
                         Q = Math.Max(0, Qp + t.QeTot - t.Qtolta);
                         double h1 = sez.getHu(Q, t.i), V1 = sez.getA(h1) > 0 ? Q / sez.getA(h1) : 0;
                         ok = Math.Abs(V1 - V) <= precisione * Math.Max(V1, 1e-6) && Math.Abs(h1 - h) <= precisione * Math.Max(h1, 1e-6);
@@ -257,6 +245,22 @@ namespace selbeZa
                     break;
                 }
             }
+        }
+
+        /// <summary>The rain flow (m³/s) of the reach for the current velocity V and depth h; sets tc, W and the intensity I.</summary>
+        protected virtual double portataPioggia(Tratto t, List<Tratto> up, double tc0, double W0, sezIdr sez, double V, double h)
+        {
+            t.tc = tc0 + t.L / Math.Max(V, 0.01) / 3600;
+            t.W = W0 + sez.getA(h) * t.L;
+            if (metodo == Metodo.Corrivazione)
+            {
+                t.I = intensita(t.tc);
+                return t.PhiA * t.I / 360;
+            }
+            double w = t.Atot > 0 ? t.W / (t.Atot * 10000) : 0, phi = t.Atot > 0 ? t.PhiA / t.Atot : 0;
+            double u = w > 0 ? 2168 * n * Math.Pow(phi * a / 1000, 1 / n) / Math.Pow(w, 1 / n - 1) : 0;
+            t.I = u * 0.36 / Math.Max(phi, 1e-9);
+            return u * t.Atot / 1000;
         }
 
         public void saveLog(string filename) { File.WriteAllLines(filename, log); }
