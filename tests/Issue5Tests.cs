@@ -261,5 +261,35 @@ namespace tests
             sezIdr s = raz.getSezione("T");
             Assert.Equal(raz.getQtotTratto(3), s.getQu(r3.h[0], 0.002), 3);
         }
+    
+        class Punto : csiObject
+        {
+            public Punto(csiComponent component) : base(component, 0) { }
+            public override int csiType() { return 9101; }
+        }
+
+        [Fact]
+        public void Map_and_model_coordinates_follow_the_territory_reference_point()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiTerritorio(c));
+            Punto p = new Punto(c);
+            p.createDataRow();
+            csiGeoreferenziazione.updateObjByCAD(c, p, new point3D(100, 0, 0));
+            Assert.False(csiGeoreferenziazione.canGeoreference(c));
+            Assert.Equal(0, p.getX(csiDrawMode.LatLng));
+
+            csiTerritorio t = new csiTerritorio(c);
+            t.createDataRow();
+            t.setVar("X", 1000.0); t.setVar("Y", 2000.0); t.setVar("Lat", 45.0); t.setVar("Lng", 9.0);
+            c.addNewObject(t);
+            Assert.True(csiGeoreferenziazione.canGeoreference(c));
+            csiGeoreferenziazione.updateObjByCAD(c, p, new point3D(1000, 2000 + 111319.49, 0));
+            Assert.Equal(46.0, p.getY(csiDrawMode.LatLng), 5);
+            Assert.Equal(9.0, p.getX(csiDrawMode.LatLng), 9);
+            csiGeoreferenziazione.updateObjByGIS(c, p, new point3D(10.0, 45.0, 0));
+            Assert.Equal(1000 + 111319.49 * Math.Cos(Math.PI / 4), p.getX(0), 1);
+            Assert.Equal(2000, p.getY(0), 6);
+        }
     }
 }

@@ -1,4 +1,4 @@
-// The type id of an object class by its object name (for the expression resolver); objects by a variable's value; the territory object.
+// The type id of an object class by its object name (for the expression resolver); objects by a variable's value; styles; the territory object.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -24,6 +24,20 @@ namespace selbeZa
                 if (Convert.ToString(t.Rows[i][var]).Equals(value)) l.Add(getObject(ot_type, i + 1));
             return l.ToArray();
         }
+
+        /// <summary>The style of that name (for that element when given), from this model or else the base types archive.</summary>
+        public csiStile getStile(string nome, string elemento)
+        {
+            foreach (csiComponent c in new[] { this, cmpTipiBase })
+            {
+                if (c == null) continue;
+                foreach (csiObject o in c.getObjects(csiSchemaModel.csiStile, "Nome", nome))
+                    if (o is csiStile && (elemento == null || ((csiStile)o).Elemento.Equals(elemento))) return (csiStile)o;
+            }
+            return null;
+        }
+
+        public csiStile getStile(string nome) { return getStile(nome, null); }
 
         public csiObject getTerritorio() { return getObject(csiConstants.CSI_TERRITORIO, 1); }
     }

@@ -22,12 +22,12 @@ namespace selbeZa
         public csiForma3D Forma3D { get { return getVarS("Forma3D").Equals("") ? null : new csiForma3D(this); } }
     }
 
-    /// <summary>Lengths are kept in metres in the typology's variables and handed out in the unit asked.</summary>
+    /// <summary>A shape read from its owner's variables (a typology or a style); lengths are kept in metres and handed out in the unit asked.</summary>
     public class csiForma3D
     {
-        protected readonly csiTipologia t;
+        protected readonly csiObject t;
 
-        public csiForma3D(csiTipologia t) { this.t = t; }
+        public csiForma3D(csiObject t) { this.t = t; }
 
         public static double fromMeters(double v, uSdM_L u)
         {
@@ -52,13 +52,19 @@ namespace selbeZa
 
         public double getAltezza(uSdM_L u) { return fromMeters(t.getVarD("Altezza"), u); }
 
+        public double Lunghezza { get { return t.getVarD("Lunghezza"); } }
+
+        public double Larghezza { get { return t.getVarD("Larghezza"); } }
+
+        public double Altezza { get { return t.getVarD("Altezza"); } }
+
         public override string ToString() { return Tipo; }
     }
 
     /// <summary>A cross-section: its type ("Circolare", "Scatolare", "Trapezia", "Poligonale", ...), sizes, side slope (degrees) and, for a polygon, its points "x;y;x;y..." in metres.</summary>
     public class csiForma2D : csiForma3D
     {
-        public csiForma2D(csiTipologia t) : base(t) { }
+        public csiForma2D(csiObject t) : base(t) { }
 
         public double getInclinazione() { return t.getVarD("Inclinazione"); }
 
