@@ -1,4 +1,4 @@
-// The type id of an object class by its object name (for the expression resolver); objects by a variable's value; styles; the territory object.
+// The type id of an object class by its object name (for the expression resolver); objects by a variable's value; styles; commands from a view; the territory object.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -38,6 +38,13 @@ namespace selbeZa
         }
 
         public csiStile getStile(string nome) { return getStile(nome, null); }
+
+        /// <summary>A command raised from a view: the view becomes its target.</summary>
+        public Dictionary<string, string> switchCommand(object view, csiActionCommand ac)
+        {
+            ac.target = view;
+            return switchCommand(ac);
+        }
 
         public csiObject getTerritorio() { return getObject(csiConstants.CSI_TERRITORIO, 1); }
     }
