@@ -291,5 +291,64 @@ namespace tests
             Assert.Equal(1000 + 111319.49 * Math.Cos(Math.PI / 4), p.getX(0), 1);
             Assert.Equal(2000, p.getY(0), 6);
         }
+    
+        [Fact]
+        public void SWMM_model_is_written_as_inp_text_read_back_and_its_binary_results_loaded()
+        {
+            SWMM w = new SWMM();
+            w.title = "prova";
+            w.options.FLOW_UNITS = "CMS";
+            w.addJunction("J1", 10, 2, 0, 0, 0, "1002.1");
+            w.addCoord("J1", 5, 6);
+            w.addOutfallFree("O1", 9, false, "");
+            w.addConduit("C1", "J1", "O1", 100, 0.013, 0, 0, 0, "1002.2");
+            w.addVertex("C1", 7, 8);
+            w.addXSectionCircular("C1", 0.5);
+            string[] inp = w.getAsInpFile();
+            Assert.Contains("FLOW_UNITS CMS", inp);
+            Assert.Contains("J1 10 2 0 0 0", inp);
+            Assert.Contains("C1 J1 O1 100 0.013 0 0 0", inp);
+            Assert.Contains("C1 CIRCULAR 0.5 0 0 0 1", inp);
+            Assert.Contains("C1 7 8", inp);
+
+            SWMM r = new SWMM();
+            r.import(inp);
+            Assert.Equal("prova", r.title);
+            Assert.Equal("CMS", r.options.FLOW_UNITS);
+            Assert.Equal(5, r.findNode("J1").x);
+            Assert.Equal(new[] { 5.0, 7, 0 }, r.getLinkPolyline(r.conduits[0]).Select(p => p.x));
+            Assert.Equal("1002.1", r.findNode("J1").Tag);
+
+            // A results file: 0 subcatchments, 2 nodes, 1 link, 2 periods, flow units CMS.
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            System.IO.BinaryWriter b = new System.IO.BinaryWriter(ms);
+            foreach (int v in new[] { 516114522, 51000, 3, 0, 2, 1, 0 }) b.Write(v);
+            foreach (string id in new[] { "J1", "O1", "C1" }) { b.Write(id.Length); b.Write(id.ToCharArray()); }
+            b.Write(1); b.Write(1);
+            b.Write(3); b.Write(0); b.Write(2); b.Write(3); for (int k = 0; k < 6; k++) b.Write(0f);
+            b.Write(5); for (int k = 0; k < 5; k++) b.Write(k); for (int k = 0; k < 5; k++) b.Write(0f);
+            foreach (int n in new[] { 8, 6, 5, 15 }) { b.Write(n); for (int k = 0; k < n; k++) b.Write(k); }
+            b.Write(45000.0); b.Write(300);
+            int pos = (int)ms.Position;
+            for (int p = 0; p < 2; p++)
+            {
+                b.Write(45000.0 + p);
+                for (int n = 0; n < 2; n++) for (int k = 0; k < 6; k++) b.Write((float)(10 * p + n + 0.5 * k));
+                for (int k = 0; k < 5; k++) b.Write((float)(100 * (p + 1) + k));
+                for (int k = 0; k < 15; k++) b.Write(0f);
+            }
+            foreach (int v in new[] { 28, 0, pos, 2, 0, 516114522 }) b.Write(v);
+            b.Flush();
+            ms.Position = 0;
+            Assert.Equal(0, w.loadOutput(ms));
+            Assert.Equal(2, w.Nperiods);
+            Assert.Equal(300, w.reportStep);
+            Assert.Equal(new[] { "J1", "O1" }, w.nodesIDs);
+            Assert.Equal(1, w.links);
+            Assert.Equal(11.5, w.nodesResultData[1, 1, 1], 6);
+            Assert.Equal(200, w.getConvSimulMC_SEC(w.linksResultData[1, 0, 0]), 6);
+            Assert.Equal(200000, w.getConvSimulLPS(w.linksResultData[1, 0, 0]), 3);
+            Assert.Equal("C1", w.linkNames["C1"]);
+        }
     }
 }
