@@ -1,7 +1,8 @@
-// The type id of an object class by its object name (for the expression resolver); objects by a variable's value; styles; commands from a view; the territory object.
+// The type id of an object class by its object name (for the expression resolver); objects by a variable's value; styles; commands from a view; simulation playback; the territory object.
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 
 namespace selbeZa
 {
@@ -45,6 +46,31 @@ namespace selbeZa
             ac.target = view;
             return switchCommand(ac);
         }
+
+        public csiSimulazione getSimulObject() { return getObject(csiType_Irrigo.csiSimulazione, 1) as csiSimulazione; }
+
+        /// <summary>Writes onto the named objects the recorded values whose instant is in [da, a) .</summary>
+        public void play_simulate(DateTime da, DateTime a, bool bRedraw)
+        {
+            DataTable t = getDataTable(csiType_Irrigo.csiSimulRec);
+            if (!t.Columns.Contains("Tempo")) return;
+            foreach (DataRow r in t.Rows)
+            {
+                DateTime tm = Convert.ToDateTime(r["Tempo"], CultureInfo.InvariantCulture);
+                if (tm < da || tm >= a) continue;
+                csiObject o = getCsiObjectByName(Convert.ToString(r["Oggetto"]));
+                if (o == null) continue;
+                double v;
+                string s = Convert.ToString(r["Valore"]);
+                if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out v)) o.setVar(Convert.ToString(r["Variabile"]), v);
+                else o.setVar(Convert.ToString(r["Variabile"]), s);
+            }
+            csiSimulazione sim = getSimulObject();
+            if (sim != null) sim.DataCorrente = da;
+        }
+
+        public void play_simulate(DateTime tempo, bool bRedraw) { play_simulate(tempo, tempo.AddSeconds(1), bRedraw); }
+    
 
         public csiObject getTerritorio() { return getObject(csiConstants.CSI_TERRITORIO, 1); }
     }
