@@ -392,5 +392,33 @@ namespace tests
             Assert.Equal(0.5, c.getObject(9102, 1).getVarD("ResLivello"));
             System.IO.File.Delete(file);
         }
+    
+        [Fact]
+        public void HECRAS_project_files_name_each_other_and_the_geometry_lists_reaches_and_sections()
+        {
+            HECRAS h = new HECRAS();
+            h.project.title = "Bonifica";
+            h.addPlan("p01", "Piano", "P1", "Steady", "g01", "f01");
+            h.addSteadyFlow("f01", "Portate");
+            h.addGeometry("g01");
+            HECRAS.Geom g = h.getCurGeom();
+            g.addReach("C1", "Fiume", new[] { new point2D(0, 0), new point2D(100, 0) }, "");
+            HECRAS.Geom.Station st = new HECRAS.Geom.Station("2", "C1");
+            st.setCrossSection(new[] { new point2D(0, 2), new point2D(1, 0), new point2D(3, 0), new point2D(4, 2) });
+            st.setMainChannel(1, 3);
+            st.setManning(0.06, 0.035, 0.06);
+            g.stations.Add(st);
+            g.stations.Add(new HECRAS.Geom.Station("1", "C1"));
+
+            Assert.Equal(new[] { "Proj Title=Bonifica", "Current Plan=p01", "Default Exp/Contr=0.3,0.1", "SI Units", "Geom File=g01", "Flow File=f01", "Plan File=p01" }, h.getAsPrjFile());
+            Assert.Contains("Geom File=g01", h.getCurPlan().getAsStrings());
+            Assert.Contains("Flow Title=Portate", h.getCurFlow().getAsStrings());
+            string[] geo = g.getAsStrings();
+            Assert.Contains("Reach XY= 2 ", geo);
+            Assert.Contains("#Sta/Elev= 4 ", geo);
+            Assert.Contains("       0       2       1       0       3       0       4       2", geo);
+            Assert.Contains("Bank Sta=1,3", geo);
+            Assert.True(Array.FindIndex(geo, x => x.StartsWith("Type RM") && x.Contains(",2 ")) < Array.FindIndex(geo, x => x.StartsWith("Type RM") && x.Contains(",1 ")));
+        }
     }
 }
