@@ -13,7 +13,7 @@ namespace selbeZa
 
         Legge legge = Legge.Monomia1;
         double to, a2, n2, b, m;
-        bool bPuppini, bFantoli;
+        bool bPuppini;
         readonly Dictionary<Tratto, List<double[]>> contributi = new Dictionary<Tratto, List<double[]>>();
 
         public DefNet(bool bLog) : base(bLog) { }
@@ -48,7 +48,6 @@ namespace selbeZa
 
         public void setFantoli(bool b)
         {
-            bFantoli = b;
             if (b) result.messages.Add("Correzione di Fantoli non disponibile: non applicata");
         }
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+// csiRDRete.cs imports the namespace sezIdr; the section classes themselves live in selbeZa.
 namespace sezIdr { }
 
 namespace selbeZa
@@ -18,6 +19,7 @@ namespace selbeZa
 
         public enum tiposez { circ, ovoid, swiss, ribas, rett, trap, scat, gen }
 
+        /// <summary>The network engine under the name csiRDRete.cs reads its lists by.</summary>
         public class FgnNet : selbeZa.FgnNet { }
 
         public string nome;
