@@ -15,17 +15,6 @@ namespace selbeZa
             return 0;
         }
 
-        /// <summary>The objects of the type whose variable equals the value.</summary>
-        public csiObject[] getObjects(int ot_type, string var, string value)
-        {
-            DataTable t = getDataTable(ot_type);
-            if (!t.Columns.Contains(var)) return new csiObject[0];
-            List<csiObject> l = new List<csiObject>();
-            for (int i = 0; i < t.Rows.Count; i++)
-                if (Convert.ToString(t.Rows[i][var]).Equals(value)) l.Add(getObject(ot_type, i + 1));
-            return l.ToArray();
-        }
-
         /// <summary>The style of that name (for that element when given), from this model or else the base types archive.</summary>
         public csiStile getStile(string nome, string elemento)
         {
