@@ -52,7 +52,8 @@ namespace selbeZa
             int id;
             string key = objName ?? component.getObject(t).objectName();
             if (current.TryGetValue(key, out id)) return component.getObject(t, id);
-            return component.getCurrentObject(t) ?? component.getObject(t, 1);
+            int cur = component.getCurrentObject(t);
+            return component.getObject(t, cur > 0 ? cur : 1);
         }
 
         static void split(string expr, out string objName, out string var, out int n)

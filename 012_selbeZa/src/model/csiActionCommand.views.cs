@@ -27,8 +27,9 @@ namespace selbeZa
             ac.cmpArchivio = cmpArchivio;
             ac.bForceNew = bForceNew;
             string archivio = answer(ac.send(), "Archivio");
-            if (archivio == "0") return component.getCurrentObject(ot_type);
-            if (archivio == "1" && cmpArchivio != null) return cmpArchivio.getCurrentObject(ot_type);
+            csiComponent c = archivio == "0" ? component : archivio == "1" ? cmpArchivio : null;
+            int id = c == null ? 0 : c.getCurrentObject(ot_type);
+            if (id > 0) return c.getObject(ot_type, id);
             return null;
         }
 

@@ -300,10 +300,11 @@ namespace selbeZa
 
         public void setCurrentObject(int ot_type, int index) { currentObjects[ot_type] = index; }
 
-        public csiObject getCurrentObject(int ot_type)
+        /// <summary>The ID of the type's current object; 0 when none is current.</summary>
+        public int getCurrentObject(int ot_type)
         {
             int i;
-            return currentObjects.TryGetValue(ot_type, out i) ? getObject(ot_type, i) : null;
+            return currentObjects.TryGetValue(ot_type, out i) ? i : 0;
         }
 
         public List<csiObjectAccess> getAccessList(int ot_type)

@@ -64,6 +64,20 @@ namespace selbeZa
             foreach (IEdsView v in views.ToArray())
                 delRefView(v);
         }
+
+        /// <summary>The prefix of the layers of this model's objects ("RD.", "RP.", ...; none for a model with no prefix).</summary>
+        public string getPrefixLayer()
+        {
+            string p = getObjectPrefix();
+            return p == "" ? "" : p + ".";
+        }
+
+        /// <summary>Draws the references (photos, notes, ...: type 109) linked to that object.</summary>
+        public void drawReferences(csiDrawMode mode, string link)
+        {
+            foreach (csiObject r in getObjects(109, "Link", link))
+                r.draw(mode);
+        }
     }
 
     /// <summary>

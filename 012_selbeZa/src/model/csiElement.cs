@@ -1,5 +1,6 @@
 // A model element with a name, a typology, a style and a geometry (coords, X/Y/Z).
 using System;
+using System.Collections.Generic;
 
 namespace selbeZa
 {
@@ -136,5 +137,19 @@ namespace selbeZa
         public virtual bool isRotation(string name) { return false; }
         public virtual bool includiInTavola() { return false; }
         public virtual point3D getGlobalCoords(csiDrawMode mode, csiObject container, point3D p) { return p; }
+
+        /// <summary>Sets vertex index of the geometry (appending past the end); vertex 0 is also the element's position.</summary>
+        public void setPoint(int index, point3D p)
+        {
+            List<point3D> l = new List<point3D>(loadCoords(csiDrawMode.WorldCAD));
+            if (index < l.Count) l[index] = p; else l.Add(p);
+            saveCoords(csiDrawMode.WorldCAD, l.ToArray());
+            if (index == 0)
+            {
+                X = p.x;
+                Y = p.y;
+                Z = p.z;
+            }
+        }
     }
 }

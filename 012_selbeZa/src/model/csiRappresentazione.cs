@@ -41,6 +41,13 @@ namespace selbeZa
             return shape;
         }
 
+        /// <summary>Draws the object as a point (its block, or a small circle) on the mode's CAD view.</summary>
+        public static void draw2D(csiObject obj, csiDrawMode mode)
+        {
+            IEdsCADView view = mode.cadView();
+            if (view != null) getShape2D(obj, mode, obj.getRif()).draw(view);
+        }
+
         public static csiShape3D getShape3D(csiObject obj, csiDrawMode mode, csiRifInfo rif)
         {
             csiShape3D shape = new csiShape3D(obj);
