@@ -3,6 +3,14 @@ namespace selbeZa
 {
     public partial class csiObject : ICsiObject
     {
+        /// <summary>Redraws the object on every CAD view that shows its model.</summary>
+        public void redraw()
+        {
+            if (component == null) return;
+            foreach (IEdsView v in component.views.ToArray())
+                redraw(v as IEdsCADView);
+        }
+
         public void redraw(IEdsCADView view)
         {
             if (view != null) redraw(new csiDrawMode(view, view.getDrawMode(), true, true));

@@ -132,6 +132,23 @@ namespace selbeZa
 
     public static partial class csiRappresentazioneArea
     {
+        /// <summary>The centroid of the closed outline (the mean of its vertices when the area is nil).</summary>
+        public static point3D getBaricentro(point3D[] pts)
+        {
+            double a = 0, cx = 0, cy = 0, mx = 0, my = 0;
+            for (int i = 0; i < pts.Length; i++)
+            {
+                point3D p = pts[i], q = pts[(i + 1) % pts.Length];
+                double c = p.x * q.y - q.x * p.y;
+                a += c;
+                cx += (p.x + q.x) * c;
+                cy += (p.y + q.y) * c;
+                mx += p.x / pts.Length;
+                my += p.y / pts.Length;
+            }
+            return Math.Abs(a) < 1e-12 ? new point3D(mx, my) : new point3D(cx / (3 * a), cy / (3 * a));
+        }
+
         public static bool newGraphObject(csiObject obj, csiObject.csiNewObjectRequest req)
         {
             return csiRappresentazioneLinea.pick(obj, req, "Contorno di");
