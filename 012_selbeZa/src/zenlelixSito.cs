@@ -68,7 +68,7 @@ namespace selbeZa
             // and leaves the fields as they were, as does a null reverse lookup.
             if (PosizioneGeo.lat != 0 && PosizioneGeo.lon != 0)
             {
-                POI p = this.maps.getGeoPositionReverse(PosizioneGeo.lat, PosizioneGeo.lon);
+                POI p = maps.getGeoPositionReverse(PosizioneGeo.lat, PosizioneGeo.lon);
 			    if (p != null)
 			    {
 				    Comune = p.county;
@@ -77,7 +77,7 @@ namespace selbeZa
 				    // Latitude and longitude go in as x and y. The elevation comes back in z and
 				    // is rounded to two decimals, so 123.456 becomes 123.46.
 				    point3D pos = new point3D(this.PosizioneGeo.lat, this.PosizioneGeo.lon);
-				    pos = this.maps.getElevation(pos);
+				    pos = maps.getElevation(pos);
 				    Altitudine = Math.Round(pos.z,2);
                     // Looks up the Comune just set above. With no match, Prov keeps its previous
                     // value.

@@ -35,6 +35,7 @@ namespace selbeZa
         public void registerObject(csiObject obj, string categoria, string tipologia)
         {
             registerObject(obj);
+            csiTipologia.elementi[obj.objectName()] = categoria;
             if (!csiConfigObjects.ContainsKey(obj.csiType()))
                 csiConfigObjects[obj.csiType()] = new csiConfigObject(categoria, tipologia);
         }
