@@ -190,6 +190,37 @@ namespace selbeZa
             return fillStringList(list, ot_type, var, "", "", bNone);
         }
 
+        /// <summary>The link names ("Object.Name") of the objects of those types, for a pick-list.</summary>
+        public string[] fillLinkNameList(int[] types, bool bNone)
+        {
+            List<string> l = new List<string>();
+            if (bNone) l.Add("(non assegnato)");
+            foreach (int t in types)
+                foreach (csiObject o in getObjects(t))
+                    l.Add(o.getLinkName());
+            return l.ToArray();
+        }
+
+        /// <summary>
+        /// The first typology for the elements of that type (in that archive category, when given and recorded), from this
+        /// model or else the typologies archive; null when there is none.
+        /// </summary>
+        public csiTipologia getFirstTipologia(int ot_type, string categoria)
+        {
+            csiObject proto = getObject(ot_type);
+            if (proto == null) return null;
+            foreach (csiComponent c in new[] { this, cmpTipologie })
+            {
+                if (c == null) continue;
+                foreach (csiObject o in c.getObjects((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA))
+                    if (o.getVarS("Elemento") == proto.objectName() && (categoria == "" || o.getVar("Categoria") == null || o.getVarS("Categoria").StartsWith(categoria)))
+                        return o as csiTipologia;
+            }
+            return null;
+        }
+
+        public csiTipologia getDefaultTipologia(int ot_type) { return getFirstTipologia(ot_type, ""); }
+
         public csiObject[] getObjects(int ot_type)
         {
             int n = getDataCount(ot_type);

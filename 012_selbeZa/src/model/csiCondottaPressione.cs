@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public partial class csiCondottaPressione : csiElement
+    public partial class csiCondottaPressione : csiEMTrasporto
     {
         public csiCondottaPressione(csiComponent component) : base(component, 0) { }
 
@@ -83,10 +83,6 @@ namespace selbeZa
             set { setVar("HEnd", value); }
         }
 
-        public virtual List<int> getTipiOrigine() { return new List<int>(); }
-        public virtual List<int> getTipiRecapito() { return new List<int>(); }
-        public virtual List<int> getTipoElementiInterni() { return new List<int>(); }
-        public virtual List<int> getTipoElementiEsterni() { return new List<int>(); }
         public virtual int getTipoRecapito() { return 0; }
         public virtual string getNomeFormula() { return ""; }
         public virtual uSdM getModeUdm(string varname) { return default(uSdM); }
