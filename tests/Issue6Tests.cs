@@ -19,6 +19,23 @@ namespace tests
         }
 
         [Fact]
+        public void A_gas_pipe_faster_than_the_plant_limit_fails_its_hydraulic_check()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiImpiantoGas(c));
+            c.registerObject(new csiCondottaGas(c));
+            c.checkSingleObj(csiType_Irrigo.csiImpiantoGas);
+            ((csiImpiantoGas)c.getObject(csiType_Irrigo.csiImpiantoGas, 1)).Vmax = 15;
+            csiCondottaGas p = csiCondottaGas.add(c, "G1", new[] { new point3D(0, 0), new point3D(30, 40) });
+
+            p.setVar("V", 16.0);
+            Assert.Equal("Velocità troppo alta >15", p.getVerificaIdraulica(0).status);
+            p.setVar("V", 10.0);
+            Assert.Equal("Verifica soddisfatta", p.getVerificaIdraulica(0).status);
+            Assert.Equal("Verifica soddisfatta", c.getObject(188, 1).getVarS("VerificaIdraulica"));
+        }
+
+        [Fact]
         public void Partial_factors_of_the_GEO_combination_scale_actions_and_resistances()
         {
             csiComponent c = new csiComponent("");

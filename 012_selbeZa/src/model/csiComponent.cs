@@ -203,12 +203,12 @@ namespace selbeZa
 
         /// <summary>
         /// The first typology for the elements of that type (in that archive category, when given and recorded), from this
-        /// model or else the typologies archive; null when there is none.
+        /// model or else the typologies archive; with none, a blank typology (no name).
         /// </summary>
         public csiTipologia getFirstTipologia(int ot_type, string categoria)
         {
             csiObject proto = getObject(ot_type);
-            if (proto == null) return null;
+            if (proto == null) return new csiTipologia(this);
             foreach (csiComponent c in new[] { this, cmpTipologie })
             {
                 if (c == null) continue;
@@ -216,7 +216,7 @@ namespace selbeZa
                     if (o.getVarS("Elemento") == proto.objectName() && (categoria == "" || o.getVar("Categoria") == null || o.getVarS("Categoria").StartsWith(categoria)))
                         return o as csiTipologia;
             }
-            return null;
+            return new csiTipologia(this);
         }
 
         public csiTipologia getDefaultTipologia(int ot_type) { return getFirstTipologia(ot_type, ""); }
