@@ -5,3 +5,4 @@ namespace Google.Maps.Direction { }
 namespace Google.Maps.Geocoding { }
 namespace Google.Maps.PlaceDetails { }
 namespace Google.Maps.Places { }
+namespace Google.Maps.StaticMaps { }

@@ -183,3 +183,9 @@ namespace selbeZa
         preview16 = 7118
     }
 }
+
+namespace selbeZa
+{
+    /// <summary>The kind of data view an object's ACT_VIEW command is asked for (ac.mode).</summary>
+    public enum deDataViewType { LIST }
+}

@@ -506,6 +506,7 @@ namespace selbeZa
         public string getOutputPath() { return edsPath + "\\output\\"; }
         public string getTempPath() { return edsPath + "\\temp\\"; }
         public string getBlocksPath() { return edsPath + "\\blocks\\"; }
+        public string getMapImagesPath() { return edsPath + "\\mapimages\\"; }
         public string getFileNameXMLIni() { return edsPath + "\\etc\\tree.xml"; }
         public csiFileInfo getFileInfo() { return fileInfo; }
         #endregion

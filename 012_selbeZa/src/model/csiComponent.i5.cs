@@ -36,6 +36,26 @@ namespace selbeZa
             return switchCommand(ac);
         }
 
+        /// <summary>
+        /// The chart of a simulation variable of an object: its recorded values (type 178, by the object's name) against the
+        /// hours from its first record.
+        /// </summary>
+        public csiChartData getSimulChartData(csiChartMode mode, csiObject obj, string var)
+        {
+            csiChartData cd = new csiChartData { Title = obj.getName() + " - " + var, AsseXTitle = "Tempo [h]", AsseYTitle = var };
+            csiSeriesDataChart s = new csiSeriesDataChart(var, cd.AsseXTitle, var, csiChartType.Line);
+            DateTime? t0 = null;
+            foreach (DataRow r in getDataTable(csiType_Irrigo.csiSimulRec).Rows)
+            {
+                if (Convert.ToString(r["Oggetto"]) != obj.getName() || Convert.ToString(r["Variabile"]) != var) continue;
+                DateTime t = (DateTime)r["Tempo"];
+                if (t0 == null) t0 = t;
+                s.addPoint((t - t0.Value).TotalHours, double.Parse(Convert.ToString(r["Valore"]), CultureInfo.InvariantCulture));
+            }
+            cd.addSeries(s);
+            return cd;
+        }
+
         public csiSimulazione getSimulObject() { return getObject(csiType_Irrigo.csiSimulazione, 1) as csiSimulazione; }
 
         /// <summary>Writes onto the named objects the recorded values whose instant is in [da, a) .</summary>
