@@ -1,0 +1,129 @@
+// Building-model queries of a component: objects by field values, their removal, sums, floor levels (issue 7).
+using System.Collections.Generic;
+using System.Data;
+using System.Text;
+using Newtonsoft.Json;
+
+namespace selbeZa
+{
+    public partial class csiComponent
+    {
+        /// <summary>
+        /// The distinct floor levels (quota_pc of the type-400 floors), ascending.
+        /// </summary>
+        public double[] getQuotePiani()
+        {
+            SortedSet<double> q = new SortedSet<double>();
+            foreach (csiObject o in getObjects(400)) q.Add(o.getVarD("quota_pc"));
+            return new List<double>(q).ToArray();
+        }
+
+        public csiHoleObject addHoleObject(csiObject container, double w, double x, double y, double h)
+        {
+            return new csiHoleObject(container, w, x, y, h);
+        }
+
+        List<int> findIDs(int ot_type, string var1, string value1, string var2, string value2)
+        {
+            List<int> ids = new List<int>();
+            DataTable t = getDataTable(ot_type);
+            if (!t.Columns.Contains(var1) || (var2 != null && !t.Columns.Contains(var2))) return ids;
+            for (int i = 0; i < t.Rows.Count; i++)
+                if (System.Convert.ToString(t.Rows[i][var1]).Equals(value1)
+                    && (var2 == null || System.Convert.ToString(t.Rows[i][var2]).Equals(value2))) ids.Add(i + 1);
+            return ids;
+        }
+
+        public csiObject[] getObjects(int ot_type, string var, string value)
+        {
+            return findIDs(ot_type, var, value, null, null).ConvertAll(id => getObject(ot_type, id)).ToArray();
+        }
+
+        /// <summary>
+        /// The objects whose var1 equals value1 and var2 equals value2.
+        /// </summary>
+        public csiObject[] getObjects(int ot_type, string var1, string value1, string var2, string value2, bool bInit)
+        {
+            return findIDs(ot_type, var1, value1, var2, value2).ConvertAll(id => getObject(ot_type, id, bInit)).ToArray();
+        }
+
+        /// <summary>
+        /// Lets each object whose var equals value clear what hangs on it before it is removed.
+        /// </summary>
+        public void onRemoving(int ot_type, string var, string value)
+        {
+            foreach (csiObject o in getObjects(ot_type, var, value)) o.onRemoving();
+        }
+
+        /// <summary>
+        /// Removes the objects whose var equals value; the number removed.
+        /// </summary>
+        public int removeObjects(int ot_type, string var, string value)
+        {
+            List<int> ids = findIDs(ot_type, var, value, null, null);
+            for (int k = ids.Count - 1; k >= 0; k--) removeObject(ot_type, ids[k]);
+            return ids.Count;
+        }
+
+        /// <summary>
+        /// The DataSet holding the table of the type.
+        /// </summary>
+        public DataSet getDataSet(int ot_type)
+        {
+            return getDataTable(ot_type).DataSet;
+        }
+
+        /// <summary>
+        /// {count, sum} of the numeric variable over the objects of the type (those whose filterVar equals filterValue).
+        /// </summary>
+        public double[] getStatisticData2(int ot_type, string var, string filterVar, string filterValue)
+        {
+            DataTable t = getDataTable(ot_type);
+            double n = 0, sum = 0;
+            if (t.Columns.Contains(var))
+                foreach (int id in filterVar == null ? findAll(t) : findIDs(ot_type, filterVar, filterValue, null, null))
+                {
+                    object v = t.Rows[id - 1][var];
+                    n++;
+                    if (v != null && v != System.DBNull.Value) sum += System.Convert.ToDouble(v);
+                }
+            return new double[] { n, sum };
+        }
+
+        public double[] getStatisticData2(int ot_type, string var)
+        {
+            return getStatisticData2(ot_type, var, null, null);
+        }
+
+        static List<int> findAll(DataTable t)
+        {
+            List<int> ids = new List<int>();
+            for (int i = 1; i <= t.Rows.Count; i++) ids.Add(i);
+            return ids;
+        }
+
+        /// <summary>
+        /// Appends "name":[{row},...] with the rows of the type whose var equals value.
+        /// </summary>
+        public StringBuilder childrenToJson(StringBuilder sb, string name, int ot_type, string var, string value)
+        {
+            DataTable t = getDataTable(ot_type);
+            List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
+            foreach (int id in findIDs(ot_type, var, value, null, null))
+            {
+                Dictionary<string, object> d = new Dictionary<string, object>();
+                foreach (DataColumn c in t.Columns) d[c.ColumnName] = t.Rows[id - 1][c];
+                rows.Add(d);
+            }
+            if (sb.Length > 0 && sb[sb.Length - 1] != '{' && sb[sb.Length - 1] != '[') sb.Append(',');
+            sb.Append(JsonConvert.ToString(name)).Append(':').Append(JsonConvert.SerializeObject(rows));
+            return sb;
+        }
+
+        /// <summary>Draws the contents of a floor into the view (modules that draw more override it).</summary>
+        public virtual void onPianoDrawChildren(csiObject piano, csiDrawMode mode) { }
+
+        /// <summary>Draws the objects referenced by the link into the view (modules with references override it).</summary>
+        public virtual void drawReferences(csiDrawMode mode, string link) { }
+    }
+}
