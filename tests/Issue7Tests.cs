@@ -1,0 +1,132 @@
+using System;
+using selbeZa;
+using Xunit;
+
+namespace tests
+{
+    public class Issue7Tests
+    {
+        [Fact]
+        public void Seismic_spectrum_of_a_site_on_soil_C_follows_NTC18_3_2()
+        {
+            NTC18.Sisma.suolo = "C";
+            NTC18.Sisma.topografia = "T1";
+            NTC18.Sisma.ag = 0.25 * 9.81;
+            NTC18.Sisma.Fo = 2.5;
+            NTC18.Sisma.Tc_star = 0.30;
+            NTC18.Sisma.beta = 1;
+            NTC18.Sisma.eta = 1;
+            NTC18.Sisma.calc();
+
+            Assert.Equal(1.325, NTC18.Sisma.Ss, 3);
+            Assert.Equal(1.05 * Math.Pow(0.30, -0.33) * 0.30, NTC18.Sisma.Tc, 5);
+            Assert.Equal(NTC18.Sisma.Tc / 3, NTC18.Sisma.Tb, 9);
+            Assert.Equal(2.6, NTC18.Sisma.Td, 9);
+            double plateau = 0.25 * 9.81 * 1.325 * 2.5;
+            Assert.Equal(0.25 * 9.81 * 1.325, NTC18.Sisma.Se(NTC18.SL.SLV, 0, 1), 5);
+            Assert.Equal(plateau, NTC18.Sisma.Se(NTC18.SL.SLV, 0.3, 1), 5);
+            Assert.Equal(plateau * NTC18.Sisma.Tc / 1.0, NTC18.Sisma.Se(NTC18.SL.SLV, 1.0, 1), 5);
+            Assert.Equal(plateau * NTC18.Sisma.Tc * 2.6 / 9.0, NTC18.Sisma.Se(NTC18.SL.SLV, 3.0, 1), 5);
+
+            // design spectrum: eta = 1/q, never below 0.2 ag at SLV; a damage state has no floor
+            Assert.Equal(plateau / 4, NTC18.Sisma.Sd(NTC18.SL.SLV, 0.25, 2.5, 0.30, "T1", "C", 4, 0.3), 5);
+            Assert.Equal(0.2 * 0.25 * 9.81, NTC18.Sisma.Sd(NTC18.SL.SLV, 0.25, 2.5, 0.30, "T1", "C", 4, 4.0), 5);
+            Assert.True(NTC18.Sisma.Sd(NTC18.SL.SLD, 0.25, 2.5, 0.30, "T1", "C", 4, 4.0) < 0.2 * 0.25 * 9.81);
+
+            // soil A on a ridge (T4): S = St = 1.4; soil D clamps Ss at 0.9 for strong shaking
+            NTC18.Sisma.Sd(NTC18.SL.SLV, 0.1, 2.4, 0.3, "T4", "A", 1, 0.5);
+            Assert.Equal(1.4, NTC18.Sisma.S, 9);
+            NTC18.Sisma.Sd(NTC18.SL.SLV, 0.5, 2.5, 0.3, "T1", "D", 1, 0.5);
+            Assert.Equal(0.9, NTC18.Sisma.Ss, 9);
+        }
+
+        [Fact]
+        public void Return_period_and_wall_coefficients_follow_the_limit_state()
+        {
+            double VR = 50 * NTC18.Sisma.getCu("Classe II");
+            Assert.Equal(475, NTC18.Sisma.getTr(VR, NTC18.Sisma.getVPr("SLV")), 0);
+            Assert.Equal(50, NTC18.Sisma.getTr(VR, NTC18.Sisma.getVPr("SLD")), 0);
+            Assert.Equal(1.5, NTC18.Sisma.getCu("Classe III"));
+
+            NTC18.Sisma.suolo = "B";
+            NTC18.Sisma.topografia = "T2";
+            NTC18.Sisma.ag = 0.2 * 9.81;
+            NTC18.Sisma.Fo = 2.5;
+            NTC18.Sisma.Tc_star = 0.3;
+            NTC18.Sisma.beta = 0.38;
+            NTC18.Sisma.calc();
+            Assert.Equal(1.2 * 1.2, NTC18.Sisma.S, 9);
+            Assert.Equal(0.38 * 1.44 * 0.2, NTC18.Sisma.Kh, 9);
+            Assert.Equal(NTC18.Sisma.Kh / 2, NTC18.Sisma.Kv, 9);
+        }
+
+        [Fact]
+        public void Partial_factors_turn_actions_and_resistances_into_design_values()
+        {
+            SL.setGammaA(1.0, 1.3, 0.8, 1.5, 0, 1.5);
+            SL.setGammaR(1.1, 1.15, 1.4);
+            Assert.Equal(130, SL.toEd(100, SL.tA.sfavorevole, SL.dA.permanente), 9);
+            Assert.Equal(100 / 1.15, SL.toRd(100, SL.tA.favorevole, SL.dA.permanente, SL.tR.ribaltamento), 9);
+            Assert.Equal(100 / 1.4, SL.toRd(100, SL.tR.carico_limite), 9);
+        }
+
+        [Fact]
+        public void A_footing_is_checked_through_its_calculation_object()
+        {
+            csiCalcPlinto p = new csiCalcPlinto(new csiComponent(""));
+            p.createDataRow();
+            p.init();
+            p.Lpil = 40; p.H = 60; p.Ng = 8000; p.sigma_acc = 200;
+            p.Nferri1 = 8; p.Dferri1 = 14; p.Nferri2 = 4; p.Dferri2 = 10;
+            Assert.True(p.recalc("H"));
+
+            Assert.Equal("OK", p.Verifica1);          // 60 cm > 2/3 of the 80 cm overhang
+            Assert.Equal(4.0, p.SupBase, 9);
+            Assert.Equal(4000, p.Pp, 9);
+            Assert.Equal(12000, p.N, 9);
+            Assert.Equal("OK", p.Verifica3);          // 12000 / (200·200) = 0.3 daN/cm² < 3
+            Assert.Equal(12000.0 / 8 * 160 / 57, p.T, 5);
+            Assert.Equal("I ferri principali sono insufficienti", p.Verifica4);   // 12.3 cm² < T / 200 = 21.1 cm²
+            Assert.Equal("OK", p.Verifica5);
+        }
+
+        class Piano : csiObject
+        {
+            public Piano(csiComponent c) : base(c, 0) { }
+            public Piano(csiComponent c, int index) : base(c, index) { }
+            public override int csiType() { return 400; }
+        }
+
+        static void piano(csiComponent c, string nome, double quota, double sup)
+        {
+            Piano p = new Piano(c);
+            p.createDataRow();
+            p.setVar("Nome", nome);
+            p.setVar("quota_pc", quota);
+            p.setVar("Edificio", "E1");
+            p.setVar("Sup", sup);
+            c.addNewObject(p);
+        }
+
+        [Fact]
+        public void Floors_are_found_summed_and_removed_by_field_value()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new Piano(c));
+            piano(c, "P1", 3.0, 100);
+            piano(c, "PT", 0.0, 120);
+            piano(c, "P1b", 3.0, 30);
+
+            Assert.Equal(new double[] { 0.0, 3.0 }, c.getQuotePiani());
+            Assert.Equal(2, c.getObjects(400, "quota_pc", "3").Length);
+            Assert.Single(c.getObjects(400, "Nome", "PT", "Edificio", "E1", true));
+            Assert.Equal(new double[] { 3, 250 }, c.getStatisticData2(400, "Sup"));
+            Assert.Equal(new double[] { 2, 130 }, c.getStatisticData2(400, "Sup", "quota_pc", "3"));
+
+            Assert.Equal(2, c.removeObjects(400, "quota_pc", "3"));
+            Assert.Equal(1, c.getDataCount(400));
+            Assert.Equal("PT", c.getObject(400, 1).getVarS("Nome"));
+            Assert.Equal(1, c.getObject(400, 1).getVarI("ID"));
+        }
+    }
+}
