@@ -61,6 +61,34 @@ namespace tests
         }
 
         [Fact]
+        public void Wind_pressure_on_a_building_follows_NTC18_3_3()
+        {
+            NTC18.Vento v = new NTC18.Vento();
+            v.zona = NTC18.Vento.getZona("Toscana", "FI");
+            v.Tr = 50;
+            v.a_s = 200;
+            v.cat_Esp = 2;
+            v.calc();
+            Assert.Equal(3, v.zona);
+            Assert.Equal(27, v.vb, 9);
+            Assert.Equal(1.0, v.vref / v.vb, 2);
+            Assert.Equal(0.5 * 1.25 * v.vref * v.vref, v.qb, 9);
+
+            double ce10 = 0.2 * 0.2 * Math.Log(100) * (7 + Math.Log(100));
+            Assert.Equal(ce10, v.cev_z(10), 9);
+            Assert.Equal(v.cev_z(5), v.cev_z(1), 9);                        // constant below zmin = 5 m
+            Assert.Equal(v.qb * ce10 * 0.8, v.peParetiSopraventoEdi_z(10), 9);
+            Assert.Equal(v.qb * ce10 * -0.4, v.peParetiSottoventoEdi_z(10), 9);
+
+            v.a_s = 750;                                                      // above a0 = 500 m: ca = 1 + 0.37·0.5
+            v.Tr = 100;
+            v.calc();
+            Assert.Equal(27 * 1.185, v.vb, 9);
+            Assert.True(v.vref > v.vb);
+            Assert.Equal(8, NTC18.Vento.getZona("Friuli Venezia Giulia", "TS"));
+        }
+
+        [Fact]
         public void Partial_factors_turn_actions_and_resistances_into_design_values()
         {
             SL.setGammaA(1.0, 1.3, 0.8, 1.5, 0, 1.5);
