@@ -89,6 +89,32 @@ namespace tests
         }
 
         [Fact]
+        public void A_simply_supported_beam_is_solved_by_the_frame_engine()
+        {
+            // the restraints as csiStruttura2D passes them: a hinge (X, Y blocked), a free joint, a roller blocking Y
+            Assert.Equal("v011", new Vincolo2D("110").ToStringStruct2D());
+            Assert.Equal("010", new Vincolo2D("010").ToString());
+
+            Struct2D st = new Struct2D(false);
+            st.FE = 210000.0 / 1000 * Math.Pow(1000, 2);
+            st.AddCombinazioneCarico(1, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+            st.AddNodo(1, 0, 0, (Struct2D.tVincolo)Enum.Parse(typeof(Struct2D.tVincolo), new Vincolo2D("110").ToStringStruct2D()));
+            st.AddNodo(2, 2, 0, Struct2D.tVincolo.v000);
+            st.AddNodo(3, 4, 0, (Struct2D.tVincolo)Enum.Parse(typeof(Struct2D.tVincolo), new Vincolo2D("010").ToStringStruct2D()));
+            int sz = st.AddSezione(8.0e-6, 1.0e-3);
+            st.AddAsta(1, 2, sz);
+            st.AddAsta(2, 3, sz);
+            st.AddCaricoNodo(2, 0, -10, 0, 1);
+            st.Calcola(1);
+
+            double EI = 210e6 * 8.0e-6;
+            Assert.Equal(10 * 64 / (48 * EI), Math.Abs(st.Nodi[1].v), 9);   // P·L³/48EI at midspan
+            Assert.Equal(10 * 16 / (16 * EI), Math.Abs(st.Nodi[0].fi), 9);  // P·L²/16EI at the support
+            Assert.Equal(10, Math.Abs(st.Aste[0].sforzi[3]), 9);             // P·L/4 under the load
+            Assert.Equal(5, Math.Abs(st.Aste[0].sforzi[1]), 9);              // half the load at each support
+        }
+
+        [Fact]
         public void Partial_factors_turn_actions_and_resistances_into_design_values()
         {
             SL.setGammaA(1.0, 1.3, 0.8, 1.5, 0, 1.5);

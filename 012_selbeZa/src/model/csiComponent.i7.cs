@@ -48,6 +48,18 @@ namespace selbeZa
         }
 
         /// <summary>
+        /// The first object whose var1 equals value1 and var2 equals value2, null if there is none.
+        /// </summary>
+        public csiObject getObject(int ot_type, string var1, string value1, string var2, string value2)
+        {
+            List<int> ids = findIDs(ot_type, var1, value1, var2, value2);
+            return ids.Count > 0 ? getObject(ot_type, ids[0]) : null;
+        }
+
+        /// <summary>Creates in the view the layers the object draws on (views with layers override it).</summary>
+        public virtual void makeLayers(object view, csiObject obj) { }
+
+        /// <summary>
         /// Lets each object whose var equals value clear what hangs on it before it is removed.
         /// </summary>
         public void onRemoving(int ot_type, string var, string value)
@@ -118,6 +130,15 @@ namespace selbeZa
             if (sb.Length > 0 && sb[sb.Length - 1] != '{' && sb[sb.Length - 1] != '[') sb.Append(',');
             sb.Append(JsonConvert.ToString(name)).Append(':').Append(JsonConvert.SerializeObject(rows));
             return sb;
+        }
+
+        /// <summary>
+        /// Hands the command to the given view (the command's target) through the component's command handler.
+        /// </summary>
+        public Dictionary<string, string> switchCommand(object view, csiActionCommand ac)
+        {
+            ac.target = view;
+            return switchCommand(ac);
         }
 
         /// <summary>Draws the contents of a floor into the view (modules that draw more override it).</summary>

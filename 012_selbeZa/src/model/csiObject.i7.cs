@@ -1,4 +1,4 @@
-// A string variable checked against a pick list (issue 7).
+// A string variable checked against a pick list; the frame of a child placed at a point (issue 7).
 using System;
 
 namespace selbeZa
@@ -13,6 +13,17 @@ namespace selbeZa
             string v = getVarS(name);
             if (list == null || list.Length == 0) return v;
             return Array.IndexOf(list, v) >= 0 ? v : list[0];
+        }
+
+        public void setZ(int drawmode, double z) { setVar("Z", z); }
+
+        /// <summary>This object's frame moved to the point (x, y) of it, where a child sits.</summary>
+        public virtual csiRifInfo getChildRif(double x, double y)
+        {
+            csiRifInfo r = getRif();
+            r.x += x;
+            r.y += y;
+            return r;
         }
     }
 }

@@ -1,0 +1,12 @@
+// Application command codes that objects put on their commands (a configuration mask, a calculation script).
+namespace selbeZa
+{
+    public static class act
+    {
+        public enum appCmd
+        {
+            showConfigurationMask = cmdType.cmd_modifica,
+            runScript = cmdType.cmd_extended
+        }
+    }
+}
