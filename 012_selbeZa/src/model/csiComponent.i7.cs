@@ -141,6 +141,9 @@ namespace selbeZa
             return switchCommand(ac);
         }
 
+        /// <summary>Writes the model as a LandXML file (modules with terrain or alignments override it).</summary>
+        public virtual bool export2LandXML(string filename) { return false; }
+
         /// <summary>Draws the contents of a floor into the view (modules that draw more override it).</summary>
         public virtual void onPianoDrawChildren(csiObject piano, csiDrawMode mode) { }
 
