@@ -115,6 +115,24 @@ namespace tests
         }
 
         [Fact]
+        public void The_code_tables_a_project_edits_round_trip_through_their_stored_text()
+        {
+            System.Data.DataTable psi = NTC08.getTableTab2_5_I("");
+            Assert.Equal(12, psi.Rows.Count);
+            Assert.Equal(0.6, (double)psi.Rows[2]["psi2"]);                 // crowded rooms
+            Assert.Equal(0.2, (double)psi.Rows[8]["psi1"]);                 // wind
+
+            psi.Rows[0]["psi0"] = 0.75;
+            string stored = NTC08.getDataTab2_5_I(psi);
+            Assert.Equal(0.75, (double)NTC08.getTableTab2_5_I(stored).Rows[0]["psi0"]);
+
+            System.Data.DataTable gamma = NTC08.getTableTab2_6_I("");
+            Assert.Equal(1.3, (double)gamma.Rows[1]["A1"]);                  // G1 unfavourable, STR
+            Assert.Equal(6, NTC08.getTableTab2_6_I(NTC08.getDataTab2_6_I(gamma)).Rows.Count);
+            Assert.Null(NTC08.getTableTab2_6_I("solo|due"));
+        }
+
+        [Fact]
         public void Partial_factors_turn_actions_and_resistances_into_design_values()
         {
             SL.setGammaA(1.0, 1.3, 0.8, 1.5, 0, 1.5);
