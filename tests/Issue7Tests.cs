@@ -133,6 +133,35 @@ namespace tests
         }
 
         [Fact]
+        public void Snow_on_a_roof_and_the_permanent_loads_of_a_slab_are_computed_through_their_objects()
+        {
+            csiComponent cmp = new csiComponent("");
+            cmp.registerObject(new csiCalcAzioniNeve(cmp));
+            cmp.registerObject(new csiCaricoElementare(cmp));
+
+            csiCalcAzioniNeve neve = new csiCalcAzioniNeve(cmp);
+            neve.createDataRow();
+            neve.setDefault();
+            neve.Zona = "II";
+            neve.Altitudine = 500;
+            neve.alfa = 40;
+            Assert.True(neve.recalc("alfa"));
+            double qsk = 0.85 * (1 + Math.Pow(500.0 / 481, 2));
+            Assert.Equal(qsk, neve.qsk, 9);
+            Assert.Equal(0.8 * 20 / 30 * qsk, neve.qs, 9);                   // mu1 falls linearly from 30° to 60°
+            Assert.Equal(1.5, csiCalcAzioniNeve.getQsk("I - Alpina", 150));
+            Assert.Equal(0, csiCalcAzioniNeve.getMu1(65));
+
+            csiCaricoElementare.add(cmp, "pavimentazione", 0.4, "S1|G2");
+            csiCaricoElementare.add(cmp, "intonaco", 0.285, "S1|G2");
+            csiCaricoElementare.add(cmp, "massetto", 0.9, "S2|G2");
+            Assert.Equal(0.685, csiCaricoElementare.calc(cmp, "S1|G2"), 9);
+            cmp.clearData(199, "Link", "S1|G2");
+            Assert.Equal(0, csiCaricoElementare.calc(cmp, "S1|G2"));
+            Assert.Equal(0.9, csiCaricoElementare.calc(cmp, "S2|G2"), 9);
+        }
+
+        [Fact]
         public void Partial_factors_turn_actions_and_resistances_into_design_values()
         {
             SL.setGammaA(1.0, 1.3, 0.8, 1.5, 0, 1.5);

@@ -77,6 +77,20 @@ namespace selbeZa
             return ids.Count;
         }
 
+        public void clearData(int ot_type, string var, string value)
+        {
+            removeObjects(ot_type, var, value);
+        }
+
+        /// <summary>
+        /// The categories of variable loads on floors (NTC 2018 Tab. 3.1.II), matched by the Descrizione of the load conditions.
+        /// </summary>
+        public static string[] _ListofQacc = {
+            "Cat. A - Ambienti ad uso residenziale", "Cat. B1 - Uffici non aperti al pubblico", "Cat. B2 - Uffici aperti al pubblico",
+            "Cat. C1 - Ambienti con tavoli", "Cat. C2 - Ambienti con posti a sedere fissi", "Cat. C3 - Ambienti privi di ostacoli al movimento delle persone",
+            "Cat. D1 - Negozi", "Cat. D2 - Centri commerciali, mercati, grandi magazzini", "Cat. E1 - Aree per immagazzinamento e uso commerciale",
+            "Cat. F - Rimesse e aree per traffico di veicoli leggeri", "Cat. H - Coperture accessibili per sola manutenzione" };
+
         /// <summary>
         /// The DataSet holding the table of the type.
         /// </summary>
