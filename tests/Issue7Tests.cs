@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using selbeZa;
 using Xunit;
 
@@ -159,6 +160,41 @@ namespace tests
             cmp.clearData(199, "Link", "S1|G2");
             Assert.Equal(0, csiCaricoElementare.calc(cmp, "S1|G2"));
             Assert.Equal(0.9, csiCaricoElementare.calc(cmp, "S2|G2"), 9);
+        }
+
+        class Massetto : csiObject
+        {
+            public Massetto(csiComponent c) : base(c, 0) { }
+            public Massetto(csiComponent c, int index) : base(c, index) { }
+            public override int csiType() { return 7018; }
+        }
+
+        static double area(point3D[] p)
+        {
+            double a = 0;
+            for (int i = 0; i < p.Length; i++) a += p[i].x * p[(i + 1) % p.Length].y - p[(i + 1) % p.Length].x * p[i].y;
+            return Math.Abs(a) / 2;
+        }
+
+        [Fact]
+        public void A_hip_roof_over_a_floor_is_four_pitches_meeting_on_the_ridge()
+        {
+            csiComponent cmp = new csiComponent("");
+            cmp.registerObject(new Massetto(cmp));
+            Piano p = new Piano(cmp);
+            p.createDataRow();
+            p.setVar("Nome", "P1");
+            point3D[] rect = { new point3D(0, 0), new point3D(10, 0), new point3D(10, 6), new point3D(0, 6) };
+
+            var falde = csiProgettoCopertura.generaTetto4Falde(cmp, p, rect, 30, 0.2, 6);
+            Assert.Equal(4, falde.Count);
+            Assert.Equal(60, falde.ConvertAll(f => area(f.loadCoords(0))).Sum(), 9);
+            Assert.Equal(9, area(falde[2].loadCoords(0)), 9);                 // end triangle: 6 x 3 / 2
+            Assert.Equal("P1", falde[0].getVarS("Piano"));
+            Assert.Equal(30, falde[0].getVarD("pendenza"));
+
+            Assert.Equal(6, csiProgettoCopertura.generaMassetti(cmp, p, rect, 3, 2).Count);
+            Assert.Equal(10, cmp.getDataCount(7018));
         }
 
         [Fact]
