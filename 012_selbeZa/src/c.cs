@@ -3,6 +3,8 @@ namespace selbeZa
 {
     public enum c
     {
+        cmd_OpenTable = cmdType.cmd_showlist,
+        cmd_Dialog = cmdType.cmd_modifica,
         _ot_Tipologia = csiDefine.OBJECT_TYPE.OT_TIPOLOGIA,
         _ot_CaricoElementare = 199,
         _ot_Story = csiType.Piani,

@@ -77,6 +77,36 @@ namespace selbeZa
             return ids.Count;
         }
 
+        /// <summary>The Nome of the current object of the type, "" if there is none.</summary>
+        public string getCurrentObjectName(int ot_type)
+        {
+            csiObject o = getCurrentObject(ot_type);
+            return o == null ? "" : o.getVarS("Nome");
+        }
+
+        /// <summary>
+        /// The first free name prefix+n among the objects of the type whose filterVar equals filterValue (n from their count + 1).
+        /// </summary>
+        public string getNextNameF(int ot_type, string prefix, string filterVar, string filterValue)
+        {
+            int n = getDataCount(ot_type, filterVar, filterValue) + 1;
+            while (getDataCount(ot_type, "Nome", prefix + n.ToString()) > 0) n++;
+            return prefix + n.ToString();
+        }
+
+        /// <summary>The object of the type whose position is nearest to p, within the distance tol; null if none is.</summary>
+        public csiObject getNearestElemento(int ot_type, point3D p, double tol)
+        {
+            csiObject best = null;
+            double dmin = tol;
+            foreach (csiObject o in getObjects(ot_type))
+            {
+                double d = geometry.getDist(p.x, p.y, o.getX(0), o.getY(0));
+                if (d <= dmin) { dmin = d; best = o; }
+            }
+            return best;
+        }
+
         public void clearData(int ot_type, string var, string value)
         {
             removeObjects(ot_type, var, value);

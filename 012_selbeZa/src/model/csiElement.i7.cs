@@ -5,6 +5,8 @@ namespace selbeZa
     {
         public csiTipologia _tipologia;
 
+        public double rotZ { get { return getRotZ(); } set { setRotZ(value); } }
+
         public virtual bool checkSection(csiSection section) { return true; }
 
         public double getX2(int drawmode) { return getVarD(drawmode == csiDrawMode.LatLng ? "Lng2" : "X2"); }
