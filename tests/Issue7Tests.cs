@@ -257,8 +257,8 @@ namespace tests
             Assert.Equal(new double[] { 0.0, 3.0 }, c.getQuotePiani());
             Assert.Equal(2, c.getObjects(400, "quota_pc", "3").Length);
             Assert.Single(c.getObjects(400, "Nome", "PT", "Edificio", "E1", true));
-            Assert.Equal(new double[] { 3, 250 }, c.getStatisticData2(400, "Sup"));
-            Assert.Equal(new double[] { 2, 130 }, c.getStatisticData2(400, "Sup", "quota_pc", "3"));
+            Assert.Equal(new double[] { 3, 250 }, c.getStatisticData2(400, "Sup").Take(2));
+            Assert.Equal(new double[] { 2, 130 }, c.getStatisticData2(400, "Sup", "quota_pc", "3").Take(2));
 
             Assert.Equal(2, c.removeObjects(400, "quota_pc", "3"));
             Assert.Equal(1, c.getDataCount(400));

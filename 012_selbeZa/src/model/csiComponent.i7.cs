@@ -34,28 +34,6 @@ namespace selbeZa
             return ids;
         }
 
-        public csiObject[] getObjects(int ot_type, string var, string value)
-        {
-            return findIDs(ot_type, var, value, null, null).ConvertAll(id => getObject(ot_type, id)).ToArray();
-        }
-
-        /// <summary>
-        /// The objects whose var1 equals value1 and var2 equals value2.
-        /// </summary>
-        public csiObject[] getObjects(int ot_type, string var1, string value1, string var2, string value2, bool bInit)
-        {
-            return findIDs(ot_type, var1, value1, var2, value2).ConvertAll(id => getObject(ot_type, id, bInit)).ToArray();
-        }
-
-        /// <summary>
-        /// The first object whose var1 equals value1 and var2 equals value2, null if there is none.
-        /// </summary>
-        public csiObject getObject(int ot_type, string var1, string value1, string var2, string value2)
-        {
-            List<int> ids = findIDs(ot_type, var1, value1, var2, value2);
-            return ids.Count > 0 ? getObject(ot_type, ids[0]) : null;
-        }
-
         /// <summary>Creates in the view the layers the object draws on (views with layers override it).</summary>
         public virtual void makeLayers(object view, csiObject obj) { }
 
@@ -80,8 +58,8 @@ namespace selbeZa
         /// <summary>The Nome of the current object of the type, "" if there is none.</summary>
         public string getCurrentObjectName(int ot_type)
         {
-            csiObject o = getCurrentObject(ot_type);
-            return o == null ? "" : o.getVarS("Nome");
+            int id = getCurrentObject(ot_type);
+            return id > 0 ? getObject(ot_type, id).getVarS("Nome") : "";
         }
 
         /// <summary>
@@ -121,36 +99,6 @@ namespace selbeZa
             "Cat. D1 - Negozi", "Cat. D2 - Centri commerciali, mercati, grandi magazzini", "Cat. E1 - Aree per immagazzinamento e uso commerciale",
             "Cat. F - Rimesse e aree per traffico di veicoli leggeri", "Cat. H - Coperture accessibili per sola manutenzione" };
 
-        /// <summary>
-        /// The DataSet holding the table of the type.
-        /// </summary>
-        public DataSet getDataSet(int ot_type)
-        {
-            return getDataTable(ot_type).DataSet;
-        }
-
-        /// <summary>
-        /// {count, sum} of the numeric variable over the objects of the type (those whose filterVar equals filterValue).
-        /// </summary>
-        public double[] getStatisticData2(int ot_type, string var, string filterVar, string filterValue)
-        {
-            DataTable t = getDataTable(ot_type);
-            double n = 0, sum = 0;
-            if (t.Columns.Contains(var))
-                foreach (int id in filterVar == null ? findAll(t) : findIDs(ot_type, filterVar, filterValue, null, null))
-                {
-                    object v = t.Rows[id - 1][var];
-                    n++;
-                    if (v != null && v != System.DBNull.Value) sum += System.Convert.ToDouble(v);
-                }
-            return new double[] { n, sum };
-        }
-
-        public double[] getStatisticData2(int ot_type, string var)
-        {
-            return getStatisticData2(ot_type, var, null, null);
-        }
-
         static List<int> findAll(DataTable t)
         {
             List<int> ids = new List<int>();
@@ -176,22 +124,11 @@ namespace selbeZa
             return sb;
         }
 
-        /// <summary>
-        /// Hands the command to the given view (the command's target) through the component's command handler.
-        /// </summary>
-        public Dictionary<string, string> switchCommand(object view, csiActionCommand ac)
-        {
-            ac.target = view;
-            return switchCommand(ac);
-        }
-
         /// <summary>Writes the model as a LandXML file (modules with terrain or alignments override it).</summary>
         public virtual bool export2LandXML(string filename) { return false; }
 
         /// <summary>Draws the contents of a floor into the view (modules that draw more override it).</summary>
         public virtual void onPianoDrawChildren(csiObject piano, csiDrawMode mode) { }
 
-        /// <summary>Draws the objects referenced by the link into the view (modules with references override it).</summary>
-        public virtual void drawReferences(csiDrawMode mode, string link) { }
     }
 }

@@ -137,7 +137,7 @@ namespace selbeZa
             return prefix + n.ToString();
         }
 
-        /// <summary>Statistics of a numeric variable over the objects of the type: { count, sum, min, max, mean }; null if none.</summary>
+        /// <summary>Statistics of a numeric variable over the objects of the type: { count, sum, min, max, mean }; all 0 if none.</summary>
         public double[] getStatisticData2(int ot_type, string var)
         {
             return getStatisticData2(ot_type, var, "", "");
@@ -146,12 +146,13 @@ namespace selbeZa
         public double[] getStatisticData2(int ot_type, string var, string filterVar, string filterValue)
         {
             DataTable t = getDataTable(ot_type);
-            if (!t.Columns.Contains(var) || (filterVar != "" && !t.Columns.Contains(filterVar))) return null;
+            if (filterVar == null) filterVar = "";
+            if (!t.Columns.Contains(var) || (filterVar != "" && !t.Columns.Contains(filterVar))) return new double[5];
             List<double> v = new List<double>();
             foreach (DataRow r in t.Rows)
                 if ((filterVar == "" || Convert.ToString(r[filterVar]).Equals(filterValue)) && r[var] != DBNull.Value)
                     v.Add(Convert.ToDouble(r[var], CultureInfo.InvariantCulture));
-            if (v.Count == 0) return null;
+            if (v.Count == 0) return new double[5];
             double sum = 0, min = double.MaxValue, max = double.MinValue;
             foreach (double x in v) { sum += x; min = Math.Min(min, x); max = Math.Max(max, x); }
             return new double[] { v.Count, sum, min, max, sum / v.Count };
