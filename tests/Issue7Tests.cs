@@ -7,6 +7,49 @@ namespace tests
 {
     public class Issue7Tests
     {
+        class Modello : csiComponent { public Modello() : base("") { } }
+
+        [Fact]
+        public void A_simply_supported_beam_is_solved_through_csiStruttura2D()
+        {
+            // 4 m steel beam (J = 8e-6 m4) on a hinge and a roller, 10 kN at midspan: v = PL^3/48EJ, M = PL/4, T = P/2.
+            Modello c = new Modello();
+            c.registerObject(new csiStruttura2D(c));
+            c.registerObject(new csiNodoStruttura(c));
+            c.registerObject(new csiAstaStruttura(c));
+            string[] vincoli = { "110", "000", "010" };
+            for (int i = 0; i < 3; i++)
+            {
+                csiNodoStruttura n = (csiNodoStruttura)c.getObject(3234, 0);
+                n.createDataRow();
+                n.Nome = (i + 1).ToString();
+                n.setX(0, 2 * i);
+                n.setY(0, 0);
+                n.TipoDiVincolo = new Vincolo2D(vincoli[i]);
+                if (i == 1) n.Fy = -10;
+                c.addNewObject(n);
+            }
+            for (int i = 0; i < 2; i++)
+            {
+                csiAstaStruttura a = (csiAstaStruttura)c.getObject(3235, 0);
+                a.createDataRow();
+                a.Nome = (i + 1).ToString();
+                a.Nodo1 = (i + 1).ToString();
+                a.Nodo2 = (i + 2).ToString();
+                a.J = 8e-6;
+                a.Area = 1e-3;
+                c.addNewObject(a);
+            }
+            csiStruttura2D s = (csiStruttura2D)c.getObject(3236, 0);
+            s.createDataRow();
+            c.addNewObject(s);
+
+            s.calculate(0);
+            Assert.Equal(10 * 64 / (48 * 210e6 * 8e-6), Math.Abs(c.getObject(3234, 2).getVarD("v")), 6);
+            Assert.Equal(10, Math.Abs(c.getObject(3235, 1).getVarD("M2")), 6);
+            Assert.Equal(5, Math.Abs(c.getObject(3235, 1).getVarD("T1")), 6);
+        }
+
         [Fact]
         public void Seismic_spectrum_of_a_site_on_soil_C_follows_NTC18_3_2()
         {
@@ -87,32 +130,6 @@ namespace tests
             Assert.Equal(27 * 1.185, v.vb, 9);
             Assert.True(v.vref > v.vb);
             Assert.Equal(8, NTC18.Vento.getZona("Friuli Venezia Giulia", "TS"));
-        }
-
-        [Fact]
-        public void A_simply_supported_beam_is_solved_by_the_frame_engine()
-        {
-            // the restraints as csiStruttura2D passes them: a hinge (X, Y blocked), a free joint, a roller blocking Y
-            Assert.Equal("v011", new Vincolo2D("110").ToStringStruct2D());
-            Assert.Equal("010", new Vincolo2D("010").ToString());
-
-            Struct2D st = new Struct2D(false);
-            st.FE = 210000.0 / 1000 * Math.Pow(1000, 2);
-            st.AddCombinazioneCarico(1, 0, 0, 0, 0, 0, 0, 0, 0, 0);
-            st.AddNodo(1, 0, 0, (Struct2D.tVincolo)Enum.Parse(typeof(Struct2D.tVincolo), new Vincolo2D("110").ToStringStruct2D()));
-            st.AddNodo(2, 2, 0, Struct2D.tVincolo.v000);
-            st.AddNodo(3, 4, 0, (Struct2D.tVincolo)Enum.Parse(typeof(Struct2D.tVincolo), new Vincolo2D("010").ToStringStruct2D()));
-            int sz = st.AddSezione(8.0e-6, 1.0e-3);
-            st.AddAsta(1, 2, sz);
-            st.AddAsta(2, 3, sz);
-            st.AddCaricoNodo(2, 0, -10, 0, 1);
-            st.Calcola(1);
-
-            double EI = 210e6 * 8.0e-6;
-            Assert.Equal(10 * 64 / (48 * EI), Math.Abs(st.Nodi[1].v), 9);   // P·L³/48EI at midspan
-            Assert.Equal(10 * 16 / (16 * EI), Math.Abs(st.Nodi[0].fi), 9);  // P·L²/16EI at the support
-            Assert.Equal(10, Math.Abs(st.Aste[0].sforzi[3]), 9);             // P·L/4 under the load
-            Assert.Equal(5, Math.Abs(st.Aste[0].sforzi[1]), 9);              // half the load at each support
         }
 
         [Fact]

@@ -221,6 +221,26 @@ namespace selbeZa
 
         public csiTipologia getDefaultTipologia(int ot_type) { return getFirstTipologia(ot_type, ""); }
 
+        /// <summary>The model's site (type 255: one object, made when missing).</summary>
+        public csiObject getSito()
+        {
+            checkSingleObj(255);
+            return getObject(255, 1);
+        }
+
+        /// <summary>The municipality of the model's site, from this model or else the municipalities archive; null when not found.</summary>
+        public csiComune getComune()
+        {
+            csiObject sito = getSito();
+            if (sito == null) return null;
+            foreach (csiComponent c in new[] { this, cmpComuni })
+            {
+                csiComune k = c == null ? null : c.getObject(108, "Nome", sito.getVarS("Comune")) as csiComune;
+                if (k != null) return k;
+            }
+            return null;
+        }
+
         public csiObject[] getObjects(int ot_type)
         {
             int n = getDataCount(ot_type);
