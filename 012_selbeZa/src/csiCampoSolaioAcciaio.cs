@@ -58,7 +58,7 @@ namespace selbeZa
         /// <summary>
         /// First dimension computed from the mode-0 coordinates, or 0 when none can be computed.
         /// </summary>
-        public override double getLuce(rules.builtint.uSdM_L u)
+        public override double getLuce(uSdM_L u)
         {
             double[] dims = geometry.calcDim(loadCoords(0));
             if (dims != null) return dims[0];
@@ -108,7 +108,7 @@ namespace selbeZa
                     double ps_cls = t.getParameter("cls_ps") / 100;
 
                     csiCaricoElementare.add(component, "tavelloni " + altezza_tavelloni.ToString() + "cm a " + ps_tavelloni.ToString() + "kN/mc", altezza_tavelloni / 100 * ps_tavelloni, csiCaricoElementare.LinkDefault);
-                    double altezza_cls_alleggerito = t.Forma2D.getLarghezza(rules.builtint.uSdM_L.m) - altezza_tavelloni;
+                    double altezza_cls_alleggerito = t.Forma2D.getLarghezza(uSdM_L.m) - altezza_tavelloni;
                     if (altezza_cls_alleggerito > 0)
                         csiCaricoElementare.add(component, "cls alleggerito " + altezza_cls_alleggerito.ToString() + "cm a " + ps_cls.ToString() + "kN/mc", altezza_cls_alleggerito / 100 * ps_cls, csiCaricoElementare.LinkDefault);
                 }
@@ -122,7 +122,7 @@ namespace selbeZa
         public override double[] getDimCalcSezione()
         {
             csiTipologia t = getTipologia();
-            double[] res = { t.Forma2D.getLarghezza(rules.builtint.uSdM_L.m), t.getParameter("trave_It"), t.Forma2D.getLunghezza(rules.builtint.uSdM_L.m), 0 };
+            double[] res = { t.Forma2D.getLarghezza(uSdM_L.m), t.getParameter("trave_It"), t.Forma2D.getLunghezza(uSdM_L.m), 0 };
             return res;
         }
         /// <summary>
@@ -134,7 +134,7 @@ namespace selbeZa
             csiTipologia t = getTipologia();
             csiTipologia tProf = component.getTipologia(t.getParameterS("profilato"), true);
             if (tProf == null) return null;
-            double[] res = { tProf.Forma2D.getLarghezza(rules.builtint.uSdM_L.m), t.getParameter("trave_It"), tProf.Forma2D.getLunghezza(rules.builtint.uSdM_L.m), 0, t.getParameter("tav_h") };
+            double[] res = { tProf.Forma2D.getLarghezza(uSdM_L.m), t.getParameter("trave_It"), tProf.Forma2D.getLunghezza(uSdM_L.m), 0, t.getParameter("tav_h") };
             return res;
         }
         #endregion
@@ -177,7 +177,7 @@ namespace selbeZa
             // setVar returns, so reading a property also writes it.
             get { return setVarS("Profilato", getParamSTipologia("profilato")); }
         }
-        [SdMAttribute(rules.builtint.uSdM.cm, rules.builtint.uSdM.inch)]
+        [SdMAttribute(uSdM.cm, uSdM.inch)]
         [System.ComponentModel.DisplayName("Interasse travi")]
         [System.ComponentModel.Description("Interasse travi")]
         [System.ComponentModel.Category("C) Geometria")]
@@ -185,23 +185,23 @@ namespace selbeZa
         {
             get { return setVarD("TraveIt", getParamDTipologia("trave_It")); }
         }
-        [SdMAttribute(rules.builtint.uSdM.cm, rules.builtint.uSdM.inch)]
+        [SdMAttribute(uSdM.cm, uSdM.inch)]
         [System.ComponentModel.DisplayName("Larghezza travi")]
         [System.ComponentModel.Description("Larghezza travi")]
         [System.ComponentModel.Category("C) Geometria")]
         public double TraveB
         {
-            get { return setVarD("TraveB", getTipologia().Forma2D.getLunghezza(rules.builtint.uSdM_L.m)); }
+            get { return setVarD("TraveB", getTipologia().Forma2D.getLunghezza(uSdM_L.m)); }
         }
-        [SdMAttribute(rules.builtint.uSdM.cm, rules.builtint.uSdM.inch)]
+        [SdMAttribute(uSdM.cm, uSdM.inch)]
         [System.ComponentModel.DisplayName("Altezza travi")]
         [System.ComponentModel.Description("Altezza travi")]
         [System.ComponentModel.Category("C) Geometria")]
         public double TraveH
         {
-            get { return setVarD("TraveH", getTipologia().Forma2D.getLarghezza(rules.builtint.uSdM_L.cm)); }
+            get { return setVarD("TraveH", getTipologia().Forma2D.getLarghezza(uSdM_L.cm)); }
         }
-        [SdMAttribute(rules.builtint.uSdM.cm, rules.builtint.uSdM.inch)]
+        [SdMAttribute(uSdM.cm, uSdM.inch)]
         [System.ComponentModel.DisplayName("Altezza tavelloni")]
         [System.ComponentModel.Description("Altezza degli eventuali tavelloni")]
         [System.ComponentModel.Category("C) Geometria")]

@@ -142,7 +142,7 @@ namespace selbeZa
         {
             // Floor height times section length and width in metres. For example, h 3 with a 0.30
             // × 0.40 section gives 0.36.
-            return getPiano().h * getTipologia().Forma2D.getLunghezza(rules.builtint.uSdM_L.m) * getTipologia().Forma2D.getLarghezza(rules.builtint.uSdM_L.m);
+            return getPiano().h * getTipologia().Forma2D.getLunghezza(uSdM_L.m) * getTipologia().Forma2D.getLarghezza(uSdM_L.m);
         }
 
         public override double getLunghezza(int drawmode)

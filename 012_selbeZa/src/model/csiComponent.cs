@@ -73,6 +73,7 @@ namespace selbeZa
         {
             edsPath = path;
             tArchivio = name ?? "";
+            initDemoParameters();
         }
 
         #region Identita' del modulo (sovrascritti dai moduli)

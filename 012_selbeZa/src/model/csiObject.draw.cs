@@ -3,6 +3,9 @@ namespace selbeZa
 {
     public partial class csiObject : ICsiObject
     {
+        /// <summary>The application the object's model is open in.</summary>
+        public csiApp getApp() { return component == null ? null : component.app; }
+
         /// <summary>Redraws the object on every CAD view that shows its model.</summary>
         public void redraw()
         {
