@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using selbeZa;
 using Xunit;
@@ -7,13 +8,15 @@ namespace tests
 {
     public class Issue7Tests
     {
-        class Modello : csiComponent { public Modello() : base("") { } }
+        class Modello : csiComponent { public Modello(string path) : base(path) { } }
 
         [Fact]
         public void A_simply_supported_beam_is_solved_through_csiStruttura2D()
         {
             // 4 m steel beam (J = 8e-6 m4) on a hinge and a roller, 10 kN at midspan: v = PL^3/48EJ, M = PL/4, T = P/2.
-            Modello c = new Modello();
+            string dir = Path.Combine(Path.GetTempPath(), "struttura2d");
+            Directory.CreateDirectory(Path.Combine(dir, "temp"));
+            Modello c = new Modello(dir);
             c.registerObject(new csiStruttura2D(c));
             c.registerObject(new csiNodoStruttura(c));
             c.registerObject(new csiAstaStruttura(c));
