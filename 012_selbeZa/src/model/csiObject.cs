@@ -78,12 +78,18 @@ namespace selbeZa
             return v is IFormattable ? ((IFormattable)v).ToString(v is double || v is float ? "R" : null, CultureInfo.InvariantCulture) : v.ToString();
         }
 
+        // Variable names are case-sensitive (R and r are two variables); a table's column lookup is not.
+        static DataColumn column(DataTable t, string name)
+        {
+            DataColumn c = t.Columns[name];
+            return c != null && c.ColumnName == name ? c : null;
+        }
+
         DataColumn getColumn(string name, Type type)
         {
             if (row == null) createDataRow();
             DataTable t = row.Table;
-            if (!t.Columns.Contains(name)) t.Columns.Add(name, type);
-            return t.Columns[name];
+            return column(t, name) ?? t.Columns.Add(name, type);
         }
 
         void toText(DataColumn c)
@@ -102,8 +108,9 @@ namespace selbeZa
 
         public object getVar(string name)
         {
-            if (row == null || !row.Table.Columns.Contains(name)) return null;
-            object v = row[name];
+            DataColumn c = row == null ? null : column(row.Table, name);
+            if (c == null) return null;
+            object v = row[c];
             return v == DBNull.Value ? null : v;
         }
 
