@@ -1,0 +1,22 @@
+// A base type (type 262) of the base-types archive: a material or soil of a category ("Calcestruzzi", "Terreni", ...) and its parameters.
+namespace selbeZa
+{
+    public class csiTipo : csiObject
+    {
+        public csiTipo(csiComponent component) : base(component, 0) { }
+
+        public csiTipo(csiComponent component, int index) : base(component, index) { }
+
+        public override string objectName() { return "Tipo"; }
+
+        public override int csiType() { return 262; }
+
+        public string Nome { get { return getVarS("Nome"); } set { setVar("Nome", value); } }
+
+        public string Descrizione { get { return getVarS("Descrizione"); } set { setVar("Descrizione", value); } }
+
+        public string Categoria { get { return getVarS("Categoria"); } set { setVar("Categoria", value); } }
+
+        public double getParameter(string name) { return getVarD(name); }
+    }
+}
