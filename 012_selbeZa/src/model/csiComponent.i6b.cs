@@ -1,8 +1,10 @@
-// A base type by category and name; the component a shared archive is listed from; an object's edit template; refreshing the edit views that show an object.
+// The model's unit system; a base type by category and name; the component a shared archive is listed from; an object's edit template; refreshing the edit views that show an object.
 namespace selbeZa
 {
     public partial class csiComponent
     {
+        public csiUnits units = new csiUnits();
+
         /// <summary>The base type of that name in the category (or a subcategory "categoria.x"), from this model or else the base types archive.</summary>
         public csiTipo getTipo(string categoria, string nome)
         {
@@ -43,5 +45,11 @@ namespace selbeZa
                 if (shown != null && shown.csiType() == obj.csiType() && shown.ID == obj.ID) ev.getData(obj);
             }
         }
+    }
+
+    /// <summary>A unit system: "SI", or "EN" when English units are chosen (option SDM.English).</summary>
+    public class csiUnits
+    {
+        public string udm = csiConfig.getValue("SDM.English", false) ? "EN" : "SI";
     }
 }

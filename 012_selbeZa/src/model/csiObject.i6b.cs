@@ -1,4 +1,7 @@
-// A data row for an object: a fresh one, or the one it is bound to.
+// A data row for an object: a fresh one, or the one it is bound to; the model coordinates; the unit a property declares.
+using System.Reflection;
+using edsLibrary.Attributes;
+
 namespace selbeZa
 {
     public partial class csiObject
@@ -8,6 +11,16 @@ namespace selbeZa
         {
             if (bNew) row = null;
             createDataRow();
+        }
+
+        public point3D[] loadCoords() { return loadCoords(csiDrawMode.WorldCAD); }
+
+        /// <summary>The unit the property's SdM attribute gives for the system (0 SI, 1 imperial, 2 the SI variant).</summary>
+        public uSdM getSdM(string varname, int sistema)
+        {
+            PropertyInfo p = GetType().GetProperty(varname);
+            SdMAttribute a = p == null ? null : p.GetCustomAttribute<SdMAttribute>();
+            return a == null ? default(uSdM) : a.getSdM(sistema);
         }
     }
 }
