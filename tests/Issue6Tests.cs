@@ -221,5 +221,26 @@ namespace tests
             Assert.Equal(Qlim.Qlim_BrinchHansen_Vesic_Beer(18, 2, Math.PI / 6, 0, 2, 2) / 1.4, v.Rdqlim, 9);
             Assert.Equal(1.3 * v.Wtot / 3 / 1000, v.Edqlim, 9);
         }
+    
+
+        [Fact]
+        public void A_drip_line_counts_its_emitters_by_spacing_and_sums_their_flow()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiTipologia(c));
+            c.registerObject(new csiCondottaIrrigua(c));
+            csiTipologia ala = new csiTipologia(c) { Nome = "Ala" };
+            ala.setVar("deltaIrr", 30.0);   // cm between emitters
+            ala.setVar("QIrr", 2.0);        // l/h each
+            c.addNewObject(ala);
+            csiCondottaIrrigua p = new csiCondottaIrrigua(c);
+            p.createDataRow();
+            p.Nome = "A1"; p.Tipologia = "Ala"; p.Lunghezza = 10;
+            c.addNewObject(p);
+
+            p.recalc("Lunghezza");
+            Assert.Equal(33, p.getVarD("numGocciolatori"));
+            Assert.Equal(33 * 2 / 3600.0, p.QTotIrr, 12);
+        }
     }
 }
