@@ -242,5 +242,21 @@ namespace tests
             Assert.Equal(33, p.getVarD("numGocciolatori"));
             Assert.Equal(33 * 2 / 3600.0, p.QTotIrr, 12);
         }
+    
+
+        [Fact]
+        public void An_irrigation_district_measures_its_outline_in_hectares_and_metres()
+        {
+            csiComponent c = new csiComponent("");
+            csiDistrettoIrriguo s = new csiDistrettoIrriguo(c);
+            s.createDataRow();
+            s.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(200, 0, 0), new point3D(200, 100, 0), new point3D(0, 100, 0) });
+            Assert.Equal(2, s.Superficie, 9);
+            Assert.Equal(600, s.Perimetro, 9);
+            // Moving the third corner 100 m out makes a trapezoid: (100 + 200) / 2 * 200 m², sides 200, 200, 100√5, 100.
+            csiRappresentazioneArea.moveVertex(s, new csiDrawMode(), 2, 0, 100);
+            Assert.Equal(3, s.Superficie, 9);
+            Assert.Equal(500 + 100 * Math.Sqrt(5), s.Perimetro, 9);
+        }
     }
 }
