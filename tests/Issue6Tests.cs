@@ -258,5 +258,28 @@ namespace tests
             Assert.Equal(3, s.Superficie, 9);
             Assert.Equal(500 + 100 * Math.Sqrt(5), s.Perimetro, 9);
         }
+    
+
+        [Fact]
+        public void An_irrigation_sector_sums_the_area_and_flow_of_its_command_areas()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiSettoreIrriguo(c));
+            System.Data.DataTable comizi = c.getDataTable((int)selbeZaType.csiComizioIrriguo);
+            comizi.Columns.Add("Settore", typeof(string));
+            comizi.Columns.Add("SupArea", typeof(double));
+            comizi.Columns.Add("Qmin", typeof(double));
+            comizi.Rows.Add(1, "S1", 2.0, 5.0);
+            comizi.Rows.Add(2, "S1", 3.0, 7.0);
+            comizi.Rows.Add(3, "S2", 10.0, 10.0);
+            csiSettoreIrriguo s = new csiSettoreIrriguo(c);
+            s.createDataRow();
+            s.setVar("Nome", "S1");
+            c.addNewObject(s);
+
+            csiSettoreIrriguo s1 = (csiSettoreIrriguo)c.getObject((int)selbeZaType.csiSettoreIrriguo, 1);
+            Assert.Equal(5, s1.SupArea, 9);
+            Assert.Equal(12, s1.Qmin, 9);
+        }
     }
 }
