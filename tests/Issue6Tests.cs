@@ -281,5 +281,20 @@ namespace tests
             Assert.Equal(5, s1.SupArea, 9);
             Assert.Equal(12, s1.Qmin, 9);
         }
+    
+
+        [Fact]
+        public void A_point_on_a_pipe_is_found_by_vertex_or_by_progressive_along_its_plan()
+        {
+            csiComponent c = new csiComponent("");
+            csiCondottaIrrigua p = new csiCondottaIrrigua(c);
+            p.createDataRow();
+            p.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(10, 0, 0), new point3D(10, 10, 4) });
+            Assert.Equal(2, csiRappresentazioneMultiLinea.getIndexVertex(p, 10.01, 0, 0.05));
+            Assert.Equal(0, csiRappresentazioneMultiLinea.getIndexVertex(p, 5, 0, 0.05));
+            point3D q = csiRappresentazioneMultiLinea.getPointByProg(p, 12.5);
+            Assert.Equal(10, q.x, 9); Assert.Equal(2.5, q.y, 9); Assert.Equal(1, q.z, 9);
+            Assert.Equal(10, csiRappresentazioneMultiLinea.getPointByProg(p, 50).y, 9);
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Area outlines: drawing, perimeter, moving a vertex; the draw mode that offers creating areas from polylines.
+// Area outlines: drawing, perimeter, moving a vertex; a polyline's vertex at a point and its point at a progressive; the draw mode that offers creating areas from polylines.
 using System;
 
 namespace selbeZa
@@ -35,6 +35,36 @@ namespace selbeZa
             if (index < 0 || index >= c.Length) return;
             c[index] = new point3D(c[index].x + dx, c[index].y + dy, c[index].z);
             obj.saveCoords(mode.drawmode, c);
+        }
+    }
+
+    public static partial class csiRappresentazioneMultiLinea
+    {
+        /// <summary>The 1-based vertex of the plan polyline within tol of (x, y); 0 when none is.</summary>
+        public static int getIndexVertex(csiObject obj, double x, double y, double tol)
+        {
+            point3D[] c = obj.loadCoords(0);
+            for (int i = 0; i < c.Length; i++)
+                if (Math.Abs(c[i].x - x) <= tol && Math.Abs(c[i].y - y) <= tol) return i + 1;
+            return 0;
+        }
+
+        /// <summary>The point of the plan polyline at that progressive (plan length from its start), kept within its ends.</summary>
+        public static point3D getPointByProg(csiObject obj, double prog)
+        {
+            point3D[] c = obj.loadCoords(0);
+            if (c.Length == 0) return null;
+            for (int i = 1; i < c.Length; i++)
+            {
+                double l = geometry.getDist(c[i], c[i - 1], false);
+                if (prog <= l && l > 0)
+                {
+                    double t = Math.Max(prog, 0) / l;
+                    return new point3D(c[i - 1].x + t * (c[i].x - c[i - 1].x), c[i - 1].y + t * (c[i].y - c[i - 1].y), c[i - 1].z + t * (c[i].z - c[i - 1].z));
+                }
+                prog -= l;
+            }
+            return c[c.Length - 1];
         }
     }
 }
