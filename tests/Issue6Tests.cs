@@ -177,5 +177,124 @@ namespace tests
             Assert.Equal("C1", t.Nome);
             Assert.Equal(45, t.Curva[1].value2);
         }
+    
+
+        [Fact]
+        public void Thrust_block_check_of_a_bend_slides_and_overturns_with_the_GEO_factors()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiVerificaBloccoAncoraggio(c));
+            c.registerObject(new csiCombinazioneCaricoGEO(c));
+            c.registerObject(new csiProgettoBlocchiAncoraggio(c));
+            c.registerObject(new csiOpzioniMateriali(c));
+            c.registerObject(new csiTipo(c));
+            csiCombinazioneCaricoGEO g = new csiCombinazioneCaricoGEO(c);
+            g.createDataRow();
+            g.setDefault();
+            c.addNewObject(g);
+            csiTipo cls = new csiTipo(c) { Nome = "C25/30", Categoria = "Calcestruzzi.Ordinari" };
+            cls.setVar("ps", 25.0);
+            c.addNewObject(cls);
+            csiOpzioniMateriali opz = new csiOpzioniMateriali(c) { Calcestruzzo = "C25/30" };
+            c.addNewObject(opz);
+
+            // A stored model's table has both R (thrust) and r (cover); a new table gets them before the store would fold one into the other.
+            foreach (string col in new[] { "R", "r", "H", "h" }) c.getDataTable(3241).Columns.Add(col, typeof(double));
+            csiVerificaBloccoAncoraggio v = csiVerificaBloccoAncoraggio.add(c, "B1");
+            v = (csiVerificaBloccoAncoraggio)c.getObject(3241, 1);
+            v.TipoPosizione = "curva"; v.diametro = 500; v.Pc = 3; v.alfa = 90;
+            v.Lmax = 2; v.Lmin = 1; v.hi = 2; v.hs = 1; v.Ss = 0.3; v.Si = 0.2; v.H = 2; v.fa = 0.5;
+            v.gamma_t = 18; v.phi = 30; v.Kp = 3; v.UsaSpintaTerreno = true;
+            // Lint and the cover r are stored by a pass and read by the next, as on successive edits.
+            v.recalc("diametro");
+            v.recalc("diametro");
+
+            double R = 2 * 300 * Math.PI * 0.25 / 4 * Math.Sin(Math.PI / 4);
+            Assert.Equal(R, v.R, 6);
+            Assert.Equal(1.5, v.Lint, 9);
+            Assert.Equal(50, v.G, 9);                       // 2 m³ of C25/30 at 25 kN/m³
+            Assert.Equal(0.5 * 18 * (4 - 1) * 2 * 3, v.Sp, 9); // passive thrust from r = 1 m down to H
+            Assert.Equal(1.3 * R, v.Edscor, 6);
+            Assert.Equal((162 + 25) / 1.1, v.Rdscor, 6);
+            Assert.Equal("Soddisfatta", v.VerScorrimento);
+            Assert.Equal((108 + 35 * 5 / 3.5 / 3 + 15 * 4 / 3.0 * 2 / 3) / 1.15 / (1.3 * R * 0.5), v.fcRibaltamento, 6);
+            Assert.Equal(Qlim.Qlim_BrinchHansen_Vesic_Beer(18, 2, Math.PI / 6, 0, 2, 2) / 1.4, v.Rdqlim, 9);
+            Assert.Equal(1.3 * v.Wtot / 3 / 1000, v.Edqlim, 9);
+        }
+    
+
+        [Fact]
+        public void A_drip_line_counts_its_emitters_by_spacing_and_sums_their_flow()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiTipologia(c));
+            c.registerObject(new csiCondottaIrrigua(c));
+            csiTipologia ala = new csiTipologia(c) { Nome = "Ala" };
+            ala.setVar("deltaIrr", 30.0);   // cm between emitters
+            ala.setVar("QIrr", 2.0);        // l/h each
+            c.addNewObject(ala);
+            csiCondottaIrrigua p = new csiCondottaIrrigua(c);
+            p.createDataRow();
+            p.Nome = "A1"; p.Tipologia = "Ala"; p.Lunghezza = 10;
+            c.addNewObject(p);
+
+            p.recalc("Lunghezza");
+            Assert.Equal(33, p.getVarD("numGocciolatori"));
+            Assert.Equal(33 * 2 / 3600.0, p.QTotIrr, 12);
+        }
+    
+
+        [Fact]
+        public void An_irrigation_district_measures_its_outline_in_hectares_and_metres()
+        {
+            csiComponent c = new csiComponent("");
+            csiDistrettoIrriguo s = new csiDistrettoIrriguo(c);
+            s.createDataRow();
+            s.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(200, 0, 0), new point3D(200, 100, 0), new point3D(0, 100, 0) });
+            Assert.Equal(2, s.Superficie, 9);
+            Assert.Equal(600, s.Perimetro, 9);
+            // Moving the third corner 100 m out makes a trapezoid: (100 + 200) / 2 * 200 m², sides 200, 200, 100√5, 100.
+            csiRappresentazioneArea.moveVertex(s, new csiDrawMode(), 2, 0, 100);
+            Assert.Equal(3, s.Superficie, 9);
+            Assert.Equal(500 + 100 * Math.Sqrt(5), s.Perimetro, 9);
+        }
+    
+
+        [Fact]
+        public void An_irrigation_sector_sums_the_area_and_flow_of_its_command_areas()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiSettoreIrriguo(c));
+            System.Data.DataTable comizi = c.getDataTable((int)selbeZaType.csiComizioIrriguo);
+            comizi.Columns.Add("Settore", typeof(string));
+            comizi.Columns.Add("SupArea", typeof(double));
+            comizi.Columns.Add("Qmin", typeof(double));
+            comizi.Rows.Add(1, "S1", 2.0, 5.0);
+            comizi.Rows.Add(2, "S1", 3.0, 7.0);
+            comizi.Rows.Add(3, "S2", 10.0, 10.0);
+            csiSettoreIrriguo s = new csiSettoreIrriguo(c);
+            s.createDataRow();
+            s.setVar("Nome", "S1");
+            c.addNewObject(s);
+
+            csiSettoreIrriguo s1 = (csiSettoreIrriguo)c.getObject((int)selbeZaType.csiSettoreIrriguo, 1);
+            Assert.Equal(5, s1.SupArea, 9);
+            Assert.Equal(12, s1.Qmin, 9);
+        }
+    
+
+        [Fact]
+        public void A_point_on_a_pipe_is_found_by_vertex_or_by_progressive_along_its_plan()
+        {
+            csiComponent c = new csiComponent("");
+            csiCondottaIrrigua p = new csiCondottaIrrigua(c);
+            p.createDataRow();
+            p.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(10, 0, 0), new point3D(10, 10, 4) });
+            Assert.Equal(2, csiRappresentazioneMultiLinea.getIndexVertex(p, 10.01, 0, 0.05));
+            Assert.Equal(0, csiRappresentazioneMultiLinea.getIndexVertex(p, 5, 0, 0.05));
+            point3D q = csiRappresentazioneMultiLinea.getPointByProg(p, 12.5);
+            Assert.Equal(10, q.x, 9); Assert.Equal(2.5, q.y, 9); Assert.Equal(1, q.z, 9);
+            Assert.Equal(10, csiRappresentazioneMultiLinea.getPointByProg(p, 50).y, 9);
+        }
     }
 }
