@@ -1,0 +1,22 @@
+// A base type (type 262, the base types archive): a material or product by name, with its description and numeric parameters.
+namespace selbeZa
+{
+    public partial class csiTipo : csiObject
+    {
+        public csiTipo(csiComponent component) : base(component, 0) { }
+
+        public csiTipo(csiComponent component, int index) : base(component, index) { }
+
+        public override string objectName() { return "Tipo"; }
+
+        public override string objectListName() { return "Tipi"; }
+
+        public override int csiType() { return 262; }
+
+        public string Nome { get { return getVarS("Nome"); } set { setVar("Nome", value); } }
+
+        public string Descrizione { get { return getVarS("Descrizione"); } set { setVar("Descrizione", value); } }
+
+        public double getParameter(string name) { return getVarD(name); }
+    }
+}
