@@ -282,5 +282,82 @@ namespace tests
             Assert.Equal("PT", c.getObject(400, 1).getVarS("Nome"));
             Assert.Equal(1, c.getObject(400, 1).getVarI("ID"));
         }
+
+        [Fact]
+        public void A_compartment_fire_load_sums_its_materials_and_takes_the_DM2007_factors()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiMaterialeAntincendio(c));
+            c.registerObject(new csiCompartimentoAntincendio(c));
+            csiMaterialeAntincendio m = new csiMaterialeAntincendio(c);
+            m.createDataRow();
+            m.Compartimento = "C1";
+            m.setVar("Qta", 3000.0);
+            m.PCI = 17.5;
+            c.addNewObject(m);
+            csiCompartimentoAntincendio k = new csiCompartimentoAntincendio(c);
+            k.createDataRow();
+            k.Nome = "C1";
+            k.Superficie = 200;
+            k.ClasseRischio = "II";
+            k.S7 = true;
+            c.addNewObject(k);
+
+            k.recalc("");
+            Assert.Equal(262.5, k.getVarD("Qf"), 6);
+            Assert.Equal(223.125, k.getVarD("Qfd"), 6);
+            Assert.Equal(20, k.getClasseResistenza());
+        }
+
+        [Fact]
+        public void A_masonry_pier_is_checked_in_plane_for_rocking_and_diagonal_shear()
+        {
+            EdiMur.TipoMuratura mur = new EdiMur.TipoMuratura("M1", 0, 18, 2400, 60, 1500000, 500000);
+            EdiMur.SettoMurario s = new EdiMur.SettoMurario(0, 2, 0.3);
+            s.h = s.h1 = s.h2 = 3;
+            s.Nt[1] = 100;
+            s.V[1] = 40;
+            EdiMur.verificaSettoNelPiano(EdiMur.combinazione.sismica_SLV, ref s, mur, 2);
+
+            Assert.Equal(32.4, s.Pp[1], 6);
+            Assert.Equal(132.4, s.Ned[0], 6);
+            Assert.Equal(60, s.Med[0], 6);
+            double sigma0 = 132.4 / 0.6, fd = 1200;
+            double Mu = 4 * 0.3 * sigma0 / 2 * (1 - sigma0 / (0.85 * fd));
+            Assert.Equal(Mu, s.Mu[0], 6);
+            double Vtaglio = 0.6 * 1.5 * 30 / 1.5 * Math.Sqrt(1 + sigma0 / 45);
+            Assert.Equal(Math.Min(Vtaglio, 2 * Mu / 3), s.Vt[0], 6);
+            Assert.Equal(Math.Max(60 / Mu, 40 / Vtaglio), s.TSF[0], 6);
+            Assert.Equal(s.TSF[0] <= 1 ? "Verificato" : "Non verificato", s.verifiche[0]);
+            double I = 0.3 * 8 / 12.0;
+            Assert.Equal(1 / (27 / (12 * 1500000 * I) + 1.2 * 3 / (500000 * 0.6)), s.Kx, 6);
+
+            double x = 0, y = 0;
+            EdiMur.TrasformaCoordinate(1, 1, Math.PI / 2, 2, 0, ref x, ref y);
+            Assert.Equal(1, x, 9);
+            Assert.Equal(3, y, 9);
+        }
+
+        class Linea : csiObject
+        {
+            public Linea(csiComponent c) : base(c, 0) { }
+        }
+
+        [Fact]
+        public void A_multiline_gives_point_direction_and_progressive_along_its_sides()
+        {
+            csiComponent c = new csiComponent("");
+            Linea l = new Linea(c);
+            l.saveCoords(0, new point3D[] { new point3D(0, 0), new point3D(4, 0), new point3D(4, 3) });
+
+            point3D p = csiRappresentazioneMultiLinea.getPointByProg(l, 5, false);
+            Assert.Equal(4, p.x, 9);
+            Assert.Equal(1, p.y, 9);
+            Assert.Equal(90, csiRappresentazioneMultiLinea.getTangenteByProg(l, 5, false).incl, 9);
+            Assert.Equal(0, csiRappresentazioneMultiLinea.getTangenteByProg(l, 1, false).incl, 9);
+            Assert.Equal(3, csiRappresentazioneMultiLinea.getPointByProg(l, 99).y, 9);
+            Assert.Equal(6, csiRappresentazioneMultiLinea.getProgByPoint(l, null, 5, 2, true), 9);
+            Assert.Equal(new double[] { 7, 3.5, 0, 0 }, csiRappresentazioneMultiLinea.calcGeometry(l.loadCoords(0)));
+        }
     }
 }
