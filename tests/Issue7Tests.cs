@@ -312,7 +312,7 @@ namespace tests
         [Fact]
         public void A_masonry_pier_is_checked_in_plane_for_rocking_and_diagonal_shear()
         {
-            EdiMur.TipoMuratura mur = new EdiMur.TipoMuratura("M1", 0, 18, 2400, 60, 1500000, 500000);
+            EdiMur.TipoMuratura mur = new EdiMur.TipoMuratura("M1", 0, 18, 2.4, 0.06, 1500, 500);
             EdiMur.SettoMurario s = new EdiMur.SettoMurario(0, 2, 0.3);
             s.h = s.h1 = s.h2 = 3;
             s.Nt[1] = 100;
@@ -330,6 +330,7 @@ namespace tests
             Assert.Equal(Math.Max(60 / Mu, 40 / Vtaglio), s.TSF[0], 6);
             Assert.Equal(s.TSF[0] <= 1 ? "Verificato" : "Non verificato", s.verifiche[0]);
             double I = 0.3 * 8 / 12.0;
+            Assert.Equal(0.03, s.fvd, 9);
             Assert.Equal(1 / (27 / (12 * 1500000 * I) + 1.2 * 3 / (500000 * 0.6)), s.Kx, 6);
 
             double x = 0, y = 0;

@@ -1,4 +1,4 @@
-// Masonry piers (EdiMur): local-to-global coordinates and the in-plane check of a pier (NTC 2018 §7.8.2.2, C8.7.1) in kN, m, kN/m².
+// Masonry piers (EdiMur): local-to-global coordinates and the in-plane check of a pier (NTC 2018 §7.8.2.2, C8.7.1): kN, m, strengths and moduli in MPa.
 using System;
 
 namespace selbeZa
@@ -47,17 +47,18 @@ namespace selbeZa
 
         /// <summary>
         /// In-plane check of the pier, fixed at both ends. Per condition: self weight Pp and base axial force Nb; combined
-        /// (seismic combination, factors 1): Ned = ΣNb, Ved = ΣV, Med = Ved·h/2. Strengths fmd = fm/gammaM, fvd = tau0/gammaM;
+        /// (seismic combination, factors 1): Ned = ΣNb, Ved = ΣV, Med = Ved·h/2. Strengths fmd = fm/gammaM, fvd = tau0/gammaM (MPa; ×1000 to kN/m² in the formulas);
         /// rocking Mu = L²·t·σ0/2·(1 - σ0/(0.85·fmd)), σ0 = Ned/(L·t); diagonal cracking Vt = L·t·1.5·fvd/b·√(1 + σ0/(1.5·fvd)),
         /// b = h/L within 1..1.5; compressed length Zc = Ned/(0.85·fmd·t); Vt[0] the lower of the shear and rocking (2·Mu/h)
         /// strengths; TSF the larger demand/capacity ratio; stiffness Kx = 1/(h³/(12·E·I) + 1.2·h/(G·A)).
         /// </summary>
         public static void verificaSettoNelPiano(combinazione comb, ref SettoMurario s, TipoMuratura mur, double gammaM)
         {
-            double A = s.L * s.t, I = s.t * Math.Pow(s.L, 3) / 12;
+            double A = s.L * s.t, I = s.t * Math.Pow(s.L, 3) / 12, E = mur.E * 1000, G = mur.G * 1000;
             s.fmd = mur.fm / gammaM;
             s.fvd = mur.tau0 / gammaM;
-            s.Kx = s.h > 0 && mur.E > 0 && mur.G > 0 ? 1 / (Math.Pow(s.h, 3) / (12 * mur.E * I) + 1.2 * s.h / (mur.G * A)) : 0;
+            double fmd = s.fmd * 1000, fvd = s.fvd * 1000;
+            s.Kx = s.h > 0 && E > 0 && G > 0 ? 1 / (Math.Pow(s.h, 3) / (12 * E * I) + 1.2 * s.h / (G * A)) : 0;
             double Ned = 0, Ved = 0;
             for (int k = 1; k < SettoMurario.N; k++)
             {
@@ -70,10 +71,10 @@ namespace selbeZa
             s.Ved[0] = Ved;
             s.Med[0] = Ved * s.h / 2;
             double sigma0 = A > 0 ? Ned / A : 0;
-            s.Mu[0] = s.fmd > 0 && sigma0 > 0 ? Math.Max(0, s.L * s.L * s.t * sigma0 / 2 * (1 - sigma0 / (0.85 * s.fmd))) : 0;
-            s.Zc[0] = s.fmd > 0 && s.t > 0 ? Math.Min(s.L, Ned / (0.85 * s.fmd * s.t)) : 0;
+            s.Mu[0] = fmd > 0 && sigma0 > 0 ? Math.Max(0, s.L * s.L * s.t * sigma0 / 2 * (1 - sigma0 / (0.85 * fmd))) : 0;
+            s.Zc[0] = fmd > 0 && s.t > 0 ? Math.Min(s.L, Ned / (0.85 * fmd * s.t)) : 0;
             double b = Math.Max(1, Math.Min(1.5, s.L > 0 ? s.h / s.L : 1));
-            double Vtaglio = s.fvd > 0 ? A * 1.5 * s.fvd / b * Math.Sqrt(Math.Max(0, 1 + sigma0 / (1.5 * s.fvd))) : 0;
+            double Vtaglio = fvd > 0 ? A * 1.5 * fvd / b * Math.Sqrt(Math.Max(0, 1 + sigma0 / (1.5 * fvd))) : 0;
             double Vflex = s.h > 0 ? 2 * s.Mu[0] / s.h : 0;
             s.Vt[0] = Math.Min(Vtaglio, Vflex);
             double rM = s.Mu[0] > 0 ? s.Med[0] / s.Mu[0] : (s.Med[0] > 0 ? double.PositiveInfinity : 0);
