@@ -1,4 +1,4 @@
-// Multiline representation: point, direction and progressive along the stored polyline, and its midpoint geometry.
+// Line and multiline representations: a segment's two points; point, direction and progressive along the polyline, its midpoint geometry.
 using System;
 
 namespace selbeZa
@@ -60,6 +60,15 @@ namespace selbeZa
             double t;
             int i = getLato(p, prog, b3D, out t);
             return i < 0 ? null : new retta(p[i - 1], p[i], false);
+        }
+    }
+
+    public static partial class csiRappresentazioneLinea
+    {
+        /// <summary>Stores the segment from the first to the second point.</summary>
+        public static bool setLocation(csiObject obj, csiDrawMode mode, double X1, double Y1, double Z1, double X2, double Y2, double Z2)
+        {
+            return store(obj, mode, new double[] { X1, X2 }, new double[] { Y1, Y2 }, new double[] { Z1, Z2 }, true, 2);
         }
     }
 }
