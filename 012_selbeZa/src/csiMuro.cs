@@ -569,7 +569,7 @@ namespace selbeZa
             }
             else
             {
-                csiRappresentazioneLinea.setLocation((csiProduct)this, mode, X1, Y1, Z1, X2, Y2, Z2);
+                csiRappresentazioneLinea.setLocation(this, mode, X1, Y1, Z1, X2, Y2, Z2);
                 this.saveCoords(mode.drawmode, new point3D[2]
                 {
           new point3D(X1, Y1),

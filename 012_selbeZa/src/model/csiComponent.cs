@@ -280,9 +280,9 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Gives the object the next ID of its type and adds its row to the type's table.
+        /// Gives the object the next ID of its type and adds its row to the type's table; true when it is added.
         /// </summary>
-        public void addNewObject(csiObject obj)
+        public bool addNewObject(csiObject obj)
         {
             if (obj.row == null) obj.createDataRow();
             DataTable t = getDataTable(obj.csiType());
@@ -291,6 +291,7 @@ namespace selbeZa
             obj.row["ID"] = id;
             obj.index = id - 1;
             bModified = true;
+            return true;
         }
 
         /// <summary>

@@ -49,22 +49,5 @@ namespace selbeZa
             return 0;
         }
 
-        /// <summary>The point of the plan polyline at that progressive (plan length from its start), kept within its ends.</summary>
-        public static point3D getPointByProg(csiObject obj, double prog)
-        {
-            point3D[] c = obj.loadCoords(0);
-            if (c.Length == 0) return null;
-            for (int i = 1; i < c.Length; i++)
-            {
-                double l = geometry.getDist(c[i], c[i - 1], false);
-                if (prog <= l && l > 0)
-                {
-                    double t = Math.Max(prog, 0) / l;
-                    return new point3D(c[i - 1].x + t * (c[i].x - c[i - 1].x), c[i - 1].y + t * (c[i].y - c[i - 1].y), c[i - 1].z + t * (c[i].z - c[i - 1].z));
-                }
-                prog -= l;
-            }
-            return c[c.Length - 1];
-        }
     }
 }

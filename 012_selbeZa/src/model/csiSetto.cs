@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public partial class csiSetto : csiElement
+    public partial class csiSetto : csiBuildingElement
     {
         public csiSetto(csiComponent component) : base(component, 0) { }
 

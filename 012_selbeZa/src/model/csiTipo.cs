@@ -1,13 +1,15 @@
-// A base type (type 262) of the base-types archive: a material or soil of a category ("Calcestruzzi", "Terreni", ...) and its parameters.
+// A base type (type 262, the base types archive): a material or product by name, with its description and numeric parameters.
 namespace selbeZa
 {
-    public class csiTipo : csiObject
+    public partial class csiTipo : csiObject
     {
         public csiTipo(csiComponent component) : base(component, 0) { }
 
         public csiTipo(csiComponent component, int index) : base(component, index) { }
 
         public override string objectName() { return "Tipo"; }
+
+        public override string objectListName() { return "Tipi"; }
 
         public override int csiType() { return 262; }
 
