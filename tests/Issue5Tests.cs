@@ -420,5 +420,39 @@ namespace tests
             Assert.Contains("Bank Sta=1,3", geo);
             Assert.True(Array.FindIndex(geo, x => x.StartsWith("Type RM") && x.Contains(",2 ")) < Array.FindIndex(geo, x => x.StartsWith("Type RM") && x.Contains(",1 ")));
         }
+
+        [Fact]
+        public void Survey_points_reuse_a_near_point_and_otherwise_get_the_next_free_name()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiPuntoTopografico(c));
+            csiPuntoTopografico a = csiPuntoTopografico.add(c, "", new point3D(10, 20, 5));
+            Assert.Equal("P1", a.Nome);
+            Assert.Equal("P1", csiPuntoTopografico.add(c, "Q", new point3D(10, 20, 7)).Nome);
+            Assert.Equal(1, c.getDataCount((int)csiOT.PuntoTopografico));
+            csiPuntoTopografico.bCheckNear = false;
+            csiPuntoTopografico b = csiPuntoTopografico.add(c, "P1", new point3D(10, 20, 7));
+            csiPuntoTopografico.bCheckNear = true;
+            Assert.Equal("P2", b.Nome);
+            Assert.Equal(7, b.getZ(0));
+            Assert.Equal("P1", csiPuntoTopografico.find(c, new point3D(10.3, 20.4), 0.5).Nome);
+            Assert.Null(csiPuntoTopografico.find(c, new point3D(10.3, 20.4), 0.49));
+        }
+
+        [Fact]
+        public void Reach_outline_gives_length_slope_midpoint_direction_and_catchment_containment()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiCollettoreScarico(c));
+            point3D[] p = { new point3D(0, 0, 102), new point3D(30, 40, 101), new point3D(30, 90, 100) };
+            csiCollettoreScarico k = csiCollettoreScarico.add(c, "C1", p);
+            Assert.Equal(100, k.Lunghezza, 9);
+            Assert.Equal(0.02, k.pendenza, 9);
+            double[] g = csiRappresentazioneMultiLinea.calcGeometry(p);
+            Assert.Equal(new[] { 100, 30, 40, 53.130102 }, g.Select(x => Math.Round(x, 6)));
+            point3D[] area = { new point3D(0, 0), new point3D(10, 0), new point3D(10, 10), new point3D(0, 10) };
+            Assert.True(csiRappresentazioneArea.containsPoint(area, new point2D(5, 5)));
+            Assert.False(csiRappresentazioneArea.containsPoint(area, new point2D(15, 5)));
+        }
     }
 }
