@@ -454,5 +454,18 @@ namespace tests
             Assert.True(csiRappresentazioneArea.containsPoint(area, new point2D(5, 5)));
             Assert.False(csiRappresentazioneArea.containsPoint(area, new point2D(15, 5)));
         }
+
+        [Fact]
+        public void Circle_through_three_points_is_recalculated_when_a_vertex_changes()
+        {
+            csiComponent c = new csiComponent("");
+            csiCalcCerchio k = new csiCalcCerchio(c);
+            k.createDataRow();
+            k.EstA = 0; k.NordA = 0; k.EstB = 6; k.NordB = 0; k.EstC = 0; k.NordC = 8;
+            k.recalc("EstC");
+            Assert.Equal(3, k.EstCentro, 9);
+            Assert.Equal(4, k.NordCentro, 9);
+            Assert.Equal(5, k.RaggioCentro, 9);
+        }
     }
 }
