@@ -48,6 +48,22 @@ namespace selbeZa
             foreach (IEdsView v in views) v.RefreshView();
         }
 
+        /// <summary>The first free value prefix+n of the variable among the objects of all the types.</summary>
+        public string getNextName(int[] ot_types, string var, string prefix)
+        {
+            int n = 1;
+            foreach (int t in ot_types) n += getDataCount(t);
+            while (Array.Exists(ot_types, t => getDataCount(t, var, prefix + n.ToString()) > 0)) n++;
+            return prefix + n.ToString();
+        }
+
+        /// <summary>Adds the object and, with bRedraw, draws it on the model's CAD views.</summary>
+        public void addNewObject(csiObject obj, bool bRedraw)
+        {
+            addNewObject(obj);
+            if (bRedraw) obj.redraw();
+        }
+
         public static class csiDataType
         {
             public const int pioggia = (int)objectType.tRDPioggia;
