@@ -273,7 +273,7 @@ namespace selbeZa
             {
                 csiActionCommand rr = new csiActionCommand(component, sender);
                 // The model check runs in the calculation process with mode 0.
-                rr.CalculateProcess("Calcolo", new selbeZa.csiActionCommand.executeProcess2DelegateI(check), 0);
+                rr.CalculateProcess("Calcolo", new executeProcess2DelegateI(check), 0);
                 return true;
             }
             else if (commandName.Equals("Importa file INP"))
@@ -300,7 +300,7 @@ namespace selbeZa
             else if (commandName.Equals("Calcola"))
             {
                 csiActionCommand rr = new csiActionCommand(component, sender);
-                rr.CalculateProcess("Calcolo", new selbeZa.csiActionCommand.executeProcess2DelegateI(run), 0);
+                rr.CalculateProcess("Calcolo", new executeProcess2DelegateI(run), 0);
                 return true;
             }
             else if (commandName.Contains("Esporta file INP"))

@@ -5,13 +5,11 @@ namespace selbeZa
 {
     public partial class csiActionCommand
     {
-        public delegate List<csiObjectMsgLink> executeProcess2DelegateI(int mode);
-
         public IEdsView view;
         public IEdsCADView cadView;
         public csiObjectMsgLink[] msglist;
         public csiObject.csiNewObjectRequest req;
-        public global::selbeZa.executeProcess2DelegateI ep2I;
+        public executeProcess2DelegateI ep2I;
         public executeProcess2DelegateS ep2S;
         public executeProcess2DelegateOI ep2OI;
         public executeProcess2DelegateRefresh epRefresh;
@@ -50,7 +48,7 @@ namespace selbeZa
             ac.filename = System.IO.Path.ChangeExtension(component.getActiveFileName(0), "inp");
             ac.send();
         }
-        public static void CalculateProcess(csiComponent component, object sender, string title, global::selbeZa.executeProcess2DelegateI fCalc, int mode)
+        public static void CalculateProcess(csiComponent component, object sender, string title, executeProcess2DelegateI fCalc, int mode)
         {
             csiActionCommand ac = make(component, sender, cmd_CALCULATE_PROCESS, title);
             ac.ep2I = fCalc;
@@ -67,14 +65,9 @@ namespace selbeZa
             ac.send();
         }
 
-        public void CalculateProcess(string title, global::selbeZa.executeProcess2DelegateI fCalc, int mode)
-        {
-            CalculateProcess(component, sender, title, fCalc, mode);
-        }
-
         public void CalculateProcess(string title, executeProcess2DelegateI fCalc, int mode)
         {
-            CalculateProcess(component, sender, title, new global::selbeZa.executeProcess2DelegateI(fCalc), mode);
+            CalculateProcess(component, sender, title, fCalc, mode);
         }
     }
 
