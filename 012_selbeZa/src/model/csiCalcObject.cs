@@ -21,7 +21,7 @@ namespace selbeZa
 
         public virtual csiTipologia getTipologia()
         {
-            return component.getObject((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA, "Nome", Tipologia) as csiTipologia;
+            return component.getTipologia(Tipologia, false);
         }
     }
 }

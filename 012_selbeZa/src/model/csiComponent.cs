@@ -163,11 +163,8 @@ namespace selbeZa
 
         public csiObject getObject(int ot_type, string var, string value)
         {
-            DataTable t = getDataTable(ot_type);
-            if (!t.Columns.Contains(var)) return null;
-            for (int i = 0; i < t.Rows.Count; i++)
-                if (Convert.ToString(t.Rows[i][var]).Equals(value)) return getObject(ot_type, i + 1);
-            return null;
+            List<int> ids = findIDs(ot_type, var, value, null, null);
+            return ids.Count > 0 ? getObject(ot_type, ids[0]) : null;
         }
 
         /// <summary>
@@ -271,12 +268,7 @@ namespace selbeZa
 
         public int getDataCount(int ot_type, string var, string value)
         {
-            DataTable t = getDataTable(ot_type);
-            if (!t.Columns.Contains(var)) return 0;
-            int n = 0;
-            foreach (DataRow r in t.Rows)
-                if (Convert.ToString(r[var]).Equals(value)) n++;
-            return n;
+            return findIDs(ot_type, var, value, null, null).Count;
         }
 
         /// <summary>

@@ -23,14 +23,16 @@ namespace selbeZa
             return new csiHoleObject(container, w, x, y, h);
         }
 
+        /// <summary>The IDs of the objects whose var1 equals value1 and (when var2 is given) var2 equals value2.</summary>
         List<int> findIDs(int ot_type, string var1, string value1, string var2, string value2)
         {
             List<int> ids = new List<int>();
             DataTable t = getDataTable(ot_type);
-            if (!t.Columns.Contains(var1) || (var2 != null && !t.Columns.Contains(var2))) return ids;
+            bool two = !string.IsNullOrEmpty(var2);
+            if (!t.Columns.Contains(var1) || (two && !t.Columns.Contains(var2))) return ids;
             for (int i = 0; i < t.Rows.Count; i++)
                 if (System.Convert.ToString(t.Rows[i][var1]).Equals(value1)
-                    && (var2 == null || System.Convert.ToString(t.Rows[i][var2]).Equals(value2))) ids.Add(i + 1);
+                    && (!two || System.Convert.ToString(t.Rows[i][var2]).Equals(value2))) ids.Add(i + 1);
             return ids;
         }
 
@@ -98,13 +100,6 @@ namespace selbeZa
             "Cat. C1 - Ambienti con tavoli", "Cat. C2 - Ambienti con posti a sedere fissi", "Cat. C3 - Ambienti privi di ostacoli al movimento delle persone",
             "Cat. D1 - Negozi", "Cat. D2 - Centri commerciali, mercati, grandi magazzini", "Cat. E1 - Aree per immagazzinamento e uso commerciale",
             "Cat. F - Rimesse e aree per traffico di veicoli leggeri", "Cat. H - Coperture accessibili per sola manutenzione" };
-
-        static List<int> findAll(DataTable t)
-        {
-            List<int> ids = new List<int>();
-            for (int i = 1; i <= t.Rows.Count; i++) ids.Add(i);
-            return ids;
-        }
 
         /// <summary>
         /// Appends "name":[{row},...] with the rows of the type whose var equals value.

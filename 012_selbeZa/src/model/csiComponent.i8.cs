@@ -26,13 +26,7 @@ namespace selbeZa
         /// <summary>The objects whose var1 equals value1 and (when var2 is given) var2 equals value2.</summary>
         public csiObject[] getObjects(int ot_type, string var1, string value1, string var2, string value2, bool bInit)
         {
-            DataTable t = getDataTable(ot_type);
-            List<csiObject> l = new List<csiObject>();
-            if (!t.Columns.Contains(var1) || (var2 != "" && !t.Columns.Contains(var2))) return l.ToArray();
-            for (int i = 0; i < t.Rows.Count; i++)
-                if (Convert.ToString(t.Rows[i][var1]).Equals(value1) && (var2 == "" || Convert.ToString(t.Rows[i][var2]).Equals(value2)))
-                    l.Add(getObject(ot_type, i + 1, bInit));
-            return l.ToArray();
+            return findIDs(ot_type, var1, value1, var2, value2).ConvertAll(id => getObject(ot_type, id, bInit)).ToArray();
         }
 
         /// <summary>

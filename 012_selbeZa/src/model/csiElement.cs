@@ -87,10 +87,7 @@ namespace selbeZa
 
         public virtual csiTipologia getTipologia()
         {
-            csiTipologia t = component.getObject((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA, "Nome", Tipologia) as csiTipologia;
-            if (t == null && component.cmpTipologie != null)
-                t = component.cmpTipologie.getObject((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA, "Nome", Tipologia) as csiTipologia;
-            return t;
+            return component.getTipologia(Tipologia, true);
         }
 
         public virtual double getRotZ() { return getVarD("rotZ"); }
