@@ -1,6 +1,4 @@
-// Global usings that let the property attributes resolve under every spelling the model files use.
+// Global usings that let the property attributes resolve under every spelling the model files use; csiMath.geometry is selbeZa.geometry.
 global using edsLibrary.Attributes;
 global using sdLibrary = edsLibrary.Attributes;
-
-// csiSection.cs imports edsLibrary.utilityGrd for the unit enum uSdM, which is selbeZa.uSdM; the namespace holds nothing else.
-namespace edsLibrary.utilityGrd { }
+global using csiMath = selbeZa;

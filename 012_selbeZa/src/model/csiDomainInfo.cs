@@ -108,8 +108,6 @@ namespace selbeZa
     }
 }
 
-namespace selbeZa.templates { }
-namespace selbeZa._csiClasses { }
 
 namespace selbeZa
 {
