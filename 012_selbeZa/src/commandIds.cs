@@ -131,11 +131,6 @@ namespace selbeZa
         public static string[] _ListofTipoAllineamentoLinea = { "centro", "sinistra", "destra" };
     }
 
-    public static class Edifici
-    {
-        public static string[] _ListofTipoMuro = { "portante", "tamponamento", "divisorio" };
-    }
-
     public enum objectIcon
     {
         iExportaFile = 2,
