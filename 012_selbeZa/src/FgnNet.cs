@@ -138,13 +138,16 @@ namespace selbeZa
 
         public int getTrattiCount() { return Tratti.Count; }
 
-        /// <summary>The reach ending in the spill node lets through at most Qscar; the rest leaves the network there.</summary>
-        public void AddScaricatoreTratto(string nome, string tratto, double Qscar, double Q)
+        public static string[] _ListofQScar = new string[] { "Q nota", "%Q in arrivo", "kQn", "Qp-kQn" };
+
+        /// <summary>A spill weir at the end of the reach; modo (_ListofQScar) tells what Q is: the spilled flow (m³/s), its % of the
+        /// arriving rain flow, k with k·Qn spilled, or k with k·Qn let through (Qn the dry-weather flow).</summary>
+        public void AddScaricatoreTratto(string nome, string tratto, string modo, double Q)
         {
             Tratto t = Tratti.FirstOrDefault(x => x.Nome.Equals(tratto));
             if (t == null) return;
-            t.tipoScar = 1;
-            t.Qscar = Qscar;
+            t.tipoScar = Array.IndexOf(_ListofQScar, modo) + 1;
+            t.Qscar = Q;
         }
 
         /// <summary>The flow spilled at the end of reach i (1-based).</summary>
@@ -236,9 +239,10 @@ namespace selbeZa
                     t.Q[0] = Q;
                     t.V[0] = V;
                     t.h[0] = h;
-                    if (t.tipoScar > 0 && Q > t.Qscar)
+                    if (t.tipoScar > 0)
+                        t.Qs = Math.Max(0, Math.Min(Q, new[] { t.Qscar, t.Qscar / 100 * (Q - t.QeTot), t.Qscar * t.QeTot, Q - t.Qscar * t.QeTot }[t.tipoScar - 1]));
+                    if (t.Qs > 0)
                     {
-                        t.Qs = Q - t.Qscar;
                         result.messages.Add(string.Format("Scaricatore a valle di {0}: sfiora {1:0.###} mc/s", t.Nome, t.Qs));
                     }
                     log.Add(string.Format("{0}: A={1:0.###} ha Q={2:0.####} mc/s V={3:0.###} m/s h={4:0.###} m tc={5:0.###} h", t.Nome, t.Atot, Q, V, h, t.tc));

@@ -10,6 +10,7 @@
  * objStringConverter.
  */
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 
@@ -1232,7 +1233,8 @@ namespace selbeZa
                 foreach (csiObject lot in nLot)
                     lr.Add(lot.getGoodLinkName());
             }
-            nLot = component.getObjects(1004);
+            // The catchments are read without init, which would list them again.
+            nLot = Enumerable.Range(1, component.getDataCount(1004)).Select(i => component.getObject(1004, i, false)).ToArray();
             if (nLot != null)
             {
                 foreach (csiObject lot in nLot)

@@ -72,8 +72,8 @@ namespace selbeZa
             coords = new point3D[4];
             coords[0] = new point3D(0, 0);
             coords[1] = new point3D(1000, 0);
-            coords[1] = new point3D(1000, 1000);
-            coords[1] = new point3D(0, 1000);
+            coords[2] = new point3D(1000, 1000);
+            coords[3] = new point3D(0, 1000);
             saveCoords(0, coords);
         }
 

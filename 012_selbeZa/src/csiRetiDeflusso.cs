@@ -320,9 +320,9 @@ namespace selbeZa {
             if (rete == null) return;
             // LPS is the default and is overridden only by the check on the next line.
             swmm.options.FLOW_UNITS = "LPS";
-            // CMS is chosen only when UdmQ is exactly "mc/s". Every other value, including an
+            // CMS is chosen only when UdmQ is exactly "mc/sec". Every other value, including an
             // empty one, exports as LPS.
-            if (rete.UdmQ == "mc/s") swmm.options.FLOW_UNITS = "CMS";
+            if (rete.UdmQ == "mc/sec") swmm.options.FLOW_UNITS = "CMS";
             swmm.options.INFILTRATION = SWMM.InfiltrationModelRD2SWMM(rete.ModelloInfiltrazione);
             swmm.options.FLOW_ROUTING = SWMM.RoutingModelRD2SWMM(rete.ModelloRouting);
             swmm.options.LINK_OFFSETS = SWMM.LinkOffsetRD2SWMM(rete.OffsetTratti);
@@ -508,15 +508,15 @@ namespace selbeZa {
                             swmm.addXSectionEgg(obj.Nome, obj.Altezza);
                             break;
                         case "Scatolare":
-                            swmm.addXSectionRectangularClosed(obj.Nome, obj.Larghezza, obj.Altezza);
+                            swmm.addXSectionRectangularClosed(obj.Nome, obj.Altezza, obj.Larghezza);
                             break;
                         case "Rettangolare":
-                            swmm.addXSectionRectangularOpen(obj.Nome, obj.Larghezza, obj.Altezza);
+                            swmm.addXSectionRectangularOpen(obj.Nome, obj.Altezza, obj.Larghezza);
                             break;
                         case "Trapezia":
                             // The same PendSponde is passed for both side slopes, so every
                             // trapezoid is symmetric.
-                            swmm.addXSectionTrapezoidal(obj.Nome, obj.Larghezza, obj.Altezza, obj.PendSponde, obj.PendSponde);
+                            swmm.addXSectionTrapezoidal(obj.Nome, obj.Altezza, obj.Larghezza, obj.PendSponde, obj.PendSponde);
                             break;
                         // An unknown shape throws and stops the whole model build. exportINP
                         // catches this and returns false.

@@ -534,7 +534,7 @@ namespace selbeZa
             double durata = ExtDateTime.getHours(tp) * 3600;
             double passo = ExtDateTime.getMinutes(dp) * 60;
 
-            Ietogramma ieto = getIetogramma(type, durata, passo);
+            Ietogramma ieto = getIetogramma(type, durata / 3600, passo / 3600);
 
             res.Title = "Ietogramma " + type;
 
@@ -547,7 +547,7 @@ namespace selbeZa
                 // The step is truncated to int before the check, so a zero step or one below one
                 // second draws nothing instead of looping forever with j never advancing.
                 if ((int)passo > 0)
-                    for (int j = 0; j <= durata; j += (int)passo) s.addPoint(j, ieto.getF(j));
+                    for (int j = 0; j <= durata; j += (int)passo) s.addPoint(j, ieto.getF(j / 3600d));
             }
             else
             {

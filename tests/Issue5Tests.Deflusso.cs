@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using selbeZa;
+using Xunit;
+
+namespace tests
+{
+    public class Issue5DeflussoTests
+    {
+        // A drainage network: two head reaches T1 (N1→N3) and T2 (N2→N3) into T3 (N3→N4), circular pipes, one catchment per head node.
+        static csiRetiDeflusso rete(string nome)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "i5c_" + nome);
+            Directory.CreateDirectory(Path.Combine(dir, "temp"));
+            csiRetiDeflusso c = new csiRetiDeflusso(dir);
+            c.registerObject(new csiRDRete(c));
+            c.registerObjects();
+            c.FileName = Path.Combine(dir, nome + ".defnet");
+            c.checkSingleObj(5076);
+            csiRDRete r = (csiRDRete)c.getMainObject();
+            r.MetodoCalcolo = "Corrivazione";
+            r.FormulaResistenza = "Gauckler-Strickler";
+            csiRDPioggia p = new csiRDPioggia(c);
+            p.createDataRow();
+            p.setDefault();
+            p.a = 40; p.n = 0.5;
+            c.addNewObject(p);
+            double[][] xyz = { new double[] { 0, 0, 101 }, new double[] { 0, 300, 101.5 }, new double[] { 200, 0, 100 }, new double[] { 450, 0, 99 } };
+            for (int i = 0; i < 4; i++) csiRDNodo.add(c, "N" + (i + 1), xyz[i][0], xyz[i][1], "", "", xyz[i][2], 2, 0, 0, 0);
+            string[][] tr = { new[] { "T1", "N1", "N3", "200" }, new[] { "T2", "N2", "N3", "300" }, new[] { "T3", "N3", "N4", "250" } };
+            foreach (string[] t in tr)
+            {
+                csiRDNodo n1 = (csiRDNodo)c.getObject(1001, "Nome", t[1]), n2 = (csiRDNodo)c.getObject(1001, "Nome", t[2]);
+                csiRDTratto x = csiRDTratto.add(c, t[0], t[1], t[2], new List<point3D> { new point3D(n1.X, n1.Y), new point3D(n2.X, n2.Y) });
+                x.Forma = "Circolare";
+                x.Altezza = t[0] == "T3" ? 1.0 : 0.6;
+                x.Scabrezza = 80;
+                x.Lunghezza = double.Parse(t[3]);
+                x.Qini = n1.Elevazione; x.Qend = n2.Elevazione;
+            }
+            double[][] bac = { new[] { 20000, 0.6 }, new[] { 30000, 0.5 }, new[] { 10000, 0.8 } };
+            for (int i = 0; i < 3; i++)
+            {
+                csiRDBacino b = csiRDBacino.add(c, "B" + (i + 1), p.Nome, "RDNodo N" + (i + 1), new List<point3D> { new point3D(0, 0), new point3D(10, 0), new point3D(0, 10) });
+                b.Area = bac[i][0]; b.Phi = bac[i][1]; b.Wp = 40; b.setVar("Tr", 10.0);
+            }
+            return c;
+        }
+
+        [Fact]
+        public void Classic_calculation_of_a_small_network_writes_flows_back_on_the_reaches()
+        {
+            csiRetiDeflusso c = rete("classico");
+            csiRDRete r = (csiRDRete)c.getMainObject();
+            r.UdmQ = "mc/sec";
+            c.handleCommand = ac => { ac.ep2I(ac.param1); return null; };
+            Assert.True(r.ExecuteAction(this, r.getCommands()["Calcola"].cmd, 0, 0, ""));
+            csiRDTratto t1 = (csiRDTratto)c.getObject(1002, "Nome", "T1"), t3 = (csiRDTratto)c.getObject(1002, "Nome", "T3");
+            double tc1 = 10 / 60.0 + 200 / t1.ResV / 3600;
+            Assert.Equal(0.6 * 2 * 40 * Math.Pow(tc1, -0.5) / 360, t1.ResQ, 4);
+            Assert.Equal(t1.Resh / 0.6 * 100, t1.ResRiemp, 9);
+            Assert.True(t3.ResQ > t1.ResQ);
+            Assert.Equal(t3.ResQ, new sezCirc("D", 1.0, sezIdr.TipoFormulaPL.GS, 80).getQu(t3.Resh, 0.004), 3);
+            Assert.True(c.bCalculate);
+            Assert.Contains(c.messages, m => m.message.StartsWith("Qmax: ") && m.message.EndsWith("nel tratto:T3"));
+            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(c.FileName), "classico.Tabulati.txt")));
+        }
+    }
+}
