@@ -13,6 +13,7 @@ namespace tests
         static csiRetiDeflusso rete(string nome)
         {
             string dir = Path.Combine(Path.GetTempPath(), "i5c_" + nome);
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(Path.Combine(dir, "temp"));
             csiRetiDeflusso c = new csiRetiDeflusso(dir);
             c.registerObject(new csiRDRete(c));
@@ -28,13 +29,14 @@ namespace tests
             p.a = 40; p.n = 0.5;
             c.addNewObject(p);
             double[][] xyz = { new double[] { 0, 0, 101 }, new double[] { 0, 300, 101.5 }, new double[] { 200, 0, 100 }, new double[] { 450, 0, 99 } };
-            for (int i = 0; i < 4; i++) csiRDNodo.add(c, "N" + (i + 1), xyz[i][0], xyz[i][1], "", "", xyz[i][2], 2, 0, 0, 0);
+            for (int i = 0; i < 4; i++) csiRDNodo.add(c, "N" + (i + 1), xyz[i][0], xyz[i][1], "", "", xyz[i][2], 2, 0, 0, 0).Tipo = i < 3 ? "giunzione" : "scarico";
             string[][] tr = { new[] { "T1", "N1", "N3", "200" }, new[] { "T2", "N2", "N3", "300" }, new[] { "T3", "N3", "N4", "250" } };
             foreach (string[] t in tr)
             {
                 csiRDNodo n1 = (csiRDNodo)c.getObject(1001, "Nome", t[1]), n2 = (csiRDNodo)c.getObject(1001, "Nome", t[2]);
                 csiRDTratto x = csiRDTratto.add(c, t[0], t[1], t[2], new List<point3D> { new point3D(n1.X, n1.Y), new point3D(n2.X, n2.Y) });
                 x.Forma = "Circolare";
+                x.Tipo = "generico";
                 x.Altezza = t[0] == "T3" ? 1.0 : 0.6;
                 x.Scabrezza = 80;
                 x.Lunghezza = double.Parse(t[3]);
@@ -43,7 +45,7 @@ namespace tests
             double[][] bac = { new[] { 20000, 0.6 }, new[] { 30000, 0.5 }, new[] { 10000, 0.8 } };
             for (int i = 0; i < 3; i++)
             {
-                csiRDBacino b = csiRDBacino.add(c, "B" + (i + 1), p.Nome, "RDNodo N" + (i + 1), new List<point3D> { new point3D(0, 0), new point3D(10, 0), new point3D(0, 10) });
+                csiRDBacino b = csiRDBacino.add(c, "B" + (i + 1), p.Nome, "RDNodo.N" + (i + 1), new List<point3D> { new point3D(0, 0), new point3D(10, 0), new point3D(0, 10) });
                 b.Area = bac[i][0]; b.Phi = bac[i][1]; b.Wp = 40; b.setVar("Tr", 10.0);
             }
             return c;
@@ -66,6 +68,36 @@ namespace tests
             Assert.True(c.bCalculate);
             Assert.Contains(c.messages, m => m.message.StartsWith("Qmax: ") && m.message.EndsWith("nel tratto:T3"));
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(c.FileName), "classico.Tabulati.txt")));
+        }
+
+        [Fact]
+        public void Simulation_model_is_exported_as_a_SWMM_input_file()
+        {
+            csiRetiDeflusso c = rete("simulazione");
+            csiRDRete r = (csiRDRete)c.getMainObject();
+            r.Simulazione = true;
+            r.OraInizioSimulazione = "00:00:00"; r.OraFineSimulazione = "02:00:00"; r.Passo = "00:05:00";
+            r.UdmQ = "mc/sec";
+            csiRDPioggia p = (csiRDPioggia)c.getObject(1003, 1);
+            p.tp = "01:00"; p.dp = "00:15"; p.formap = "uniforme";
+            csiRDTratto t3 = (csiRDTratto)c.getObject(1002, "Nome", "T3");
+            t3.Forma = "Scatolare"; t3.Larghezza = 1.2; t3.Altezza = 0.8;
+            c.handleCommand = ac => null;
+            Assert.True(r.ExecuteAction(this, r.getCommands()["Esporta file INP"].cmd, 0, 0, ""));
+            string[] inp = File.ReadAllLines(Path.ChangeExtension(c.getActiveFileName(0), "inp"));
+            Assert.Contains("FLOW_UNITS CMS", inp);
+            Assert.Contains("N3 100 2 0 0 0", inp);
+            Assert.Contains("N4 99 FREE NO", inp);
+            Assert.Contains("T1 N1 N3 200 0.0125 101 100 0", inp);
+            Assert.Contains("T1 CIRCULAR 0.6 0 0 0 1", inp);
+            // A box section goes as SWMM takes it: height, then width.
+            Assert.Contains("T3 RECT_CLOSED 0.8 1.2 0 0 1", inp);
+            // Each catchment drains into the node it names, area in hectares.
+            Assert.Contains("B2 1 N2 3 0 0 0 0", inp);
+            // One gage per rain object, with the hyetogram of the law (uniform: 40·1^-0.5 mm/h for an hour in 15-minute steps).
+            Assert.Single(inp, l => l.StartsWith("1 INTENSITY"));
+            Assert.Contains("1 INTENSITY 0:15 1 TIMESERIES 1_Serie", inp);
+            Assert.Equal(4, inp.Count(l => l.StartsWith("1_Serie ") && l.EndsWith(" 40")));
         }
     }
 }

@@ -112,8 +112,10 @@ namespace selbeZa
         #region building
         public void setMap(double x1, double y1, double x2, double y2) { mapBounds = new double[] { x1, y1, x2, y2 }; }
 
+        /// <summary>A gage added again under the same name replaces the first one.</summary>
         public void addRainGageTimeSeries(string name, string format, string interval, double scf, string serie)
         {
+            raingages.RemoveAll(r => r.name == name);
             raingages.Add(new RainGage { name = name, format = format, interval = interval, scf = scf, source = serie });
         }
 

@@ -118,7 +118,7 @@ namespace selbeZa
         public int getCsiTypeByName(string typename)
         {
             foreach (KeyValuePair<int, csiObject> r in registered)
-                if (r.Value.GetType().Name.Equals(typename)) return r.Key;
+                if (r.Value.GetType().Name.Equals(typename) || r.Value.objectName().Equals(typename)) return r.Key;
             return 0;
         }
 
@@ -407,11 +407,12 @@ namespace selbeZa
         public static void loadLimits() { }
 
         /// <summary>
-        /// The title under which the command with that number is listed, "" when there is none.
+        /// The title under which the command with that number is listed, "" when there is none. Only commands sent back to the
+        /// object (bSend2obj) reach ExecuteAction, so they come first: their numbers may equal those of the manager's own commands.
         /// </summary>
         public string getCommandKey(Dictionary<string, csiActionCommand> commands, int action)
         {
-            foreach (KeyValuePair<string, csiActionCommand> c in commands)
+            foreach (KeyValuePair<string, csiActionCommand> c in commands.OrderBy(c => c.Value == null || !c.Value.bSend2obj))
                 if (c.Value != null && c.Value.cmd == action) return c.Key;
             return "";
         }

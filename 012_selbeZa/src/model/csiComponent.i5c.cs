@@ -19,7 +19,7 @@ namespace selbeZa
             {
                 Func<string, string> val = c => t.Columns.Contains(c) && r[c] != DBNull.Value ? r[c].ToString() : "";
                 if (val("Nome") != nome || val("Parametro") == "") continue;
-                int ot = getCsiTypeByName("csi" + val("TipoElemento"));
+                int ot = getCsiTypeByName(val("TipoElemento"));
                 if (ot == 0) continue;
                 foreach (csiObject o in getObjects(ot))
                 {

@@ -280,7 +280,7 @@ namespace selbeZa
 
         public string getGoodLinkName()
         {
-            return objectGoodName() + " " + getName();
+            return objectGoodName() + "." + getName();
         }
 
         public string objectGoodName()
