@@ -99,5 +99,92 @@ namespace tests
             Assert.Contains("1 INTENSITY 0:15 1 TIMESERIES 1_Serie", inp);
             Assert.Equal(4, inp.Count(l => l.StartsWith("1_Serie ") && l.EndsWith(" 40")));
         }
+
+        [Fact]
+        public void Rain_law_is_fitted_from_the_station_maxima_and_takes_a_n_of_its_return_period()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "i5c_legpio");
+            Directory.CreateDirectory(Path.Combine(dir, "temp"));
+            csiComponent c = new csiComponent(dir);
+            c.FileName = Path.Combine(dir, "stazione.legpio");
+            if (csiTaskManager.app == null) csiTaskManager.app = new csiApp("Leggi di pioggia");
+            c.registerObject(new csiStazionePioggia(c));
+            c.registerObject(new csiMassimiAnnualiPioggia(c));
+            c.registerObject(new csiProbabilitaPioggia(c));
+            c.registerObject(new csiLeggePioggia(c));
+            csiStazionePioggia.add(c, "Bari");
+            // Every duration has a coefficient of variation 0.2 and h = 25·t^0.3 on average.
+            foreach (double k in new[] { 0.8, 1.0, 1.2 })
+            {
+                csiMassimiAnnualiPioggia m = new csiMassimiAnnualiPioggia(c);
+                m.createDataRow();
+                m.setDefault();
+                m.Stazione = "Bari";
+                m.setVar("anno", 2000 + (int)(k * 10));
+                foreach (double d in new[] { 1, 3, 6, 12, 24 }) m.setVar("h" + d, k * 25 * Math.Pow(d, 0.3));
+                c.addNewObject(m);
+            }
+            csiProbabilitaPioggia p = new csiProbabilitaPioggia(c);
+            p.createDataRow();
+            p.Stazione = "Bari";
+            p.T = 50;
+            c.addNewObject(p);
+            c.checkSingleObj(3122);
+            csiLeggePioggia lp = (csiLeggePioggia)c.getObject(3122, 1);
+            lp.setVar("Stazione", "Bari");
+            int[] T = { 2, 5, 10, 50, 100 };
+            for (int i = 0; i < 5; i++) lp.setVar("T" + (i + 1), T[i]);
+            lp.setVar("T", 50);
+
+            Assert.True(lp.ExecuteAction(this, lp.getCommands()["Calcola"].cmd, 0, 0, ""));
+            lp = (csiLeggePioggia)c.getObject(3122, 1);
+            Assert.Equal(1 + 0.2 * LegPio.getKGumbel(10), lp.Kt3, 9);
+            Assert.Equal(1 + 0.2 * LegPio.getKGumbel(100), lp.Kt5, 9);
+            Assert.Equal(Math.Round(25 * (1 + 0.2 * LegPio.getKGumbel(50)), 2), lp.a, 9);
+            Assert.Equal(0.3, lp.n, 9);
+            Assert.Equal(lp.a * Math.Pow(2, 0.3 - 1), lp.getIp(2), 9);
+        }
+
+        static void calcola(csiRetiDeflusso c)
+        {
+            csiRDRete r = (csiRDRete)c.getMainObject();
+            c.handleCommand = ac => { if (ac.ep2I != null) ac.ep2I(ac.param1); return null; };
+            Assert.True(r.ExecuteAction(null, r.getCommands()["Calcola"].cmd, 0, 0, ""));
+        }
+
+        [Fact]
+        public void Spill_weir_at_the_outlet_takes_its_share_by_the_chosen_mode()
+        {
+            csiRetiDeflusso c = rete("scaricatore");
+            ((csiRDRete)c.getMainObject()).UdmQ = "mc/sec";
+            csiRDNodo n1 = (csiRDNodo)c.getObject(1001, "Nome", "N1"), n4 = (csiRDNodo)c.getObject(1001, "Nome", "N4");
+            n1.Qe = 0.01;
+            n4.QScar = "%Q in arrivo"; n4.Q = 25;
+            calcola(c);
+            double Q = c.getObject(1002, "Nome", "T3").getVarD("ResQ");
+            Assert.Equal(0.25 * (Q - 0.01), c.getObject(1001, "Nome", "N4").getVarD("Qs"), 9);
+
+            n4.QScar = "kQn"; n4.Q = 3;
+            calcola(c);
+            Assert.Equal(0.03, c.getObject(1001, "Nome", "N4").getVarD("Qs"), 9);
+            n4.QScar = "Qp-kQn";
+            calcola(c);
+            Assert.Equal(c.getObject(1002, "Nome", "T3").getVarD("ResQ") - 0.03, c.getObject(1001, "Nome", "N4").getVarD("Qs"), 9);
+        }
+
+        [Fact]
+        public void Classic_calculation_under_a_configuration_uses_its_values_and_then_puts_the_model_back()
+        {
+            csiRetiDeflusso c = rete("configurazione");
+            System.Data.DataTable t = c.getDataTable(156);
+            foreach (string col in new[] { "Nome", "TipoElemento", "Elemento", "Parametro", "Valore" }) t.Columns.Add(col);
+            t.Rows.Add(1, "D150", "RDTratto", "T3", "Altezza", "1.5");
+            csiRDRete r = (csiRDRete)c.getMainObject();
+            r.Configurazione = "D150";
+            calcola(c);
+            csiRDTratto t3 = (csiRDTratto)c.getObject(1002, "Nome", "T3");
+            Assert.Equal(1.0, t3.Altezza);
+            Assert.Equal(t3.ResQ / 1000, new sezCirc("D", 1.5, sezIdr.TipoFormulaPL.GS, 80).getQu(t3.Resh, 0.004), 3);
+        }
     }
 }
