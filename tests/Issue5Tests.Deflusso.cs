@@ -186,5 +186,21 @@ namespace tests
             Assert.Equal(1.0, t3.Altezza);
             Assert.Equal(t3.ResQ / 1000, new sezCirc("D", 1.5, sezIdr.TipoFormulaPL.GS, 80).getQu(t3.Resh, 0.004), 3);
         }
+
+        [Fact]
+        public void Hyetogram_chart_of_the_rain_follows_the_law_in_hours_on_a_time_axis_in_seconds()
+        {
+            csiRetiDeflusso c = rete("ietogramma");
+            csiRDPioggia p = (csiRDPioggia)c.getObject(1003, 1);
+            p.tp = "02:00"; p.dp = "00:15";
+            csiSeriesDataChart u = (csiSeriesDataChart)p.getChartData(new csiChartMode { mode = 1 }).series[0];
+            Assert.Equal(9, u.points.Count);
+            Assert.Equal(6300, u.points[7].x);
+            Assert.All(u.points, q => Assert.Equal(40 * Math.Pow(2, -0.5), q.y, 9));
+            // Chicago: the whole rain holds the law's depth for two hours, the peak in the middle.
+            csiSeriesDataChart k = (csiSeriesDataChart)p.getChartData(new csiChartMode { mode = 3 }).series[0];
+            Assert.Equal(40 * Math.Sqrt(2), k.points.Take(8).Sum(q => q.y) * 0.25, 9);
+            Assert.Equal(k.points.Max(q => q.y), Math.Max(k.points[3].y, k.points[4].y));
+        }
     }
 }
