@@ -202,5 +202,51 @@ namespace tests
             Assert.Equal(40 * Math.Sqrt(2), k.points.Take(8).Sum(q => q.y) * 0.25, 9);
             Assert.Equal(k.points.Max(q => q.y), Math.Max(k.points[3].y, k.points[4].y));
         }
+
+        [Fact]
+        public void Reach_capacity_is_the_full_section_flow_at_its_slope_in_the_network_unit()
+        {
+            csiRetiDeflusso c = rete("portata");
+            csiRDTratto t1 = (csiRDTratto)c.getObject(1002, "Nome", "T1");
+            t1.Altezza = 0.8;
+            Assert.True(t1.recalc("Altezza"));
+            Assert.Equal(new sezCirc("D", 0.8, sezIdr.TipoFormulaPL.GS, 80).getQuMax(0.005) * 1000, t1.getVarD("Qmax"), 9);
+            t1.Forma = "Trapezia"; t1.Larghezza = 1; t1.PendSponde = 1;
+            t1.recalc("Forma");
+            Assert.Equal(new sezTrap("T", 1, 0.8, 1, sezIdr.TipoFormulaPL.GS, 80).getQuMax(0.005) * 1000, t1.getVarD("Qmax"), 9);
+        }
+
+        [Fact]
+        public void SWMM_input_file_is_imported_into_rain_catchments_nodes_and_reaches()
+        {
+            SWMM w = new SWMM();
+            w.title = "Rete importata";
+            w.options.FLOW_UNITS = "CMS";
+            w.addRainGageTimeSeries("P1", "INTENSITY", "0:05", 1, "S1");
+            w.addJunction("J1", 10, 2, 0, 0, 0, "");
+            w.addCoord("J1", 0, 0);
+            w.addOutfallFree("O1", 9, false, "");
+            w.addCoord("O1", 100, 0);
+            w.addConduit("C1", "J1", "O1", 100, 0.013, 0, 0, 0, "");
+            w.addVertex("C1", 50, 5);
+            w.addSubcatchment("S1", "P1", "J1", 2, 50, 100, 1, 0, "");
+            csiRetiDeflusso c = rete("importa");
+            string file = Path.ChangeExtension(c.getActiveFileName(0), "inp");
+            File.WriteAllLines(file, w.getAsInpFile());
+
+            c.importINP(file);
+            Assert.Equal("mc/sec", ((csiRDRete)c.getMainObject()).UdmQ);
+            Assert.Equal(new[] { "P1" }, c.getObjects(1003).Select(o => o.getVarS("Nome")));
+            Assert.Equal(new[] { "J1" }, c.getObjects(1001).Select(o => o.getVarS("Nome")));
+            Assert.Equal(10, ((csiRDNodo)c.getObject(1001, 1)).Elevazione);
+            csiRDTratto t = (csiRDTratto)c.getObject(1002, 1);
+            Assert.Equal("J1", t.Origine);
+            Assert.Equal("O1", t.Recapito);
+            Assert.Equal(new[] { 0.0, 50, 100 }, t.loadCoords(0).Select(q => q.x));
+            csiRDBacino b = (csiRDBacino)c.getObject(1004, 1);
+            Assert.Equal("S1", b.Nome);
+            Assert.Equal("P1", b.getVarS("Pioggia"));
+            Assert.Equal("RDNodo.J1", b.Recapito);
+        }
     }
 }

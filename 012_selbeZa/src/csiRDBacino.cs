@@ -139,7 +139,7 @@ namespace selbeZa
                 // The outlet list holds link names built by getRecapiti. Before it exists, the
                 // getter returns the placeholder that setLocation and the converter also treat as
                 // "no outlet".
-                if (_ListofRecapito != null)
+                if (_ListofRecapito != null && _ListofRecapito.Length > 0)
                     return getCheckString("Recapito", _ListofRecapito[0]);
                 else
                     return "(non assegnato)";

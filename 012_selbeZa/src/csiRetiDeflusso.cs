@@ -166,7 +166,7 @@ namespace selbeZa {
                 rete.ModelloInfiltrazione = SWMM.InfiltrationModelSWMM2RD(swmm.options.INFILTRATION);
             }
             foreach (SWMM.RainGage raingage in swmm.raingages) csiRDPioggia.add(this, raingage.name);
-            foreach (SWMM.Subcatchment bacino in swmm.subcatchments) csiRDBacino.add(this, bacino.Name, bacino.Rgage, bacino.OutID, bacino.vertices);
+            foreach (SWMM.Subcatchment bacino in swmm.subcatchments) csiRDBacino.add(this, bacino.Name, bacino.Rgage, (swmm.findNode(bacino.OutID) != null ? "RDNodo." : "RDBacino.") + bacino.OutID, bacino.vertices);
             foreach (SWMM.Junction nodo in swmm.junctions) csiRDNodo.add(this, nodo.Name, nodo.x, nodo.y, "", nodo.Tag, nodo.Elev, nodo.Ymax, nodo.Y0, nodo.Ysur, 0);
             foreach (SWMM.Conduit tratto in swmm.conduits)
             {
