@@ -27,6 +27,7 @@ namespace tests
             p.createDataRow();
             p.setDefault();
             p.a = 40; p.n = 0.5;
+            p.tp = "01:00"; p.dp = "00:15";
             c.addNewObject(p);
             double[][] xyz = { new double[] { 0, 0, 101 }, new double[] { 0, 300, 101.5 }, new double[] { 200, 0, 100 }, new double[] { 450, 0, 99 } };
             for (int i = 0; i < 4; i++) csiRDNodo.add(c, "N" + (i + 1), xyz[i][0], xyz[i][1], "", "", xyz[i][2], 2, 0, 0, 0).Tipo = i < 3 ? "giunzione" : "scarico";
@@ -51,14 +52,20 @@ namespace tests
             return c;
         }
 
+        // "Calcola" as the program sends it: the command manager runs the calculation delegate.
+        static void calcola(csiRetiDeflusso c)
+        {
+            csiRDRete r = (csiRDRete)c.getMainObject();
+            c.handleCommand = ac => { if (ac.ep2I != null) ac.ep2I(ac.param1); return null; };
+            Assert.True(r.ExecuteAction(null, r.getCommands()["Calcola"].cmd, 0, 0, ""));
+        }
+
         [Fact]
         public void Classic_calculation_of_a_small_network_writes_flows_back_on_the_reaches()
         {
             csiRetiDeflusso c = rete("classico");
-            csiRDRete r = (csiRDRete)c.getMainObject();
-            r.UdmQ = "mc/sec";
-            c.handleCommand = ac => { ac.ep2I(ac.param1); return null; };
-            Assert.True(r.ExecuteAction(this, r.getCommands()["Calcola"].cmd, 0, 0, ""));
+            ((csiRDRete)c.getMainObject()).UdmQ = "mc/sec";
+            calcola(c);
             csiRDTratto t1 = (csiRDTratto)c.getObject(1002, "Nome", "T1"), t3 = (csiRDTratto)c.getObject(1002, "Nome", "T3");
             double tc1 = 10 / 60.0 + 200 / t1.ResV / 3600;
             Assert.Equal(0.6 * 2 * 40 * Math.Pow(tc1, -0.5) / 360, t1.ResQ, 4);
@@ -79,7 +86,7 @@ namespace tests
             r.OraInizioSimulazione = "00:00:00"; r.OraFineSimulazione = "02:00:00"; r.Passo = "00:05:00";
             r.UdmQ = "mc/sec";
             csiRDPioggia p = (csiRDPioggia)c.getObject(1003, 1);
-            p.tp = "01:00"; p.dp = "00:15"; p.formap = "uniforme";
+            p.formap = "uniforme";
             csiRDTratto t3 = (csiRDTratto)c.getObject(1002, "Nome", "T3");
             t3.Forma = "Scatolare"; t3.Larghezza = 1.2; t3.Altezza = 0.8;
             c.handleCommand = ac => null;
@@ -143,13 +150,6 @@ namespace tests
             Assert.Equal(Math.Round(25 * (1 + 0.2 * LegPio.getKGumbel(50)), 2), lp.a, 9);
             Assert.Equal(0.3, lp.n, 9);
             Assert.Equal(lp.a * Math.Pow(2, 0.3 - 1), lp.getIp(2), 9);
-        }
-
-        static void calcola(csiRetiDeflusso c)
-        {
-            csiRDRete r = (csiRDRete)c.getMainObject();
-            c.handleCommand = ac => { if (ac.ep2I != null) ac.ep2I(ac.param1); return null; };
-            Assert.True(r.ExecuteAction(null, r.getCommands()["Calcola"].cmd, 0, 0, ""));
         }
 
         [Fact]
@@ -247,6 +247,19 @@ namespace tests
             Assert.Equal("S1", b.Nome);
             Assert.Equal("P1", b.getVarS("Pioggia"));
             Assert.Equal("RDNodo.J1", b.Recapito);
+        }
+
+        [Fact]
+        public void Simulation_run_writes_the_SWMM_input_and_reports_when_the_simulator_cannot_start()
+        {
+            csiRetiDeflusso c = rete("lancio");
+            csiRDRete r = (csiRDRete)c.getMainObject();
+            r.Simulazione = true;
+            r.OraInizioSimulazione = "00:00:00"; r.OraFineSimulazione = "01:00:00"; r.Passo = "00:05:00";
+            calcola(c);
+            Assert.Contains("[CONDUITS]", File.ReadAllLines(Path.ChangeExtension(c.getActiveFileName(0), "inp")));
+            Assert.Contains(c.messages, m => m.tipo == csiObjectMsgLink.Tipo.error && m.message.StartsWith("Errore nell'esecuzione del modulo SWMM"));
+            Assert.False(c.bCalculate);
         }
     }
 }
