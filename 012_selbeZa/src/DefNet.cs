@@ -9,6 +9,16 @@ namespace selbeZa
     {
         public static new string[] _ListofFormula = FgnNet._ListofFormula;
 
+        /// <summary>The methods in the order of metCalcolo (1-based positions, as ExtStrings.indexOf gives them).</summary>
+        public static string[] _ListofMetodo = new string[] { "Invaso", "Corrivazione", "Invaso-Iannelli", "Razionale" };
+
+        /// <summary>Concentration-time formulas offered with the rational method, in the order of fttCoefficienteMinimi.</summary>
+        public static string[] _ListofFormulaQ = new string[] { "Giandotti", "Kirpich", "Pasini", "Ventura" };
+
+        public enum metCalcolo { Metodo_1 = 1, Metodo_2, Metodo_3, Metodo_4 }
+
+        public enum fttCoefficienteMinimi { Metodo_3a = 1, Metodo_3b, Metodo_3c, Metodo_3d }
+
         enum Legge { Monomia1, Monomia2, TreParametri }
 
         Legge legge = Legge.Monomia1;
@@ -16,7 +26,15 @@ namespace selbeZa
         bool bPuppini;
         readonly Dictionary<Tratto, List<double[]>> contributi = new Dictionary<Tratto, List<double[]>>();
 
+        public DefNet() { }
+
         public DefNet(bool bLog) : base(bLog) { }
+
+        /// <summary>An open rectangular channel.</summary>
+        public void AddSezioneRett(string nome, double B, double H, string scab, double c) { AddSezioneRett(nome, B, H, 0, scab, c); }
+
+        /// <summary>A closed box culvert without a low-flow channel.</summary>
+        public void AddSezioneScat(string nome, double B, double H, string scab, double c) { AddSezioneScat(nome, 0, B, H, 0, 0, scab, c, c); }
 
         public void setMetodoRazionale() { metodo = Metodo.Razionale; }
 

@@ -25,3 +25,4 @@ namespace Google.Maps.Direction { }
 namespace Google.Maps.PlaceDetails { }
 namespace Google.Maps.Places { }
 namespace Google.Maps.StaticMaps { }
+namespace csiSQL { }

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace selbeZa
 {
-    public class csiDefNet : csiComponent
+    public partial class csiDefNet : csiComponent
     {
         //ActionIDs
         private const int ACT_CHECKRETE = 2001;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public partial class csiEMTrasporto : csiElement
+    public partial class csiEMTrasporto : csiProduct
     {
         // Pick-lists of the grid, filled by the element being edited.
         public static string[] _ListofOrigini = new string[0];
