@@ -19,7 +19,11 @@ namespace tests
         static void eseguiProcessi(csiComponent c)
         {
             c.app = csiTaskManager.app;
-            c.handleCommand = ac => { if (ac.ep2I != null) ac.ep2I(ac.param1); return null; };
+            c.handleCommand = ac =>
+            {
+                if (ac.ep2I != null) ac.ep2I(ac.param1);
+                return new System.Collections.Generic.Dictionary<string, string> { { "Query", "1" } };
+            };
         }
 
         /// <summary>Equal within the engine's precision (0.1%).</summary>
@@ -45,6 +49,12 @@ namespace tests
             o.setDefault();
             c.addNewObject(o);
             return o;
+        }
+
+        /// <summary>Runs the object's command of that title as the program does: by its action number.</summary>
+        static bool comando(csiObject o, string title)
+        {
+            return o.ExecuteAction(null, o.getCommands()[title].cmd, 0, 0, "");
         }
 
         static csiFgnNet fognatura(out csiCalcoloReteFognatura calc)
@@ -138,22 +148,36 @@ namespace tests
             csiCollettoreScarico c1 = collettore(c, "C1", 2, 0.6, new point3D(0, 0, 0), new point3D(100, 0, 0));
             csiCollettoreScarico c2 = collettore(c, "C2", 1, 0.6, new point3D(100, 0, 0), new point3D(300, 0, 0));
 
-            c.calcolo_pendenze(0);
+            Assert.True(comando(prg, "Calcolo pendenze"));
             // Flat ground: the head starts 1.5 m down and both fall at the least slope, the second from where the first ends.
             Assert.Equal(98.5, c1.loadCoords(0)[0].z, 9);
             Assert.Equal(98.2, c1.loadCoords(0)[1].z, 9);
             Assert.Equal(97.6, c2.loadCoords(0)[1].z, 9);
             Assert.Equal(0.003, c2.getVarD("pendenza_calc"), 9);
 
-            c.posizionamento_pozzetti(0);
+            comando(prg, "Posizionamento pozzetti");
             prg.PassoPozzetti = 50;
-            c.posizionamento_pozzetti(0);
+            comando(prg, "Posizionamento pozzetti");
             // Ends first (3 shared points), then every 50 m along the collectors.
             Assert.Equal(new double[] { 0, 100, 300, 50, 150, 200, 250 }, c.getObjects(116).Select(p => p.getX()));
 
+            comando(prg, "Aggiorna");
+            Assert.Equal(300, prg.getVarD("Lunghezza"), 9);
+            Assert.Equal(7, prg.getVarI("NumPozzetti"));
+            Assert.Equal(2, prg.getVarI("NumCollettori"));
+            Assert.Equal(3, prg.getVarD("SuperficieBacino"), 9);
+
             // Cover over the crown: 100 - 98.5 - 0.6 = 0.9 at the head, below the 1 m minimum.
-            c.verificaRicoprimenti(0);
+            comando(prg, "Verifica ricoprimenti");
             Assert.Single(c.messages.Where(m => m.tipo == csiObjectMsgLink.Tipo.warning));
+
+            // One static check per collector after the first record, at its deepest cover but not beyond RicVS.
+            prg.RicVS = 1.5;
+            comando(prg, "Verifiche statiche");
+            comando(prg, "Verifiche statiche");
+            csiObject[] vs = c.getObjectsFS(3124, "ID>1", "");
+            Assert.Equal(new[] { c1.getLink(), c2.getLink() }, vs.Select(v => v.Link));
+            Assert.Equal(new[] { 1.2, 1.5 }, vs.Select(v => Math.Round(v.getVarD("Ricoprimento"), 9)));
         }
 
         [Fact]
@@ -206,7 +230,7 @@ namespace tests
         }
 
         [Fact]
-        public void Channel_statistics_weight_the_runoff_coefficient_by_area_and_take_the_slope_range()
+        public void Channel_network_summary_weights_the_runoff_coefficient_by_area_and_takes_the_slope_range()
         {
             csiDefNet c = new csiDefNet("");
             c.registerObjects();
@@ -216,15 +240,17 @@ namespace tests
             csiCanale b = csiCanale.add(c, "B", new[] { new point3D(0, 0, 0), new point3D(0, 200, 0.2) });
             b.Ac = 6; b.Phi = 0.3; b.Qo = 0.7;
 
-            double[] v = c.calcStatisticheRete(false);
+            csiProgettoReteCanali prg = aggiungi(c, new csiProgettoReteCanali(c));
 
-            Assert.Equal(300, v[0], 9);
-            Assert.Equal(8, v[1], 9);
-            Assert.Equal(0.35, v[2], 9);
-            Assert.Equal(2, v[3]);
-            Assert.Equal(0.1, v[6], 9);
-            Assert.Equal(0.5, v[7], 9);
-            Assert.Equal(1.5, v[10], 9);
+            Assert.True(comando(prg, "Aggiorna"));
+
+            Assert.Equal(300, prg.getVarD("Lunghezza"), 9);
+            Assert.Equal(8, prg.getVarD("SuperficieBacino"), 9);
+            Assert.Equal(0.35, prg.getVarD("Phi"), 9);
+            Assert.Equal(2, prg.getVarI("NumCanali"));
+            Assert.Equal(0.1, prg.getVarD("Pmin"), 9);
+            Assert.Equal(0.5, prg.getVarD("Pmax"), 9);
+            Assert.Equal(1.5, prg.getVarD("Qmax"), 9);
         }
     }
 }

@@ -432,13 +432,15 @@ namespace selbeZa
 
         /// <summary>
         /// Verifiche statiche: drops the static checks after the first and prepares one per collector, linked to it, at the
-        /// cover of its deepest vertex (not beyond the design's RicVS when that is set).
+        /// cover of its deepest vertex (not beyond the design's RicVS when that is set). The first record is the settings one
+        /// (the network's list and drawing show only ID>1), created when missing.
         /// </summary>
         public List<csiObjectMsgLink> verificheStatiche(int mode)
         {
             clearMessages();
             csiProgettoReteFognatura prg = getObject(3169, 1) as csiProgettoReteFognatura;
             for (int id = getDataCount(3124); id > 1; id--) removeObject(3124, id);
+            checkSingleObj(3124);
             foreach (csiCollettoreScarico k in collettori())
             {
                 double H = altezzaSezione(k);
