@@ -230,6 +230,61 @@ namespace tests
         }
 
         [Fact]
+        public void Channel_network_imports_its_settings_from_the_standard_files()
+        {
+            csiTaskManager.app = new appEvnoVoIdraulica();
+            string d = cartella();
+            csiDefNet c = new csiDefNet(d);
+            c.registerObjects();
+            c.app = csiTaskManager.app;
+            aggiungi(c, new csiReteCanali(c));
+            csiCalcoloReteCanali calc = aggiungi(c, new csiCalcoloReteCanali(c));
+            File.WriteAllLines(Path.Combine(d, "rete.txt"), new[] { "# rete", "Nome=Bonifica Nord" });
+            File.WriteAllLines(Path.Combine(d, "calcolo.txt"), new[] { "Metodo=Corrivazione", "", "Formula=Manning-Strickler", "Precisione [-]=0.01", "Cotecchia=0.3=x" });
+
+            c.importStandardFiles(d);
+
+            Assert.Equal("Bonifica Nord", c.getNomeRete());
+            Assert.Equal("Corrivazione", calc.Metodo);
+            Assert.Equal("Manning-Strickler", calc.Formula);
+            Assert.Equal(0.01, calc.Precisione, 9);
+            Assert.Equal(0.27, calc.Cotecchia, 9);
+            Assert.Empty(c.messages);
+        }
+
+        [Fact]
+        public void Channel_network_is_written_as_a_SWMM_input_with_shared_junctions_and_the_channel_areas()
+        {
+            csiTaskManager.app = new appEvnoVoIdraulica();
+            string d = cartella();
+            csiDefNet c = new csiDefNet(d);
+            c.registerObjects();
+            c.app = csiTaskManager.app;
+            c.registerObject(new csiCanale(c));
+            c.registerObject(new csiTipologia(c));
+            c.registerObject(new csiTerritorio(c));
+            aggiungi(c, new csiTerritorio(c)).setVar("Z", 10.0);
+            aggiungi(c, new csiLeggePioggia(c));
+            aggiungi(c, new csiCalcoloReteCanali(c));
+            tipologia(c, "R1", "Rettangolare aperta", 2.0, 1.0, "Kms", 0.03);
+            csiCanale k1 = csiCanale.add(c, "K1", new[] { new point3D(0, 0, 0.5), new point3D(500, 0, 1.5) });
+            csiCanale k2 = csiCanale.add(c, "K2", new[] { new point3D(500, 0, 1.5), new point3D(900, 0, 2) });
+            foreach (csiCanale k in new[] { k1, k2 }) { k.Tipologia = "R1"; k.Ac = 3; k.Phi = 0.4; }
+
+            string f = Path.Combine(d, "rete.inp");
+            Assert.True(c.SaveAsSWMMInp(f));
+
+            string[] l = File.ReadAllLines(f);
+            Func<string, string[]> sezione = n => l.SkipWhile(x => x != "[" + n + "]").Skip(1).TakeWhile(x => x != "").ToArray();
+            // The second channel starts at the junction the first one ends at; inverts are ground less depth less height.
+            Assert.Equal(new[] { "K1 1i 1e", "K2 1e 2e" }, sezione("CONDUITS").Select(x => string.Join(" ", x.Split(' ').Take(3))));
+            Assert.Equal(new[] { "1i 8.5", "1e 7.5", "2e 7" }, sezione("JUNCTIONS").Select(x => string.Join(" ", x.Split(' ').Take(2))));
+            // Each channel's own area drains into its start junction.
+            Assert.Equal(new[] { "K1_Ac 1i", "K2_Ac 1e" }, sezione("SUBCATCHMENTS").Select(x => { string[] p = x.Split(' '); return p[0] + " " + p[2]; }));
+            Assert.Equal("1e", k2.Origine);
+        }
+
+        [Fact]
         public void Channel_network_summary_weights_the_runoff_coefficient_by_area_and_takes_the_slope_range()
         {
             csiDefNet c = new csiDefNet("");

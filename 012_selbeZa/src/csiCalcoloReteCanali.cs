@@ -147,8 +147,6 @@ namespace selbeZa
                 else if (v[0].Equals("Formula")) Formula = v[1];
                 else if (v[0].Equals("Cotecchia")) Cotecchia = Convert.ToDouble(v[1]);
                 else if (v[0].StartsWith("Precisione")) Precisione = Convert.ToDouble(v[1]);
-                else if (v[0].StartsWith("Vmax")) Vmax = Convert.ToDouble(v[1]);
-                else if (v[0].StartsWith("Fmin")) Fmin = Convert.ToDouble(v[1]);
             }
             return true;
         }
