@@ -86,7 +86,7 @@ namespace selbeZa
             base.init();
             territorio = (csiTerritorio)this.component.getObject(csiConstants.CSI_TERRITORIO, 1);
             coords = loadCoords(0);
-            component.setDefault(this);
+            component.setDefaultObject(this);
 
             // Static and rebuilt on every init, so all areas share the last list loaded. Entry 0
             // is the default for Settore.

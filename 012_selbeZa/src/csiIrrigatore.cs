@@ -359,7 +359,7 @@ namespace selbeZa
                         dis = dis + d;
                     }
 
-                    if (n > 0) req.view.RefreshView();
+                    if (n > 0) (req.view as IEdsView).RefreshView();
                 }
             }
         }

@@ -128,7 +128,7 @@ namespace selbeZa
         public const int OT_CONDOTTA = (int)objectType.tRDTratto;
         public const int OT_BACINO = (int)objectType.tRDBacino;
         public const int OT_PROFILO = (int)objectType.tProfilo;
-        public const int OT_RETEIRRIGUA = 7032;
+        public const int OT_RETEIRRIGUA = 5033;
         public const int OT_PROGETTORETEIRR = 7033;
     }
 

@@ -118,7 +118,7 @@ namespace selbeZa
         public int getCsiTypeByName(string typename)
         {
             foreach (KeyValuePair<int, csiObject> r in registered)
-                if (r.Value.GetType().Name.Equals(typename)) return r.Key;
+                if (r.Value.GetType().Name.Equals(typename) || r.Value.objectName().Equals(typename)) return r.Key;
             return 0;
         }
 

@@ -1,0 +1,39 @@
+// csiComponent members the water-supply and irrigation files use: the standard bill of quantities (csiBuildMod
+// overrides it), warnings on an object, and the "in use" mark of the model's typologies.
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+namespace selbeZa
+{
+    public partial class csiComponent
+    {
+        /// <summary>True for the components that build their bill of quantities from the typologies in use.</summary>
+        public virtual bool IsComputoStandard() { return false; }
+
+        /// <summary>Builds the standard price list, bill categories and quantity criteria (components with one override it).</summary>
+        public virtual void makeStandardComputo() { }
+
+        public void addWarning(string msg, int ot_type, int objID)
+        {
+            csiObjectMsgLink m = new csiObjectMsgLink(msg, ot_type, objID);
+            m.tipo = csiObjectMsgLink.Tipo.warning;
+            addMessage(m);
+        }
+
+        /// <summary>
+        /// Marks each typology of the model (type 208) "Utilizzata" when an object of the model names it as its Tipologia.
+        /// </summary>
+        public void UpdateUtilizzoTipologie()
+        {
+            string tTip = "T" + (int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA;
+            HashSet<string> used = new HashSet<string>();
+            foreach (DataTable t in data.Tables)
+                if (t.TableName != tTip && t.Columns.Contains("Tipologia"))
+                    foreach (DataRow r in t.Rows)
+                        used.Add(Convert.ToString(r["Tipologia"]));
+            foreach (csiObject o in getObjects((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA))
+                o.setVar("Utilizzata", used.Contains(o.getVarS("Nome")));
+        }
+    }
+}
