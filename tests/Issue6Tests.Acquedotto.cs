@@ -144,5 +144,132 @@ namespace tests
             esegui(prj, "Posizionamento blocchi");
             Assert.Equal(5, c.getDataCount(152));   // a rerun adds none where blocks stand
         }
-    }
+    
+        static csiIrrNet irr()
+        {
+            csiIrrNet c = new csiIrrNet("");
+            c.registerObjects();
+            c.onLoad(true);
+            c.handleCommand = run;
+            return c;
+        }
+
+        static csiPozzettoIrriguo pozzetto(csiComponent c, string nome, string funzione, double x, double y)
+        {
+            csiPozzettoIrriguo p = new csiPozzettoIrriguo(c);
+            p.createDataRow();
+            p.Nome = nome;
+            p.Funzione = funzione;
+            p.X = x;
+            p.Y = y;
+            c.addNewObject(p);
+            return p;
+        }
+
+        static csiComizioIrriguo comizio(csiIrrNet c)
+        {
+            // 200 m x 100 m = 2 ha, 5 mm a day, 6 hours' shift, 80 % efficiency.
+            csiComizioIrriguo k = new csiComizioIrriguo(c);
+            k.createDataRow();
+            k.Nome = "S1";
+            k.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(200, 0, 0), new point3D(200, 100, 0), new point3D(0, 100, 0) });
+            k.Fabbisogno = 5;
+            k.Turno = 6;
+            k.Efficienza = 0.8;
+            c.addNewObject(k);
+            return (csiComizioIrriguo)c.getObject(k.csiType(), k.ID);
+        }
+
+        [Fact]
+        public void A_command_area_is_calculated_and_its_flow_delivered_by_the_manholes_inside_it()
+        {
+            csiIrrNet c = irr();
+            csiComizioIrriguo k = comizio(c);
+            pozzetto(c, "P0", "presa irrigua", 50, 50);
+            pozzetto(c, "N1", "nodo", 20, 20);
+            pozzetto(c, "N2", "nodo", 150, 80);
+            pozzetto(c, "N3", "nodo", 250, 50);     // outside
+
+            esegui(k, "Calcola");
+            double Qmin = 5 * 20000 / 1000.0 / 6 * 1000 / 3600 / 0.8;   // 100 m³ a day over 6 h, l/s, over the efficiency
+            Assert.Equal(Qmin, k.Qmin, 9);
+            Assert.Equal(Qmin / 2, c.getObject(csiType_Irrigo.csiPozzettoIrriguo, "Nome", "N1").getVarD("Q"), 9);
+            Assert.Equal(Qmin / 2, c.getObject(csiType_Irrigo.csiPozzettoIrriguo, "Nome", "N2").getVarD("Q"), 9);
+            Assert.Equal(0, c.getObject(csiType_Irrigo.csiPozzettoIrriguo, "Nome", "N3").getVarD("Q"));
+            Assert.Equal(0, c.getObject(csiType_Irrigo.csiPozzettoIrriguo, "Nome", "P0").getVarD("Q"));
+            Assert.Contains(c.messages, m => m.message.Contains("su 2 pozzetti"));
+        }
+
+        [Fact]
+        public void The_irrigation_design_counts_its_network_and_the_flow_it_delivers()
+        {
+            csiIrrNet c = irr();
+            comizio(c);
+            pozzetto(c, "P0", "presa irrigua", 50, 50);
+            pozzetto(c, "N1", "nodo", 20, 20).Q = 4;
+            csiCondottaIrrigua.add(c, "C1", new[] { new point3D(50, 50, 10), new point3D(20, 20, 9) }).Lunghezza = 42.43;
+            csiProgettoReteIrrigua prj = (csiProgettoReteIrrigua)c.getObject(csiDefine.OT_PROGETTORETEIRR, 1);
+
+            esegui(prj, "Aggiorna");
+            Assert.Equal(42.43, prj.Lunghezza, 9);
+            Assert.Equal(4, prj.Qe, 9);
+            Assert.Equal(2, prj.NumPozzetti);
+            Assert.Equal(1, prj.NumPozzettiPresa);
+            Assert.Equal(1, prj.NumComizi);
+            Assert.Equal(1, prj.NumCondotte);
+            Assert.Equal(100 / Math.Sqrt(1800), prj.Pmax, 9);   // 1 m over 42.43 m
+        }
+
+        [Fact]
+        public void An_irrigated_area_works_out_its_daily_volume_sprinklers_and_flow_on_update()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiImpiantoIrriguo(c));
+            c.registerObject(new csiAreaIrrigua(c));
+            c.checkSingleObj(csiType_Irrigo.csiImpiantoIrriguo);
+            ((csiImpiantoIrriguo)c.getObject(csiType_Irrigo.csiImpiantoIrriguo, 1)).Efficienza = 80;
+            csiAreaIrrigua a = new csiAreaIrrigua(c);
+            a.createDataRow();
+            a.Nome = "A1";
+            a.SupArea = 200;
+            a.Fabbisogno = 5;
+            a.Gittata = 6;
+            a.Durata = 20;
+            c.addNewObject(a);
+
+            Assert.True(a.ExecuteAction(null, csiCommandNames.cmdAggiorna, 0, 0, "Fabbisogno"));
+            Assert.Equal(800, a.Volume, 9);                     // 5 mm on 200 m² at 80 %
+            Assert.Equal(3, a.NumIrrigatori);                   // 200 / (π 6² 0.75) = 2.36
+            Assert.Equal(800 / 20.0 / 0.8, a.Qmin, 9);          // l/min
+        }
+
+        [Fact]
+        public void The_plant_analysis_groups_the_areas_into_sectors_the_supply_can_feed()
+        {
+            csiComponent c = new csiComponent("");
+            c.handleCommand = run;
+            c.registerObject(new csiImpiantoIrriguo(c));
+            c.registerObject(new csiAreaIrrigua(c));
+            c.registerObject(new csiSettoreIrriguo(c));
+            foreach (var q in new[] { ("A", 70.0), ("B", 50.0), ("C", 30.0), ("D", 20.0) })
+            {
+                csiAreaIrrigua a = new csiAreaIrrigua(c);
+                a.createDataRow();
+                a.Nome = q.Item1;
+                a.setVar("Qmin", q.Item2);
+                c.addNewObject(a);
+            }
+            c.checkSingleObj(csiType_Irrigo.csiImpiantoIrriguo);
+            csiImpiantoIrriguo imp = (csiImpiantoIrriguo)c.getObject(csiType_Irrigo.csiImpiantoIrriguo, 1);
+            imp.Qdisp = 100;
+
+            esegui(imp, "Analizza");
+            Assert.Equal(170, imp.Qmin, 9);
+            Assert.Equal(2, c.getDataCount(csiType_Irrigo.csiSettoreIrriguo));
+            string[] settore = new[] { "A", "B", "C", "D" }.Select(n => c.getObject(csiType_Irrigo.csiAreaIrrigua, "Nome", n).getVarS("Settore")).ToArray();
+            Assert.NotEqual(settore[0], settore[1]);
+            Assert.Equal(new[] { settore[1], settore[1] }, new[] { settore[2], settore[3] });
+            Assert.Contains(c.messages, m => m.message == "Generati 2 settori");
+        }
+}
 }
