@@ -271,5 +271,39 @@ namespace tests
             Assert.Equal(new[] { settore[1], settore[1] }, new[] { settore[2], settore[3] });
             Assert.Contains(c.messages, m => m.message == "Generati 2 settori");
         }
+
+        [Fact]
+        public void The_plant_is_written_for_EPANET_with_the_sprinkler_pipes_split_at_their_sprinklers()
+        {
+            csiComponent c = new csiComponent("");
+            foreach (csiObject o in new csiObject[] { new csiImpiantoIrriguo(c), new csiPozzettoIrriguo(c), new csiCondottaIrrigua(c), new csiIrrigatore(c) })
+                c.registerObject(o);
+            c.checkSingleObj(csiType_Irrigo.csiImpiantoIrriguo);
+            csiImpiantoIrriguo imp = (csiImpiantoIrriguo)c.getObject(csiType_Irrigo.csiImpiantoIrriguo, 1);
+            pozzetto(c, "P0", "presa irrigua", 0, 0).H = 30;
+            pozzetto(c, "N1", "nodo", 100, 0).Q = 0.5;
+            csiCondottaIrrigua c1 = csiCondottaIrrigua.add(c, "C1", new[] { new point3D(0, 0), new point3D(100, 0) });
+            c1.Tipo = "principale"; c1.Origine = "PozzettoIrriguo.P0"; c1.Recapito = "PozzettoIrriguo.N1";
+            c1.Lunghezza = 100; c1.diametro = 50; c1.K = 0.1;
+            csiCondottaIrrigua c2 = csiCondottaIrrigua.add(c, "C2", new[] { new point3D(100, 0), new point3D(100, 30) });
+            c2.Tipo = "con irrigatori puntuali"; c2.Origine = "PozzettoIrriguo.N1"; c2.diametro = 25;
+            foreach (double y in new[] { 10.0, 30.0 })
+            {
+                csiIrrigatore i = csiIrrigatore.add(c, new point3D(100, y), 6);
+                i.Qmin = 12;     // l/min
+                csiIrrigatore.add(c, i, c2);
+            }
+            c2.Recapito = "Irrigatore." + c.getObject(647, 2).getVarS("Nome");
+
+            EPANET net = imp.generateModel();
+            Assert.Contains(net.getAsInpFile(), l => l.StartsWith("P0\t30"));
+            Assert.Equal(0.5, net.findJunction("N1").BaseDemand);
+            Assert.Equal(0.2, net.findJunction("IR1").BaseDemand, 9);   // 12 l/min
+            EPANET.Pipe p1 = net.findPipe("C1");
+            Assert.Equal(new[] { "P0", "N1" }, new[] { p1.Node1, p1.Node2 });
+            Assert.Equal(new[] { 100.0, 50, 0.1 }, new[] { p1.Length, p1.Diameter, p1.Roughness });
+            Assert.Equal(new[] { "N1", "IR1", "10" }, new[] { net.findPipe("C2_1").Node1, net.findPipe("C2_1").Node2, net.findPipe("C2_1").Length.ToString() });
+            Assert.Equal(new[] { "IR1", "IR2", "20" }, new[] { net.findPipe("C2_2").Node1, net.findPipe("C2_2").Node2, net.findPipe("C2_2").Length.ToString() });
+        }
 }
 }
