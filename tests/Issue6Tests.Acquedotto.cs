@@ -305,5 +305,37 @@ namespace tests
             Assert.Equal(new[] { "N1", "IR1", "10" }, new[] { net.findPipe("C2_1").Node1, net.findPipe("C2_1").Node2, net.findPipe("C2_1").Length.ToString() });
             Assert.Equal(new[] { "IR1", "IR2", "20" }, new[] { net.findPipe("C2_2").Node1, net.findPipe("C2_2").Node2, net.findPipe("C2_2").Length.ToString() });
         }
+
+        [Fact]
+        public void An_electric_works_model_prices_the_typologies_it_uses_and_sets_the_measuring_criteria()
+        {
+            csiBuildMod c = new csiBuildMod("");
+            c.registerObjects();
+            foreach (csiObject o in new csiObject[] { new csiTipologia(c), new csiVoceElencoPrezzi(c), new csiCategoriaElencoPrezzi(c),
+                new csiCategoriaComputo(c), new csiCriterioComputo(c), new csiPozzettoIrriguo(c) })
+                c.registerObject(o);
+            c.FileName = "lavori.elektrico";
+            Assert.True(c.IsComputoStandard());
+            foreach (var t in new[] { ("DN200", "CollettoreScarico"), ("PZ80", "PozzettoFogna") })
+            {
+                csiTipologia tip = new csiTipologia(c) { Nome = t.Item1, Elemento = t.Item2, Descrizione = "Tubo " + t.Item1, Udm = "m", Costo = 50 };
+                c.addNewObject(tip);
+            }
+            csiPozzettoIrriguo usa = pozzetto(c, "E1", "nodo", 0, 0);
+            usa.Tipologia = "DN200";
+
+            c.makeStandardComputo();
+            csiVoceElencoPrezzi v = (csiVoceElencoPrezzi)c.getObject(101, 1);
+            Assert.Equal(1, c.getDataCount(101));              // PZ80 is not used
+            Assert.Equal(new[] { "DN200", "Tubazioni", "Tubo DN200", "m" }, new[] { v.Nome, v.Categoria, v.Descrizione, v.Udm });
+            Assert.Equal(50, v.Prezzo);
+            Assert.Equal(3, c.getDataCount(csiCategoriaComputo.OT_CATEGORIACOMPUTO));
+            csiCriterioComputo k = (csiCriterioComputo)c.getObject(csiCriterioComputo.OT_CRITERIOCOMPUTO, 1);
+            Assert.Equal(new[] { "CollettoreScarico", "Lunghezza", "Condotte" }, new[] { k.Elemento, k.Quantita, k.Categoria });
+            Assert.Equal(3, c.getDataCount(csiCriterioComputo.OT_CRITERIOCOMPUTO));
+
+            c.makeStandardComputo();
+            Assert.Equal(1, c.getDataCount(101));               // priced once
+        }
 }
 }
