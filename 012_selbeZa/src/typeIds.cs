@@ -6,7 +6,7 @@ namespace selbeZa
         public const int Piani = 400;
         public const int Edificio = 408;
         public const int Livello = 667;
-        public const int _CondottaIdrica = 7015;
+        public const int _CondottaIdrica = 295;
         public const int Solaio = 7017;
         public const int Massetto = 7018;
         public const int Pozzetto = 7019;
@@ -21,7 +21,7 @@ namespace selbeZa
         public const int csiSimulRec = 178;
         public const int csiIrrigatore = 647;
         public const int csiAreaIrrigua = 7001;
-        public const int csiSettoreIrriguo = 7002;
+        public const int csiSettoreIrriguo = 669;
         public const int csiPozzettoIrriguo = 7003;
         public const int csiPianoIrriguo = 7004;
         public const int csiImpiantoIrriguo = 7005;
