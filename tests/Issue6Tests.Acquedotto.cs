@@ -221,6 +221,38 @@ namespace tests
         }
 
         [Fact]
+        public void The_irrigation_design_sets_manholes_at_the_pipe_ends()
+        {
+            csiIrrNet c = irr();
+            csiProgettoReteIrrigua prj = (csiProgettoReteIrrigua)c.getObject(csiDefine.OT_PROGETTORETEIRR, 1);
+            prj.PosizionePozzetti = "Vertici di estremità";
+            pozzetto(c, "P0", "presa irrigua", 0, 0);
+            csiCondottaIrrigua.add(c, "C1", new[] { new point3D(0, 0), new point3D(50, 0), new point3D(50, 40) });
+
+            esegui(prj, "Posizionamento pozzetti");
+            csiPozzettoIrriguo p = (csiPozzettoIrriguo)c.getObject(csiType_Irrigo.csiPozzettoIrriguo, 2);
+            Assert.Equal(2, c.getDataCount(csiType_Irrigo.csiPozzettoIrriguo));   // the start holds the intake already
+            Assert.Equal(new[] { 50.0, 40.0 }, new[] { p.X, p.Y });
+            Assert.Equal(new[] { "nodo", "v3" }, new[] { p.Funzione, p.LinkPos });
+        }
+
+        [Fact]
+        public void The_irrigation_design_places_its_thrust_blocks()
+        {
+            csiIrrNet c = irr();
+            csiProgettoReteIrrigua prj = (csiProgettoReteIrrigua)c.getObject(csiDefine.OT_PROGETTORETEIRR, 1);
+            prj.Hmax = 50;
+            prj.Rmin = 1;
+            csiCondottaIrrigua.add(c, "C1", new[] { new point3D(0, 0), new point3D(50, 0), new point3D(50, 40) }).diametro = 160;
+
+            esegui(prj, "Posizionamento blocchi");
+            csiBloccoAncoraggio[] b = c.getObjects(liuc.Cmp_IrrBase.OT_IRRBLOCCO_ANCORAGGIO).Cast<csiBloccoAncoraggio>().ToArray();
+            Assert.Equal(new[] { "curva", "estremità", "estremità" }, b.Select(o => o.TipoPosizione).OrderBy(t => t));
+            Assert.Equal(BloccoAncoraggio.calcSpintaCurvaPlanimetrica(160, 75 * ReteInPressione.BAR_M, 90), b.Single(o => o.TipoPosizione == "curva").R, 9);
+            Assert.Equal(3, prj.NumBlocchiAncoraggio);
+        }
+
+        [Fact]
         public void An_irrigated_area_works_out_its_daily_volume_sprinklers_and_flow_on_update()
         {
             csiComponent c = new csiComponent("");
