@@ -115,6 +115,7 @@ namespace tests
             csiComponent c = new csiComponent(dir);
             c.FileName = Path.Combine(dir, "stazione.legpio");
             if (csiTaskManager.app == null) csiTaskManager.app = new csiApp("Leggi di pioggia");
+            c.app = csiTaskManager.app;
             c.registerObject(new csiStazionePioggia(c));
             c.registerObject(new csiMassimiAnnualiPioggia(c));
             c.registerObject(new csiProbabilitaPioggia(c));

@@ -6,7 +6,7 @@ namespace selbeZa
         public const int Piani = 400;
         public const int Edificio = 408;
         public const int Livello = 667;
-        public const int _CondottaIdrica = 7015;
+        public const int _CondottaIdrica = 295;
         public const int Solaio = 7017;
         public const int Massetto = 7018;
         public const int Pozzetto = 7019;
@@ -21,7 +21,7 @@ namespace selbeZa
         public const int csiSimulRec = 178;
         public const int csiIrrigatore = 647;
         public const int csiAreaIrrigua = 7001;
-        public const int csiSettoreIrriguo = 7002;
+        public const int csiSettoreIrriguo = 669;
         public const int csiPozzettoIrriguo = 7003;
         public const int csiPianoIrriguo = 7004;
         public const int csiImpiantoIrriguo = 7005;
@@ -128,7 +128,7 @@ namespace selbeZa
         public const int OT_CONDOTTA = (int)objectType.tRDTratto;
         public const int OT_BACINO = (int)objectType.tRDBacino;
         public const int OT_PROFILO = (int)objectType.tProfilo;
-        public const int OT_RETEIRRIGUA = 7032;
+        public const int OT_RETEIRRIGUA = 5033;
         public const int OT_PROGETTORETEIRR = 7033;
     }
 
