@@ -1,4 +1,4 @@
-// Object type ids of the building, slab and load objects as the slab files name them (new ids of this issue from 7101).
+// Object type ids of the building, slab and load objects as the slab files name them (new ids of this issue from 7101), and the kind of a property's reference key (RefKey 2: "Object.Field").
 namespace selbeZa
 {
     public enum c
@@ -17,6 +17,7 @@ namespace selbeZa
         _ot_SezioneSolaioAcciaio = 7101,
         _ot_ProgettoSolaioAcciaio = 7102,
         _ot_SezioneVerificaSolaioAcciaioSLU = 7103,
-        _ot_CalcAzioniNeve = 7104
+        _ot_CalcAzioniNeve = 7104,
+        prp_Nome = 2
     }
 }

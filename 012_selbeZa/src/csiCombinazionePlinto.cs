@@ -105,9 +105,9 @@ namespace selbeZa
             return hidePropertyList.ToArray();
         }
 
-        public static csiCombinazioneParatia add(csiComponent component, string Nome, string Verifica, string Analisi, string comb)
+        public static csiCombinazionePlinto add(csiComponent component, string Nome, string Verifica, string Analisi, string comb)
         {
-            csiCombinazioneParatia item = new csiCombinazioneParatia(component);
+            csiCombinazionePlinto item = new csiCombinazionePlinto(component);
             // The data row is created before setDefault and the setters. The item is added to the
             // component only after all fields are set.
             item.createDataRow();
