@@ -1,4 +1,4 @@
-// The masonry building model ("edimur"): building, floors, walls with their openings and piers, slabs, the building's
+// The masonry building model ("edimur"): building, floors, fixed nodes, walls with their openings and piers, slabs, the building's
 // calculation settings and seismic options. Its calculation is the linear static analysis of NTC 2018 §7.3.3.2 with rigid
 // floors (the settings' only choice): base shear Fh = Sd(T1)·W·λ, floor forces Fi = Fh·zi·Wi/Σzj·Wj, each floor's shear
 // shared among its piers by stiffness; then each pier is checked in its plane (EdiMur, §7.8.2.2). kN, m.
@@ -21,6 +21,7 @@ namespace selbeZa
             base.registerObjects();
             registerObject(new csiEdificio(this));
             registerObject(new csiPiano(this));
+            registerObject(new csiFiloFisso(this));
             registerObject(new csiMuro(this));
             registerObject(new csiAperturaMuro(this));
             registerObject(new csiSettoMurario(this));
@@ -35,8 +36,7 @@ namespace selbeZa
         public override csiObject getMainObject() { return getObject(408, 1); }
 
         /// <summary>
-        /// Gives each wall the slab fields of its floor that lie just past its left and right faces (at mid-length), each
-        /// carrying half of the field when no share was set.
+        /// Gives each wall the slab fields of its floor that lie just past its left and right faces (at mid-length).
         /// </summary>
         public void AssegnaSolaiAiMuri()
         {
@@ -59,8 +59,6 @@ namespace selbeZa
                 }
                 muro.SolaioSx = sx;
                 muro.SolaioDx = ds;
-                if (sx != nonAssegnato && muro.SolaioSxPerc == 0) muro.SolaioSxPerc = 50;
-                if (ds != nonAssegnato && muro.SolaioDxPerc == 0) muro.SolaioDxPerc = 50;
                 addMessage("Muro " + muro.Nome + ": solaio sx " + sx + ", solaio dx " + ds);
             }
         }

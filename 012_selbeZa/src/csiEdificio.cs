@@ -49,8 +49,9 @@ namespace selbeZa
         public static void checkPiani(csiComponent component)
         {
             List<string> l = new List<string>();
-            foreach (csiObject o in component.getObjectsFS(400, "", csiPiano.getCampoQuotaRiferimento(component)))
-                l.Add(o.getVarS("Nome"));
+            // the rows, not the floors: a floor's init looks up the building, whose init comes back here
+            foreach (System.Data.DataRow r in component.getDataTable(400).Select("", csiPiano.getCampoQuotaRiferimento(component)))
+                l.Add(Convert.ToString(r["Nome"]));
             _ListofPiani = l.ToArray();
         }
 
