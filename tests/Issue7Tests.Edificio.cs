@@ -27,11 +27,33 @@ namespace tests
             };
         }
 
+        static csiMuro muro(csiComponent c, point3D a, point3D b)
+        {
+            csiMuro m = csiMuro.add(c, "PT", a, b, false);
+            m.Tipologia = "M1";
+            m.H = 3;
+            m.hf = 0.5;
+            m.Q = 20;
+            return m;
+        }
+
+        static void verificaSetto(csiSettoMurario s, double H, double Lp, double V)
+        {
+            double Nt = 20 * Lp + 18 * 0.5 * 0.3 * Lp;                                  // wall load and spandrel over the pier's share
+            Assert.Equal(V, s.Ved1, 6);
+            Assert.Equal(Nt + 18 * s.L * 0.3 * H, s.Ned1, 6);
+            EdiMur.SettoMurario e = new EdiMur.SettoMurario(0, s.L, 0.3);
+            e.h = H; e.Nt[1] = Nt; e.V[1] = V;
+            EdiMur.verificaSettoNelPiano(EdiMur.combinazione.sismica_SLV, ref e, new EdiMur.TipoMuratura("M1", 0, 18, 2.4, 0.06, 1500, 500), 2);
+            Assert.Equal(e.TSF[0], s.Impegno1, 9);
+        }
+
         [Fact]
         public void A_masonry_building_is_calculated_through_its_Calcola_command()
         {
-            // One floor 0..3 m; a 5 m wall 30 cm thick along x, spandrel 0.5 m, 20 kN/m on it, a 1 m window at 2 m:
-            // two piers 2 m long, 2.5 m high, each carrying 2.5 m of wall. Site ag 0.25g on soil C, q = 2.
+            // One floor 0..3 m; walls 30 cm thick, spandrel 0.5 m, 20 kN/m on them: along x 5 m with a 1 m window at 2 m
+            // (two piers 2 m long, 2.5 m high, each carrying 2.5 m of wall), along y 4 m without openings (one pier).
+            // Site ag 0.25g on soil C, q = 2.
             string dir = Path.Combine(Path.GetTempPath(), "edimur");
             Directory.CreateDirectory(Path.Combine(dir, "temp"));
             csiEdiMod c = new csiEdiMod(dir);
@@ -53,14 +75,11 @@ namespace tests
             p.quota_inferiore = "0";
             p.quota_superiore = "3";
             c.addNewObject(p);
-            csiFiloFisso.add(c, "1", new point3D(0, 0, 0));
-            csiFiloFisso.add(c, "2", new point3D(5, 0, 0));
-            csiMuro muro = csiMuro.add(c, "PT", new point3D(0, 0, 0), new point3D(5, 0, 0), false);
-            muro.Tipologia = "M1";
-            muro.H = 3;
-            muro.hf = 0.5;
-            muro.Q = 20;
-            csiAperturaMuro.add(c, muro, "Finestra", 2, 1, "F1");
+            point3D[] nodi = { new point3D(0, 0, 0), new point3D(5, 0, 0), new point3D(5, 4, 0) };
+            for (int i = 0; i < 3; i++) csiFiloFisso.add(c, (i + 1).ToString(), nodi[i]);
+            csiMuro mx = muro(c, nodi[0], nodi[1]);
+            csiAperturaMuro.add(c, mx, "Finestra", 2, 1, "F1");
+            csiMuro my = muro(c, nodi[1], nodi[2]);
 
             csiNTC18Sisma s = new csiNTC18Sisma(c);
             s.createDataRow();
@@ -75,25 +94,21 @@ namespace tests
             calc = (csiCalcoloEdificio)c.getObject((int)csiOType.oCalcoloEdificio, 1);
             Assert.True(calc.ExecuteAction(this, calc.getCommands()["Calcola"].cmd, 0, 0, ""));
 
-            csiSettoMurario[] setti = c.getObjects(3084).Cast<csiSettoMurario>().ToArray();
-            Assert.Equal(2, setti.Length);
-            Assert.All(setti, x => Assert.Equal(2, x.L, 9));
-            double W = 2 * (20 * 2.5 + 18 * 0.5 * 0.3 * 2.5 + 2 * 2.5 * 0.3 * 18 / 2);   // wall load, spandrel, half the pier
+            csiSettoMurario[] sx = c.getObjects(3084, "Muro", mx.Nome).Cast<csiSettoMurario>().ToArray();
+            csiSettoMurario[] sy = c.getObjects(3084, "Muro", my.Nome).Cast<csiSettoMurario>().ToArray();
+            Assert.Equal(2, sx.Length);
+            Assert.Single(sy);
+            Assert.Equal(4, sy[0].L, 9);
+            double W = 2 * (20 * 2.5 + 18 * 0.5 * 0.3 * 2.5 + 2 * 2.5 * 0.3 * 18 / 2)   // wall load, spandrel, half the pier
+                     + 20 * 4 + 18 * 0.5 * 0.3 * 4 + 4 * 3 * 0.3 * 18 / 2;
             double T1 = 0.05 * Math.Pow(3, 0.75);
             double Fh = NTC18.Sisma.Sd(NTC18.SL.SLV, 0.25, 2.5, 0.3, "T1", "C", 2, T1) / 9.81 * W;
             csiPiano pt = (csiPiano)c.getObject(400, 1);
             Assert.Equal(Fh, pt.Fs, 6);
             Assert.Equal(Fh, pt.Ts, 6);
-            foreach (csiSettoMurario x in setti)
-            {
-                Assert.Equal(Fh / 2, x.Ved1, 6);                                  // equal piers share the shear equally
-                Assert.Equal(20 * 2.5 + 18 * 0.5 * 0.3 * 2.5 + 18 * 0.6 * 2.5, x.Ned1, 6);
-                EdiMur.SettoMurario e = new EdiMur.SettoMurario(0, 2, 0.3);
-                e.h = 2.5; e.Nt[1] = 20 * 2.5 + 18 * 0.5 * 0.3 * 2.5; e.V[1] = Fh / 2;
-                EdiMur.verificaSettoNelPiano(EdiMur.combinazione.sismica_SLV, ref e, new EdiMur.TipoMuratura("M1", 0, 18, 2.4, 0.06, 1500, 500), 2);
-                Assert.Equal(e.TSF[0], x.Impegno1, 9);
-            }
-            Assert.Equal(setti.Max(x => x.Impegno1), calc.Impegno1, 9);
+            foreach (csiSettoMurario x in sx) verificaSetto(x, 2.5, 2.5, Fh / 2);   // equal piers share the x shear
+            verificaSetto(sy[0], 3, 4, Fh);                                          // the only pier along y takes it all
+            Assert.Equal(sx.Concat(sy).Max(x => x.Impegno1), calc.Impegno1, 9);
             Assert.Equal(calc.Impegno1 <= 1 ? "Verificato" : "Non verificato", calc.Verifica);
         }
 

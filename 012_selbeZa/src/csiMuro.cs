@@ -693,9 +693,8 @@ namespace selbeZa
             this.component.clearData(566, "Muro", this.Nome);
             this.component.clearData(3084, "Muro", this.Nome);
             csiObject[] aperture = this.getAperture();
-            // An empty array from getAperture generates no piers at all. Only a null result takes
-            // the whole-wall branch below.
-            if (aperture != null)
+            // A wall without openings takes the whole-wall branch below.
+            if (aperture != null && aperture.Length > 0)
             {
                 for (int index = 1; index <= aperture.Length; ++index)
                 {
