@@ -112,6 +112,44 @@ namespace tests
             Assert.Equal(calc.Impegno1 <= 1 ? "Verificato" : "Non verificato", calc.Verifica);
         }
 
+        class CampoSolaio : csiObject
+        {
+            public CampoSolaio(csiComponent c) : base(c, 0) { }
+            public CampoSolaio(csiComponent c, int index) : base(c, index) { }
+            public override int csiType() { return 404; }
+        }
+
+        [Fact]
+        public void Slab_fields_are_assigned_to_the_walls_they_lie_beside()
+        {
+            // Wall from (0,0) to (5,0): the field over y 0..4 lies on its left, nothing on its right.
+            csiEdiMod c = new csiEdiMod("");
+            c.FileName = "casa.edimur";
+            c.registerObjects();
+            c.registerObject(new CampoSolaio(c));
+            csiSolaio sol = new csiSolaio(c);
+            sol.createDataRow();
+            sol.setVar("Nome", "S1");
+            sol.setVar("piano_inferiore", "PT");
+            c.addNewObject(sol);
+            CampoSolaio f = new CampoSolaio(c);
+            f.createDataRow();
+            f.setVar("Nome", "C1");
+            f.setVar("Solaio", "S1");
+            f.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(5, 0, 0), new point3D(5, 4, 0), new point3D(0, 4, 0) });
+            c.addNewObject(f);
+            csiFiloFisso.add(c, "1", new point3D(0, 0, 0));
+            csiMuro.add(c, "PT", new point3D(0, 0, 0), new point3D(5, 0, 0), false);
+            csiCalcoloEdificio calc = new csiCalcoloEdificio(c);
+            calc.createDataRow();
+            c.addNewObject(calc);
+
+            Assert.True(calc.ExecuteAction(this, calc.getCommands()["Assegna solai ai muri"].cmd, 0, 0, ""));
+            csiMuro m = (csiMuro)c.getObject(401, 1);
+            Assert.Equal("C1", m.SolaioSx);
+            Assert.Equal("(non assegnato)", m.SolaioDx);
+        }
+
         class Carico : csiObject
         {
             public Carico(csiComponent c) : base(c, 0) { }

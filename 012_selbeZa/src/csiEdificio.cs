@@ -50,7 +50,9 @@ namespace selbeZa
         {
             List<string> l = new List<string>();
             // the rows, not the floors: a floor's init looks up the building, whose init comes back here
-            foreach (System.Data.DataRow r in component.getDataTable(400).Select("", csiPiano.getCampoQuotaRiferimento(component)))
+            System.Data.DataTable t = component.getDataTable(400);
+            string sort = csiPiano.getCampoQuotaRiferimento(component);
+            foreach (System.Data.DataRow r in t.Select("", t.Columns.Contains(sort) ? sort : ""))
                 l.Add(Convert.ToString(r["Nome"]));
             _ListofPiani = l.ToArray();
         }
