@@ -150,6 +150,42 @@ namespace tests
             Assert.Equal("(non assegnato)", m.SolaioDx);
         }
 
+        class Pozzetto : csiProduct, ICsiElementoImpianto
+        {
+            public Pozzetto(csiComponent c) : base(c) { }
+            public Pozzetto(csiComponent c, int index) : base(c, index) { }
+            public override string objectName() { return "Pozzetto"; }
+            public override int csiType() { return 7019; }
+            public int getObjID() { return ID; }
+            public double getImpiantoProperty(string name, int dir, ICsiElementoImpianto end) { return 0; }
+            public point3D getImpiantoPoint(int drawmode) { return new point3D(getVarD("X"), getVarD("Y")); }
+            public ICsiElementoImpianto getImpiantoNext() { return null; }
+            public ICsiElementoImpianto getImpiantoPrevious() { return null; }
+            public string getNomePiano() { return ""; }
+        }
+
+        [Fact]
+        public void A_sloped_screed_turns_toward_the_outlet_named_by_its_link_name()
+        {
+            // 2 x 2 m screed (centroid 1,1) draining into the manhole at (1,3): straight up, 90°.
+            csiComponent c = new csiComponent("");
+            c.registerObject(new Pozzetto(c));
+            c.registerObject(new csiMassettoPendenza(c));
+            Pozzetto p = new Pozzetto(c);
+            p.createDataRow();
+            p.setVar("Nome", "P1"); p.setVar("X", 1.0); p.setVar("Y", 3.0);
+            c.addNewObject(p);
+            csiMassettoPendenza m = new csiMassettoPendenza(c);
+            m.createDataRow();
+            m.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(2, 0, 0), new point3D(2, 2, 0), new point3D(0, 2, 0) });
+            m.setVar("Recapito", "Pozzetto.P1");
+            c.addNewObject(m);
+
+            m = (csiMassettoPendenza)c.getObject(7018, 1);
+            Assert.True(m.ExecuteAction(this, 99, 0, 0, "Recapito"));
+            Assert.Equal(90, m.getRotZ(), 9);
+        }
+
         class Carico : csiObject
         {
             public Carico(csiComponent c) : base(c, 0) { }

@@ -1,4 +1,4 @@
-// The masonry building model ("edimur"): building, floors, fixed nodes, walls with their openings and piers, slabs, the building's
+// The masonry building model ("edimur"): building, levels, floors, fixed nodes, walls with their openings and piers, slabs, the building's
 // calculation settings and seismic options. Its calculation is the linear static analysis of NTC 2018 §7.3.3.2 with rigid
 // floors (the settings' only choice): base shear Fh = Sd(T1)·W·λ, floor forces Fi = Fh·zi·Wi/Σzj·Wj, each floor's shear
 // shared among its piers by stiffness; then each pier is checked in its plane (EdiMur, §7.8.2.2). kN, m.
@@ -20,6 +20,7 @@ namespace selbeZa
         {
             base.registerObjects();
             registerObject(new csiEdificio(this));
+            registerObject(new csiLivello(this));
             registerObject(new csiPiano(this));
             registerObject(new csiFiloFisso(this));
             registerObject(new csiMuro(this));
