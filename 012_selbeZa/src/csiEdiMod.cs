@@ -98,7 +98,7 @@ namespace selbeZa
                 double a = p != null && p.Length >= 2 ? Math.Atan2(p[1].y - p[0].y, p[1].x - p[0].x) : 0;
                 double Lm = muro.getLunghezza(0);
                 double qs = caricoSolaio(muro.getSolaioSx(), muro.SolaioSxPerc), qd = caricoSolaio(muro.getSolaioDx(), muro.SolaioDxPerc);
-                foreach (csiSettoMurario s in getObjects(3084, "Muro", muro.Nome))
+                foreach (csiSettoMurario s in getObjects(3084, "Muro", muro.Nome, "Piano", muro.Piano, true))
                 {
                     s.Tipologia = muro.Tipologia;
                     s.checkMateriali(cm, fc, rf);
