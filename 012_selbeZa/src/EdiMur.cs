@@ -3,7 +3,7 @@ using System;
 
 namespace selbeZa
 {
-    public static class EdiMur
+    public static partial class EdiMur
     {
         public enum combinazione { sismica_SLV }
 

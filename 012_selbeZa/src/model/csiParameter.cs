@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class csiParameter
+    public partial class csiParameter
     {
         public string name;
         public double value;
@@ -14,7 +14,7 @@ namespace selbeZa
             this.value = value;
         }
 
-        public class ParametersList : List<csiParameter>
+        public partial class ParametersList : List<csiParameter>
         {
             public string name;
 
