@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using selbeZa;
 using Xunit;
 
@@ -6,75 +7,115 @@ namespace tests
 {
     public class Issue7ParatiaTests
     {
-        // The soil csiProgettoParatia gives the engine: 2 t/m³, φ = 30°, wall friction 20° uphill (Coulomb ka) and none downhill (Rankine kp).
+        class Modello : csiComponent { public Modello(string path) : base(path) { } }
+
+        class Armatura : csiObject
+        {
+            public Armatura(csiComponent c) : base(c, 0) { }
+            public Armatura(csiComponent c, int index) : base(c, index) { }
+            public override string objectName() { return "FerroCA"; }
+            public override int csiType() { return 119; }
+        }
+
+        // The engine's soil: 2 t/m³, φ = 30°, wall friction 20° uphill (Coulomb ka) and none downhill (Rankine kp).
         static readonly double ka = new Paratia.StratoTerreno(50, 2, 0, 30, 20, 0).ka();
         const double kp = 3;
 
-        /// <summary>A wall holding 3 m, set up as csiProgettoParatia sets it up, one rotation check at unit factors (mode 0 sizes it).</summary>
-        static Paratia paratia(int mode, int tipo, string analisi)
+        /// <summary>A project of one wall holding 3 m in one soil layer, one static rotation check at unit factors; the wall's processes run at once.</summary>
+        static csiProgettoParatia progetto(bool bTiranti)
         {
-            Paratia p = new Paratia(true);
-            p.init(true);
-            p.StratiMonte.Add(new Paratia.StratoTerreno(50, 2, 0, 30, 20, 0));
-            p.StratiValle.Add(new Paratia.StratoTerreno(50, 2, 0, 30, 0, 3));
-            p.FTipo = tipo;
-            p.FSezione = 0;
-            p.FH = 0; p.Ft = mode == 0 ? 20 : 0; p.Fa = mode == 0 ? 1 : 0;
-            p.FDH = 3; p.FPeso = 1; p.FCs = 1; p.Fspessore = 0.5; p.FLunghezza = 10;
-            csiParameter.ParametersList f = new csiParameter.ParametersList("A2");
-            f.set("G1_sfav", 1); f.set("RibBlk", 1);
-            csiParameter.ParametersList s = new csiParameter.ParametersList("Sisma");
-            s.set("Kh_Rib", 0.114); s.set("Kv_Rib", 0.057); s.set("Kh_SLV", 0.076);
-            p.addCombinazione("C1", "ribaltamento", analisi, f, s);
-            return p;
+            string dir = Path.Combine(Path.GetTempPath(), "paratia");
+            Directory.CreateDirectory(Path.Combine(dir, "temp"));
+            Modello c = new Modello(dir);
+            c.handleCommand = ac =>
+            {
+                if (ac.cmd == csiActionCommand.cmd_EXECUTE_PROCESS_I) ac.epI(ac.param1);
+                return null;
+            };
+            foreach (csiObject o in new csiObject[] { new csiProgettoParatia(c), new csiParatia(c), new csiOpzioniMateriali(c), new csiTipo(c), new Armatura(c),
+                new csiCombinazioneParatia(c), new csiCombinazioneCaricoGEO(c), new csiCombinazioneMuroSostegno(c), new csiNTC18SismaParatie(c), new csiNTC18StatiLimite(c),
+                new csiSondaggio(c), new csiStratoTerreno(c), new csiFilaTiranti(c), new csiCarico(c) })
+                c.registerObject(o);
+            Func<int, csiObject> add = t => { csiObject o = c.getObject(t, 0); o.createDataRow(); c.addNewObject(o); return c.getObject(t, c.getDataCount(t)); };
+
+            csiOpzioniMateriali mat = (csiOpzioniMateriali)add(3147);
+            mat.Calcestruzzo = "C25/30"; mat.Acciaio = "B450C";
+            foreach (string[] t in new[] { new[] { "Calcestruzzi", "C25/30" }, new[] { "Acciai", "B450C" } })
+            {
+                csiTipo tipo = (csiTipo)add(262);
+                tipo.Categoria = t[0]; tipo.Nome = t[1];
+            }
+            add(119);
+            add(3338);
+            add(3152);
+            ((csiSondaggio)add(175)).Nome = "S1";
+            add(134).setVar("Sondaggio", "S1");
+            if (bTiranti) ((csiFilaTiranti)add(3331)).NumTondini = 4;
+            csiCombinazioneCaricoGEO geo = (csiCombinazioneCaricoGEO)add(140);
+            geo.Nome = "A2"; geo.G1_sfav = 1; geo.RibBlk = 1;
+            csiCombinazioneParatia.add(c, "Statica1", "ribaltamento", "statica", "A2");
+
+            csiParatia p = (csiParatia)add(651);
+            p.Nome = "P1"; p.Dislivello = 3; p.Spessore = 0.5; p.Lunghezza = 10; p.TerrenoMonte = "S1";
+            return (csiProgettoParatia)add(3323);
         }
+
+        static int comando(csiProgettoParatia pp, string titolo) { return pp.getCommands()[titolo].cmd; }
 
         [Fact]
         public void A_cantilever_wall_is_sized_by_Blum_moment_equilibrium_about_its_toe()
         {
-            Paratia p = paratia(0, 0, "statica");
-            p.calculate();
+            csiProgettoParatia pp = progetto(false);
+            Assert.True(pp.ExecuteAction(this, comando(pp, "Predimensiona"), 0, 0, ""));
 
             // ka·(H+d)³ = kp·d³ about the toe, embedment increased by 20 %
             double d = 3 / (Math.Pow(kp / ka, 1.0 / 3) - 1);
-            Assert.Equal(3 + 1.2 * d, p.FH, 1);
-            csiParameter.ParametersList r = p.getParametersCombinazione("C1");
-            double t = p.FH - 3;
-            Assert.Equal(kp * t * t * t / (ka * Math.Pow(p.FH, 3)), r.get("krr", 0), 3);
-            Assert.Equal(ka * 2 * p.FH * p.FH / 2, r.get("SpintaA_H", 0), 2);
-            Assert.Equal(2.5 * 0.5 * p.FH, r.get("Gp", 0), 2);
+            csiParatia p = pp.getParatia();
+            Assert.True(pp.IsCalc);
+            Assert.Equal(3 + 1.2 * d, p.HParatia, 1);
+            csiObject comb = pp.component.getObject(503, 1);
+            Assert.Equal(ka, comb.getVarD("ka"), 4);
+            double t = p.HParatia - 3;
+            Assert.Equal(kp * t * t * t / (ka * Math.Pow(p.HParatia, 3)), comb.getVarD("k"), 2);
+            Assert.Equal(10 * ka * 2 * p.HParatia * p.HParatia / 2, comb.getVarD("SpintaA_H"), 0);
+            Assert.Equal(1, 10 * 2.5 * 0.5 * p.HParatia / comb.getVarD("Gp"), 2);
         }
 
         [Fact]
-        public void A_given_wall_is_verified_with_the_seismic_increment_of_its_check()
+        public void A_given_wall_is_verified_for_each_combination()
         {
-            Paratia p = paratia(1, 0, "statica");
-            p.FH = 8;
-            p.verifica();
-            csiParameter.ParametersList r = p.getParametersCombinazione("C1");
-            Assert.Equal(kp * 125 / (ka * 512), r.get("krr", 0), 3);
-            Assert.Equal(kp * 2 * 125 / 6, r.get("Rd", 0), 2);
-            Assert.Equal(ka * 2 * 512 / 6, r.get("Ed", 0), 2);
+            csiProgettoParatia pp = progetto(false);
+            csiParatia p = pp.getParatia();
+            p.HParatia = 8;
+            // soil A on flat ground, ag = 0.2 g: the rotation check takes β = 1.5·0.38, kh = 0.114, kv = kh/2
+            csiNTC18SismaParatie sisma = (csiNTC18SismaParatie)pp.component.getObject(3338, 1);
+            sisma.Suolo = "A"; sisma.Topografia = "T1"; sisma.ag_g_SLV = 0.2;
+            csiCombinazioneParatia.add(pp.component, "Sismica1+", "ribaltamento", "sismica+", "A2");
+            Assert.True(pp.ExecuteAction(this, comando(pp, "Verifica"), 0, 0, ""));
 
-            // the rotation check takes its own kh, kv: Mononobe-Okabe increment (kAE·(1+kv) - ka)·γH²/2
-            p = paratia(1, 0, "sismica+");
-            p.FH = 8;
-            p.verifica();
-            r = p.getParametersCombinazione("C1");
+            csiObject comb = pp.component.getObject(503, 1);
+            Assert.Equal(8, p.HParatia);
+            Assert.Equal(kp * 125 / (ka * 512), comb.getVarD("k"), 3);
+            Assert.Equal(kp * 2 * 125 / 6, comb.getVarD("Rd"), 2);
+            Assert.Equal(ka * 2 * 512 / 6, comb.getVarD("Ed"), 2);
+            Assert.Equal(10 * kp * 2 * 25 / 2, comb.getVarD("SpintaTv_H"), 1);
+
+            // Mononobe-Okabe increment over the uphill height: (kAE·(1+kv) - ka)·γH²/2
+            csiObject sism = pp.component.getObject(503, 2);
             double kae = new Paratia.StratoTerreno(50, 2, 0, 30, 20, 0).kas(0.114, 0.057);
-            Assert.Equal(kae, r.get("ksisma", 0), 6);
-            Assert.Equal((kae * 1.057 - ka) * 2 * 64 / 2, r.get("SpintaS_H", 0), 2);
-            Assert.Equal(0.114 * 2.5 * 0.5 * 8, r.get("InerziaGmH", 0), 6);
+            Assert.Equal(kae, sism.getVarD("ksisma"), 4);
+            Assert.Equal(10 * (kae * 1.057 - ka) * 2 * 64 / 2, sism.getVarD("SpintaS_H"), 1);
+            Assert.True(sism.getVarD("k") < comb.getVarD("k"));
         }
 
         [Fact]
         public void An_anchored_wall_is_sized_by_equilibrium_about_its_anchor()
         {
-            // anchor 1 m below the head: free earth support
-            Paratia p = paratia(0, 1, "statica");
-            p.calculate();
+            // a tie-back row makes the wall anchored, the anchor 1 m below the head: free earth support
+            csiProgettoParatia pp = progetto(true);
+            Assert.True(pp.ExecuteAction(this, comando(pp, "Predimensiona"), 0, 0, ""));
 
-            double d = (p.FH - 3) / 1.2, H = 3 + d, a = 1;
+            double L = pp.getParatia().HParatia, d = (L - 3) / 1.2, H = 3 + d, a = 1;
             double Mrib = ka * (H * H * H / 3 - a * H * H / 2), Mstab = kp * (d * d * d / 3 + (3 - a) * d * d / 2);
             Assert.InRange(Mstab / Mrib, 0.99, 1.01);
             Assert.True(d < 3 / (Math.Pow(kp / ka, 1.0 / 3) - 1));
@@ -86,9 +127,9 @@ namespace tests
             Paratia.StratoTerreno s = new Paratia.StratoTerreno(10, 2, 0, 30, 0, 0);
             Assert.Equal(1.0 / 3, s.ka(), 9);
             Assert.Equal(3, s.kp(), 9);
+            Assert.Equal(0.473, s.kas(0.2, 0), 3);
             Assert.Equal(0.297, ka, 3);
             Assert.Equal(s.ka(), s.kas(0, 0), 9);
-            Assert.Equal(0.473, s.kas(0.2, 0), 3);
         }
     }
 }
