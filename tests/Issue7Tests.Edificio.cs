@@ -112,13 +112,6 @@ namespace tests
             Assert.Equal(calc.Impegno1 <= 1 ? "Verificato" : "Non verificato", calc.Verifica);
         }
 
-        class CampoSolaio : csiObject
-        {
-            public CampoSolaio(csiComponent c) : base(c, 0) { }
-            public CampoSolaio(csiComponent c, int index) : base(c, index) { }
-            public override int csiType() { return 404; }
-        }
-
         [Fact]
         public void Slab_fields_are_assigned_to_the_walls_they_lie_beside()
         {
@@ -126,13 +119,12 @@ namespace tests
             csiEdiMod c = new csiEdiMod("");
             c.FileName = "casa.edimur";
             c.registerObjects();
-            c.registerObject(new CampoSolaio(c));
             csiSolaio sol = new csiSolaio(c);
             sol.createDataRow();
             sol.setVar("Nome", "S1");
             sol.setVar("piano_inferiore", "PT");
             c.addNewObject(sol);
-            CampoSolaio f = new CampoSolaio(c);
+            csiCampoSolaio f = new csiCampoSolaio(c);
             f.createDataRow();
             f.setVar("Nome", "C1");
             f.setVar("Solaio", "S1");

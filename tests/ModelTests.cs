@@ -3,6 +3,9 @@ using edsLibrary.Attributes;
 using selbeZa;
 using Xunit;
 
+// The program keeps its running application in one static (csiTaskManager.app), which tests set: run them one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace tests
 {
     public class ModelTests

@@ -8,7 +8,7 @@ namespace selbeZa
         _ot_Tipologia = csiDefine.OBJECT_TYPE.OT_TIPOLOGIA,
         _ot_CaricoElementare = 199,
         _ot_Story = csiType.Piani,
-        _ot_CampoSolaio = 556,
+        _ot_CampoSolaio = 404,
         _ot_CalcAzioniVento = 3273,
         _ot_CalcAzioniSisma = 3275,
         _ot_Nodo = eOT.NUL_NO,

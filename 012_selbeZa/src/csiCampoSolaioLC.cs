@@ -1,4 +1,4 @@
-// A slab field in brick and concrete (latero-cemento), the type-556 slab field of masonry buildings.
+// A slab field in brick and concrete (latero-cemento), type 556 beside the masonry buildings' slab fields (404).
 namespace selbeZa
 {
     public class csiCampoSolaioLC : csiCampoSolaio
@@ -10,6 +10,7 @@ namespace selbeZa
             if (bInit) init();
         }
 
+        public override int csiType() { return 556; }
         public override string objectName() { return "CampoSolaioLC"; }
         public override string objectListName() { return "Campi solaio in laterocemento"; }
     }

@@ -205,8 +205,8 @@ namespace selbeZa
         /// </summary>
         public csiTipologia getFirstTipologia(int ot_type, string categoria)
         {
-            csiObject proto = getObject(ot_type);
-            if (proto == null) return new csiTipologia(this);
+            csiObject proto;
+            if (!registered.TryGetValue(ot_type, out proto)) return new csiTipologia(this);
             foreach (csiComponent c in new[] { this, cmpTipologie })
             {
                 if (c == null) continue;
