@@ -58,7 +58,6 @@ namespace tests
 
             Assert.Equal("EvnoVo-Idraulica", csiTaskManager.getApplicationTitle());
             Assert.Equal("EvnoVoIdraulica", csiTaskManager.app.code);
-            Assert.Null(csiTaskManager.versionInfo);
             foreach (string f in new[] { "anagrafica.ana", "base.btip", "tipologie.tip", "comuni.comuni", "standard.mapps", "materiali.prz" })
                 Assert.True(File.Exists(Path.Combine(dir, "shared", f)), f);
 

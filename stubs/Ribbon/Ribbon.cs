@@ -82,7 +82,7 @@ namespace System.Windows.Forms
     public class RibbonTab
     {
         internal readonly Button header = new Button { AutoSize = true, FlatStyle = FlatStyle.Flat };
-        internal readonly FlowLayoutPanel page = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
+        internal readonly FlowLayoutPanel page = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
         internal Ribbon ribbon;
         bool visible = true;
 
