@@ -77,6 +77,7 @@ namespace tests
             Assert.Equal(new[] { "Fognatura" }, csiTaskManager.modelName);
             Assert.Equal(new[] { "fgn" }, csiTaskManager.extension);
             Assert.True(csiTaskManager.bHybernate);
+            Directory.Delete(dir, true);
         }
     }
 }
