@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-	public class csiAnagrafica : csiObject
+	public partial class csiAnagrafica : csiObject
 	{
 		public csiAnagrafica(csiComponent component) : base(component, 0) { }
 		public csiAnagrafica(csiComponent component, int index) : base(component, index) { }
@@ -36,7 +36,7 @@ namespace selbeZa
 		public string Nominativo { get { return getVarS("Nominativo"); } set { setVar("Nominativo", value); } }
 	}
 
-	public class csiCliente : csiObject
+	public partial class csiCliente : csiObject
 	{
 		public csiCliente(csiComponent component) : base(component, 0) { }
 		public csiCliente(csiComponent component, int index) : base(component, index) { }
@@ -69,7 +69,7 @@ namespace selbeZa
 		public override int csiType() { return (int)selbeZaType.csiAttrezzatura; }
 	}
 
-	public class csiStudioTecnico : csiObject
+	public partial class csiStudioTecnico : csiObject
 	{
 		public csiStudioTecnico(csiComponent component) : base(component, 0) { }
 		public csiStudioTecnico(csiComponent component, int index) : base(component, index) { }

@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class csiProfilo : csiObject
+    public partial class csiProfilo : csiObject
     {
         const string catGenerale = "A) Generale";
 

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace selbeZa
 {
-    public class csiTerritorio : csiObject
+    public partial class csiTerritorio : csiObject
     {
         const int OT_PUNTO_TOPOGRAFICO = 523;
         const int OT_ZONA = 514;

@@ -3,7 +3,7 @@ using System;
 
 namespace selbeZa
 {
-    public class csiObjectInSelection : IComparable<csiObjectInSelection>
+    public partial class csiObjectInSelection : IComparable<csiObjectInSelection>
     {
         public string name;
         public int ot_type;
