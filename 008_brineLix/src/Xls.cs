@@ -208,8 +208,8 @@ namespace brineLix
 				Excel.AddWorksheet(spreadsheetDocument, "Fognatura");
 				selbeZa.csiTerritorio territorio = (selbeZa.csiTerritorio)component.getTerritorio();
 				selbeZa.csiFognatura csiFognatura2 = (selbeZa.csiFognatura)component.getMainObject();
-				selbeZa.csiLeggePioggia csiLeggePioggia = (selbeZa.csiLeggePioggia)component.getObject(3122);
-				selbeZa.csiCalcoloReteFognatura csiCalcoloReteFognatura = (selbeZa.csiCalcoloReteFognatura)component.getObject(3134);
+				selbeZa.csiLeggePioggia csiLeggePioggia = (selbeZa.csiLeggePioggia)component.getObject(3122, 1);
+				selbeZa.csiCalcoloReteFognatura csiCalcoloReteFognatura = (selbeZa.csiCalcoloReteFognatura)component.getObject(3134, 1);
 				// With a null main object the sheet is still added but stays empty; the rain law
 				// and calculation blocks are skipped too.
 				if (csiFognatura2 != null)
@@ -301,7 +301,7 @@ namespace brineLix
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 9u, csiCalcoloReteFognatura.Cotecchia, styleId4);
 						}
 
-						if (csiCalcoloReteFognatura.Metodo == "Invaso-K")
+						if (csiCalcoloReteFognatura.Metodo == "InvasoK")
 						{
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 8u, "FormulaK", styleId);
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 9u, csiCalcoloReteFognatura.FormulaK, styleId3);
@@ -749,7 +749,7 @@ namespace brineLix
 			if (flag3)
 			{
 				Excel.AddWorksheet(spreadsheetDocument, "Calcolo");
-				selbeZa.csiCalcoloReteFognatura csiCalcoloReteFognatura = (selbeZa.csiCalcoloReteFognatura)component.getObject(3134);
+				selbeZa.csiCalcoloReteFognatura csiCalcoloReteFognatura = (selbeZa.csiCalcoloReteFognatura)component.getObject(3134, 1);
 				if (csiCalcoloReteFognatura != null)
 				{
 					Worksheet worksheet3 = spreadsheetDocument.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -1503,8 +1503,8 @@ namespace brineLix
 		private static void readFognatura(selbeZa.csiComponent component, WorksheetPart wp)
 		{
 			selbeZa.csiFognatura csiFognatura = (selbeZa.csiFognatura)component.getMainObject();
-			selbeZa.csiLeggePioggia csiLeggePioggia = (selbeZa.csiLeggePioggia)component.getObject(3122);
-			selbeZa.csiCalcoloReteFognatura csiCalcoloReteFognatura = (selbeZa.csiCalcoloReteFognatura)component.getObject(3134);
+			selbeZa.csiLeggePioggia csiLeggePioggia = (selbeZa.csiLeggePioggia)component.getObject(3122, 1);
+			selbeZa.csiCalcoloReteFognatura csiCalcoloReteFognatura = (selbeZa.csiCalcoloReteFognatura)component.getObject(3134, 1);
 			if (csiFognatura != null)
 			{
 				// Cell addresses mirror the Fognatura sheet written by exportFgn: labels in A1:A3,

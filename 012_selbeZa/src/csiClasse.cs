@@ -6,7 +6,7 @@ namespace selbeZa
         public const int anagrafica = 100;
         public const int puntoTopografico = 523;
         public const int condotta = 124;
-        public const int pozzetto = 143;
+        public const int pozzetto = csiPozzettoAcquedotto.OT_POZZETTOACQUEDOTTO;
         public const int cliente = 641;
         public const int fatturaVendita = 306;
         public const int voceFatturaVendita = 308;

@@ -74,7 +74,7 @@ namespace selbeZa
             };
             Func<double, string> hmm = t => { int m = (int)Math.Round(t * 60); return (m / 60).ToString() + ":" + (m % 60).ToString("00"); };
             swmm.addRainGageTimeSeries("R1", "INTENSITY", hmm(dp), 1.0, "P1");
-            int passi = (int)Math.Ceiling(tp / dp - 1e-9);
+            int passi = (int)Math.Ceiling(tp / dp - 1e-3);
             for (int i = 0; i < passi; i++)
             {
                 double t1 = i * dp, t2 = Math.Min(tp, (i + 1) * dp);

@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public partial class csiPozzettoAcquedotto : csiElement
+    public partial class csiPozzettoAcquedotto : csiProduct
     {
         public const int OT_POZZETTOACQUEDOTTO = 7128;
 
