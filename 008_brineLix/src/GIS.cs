@@ -1,7 +1,8 @@
-// Geographic conversions: WGS84 latitude/longitude (degrees) to UTM north/east (m) with the zone ("33T").
+// Geographic conversions: WGS84 latitude/longitude (degrees) to UTM north/east (m) with the zone ("33T"). Not in selbeZa,
+// whose "GIS" is a namespace (selbeZa.GIS.worldData).
 using System;
 
-namespace selbeZa
+namespace brineLix
 {
     public static class GIS
     {
