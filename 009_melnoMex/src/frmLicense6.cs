@@ -646,7 +646,7 @@ namespace melnoMex
                 statusLabel.ForeColor = System.Drawing.Color.Green;
                 ActivationButton.Visible = debug;
 
-                (selbeZa.csiTaskManager.mainForm as selbeZa.ICsiMenu).updateMenu("activate");
+                (selbeZa.csiTaskManager.mainForm as selbeZa.ICsiMenu).updateMenu("activate", null, null);
             }
             else
             {

@@ -68,7 +68,7 @@ namespace melnoMex
                     csiObj = component.getObject(ot);
                     if (object.Equals(csiObj, null) == false)
                     {
-                        csiTypeObject tObj = component.getTypeObject(csiObj.csiType());
+                        csiConfigObject tObj = component.getTypeObject(csiObj.csiType());
                         loadCategorieTipologie(tObj);
                         loadTipologie(tObj);
                         loadStili();
@@ -84,11 +84,11 @@ namespace melnoMex
                 if (ElementiComboBox.SelectedIndex < component.csiAliasObjects.Values.Count)
                 {
                     csiObjectAlias oAlias = component.csiAliasObjects.Values.ToArray()[ElementiComboBox.SelectedIndex];
-                    csiTypeObject tObj = null;
+                    csiConfigObject tObj = null;
 
                     // An alias stores its default type on the type object. An access entry stores
                     // it on the default object instead.
-                    if (component.csiTypeObjects.TryGetValue(oAlias.ot_type, out tObj))
+                    if (component.csiConfigObjects.TryGetValue(oAlias.ot_type, out tObj))
                         tObj.defaultTipologia = (string)TipologieComboBox.SelectedItem;
                 }
                 else
@@ -136,9 +136,9 @@ namespace melnoMex
         }
         private void loadCategorieTipologie(csiObjectAlias alias)
         {
-            csiTypeObject tObj;
+            csiConfigObject tObj;
 
-            if (component.csiTypeObjects.TryGetValue(alias.ot_type, out tObj) == false)
+            if (component.csiConfigObjects.TryGetValue(alias.ot_type, out tObj) == false)
                 return;
 
             CategorieComboBox.Items.Clear();
@@ -162,8 +162,8 @@ namespace melnoMex
         {
             TipologieComboBox.Items.Clear();
 
-            csiTypeObject tObj;
-            if (component.csiTypeObjects.TryGetValue(alias.ot_type, out tObj) == false)
+            csiConfigObject tObj;
+            if (component.csiConfigObjects.TryGetValue(alias.ot_type, out tObj) == false)
                 return;
 
             csiObject[] tObjects = component.getObjects(208, "Categoria", tObj.defaultCategoriaTipologia);
@@ -180,7 +180,7 @@ namespace melnoMex
                 TipologieComboBox.SelectedIndex = TipologieComboBox.Items.IndexOf(tObj.defaultTipologia);
         }
 
-        private void loadCategorieTipologie(csiTypeObject tObj)
+        private void loadCategorieTipologie(csiConfigObject tObj)
         {
             CategorieComboBox.Items.Clear();
 
@@ -216,7 +216,7 @@ namespace melnoMex
             TipologiaLabel.Visible = (CategorieComboBox.Items.Count > 0);
             CategoriaLabel.Visible = (CategorieComboBox.Items.Count > 0);
         }
-        private void loadTipologie(csiTypeObject tObj)
+        private void loadTipologie(csiConfigObject tObj)
         {
             TipologieComboBox.Items.Clear();
 

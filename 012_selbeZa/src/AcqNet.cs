@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace selbeZa
 {
-    public static class AcqNet
+    public static partial class AcqNet
     {
         public static string[] _ListofFormula = new string[] { "Darcy-Weisbach-Colebrook", "Gauckler-Strickler" };
         public static string[] _ListofFormulaEx = new string[] { "Darcy-Weisbach-Colebrook", "Gauckler-Strickler", "Hazen-Williams", "Chezy-Manning" };

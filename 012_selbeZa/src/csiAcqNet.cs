@@ -18,6 +18,7 @@ namespace selbeZa
             base.registerObjects();
             registerObject(new csiAcquedotto(this));
             registerObject(new csiProgettoReteAcquedotto(this));
+            registerObject(new csiCondotta(this));
             registerObject(new csiProfiloConsumoIdrico(this));
             registerObject(new csiPozzettoAcquedotto(this));
             registerObject(new csiBloccoAncoraggio(this));

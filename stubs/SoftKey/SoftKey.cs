@@ -23,6 +23,16 @@ namespace selbeZa
             public long getFlag() { return Convert.ToInt64(flags); }
 
             public bool isDemo() { return false; }
+
+            public string info { get { return message; } }
+
+            public long getExtendedFlag() { return 0; }
+
+            public int getScadenzaDD() { return 0; }
+
+            public int getScadenzaMM() { return 0; }
+
+            public int getScadenzaYY() { return 0; }
         }
 
         private static AuthenticateObject refused(string message)
@@ -42,6 +52,13 @@ namespace selbeZa
         {
             return refused("licence refused");
         }
+
+        /// <summary>No key is ever written to the local store.</summary>
+        public static bool activateSWKey(string dllName, int appCode, string version, string productKey, long flag, int flagEx, int dd, int mm, int yy) { return false; }
+
+        public static bool checkFreeRegistration(string server, string email, string appCode, string version) { return false; }
+
+        public static bool sendEmailLink(string server, string email, string productKey, string appCode, string version) { return false; }
 
         public static bool sendStatus(string server, string user, long status1, long status2) { return false; }
 

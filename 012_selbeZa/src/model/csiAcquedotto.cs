@@ -1,7 +1,7 @@
 // The main objects of the water-supply (csiAcqNet, type 5020) and irrigation (csiIrrNet) network models.
 namespace selbeZa
 {
-    public class csiAcquedotto : csiReteTrasporto
+    public partial class csiAcquedotto : csiReteTrasporto
     {
         public csiAcquedotto(csiComponent component) : base(component) { }
         public csiAcquedotto(csiComponent component, int index) : base(component, index) { }

@@ -19,8 +19,6 @@ namespace selbeZa
 
         public virtual List<csiObjectMsgLink> calculate(int mode) { return new List<csiObjectMsgLink>(); }
         public virtual List<csiObjectMsgLink> check(int mode) { return new List<csiObjectMsgLink>(); }
-        public virtual object getWizardData() { return null; }
-        public virtual void setWizardData(object data) { }
         public virtual bool isInsertChildren(int ot_type) { return true; }
     }
 }

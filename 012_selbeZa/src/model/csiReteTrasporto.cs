@@ -39,8 +39,6 @@ namespace selbeZa
             set { setVar("PendCalcAutom", value); }
         }
 
-        public virtual object getWizardData() { return null; }
-        public virtual void setWizardData(object data) { }
         public virtual bool isEnabledViewMode(string name, csiDrawMode mode) { return true; }
         public virtual int getBIMManagerType() { return 0; }
         public virtual string[] getConfigurationElementsForModify() { return new string[0]; }

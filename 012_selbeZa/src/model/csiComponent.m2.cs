@@ -1,0 +1,74 @@
+// A component's alias types, configured type objects and default objects; the Tags of a selection; the typologies
+// folder and lookup by name; a table's change notifications held off while objects are pasted in.
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace selbeZa
+{
+    public partial class csiComponent
+    {
+        public Dictionary<int, csiObjectAlias> csiAliasObjects = new Dictionary<int, csiObjectAlias>();
+
+        /// <summary>The default category and typology configured for the type (null when none is).</summary>
+        public csiConfigObject getTypeObject(int ot_type)
+        {
+            csiConfigObject o;
+            return csiConfigObjects.TryGetValue(ot_type, out o) ? o : null;
+        }
+
+        /// <summary>
+        /// The type's default object (the one new objects copy): the one set with setDefaultObject, else a new
+        /// object of the type with its defaults, which becomes the default; null for a type not registered.
+        /// </summary>
+        public csiObject getDefaultObject2(int ot_type)
+        {
+            csiObject o;
+            if (defaultObjects.TryGetValue(ot_type, out o)) return o;
+            o = getObject(ot_type, 0);
+            if (o == null) return null;
+            o.createDataRow(true);
+            o.setDefault();
+            defaultObjects[ot_type] = o;
+            return o;
+        }
+
+        /// <summary>The values of the variable over the objects of the type that match a DataTable filter expression.</summary>
+        public string[] fillStringList(string[] list, int ot_type, string var, string filter, bool bNone)
+        {
+            List<string> l = new List<string>();
+            if (bNone) l.Add("(non assegnato)");
+            DataTable t = getDataTable(ot_type);
+            if (t.Columns.Contains(var))
+                l.AddRange(t.Select(filter ?? "").Select(r => System.Convert.ToString(r[var])));
+            return l.ToArray();
+        }
+
+        /// <summary>Gives every object the same Tags (';'-separated).</summary>
+        public void setTags(csiObject[] objs, string tags)
+        {
+            foreach (csiObject o in objs)
+                o.setVar("Tags", tags);
+        }
+
+        /// <summary>Holds off (false) or gives back (true) the change notifications and index upkeep of the type's table.</summary>
+        public void setSyncronizeTable(int ot_type, bool bSync)
+        {
+            DataTable t = getDataTable(ot_type);
+            if (bSync) t.EndLoadData();
+            else t.BeginLoadData();
+        }
+
+        /// <summary>The typology by name from the model, else from the typologies archive; null when missing.</summary>
+        public csiTipologia getTipologiaByNome(string nome)
+        {
+            return getTipologia(nome, true);
+        }
+
+        /// <summary>The folder of the typology files (edsPath\models\tipologie\).</summary>
+        public string getTipologiesPath()
+        {
+            return edsPath + "\\models\\tipologie\\";
+        }
+    }
+}
