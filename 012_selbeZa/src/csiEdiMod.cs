@@ -22,6 +22,7 @@ namespace selbeZa
             registerObject(new csiEdificio(this));
             registerObject(new csiLivello(this));
             registerObject(new csiPiano(this));
+            registerObject(new csiVanoScala(this));
             registerObject(new csiFiloFisso(this));
             registerObject(new csiMuro(this));
             registerObject(new csiAperturaMuro(this));

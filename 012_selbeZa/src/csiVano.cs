@@ -66,7 +66,7 @@ namespace selbeZa
         [Category(catGenerale)]
         public string Descrizione { get { return getVarS("Descrizione"); } set { setVar("Descrizione", value); } }
         [Category(catGenerale), DisplayName("Unità"), Description("Unità immobiliare a cui appartiene il vano")]
-        public string Unità { get { return getVarS("Unità"); } set { setVar("Unità", value); } }
+        public string Unità { get { return getVarS("Unita"); } set { setVar("Unita", value); } }
         [SdMAttribute(uSdM.mq, uSdM.ftsq)]
         [Category(catCaratteristiche), DisplayName("Superficie"), Description("Superficie del vano")]
         public double SupVano { get { return getVarD("SupVano"); } set { setVar("SupVano", value); } }

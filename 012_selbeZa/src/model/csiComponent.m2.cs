@@ -70,5 +70,18 @@ namespace selbeZa
         {
             return edsPath + "\\models\\tipologie\\";
         }
+
+        /// <summary>The next free name of the type, on the name radix configured for the type ("" when none is).</summary>
+        public string getNextName(int ot_type)
+        {
+            csiConfigObject c = getTypeObject(ot_type);
+            return getNextName(ot_type, c == null || c.defaultRadixName == null ? "" : c.defaultRadixName);
+        }
+
+        /// <summary>Makes the object the current one of its type.</summary>
+        public void setCurrentObject(csiObject obj)
+        {
+            setCurrentObject(obj.csiType(), obj.ID);
+        }
     }
 }

@@ -1,0 +1,73 @@
+using System.IO;
+using selbeZa;
+using Xunit;
+
+namespace tests
+{
+    public class MelnoMexWizardTests
+    {
+        public MelnoMexWizardTests()
+        {
+            if (csiTaskManager.app == null) csiTaskManager.app = new appEvnoVoIdraulica();
+        }
+
+        static point3D[] rettangolo(double x, double y)
+        {
+            return new[] { new point3D(0, 0), new point3D(x, 0), new point3D(x, y), new point3D(0, y) };
+        }
+
+        [Fact]
+        public void The_water_supply_wizard_gives_its_data_back_to_the_network_and_its_head_loss_formula()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "acqwizard");
+            Directory.CreateDirectory(Path.Combine(dir, "temp"));
+            csiAcqNet c = new csiAcqNet(dir);
+            c.registerObjects();
+            c.onLoad(true);
+            csiObject acq = c.getObject(5020, 1);
+            csiRPRete rete = (csiRPRete)c.getObject(5075, 1);
+
+            csiWizardDataAcqNet d = (csiWizardDataAcqNet)acq.getWizardData();
+            d.Nome = "Rete A";
+            d.Tipo = AcqNet._ListofTipo[1];
+            d.Ambito = "extraurbano";
+            d.FormulaScabrezza = "Hazen-Williams";
+            acq.setWizardData(d);
+            Assert.Equal("Rete A", acq.getVarS("Nome"));
+            Assert.Equal("H-W", rete.FormulaResistenza);
+
+            d = (csiWizardDataAcqNet)acq.getWizardData();
+            Assert.Equal(new[] { "Rete A", "adduzione", "extraurbano", "Hazen-Williams" }, new[] { d.Nome, d.Tipo, d.Ambito, d.FormulaScabrezza });
+            // EPANET has no Gauckler-Strickler: the network keeps its formula
+            d.FormulaScabrezza = "Gauckler-Strickler";
+            acq.setWizardData(d);
+            Assert.Equal("H-W", rete.FormulaResistenza);
+        }
+
+        [Fact]
+        public void A_dwelling_unit_s_commercial_surface_counts_its_rooms_walls_balconies_and_cellars()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiUnitaImmobiliare(c));
+            c.registerObject(new csiVano(c));
+            csiUnitaImmobiliare u = (csiUnitaImmobiliare)c.getObject(406, 0);
+            u.createDataRow();
+            u.Nome = "U1";
+            c.addNewObject(u);
+            csiVano.add(c, "", "P1", rettangolo(5, 4), "Soggiorno", "", "U1");
+            csiVano.add(c, "", "P1", rettangolo(3.5, 4), "Camera", "", "U1");
+            csiVano.add(c, "", "P1", rettangolo(3, 2), "Bagno", "", "U1");
+            csiVano.add(c, "", "P1", rettangolo(10, 3), "Balcone", "", "U1");
+            csiVano.add(c, "", "P1", rettangolo(4, 2), "Cantina", "", "U1");
+            csiVano.add(c, "", "P1", rettangolo(10, 10), "Soggiorno", "", "U2");
+            u.SupUtileLorda = 45;
+
+            Assert.Equal(34, u.getSuperficie(csiUnitaImmobiliare.TipoSuperficie.Principale), 6);
+            Assert.Equal(5, u.getSuperficie(csiUnitaImmobiliare.TipoSuperficie.Muri), 6);
+            // 34 + 6 + 5 walls + 30% of 25 m² and 10% of 5 m² of balcony + 25% of 8 m² of cellar
+            Assert.Equal(55, u.getSuperficie(csiUnitaImmobiliare.TipoSuperficie.Commerciale), 6);
+            // the wizard clears the unit's rooms by the name they are filed under
+            Assert.Equal(5, c.removeObjects(407, "Unita", "U1"));
+        }
+    }
+}
