@@ -83,5 +83,11 @@ namespace selbeZa
         {
             setCurrentObject(obj.csiType(), obj.ID);
         }
+
+        /// <summary>The program's etc folder, with the separator after it.</summary>
+        public string getEtcPath()
+        {
+            return csiTaskManager.getEtcPath() + "\\";
+        }
     }
 }
