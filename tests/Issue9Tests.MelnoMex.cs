@@ -83,5 +83,18 @@ namespace tests
             Assert.Equal(1317.6, t.getParameter("Iy"), 6);
             Assert.Equal("EN 10025", t.getParameterS("Norma"));
         }
+
+        [Fact]
+        public void A_variable_no_object_of_the_type_has_yet_finds_nothing_so_the_first_floor_goes_in_and_the_archive_is_asked()
+        {
+            csiEdiMod c = new csiEdiMod("");
+            c.FileName = "casa.edimur";
+            c.registerObjects();
+            // the building wizard's first floor: the floors are ordered by a quota none has yet
+            csiPiano.add(c, "PT", null, "0", "3");
+            Assert.Equal(1, c.getDataCount(400));
+            // the network wizard's pipe categories: none in the model, so it looks in the typologies archive
+            Assert.Null(c.getObjectsFS(226, "Descrizione LIKE 'Materiali.tubazioni%'", ""));
+        }
     }
 }

@@ -4,6 +4,7 @@ namespace selbeZa
     public partial class csiCondotta : csiEMTrasporto
     {
         public csiCondotta(csiComponent component) : base(component, 0) { }
+        public csiCondotta(csiComponent component, int index) : base(component, index) { }
 
         public override string objectName() { return "Condotta"; }
         public override string objectListName() { return "Condotte"; }

@@ -249,12 +249,16 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// The objects whose rows match a DataTable filter expression, in the given sort order.
+        /// The objects whose rows match a DataTable filter expression, in the given sort order; null when the filter or
+        /// the order names a variable the type's table does not hold (no object of the type has it here: callers then
+        /// look in the archive).
         /// </summary>
         public csiObject[] getObjectsFS(int ot_type, string filter, string sort)
         {
             DataTable t = getDataTable(ot_type);
-            DataRow[] rows = t.Select(filter, sort);
+            DataRow[] rows;
+            try { rows = t.Select(filter, sort); }
+            catch (Exception e) when (e is EvaluateException || e is IndexOutOfRangeException) { return null; }
             csiObject[] objs = new csiObject[rows.Length];
             for (int i = 0; i < rows.Length; i++)
                 objs[i] = getObject(ot_type, t.Rows.IndexOf(rows[i]) + 1);
