@@ -13,7 +13,7 @@ namespace selbeZa
     /// read on first use; setValue changes memory only, save writes the file and close also
     /// drops the values so the next read reloads them. Keys ignore letter case.
     /// </summary>
-    public static class csiConfig
+    public static partial class csiConfig
     {
         private static Dictionary<string, string> values = null;
 

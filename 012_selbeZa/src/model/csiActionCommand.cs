@@ -216,7 +216,7 @@ namespace selbeZa
         public string range = "";
         public string param3 = "";
         public string paramS = "";
-        public string parameters = "";
+        public Dictionary<string, string> parameters = new Dictionary<string, string>();
         public string propertyName = "";
         public string propertyValue = "";
         public string processType = "";

@@ -45,6 +45,7 @@ namespace selbeZa
         /// <summary>Redraws every view showing the component (level: csiUpdateLevel).</summary>
         public void UpdateViews(int level)
         {
+            if (!bRefreshViews) return;
             foreach (IEdsView v in views) v.RefreshView();
         }
 

@@ -11,7 +11,7 @@ namespace selbeZa
         public csiApp app;
         public Dictionary<int, csiConfigObject> csiConfigObjects = new Dictionary<int, csiConfigObject>();
         public List<ISubComponent> subComponents = new List<ISubComponent>();
-        internal readonly List<IEdsView> views = new List<IEdsView>();
+        public readonly List<IEdsView> views = new List<IEdsView>();
 
         partial void subComponentsExecuteAction(object sender, int action, int param1, int param2, string param3)
         {

@@ -10,7 +10,7 @@ namespace selbeZa
 {
     public partial class csiObject
     {
-        public enum checkMode { insert, input, verify, delete }
+        public enum checkMode { insert, input, verify, delete, modeChart }
 
         public enum csiActions { Synchronize3D = 901, EditVertice, MoveVertice, InvertVertex, Expand }
 
