@@ -4455,27 +4455,27 @@ namespace melnoMex
 			else if (text.Equals("Cad.ZoomW"))
 			{
 				if (activeView is IEdsCADView)
-					(activeView as IEdsCADView).zoom(ZoomMode.zoomWindow);
+					(activeView as IEdsCADView).zoom(ZoomMode.window);
 			}
 			else if (text.Equals("Cad.ZoomE"))
 			{
 				if (activeView is IEdsCADView)
-					(activeView as IEdsCADView).zoom(ZoomMode.zoomExtent);
+					(activeView as IEdsCADView).zoom(ZoomMode.extend);
 			}
 			else if (text.Equals("Cad.ZoomIn"))
 			{
 				if (activeView is IEdsCADView)
-					(activeView as IEdsCADView).zoom(ZoomMode.zoomIn);
+					(activeView as IEdsCADView).zoom(ZoomMode.zin);
 			}
 			else if (text.Equals("Cad.ZoomOut"))
 			{
 				if (activeView is IEdsCADView)
-					(activeView as IEdsCADView).zoom(ZoomMode.zoomOut);
+					(activeView as IEdsCADView).zoom(ZoomMode.zout);
 			}
 			else if (text.Equals("Cad.ZoomP"))
 			{
 				if (activeView is IEdsCADView)
-					(activeView as IEdsCADView).zoom(ZoomMode.zoomP);
+					(activeView as IEdsCADView).zoom(ZoomMode.previous);
 			}
 			else if (text.Equals("Cad.Pan"))
 			{

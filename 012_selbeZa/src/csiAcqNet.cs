@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace selbeZa
 {
-    public class csiAcqNet : csiRetiPressione
+    public partial class csiAcqNet : csiRetiPressione
     {
         public csiAcqNet(string path) : base(path)
         {
