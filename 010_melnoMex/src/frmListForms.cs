@@ -546,7 +546,7 @@ namespace melnoMex
 			{
 				if (recs.Length == 0) return;
 				csiObject r = recs[bar.Value];
-				component.setCurrentObject(r);
+				component.setCurrentObject(r.csiType(), r.ID);
 				l.Text = (bar.Value + 1).ToString() + "/" + recs.Length.ToString() + " " + r.getName();
 			};
 			l.Text = recs.Length == 0 ? "Nessun risultato di simulazione" : "";

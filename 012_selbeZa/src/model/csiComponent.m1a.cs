@@ -21,11 +21,6 @@ namespace selbeZa
         /// <summary>The folder of the help pages, EdsDIR\help\ (as createHelpObject).</summary>
         public string getHelpPath() { return edsPath + "\\help\\"; }
 
-        /// <summary>The folder of the typology archives, EdsDIR\models\tipologie\.</summary>
-        public string getTipologiesPath() { return edsPath + "\\models\\tipologie\\"; }
-
-        public void setCurrentObject(csiObject obj) { setCurrentObject(obj.csiType(), obj.ID); }
-
         /// <summary>Makes the object the current one of its type and shows it in every drawing view of the model.</summary>
         public void SelectObjectInViews(int ot_type, int objID)
         {
@@ -43,13 +38,6 @@ namespace selbeZa
             if (FileName.Equals("") || !File.Exists(FileName)) return;
             Load(FileName);
             UpdateViews(0);
-        }
-
-        /// <summary>The help page of the object's list (help\objectName.list.html), when there is one.</summary>
-        public void showListHelp(csiObject obj)
-        {
-            string f = createHelpObject(obj, "list");
-            if (!f.Equals("")) csiActionCommand.ShowHtml(this, null, f);
         }
 
         /// <summary>One line for each type whose objects a demo model limits: its name and how many it may hold.</summary>

@@ -40,8 +40,6 @@ namespace selbeZa
         public virtual void onBeforeInsert(string mode) { }
         /// <summary>When the data editor shows the object.</summary>
         public virtual void onDataEditShow() { }
-        /// <summary>When the data editor of the object closes.</summary>
-        public virtual void onExit() { }
 
         static string sheetValue(object v)
         {
