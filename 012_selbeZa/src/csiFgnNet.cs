@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace selbeZa
 {
-    public class csiFgnNet : csiComponent
+    public partial class csiFgnNet : csiComponent
     {
         public csiFgnNet(string path)
             : base(path)
