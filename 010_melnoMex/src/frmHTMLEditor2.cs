@@ -6,7 +6,8 @@ namespace melnoMex
 {
 	/// <summary>
 	/// The shared window that shows a help or html page (a file path or an url) given in
-	/// htmlResource. A user close only hides it, so edsCommandManager can show it again.
+	/// htmlResource. A user close of the modeless window only hides it, so edsCommandManager can
+	/// show it again.
 	/// </summary>
 	public class frmHTMLEditor2 : Form
 	{
@@ -36,7 +37,7 @@ namespace melnoMex
 
 		internal void hideOnClose(object sender, FormClosingEventArgs e)
 		{
-			if (e.CloseReason == CloseReason.UserClosing)
+			if (e.CloseReason == CloseReason.UserClosing && !this.Modal)
 			{
 				this.Hide();
 				e.Cancel = true;
