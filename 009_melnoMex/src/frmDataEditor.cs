@@ -27,6 +27,12 @@ namespace melnoMex
       }
     }
 
+    /// <summary>
+    /// The values of mode: one object, the objects of a selection one by one, the objects of a selection modified
+    /// together, the type's default object.
+    /// </summary>
+    public enum WidgetMode { SingleObject = 0, ViewSelection = 1, ModifySelection = 2, DefaultObject = 3 }
+
     public static bool bMenu = true;     // permette l'utilizzo del menu
 
     // Utilizzati obbligatoriamente
@@ -92,7 +98,7 @@ namespace melnoMex
 
     public void ToogleMDI()
     {
-      if (MdiParent == null) MdiParent = csiTaskManager.mainForm;
+      if (MdiParent == null) MdiParent = (Form)csiTaskManager.mainForm;
       else MdiParent = null;
     }
     #endregion
@@ -201,7 +207,7 @@ namespace melnoMex
         // view is refreshed only if bRefreshView is set.
         if (action.bSend2obj)
         {
-          csiCheck check = csiObj.CheckAction(action);
+          csiCheck check = csiObj.CheckAction(action.cmd);
           if (check.bResult)
           {
             config.component.clearMessages();
@@ -708,7 +714,7 @@ namespace melnoMex
     private void AcceptNewObj()
     {
       // A missing or failing insert check keeps the form open, so the user can correct the values.
-      csiCheck check = defaultCsiObject.getCheck(csiObject.checkMode.Insert);
+      csiCheck check = defaultCsiObject.getCheck(csiObject.checkMode.insert);
 
       if (object.Equals(check, null))
       {
@@ -1071,7 +1077,7 @@ namespace melnoMex
 
       uSdM UdM = config.component.getPropertyFormat(this.csiObj, e.NewSelection.PropertyDescriptor.Name);
 
-      if (UdM!= uSdM.sdmNONE) statusStrip1.Items["UdM"].Text = SdM.getString(UdM);
+      if (UdM!= uSdM.undefined) statusStrip1.Items["UdM"].Text = SdM.getString(UdM);
       else statusStrip1.Items["UdM"].Text = "";
 
       // The internal variable name is shown only when it differs from the displayed label.
@@ -1141,7 +1147,7 @@ namespace melnoMex
       {
         uSdM UdM = config.component.getPropertyFormat(this.csiObj, pd.Name);
         
-        if (UdM != uSdM.sdmNONE)
+        if (UdM != uSdM.undefined)
         {
           uSdM_Type type = SdM.getType(UdM);
           string sValue = PropertyGrid.SelectedGridItem.Value.ToString();

@@ -90,7 +90,7 @@ namespace melnoMex
         private ToolStripMenuItem PasteElementToolStripMenuItem;
         private ToolStripMenuItem incollaFormatoToolStripMenuItem;
         private ToolStripMenuItem incollaComeGruppoToolStripMenuItem;
-        public int ot_type = 2;
+        public int ot_type { get { return context.ot_type; } set { context.ot_type = value; } }
 
         public bool bRO = true;
         public string relationshipFilter = "";
@@ -107,9 +107,20 @@ namespace melnoMex
         public string popupFilterL = "";
 
 
+        /// <summary>
+        /// Holds the list's component, object type, settings record and undo list.
+        /// </summary>
+        public DataListViewModel context = new DataListViewModel(null, 2);
+
         public frmDataGridEditor()
         {
             this.InitializeComponent();
+        }
+
+        public frmDataGridEditor(csiComponent component, int ot_type, bool bRO) : this()
+        {
+            this.context = new DataListViewModel(component, ot_type);
+            this.bRO = bRO;
         }
 
         public int getTypeView()
@@ -123,7 +134,7 @@ namespace melnoMex
             this.Close();
         }
 
-        public csiComponent component;
+        public csiComponent component { get { return context.component; } set { context.component = value; } }
         public Object getComponent()
         {
             return component;
@@ -147,7 +158,7 @@ namespace melnoMex
         public bool bHideParentCombo = false;
         private string filter;
 
-        public csiDataListInfo objDataListInfo;
+        public csiDataListInfo objDataListInfo { get { return context.objDataListInfo; } set { context.objDataListInfo = value; } }
         public Object csiViewOptionObject;
 
         public bool bSelectMode = false;
@@ -1477,6 +1488,7 @@ namespace melnoMex
             if (frmSearch != null)
             {
                 frmSearch.Close();
+                frmSearch = null;
             }
 
             ((Form)csiTaskManager.mainForm as ICsiMenu).updateMenu("list.close", csiObj, this);
@@ -2511,7 +2523,7 @@ namespace melnoMex
             {
 
                 // Cancelling keeps the cell in edit mode until the primary key passes.
-                if (csiObj.checkPrimaryKey(name, e.FormattedValue) == false)
+                if (csiObj.checkPrimaryKey(name, Convert.ToString(e.FormattedValue)) == false)
                 {
                     csiObj.showPrimaryKey(name);
                     e.Cancel = true;
@@ -2600,6 +2612,19 @@ namespace melnoMex
         private void RemoveToolStripButton_Click(object sender, EventArgs e)
         {
             removeElement();
+        }
+
+        public int getMode()
+        {
+            return this.mode;
+        }
+
+        public void undo()
+        {
+        }
+
+        public void redo()
+        {
         }
 
         /// <summary>

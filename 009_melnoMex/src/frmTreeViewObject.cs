@@ -50,7 +50,7 @@ namespace melnoMex
         {
             if (MdiParent == null)
             {
-                MdiParent = csiTaskManager.mainForm;
+                MdiParent = (Form)csiTaskManager.mainForm;
             }
             else
             {
@@ -87,7 +87,7 @@ namespace melnoMex
                 csiObj.getRefValueAttribute(i);
 
                 csiObj.getDescriptionAttribute(i);
-                int[] dim = csiObj.getSdM(i, 0);
+                uSdM dim = csiObj.getSdM(i, 0);
                 csiObj.isReadOnlyProperty(i);
             }
 
@@ -368,6 +368,17 @@ namespace melnoMex
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// "Importa dati": loads a file the objects of the type read (canLoadExternalData shows the button) and
+        /// rebuilds the tree.
+        /// </summary>
+        private void LoadToolStripButton_Click(object sender, EventArgs e)
+        {
+            openFileDialog1.Filter = csiObj.getFilterImportData(0);
+            if (openFileDialog1.ShowDialog() == DialogResult.OK && csiObj.loadExternalData(openFileDialog1.FileName))
+                createTree();
         }
 
         private void NewToolStripMenuItem_Click(object sender, EventArgs e)

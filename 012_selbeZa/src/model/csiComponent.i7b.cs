@@ -48,7 +48,7 @@ namespace selbeZa
         }
     }
 
-    public class csiDataRow
+    public partial class csiDataRow
     {
         public readonly DataRow row;
 

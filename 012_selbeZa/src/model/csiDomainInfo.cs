@@ -44,7 +44,7 @@ namespace selbeZa
     /// <summary>
     /// An action offered on a tree node: either a command record (ac) or an action number with its parameters for the component.
     /// </summary>
-    public class csiActionDataNode
+    public partial class csiActionDataNode
     {
         public string caption = "";
         public int action;

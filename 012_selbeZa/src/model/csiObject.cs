@@ -217,7 +217,7 @@ namespace selbeZa
 
         //  _ListofX checks: a value kept for a property with a static _Listof<name> list must be one of its entries.
 
-        Array getList(string name)
+        Array listOf(string name)
         {
             for (Type t = GetType(); t != null; t = t.BaseType)
             {
@@ -231,7 +231,7 @@ namespace selbeZa
         {
             string v = getVarS(name);
             if (v == "") return def;
-            Array list = getList(name);
+            Array list = listOf(name);
             if (list != null && Array.IndexOf(list, v) < 0) return def;
             return v;
         }
@@ -240,7 +240,7 @@ namespace selbeZa
         {
             if (getVar(name) == null) return def;
             int v = getVarI(name);
-            Array list = getList(name);
+            Array list = listOf(name);
             if (list is int[] && Array.IndexOf((int[])list, v) < 0) return def;
             if (list is string[] && Array.IndexOf((string[])list, v.ToString()) < 0) return def;
             return v;
