@@ -115,6 +115,8 @@ namespace melnoMex
         public frmDataGridEditor()
         {
             this.InitializeComponent();
+            this.dataGridView.CellBeginEdit += this.dataGridView_CellBeginEdit;
+            this.dataGridView.CellEndEdit += this.recordCellEdit;
         }
 
         public frmDataGridEditor(csiComponent component, int ot_type, bool bRO) : this()
@@ -901,7 +903,7 @@ namespace melnoMex
                                     // Type 2 refers to "Table.Column" in the same dataset. The
                                     // table feeds the combo and the column is shown.
                                     string[] values = refvalues.Split('.');
-                                    comboBoxColumn.DataSource = component.getDataSet(ot_type).Tables[values[0]];
+                                    comboBoxColumn.DataSource = component.getDataTable(component.getCsiTypeByName(values[0]));
                                     comboBoxColumn.DisplayMember = values[1];
                                     comboBoxColumn.ValueMember = comboBoxColumn.ValueMember;
                                     if (pos > 0)
@@ -1070,9 +1072,9 @@ namespace melnoMex
             this.UpdateFilter();
             this.UpdateSort();
             // Binding happens only after the filter is composed, so the first fill already shows
-            // filtered rows. The DataMember is the object's table name in the dataset.
-            this.bindingSource.DataSource = this.component.getDataSet(this.ot_type);
-            this.bindingSource.DataMember = csiObj.objectName();
+            // filtered rows. The DataMember is the type's table (T<type>) in the component's dataset.
+            this.bindingSource.DataSource = this.component.getDataSet();
+            this.bindingSource.DataMember = this.component.getDataTable(this.ot_type).TableName;
             this.dataGridView.DataSource = this.bindingSource;
 
             this.dataGridView.ReadOnly = this.bRO;
@@ -2619,12 +2621,39 @@ namespace melnoMex
             return this.mode;
         }
 
+        /// <summary>Takes back the last cell edit of the list (the list keeps its last 10).</summary>
         public void undo()
         {
+            if (context.undoList.undo()) this.dataGridView.Refresh();
         }
 
+        /// <summary>Makes again the last cell edit taken back.</summary>
         public void redo()
         {
+            if (context.undoList.redo()) this.dataGridView.Refresh();
+        }
+
+        private csiObject editObj = null;
+        private object editValue = null;
+
+        // The object and value of the cell the user starts editing, so that the edit can be taken back.
+        private void dataGridView_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            editObj = getObjectByDataView(this.dataGridView.Rows[e.RowIndex]);
+            editValue = editObj == null ? null : editObj.getVar(this.dataGridView.Columns[e.ColumnIndex].DataPropertyName);
+        }
+
+        // A cell edit that changed the value goes on the list's undo list.
+        private void recordCellEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            csiObject obj = editObj;
+            editObj = null;
+            if (obj == null) return;
+            string name = this.dataGridView.Columns[e.ColumnIndex].DataPropertyName;
+            object oldValue = editValue;
+            object newValue = obj.getVar(name);
+            if (object.Equals(oldValue, newValue)) return;
+            context.undoList.push(name, () => obj.setVar(name, oldValue), () => obj.setVar(name, newValue));
         }
 
         /// <summary>

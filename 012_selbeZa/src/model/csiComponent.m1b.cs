@@ -179,7 +179,7 @@ namespace selbeZa
         /// <summary>The report template of a list (output\&lt;model ext&gt;\&lt;object&gt;.ListTemplate.&lt;mode&gt;.docx); "" when there is none.</summary>
         public string getDataListTemplateFilename(csiObject obj, int mode)
         {
-            string f = getOutputPath() + getModelExt().Substring(1) + "\\" + obj.objectName() + ".ListTemplate." + mode + ".docx";
+            string f = getOutputPath() + getModelExt().TrimStart('.') + "\\" + obj.objectName() + ".ListTemplate." + mode + ".docx";
             return System.IO.File.Exists(f) ? f : "";
         }
 

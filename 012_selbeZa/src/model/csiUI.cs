@@ -21,7 +21,7 @@ namespace selbeZa
         }
     }
 
-    public class csiUndoList
+    public partial class csiUndoList
     {
         public csiComponent component;
         public int size;
