@@ -26,16 +26,20 @@ namespace selbeZa
             return ids.Count > 0 ? getObject(ot_type, ids[0], bInit) : null;
         }
 
-        /// <summary>A new object of the type with its defaults, and the values of the type's default object when one is set.</summary>
+        /// <summary>
+        /// The type's default object (the one new objects copy): the one set with setDefaultObject, else a new
+        /// object of the type with its defaults, which becomes the default; null for a type not registered.
+        /// </summary>
         public csiObject getDefaultObject2(int ot_type)
         {
-            csiObject obj = getObject(ot_type, 0);
-            if (obj == null) return null;
-            obj.createDataRow();
-            obj.setDefault();
-            csiObject def;
-            if (defaultObjects.TryGetValue(ot_type, out def) && def != null) obj.copyFrom(def);
-            return obj;
+            csiObject o;
+            if (defaultObjects.TryGetValue(ot_type, out o)) return o;
+            o = getObject(ot_type, 0);
+            if (o == null) return null;
+            o.createDataRow(true);
+            o.setDefault();
+            defaultObjects[ot_type] = o;
+            return o;
         }
 
         /// <summary>The row of the object with that ID, null when there is none.</summary>
