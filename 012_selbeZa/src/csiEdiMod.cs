@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace selbeZa
 {
-    public class csiEdiMod : csiComponent
+    public partial class csiEdiMod : csiComponent
     {
         const string nonAssegnato = "(non assegnato)";
         const double gammaM = 2.0;  // masonry at the seismic limit states (NTC 2018 §7.8.1.1)

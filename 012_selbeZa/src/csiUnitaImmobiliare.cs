@@ -30,6 +30,21 @@ namespace selbeZa
         public override int csiType() { return 406; }
         public override string getName() { return Nome; }
 
+        /// <summary>Adds a unit named Nome on the floor and staircase of the building, with its description and use.</summary>
+        public static csiUnitaImmobiliare add(csiComponent component, string Nome, string Piano, string Edificio, string Scala, string Descrizione, string Destinazione)
+        {
+            csiUnitaImmobiliare u = new csiUnitaImmobiliare(component);
+            u.createDataRow();
+            u.setDefault();
+            u.Nome = Nome;
+            u.Piano = Piano;
+            u.Edificio = Edificio;
+            u.Scala = Scala;
+            u.setVar("Descrizione", Descrizione);
+            u.Destinazione = Destinazione;
+            return component.addNewObject(u) ? u : null;
+        }
+
         /// <summary>The surface of the rooms of the kind; the walls are the gross surface less the main and service rooms (not below 0).</summary>
         public double getSuperficie(TipoSuperficie tipo)
         {

@@ -17,21 +17,6 @@ namespace selbeZa
             return csiConfigObjects.TryGetValue(ot_type, out o) ? o : null;
         }
 
-        /// <summary>
-        /// The type's default object (the one new objects copy): the one set with setDefaultObject, else a new
-        /// object of the type with its defaults, which becomes the default; null for a type not registered.
-        /// </summary>
-        public csiObject getDefaultObject2(int ot_type)
-        {
-            csiObject o;
-            if (defaultObjects.TryGetValue(ot_type, out o)) return o;
-            o = getObject(ot_type, 0);
-            if (o == null) return null;
-            o.createDataRow(true);
-            o.setDefault();
-            defaultObjects[ot_type] = o;
-            return o;
-        }
 
         /// <summary>The values of the variable over the objects of the type that match a DataTable filter expression.</summary>
         public string[] fillStringList(string[] list, int ot_type, string var, string filter, bool bNone)
