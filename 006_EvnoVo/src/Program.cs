@@ -8,12 +8,14 @@ namespace EvnoVo
     {
         /// <summary>
         /// EvnoVo is the hydraulic product: its application is appEvnoVoIdraulica. The main window's Load reads it
-        /// first, so it is set before the window is made.
+        /// first, so it is set before the window is made, with the command manager that handles the menus' and the
+        /// models' commands.
         /// </summary>
         [STAThread]
         static void Main()
         {
             csiTaskManager.app = new appEvnoVoIdraulica();
+            csiTaskManager.handleCommand = new csiComponent.handleCommandFunction(melnoMex.edsCommandManager.handleCommand);
             Application.Run(new frmMain());
         }
     }
