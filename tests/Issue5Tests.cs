@@ -8,20 +8,11 @@ namespace tests
 {
     public class Issue5Tests
     {
-        class Rete : csiObject
-        {
-            public Rete(csiComponent component) : base(component, 0) { }
-            public Rete(csiComponent component, int index) : base(component, index) { }
-            public override string objectName() { return "RDRete"; }
-            public override int csiType() { return 5076; }
-            public string MetodoCalcolo { get { return getVarS("MetodoCalcolo"); } set { setVar("MetodoCalcolo", value); } }
-        }
-
         static csiComponent componenteRete()
         {
             csiComponent c = new csiComponent("");
-            c.registerObject(new Rete(c));
-            Rete r = new Rete(c);
+            c.registerObject(new csiRDRete(c));
+            csiRDRete r = new csiRDRete(c);
             r.createDataRow();
             r.MetodoCalcolo = "Invaso";
             r.setVar("Vmax", 3.5);

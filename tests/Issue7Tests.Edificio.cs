@@ -178,13 +178,6 @@ namespace tests
             Assert.Equal(90, m.getRotZ(), 9);
         }
 
-        class Carico : csiObject
-        {
-            public Carico(csiComponent c) : base(c, 0) { }
-            public Carico(csiComponent c, int index) : base(c, index) { }
-            public override int csiType() { return 136; }
-        }
-
         [Fact]
         public void A_footing_is_checked_for_overturning_sliding_and_bearing_through_its_Calcola_command()
         {
@@ -194,7 +187,7 @@ namespace tests
             c.registerObject(new csiProgettoPlinto(c));
             c.registerObject(new csiCombinazionePlinto(c));
             c.registerObject(new csiCombinazioneCaricoGEO(c));
-            c.registerObject(new Carico(c));
+            c.registerObject(new csiCarico(c));
             csiPlinto pl = new csiPlinto(c);
             pl.createDataRow();
             pl.Lunghezza = 2; pl.Larghezza = 2; pl.Spessore = 0.5; pl.LungPil = 0.4; pl.LargPil = 0.4; pl.QuotaPosa = 1;
@@ -205,7 +198,7 @@ namespace tests
             c.addNewObject(pr);
             foreach (var q in new[] { ("N", 500.0), ("T", 50.0), ("M", 40.0) })
             {
-                Carico k = new Carico(c);
+                csiCarico k = new csiCarico(c);
                 k.createDataRow();
                 k.setVar("Link", pl.getLink()); k.setVar("Posizione", q.Item1); k.setVar("Valore", q.Item2);
                 c.addNewObject(k);

@@ -9,14 +9,6 @@ namespace tests
     {
         class Modello : csiComponent { public Modello(string path) : base(path) { } }
 
-        class Armatura : csiObject
-        {
-            public Armatura(csiComponent c) : base(c, 0) { }
-            public Armatura(csiComponent c, int index) : base(c, index) { }
-            public override string objectName() { return "FerroCA"; }
-            public override int csiType() { return 119; }
-        }
-
         // The engine's soil: 2 t/m³, φ = 30°, wall friction 20° uphill (Coulomb ka) and none downhill (Rankine kp).
         static readonly double ka = new Paratia.StratoTerreno(50, 2, 0, 30, 20, 0).ka();
         const double kp = 3;
@@ -32,7 +24,7 @@ namespace tests
                 if (ac.cmd == csiActionCommand.cmd_EXECUTE_PROCESS_I) ac.epI(ac.param1);
                 return null;
             };
-            foreach (csiObject o in new csiObject[] { new csiProgettoParatia(c), new csiParatia(c), new csiOpzioniMateriali(c), new csiTipo(c), new Armatura(c),
+            foreach (csiObject o in new csiObject[] { new csiProgettoParatia(c), new csiParatia(c), new csiOpzioniMateriali(c), new csiTipo(c), new csiFerroCA(c),
                 new csiCombinazioneParatia(c), new csiCombinazioneCaricoGEO(c), new csiCombinazioneMuroSostegno(c), new csiNTC18SismaParatie(c), new csiNTC18StatiLimite(c),
                 new csiSondaggio(c), new csiStratoTerreno(c), new csiFilaTiranti(c), new csiCarico(c) })
                 c.registerObject(o);

@@ -182,13 +182,6 @@ namespace tests
             Assert.Equal(0.9, csiCaricoElementare.calc(cmp, "S2|G2"), 9);
         }
 
-        class Massetto : csiObject
-        {
-            public Massetto(csiComponent c) : base(c, 0) { }
-            public Massetto(csiComponent c, int index) : base(c, index) { }
-            public override int csiType() { return 7018; }
-        }
-
         static double area(point3D[] p)
         {
             double a = 0;
@@ -200,8 +193,8 @@ namespace tests
         public void A_hip_roof_over_a_floor_is_four_pitches_meeting_on_the_ridge()
         {
             csiComponent cmp = new csiComponent("");
-            cmp.registerObject(new Massetto(cmp));
-            Piano p = new Piano(cmp);
+            cmp.registerObject(new csiMassettoPendenza(cmp));
+            csiPiano p = new csiPiano(cmp);
             p.createDataRow();
             p.setVar("Nome", "P1");
             point3D[] rect = { new point3D(0, 0), new point3D(10, 0), new point3D(10, 6), new point3D(0, 6) };
@@ -247,16 +240,9 @@ namespace tests
             Assert.Equal("OK", p.Verifica5);
         }
 
-        class Piano : csiObject
-        {
-            public Piano(csiComponent c) : base(c, 0) { }
-            public Piano(csiComponent c, int index) : base(c, index) { }
-            public override int csiType() { return 400; }
-        }
-
         static void piano(csiComponent c, string nome, double quota, double sup)
         {
-            Piano p = new Piano(c);
+            csiPiano p = new csiPiano(c);
             p.createDataRow();
             p.setVar("Nome", nome);
             p.setVar("quota_pc", quota);
@@ -269,7 +255,7 @@ namespace tests
         public void Floors_are_found_summed_and_removed_by_field_value()
         {
             csiComponent c = new csiComponent("");
-            c.registerObject(new Piano(c));
+            c.registerObject(new csiPiano(c));
             piano(c, "P1", 3.0, 100);
             piano(c, "PT", 0.0, 120);
             piano(c, "P1b", 3.0, 30);
