@@ -6,7 +6,7 @@ namespace selbeZa
 {
     public partial class csiPozzettoAcquedotto : csiProduct
     {
-        public const int OT_POZZETTOACQUEDOTTO = 7128;
+        public const int OT_POZZETTOACQUEDOTTO = 143;
 
         public static string[] _ListofFunzione = new string[] { "linea", "presa", "alimentazione", "erogazione" };
 
