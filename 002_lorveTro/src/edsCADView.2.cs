@@ -79,7 +79,7 @@ namespace lorveTro
 
             // Every object must supply an insert check. A null check is reported by the assertion
             // before bResult is read.
-            csiCheck check = csiObj.getCheck(csiObject.checkMode.onInsert);
+            csiCheck check = csiObj.getCheck(csiObject.checkMode.insert);
             Trace.Assert(check != null, "l'oggetto " + csiObj.objectName() + " non ha implementato la getCheck()!");
 
             if (!check.bResult)
@@ -502,7 +502,7 @@ namespace lorveTro
                             {
                                 // The terrain height is evaluated at each vertex in plan. This
                                 // relies on getTerritorio returning a csiTerritorio.
-                                z = ter.getZ(vtx.x, vtx.y, uSdM.UD, true);
+                                z = ter.getZ(vtx.x, vtx.y, uSdM.m, true);
                             }
 
                             // Every vertex of the same polyline receives the same selection index
@@ -687,7 +687,7 @@ namespace lorveTro
                                 double z = vtx.z;
                                 if (calcolaQuote)
                                 {
-                                    z = ter.getZ(vtx.x, vtx.y, uSdM.UD, true);
+                                    z = ter.getZ(vtx.x, vtx.y, uSdM.m, true);
                                 }
 
                                 csi.setLocation(dw, vtx.x, vtx.y, z, ref req, j);
@@ -832,7 +832,7 @@ namespace lorveTro
                                 double z = vtx.z;
                                 if (calcolaQuote)
                                 {
-                                    z = ter.getZ(vtx.x, vtx.y, uSdM.UD, true);
+                                    z = ter.getZ(vtx.x, vtx.y, uSdM.m, true);
                                 }
 
                                 csi.setLocation(dw, vtx.x, vtx.y, z, ref req, j);

@@ -165,8 +165,8 @@ namespace lorveTro
         private double hCar = 1.0;
         private double curTextHeight = 1.0;
         private double Rotation;
-        private HTextJustifyStyle HTextJustify = HTextJustifyStyle.Left;
-        private VTextJustifyStyle VTextJustify = VTextJustifyStyle.Base;
+        private HTextJustifyStyle HTextJustify = HTextJustifyStyle.left;
+        private VTextJustifyStyle VTextJustify = VTextJustifyStyle.baseline;
         private int MisureDec = 2;
 
         public int beamAlign;
@@ -289,7 +289,7 @@ namespace lorveTro
             }
 
             // fit al rettangolo dei limiti
-            zoom(ZoomMode.Extend);
+            zoom(ZoomMode.extend);
             // flag di inizializzazione modifica
             CsiDraw.ActiveDocument.IsModified = false;
         }
@@ -542,32 +542,32 @@ namespace lorveTro
             switch (HTextJustify)
             {
                 // First is drawn as left-justified.
-                case HTextJustifyStyle.Left:
-                case HTextJustifyStyle.First:
+                case HTextJustifyStyle.left:
+                case HTextJustifyStyle.def:
                     vdtxt.HorJustify = VdConstHorJust.VdTextHorLeft;
                     break;
 
-                case HTextJustifyStyle.Center:
+                case HTextJustifyStyle.center:
                     vdtxt.HorJustify = VdConstHorJust.VdTextHorCenter;
                     break;
 
-                case HTextJustifyStyle.Right:
+                case HTextJustifyStyle.right:
                     vdtxt.HorJustify = VdConstHorJust.VdTextHorRight;
                     break;
             }
 
             switch (VTextJustify)
             {
-                case VTextJustifyStyle.Cap:
-                case VTextJustifyStyle.Base:
+                case VTextJustifyStyle.def:
+                case VTextJustifyStyle.baseline:
                     vdtxt.VerJustify = VdConstVerJust.VdTextVerBaseLine;
                     break;
 
-                case VTextJustifyStyle.Middle:
+                case VTextJustifyStyle.bottom:
                     vdtxt.VerJustify = VdConstVerJust.VdTextVerBottom;
                     break;
 
-                case VTextJustifyStyle.Top:
+                case VTextJustifyStyle.top:
                     vdtxt.VerJustify = VdConstVerJust.VdTextVerTop;
                     break;
             }
@@ -605,32 +605,32 @@ namespace lorveTro
 
             switch (HTextJustify)
             {
-                case HTextJustifyStyle.Left:
-                case HTextJustifyStyle.First:
+                case HTextJustifyStyle.left:
+                case HTextJustifyStyle.def:
                     vdtxt.HorJustify = VdConstHorJust.VdTextHorLeft;
                     break;
 
-                case HTextJustifyStyle.Center:
+                case HTextJustifyStyle.center:
                     vdtxt.HorJustify = VdConstHorJust.VdTextHorCenter;
                     break;
 
-                case HTextJustifyStyle.Right:
+                case HTextJustifyStyle.right:
                     vdtxt.HorJustify = VdConstHorJust.VdTextHorRight;
                     break;
             }
 
             switch (VTextJustify)
             {
-                case VTextJustifyStyle.Cap:
-                case VTextJustifyStyle.Base:
+                case VTextJustifyStyle.def:
+                case VTextJustifyStyle.baseline:
                     vdtxt.VerJustify = VdConstVerJust.VdTextVerBaseLine;
                     break;
 
-                case VTextJustifyStyle.Middle:
+                case VTextJustifyStyle.bottom:
                     vdtxt.VerJustify = VdConstVerJust.VdTextVerBottom;
                     break;
 
-                case VTextJustifyStyle.Top:
+                case VTextJustifyStyle.top:
                     vdtxt.VerJustify = VdConstVerJust.VdTextVerTop;
                     break;
             }
@@ -958,25 +958,25 @@ namespace lorveTro
 
             switch (style)
             {
-                case PenStyle.Solid:
+                case PenStyle.solid:
                     // Line types are looked up by name in the document. Unmapped styles or names
                     // absent from the document give null.
                     ret = doc.LineTypes.FindName("SOLID");
                     break;
 
-                case PenStyle.Dot:
+                case PenStyle.dot:
                     ret = doc.LineTypes.FindName("DOT");
                     break;
 
-                case PenStyle.DashDot:
+                case PenStyle.dashdot:
                     ret = doc.LineTypes.FindName("DASHDOT");
                     break;
 
-                case PenStyle.Dash:
+                case PenStyle.dash:
                     ret = doc.LineTypes.FindName("DASHED");
                     break;
 
-                case PenStyle.Invisible:
+                case PenStyle.invisible:
                     ret = doc.LineTypes.FindName("INVISIBLE");
                     break;
             }

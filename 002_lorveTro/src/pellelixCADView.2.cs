@@ -122,7 +122,7 @@ namespace lorveTro
             );
 
             // The check runs before the object is added, so a rejected section is never stored.
-            csiCheck c = csiObj.getCheck(csiObject.checkMode.checkW);
+            csiCheck c = csiObj.getCheck(csiObject.checkMode.insert);
             Trace.Assert(c != null, "l'oggetto " + csiObj.objectName() + " non ha implementato la getCheck()!");
             if (!c.bResult)
             {

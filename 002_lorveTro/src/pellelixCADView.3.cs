@@ -409,7 +409,7 @@ namespace lorveTro
                     point3D pc = pdraw.getBasePoint();                    
                     // Z is recomputed from the top surface of the draw object and replaces the
                     // picked z. Without a draw object the raw picked coordinates are shown.
-                    p.z = pdraw.getZ(p.x, p.y, uSdM.Top,false);
+                    p.z = pdraw.getZ(p.x, p.y, uSdM.m,false);
                     if (bRelCoords)
                     {
                         p.x -= pc.x;

@@ -88,7 +88,7 @@ namespace lorveTro
 						dy = point2[1] - point1[1];
 						csiUndoCommand undo = new csiUndoCommand(obj.component, "Ripristina vertice di " + obj.objectName() + "(" + obj.getName() + ")",
 								  "Sposta vertice di " + obj.objectName() + "(" + obj.getName() + ")",
-								  typeUndoCommand.VERTEX, obj);
+								  typeUndoCommand.move_vertex, obj);
 						undo.dx = dx;
 						undo.dy = dy;
 						undo.index = index;
@@ -554,7 +554,7 @@ namespace lorveTro
 		{
 			undoList.push(new csiUndoCommand(component, "Ripristina " + delObj.objectName() + "(" + delObj.getName() + ")",
 									"Elimina " + delObj.objectName() + "(" + delObj.getName() + ")",
-									typeUndoCommand.DELETE, delObj));
+									typeUndoCommand.erase, delObj));
 
 		}
 		public bool isEnabledActionCommand(string title)  //action non implementate da addin specializzati es. shape

@@ -65,27 +65,27 @@ namespace lorveTro
             CsiDraw.Focus();
             switch (mode)
             {
-                case ZoomMode.ZOOM_PREVIOUS:
+                case ZoomMode.previous:
                     CsiDraw.ActiveDocument.CommandAction.Zoom("p", null, null);
                     break;
-                case ZoomMode.ZOOM_WINDOW:
+                case ZoomMode.window:
                     CsiDraw.ActiveDocument.CommandAction.Zoom("w", "USER", "USER");
                     break;
-                case ZoomMode.ZOOM_ALL:
+                case ZoomMode.all:
                     CsiDraw.ActiveDocument.CommandAction.Zoom("a", null, null);
                     break;
-                case ZoomMode.ZOOM_EXTENT:
+                case ZoomMode.extend:
                     // For these two object types, zoom extent shows the territory window instead
                     // of the drawing extents.
                     if (ot_type == 113 || ot_type == 5000) zoomTerritorio();
                     else CsiDraw.ActiveDocument.CommandAction.Zoom("e", null, null);
                     break;
-                case ZoomMode.ZOOM_IN:
+                case ZoomMode.zin:
                     // Zoom in uses 1.25 and zoom out uses 0.75, and these are not inverses. One
                     // step in followed by one step out leaves a scale of 1.25 × 0.75 = 0.9375.
                     CsiDraw.ActiveDocument.CommandAction.Zoom("s", 1.25, 0);
                     break;
-                case ZoomMode.ZOOM_OUT:
+                case ZoomMode.zout:
                     CsiDraw.ActiveDocument.CommandAction.Zoom("s", 0.75, 0);
                     break;
             }
@@ -120,11 +120,11 @@ namespace lorveTro
         }
         public void zoomAll()
         {
-            this.zoom(ZoomMode.ZOOM_ALL);
+            this.zoom(ZoomMode.all);
         }
         public void zoomExtend()
         {
-            this.zoom(ZoomMode.ZOOM_EXTENT);
+            this.zoom(ZoomMode.extend);
         }
 
         // gestione selezioni
@@ -462,7 +462,7 @@ namespace lorveTro
             rect.ToolTip = this.tooltip;
             this.tooltip = "";
             rect.Label = this.getLink();
-            this.setPenStyle(rect, Convert.ToInt32(curPenStyle), curLTScale);
+            setPenStyle(rect, Convert.ToInt32(curPenStyle), curLTScale);
             CsiDraw.ActiveDocument.ActiveLayOut.Entities.AddItem(rect);
         }
 
@@ -531,7 +531,7 @@ namespace lorveTro
         }
         public string polylineEnd(bool bClose)
         {   ePolyline = this.addPolyLine(Points, 2);
-            this.setPenStyle(ePolyline, Convert.ToInt32(curPenStyle), curLTScale);
+            setPenStyle(ePolyline, Convert.ToInt32(curPenStyle), curLTScale);
             ePolyline.PenWidth = PenWidth;
             if (bClose)
                 ePolyline.Flag = VdConstPlineFlag.CLOSED;

@@ -209,7 +209,7 @@ namespace lorveTro
                 if (ac.sender.GetType().ToString() == "Form")
                     editor.MdiParent = ((Form)ac.sender).MdiParent;
                 else
-                    editor.MdiParent = csiTaskManager.mainForm;
+                    editor.MdiParent = csiTaskManager.mainForm as Form;
             }
             editor.Show();
             melnoMex.MRUManager.mruManager.Add(ac.filename);
@@ -260,7 +260,7 @@ namespace lorveTro
                 if (ac.sender.GetType().ToString() == "Form")
                     editor.MdiParent = ((Form)ac.sender).MdiParent;
                 else
-                    editor.MdiParent = csiTaskManager.mainForm;
+                    editor.MdiParent = csiTaskManager.mainForm as Form;
             }
             editor.Show();
         }

@@ -66,6 +66,8 @@ namespace melnoMex
 	public class frmViewObjectOptions : Form
 	{
 		public csiObject csiObj;
+		public object viewObjectOptions;
+		public IEdsCADView view;
 
 		public frmViewObjectOptions()
 		{
@@ -77,7 +79,8 @@ namespace melnoMex
 		{
 			PropertyGrid grid = new PropertyGrid();
 			grid.Dock = DockStyle.Fill;
-			grid.SelectedObject = csiObj;
+			grid.SelectedObject = viewObjectOptions ?? csiObj;
+			if (view != null) grid.PropertyValueChanged += (s, ev) => view.RefreshView();
 			this.Controls.Add(grid);
 			if (csiObj != null) this.Text = "Opzioni " + csiObj.objectName() + " " + csiObj.getName();
 		}

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class csiStile : csiObject
+    public partial class csiStile : csiObject
     {
         const string catGenerale = "A) Generale";
         const string catPianta = "B) Pianta";
