@@ -28,7 +28,7 @@ namespace lorveTro
                 Text = edsCAD.getTitle();
                 makeToolBarChildreen("");
             };
-            Activated += (s, e) => { if (edsCAD != null) csiTaskManager.activeView = edsCAD; };
+            Activated += (s, e) => edsCAD.ActivateView();
             FormClosed += (s, e) => edsCAD.OnViewClose();
         }
 

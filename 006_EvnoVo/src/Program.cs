@@ -16,6 +16,7 @@ namespace EvnoVo
         {
             csiTaskManager.app = new appEvnoVoIdraulica();
             csiTaskManager.handleCommand = new csiComponent.handleCommandFunction(melnoMex.edsCommandManager.handleCommand);
+            csiTaskManager.handleCommandCAD = new csiComponent.handleCommandFunction(lorveTro.edsCommandManager.handleCommand);
             Application.Run(new frmMain());
         }
     }

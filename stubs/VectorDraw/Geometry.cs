@@ -49,7 +49,7 @@ namespace VectorDraw.Geometry
         public Vertexes() { }
         public Vertexes(IEnumerable<Vertex> v) : base(v) { }
         public Vertexes(gPoints pts) { foreach (gPoint p in pts) Add(new Vertex(p)); }
-        public void Add(gPoint p) => Add(new Vertex(p));
+        public void Add(gPoint p) => base.Add(p as Vertex ?? new Vertex(p));
         public void makeClosed() { if (Count > 1 && !this[0].AreEqual(this[Count - 1])) Add(new Vertex(this[0])); }
         public double Length() { double l = 0; for (int i = 1; i < Count; i++) l += this[i - 1].Distance3D(this[i]); return l; }
         public gPoints GetSamplePoints() => new gPoints(this);

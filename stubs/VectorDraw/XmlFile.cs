@@ -76,6 +76,8 @@ namespace VectorDraw.Serialize
                 case double d: return d.ToString("R", inv);
                 case bool b: return b.ToString();
                 case Enum en: return en.ToString();
+                case vdColor c: return c.ByLayer ? "ByLayer" : c.ByBlock ? "ByBlock" : c.ToInt32().ToString(inv);
+                case System.Collections.Generic.List<int> l: return string.Join(",", l);
                 case Vertexes vs: return string.Join(";", vs.Select(p => P(p) + "," + p.Bulge.ToString("R", inv)));
                 case gPoints ps: return string.Join(";", ps.Select(P));
                 case gPoint p: return P(p);
@@ -91,9 +93,13 @@ namespace VectorDraw.Serialize
             if (t == typeof(double)) return double.Parse(s, inv);
             if (t == typeof(bool)) return bool.Parse(s);
             if (t.IsEnum) return Enum.Parse(t, s);
+            if (t == typeof(vdColor))
+                return s == "ByLayer" ? new vdColor { ByLayer = true } : s == "ByBlock" ? new vdColor { ByBlock = true } : new vdColor(System.Drawing.Color.FromArgb(int.Parse(s, inv)));
+            if (t == typeof(System.Collections.Generic.List<int>)) return s.Length == 0 ? new System.Collections.Generic.List<int>() : s.Split(',').Select(x => int.Parse(x, inv)).ToList();
             double[][] rows = s.Length == 0 ? new double[0][] : s.Split(';').Select(r => r.Split(',').Select(x => double.Parse(x, inv)).ToArray()).ToArray();
             if (t == typeof(Vertexes)) return new Vertexes(rows.Select(r => new Vertex(new gPoint(r[0], r[1], r[2]), r[3])));
             if (t == typeof(gPoints)) return new gPoints(rows.Select(r => new gPoint(r[0], r[1], r[2])));
+            if (t == typeof(Vector)) return new Vector(rows[0][0], rows[0][1], rows[0][2]);
             return new gPoint(rows[0][0], rows[0][1], rows[0][2]);
         }
     }

@@ -20,11 +20,11 @@ namespace selbeZa
         /// <summary>Title of the command that creates a new object of this type; "" when it has none.</summary>
         public virtual string getNewCommand() { return ""; }
 
-        /// <summary>Name of the block inserted to draw the object: its object name.</summary>
-        public virtual string getBlockRef(int drawmode) { return objectName(); }
+        /// <summary>Name of the block inserted to draw the object: an element's own (csiElement.getBlockRef), else none.</summary>
+        public string getBlockRef(int drawmode) { csiElement e = this as csiElement; return e == null ? "" : e.getBlockRef(drawmode); }
 
-        /// <summary>Insertion data of the block (x scale, y scale, rotation).</summary>
-        public virtual double[] getBlockInsert(int mode) { return new double[] { 1, 1, 0 }; }
+        /// <summary>Insertion data of the block (x scale, y scale, rotation): an element's own, else unscaled.</summary>
+        public double[] getBlockInsert(int drawmode) { csiElement e = this as csiElement; return e == null ? new double[] { 1, 1, 0 } : e.getBlockInsert(drawmode); }
 
         /// <summary>The object whose properties are read when this one lacks one; none by default.</summary>
         public virtual csiObject getAlternateObjectProperties() { return null; }
