@@ -58,6 +58,22 @@ namespace tests
         }
 
         [Fact]
+        public void ShowCAD_through_the_CAD_handler_opens_a_window_with_the_object_drawn_and_zoomed()
+        {
+            csiRDTratto t;
+            vdDocument doc;
+            vistaTratto(out t, out doc);
+            t.component.handleCommandCAD = edsCommandManager.handleCommand;
+
+            csiActionCommand.ShowCAD(t.component, this, t.csiType(), t.ID, 0);
+
+            frmCAD f = Application.OpenForms.OfType<frmCAD>().Last();
+            vdDocument d = f.getCsiDraw().BaseControl.ActiveDocument;
+            Assert.Contains(d.ActiveLayOut.Entities, e => e.Label == t.getLink());
+            f.Close();
+        }
+
+        [Fact]
         public void Zoom_extents_centres_the_view_on_the_drawing()
         {
             csiRDTratto t;

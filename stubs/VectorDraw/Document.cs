@@ -58,7 +58,7 @@ namespace VectorDraw.Professional.vdObjects
         {
             Layers = new vdLayers(); Blocks = new vdBlocks(); TextStyles = new vdTextstyles(); LineTypes = new vdLineTypes();
             Images = new vdImages(); HatchPatterns = new vdHatchPatterns(); MultilineStyles = new vdMultilineStyles();
-            Selections = new vdSelections();
+            Selections = new vdSelections { Document = this };
             ActiveLayOut = new vdLayOut(this);
             ActiveLayer = Layers.Add("0");
             ActiveTextStyle = TextStyles.Add("STANDARD");
@@ -72,10 +72,12 @@ namespace VectorDraw.Professional.vdObjects
             IsModified = false;
         }
 
+        /// <summary>A figure added to the drawing gets a handle, the document and, when it has none, the active layer.</summary>
         internal void Register(vdFigure f)
         {
             if (f.Handle == null) f.Handle = new vdHandle(nextHandle++);
             f.Document = this;
+            if (f.Layer == null) f.Layer = ActiveLayer;
         }
 
         /// <summary>The visible figure with a grip (a point of its own) nearest to pt within the pick size; index is the grip's.</summary>
@@ -221,7 +223,8 @@ namespace VectorDraw.Professional.vdCollections
 
     public class vdSelections : List<vdSelection>
     {
-        public vdSelection Add(string name) { var s = new vdSelection(name); base.Add(s); return s; }
+        public vdDocument Document;
+        public vdSelection Add(string name) { var s = new vdSelection(name) { Document = Document }; base.Add(s); return s; }
         public bool RemoveItem(vdSelection s) => Remove(s);
     }
 
