@@ -31,11 +31,7 @@ namespace VectorDraw.Professional.ActionUtilities
         public StatusCode getUserPoint(out gPoint p) { p = null; return StatusCode.Cancel; }
         public object getUserPoint() => null;
         public object getUserRefPointLine(gPoint from) => null;
-        public object getUserRefPoint(gPoint from) => null;
         public object getUserDist(gPoint from) => null;
-        public object getUserString() => null;
-        public object getUserActionEntity(object action) => null;
-        public void SetAcceptedStringValues(string[] values, object def) { }
     }
 }
 

@@ -50,8 +50,6 @@ namespace VectorDraw.Professional.vdObjects
         public vdDocument() { New(); }
 
         public vdLayOut ActionLayout => ActiveLayOut;
-        public Matrix User2WorldMatrix => new Matrix();
-        public Matrix World2PixelMatrix => new Matrix();
 
         /// <summary>Empties the drawing: layer "0", style "STANDARD", the usual line types, one empty selection set.</summary>
         public void New()
@@ -102,13 +100,6 @@ namespace VectorDraw.Professional.vdObjects
         public void Redraw(bool force) { }
         public void Invalidate(bool force) { }
 
-        /// <summary>The figure of the active layout whose handle is h (entities of blocks included).</summary>
-        public vdFigure FindFromHandle(vdHandle h, Type type)
-        {
-            IEnumerable<vdFigure> all = ActiveLayOut.Entities.Concat(Blocks.SelectMany(b => b.Entities));
-            return all.FirstOrDefault(f => f.Handle != null && f.Handle.Value == h.Value && (type == null || type.IsInstanceOfType(f)));
-        }
-
         /// <summary>Writes the document in the stand-in's own XML form; true when written.</summary>
         public bool SaveAs(string fileName)
         {
@@ -142,7 +133,6 @@ namespace VectorDraw.Professional.vdObjects
         public void FromRGB(int r, int g, int b) { SystemColor = System.Drawing.Color.FromArgb(r, g, b); ByLayer = ByBlock = false; }
         public void CopyFrom(vdColor c) { SystemColor = c.SystemColor; ByLayer = c.ByLayer; ByBlock = c.ByBlock; AlphaBlending = c.AlphaBlending; IsForGround = c.IsForGround; }
         public int ToInt32() => SystemColor.ToArgb();
-        public System.Drawing.Color AsSystemColor() => SystemColor;
     }
 }
 
@@ -198,12 +188,10 @@ namespace VectorDraw.Professional.vdCollections
     public class vdEntities : List<vdFigure>
     {
         public vdDocument Document;
-        public vdEntities() { }
         public void SetUnRegisterDocument(vdDocument doc) { Document = doc; }
         public void AddItem(vdFigure f) { if (f == null) return; if (Document != null) Document.Register(f); base.Add(f); }
         public new void Add(vdFigure f) => AddItem(f);
         public bool RemoveItem(vdFigure f) => Remove(f);
-        public vdFigure FindItem(vdFigure f) => Contains(f) ? f : null;
         public vdFigure Last => Count == 0 ? null : this[Count - 1];
         /// <summary>Box of the visible entities (not deleted, on a layer that is on).</summary>
         public Box GetBoundingBox(bool onlyVisible, bool skipDeleted)
@@ -238,7 +226,6 @@ namespace VectorDraw.Professional.vdCollections
         public vdSelection(string name) { Name = name; }
         public void SetUnRegisterDocument(vdDocument doc) { Document = doc; }
         public new void Add(vdFigure f) { if (f != null && !Contains(f)) base.Add(f); }
-        public void AddItem(vdFigure f, bool checkExist) { if (f == null) return; if (checkExist && Contains(f)) return; base.Add(f); }
         public void RemoveAll() => Clear();
         public vdFigure Last => Count == 0 ? null : this[Count - 1];
         public bool HighLight { get => highLight; set { highLight = value; foreach (vdFigure f in this) f.HighLight = value; } }
@@ -340,12 +327,8 @@ namespace VectorDraw.Professional.vdPrimaries
         public override string ToString() => Value.ToString("X");
     }
 
-    public class vdXProperty { public string Name; public object PropValue; }
-    public class vdXProperties : List<vdXProperty>
-    {
-        public vdXProperty FindName(string name) => this.FirstOrDefault(p => p.Name == name);
-        public vdXProperty Add(string name) { var p = FindName(name); if (p == null) { p = new vdXProperty { Name = name }; base.Add(p); } return p; }
-    }
+    public class vdXProperty { public object PropValue; }
+    public class vdXProperties : List<vdXProperty> { }
 
     /// <summary>Fill of closed figures.</summary>
     public class vdHatchProperties
@@ -391,12 +374,6 @@ namespace VectorDraw.Professional.vdPrimaries
         public virtual void Transformby(Matrix m) { }
         public bool IsVisible() => !Deleted && (Layer == null || (Layer.On && !Layer.Frozen));
         public void Invalidate() { }
-        public void Update() { }
-        public void MatchProperties(vdFigure f, vdDocument doc)
-        {
-            Document = doc; Layer = f.Layer; LineType = f.LineType; PenWidth = f.PenWidth;
-            PenColor = new vdColor(); PenColor.CopyFrom(f.PenColor);
-        }
         public gPoints GetGripPoints() => GetPoints();
         public override string ToString() => _TypeName;
     }

@@ -69,7 +69,7 @@ namespace VectorDraw.Professional.vdFigures
     public class vdEllipse : vdFigure
     {
         public gPoint Center = new gPoint();
-        public double MajorLength, MinorLength, MajorAngle;
+        public double MajorLength, MinorLength;
         public vdEllipse() { }
         public vdEllipse(vdDocument doc) : base(doc) { }
         public override gPoints GetPoints() => new gPoints { new gPoint(Center.x - MajorLength, Center.y - MajorLength, Center.z), new gPoint(Center.x + MajorLength, Center.y + MajorLength, Center.z) };
@@ -94,11 +94,8 @@ namespace VectorDraw.Professional.vdFigures
     {
         public Vertexes VertexList = new Vertexes();
         public VdConstPlineFlag Flag = VdConstPlineFlag.PlFlagOPEN;
-        public VdConstSplineFlag SPlineFlag = VdConstSplineFlag.SPLINE_NONE;
-        public vdHatchProperties HatchProperties;
         public vdPolyline() { }
         public vdPolyline(vdDocument doc) : base(doc) { }
-        public vdPolyline(vdDocument doc, Vertexes v) : base(doc) { VertexList = v; }
         public void AppendVertex(Vertex v) => VertexList.Add(v);
         public override gPoints GetPoints() => new gPoints(VertexList);
         public override void Transformby(Matrix m) { VertexList = new Vertexes(VertexList.Select(v => new Vertex(m.Transform(v), v.Bulge))); }
@@ -129,10 +126,8 @@ namespace VectorDraw.Professional.vdFigures
         public VdConstHorJust HorJustify;
         public VdConstVerJust VerJustify;
         public double Height = 1, Rotation;
-        public vdTextstyle Style;
         public vdText() { }
-        public vdText(vdDocument doc) : base(doc) { if (doc != null) { Style = doc.ActiveTextStyle; if (Style != null) Height = Style.Height; } }
-        public void CreateExtra() { }
+        public vdText(vdDocument doc) : base(doc) { if (doc != null && doc.ActiveTextStyle != null) Height = doc.ActiveTextStyle.Height; }
         /// <summary>A box of Height by (characters x 0.8 Height) from the insertion point.</summary>
         public override gPoints GetPoints() => new gPoints { InsertionPoint, new gPoint(InsertionPoint.x + (TextString ?? "").Length * Height * 0.8, InsertionPoint.y + Height, InsertionPoint.z) };
         public override void Transformby(Matrix m) { InsertionPoint = m.Transform(InsertionPoint); }
@@ -221,7 +216,6 @@ namespace VectorDraw.Professional.vdFigures
     {
         public gPoints VertexList = new gPoints();
         public List<int> FaceList = new List<int>();
-        public gPoints TexCoords;
         public vdPolyface() { }
         public vdPolyface(vdDocument doc) : base(doc) { }
         public override gPoints GetPoints() => VertexList;
@@ -274,6 +268,5 @@ namespace VectorDraw.Professional.Constants
     public enum VdConstHorJust { VdTextHorLeft = 0, VdTextHorCenter = 1, VdTextHorRight = 2 }
     public enum VdConstVerJust { VdTextVerBaseLine = 0, VdTextVerBottom = 1, VdTextJustifyMid = 2, VdTextVerTop = 3, BOTTOM = VdTextVerBottom }
     public enum VdConstPlineFlag { PlFlagOPEN = 0, PlFlagCLOSE = 1, OPEN = PlFlagOPEN, CLOSED = PlFlagCLOSE, PlCLOSED = PlFlagCLOSE }
-    public enum VdConstSplineFlag { SPLINE_NONE = 0 }
     public enum VdConstMultilineJustification { TOP = 0, MIDDLE = 1, BOTTOM = 2 }
 }

@@ -12,17 +12,12 @@ namespace VectorDraw.Geometry
         public gPoint() { }
         public gPoint(double x, double y, double z = 0) { this.x = x; this.y = y; this.z = z; }
         public gPoint(gPoint p) : this(p.x, p.y, p.z) { }
-        public gPoint Point2d => new gPoint(x, y, 0);
         public double this[int i] { get => i == 0 ? x : i == 1 ? y : z; set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; } }
-        public void CopyFrom(gPoint p) { x = p.x; y = p.y; z = p.z; }
         public double Distance2D(gPoint p) => Math.Sqrt((p.x - x) * (p.x - x) + (p.y - y) * (p.y - y));
         public double Distance3D(gPoint p) => Math.Sqrt((p.x - x) * (p.x - x) + (p.y - y) * (p.y - y) + (p.z - z) * (p.z - z));
         /// <summary>Angle in the XY plane from this point to p, in radians in [0, 2π).</summary>
         public double GetAngle(gPoint p) => Globals.FixAngle(Math.Atan2(p.y - y, p.x - x));
         public gPoint Polar(double angle, double dist) => new gPoint(x + dist * Math.Cos(angle), y + dist * Math.Sin(angle), z);
-        public static gPoint Polar(gPoint p, double angle, double dist) => p.Polar(angle, dist);
-        public bool AreEqual(gPoint p) => AreEqual(p, Globals.DefaultLinearEquality);
-        public bool AreEqual(gPoint p, double eq) => Math.Abs(p.x - x) <= eq && Math.Abs(p.y - y) <= eq && Math.Abs(p.z - z) <= eq;
         public static gPoint MidPoint(gPoint a, gPoint b) => new gPoint((a.x + b.x) / 2, (a.y + b.y) / 2, (a.z + b.z) / 2);
         public override string ToString() => x + "," + y + "," + z;
     }
@@ -30,7 +25,6 @@ namespace VectorDraw.Geometry
     public class gPoints : List<gPoint>
     {
         public gPoints() { }
-        public gPoints(int capacity) : base(capacity) { }
         public gPoints(IEnumerable<gPoint> pts) : base(pts) { }
     }
 
@@ -48,22 +42,14 @@ namespace VectorDraw.Geometry
     {
         public Vertexes() { }
         public Vertexes(IEnumerable<Vertex> v) : base(v) { }
-        public Vertexes(gPoints pts) { foreach (gPoint p in pts) Add(new Vertex(p)); }
         public void Add(gPoint p) => base.Add(p as Vertex ?? new Vertex(p));
-        public void makeClosed() { if (Count > 1 && !this[0].AreEqual(this[Count - 1])) Add(new Vertex(this[0])); }
-        public double Length() { double l = 0; for (int i = 1; i < Count; i++) l += this[i - 1].Distance3D(this[i]); return l; }
-        public gPoints GetSamplePoints() => new gPoints(this);
-        public gPoints GetSamplePoints(int n, double d) => new gPoints(this);
     }
 
     public class Vector : gPoint
     {
-        public Vector() { }
-        public Vector(gPoint p) : base(p) { }
         public Vector(double x, double y, double z) : base(x, y, z) { }
         /// <summary>The unit vector of the angle (radians) in the XY plane.</summary>
         public Vector(double angle) : base(Math.Cos(angle), Math.Sin(angle), 0) { }
-        public double Length => Math.Sqrt(x * x + y * y + z * z);
     }
 
     /// <summary>An axis-aligned bounding box; empty until a point is added.</summary>
@@ -71,10 +57,8 @@ namespace VectorDraw.Geometry
     {
         public gPoint Min = new gPoint(double.MaxValue, double.MaxValue, double.MaxValue);
         public gPoint Max = new gPoint(double.MinValue, double.MinValue, double.MinValue);
-        public bool AlignToView;
         public Box() { }
         public Box(gPoint a, gPoint b) { AddPoint(a); AddPoint(b); }
-        public Box(Box b) { AddBox(b); }
         public bool IsEmpty => Min.x > Max.x;
         public double Left => Min.x;
         public double Bottom => Min.y;
@@ -113,13 +97,6 @@ namespace VectorDraw.Geometry
     {
         public double[,] A = new double[4, 4] { { 1, 0, 0, 0 }, { 0, 1, 0, 0 }, { 0, 0, 1, 0 }, { 0, 0, 0, 1 } };
         public Matrix() { }
-        public Matrix(Matrix m) { A = (double[,])m.A.Clone(); }
-        public bool IsUnitMatrix()
-        {
-            for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) if (Math.Abs(A[i, j] - (i == j ? 1 : 0)) > 1e-12) return false;
-            return true;
-        }
-        public void IdentityMatrix() { A = new Matrix().A; }
         /// <summary>Applies the transform m after this one.</summary>
         void PreMultiply(double[,] m)
         {
@@ -140,7 +117,6 @@ namespace VectorDraw.Geometry
 
     public static class Globals
     {
-        public static double DefaultLinearEquality = 1e-9;
         /// <summary>The angle brought into [0, 2π).</summary>
         public static double FixAngle(double a) { a %= 2 * Math.PI; return a < 0 ? a + 2 * Math.PI : a; }
     }
