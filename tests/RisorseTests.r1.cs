@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using selbeZa;
 using Xunit;
 
@@ -22,6 +23,43 @@ namespace tests
         static void ricalcola(csiObject o, string name)
         {
             Assert.True(o.ExecuteAction(null, (int)CMD.ONRECALC, 0, 0, name));
+        }
+
+        [Fact]
+        public void The_Risorse_tab_finds_its_calculators_in_the_resources_model_the_start_opens()
+        {
+            string repo = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(repo, "012_selbeZa")))
+                repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
+            string dir = Path.Combine(Path.GetTempPath(), "suite" + Guid.NewGuid().ToString("N"));
+            foreach (string d in new[] { "etc", "modules" })
+                foreach (string f in Directory.GetFiles(Path.Combine(repo, "012_selbeZa", d), "*", SearchOption.AllDirectories))
+                {
+                    string t = Path.Combine(dir, d, f.Substring(Path.Combine(repo, "012_selbeZa", d).Length + 1));
+                    Directory.CreateDirectory(Path.GetDirectoryName(t));
+                    File.Copy(f, t);
+                }
+            Directory.CreateDirectory(Path.Combine(dir, "bin"));
+            Directory.CreateDirectory(Path.Combine(dir, "temp"));
+            csiTaskManager.EdsDIR = dir;
+            csiTaskManager.Domains.Clear();
+            csiTaskManager.Archives.Clear();
+            csiTaskManager.ToolsInfo.Clear();
+            csiTaskManager.extension.Clear();
+            csiTaskManager.modelName.Clear();
+            csiTaskManager.bHybernate = true;
+            csiTaskManager.app = new appEvnoVoIdraulica();
+            csiTaskManager.initialize(false, null);
+
+            // executeTool's steps for each "0|<Name>" tag, up to the object it hands to the data editor
+            foreach (string tag in new[] { "VerIdrUniformePeloLiberoCirc", "VerIdrUniformePeloLiberoRett", "VerIdrUniformePeloLiberoTrap", "VerIdrPermanentePressioneCirc" })
+            {
+                int ott = csiTaskManager.cmpResources.getCsiTypeByName(tag);
+                Assert.True(ott > 0, tag);
+                csiTaskManager.cmpResources.checkSingleObj(ott);
+                Assert.Equal(tag, csiTaskManager.cmpResources.getObject(ott, 1).objectName());
+            }
+            Directory.Delete(dir, true);
         }
 
         [Fact]
