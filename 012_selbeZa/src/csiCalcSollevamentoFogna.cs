@@ -17,7 +17,6 @@ namespace selbeZa
         public static string[] _ListofFormula = AcqNet._ListofFormula;
 
         /// <summary>Kinematic viscosity of water at 20 °C [m²/s].</summary>
-        const double nu = 1.01e-6;
         const double g = 9.81;
 
         public csiCalcSollevamentoFogna(csiComponent component)
@@ -64,31 +63,6 @@ namespace selbeZa
             return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
-        /// <summary>
-        /// Friction slope [m/m] for the velocity V [m/s] in a pipe of diameter D [m]. Darcy-Weisbach: J = λ·V²/(2·g·D), λ by
-        /// Colebrook-White 1/√λ = −2·log10(ε/(3.71·D) + 2.51/(Re·√λ)) (ε in mm), 64/Re below Re = 2000.
-        /// Gauckler-Strickler: J = V²/(k²·R^(4/3)), R = D/4.
-        /// </summary>
-        static double cadente(string formula, double V, double D, double Ks)
-        {
-            if (V <= 0 || D <= 0) return 0;
-            if (Array.IndexOf(_ListofFormula, formula) == 1)
-                return V * V / (Ks * Ks * Math.Pow(D / 4, 4.0 / 3));
-            double Re = V * D / nu, lambda = 64 / Re;
-            if (Re >= 2000)
-            {
-                lambda = 0.02;
-                for (int k = 0; k < 50; k++)
-                {
-                    double l = Math.Pow(-2 * Math.Log10(Ks / 1000 / (3.71 * D) + 2.51 / (Re * Math.Sqrt(lambda))), -2);
-                    bool fine = Math.Abs(l - lambda) < 1e-10;
-                    lambda = l;
-                    if (fine) break;
-                }
-            }
-            return lambda * V * V / (2 * g * D);
-        }
-
         public override bool recalc(string name)
         {
             if (name.Equals("@create"))
@@ -107,7 +81,7 @@ namespace selbeZa
 
             double D = Diametro / 1000, Q = Qp / 1000;
             double V = D > 0 ? 4 * Q / (Math.PI * D * D) : 0;
-            double J = cadente(Formula, V, D, Scabrezza);
+            double J = csiVerIdrPermanentePressioneCirc.cadente(Formula, V, D, Scabrezza);
             double Yd = J * Lunghezza, Yc = Xi * V * V / (2 * g);
             double H = Hg + Yd + Yc;
             setVar("V", V);

@@ -58,37 +58,38 @@ namespace selbeZa
             return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
+        /// <summary>The friction slope J [m/m] at the velocity v [m/s] in a pipe of diameter D [m] by the formula, k in its unit.</summary>
+        public static double cadente(string formula, double v, double D, double k)
+        {
+            if (D <= 0 || v <= 0) return 0;
+            double R = D / 4, q = v * Math.PI * D * D / 4;
+            string f = formula.ToUpper();
+            if (f.StartsWith("H"))
+                return 10.67 * Math.Pow(q, 1.852) / (Math.Pow(k, 1.852) * Math.Pow(D, 4.8704));  // Hazen-Williams
+            if (f.StartsWith("G"))
+                return v * v / (k * k * Math.Pow(R, 4.0 / 3));  // Gauckler-Strickler
+            if (f.StartsWith("C"))
+                return k * k * v * v / Math.Pow(R, 4.0 / 3);  // Chezy-Manning
+            // Darcy-Weisbach, λ by Colebrook-White
+            double Re = v * D / nu, lambda;
+            if (Re < 2000) lambda = 64 / Re;
+            else
+            {
+                double x = 8;
+                for (int n = 0; n < 50; n++)
+                    x = -2 * Math.Log10(k / 1000 / (3.71 * D) + 2.51 * x / Re);
+                lambda = 1 / (x * x);
+            }
+            return lambda * v * v / (2 * 9.81 * D);
+        }
+
         public override bool recalc(string name)
         {
             if (name.Equals("@create"))
                 return false;
 
-            double D = Diametro / 1000, q = Q / 1000, k = Scabrezza;
-            double A = Math.PI * D * D / 4, v = A > 0 ? q / A : 0, R = D / 4, j = 0;
-            string f = Formula.ToUpper();
-            if (D > 0 && v > 0)
-            {
-                if (f.StartsWith("H"))
-                    j = 10.67 * Math.Pow(q, 1.852) / (Math.Pow(k, 1.852) * Math.Pow(D, 4.8704));  // Hazen-Williams
-                else if (f.StartsWith("G"))
-                    j = v * v / (k * k * Math.Pow(R, 4.0 / 3));  // Gauckler-Strickler
-                else if (f.StartsWith("C"))
-                    j = k * k * v * v / Math.Pow(R, 4.0 / 3);  // Chezy-Manning
-                else
-                {
-                    // Darcy-Weisbach, λ by Colebrook-White
-                    double Re = v * D / nu, lambda;
-                    if (Re < 2000) lambda = 64 / Re;
-                    else
-                    {
-                        double x = 8;
-                        for (int n = 0; n < 50; n++)
-                            x = -2 * Math.Log10(k / 1000 / (3.71 * D) + 2.51 * x / Re);
-                        lambda = 1 / (x * x);
-                    }
-                    j = lambda * v * v / (2 * 9.81 * D);
-                }
-            }
+            double D = Diametro / 1000, A = Math.PI * D * D / 4, v = A > 0 ? Q / 1000 / A : 0;
+            double j = cadente(Formula, v, D, Scabrezza);
             setVar("V", v);
             setVar("J", j);
             setVar("DH", j * Lunghezza);
