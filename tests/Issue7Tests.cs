@@ -114,7 +114,7 @@ namespace tests
             v.zona = NTC18.Vento.getZona("Toscana", "FI");
             v.Tr = 50;
             v.a_s = 200;
-            v.cat_Esp = 2;
+            v.cat_Esp = 3;                                                    // category III, third of the list
             v.calc();
             Assert.Equal(3, v.zona);
             Assert.Equal(27, v.vb, 9);

@@ -20,6 +20,7 @@ namespace NTC18
         public int zona = 1;
         public double Tr = 50;
         public double a_s;
+        // The choices below are list positions counted from 1, as the callers pass them (ExtStrings.indexOf).
         public int cat_Esp;
         public double ct = 1;
         public double cd = 1;
@@ -50,7 +51,7 @@ namespace NTC18
         /// </summary>
         public double cev_z(double z)
         {
-            int i = Math.Max(0, Math.Min(4, cat_Esp));
+            int i = Math.Max(1, Math.Min(5, cat_Esp)) - 1;
             double kr = esposizione[i, 0], z0 = esposizione[i, 1], zmin = esposizione[i, 2];
             double l = Math.Log(Math.Max(z, zmin) / z0);
             return kr * kr * ct * l * (7 + ct * l);
@@ -67,7 +68,7 @@ namespace NTC18
         // External coefficients of a building: walls +0.8 windward, -0.4 leeward; windward pitch by slope, leeward pitch -0.4.
         double cpeCoperturaSopravento()
         {
-            double a = copertura == 0 ? 0 : Math.Abs(alfa);
+            double a = copertura <= 1 ? 0 : Math.Abs(alfa);
             if (a <= 20) return -0.4;
             if (a <= 60) return 0.03 * a - 1;
             return 0.8;
@@ -76,8 +77,8 @@ namespace NTC18
         // Internal coefficient: prevalent openings give +0.8 windward / -0.5 leeward, otherwise ±0.2 taken against the external one.
         double cpi(double cpe)
         {
-            if (aperture == 1) return 0.8;
-            if (aperture == 2) return -0.5;
+            if (aperture == 2) return 0.8;
+            if (aperture == 3) return -0.5;
             return cpe >= 0 ? -0.2 : 0.2;
         }
 
