@@ -8,7 +8,7 @@ namespace selbeZa
     /// number give the total loading units, the conversion curve gives the design flow, and the
     /// chosen maximum velocity gives the minimum internal diameter of the pipe.
     /// </summary>
-    public class csiCalcAddSan : csiObject
+    public class csiCalcAddSan : csiCalcRisorsa
     {
         private const string catApparecchi = "A) Apparecchi sanitari";
         private const string catCalcolo = "B) Portata e diametro";
@@ -52,19 +52,6 @@ namespace selbeZa
         public override int csiType()
         {
             return 7321;
-        }
-        public override bool isSingle()
-        {
-            return true;
-        }
-        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
-        {
-            if (action == (int)CMD.ONRECALC)
-            {
-                recalc(param3);
-                return true;
-            }
-            return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
         public override bool recalc(string name)

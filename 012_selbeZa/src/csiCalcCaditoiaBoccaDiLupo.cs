@@ -7,7 +7,7 @@ namespace selbeZa
     /// Single-instance calculator of a kerb inlet (bocca di lupo) in a sag: the opening works as a
     /// weir, Q = Cw·L·d^1.5 (FHWA HEC-22, curb-opening inlet, weir flow, Cw = 1.60 in SI units).
     /// </summary>
-    public class csiCalcCaditoiaBoccaDiLupo : csiObject
+    public class csiCalcCaditoiaBoccaDiLupo : csiCalcRisorsa
     {
         private const string catCaditoia = "A) Bocca di lupo";
 
@@ -38,19 +38,6 @@ namespace selbeZa
         public override int getIcon(int mode)
         {
             return 1227;
-        }
-        public override bool isSingle()
-        {
-            return true;
-        }
-        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
-        {
-            if (action == (int)CMD.ONRECALC)
-            {
-                recalc(param3);
-                return true;
-            }
-            return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
         public override bool recalc(string name)

@@ -8,7 +8,7 @@ namespace selbeZa
     /// works as a weir on its free perimeter, Q = Cw·P·d^1.5 (Cw = 1.66 SI), at high depths as an
     /// orifice on its open area, Q = Co·A·√(2·g·d) (Co = 0.67); the capacity is the smaller of the two.
     /// </summary>
-    public class csiCalcCaditoiaGriglia : csiObject
+    public class csiCalcCaditoiaGriglia : csiCalcRisorsa
     {
         private const string catGriglia = "A) Griglia";
         private const string catCalcolo = "B) Portata";
@@ -43,19 +43,6 @@ namespace selbeZa
         public override int getIcon(int mode)
         {
             return 1226;
-        }
-        public override bool isSingle()
-        {
-            return true;
-        }
-        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
-        {
-            if (action == (int)CMD.ONRECALC)
-            {
-                recalc(param3);
-                return true;
-            }
-            return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
         public override bool recalc(string name)

@@ -9,7 +9,7 @@ namespace selbeZa
     /// From the spread it gives the flow, from the flow the spread; and the mean velocity Q/A with
     /// A = T·y/2.
     /// </summary>
-    public class csiCalcCunettaStradaleTriangolare : csiObject
+    public class csiCalcCunettaStradaleTriangolare : csiCalcRisorsa
     {
         private const string catCunetta = "A) Cunetta";
         private const string catCalcolo = "B) Risultati";
@@ -45,19 +45,6 @@ namespace selbeZa
         public override int getIcon(int mode)
         {
             return 1224;
-        }
-        public override bool isSingle()
-        {
-            return true;
-        }
-        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
-        {
-            if (action == (int)CMD.ONRECALC)
-            {
-                recalc(param3);
-                return true;
-            }
-            return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
         public override bool recalc(string name)

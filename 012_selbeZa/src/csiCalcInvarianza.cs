@@ -7,7 +7,7 @@ namespace selbeZa
     /// Single-instance calculator of hydraulic invariance: the storage volume a new impervious area needs so that its discharge
     /// stays under the allowed unit discharge, by the "sole piogge" method with the rain law h = a·t^n (h in mm, t in hours).
     /// </summary>
-    public class csiCalcInvarianza : csiObject
+    public class csiCalcInvarianza : csiCalcRisorsa
     {
         private const string catSuperficie = "A) Superficie";
         private const string catPioggia = "B) Legge di pioggia";
@@ -38,19 +38,6 @@ namespace selbeZa
         public override int csiType()
         {
             return 7312;
-        }
-        public override bool isSingle()
-        {
-            return true;
-        }
-        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
-        {
-            if (action == (int)CMD.ONRECALC)
-            {
-                recalc(param3);
-                return true;
-            }
-            return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
         public override bool recalc(string name)

@@ -7,7 +7,7 @@ namespace selbeZa
     /// Single-instance calculator of the peak flow of a catchment by the rational method, with the concentration time by one of
     /// the formulas the open-channel network offers (DefNet._ListofFormulaQ) and the rain law h = a·t^n (h in mm, t in hours).
     /// </summary>
-    public class csiCalcPortataBacino : csiObject
+    public class csiCalcPortataBacino : csiCalcRisorsa
     {
         private const string catBacino = "A) Bacino";
         private const string catPioggia = "B) Legge di pioggia";
@@ -43,19 +43,6 @@ namespace selbeZa
         public override int csiType()
         {
             return 7311;
-        }
-        public override bool isSingle()
-        {
-            return true;
-        }
-        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
-        {
-            if (action == (int)CMD.ONRECALC)
-            {
-                recalc(param3);
-                return true;
-            }
-            return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
         /// <summary>Concentration time in hours (A in km², L in km, slope in m/m, heights in m).</summary>

@@ -9,7 +9,7 @@ namespace selbeZa
     /// Qww = K·√ΣDU, and the standard's tables give the diameters of an unvented branch and of a
     /// stack with primary ventilation for that flow.
     /// </summary>
-    public class csiCalcScarSan : csiObject
+    public class csiCalcScarSan : csiCalcRisorsa
     {
         private const string catApparecchi = "A) Apparecchi sanitari";
         private const string catCalcolo = "B) Portata e diametri";
@@ -56,19 +56,6 @@ namespace selbeZa
         public override int csiType()
         {
             return 7322;
-        }
-        public override bool isSingle()
-        {
-            return true;
-        }
-        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
-        {
-            if (action == (int)CMD.ONRECALC)
-            {
-                recalc(param3);
-                return true;
-            }
-            return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
         public override bool recalc(string name)

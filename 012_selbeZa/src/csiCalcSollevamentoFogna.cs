@@ -8,7 +8,7 @@ namespace selbeZa
     /// starts per hour, the cycle at the given inflow, the pumping head (geodetic lift plus the losses of the pressure main
     /// by one of the water networks' formulas, AcqNet._ListofFormula) and the pump power.
     /// </summary>
-    public class csiCalcSollevamentoFogna : csiObject
+    public class csiCalcSollevamentoFogna : csiCalcRisorsa
     {
         private const string catPortate = "A) Portate";
         private const string catPremente = "B) Condotta premente";
@@ -48,19 +48,6 @@ namespace selbeZa
         public override int csiType()
         {
             return 7313;
-        }
-        public override bool isSingle()
-        {
-            return true;
-        }
-        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
-        {
-            if (action == (int)CMD.ONRECALC)
-            {
-                recalc(param3);
-                return true;
-            }
-            return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
         public override bool recalc(string name)

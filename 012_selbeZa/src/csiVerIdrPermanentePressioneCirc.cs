@@ -9,7 +9,7 @@ namespace selbeZa
     /// loss DH = J·L. The roughness is in the formula's measure, as AcqNet.checkScabrezza takes it: Darcy-Weisbach ε [mm]
     /// (λ by Colebrook-White, 64/Re below Re 2000), Gauckler-Strickler k, Hazen-Williams C, Chezy-Manning n.
     /// </summary>
-    public class csiVerIdrPermanentePressioneCirc : csiObject
+    public class csiVerIdrPermanentePressioneCirc : csiCalcRisorsa
     {
         private const string catDati = "A) Dati";
         private const string catRisultati = "B) Risultati";
@@ -43,20 +43,6 @@ namespace selbeZa
         public override int csiType() { return 7304; }
         public override int getIcon(int mode) { return 1330; }
 
-        public override bool isSingle()
-        {
-            return true;
-        }
-
-        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
-        {
-            if (action == (int)CMD.ONRECALC)
-            {
-                recalc(param3);
-                return true;
-            }
-            return base.ExecuteAction(sender, action, param1, param2, param3);
-        }
 
         /// <summary>The friction slope J [m/m] at the velocity v [m/s] in a pipe of diameter D [m] by the formula, k in its unit.</summary>
         public static double cadente(string formula, double v, double D, double k)

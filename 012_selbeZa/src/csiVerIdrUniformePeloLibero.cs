@@ -9,7 +9,7 @@ namespace selbeZa
     /// or the flow from the depth, then area, wetted perimeter, hydraulic radius, velocity, filling ratio and Froude number
     /// Fr = V/√(g·A/b), b the width at the free surface.
     /// </summary>
-    public abstract class csiVerIdrUniformePeloLibero : csiObject
+    public abstract class csiVerIdrUniformePeloLibero : csiCalcRisorsa
     {
         protected const string catSezione = "A) Sezione";
         protected const string catIdraulica = "B) Dati idraulici";
@@ -39,20 +39,6 @@ namespace selbeZa
             Q = 0.1;
         }
 
-        public override bool isSingle()
-        {
-            return true;
-        }
-
-        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
-        {
-            if (action == (int)CMD.ONRECALC)
-            {
-                recalc(param3);
-                return true;
-            }
-            return base.ExecuteAction(sender, action, param1, param2, param3);
-        }
 
         public override bool recalc(string name)
         {
