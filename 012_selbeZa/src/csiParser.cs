@@ -31,7 +31,7 @@ namespace selbeZa
         /// <summary>Makes the object with that ID the one "objName.Var" refers to; false if no such object class.</summary>
         public bool setCurrent(string objName, int index)
         {
-            int t = component.getCsiTypeByObjectName(objName);
+            int t = component.getCsiTypeByName(objName);
             if (t == 0) return false;
             current[objName] = index;
             typeObj = t;
@@ -41,7 +41,7 @@ namespace selbeZa
         // "Obj.Var" or "Obj.Var$n" (n-th object passing the global filter) or "Var" (on the current type).
         csiObject findObject(string objName, int n)
         {
-            int t = objName == null ? typeObj : component.getCsiTypeByObjectName(objName);
+            int t = objName == null ? typeObj : component.getCsiTypeByName(objName);
             if (t == 0) return null;
             if (n > 0 || filterG != "")
             {

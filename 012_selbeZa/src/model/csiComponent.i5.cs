@@ -8,13 +8,6 @@ namespace selbeZa
 {
     public partial class csiComponent
     {
-        public int getCsiTypeByObjectName(string name)
-        {
-            foreach (var r in registered)
-                if (r.Value.objectName().Equals(name) || r.Value.GetType().Name.Equals(name)) return r.Key;
-            return 0;
-        }
-
         /// <summary>The style of that name (for that element when given), from this model or else the base types archive.</summary>
         public csiStile getStile(string nome, string elemento)
         {

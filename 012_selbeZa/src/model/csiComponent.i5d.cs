@@ -52,11 +52,9 @@ namespace selbeZa
         /// <summary>Marks as used the typologies of 2D shape forma that elements of the kind named elemento use.</summary>
         public void UpdateUtilizzoTipologie(string forma, string elemento)
         {
-            int ot_type = getCsiTypeByObjectName(elemento);
+            int ot_type = getCsiTypeByName(elemento);
             if (ot_type == 0) return;
-            HashSet<string> usate = new HashSet<string>();
-            foreach (DataRow r in getDataTable(ot_type).Rows)
-                if (r.Table.Columns.Contains("Tipologia")) usate.Add(Convert.ToString(r["Tipologia"]));
+            HashSet<string> usate = tipologieUsate(new[] { getDataTable(ot_type) });
             for (int i = 1; i <= getDataCount(208); i++)
             {
                 csiTipologia tip = getObject(208, i) as csiTipologia;
@@ -67,7 +65,7 @@ namespace selbeZa
         /// <summary>The distinct non-empty values of column of the objects named objName ("Comune"), sorted.</summary>
         public string[] getDataColumnsValues(string objName, string column)
         {
-            int ot_type = getCsiTypeByObjectName(objName);
+            int ot_type = getCsiTypeByName(objName);
             if (ot_type == 0) return new string[0];
             DataTable t = getDataTable(ot_type);
             if (!t.Columns.Contains(column)) return new string[0];
@@ -85,7 +83,7 @@ namespace selbeZa
         /// <summary>Selects the objects of the kind pattern names ("Utenza.*") whose variable var holds associationName.</summary>
         public void selectedObjectsAssociate(string associationName, string var, string pattern)
         {
-            int ot_type = getCsiTypeByObjectName(pattern.Split('.')[0]);
+            int ot_type = getCsiTypeByName(pattern.Split('.')[0]);
             if (ot_type == 0) return;
             DataTable t = getDataTable(ot_type);
             if (!t.Columns.Contains(var)) return;

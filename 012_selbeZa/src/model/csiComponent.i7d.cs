@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 
 namespace selbeZa
 {
@@ -33,14 +34,7 @@ namespace selbeZa
         /// <summary>Marks "Utilizzata" each typology (type 208) that an object of the kind named elemento ("Muro") names as its Tipologia.</summary>
         public void UpdateUtilizzoTipologie(string elemento)
         {
-            HashSet<string> used = new HashSet<string>();
-            foreach (KeyValuePair<int, csiObject> r in registered)
-            {
-                if (r.Value.objectName() != elemento) continue;
-                DataTable t = getDataTable(r.Key);
-                if (t.Columns.Contains("Tipologia"))
-                    foreach (DataRow row in t.Rows) used.Add(Convert.ToString(row["Tipologia"]));
-            }
+            HashSet<string> used = tipologieUsate(registered.Where(r => r.Value.objectName() == elemento).Select(r => getDataTable(r.Key)));
             foreach (csiObject o in getObjects((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA))
                 if (used.Contains(o.getVarS("Nome"))) o.setVar("Utilizzata", true);
         }
