@@ -19,8 +19,10 @@ namespace selbeZa
         public csiObject getElementoByLinkName(int[] types, string linkName)
         {
             foreach (int t in types)
-                foreach (csiObject o in getObjects(t))
-                    if (o.getLinkName().Equals(linkName)) return o;
+            {
+                csiObject o = getElementByLinkName(t, linkName);
+                if (o != null) return o;
+            }
             return null;
         }
     
