@@ -24,5 +24,9 @@ namespace selbeZa
             if (Ks >= min && Ks <= max) return "";
             return string.Format(CultureInfo.InvariantCulture, "valori ammessi da {0} a {1}", min, max);
         }
+
+        // The kinds and settings of a water-supply network the new-network wizard offers.
+        public static string[] _ListofTipo = new string[] { "distribuzione", "adduzione" };
+        public static string[] _ListofAmbito = new string[] { "urbano", "extraurbano" };
     }
 }

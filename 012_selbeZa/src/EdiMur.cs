@@ -82,5 +82,9 @@ namespace selbeZa
             s.TSF[0] = Math.Max(rM, rV);
             s.verifiche[0] = s.TSF[0] <= 1 ? "Verificato" : "Non verificato";
         }
+
+        // The analyses and checks a masonry load combination (csiCombinazioneEdiMur) offers: the same lists as the embedded wall's, whose combination it copies.
+        public static string[] _ListofAnalisi = Paratia._ListofAnalisi;
+        public static string[] _ListofVerifica = Paratia._ListofVerifica;
     }
 }

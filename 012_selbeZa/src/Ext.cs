@@ -130,4 +130,24 @@ namespace selbeZa
             this[key] = value;
         }
     }
+
+    // Position of a value in an integer list.
+    public static class ExtList
+    {
+        // Positions are 1-based; 0 means not found (or no list), as ExtStrings.indexOf.
+        public static int indexOf(int value, int[] list)
+        {
+            if (list != null)
+                for (int i = 1; i <= list.Length; i++)
+                    if (list[i - 1] == value)
+                        return i;
+            return 0;
+        }
+    }
+
+    // String to number as the map replies are read ("1,5" or "1.5").
+    public static class ExtStringConvert
+    {
+        public static double ToDouble(this string s) { return ExtConvert.ToDouble(s); }
+    }
 }

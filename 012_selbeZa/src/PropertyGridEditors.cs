@@ -6,6 +6,7 @@ using System.Drawing.Design;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using System.Linq;
 
 namespace selbeZa
 {
@@ -213,6 +214,58 @@ namespace selbeZa
             if (obj == null) return value;
             double d = obj.calc(context, context.PropertyDescriptor.Name, Convert.ToDouble(value));
             return value is int ? (object)(int)d : d;
+        }
+    }
+
+    // Property-grid editors of the drainage objects: the time series a rain takes (picked by the object) and the section shape list.
+    /// <summary>A "..." button that lets the object pick one of its time series (csiObject.find).</summary>
+    public class edsTimeSeriesEditor : edsFindObjectEditor { }
+
+    /// <summary>A drop-down list of the section shapes.</summary>
+    public class edsSezIdrEditor : UITypeEditor
+    {
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context) { return UITypeEditorEditStyle.DropDown; }
+
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            IWindowsFormsEditorService svc = provider?.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
+            if (svc == null) return value;
+            ListBox l = new ListBox { BorderStyle = BorderStyle.None };
+            l.Items.AddRange(SWMM._ListofShapesRD);
+            l.SelectedItem = value;
+            l.Click += (s, e) => svc.CloseDropDown();
+            svc.DropDownControl(l);
+            return l.SelectedItem ?? value;
+        }
+    }
+
+    // Editors of the pressure-network properties: a pattern of multipliers "[m1;m2;...]" and a list of points, both edited as text.
+    public class edsPatternEditor : edsTextEditor { }
+
+    /// <summary>Edits a point3D[] as text, one point "x;y;z" a line.</summary>
+    public class edsCoordsEditor : edsTextEditor
+    {
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            point3D[] pts = value as point3D[] ?? new point3D[0];
+            string text = string.Join(Environment.NewLine, pts.Select(p => string.Format(CultureInfo.InvariantCulture, "{0};{1};{2}", p.x, p.y, p.z)));
+            string res = base.EditValue(context, provider, text) as string;
+            if (res == null || res == text) return value;
+            return res.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(l => l.Split(';').Select(ExtConvert.ToDouble).ToArray())
+                .Select(v => new point3D(v[0], v[1], v.Length > 2 ? v[2] : 0)).ToArray();
+        }
+    }
+
+    // Property-grid editor for a geographic position: the point is picked on the map program (maps.getPoint).
+    public class edsLatLonEditor : UITypeEditor
+    {
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context) { return UITypeEditorEditStyle.Modal; }
+
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            if (!maps.getPoint()) return value;
+            return new LatLon(maps.pointLatLon[0], maps.pointLatLon[1]);
         }
     }
 }

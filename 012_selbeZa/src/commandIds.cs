@@ -1,4 +1,5 @@
 // Command, action, mode and icon codes, and small constant tables, used by objects and the command manager.
+
 namespace selbeZa
 {
     public enum cmdType
@@ -176,6 +177,12 @@ namespace selbeZa
         calendar = 7116,
         descr16 = 7117,
         preview16 = 7118
+    }
+
+    // Action number an object receives when one of its properties was edited (the property name comes as param3).
+    public enum menuCommand
+    {
+        PROPERTY_CHANGED = reservedCommands.cmResult
     }
 }
 

@@ -22,6 +22,13 @@ namespace selbeZa
 		public string Provincia { get { return getVarS("Provincia"); } set { setVar("Provincia", value); } }
 		[Description("CAP"), Category("A) Generale")]
 		public string CAP { get { return getVarS("CAP"); } set { setVar("CAP", value); } }
+
+     // Registry fields the invoice export reads: VAT number and e-mail of a registry entry, a client's name, the
+     // technical studio's holder.
+		[Description("Partita IVA"), Category("A) Generale")]
+		public string PIVA { get { return getVarS("PIVA"); } set { setVar("PIVA", value); } }
+		[Description("Email"), Category("A) Generale")]
+		public string Email { get { return getVarS("Email"); } set { setVar("Email", value); } }
 	}
 
 	public class csiCommissarioGara : csiObject
@@ -46,6 +53,9 @@ namespace selbeZa
 
 		[Description("Codice"), Category("A) Generale")]
 		public string Codice { get { return getVarS("Codice"); } set { setVar("Codice", value); } }
+
+		[Description("Nominativo (voce dell'anagrafica)"), Category("A) Generale")]
+		public string Nominativo { get { return getVarS("Nominativo"); } set { setVar("Nominativo", value); } }
 	}
 
 	public class csiAddetto : csiObject
@@ -78,5 +88,10 @@ namespace selbeZa
 
 		[Description("Calcolo dell'importo delle commesse"), Category("A) Generale")]
 		public string CalcImportoCommesse { get { return getVarS("CalcImportoCommesse"); } set { setVar("CalcImportoCommesse", value); } }
+
+		public override int csiType() { return 3091; }
+
+		[Description("Intestatario (voce dell'anagrafica)"), Category("A) Generale")]
+		public string Intestatario { get { return getVarS("Intestatario"); } set { setVar("Intestatario", value); } }
 	}
 }

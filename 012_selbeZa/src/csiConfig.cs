@@ -65,5 +65,13 @@ namespace selbeZa
             save();
             values = null;
         }
+
+        // csiConfig: the keys of the settings, for the configuration dialog.
+        public static string[] getKeys()
+        {
+            if (values == null)
+                load();
+            return values.Keys.OrderBy(k => k).ToArray();
+        }
     }
 }

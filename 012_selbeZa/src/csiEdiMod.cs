@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Data;
 
 namespace selbeZa
 {
@@ -178,6 +179,27 @@ namespace selbeZa
             calc.setVar("Impegno1", impegno);
             calc.setVar("Verifica", impegno <= 1 ? "Verificato" : "Non verificato");
             return messages;
+        }
+
+        // The masonry model's exchange file (.mur): the model's tables written as XML with their schema, and read back
+        // over the tables it holds.
+        public void ExportEdiMur(string filename)
+        {
+            data.WriteXml(filename, XmlWriteMode.WriteSchema);
+            addMessage("Esportato " + filename);
+        }
+
+        public void ImportEdiMur(string filename)
+        {
+            DataSet d = new DataSet();
+            d.ReadXml(filename, XmlReadMode.ReadSchema);
+            foreach (DataTable t in d.Tables)
+            {
+                if (data.Tables.Contains(t.TableName)) data.Tables[t.TableName].Clear();
+                data.Merge(t, false, MissingSchemaAction.Add);
+            }
+            setModified(true);
+            UpdateViews(0);
         }
     }
 }

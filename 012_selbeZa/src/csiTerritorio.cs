@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using selbeZa.GIS;
 
 namespace selbeZa
 {
@@ -119,5 +120,13 @@ namespace selbeZa
             }
             return true;
         }
+
+        // The territory's extent along X and Y.
+        public double Lunghezza { get { return getVarD("Xmax") - getVarD("Xmin"); } }
+        public double Larghezza { get { return getVarD("Ymax") - getVarD("Ymin"); } }
+
+        // The territory's raster and elevation (DEM) backgrounds drawn under its CAD view: image files and their placement.
+        public static string raster = "", dem = "";
+        public static worldData rasterWorld, demWorld;
     }
 }

@@ -1,4 +1,5 @@
 // Object type ids under their several spellings; a spelling of an id already defined elsewhere refers to it.
+
 namespace selbeZa
 {
     public static class csiType
@@ -157,5 +158,28 @@ namespace selbeZa
             public const int OT_IRRBLOCCO_ANCORAGGIO = 7039;
             public const int OT_IRRPEZZOSPECIALE = 7040;
         }
+    }
+
+    // Object type ids and commands under the names the melnoMex forms use (typologies and their parameters, building parts).
+    public enum csiObjType
+    {
+        aTIPOLOGIA = csiDefine.OBJECT_TYPE.OT_TIPOLOGIA,
+        aTIPO = 262,
+        oOGGETTOTIPOLOGIA = 7250
+    }
+
+    public enum csiCmdType
+    {
+        AddOgg = csiActionCommand.cmd_NEW_OBJECT
+    }
+
+    public enum OGGETTI
+    {
+        PIANO = csiType.Piani,
+        EDIFICIO = csiType.Edificio,
+        LIVELLO = csiType.Livello,
+        VANOSCALA = 544,
+        SITO = 255,
+        VERIFICA_EDI_N = csiOType.oCalcoloEdificio
     }
 }

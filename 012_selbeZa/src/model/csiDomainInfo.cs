@@ -53,6 +53,9 @@ namespace selbeZa
         public string param3 = "";
         public string filename = "";
         public csiActionCommand ac;
+
+        // csiActionDataNode: the application an action of a tree node goes to ("" for the model's own).
+        public string appCode = "";
     }
 
     /// <summary>

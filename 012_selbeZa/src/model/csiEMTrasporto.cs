@@ -1,5 +1,6 @@
 // A transport element of a network (a pipe or a channel): the elements it connects and holds, and the settings all of them share.
 using System.Collections.Generic;
+using System.Data;
 
 namespace selbeZa
 {
@@ -23,5 +24,26 @@ namespace selbeZa
         public virtual List<int> getTipiRecapito() { return new List<int>(); }
         public virtual List<int> getTipoElementiInterni() { return new List<int>(); }
         public virtual List<int> getTipoElementiEsterni() { return new List<int>(); }
+
+        // The list (type 210) of the elements held by a transport element: those of its inner types linked to it.
+        /// <summary>Rebuilds the rows of type 210 (Tipo, Nome, Link) from the objects of the inner types whose Link points at this element.</summary>
+        public void makeElementiInterni()
+        {
+            DataTable t = component.getDataTable(210);
+            t.Rows.Clear();
+            foreach (string c in new[] { "Tipo", "Nome", "Link" })
+                if (!t.Columns.Contains(c)) t.Columns.Add(c, typeof(string));
+            string me = getLink();
+            foreach (int tipo in getTipoElementiInterni())
+                foreach (csiObject o in component.getObjects(tipo))
+                    foreach (string l in o.getVarS("Link").Split(';'))
+                        if (l.Equals(me) || l.StartsWith(me + "."))
+                        {
+                            DataRow r = t.NewRow();
+                            r["ID"] = t.Rows.Count + 1; r["Tipo"] = o.objectName(); r["Nome"] = o.getName(); r["Link"] = o.getLink();
+                            t.Rows.Add(r);
+                            break;
+                        }
+        }
     }
 }

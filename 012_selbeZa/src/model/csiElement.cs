@@ -148,5 +148,52 @@ namespace selbeZa
                 Z = p.z;
             }
         }
+
+        // The check an element reports (none unless the element type has one).
+        public virtual csiVerifica getVerifica(int mode) { return null; }
+
+        // An element placed on a line element (a sprinkler on its pipe) follows it: Link names the line, LinkPos the vertex ("v<n>") or progressive ("p<m>").
+        /// <summary>Moves the element in plan to its place on the linked line; nothing when it has no such place.</summary>
+        public void updateLink()
+        {
+            string pos = getVarS("LinkPos");
+            if (pos.Length < 2 || (pos[0] != 'v' && pos[0] != 'p')) return;
+            csiObject line = csiObjectLink.getCsiObject(component, getVarS("Link"));
+            if (line == null) return;
+            double n;
+            if (!double.TryParse(pos.Substring(1), out n)) return;
+            point3D p = pos[0] == 'v' ? csiRappresentazioneMultiLinea.getVertex(line, (int)n) : csiRappresentazioneMultiLinea.getPointByProg(line, n);
+            if (p == null) return;
+            setX(0, p.x);
+            setY(0, p.y);
+        }
+
+        // Element members of the building and frame objects: section membership, end point by draw mode, sub-layers, the cached type (issue 7).
+        public csiTipologia _tipologia;
+
+        public double rotZ { get { return getRotZ(); } set { setRotZ(value); } }
+
+        public virtual bool checkSection(csiSection section) { return true; }
+
+        public double getX2(int drawmode) { return getVarD(drawmode == csiDrawMode.LatLng ? "Lng2" : "X2"); }
+        public double getY2(int drawmode) { return getVarD(drawmode == csiDrawMode.LatLng ? "Lat2" : "Y2"); }
+        public void setX2(int drawmode, double x) { setVar(drawmode == csiDrawMode.LatLng ? "Lng2" : "X2", x); }
+        public void setY2(int drawmode, double y) { setVar(drawmode == csiDrawMode.LatLng ? "Lat2" : "Y2", y); }
+
+        /// <summary>The layer of one part of the element's drawing: the element's layer name, a dot, the part.</summary>
+        public string getSubLayer(string part) { return objectName() + "." + part; }
+
+        // An element's typology parameters read by name (0 or "" without a typology).
+        public double getParamDTipologia(string name)
+        {
+            csiTipologia t = getTipologia();
+            return t == null ? 0 : t.getParameter(name);
+        }
+
+        public string getParamSTipologia(string name)
+        {
+            csiTipologia t = getTipologia();
+            return t == null ? "" : t.getParameterS(name);
+        }
     }
 }

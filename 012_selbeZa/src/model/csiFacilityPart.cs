@@ -50,5 +50,11 @@ namespace selbeZa
         public virtual void exportModel(XmlWriter writer, string parameters) { }
         public virtual void exportHTMLDataList(StreamWriter writer, string parameters) { }
         public virtual void exportHTMLDataEdit(StreamWriter writer, string parameters) { }
+
+        // Polyline progressive of a facility part's outline (ICsiPolyline.getProg for floors).
+        public double getProg(int v, bool b3D)
+        {
+            return geometry.getProg(loadCoords(0), v, b3D);
+        }
     }
 }

@@ -20,5 +20,15 @@ namespace selbeZa
         public virtual List<csiObjectMsgLink> calculate(int mode) { return new List<csiObjectMsgLink>(); }
         public virtual List<csiObjectMsgLink> check(int mode) { return new List<csiObjectMsgLink>(); }
         public virtual bool isInsertChildren(int ot_type) { return true; }
+
+        // The plant elements picked as a group for the floor's placement commands (issue 7).
+        public static List<csiObjectLink> gruppoSelezione = new List<csiObjectLink>();
+
+        public static bool InGruppoSelezione(csiComponent component, string link)
+        {
+            foreach (csiObjectLink l in gruppoSelezione)
+                if (l.getLink().Equals(link)) return true;
+            return false;
+        }
     }
 }

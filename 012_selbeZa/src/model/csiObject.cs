@@ -5,10 +5,16 @@ using System.Data;
 using System.Globalization;
 using System.Reflection;
 using System.Text;
+using edsLibrary.Attributes;
+using System.IO;
+using selbeZa._csiClasses;
+using System.ComponentModel;
+using System.Linq;
+using Newtonsoft.Json.Linq;
 
 namespace selbeZa
 {
-    public partial class csiObject
+    public partial class csiObject : IObjectEditor, ICsiObject
     {
         public enum checkMode { insert, input, verify, delete, modeChart }
 
@@ -481,5 +487,446 @@ namespace selbeZa
                 default: return "pianta";
             }
         }
+
+        // What the CAD view asks of the object it draws: browsing the objects of its type, the block and snap used to insert
+        // it, and the object whose properties stand in for its own.
+        /// <summary>The object snap used while inserting this object: the configured one (CAD.OSnapMode).</summary>
+        public virtual int osnapmode(csiDrawMode mode) { return Convert.ToInt32(csiConfig.getValue("CAD.OSnapMode", "0")); }
+
+        public csiObject getFirst() { return component.getObject(csiType(), 1); }
+        public csiObject getLast() { return component.getObject(csiType(), component.getDataCount(csiType())); }
+        public csiObject getNext() { return component.getObject(csiType(), index + 2); }
+        public csiObject getPrevious() { return index > 0 ? component.getObject(csiType(), index) : null; }
+
+        /// <summary>Makes this the current object of its type.</summary>
+        public void setCurrent() { component.setCurrentObject(csiType(), index + 1); }
+
+        /// <summary>Title of the command that creates a new object of this type; "" when it has none.</summary>
+        public virtual string getNewCommand() { return ""; }
+
+        /// <summary>Name of the block inserted to draw the object: an element's own (csiElement.getBlockRef), else none.</summary>
+        public string getBlockRef(int drawmode) { csiElement e = this as csiElement; return e == null ? "" : e.getBlockRef(drawmode); }
+
+        /// <summary>Insertion data of the block (x scale, y scale, rotation): an element's own, else unscaled.</summary>
+        public double[] getBlockInsert(int drawmode) { csiElement e = this as csiElement; return e == null ? new double[] { 1, 1, 0 } : e.getBlockInsert(drawmode); }
+
+        /// <summary>The object whose properties are read when this one lacks one; none by default.</summary>
+        public virtual csiObject getAlternateObjectProperties() { return null; }
+
+        // The parts of csiObject that look into its component: file extension, messages, queries over the objects of its type.
+        public string getExt()
+        {
+            return System.IO.Path.GetExtension(component.getActiveFileName(0)).TrimStart('.').ToLowerInvariant();
+        }
+
+        public void showRange(string name)
+        {
+            RangeAttribute r = getRange(name);
+            if (r != null) component.addWarning(name + ": valore fuori dall'intervallo " + r.ToString());
+        }
+
+        public void showPrimaryKey(string name)
+        {
+            component.addWarning(objectName() + ": " + name + " già utilizzato");
+        }
+
+        //  Queries over the objects of this object's type
+
+        public virtual csiObject selectObject(string var, double value)
+        {
+            csiObject[] objs = component.getObjects(csiType());
+            if (objs == null) return null;
+            foreach (csiObject o in objs)
+                if (o.getVarD(var) == value) return o;
+            return null;
+        }
+
+        public virtual csiObject selectLastObject()
+        {
+            csiObject[] objs = component.getObjects(csiType());
+            return objs == null || objs.Length == 0 ? null : objs[objs.Length - 1];
+        }
+
+        public virtual double selectValueObjectByName(string var, string name)
+        {
+            csiObject o = component.getObject(csiType(), "Nome", name);
+            return o == null ? 0 : o.getVarD(var);
+        }
+
+        // The checks an element reports: by default its hydraulic check, none when it has none.
+        public virtual csiVerificaIdraulica getVerificaIdraulica(int mode) { return null; }
+
+        public virtual csiVerifica getVerifica(int mode) { return getVerificaIdraulica(mode); }
+
+        // Type ids of the pressure network objects as the reach file names them (issue 5, round 2).
+        public enum ot_type
+        {
+            OT_VERTICE = 154,
+            OT_STILE = csiSchemaModel.csiStile,
+            OT_RPNODO = 1101,
+            OT_RPTRATTO = 1104,
+            OT_PROFILO = objectType.tProfilo,
+            OT_RPRETE = 5075
+        }
+
+        // The name other objects are associated to this one by, and a redraw in a given draw mode.
+        /// <summary>The link name ("CollettoreScarico.C1") that associated objects hold in their "Associa a".</summary>
+        public string getAssociationName() { return getLinkName(); }
+
+        public void redraw(IEdsCADView view, int drawmode)
+        {
+            if (view != null) redraw(new csiDrawMode(view, drawmode, true, true));
+        }
+
+        // A data row for an object: a fresh one, or the one it is bound to; the model coordinates; the unit a property declares.
+        /// <summary>bNew gives the object a new detached row even when it already has one (a clone then no longer shares its original's row).</summary>
+        public void createDataRow(bool bNew)
+        {
+            if (bNew) row = null;
+            createDataRow();
+        }
+
+        public point3D[] loadCoords() { return loadCoords(csiDrawMode.WorldCAD); }
+
+        /// <summary>The unit the property's SdM attribute gives for the system (0 SI, 1 imperial, 2 the SI variant).</summary>
+        public uSdM getSdM(string varname, int sistema)
+        {
+            PropertyInfo p = GetType().GetProperty(varname);
+            SdMAttribute a = p == null ? null : p.GetCustomAttribute<SdMAttribute>();
+            return a == null ? default(uSdM) : a.getSdM(sistema);
+        }
+
+        // A string variable checked against a pick list; the frame of a child placed at a point (issue 7).
+        /// <summary>
+        /// The stored value when the list holds it, else the list's first entry ("" for an empty list).
+        /// </summary>
+        public string getCheckString(string name, string[] list)
+        {
+            string v = getVarS(name);
+            if (list == null || list.Length == 0) return v;
+            return Array.IndexOf(list, v) >= 0 ? v : list[0];
+        }
+
+        public void setZ(int drawmode, double z) { setVar("Z", z); }
+
+        /// <summary>This object's frame moved to the point (x, y) of it, where a child sits.</summary>
+        public virtual csiRifInfo getChildRif(double x, double y)
+        {
+            csiRifInfo r = getRif();
+            r.x += x;
+            r.y += y;
+            return r;
+        }
+
+        // csiObject: progressive along the object's own vertices, as ICsiPolyline asks.
+        public double getProg(int v, bool b3D)
+        {
+            point3D[] c = loadCoords(0);
+            double L = 0;
+            for (int i = 2; c != null && i <= c.Length && i <= v; i++)
+                L += geometry.getDist(c[i - 1], c[i - 2], b3D);
+            return L;
+        }
+
+        // csiObject: the options an object sets on a report before it is written.
+        public virtual void setPrintObjectOption(int mode, csiPrintDocument print) { }
+
+        // csiObject for the data views (list, property sheet, tree): the object's properties by position (1-based, in
+        // declaration order) or by name and what their attributes say; the checks and hooks the views call.
+        /// <summary>Set while defaults and a copy are put on a scratch object; objects that copy extra data skip it then.</summary>
+        public bool bNotExtendedCopy = false;
+
+        /// <summary>The public properties of the object (indexers left out).</summary>
+        public PropertyInfo[] getProperties()
+        {
+            return GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(p => p.CanRead && p.GetIndexParameters().Length == 0).ToArray();
+        }
+
+        public int getNProperties() { return getProperties().Length; }
+
+        /// <summary>Zero-based position of the property in getProperties(), -1 when the object has none of that name.</summary>
+        public int getPropertyIndex(string name)
+        {
+            PropertyInfo[] props = getProperties();
+            for (int i = 0; i < props.Length; i++)
+                if (props[i].Name == name) return i;
+            return -1;
+        }
+
+        PropertyInfo property(int pos) { return getProperties()[pos - 1]; }
+
+        PropertyInfo property(string name)
+        {
+            int i = getPropertyIndex(name);
+            return i < 0 ? null : getProperties()[i];
+        }
+
+        T attribute<T>(PropertyInfo p) where T : Attribute
+        {
+            return p == null ? null : (T)Attribute.GetCustomAttribute(p, typeof(T));
+        }
+
+        public string getPropertyName(int pos) { return property(pos).Name; }
+
+        public string getPropertyValue(int pos) { return getVarS(property(pos).Name); }
+
+        public Type getPropertyType(string name) { return property(name).PropertyType; }
+
+        /// <summary>A property without setter or marked [ReadOnly(true)].</summary>
+        public bool isReadOnlyProperty(int pos)
+        {
+            PropertyInfo p = property(pos);
+            ReadOnlyAttribute ro = attribute<ReadOnlyAttribute>(p);
+            return !p.CanWrite || (ro != null && ro.IsReadOnly);
+        }
+
+        public bool getBrowsableAttribute(int pos)
+        {
+            BrowsableAttribute b = attribute<BrowsableAttribute>(property(pos));
+            return b == null || b.Browsable;
+        }
+
+        /// <summary>The [DisplayName], null when the property has none.</summary>
+        public string getDisplayNameAttribute(int pos)
+        {
+            DisplayNameAttribute d = attribute<DisplayNameAttribute>(property(pos));
+            return d == null ? null : d.DisplayName;
+        }
+
+        public string getDescriptionAttribute(int pos)
+        {
+            DescriptionAttribute d = attribute<DescriptionAttribute>(property(pos));
+            return d == null ? "" : d.Description;
+        }
+
+        /// <summary>The kind of values of [RefKey]: 0 free, 1 a ';' list, 2 "table.column", 3 the object's own list.</summary>
+        public int getRefTypeAttribute(int pos)
+        {
+            RefKeyAttribute r = attribute<RefKeyAttribute>(property(pos));
+            return r == null ? 0 : r.Tipo;
+        }
+
+        public string getRefValueAttribute(int pos)
+        {
+            RefKeyAttribute r = attribute<RefKeyAttribute>(property(pos));
+            return r == null ? "" : r.Valori;
+        }
+
+        /// <summary>Column of the property in a read-only list; 0 = not listed, -1 = last; a property with no [Position] is listed last.</summary>
+        public int getListPositionAttribute(int pos)
+        {
+            PositionAttribute p = attribute<PositionAttribute>(property(pos));
+            return p == null ? -1 : p.ListPosition;
+        }
+
+        /// <summary>Column of the property in an editable list (see getListPositionAttribute).</summary>
+        public int getListModifyPositionAttribute(int pos)
+        {
+            PositionAttribute p = attribute<PositionAttribute>(property(pos));
+            return p == null ? -1 : p.ListModifyPosition;
+        }
+
+        public uSdM getSdM(int pos, int sistema) { return getSdM(getPropertyName(pos), sistema); }
+
+        /// <summary>The type name of the property's [TypeConverter], null when it has none.</summary>
+        public string getConverterAttribute(string name)
+        {
+            TypeConverterAttribute t = attribute<TypeConverterAttribute>(property(name));
+            return t == null ? null : t.ConverterTypeName;
+        }
+
+        /// <summary>Decimals of [Decimal], 2 when the property has none.</summary>
+        public int getDec(string name)
+        {
+            DecimalAttribute d = attribute<DecimalAttribute>(property(name));
+            return d == null ? 2 : d.Decimali;
+        }
+
+        /// <summary>The interval of [Range] as written ("[0;100]"), "" when the property has none.</summary>
+        public string getRangeAttribute(string name)
+        {
+            RangeAttribute r = attribute<RangeAttribute>(property(name));
+            return r == null ? "" : r.Intervallo;
+        }
+
+        /// <summary>Which views a change of the property redraws ([Refresh]); none when it has no attribute.</summary>
+        public csiRefreshMode getRefreshAttribute(string name)
+        {
+            RefreshAttribute r = attribute<RefreshAttribute>(property(name));
+            return r == null ? new csiRefreshMode(false, false, false) : new csiRefreshMode(r.bDraw2D, r.bDraw3D, r.bExtension);
+        }
+
+        /// <summary>The object's own list of values for a property (its static _Listof&lt;name&gt;), empty when it has none.</summary>
+        public string[] getList(string name)
+        {
+            Array list = listOf(name);
+            return list == null ? new string[0] : list.Cast<object>().Select(v => v == null ? null : v.ToString()).ToArray();
+        }
+
+        /// <summary>Whether the object shows properties marked [Extended(true)], which the sheet lists on request.</summary>
+        public bool hasExtrasProps()
+        {
+            return getProperties().Any(p => { ExtendedAttribute e = attribute<ExtendedAttribute>(p); return e != null && e.bExtended; });
+        }
+
+        public virtual bool canNew() { return true; }
+
+        public virtual csiCheck canRemove() { return csiCheck.getTrue(); }
+
+        /// <summary>Called when an editor leaves the object (moves to another or closes).</summary>
+        public virtual void onExit() { }
+
+        /// <summary>Removes the object's figures from every drawing view of its component.</summary>
+        public void removeFromDraw()
+        {
+            if (component == null) return;
+            foreach (IEdsView v in component.views.ToArray())
+                if (v is IEdsDrawView) removeFromDraw((IEdsDrawView)v);
+        }
+
+        /// <summary>The object's variables (its row) as a JSON object.</summary>
+        public string toJson()
+        {
+            JObject o = new JObject();
+            if (row != null)
+                foreach (System.Data.DataColumn c in row.Table.Columns)
+                    o[c.ColumnName] = row[c] == DBNull.Value ? null : JToken.FromObject(row[c]);
+            return o.ToString();
+        }
+
+        // What a new-model wizard edits on the object it opens on, where its data files are imported from, and its hook
+        // after a paste from the clipboard.
+        /// <summary>The data the object's wizard edits (null: the object has no wizard).</summary>
+        public virtual object getWizardData() { return null; }
+
+        /// <summary>Applies the data its wizard edited.</summary>
+        public virtual void setWizardData(object data) { }
+
+        /// <summary>The folder the import dialog opens in ("": the dialog's own).</summary>
+        public virtual string getDefaultImportDataFolder(int mode) { return ""; }
+
+        /// <summary>Called on a new object after the values of the object copied were pasted in.</summary>
+        public virtual void onPasteClipboard() { }
+
+        // csiObject: what the program's command manager (melnoMex) asks of an object: the type ids it names,
+        // the data editor's display flags and hooks, a printed sheet of the object or of its list, and the
+        // object editor's choice of classes and objects (IObjectEditor).
+        /// <summary>The type ids the command manager names.</summary>
+        public enum cst
+        {
+            cstEdsTipologia = csiDefine.OBJECT_TYPE.OT_TIPOLOGIA,
+            cstEdsStile = csiSchemaModel.csiStile,
+            cstEdsDataListInfo = 302,
+            cstEdsDataEditInfo = 303,
+            cstEdsComponenteEdificio = selbeZa.csiType.Piani,
+            cstEdsEdificio = selbeZa.csiType.Edificio,
+            cstEdsGroupTermQFix = 578,
+            cstEdsGroupTermQTime = 579,
+            cstEdsGroupKcTerm = 595,
+            cstEdsStileEtichetta = objectType.tStileEtichetta
+        }
+
+        /// <summary>The phase a set-geometry command applies to.</summary>
+        public enum fase { edificio }
+
+        /// <summary>While set, the property views hide read-only properties, the settings category and automatic-write properties.</summary>
+        public static bool bHideReadOnly = false;
+        public static bool bHideSettingsCategory = false;
+        public static bool bHideAutomaticWriteMode = false;
+
+        csiSwapData swap;
+
+        /// <summary>Before a new object (the type's default object) is inserted from the data editor.</summary>
+        public virtual void onBeforeInsert(string mode) { }
+        /// <summary>When the data editor shows the object.</summary>
+        public virtual void onDataEditShow() { }
+
+        static string sheetValue(object v)
+        {
+            return v == null || v == DBNull.Value ? "" : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Writes the object's sheet (one "name: value" line per variable) in the model's temp folder; its path.</summary>
+        public virtual string printObject(int mode)
+        {
+            if (row == null) return "";
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine(objectName() + " " + getName());
+            foreach (DataColumn c in row.Table.Columns)
+                sb.AppendLine(c.ColumnName + ": " + sheetValue(row[c]));
+            string filename = component.getTempPath() + objectName() + "." + ID.ToString() + ".txt";
+            Directory.CreateDirectory(Path.GetDirectoryName(filename));
+            File.WriteAllText(filename, sb.ToString());
+            return filename;
+        }
+
+        /// <summary>
+        /// Writes the objects of the type that pass the filter (a DataTable filter, "" for all) as a
+        /// tab-separated table in the model's temp folder; its path.
+        /// </summary>
+        public virtual string printList(string filter, int mode)
+        {
+            DataTable t = component.getDataTable(csiType());
+            StringBuilder sb = new StringBuilder();
+            string[] names = new string[t.Columns.Count];
+            for (int i = 0; i < names.Length; i++) names[i] = t.Columns[i].ColumnName;
+            sb.AppendLine(string.Join("\t", names));
+            foreach (DataRow r in t.Select(filter ?? ""))
+            {
+                string[] v = new string[names.Length];
+                for (int i = 0; i < v.Length; i++) v[i] = sheetValue(r[i]);
+                sb.AppendLine(string.Join("\t", v));
+            }
+            string filename = component.getTempPath() + objectListName() + ".txt";
+            Directory.CreateDirectory(Path.GetDirectoryName(filename));
+            File.WriteAllText(filename, sb.ToString());
+            return filename;
+        }
+
+        //  IObjectEditor: an object with no classes offers the objects of its own type.
+
+        public virtual object[] getClassObjects(object parentObj, bool bArchivio) { return null; }
+        public virtual object[] getObjects(object parentObj, string className, bool bArchivio) { return component.getObjects(csiType()); }
+        public virtual object getCurrentClass(string tipo) { return null; }
+        public virtual bool isArchivio() { return false; }
+        public virtual object getObjectByName(string varname, string name) { return component.getObject(csiType(), varname, name); }
+
+        public virtual csiSwapData getSwap()
+        {
+            if (swap == null) swap = new csiSwapData { title = objectListName() };
+            return swap;
+        }
+
+        // The drawing side of csiObject: the ICsiObject members and what draws on or removes from a view.
+        /// <summary>The application the object's model is open in.</summary>
+        public csiApp getApp() { return component == null ? null : component.app; }
+
+        /// <summary>Redraws the object on every CAD view that shows its model.</summary>
+        public void redraw()
+        {
+            if (component == null) return;
+            foreach (IEdsView v in component.views.ToArray())
+                redraw(v as IEdsCADView);
+        }
+
+        public void redraw(IEdsCADView view)
+        {
+            if (view != null) redraw(new csiDrawMode(view, view.getDrawMode(), true, true));
+        }
+
+        public void redraw(csiDrawMode mode)
+        {
+            if (mode == null || mode.view == null) return;
+            removeFromDraw(mode.view);
+            draw(mode);
+            UpdateDraw = false;
+        }
+
+        public virtual void removeFromDraw(IEdsDrawView view) { if (view != null) view.removeLink(csiType(), ID); }
+        public virtual csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) { return null; }
+        public virtual csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif) { return null; }
+        public virtual object getViewOptionObject(IEdsView view) { return null; }
     }
+
 }

@@ -29,6 +29,18 @@ namespace selbeZa
                 if (p == null) Add(new csiParameter(name, value));
                 else p.value = value;
             }
+
+            // A parameter list read back by name, and its entries as the callers count them.
+            /// <summary>The entries of the list.</summary>
+            public List<csiParameter> dati { get { return this; } }
+
+            /// <summary>The value of the named parameter, or def when the list has none of that name.</summary>
+            public double get(string name, double def)
+            {
+                csiParameter p = Find(x => x.name == name);
+                return p == null ? def : p.value;
+            }
         }
+
     }
 }

@@ -23,5 +23,19 @@ namespace selbeZa
         [SdMAttribute(uSdM.litri_sec, uSdM.litri_sec)]
         [DisplayName("Portata"), Description("Portata erogata dal pozzetto"), Category("B) Idraulica")]
         public double Q { get { return getVarD("Q"); } set { setVar("Q", value); } }
+
+        /// <summary>Registers a new manhole at the point, named P1, P2 ...</summary>
+        public static csiPozzettoAcquedotto add(csiComponent component, point3D p)
+        {
+            csiPozzettoAcquedotto o = new csiPozzettoAcquedotto(component);
+            o.createDataRow();
+            o.setDefault();
+            o.Nome = component.getNextName(o.csiType(), "P");
+            o.setX(p.x);
+            o.setY(p.y);
+            o.setVar("Z", p.z);
+            component.addNewObject(o);
+            return o;
+        }
     }
 }

@@ -1,4 +1,5 @@
 // A placed product: an element drawn from its typology.
+
 namespace selbeZa
 {
     public partial class csiProduct : csiElement
@@ -12,5 +13,9 @@ namespace selbeZa
         {
             csiRappresentazionePunto.draw2D(reference, mode);
         }
+
+        // The element type and tags of a product row (the data explorer's table 210).
+        public string TipoElemento { get { return getVarS("TipoElemento"); } set { setVar("TipoElemento", value); } }
+        public string Tags { get { return getVarS("Tags"); } set { setVar("Tags", value); } }
     }
 }

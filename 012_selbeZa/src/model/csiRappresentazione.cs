@@ -88,6 +88,12 @@ namespace selbeZa
         {
             return pick(obj, req, "Percorso di");
         }
+
+        /// <summary>Stores the segment from the first to the second point.</summary>
+        public static bool setLocation(csiObject obj, csiDrawMode mode, double X1, double Y1, double Z1, double X2, double Y2, double Z2)
+        {
+            return store(obj, mode, new double[] { X1, X2 }, new double[] { Y1, Y2 }, new double[] { Z1, Z2 }, true, 2);
+        }
     }
 
     public static partial class csiRappresentazioneMultiLinea
@@ -127,6 +133,117 @@ namespace selbeZa
             if (rif != null) shape.translate(rif.x, rif.y, rif.z);
             shape.setTooltip(obj.getTooltip(mode));
             return shape;
+        }
+
+        /// <summary>The points of an outline written as text "x;y;z;x;y;z..." (invariant culture); null when there are none.</summary>
+        public static point3D[] loadCoords(csiComponent component, string coords)
+        {
+            string[] v = (coords ?? "").Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+            if (v.Length < 3) return null;
+            point3D[] p = new point3D[v.Length / 3];
+            for (int i = 0; i < p.Length; i++)
+                p[i] = new point3D(ExtConvert.ToDouble(v[3 * i]), ExtConvert.ToDouble(v[3 * i + 1]), ExtConvert.ToDouble(v[3 * i + 2]));
+            return p;
+        }
+
+        /// <summary>Progressive of the 1-based vertex v along the object's polyline.</summary>
+        public static double getProg(csiObject obj, int v, bool b3D)
+        {
+            return obj.getProg(v, b3D);
+        }
+
+        // Multiline representation: the ends and the vertex count of the stored polyline.
+        /// <summary>The first vertex; null without points.</summary>
+        public static point3D getFirstVertex(csiObject obj) { return getVertex(obj, 1); }
+
+        /// <summary>The last vertex; null without points.</summary>
+        public static point3D getLastVertex(csiObject obj) { return getVertex(obj, getNumVertex(obj)); }
+
+        public static int getNumVertex(csiObject obj)
+        {
+            point3D[] p = obj.loadCoords(0);
+            return p == null ? 0 : p.Length;
+        }
+
+        /// <summary>The 1-based vertex of the plan polyline within tol of (x, y); 0 when none is.</summary>
+        public static int getIndexVertex(csiObject obj, double x, double y, double tol)
+        {
+            point3D[] c = obj.loadCoords(0);
+            for (int i = 0; i < c.Length; i++)
+                if (Math.Abs(c[i].x - x) <= tol && Math.Abs(c[i].y - y) <= tol) return i + 1;
+            return 0;
+        }
+
+        // Line and multiline representations: a segment's two points; point, direction and progressive along the polyline, its midpoint geometry.
+        /// <summary>{ length, x and y at half length, slope in degrees of the side holding it }; null without points.</summary>
+        public static double[] calcGeometry(point3D[] c)
+        {
+            if (c == null || c.Length == 0) return null;
+            double[] x = new double[c.Length], y = new double[c.Length];
+            for (int i = 0; i < c.Length; i++) { x[i] = c[i].x; y[i] = c[i].y; }
+            return geometry.calcGeometriaPolilinea(x, y);
+        }
+
+        /// <summary>Progressive (plan) of the point's projection on the nearest side of the polyline drawn in that mode.</summary>
+        public static double getProgByPoint(csiObject obj, csiDrawMode mode, double x, double y, bool bPianta)
+        {
+            return geometry.getProgByPoint(obj.loadCoords(mode == null ? 0 : mode.drawmode), x, y);
+        }
+
+        static int getLato(point3D[] p, double prog, bool b3D, out double t)
+        {
+            t = 0;
+            if (p == null || p.Length < 2) return -1;
+            double L = 0;
+            for (int i = 1; i < p.Length; i++)
+            {
+                double len = geometry.getDist(p[i - 1], p[i], b3D);
+                if (prog <= L + len || i == p.Length - 1)
+                {
+                    t = len == 0 ? 0 : Math.Max(0, Math.Min(1, (prog - L) / len));
+                    return i;
+                }
+                L += len;
+            }
+            return -1;
+        }
+
+        /// <summary>The point at that progressive, held to the polyline's ends; null with fewer than 2 vertices.</summary>
+        public static point3D getPointByProg(csiObject obj, double prog, bool b3D)
+        {
+            point3D[] p = obj.loadCoords(0);
+            double t;
+            int i = getLato(p, prog, b3D, out t);
+            if (i < 0) return p != null && p.Length == 1 ? new point3D(p[0]) : null;
+            return new point3D(p[i - 1].x + t * (p[i].x - p[i - 1].x), p[i - 1].y + t * (p[i].y - p[i - 1].y), p[i - 1].z + t * (p[i].z - p[i - 1].z));
+        }
+
+        public static point3D getPointByProg(csiObject obj, double prog)
+        {
+            return getPointByProg(obj, prog, false);
+        }
+
+        /// <summary>The line of the side holding that progressive (its slope in degrees); null with fewer than 2 vertices.</summary>
+        public static retta getTangenteByProg(csiObject obj, double prog, bool b3D)
+        {
+            point3D[] p = obj.loadCoords(0);
+            double t;
+            int i = getLato(p, prog, b3D, out t);
+            return i < 0 ? null : new retta(p[i - 1], p[i], false);
+        }
+
+        // Multiline representation: length and vertex of the stored polyline (plan coordinates).
+        public static double getLunghezza(csiObject obj)
+        {
+            return obj.getProg(int.MaxValue, false);
+        }
+
+        /// <summary>1-based vertex; null outside the polyline.</summary>
+        public static point3D getVertex(csiObject obj, int index)
+        {
+            point3D[] p = obj.loadCoords(0);
+            if (p == null || index < 1 || index > p.Length) return null;
+            return p[index - 1];
         }
     }
 
@@ -169,6 +286,89 @@ namespace selbeZa
             shape.setTooltip(obj.getTooltip(mode));
             return shape;
         }
+
+        // Area outlines: whether a point falls inside; polylines: progressive of a vertex, length and midpoint direction (issue 5, round 2).
+        public static bool containsPoint(point3D[] c, point2D p)
+        {
+            return geometry.isPointInArea(c, p.x, p.y);
+        }
+
+        /// <summary>Draws the outline on the mode's CAD view, and with bReferences the references linked to the object.</summary>
+        public static void draw(csiObject obj, csiDrawMode mode, bool bReferences)
+        {
+            IEdsCADView view = mode.cadView();
+            csiShape2D s = getShape2D(obj, mode, obj.getRif());
+            if (view != null && s != null) s.draw(view);
+            if (bReferences) obj.component.drawReferences(mode, obj.getLink());
+        }
+
+        /// <summary>Length of the closed outline in plan.</summary>
+        public static double getPerimetro(point3D[] c)
+        {
+            double l = 0;
+            for (int i = 0; c != null && c.Length > 1 && i < c.Length; i++)
+            {
+                point3D p = c[i], q = c[(i + 1) % c.Length];
+                l += Math.Sqrt((q.x - p.x) * (q.x - p.x) + (q.y - p.y) * (q.y - p.y));
+            }
+            return l;
+        }
+
+        /// <summary>Moves vertex index (0-based) of the outline by dx, dy.</summary>
+        public static void moveVertex(csiObject obj, csiDrawMode mode, int index, double dx, double dy)
+        {
+            point3D[] c = obj.loadCoords(mode.drawmode);
+            if (index < 0 || index >= c.Length) return;
+            c[index] = new point3D(c[index].x + dx, c[index].y + dy, c[index].z);
+            obj.saveCoords(mode.drawmode, c);
+        }
+
+        // Area outlines: a default rectangle, area and centroid, choosing the first vertex (issue 7).
+        /// <summary>
+        /// Gives the object a b x h rectangular outline from the origin.
+        /// </summary>
+        public static void createRectangle(csiObject obj, double b, double h)
+        {
+            obj.saveCoords(0, new point3D[] { new point3D(0, 0, 0), new point3D(b, 0, 0), new point3D(b, h, 0), new point3D(0, h, 0) });
+        }
+
+        /// <summary>
+        /// {area, xg, yg} of the closed outline (centroid of the polygon); null with fewer than 3 vertices or no area.
+        /// </summary>
+        public static double[] calcGeometry(point3D[] c)
+        {
+            if (c == null || c.Length < 3) return null;
+            double a = 0, sx = 0, sy = 0;
+            for (int i = 0; i < c.Length; i++)
+            {
+                point3D p = c[i], q = c[(i + 1) % c.Length];
+                double f = p.x * q.y - q.x * p.y;
+                a += f;
+                sx += (p.x + q.x) * f;
+                sy += (p.y + q.y) * f;
+            }
+            if (a == 0) return null;
+            return new double[] { Math.Abs(a) / 2, sx / (3 * a), sy / (3 * a) };
+        }
+
+        /// <summary>Area of the closed outline; below tol it counts as 0.</summary>
+        public static double getSuperficie(point3D[] c, double tol)
+        {
+            double[] g = calcGeometry(c);
+            return g == null || g[0] < tol ? 0 : g[0];
+        }
+
+        /// <summary>
+        /// Rotates the outline so that vertex index (0-based) becomes the first.
+        /// </summary>
+        public static void setFirstPointVertex(csiObject obj, csiDrawMode mode, int index)
+        {
+            point3D[] c = obj.loadCoords(mode.drawmode);
+            if (c == null || index <= 0 || index >= c.Length) return;
+            point3D[] r = new point3D[c.Length];
+            for (int i = 0; i < c.Length; i++) r[i] = c[(i + index) % c.Length];
+            obj.saveCoords(mode.drawmode, r);
+        }
     }
 
     public static partial class csiRappresentazioneVolume
@@ -185,4 +385,7 @@ namespace selbeZa
             return shape;
         }
     }
+
+    // Area outlines: drawing, perimeter, moving a vertex; a polyline's vertex at a point and its point at a progressive; the draw mode that offers creating areas from polylines.
+    public enum csiDrawModeObjectList { modeDrawResume = csiDrawMode.WorldCAD }
 }

@@ -1,4 +1,6 @@
 // A transport network (sewer, road, ...) with its type and automatic length/slope options.
+using System.Collections.Generic;
+
 namespace selbeZa
 {
     public partial class csiReteTrasporto : csiObject
@@ -42,5 +44,17 @@ namespace selbeZa
         public virtual bool isEnabledViewMode(string name, csiDrawMode mode) { return true; }
         public virtual int getBIMManagerType() { return 0; }
         public virtual string[] getConfigurationElementsForModify() { return new string[0]; }
+
+        // The territory (ground levels) a transport network lies on.
+        public csiTerritorio territorio { get { return component.getTerritorio() as csiTerritorio; } }
+
+        // The label of the view mode a network is drawn in.
+        // viewmode is 1-based; 0 or out of range gives the first mode, no modes give "".
+        public virtual string getViewModeLabel(csiDrawMode mode)
+        {
+            List<string> modes = getViewMode(mode.drawmode);
+            if (modes == null || modes.Count == 0) return "";
+            return mode.viewmode > 0 && mode.viewmode <= modes.Count ? modes[mode.viewmode - 1] : modes[0];
+        }
     }
 }

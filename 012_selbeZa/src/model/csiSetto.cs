@@ -45,5 +45,14 @@ namespace selbeZa
         public virtual double getV(double delta) { return 0; }
         public virtual double getVu() { return 0; }
         public virtual List<point2D> getVdPoints() { return new List<point2D>(); }
+
+        // The ductility shared by all wall panels of a calculation.
+        public static double mu;
+
+        // The wall a panel belongs to (same name and floor).
+        public csiMuro getMuro()
+        {
+            return component.getObject(401, "Nome", Muro, "Piano", Piano) as csiMuro;
+        }
     }
 }

@@ -1,4 +1,5 @@
 // A base type (type 262, the base types archive): a material or product by name, with its description and numeric parameters.
+
 namespace selbeZa
 {
     public partial class csiTipo : csiObject
@@ -20,5 +21,8 @@ namespace selbeZa
         public string Categoria { get { return getVarS("Categoria"); } set { setVar("Categoria", value); } }
 
         public double getParameter(string name) { return getVarD(name); }
+
+        // The parameters a base type lists ("Nome=Valore;Nome=Valore"), given to its variables as a typology's are.
+        public string Parametri { get { return getVarS("Parametri"); } set { setVar("Parametri", value); csiTipologia.setParametri(this, value); } }
     }
 }

@@ -1,8 +1,0 @@
-// The territory (ground levels) a transport network lies on.
-namespace selbeZa
-{
-    public partial class csiReteTrasporto
-    {
-        public csiTerritorio territorio { get { return component.getTerritorio() as csiTerritorio; } }
-    }
-}

@@ -1,8 +1,0 @@
-// A typology's weight per unit length (kg/m, for profiles).
-namespace selbeZa
-{
-    public partial class csiTipologia
-    {
-        public double Peso { get { return getVarD("Peso"); } }
-    }
-}
