@@ -1,4 +1,4 @@
-// Object type ids of the building, slab and load objects as the slab files name them (new ids of this issue from 7101), and the kind of a property's reference key (RefKey 2: "Object.Field").
+// Object type ids of the building, slab and load objects as the slab files name them (the added ids from 7101), and the kind of a property's reference key (RefKey 2: "Object.Field").
 namespace selbeZa
 {
     public enum c

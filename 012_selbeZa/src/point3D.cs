@@ -124,7 +124,7 @@ namespace selbeZa
         }
     }
 
-    // Plan coincidence of two points within a tolerance (issue 5, round 2).
+    // Plan coincidence of two points within a tolerance.
     public static class point3DPlan
     {
         /// <summary>True when the plan distance of the two points is no more than prec.</summary>

@@ -852,7 +852,7 @@ namespace selbeZa
 
         public csiObject getTerritorio() { return getObject(csiConstants.CSI_TERRITORIO, 1); }
 
-        // The model's title and the type ids of the drainage network's data objects (issue 5, round 2).
+        // The model's title and the type ids of the drainage network's data objects.
         /// <summary>The model's title, kept on its main object ("" without one).</summary>
         public string Title
         {
@@ -1172,7 +1172,7 @@ namespace selbeZa
                 o.setVar("Utilizzata", used.Contains(o.getVarS("Nome")));
         }
 
-        // Building-model queries of a component: objects by field values, their removal, sums, floor levels (issue 7).
+        // Building-model queries of a component: objects by field values, their removal, sums, floor levels.
         /// <summary>
         /// The distinct floor levels (quota_pc of the type-400 floors), ascending.
         /// </summary>

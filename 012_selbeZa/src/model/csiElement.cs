@@ -168,7 +168,7 @@ namespace selbeZa
             setY(0, p.y);
         }
 
-        // Element members of the building and frame objects: section membership, end point by draw mode, sub-layers, the cached type (issue 7).
+        // Element members of the building and frame objects: section membership, end point by draw mode, sub-layers, the cached type.
         public csiTipologia _tipologia;
 
         public double rotZ { get { return getRotZ(); } set { setRotZ(value); } }

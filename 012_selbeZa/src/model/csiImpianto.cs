@@ -21,7 +21,7 @@ namespace selbeZa
         public virtual List<csiObjectMsgLink> check(int mode) { return new List<csiObjectMsgLink>(); }
         public virtual bool isInsertChildren(int ot_type) { return true; }
 
-        // The plant elements picked as a group for the floor's placement commands (issue 7).
+        // The plant elements picked as a group for the floor's placement commands.
         public static List<csiObjectLink> gruppoSelezione = new List<csiObjectLink>();
 
         public static bool InGruppoSelezione(csiComponent component, string link)

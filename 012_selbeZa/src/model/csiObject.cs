@@ -558,7 +558,7 @@ namespace selbeZa
 
         public virtual csiVerifica getVerifica(int mode) { return getVerificaIdraulica(mode); }
 
-        // Type ids of the pressure network objects as the reach file names them (issue 5, round 2).
+        // Type ids of the pressure network objects as the reach file names them.
         public enum ot_type
         {
             OT_VERTICE = 154,
@@ -596,7 +596,7 @@ namespace selbeZa
             return a == null ? default(uSdM) : a.getSdM(sistema);
         }
 
-        // A string variable checked against a pick list; the frame of a child placed at a point (issue 7).
+        // A string variable checked against a pick list; the frame of a child placed at a point.
         /// <summary>
         /// The stored value when the list holds it, else the list's first entry ("" for an empty list).
         /// </summary>

@@ -287,7 +287,7 @@ namespace selbeZa
             return shape;
         }
 
-        // Area outlines: whether a point falls inside; polylines: progressive of a vertex, length and midpoint direction (issue 5, round 2).
+        // Area outlines: whether a point falls inside; polylines: progressive of a vertex, length and midpoint direction.
         public static bool containsPoint(point3D[] c, point2D p)
         {
             return geometry.isPointInArea(c, p.x, p.y);
@@ -323,7 +323,7 @@ namespace selbeZa
             obj.saveCoords(mode.drawmode, c);
         }
 
-        // Area outlines: a default rectangle, area and centroid, choosing the first vertex (issue 7).
+        // Area outlines: a default rectangle, area and centroid, choosing the first vertex.
         /// <summary>
         /// Gives the object a b x h rectangular outline from the origin.
         /// </summary>
