@@ -359,7 +359,7 @@ namespace tests
             c.makeStandardComputo();
             csiVoceElencoPrezzi v = (csiVoceElencoPrezzi)c.getObject(101, 1);
             Assert.Equal(1, c.getDataCount(101));              // PZ80 is not used
-            Assert.Equal(new[] { "DN200", "Tubazioni", "Tubo DN200", "m" }, new[] { v.Nome, v.Categoria, v.Descrizione, v.Udm });
+            Assert.Equal(new[] { "DN200", "Tubazioni", "Tubo DN200", "m" }, new[] { v.Nome, v.Categoria, v.Descrizione, v.UnMisura });
             Assert.Equal(50, v.Prezzo);
             Assert.Equal(3, c.getDataCount(csiCategoriaComputo.OT_CATEGORIACOMPUTO));
             csiCriterioComputo k = (csiCriterioComputo)c.getObject(csiCriterioComputo.OT_CRITERIOCOMPUTO, 1);

@@ -135,8 +135,8 @@ namespace tests
             c.ExportSQL(File.CreateText(filenameSql), true, true);
 
             string[] sql = File.ReadAllLines(filenameSql);
-            Assert.Contains(sql, l => l.StartsWith("CREATE TABLE \"T401\" (") && l.Contains("\"Tipologia\" TEXT"));
-            string[] muri = sql.Where(l => l.StartsWith("INSERT INTO \"T401\" (")).ToArray();
+            Assert.Contains(sql, l => l.StartsWith("CREATE TABLE \"Muro\" (") && l.Contains("\"Tipologia\" TEXT"));
+            string[] muri = sql.Where(l => l.StartsWith("INSERT INTO \"Muro\" (")).ToArray();
             Assert.Equal(2, muri.Length);
             Assert.Contains("'Muro dell''ala'", muri[0]);
             Assert.Contains("'M2'", muri[1]);

@@ -370,9 +370,9 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet3, 5u, 2u, "[m]", styleId2);
 					for (uint num2 = 1u; num2 <= objects2.Length; num2++)
 					{
-						// Every element must be a csiPozzetto. Any other type makes the
+						// Every element must be a csiPozzettoFogna. Any other type makes the
 						// as-cast return null, and the next access throws.
-						selbeZa.csiPozzetto csiPozzettoFogna = objects2[num2 - 1] as selbeZa.csiPozzetto;
+						selbeZa.csiPozzettoFogna csiPozzettoFogna = objects2[num2 - 1] as selbeZa.csiPozzettoFogna;
 						Excel.SetCellValue(spreadsheetDocument, worksheet3, 1u, num2 + 2, csiPozzettoFogna.Nome);
 						Excel.SetCellValue(spreadsheetDocument, worksheet3, 2u, num2 + 2, csiPozzettoFogna.getX(0), styleId4);
 						Excel.SetCellValue(spreadsheetDocument, worksheet3, 3u, num2 + 2, csiPozzettoFogna.getY(0), styleId4);
@@ -808,7 +808,7 @@ namespace brineLix
 					Excel.SetCellValue(spreadsheetDocument, worksheet5, 5u, 1u, "Salto");
 					for (uint num2 = 1u; num2 <= objects2.Length; num2++)
 					{
-						selbeZa.csiPozzetto csiPozzettoFogna = objects2[num2 - 1] as selbeZa.csiPozzetto;
+						selbeZa.csiPozzettoFogna csiPozzettoFogna = objects2[num2 - 1] as selbeZa.csiPozzettoFogna;
 						Excel.SetCellValue(spreadsheetDocument, worksheet5, 1u, num2 + 1, csiPozzettoFogna.Nome);
 						Excel.SetCellValue(spreadsheetDocument, worksheet5, 2u, num2 + 1, csiPozzettoFogna.getX(0), 0u);
 						Excel.SetCellValue(spreadsheetDocument, worksheet5, 3u, num2 + 1, csiPozzettoFogna.getY(0), 0u);
@@ -991,9 +991,9 @@ namespace brineLix
 					for (uint num = 1u; num <= objects.Length; num++)
 					{
 						selbeZa.csiVoceElencoPrezzi csiVoceElencoPrezzi = objects[num - 1] as selbeZa.csiVoceElencoPrezzi;
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, num + 1, csiVoceElencoPrezzi.Nome);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, num + 1, csiVoceElencoPrezzi.Articolo);
 						Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, num + 1, csiVoceElencoPrezzi.Descrizione);
-						Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, num + 1, csiVoceElencoPrezzi.Udm);
+						Excel.SetCellValue(spreadsheetDocument, worksheet, 3u, num + 1, csiVoceElencoPrezzi.UnMisura);
 						Excel.SetCellValue(spreadsheetDocument, worksheet, 4u, num + 1, csiVoceElencoPrezzi.Prezzo, 0u);
 					}
 
@@ -1725,7 +1725,7 @@ namespace brineLix
 				string sheetS2 = Excel.getSheetS(wp, "D" + num, "");
 				// add takes only the name. Position, function and style are set afterwards, and
 				// only when an object came back.
-				selbeZa.csiPozzetto csiPozzettoFogna = selbeZa.csiPozzetto.add(component, sheetS);
+				selbeZa.csiPozzettoFogna csiPozzettoFogna = selbeZa.csiPozzettoFogna.add(component, sheetS);
 				if (csiPozzettoFogna != null)
 				{
 					csiPozzettoFogna.setX(0, sheetD);
@@ -1837,7 +1837,7 @@ namespace brineLix
 					csiCollettoreScarico.Ac = selbeZa.ExtConvert.ToDouble(sheetS5);
 					// Columns C to H are read in the export's order: pendenza, Qn, Ac, Phi, Wp,
 					// Tr. Swapping columns in the sheet swaps these fields without any error.
-					csiCollettoreScarico.setVar("pendenza_calc", selbeZa.ExtConvert.ToDouble(sheetS3));
+					csiCollettoreScarico.pendenza = selbeZa.ExtConvert.ToDouble(sheetS3);
 					csiCollettoreScarico.Qn = selbeZa.ExtConvert.ToDouble(sheetS4);
 					csiCollettoreScarico.Phi = selbeZa.ExtConvert.ToDouble(sheetS6);
 					csiCollettoreScarico.Wp = selbeZa.ExtConvert.ToDouble(sheetS7);

@@ -903,7 +903,7 @@ namespace melnoMex
                                     // Type 2 refers to "Table.Column" in the same dataset. The
                                     // table feeds the combo and the column is shown.
                                     string[] values = refvalues.Split('.');
-                                    comboBoxColumn.DataSource = component.getDataTable(component.getCsiTypeByName(values[0]));
+                                    comboBoxColumn.DataSource = component.getDataSet(ot_type).Tables[values[0]];
                                     comboBoxColumn.DisplayMember = values[1];
                                     comboBoxColumn.ValueMember = comboBoxColumn.ValueMember;
                                     if (pos > 0)
@@ -1072,9 +1072,9 @@ namespace melnoMex
             this.UpdateFilter();
             this.UpdateSort();
             // Binding happens only after the filter is composed, so the first fill already shows
-            // filtered rows. The DataMember is the type's table (T<type>) in the component's dataset.
-            this.bindingSource.DataSource = this.component.getDataSet();
-            this.bindingSource.DataMember = this.component.getDataTable(this.ot_type).TableName;
+            // filtered rows. The DataMember is the object's table name in the dataset.
+            this.bindingSource.DataSource = this.component.getDataSet(this.ot_type);
+            this.bindingSource.DataMember = csiObj.objectName();
             this.dataGridView.DataSource = this.bindingSource;
 
             this.dataGridView.ReadOnly = this.bRO;

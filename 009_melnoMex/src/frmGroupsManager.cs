@@ -104,7 +104,7 @@ namespace melnoMex
                     csiObjectInSelection cObj = this.elements_group[i - 1];
                     if (!Object.Equals(cObj, null))
                     {
-                        this.GroupListBox.Items.Add(cObj.name);
+                        this.GroupListBox.Items.Add(cObj.nome);
                     }
                 }
 
@@ -127,7 +127,7 @@ namespace melnoMex
                         csiObjectInSelection cObj = this.elements_group[i - 1];
                         if (!Object.Equals(cObj, null))
                         {
-                            this.GroupListBox.Items.Add(cObj.name);
+                            this.GroupListBox.Items.Add(cObj.nome);
                         }
                         else
                         {

@@ -1,5 +1,5 @@
 // Namespaces the model files import without using anything from them (uSdM, for one, is selbeZa.uSdM); they hold
-// nothing. The Google.Maps ones are the maps client's (stubs/GoogleMaps) that zenlelixApp.cs and csiRDNodoSimul.cs import.
+// nothing.
 namespace edsLibrary.utilityGrd { }
 namespace edsLibrary.Geometry { }
 namespace edsLibrary.Math { }
@@ -20,9 +20,4 @@ namespace B2GeoInter { }
 namespace EntityFrameworkManager { }
 namespace Entity { }
 namespace Utility { }
-namespace Google.Maps.StreetView { }
-namespace Google.Maps.Direction { }
-namespace Google.Maps.PlaceDetails { }
-namespace Google.Maps.Places { }
-namespace Google.Maps.StaticMaps { }
 namespace csiSQL { }

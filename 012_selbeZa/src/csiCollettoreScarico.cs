@@ -22,7 +22,10 @@ namespace selbeZa
             }
         }
 
-        /// <summary>Fall from the first to the last vertex over the plan length (0 when the length is nil).</summary>
+        /// <summary>
+        /// Fall from the first to the last vertex over the plan length (0 when the length is nil); setting it moves the
+        /// last vertex to the level that gives that fall.
+        /// </summary>
         public double pendenza
         {
             get
@@ -30,6 +33,14 @@ namespace selbeZa
                 point3D[] c = loadCoords(0);
                 double l = Lunghezza;
                 return c == null || l == 0 ? 0 : (c[0].z - c[c.Length - 1].z) / l;
+            }
+            set
+            {
+                point3D[] c = loadCoords(0);
+                double l = Lunghezza;
+                if (c == null || l == 0) return;
+                c[c.Length - 1].z = c[0].z - value * l;
+                saveCoords(0, c);
             }
         }
 
@@ -145,11 +156,19 @@ namespace selbeZa
         public string Funzione { get { return getVarS("Funzione"); } set { setVar("Funzione", value); } }
         [Description("Salto [m]"), Category("A) Generali")]
         public double Salto { get { return getVarD("Salto"); } set { setVar("Salto", value); } }
+    }
+
+    /// <summary>The manhole of a sewer network's model (type 116), as the network's exchange workbook names it.</summary>
+    public class csiPozzettoFogna : csiPozzetto
+    {
+        public csiPozzettoFogna(csiComponent component) : base(component) { }
+
+        public csiPozzettoFogna(csiComponent component, int index) : base(component, index) { }
 
         /// <summary>Registers a new manhole named Nome (the next free "P" name when Nome is already taken or empty).</summary>
-        public static csiPozzetto add(csiComponent component, string Nome)
+        public static csiPozzettoFogna add(csiComponent component, string Nome)
         {
-            csiPozzetto p = new csiPozzetto(component);
+            csiPozzettoFogna p = new csiPozzettoFogna(component);
             p.createDataRow();
             p.setDefault();
             p.Nome = Nome == "" || component.getObject(p.csiType(), "Nome", Nome) != null ? component.getNextName(p.csiType(), "P") : Nome;

@@ -22,7 +22,7 @@ namespace selbeZa
             base.registerObjects();
             registerObject(new csiFognatura(this));
             registerObject(new csiCollettoreScarico(this));
-            registerObject(new csiPozzetto(this));
+            registerObject(new csiPozzettoFogna(this));
             registerObject(new csiSollevamento(this), "Materiali.apparecchiature.pompe", "Sollevamento");
             registerObject(new csiScaricatore(this), "Manufatti.scaricatori", "Scolmatore");
             registerObject(new csiAreaColante(this));

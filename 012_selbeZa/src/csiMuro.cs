@@ -693,8 +693,9 @@ namespace selbeZa
             this.component.clearData(566, "Muro", this.Nome);
             this.component.clearData(3084, "Muro", this.Nome);
             csiObject[] aperture = this.getAperture();
-            // A wall without openings takes the whole-wall branch below.
-            if (aperture != null && aperture.Length > 0)
+            // An empty array from getAperture generates no piers at all. Only a null result takes
+            // the whole-wall branch below.
+            if (aperture != null)
             {
                 for (int index = 1; index <= aperture.Length; ++index)
                 {

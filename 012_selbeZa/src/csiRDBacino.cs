@@ -10,7 +10,6 @@
  * objStringConverter.
  */
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 
@@ -1233,8 +1232,7 @@ namespace selbeZa
                 foreach (csiObject lot in nLot)
                     lr.Add(lot.getGoodLinkName());
             }
-            // The catchments are read without init, which would list them again.
-            nLot = Enumerable.Range(1, component.getDataCount(1004)).Select(i => component.getObject(1004, i, false)).ToArray();
+            nLot = component.getObjects(1004);
             if (nLot != null)
             {
                 foreach (csiObject lot in nLot)

@@ -21,17 +21,20 @@ namespace selbeZa
 
         [Description("Codice della voce"), Category("A) Generale")]
         public string Nome { get { return getVarS("Nome"); } set { setVar("Nome", value); } }
+        /// <summary>The article code: the item's name.</summary>
+        [Browsable(false)]
+        public string Articolo { get { return Nome; } set { Nome = value; } }
         [Description("Categoria dell'elenco prezzi"), Category("A) Generale")]
         public string Categoria { get { return getVarS("Categoria"); } set { setVar("Categoria", value); } }
         [Description("Descrizione"), Category("A) Generale")]
         public string Descrizione { get { return getVarS("Descrizione"); } set { setVar("Descrizione", value); } }
         [Description("Unità di misura"), Category("A) Generale")]
-        public string Udm { get { return getVarS("Udm"); } set { setVar("Udm", value); } }
+        public string UnMisura { get { return getVarS("UnMisura"); } set { setVar("UnMisura", value); } }
         [Description("Prezzo unitario"), Category("A) Generale")]
         public double Prezzo { get { return getVarD("Prezzo"); } set { setVar("Prezzo", value); } }
 
         /// <summary>Adds the item; an item of the same name is returned as it is.</summary>
-        public static csiVoceElencoPrezzi add(csiComponent component, string Nome, string Categoria, string Descrizione, string Udm, double Prezzo)
+        public static csiVoceElencoPrezzi add(csiComponent component, string Nome, string Categoria, string Descrizione, string UnMisura, double Prezzo)
         {
             csiVoceElencoPrezzi obj = component.getObject(OT_VOCEELENCOPREZZI, "Nome", Nome) as csiVoceElencoPrezzi;
             if (Object.Equals(obj, null))
@@ -42,7 +45,7 @@ namespace selbeZa
                 obj.Nome = Nome;
                 obj.Categoria = Categoria;
                 obj.Descrizione = Descrizione;
-                obj.Udm = Udm;
+                obj.UnMisura = UnMisura;
                 obj.Prezzo = Prezzo;
                 component.addNewObject(obj);
             }

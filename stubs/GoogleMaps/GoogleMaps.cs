@@ -136,3 +136,11 @@ namespace Google.Maps.Geocoding
 		}
 	}
 }
+
+// The client's other namespaces, which the program's files import without using anything from them: each holds only a
+// marker, without which the namespace would not exist for the importing assembly.
+namespace Google.Maps.StreetView { internal static class NamespaceMarker { } }
+namespace Google.Maps.Direction { internal static class NamespaceMarker { } }
+namespace Google.Maps.PlaceDetails { internal static class NamespaceMarker { } }
+namespace Google.Maps.Places { internal static class NamespaceMarker { } }
+namespace Google.Maps.StaticMaps { internal static class NamespaceMarker { } }

@@ -99,6 +99,7 @@ namespace selbeZa
         public void registerObject(csiObject obj)
         {
             registered[obj.csiType()] = obj;
+            tableNames.Clear();
         }
 
         /// <summary>
@@ -242,12 +243,21 @@ namespace selbeZa
             return null;
         }
 
+        // The types whose objects are being made by getObjects: an object's init that lists the objects of its own type
+        // (a catchment listing the other catchments as outlets) gets them without their init.
+        HashSet<int> typesListed = new HashSet<int>();
+
         public csiObject[] getObjects(int ot_type)
         {
             int n = getDataCount(ot_type);
             csiObject[] objs = new csiObject[n];
-            for (int i = 1; i <= n; i++)
-                objs[i - 1] = getObject(ot_type, i);
+            bool bInit = typesListed.Add(ot_type);
+            try
+            {
+                for (int i = 1; i <= n; i++)
+                    objs[i - 1] = getObject(ot_type, i, bInit);
+            }
+            finally { if (bInit) typesListed.Remove(ot_type); }
             return objs;
         }
 
@@ -262,6 +272,7 @@ namespace selbeZa
             DataRow[] rows;
             try { rows = t.Select(filter, sort); }
             catch (Exception e) when (e is EvaluateException || e is IndexOutOfRangeException) { return null; }
+            if (rows.Length == 0) return null;
             csiObject[] objs = new csiObject[rows.Length];
             for (int i = 0; i < rows.Length; i++)
                 objs[i] = getObject(ot_type, t.Rows.IndexOf(rows[i]) + 1);
@@ -724,12 +735,29 @@ namespace selbeZa
         public void loadOpenViews() { }
         #endregion
 
-        // The model's data (E): one DataTable per object type, named "T<type>", in the component's DataSet.
+        // The model's data (E): one DataTable per object type in the component's DataSet, named after the registered
+        // object (its objectName, as the lists bind it and "Object.Field" references name it), or "T<type>" for a type
+        // registered by no one or whose object name another registered type shares.
         public DataSet data = new DataSet("Model");
+        Dictionary<int, string> tableNames = new Dictionary<int, string>();
+
+        string getTableName(int ot_type)
+        {
+            string name;
+            if (tableNames.TryGetValue(ot_type, out name)) return name;
+            csiObject proto;
+            name = "T" + ot_type.ToString();
+            if (registered.TryGetValue(ot_type, out proto))
+            {
+                string n = proto.objectName();
+                if (!string.IsNullOrEmpty(n) && n != FILE_TABLE && registered.Values.Count(o => o.objectName() == n) == 1) name = n;
+            }
+            return tableNames[ot_type] = name;
+        }
 
         public DataTable getDataTable(int ot_type)
         {
-            string name = "T" + ot_type.ToString();
+            string name = getTableName(ot_type);
             if (!data.Tables.Contains(name))
             {
                 DataTable t = data.Tables.Add(name);
@@ -1166,7 +1194,7 @@ namespace selbeZa
         /// </summary>
         public void UpdateUtilizzoTipologie()
         {
-            string tTip = "T" + (int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA;
+            string tTip = getDataTable((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA).TableName;
             HashSet<string> used = tipologieUsate(data.Tables.Cast<DataTable>().Where(t => t.TableName != tTip));
             foreach (csiObject o in getObjects((int)csiDefine.OBJECT_TYPE.OT_TIPOLOGIA))
                 o.setVar("Utilizzata", used.Contains(o.getVarS("Nome")));
@@ -1415,18 +1443,16 @@ namespace selbeZa
             return getObject(ot_type, index);
         }
 
-        /// <summary>The tables of the type, as a data set of its own (a copy), for a caller that writes or reads it whole.</summary>
+        /// <summary>The data set that holds the type's table (the model's own).</summary>
         public DataSet getDataSet(int ot_type)
         {
-            DataSet ds = new DataSet();
-            ds.Tables.Add(getDataTable(ot_type).Copy());
-            return ds;
+            return getDataTable(ot_type).DataSet;
         }
 
         /// <summary>The municipalities (type 108) written to an XML file.</summary>
         public void saveComuni(string filename)
         {
-            getDataSet(108).WriteXml(filename, XmlWriteMode.WriteSchema);
+            getDataTable(108).WriteXml(filename, XmlWriteMode.WriteSchema);
         }
 
         /// <summary>A new association (type 162) between two linked objects.</summary>

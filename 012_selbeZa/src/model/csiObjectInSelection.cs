@@ -6,14 +6,14 @@ namespace selbeZa
 {
     public partial class csiObjectInSelection : IComparable<csiObjectInSelection>
     {
-        public string name;
+        public string nome;
         public int ot_type;
         public int objID;
         public double dist;
 
         public csiObjectInSelection(string name, int ot_type, int objID, double dist)
         {
-            this.name = name;
+            this.nome = name;
             this.ot_type = ot_type;
             this.objID = objID;
             this.dist = dist;
@@ -31,7 +31,7 @@ namespace selbeZa
 
         public override string ToString()
         {
-            return name;
+            return nome;
         }
 
         // Link lists as text for the user: to and from "type.ID;..." or "ObjectName.Nome;...".
