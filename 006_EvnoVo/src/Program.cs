@@ -4,19 +4,24 @@ using selbeZa;
 
 namespace EvnoVo
 {
-    static class Program
+    public static class Program
     {
         /// <summary>
         /// EvnoVo is the hydraulic product: its application is appEvnoVoIdraulica. The main window's Load reads it
         /// first, so it is set before the window is made, with the command manager that handles the menus' and the
         /// models' commands.
         /// </summary>
-        [STAThread]
-        static void Main()
+        public static void initialize()
         {
             csiTaskManager.app = new appEvnoVoIdraulica();
             csiTaskManager.handleCommand = new csiComponent.handleCommandFunction(melnoMex.edsCommandManager.handleCommand);
             csiTaskManager.handleCommandCAD = new csiComponent.handleCommandFunction(lorveTro.edsCommandManager.handleCommand);
+        }
+
+        [STAThread]
+        static void Main()
+        {
+            initialize();
             Application.Run(new frmMain());
         }
     }
