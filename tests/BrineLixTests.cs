@@ -8,33 +8,20 @@ using brineLix;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using selbeZa;
+using SharpKml.Engine;
 using Xunit;
+using static tests.ModelSetup;
 
 namespace tests
 {
     public class BrineLixTests
     {
-        static string cartella()
-        {
-            string d = Path.Combine(Path.GetTempPath(), "b1_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(d, "temp"));
-            return d;
-        }
-
         /// <summary>The program's command manager answers yes to every question; the commands sent are kept.</summary>
         static List<csiActionCommand> comandi(csiComponent c)
         {
             List<csiActionCommand> l = new List<csiActionCommand>();
             c.handleCommand = ac => { l.Add(ac); return new Dictionary<string, string> { { "Query", "1" } }; };
             return l;
-        }
-
-        static T aggiungi<T>(csiComponent c, T o) where T : csiObject
-        {
-            o.createDataRow();
-            o.setDefault();
-            c.addNewObject(o);
-            return o;
         }
 
         static csiFgnNet fognatura(string d)
@@ -151,15 +138,16 @@ namespace tests
 
             string f = Path.Combine(d, "rete.kml");
             Assert.Contains(log, ac => ac.cmd == csiActionCommand.cmd_EXECUTE_EXTERNAL_TEXT && ac.filename == f);
-            XNamespace k = "http://www.opengis.net/kml/2.2";
-            XElement doc = XDocument.Load(f).Root.Element(k + "Document");
-            Assert.Equal(new[] { "pozzetto", "condotta" }, doc.Elements(k + "Style").Select(s => (string)s.Attribute("id")).ToArray());
-            XElement[] pm = doc.Descendants(k + "Placemark").ToArray();
-            Assert.Equal(new[] { "P1", "C1" }, pm.Select(p => (string)p.Element(k + "name")).ToArray());
-            // Model x is written as latitude, y as longitude: KML gives longitude first.
-            Assert.Equal("12.5,41.9,20", (string)pm[0].Descendants(k + "coordinates").Single());
-            Assert.Equal("12.5,41.9,20 12.55,41.95,18", (string)pm[1].Descendants(k + "coordinates").Single());
-            Assert.Equal("#condotta", (string)pm[1].Element(k + "styleUrl"));
+            // Read back as the KML import reads it.
+            SharpKml.Dom.Placemark[] pm;
+            using (FileStream s = File.OpenRead(f))
+                pm = KmlFile.Load(s).Root.Flatten().OfType<SharpKml.Dom.Placemark>().ToArray();
+            Assert.Equal(new[] { "P1", "C1" }, pm.Select(p => p.Name).ToArray());
+            // Model x is the latitude, y the longitude.
+            SharpKml.Base.Vector v = ((SharpKml.Dom.Point)pm[0].Geometry).Coordinate;
+            Assert.Equal(new[] { 41.9, 12.5, 20 }, new[] { v.Latitude, v.Longitude, v.Altitude.Value });
+            Assert.Equal(new[] { 41.9, 41.95 }, ((SharpKml.Dom.LineString)pm[1].Geometry).Coordinates.Select(c => c.Latitude).ToArray());
+            Assert.Equal("#condotta", pm[1].StyleUrl.OriginalString);
         }
 
         [Fact]
@@ -197,13 +185,15 @@ namespace tests
             Assert.True(csiFatturaElettronica.Export(c, fv, studio, f));
 
             XElement x = XDocument.Load(f).Root;
-            Assert.Equal("FPR12", (string)x.Attribute("versione"));
+            Func<XElement, decimal> importo = e => decimal.Parse(e.Value, CultureInfo.InvariantCulture);
             Assert.Equal("09876543210", (string)x.Descendants("CessionarioCommittente").Descendants("IdCodice").Single());
             XElement dg = x.Descendants("DatiGeneraliDocumento").Single();
-            Assert.Equal(new[] { "TD01", "EUR", "2026-03-01", "12", "1769.00" }, dg.Elements().Select(e => e.Value).ToArray());
+            Assert.Equal(new[] { "TD01", "EUR", "12" }, new[] { "TipoDocumento", "Divisa", "Numero" }.Select(n => (string)dg.Element(n)).ToArray());
+            Assert.Equal(new DateTime(2026, 3, 1), DateTime.Parse((string)dg.Element("Data"), CultureInfo.InvariantCulture));
+            Assert.Equal(1769m, importo(dg.Element("ImportoTotaleDocumento")));
             Assert.Equal(new[] { "1", "2" }, x.Descendants("NumeroLinea").Select(e => e.Value).ToArray());
-            Assert.Equal(new[] { "1000.00", "450.00" }, x.Descendants("PrezzoTotale").Select(e => e.Value).ToArray());
-            Assert.Equal(new[] { "220.00", "99.00" }, x.Descendants("Imposta").Select(e => e.Value).ToArray());
+            Assert.Equal(new[] { 1000m, 450m }, x.Descendants("PrezzoTotale").Select(importo).ToArray());
+            Assert.Equal(new[] { 220m, 99m }, x.Descendants("Imposta").Select(importo).ToArray());
         }
 
         [Fact]

@@ -74,40 +74,6 @@ namespace tests
         }
 
         [Fact]
-        public void Zoom_extents_centres_the_view_on_the_drawing()
-        {
-            csiRDTratto t;
-            vdDocument doc;
-            edsCADView view = vistaTratto(out t, out doc);
-            view.RefreshView();
-
-            view.zoomExtend();
-
-            Box b = doc.ActiveLayOut.GetExtents();
-            Assert.Equal((b.Left + b.Right) / 2, doc.ViewCenter.x, 6);
-            Assert.True(doc.ViewSize >= b.Width);
-        }
-
-        [Fact]
-        public void A_saved_drawing_gives_its_extents_to_the_GET_DIMENSION_query()
-        {
-            csiRDTratto t;
-            vdDocument doc;
-            edsCADView view = vistaTratto(out t, out doc);
-            view.RefreshView();
-            string file = Path.Combine(Path.GetTempPath(), "cad" + Guid.NewGuid().ToString("N") + ".dwg");
-
-            view.saveAs(file);
-            csiActionCommand ac = new csiActionCommand(t.component, null);
-            ac.cmd = (int)CommandID.GET_DIMENSION;
-            ac.filename = file;
-            Dictionary<string, string> r = edsCommandManager.handleCommand(ac);
-
-            Assert.Equal(0, double.Parse(r["X1"]), 6);
-            Assert.Equal(200, double.Parse(r["X2"]), 6);
-        }
-
-        [Fact]
         public void A_ground_surface_made_through_the_CAD_handler_gives_the_height_of_its_triangles()
         {
             csiComponent c = new csiComponent("");

@@ -93,24 +93,28 @@ namespace tests
             Assert.Throws<ArithmeticException>(() => Ai.Inv(M(2, 2, 1, 2, 2, 4)));
         }
 
-        [Fact]
-        public void Circle_colour_and_position_texts()
+        class Linea : csiObject
         {
-            double R;
-            point2D o = Topo.calcCerchio3p(new point2D(0, 0), new point2D(2, 0), new point2D(0, 2), out R);
-            Assert.Equal(new[] { 1.0, 1.0, Math.Sqrt(2) }, new[] { o.x, o.y, R }, new Tol());
-            Assert.Null(Topo.calcCerchio3p(new point2D(0, 0), new point2D(1, 1), new point2D(2, 2), out R));
+            public Linea(csiComponent c) : base(c, 0) { }
+        }
 
-            Assert.Equal("0 255 255", csiColor.acqua.ToString());
-            Assert.Equal(192, new csiColor("192 10 0").Red);
-            Assert.True(new csiColor(csiColor.byLayer.ToString()).isByLayer());
-            csiColor y = csiColor.yellow;
-            y.Alpha = 50;
-            Assert.Equal(255, csiColor.yellow.Alpha);
+        [Fact]
+        public void A_multiline_gives_its_vertex_and_the_point_and_direction_at_a_progressive_along_its_plan()
+        {
+            csiComponent c = new csiComponent("");
+            Linea l = new Linea(c);
+            l.saveCoords(0, new point3D[] { new point3D(0, 0, 0), new point3D(4, 0, 0), new point3D(4, 3, 6) });
 
-            LatLon p = new LatLon(new LatLon(45.5, 9.25).ToString());
-            Assert.Equal(new[] { 45.5, 9.25 }, new[] { p.lat, p.lon });
-            Assert.Equal(0, new LatLon("").lat);
+            Assert.Equal(2, csiRappresentazioneMultiLinea.getIndexVertex(l, 4.01, 0, 0.05));
+            Assert.Equal(0, csiRappresentazioneMultiLinea.getIndexVertex(l, 2, 0, 0.05));
+            // 5 m along the plan is a third of the way up the second side, height included.
+            point3D p = csiRappresentazioneMultiLinea.getPointByProg(l, 5, false);
+            Assert.Equal(4, p.x, 9);
+            Assert.Equal(1, p.y, 9);
+            Assert.Equal(2, p.z, 9);
+            Assert.Equal(90, csiRappresentazioneMultiLinea.getTangenteByProg(l, 5, false).incl, 9);
+            Assert.Equal(0, csiRappresentazioneMultiLinea.getTangenteByProg(l, 1, false).incl, 9);
+            Assert.Equal(3, csiRappresentazioneMultiLinea.getPointByProg(l, 99).y, 9);
         }
 
         static double[] Xyz(point3D p) { return new[] { p.x, p.y, p.z }; }

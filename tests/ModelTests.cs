@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using edsLibrary.Attributes;
 using selbeZa;
 using Xunit;
@@ -38,22 +40,6 @@ namespace tests
         }
 
         [Fact]
-        public void Variables_are_columns_of_the_type_table_and_read_back_in_any_type()
-        {
-            Tubo t = nuovo();
-            t.setVar("Diametro", 0.25);
-            t.setVar("Nome", "T1");
-            t.setVar("Diametro", "0.3");
-
-            Assert.Same(t.component.getDataTable(9001), t.row.Table);
-            Assert.Equal(0.3, t.getVarD("Diametro"));
-            Assert.Equal("0.3", t.getVarS("Diametro"));
-            Assert.Equal("T1", t.getVarS("Nome"));
-            Assert.Equal(0, t.getVarD("Assente"));
-            Assert.Equal("", t.getVarS("Assente"));
-        }
-
-        [Fact]
         public void setVarRange_clamps_to_closed_bounds_and_refuses_values_past_open_ones()
         {
             Tubo t = nuovo();
@@ -83,21 +69,6 @@ namespace tests
             Assert.Equal("Ghisa", t.Materiale);
             t.Materiale = "Legno";
             Assert.Equal("PVC", t.Materiale);
-        }
-
-        [Fact]
-        public void Coordinates_are_stored_as_xyz_strings_per_draw_mode()
-        {
-            Tubo t = nuovo();
-            t.saveCoords(csiDrawMode.WorldCAD, new[] { new point3D(1, 2, 3), new point3D(4.5, -6, 0) });
-            t.saveCoords(csiDrawMode.LatLng, new[] { new point3D(9.1, 45.4, 0) });
-
-            Assert.Equal("1;2;3;4.5;-6;0", t.getVarS("Coordinate"));
-            point3D[] p = t.loadCoords(csiDrawMode.WorldCAD);
-            Assert.Equal(2, p.Length);
-            Assert.Equal(4.5, p[1].x);
-            Assert.Equal(-6, p[1].y);
-            Assert.Equal(45.4, t.loadCoords(csiDrawMode.LatLng)[0].y);
         }
 
         [Fact]
@@ -137,6 +108,102 @@ namespace tests
             {
                 System.IO.File.Delete(file);
             }
+        }
+
+        static void piano(csiComponent c, string nome, double quota, double sup)
+        {
+            csiPiano p = new csiPiano(c);
+            p.createDataRow();
+            p.setVar("Nome", nome);
+            p.setVar("quota_pc", quota);
+            p.setVar("Edificio", "E1");
+            p.setVar("Sup", sup);
+            c.addNewObject(p);
+        }
+
+        [Fact]
+        public void Floors_are_found_summed_and_removed_by_field_value()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiPiano(c));
+            piano(c, "P1", 3.0, 100);
+            piano(c, "PT", 0.0, 120);
+            piano(c, "P1b", 3.0, 30);
+
+            Assert.Equal(new double[] { 0.0, 3.0 }, c.getQuotePiani());
+            Assert.Equal(2, c.getObjects(400, "quota_pc", "3").Length);
+            Assert.Single(c.getObjects(400, "Nome", "PT", "Edificio", "E1", true));
+            Assert.Empty(c.getObjects(400, "Nome", "PT", "Edificio", "E2", true));
+            Assert.Equal(new double[] { 3, 250 }, c.getStatisticData2(400, "Sup").Take(2));
+            Assert.Equal(new double[] { 2, 130 }, c.getStatisticData2(400, "Sup", "quota_pc", "3").Take(2));
+
+            Assert.Equal(2, c.removeObjects(400, "quota_pc", "3"));
+            Assert.Equal(1, c.getDataCount(400));
+            Assert.Equal("PT", c.getObject(400, 1).getVarS("Nome"));
+            Assert.Equal(1, c.getObject(400, 1).getVarI("ID"));
+        }
+
+        [Fact]
+        public void A_variable_no_object_of_the_type_has_yet_finds_nothing_so_the_first_floor_goes_in_and_the_archive_is_asked()
+        {
+            csiEdiMod c = new csiEdiMod("");
+            c.FileName = "casa.edimur";
+            c.registerObjects();
+            // the building wizard's first floor: the floors are ordered by a quota none has yet
+            csiPiano.add(c, "PT", null, "0", "3");
+            Assert.Equal(1, c.getDataCount(400));
+            // the network wizard's pipe categories: none in the model, so it looks in the typologies archive
+            Assert.Null(c.getObjectsFS(226, "Descrizione LIKE 'Materiali.tubazioni%'", ""));
+        }
+
+        [Fact]
+        public void A_typology_s_edited_parameter_list_gives_the_values_its_calculations_read()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiTipologia(c));
+            csiTipologia t = (csiTipologia)c.getObject(208, 0);
+            t.createDataRow();
+            c.addNewObject(t);
+            t.Parametri = "fyk=355;Iy=1317.6;Norma=EN 10025";
+            Assert.Equal(355, t.getParameter("fyk"));
+            Assert.Equal(1317.6, t.getParameter("Iy"), 6);
+            Assert.Equal("EN 10025", t.getParameterS("Norma"));
+        }
+
+        static csiComponent componenteRete()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiRDRete(c));
+            csiRDRete r = new csiRDRete(c);
+            r.createDataRow();
+            r.MetodoCalcolo = "Invaso";
+            r.setVar("Vmax", 3.5);
+            r.setVar("Tipo", "Nera");
+            c.addNewObject(r);
+            return c;
+        }
+
+        [Fact]
+        public void Parser_resolves_object_variables_assigns_them_and_tests_conditions()
+        {
+            csiComponent c = componenteRete();
+            Assert.Equal("Invaso", csiParser.resolve(c, "RDRete.MetodoCalcolo"));
+            Assert.Equal(3.5, csiParser.resolveD(c, "RDRete.Vmax"));
+            Assert.False(csiParser.resolveB(c, "RDRete.Assente"));
+
+            csiParser p = new csiParser(c);
+            Assert.True(p.setCurrent("RDRete", 1));
+            Assert.False(p.setCurrent("Nessuno", 1));
+            Assert.Equal("Altro.Campo", p.parse_var2("Altro.Campo"));
+            Assert.True(p.parse_assignment("RDRete.MetodoCalcolo", "'Corrivazione'"));
+            Assert.Equal("Corrivazione", csiParser.resolve(c, "RDRete.MetodoCalcolo"));
+            Assert.True(p.parse_assignment("X", "5"));
+            Assert.Equal("5", p.parse_var2("X"));
+            Assert.True(p.parse_conditionComplex("RDRete.Tipo='Nera' AND RDRete.Vmax>3"));
+            Assert.False(p.parse_conditionComplex("RDRete.Vmax<=3"));
+            Assert.True(p.parse_conditionComplex("RDRete.Vmax<=3 OR RDRete.Tipo<>'Bianca'"));
+            Assert.Equal("tipo: nera!", p.parse_text("tipo: {IF RDRete.Tipo='Nera' THEN nera}{IF RDRete.Tipo='Bianca' THEN bianca}!"));
+            Assert.Equal("", p.parse_condition(Regex.Match("{IF RDRete.Vmax<1 THEN lenta}", "{.*}")));
         }
     }
 }

@@ -66,6 +66,17 @@ namespace tests
             Assert.Equal("Risorse", csiTaskManager.cmpResources.getDataNodes()[0].caption);
             Assert.Equal("Nuovo", csiTaskManager.menu.mnuMain.items[0].text);
             Assert.NotEmpty(csiTaskManager.menu.resourceBarra.items);
+            // the Risorse tab's calculators, as executeTool opens each "0|<Name>" tag: its type in the resources
+            // model, its single object made for the data editor
+            foreach (string tag in new[] { "VerIdrUniformePeloLiberoCirc", "VerIdrUniformePeloLiberoRett", "VerIdrUniformePeloLiberoTrap",
+                "VerIdrPermanentePressioneCirc", "CalcPortataBacino", "CalcInvarianza", "CalcSollevamentoFogna", "CalcAddSan", "CalcScarSan",
+                "CalcCaditoiaBoccaDiLupo", "CalcCaditoiaGriglia", "CalcCunettaStradaleTriangolare" })
+            {
+                int ott = csiTaskManager.cmpResources.getCsiTypeByName(tag);
+                Assert.True(ott > 0, tag);
+                csiTaskManager.cmpResources.checkSingleObj(ott);
+                Assert.Equal(tag, csiTaskManager.cmpResources.getObject(ott, 1).objectName());
+            }
 
             Assert.Equal(dir + "\\shared\\comuni.comuni", comuni.FileName);
             Assert.Equal("Comuni", comuni.getDataNodes()[0].caption);

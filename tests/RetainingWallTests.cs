@@ -5,7 +5,7 @@ using Xunit;
 
 namespace tests
 {
-    public class Issue7ParatiaTests
+    public class RetainingWallTests
     {
         class Modello : csiComponent { public Modello(string path) : base(path) { } }
 

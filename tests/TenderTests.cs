@@ -1,10 +1,11 @@
 using System;
 using selbeZa;
 using Xunit;
+using static tests.ModelSetup;
 
 namespace tests
 {
-    public partial class Issue8GaraTests
+    public class TenderTests
     {
         static csiComponent gara(out csiGara g, params double[] offerte)
         {
@@ -49,6 +50,28 @@ namespace tests
 
             Assert.True(g.ExecuteAction(this, 2, 0, 0, ""));
             Assert.Equal(3, c.getDataCount(332, "Stato", "Valido"));
+        }
+
+        [Fact]
+        public void Registry_copy_adds_only_missing_names_or_overwrites_them_and_finds_a_name_s_position()
+        {
+            csiComponent gara = modello("csiAnagrafica");
+            csiComponent archivio = modello("csiAnagrafica");
+            gara.cmpAnagrafica = archivio;
+            nuovo<csiAnagrafica>(gara, a => { a.Nominativo = "Alfa srl"; a.Comune = "Parma"; });
+            nuovo<csiAnagrafica>(archivio, a => { a.Nominativo = "Alfa srl"; a.Comune = "Milano"; });
+            nuovo<csiAnagrafica>(archivio, a => { a.Nominativo = "Beta spa"; a.Comune = "Roma"; a.Provincia = "RM"; });
+
+            gara.updateAnagrafica("Nominativo", false);
+            Assert.Equal(2, gara.getDataCount(100));
+            Assert.Equal("Parma", ((csiAnagrafica)gara.getObject(100, "Nominativo", "Alfa srl")).Comune);
+            Assert.Equal("RM", ((csiAnagrafica)gara.getObject(100, "Nominativo", "Beta spa")).Provincia);
+            gara.updateAnagrafica("Nominativo", true);
+            Assert.Equal("Milano", ((csiAnagrafica)gara.getObject(100, "Nominativo", "Alfa srl")).Comune);
+
+            csiObject[] tutti = gara.getObjects(100);
+            Assert.Equal(2, csiComponent.indexOf("Beta spa", tutti, "Nominativo"));
+            Assert.Equal(0, csiComponent.indexOf("Gamma", tutti, "Nominativo"));
         }
     }
 }

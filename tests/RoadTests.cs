@@ -5,7 +5,7 @@ using Xunit;
 
 namespace tests
 {
-    public class Issue8StradeTests
+    public class RoadTests
     {
         static void add(csiRoadNet c, csiObject o, Action<csiObject> set)
         {

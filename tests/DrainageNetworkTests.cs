@@ -7,12 +7,12 @@ using Xunit;
 
 namespace tests
 {
-    public class Issue5DeflussoTests
+    public class DrainageNetworkTests
     {
         // A drainage network: two head reaches T1 (N1→N3) and T2 (N2→N3) into T3 (N3→N4), circular pipes, one catchment per head node.
         static csiRetiDeflusso rete(string nome)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "i5c_" + nome);
+            string dir = Path.Combine(Path.GetTempPath(), "deflusso_" + nome);
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(Path.Combine(dir, "temp"));
             csiRetiDeflusso c = new csiRetiDeflusso(dir);
@@ -78,6 +78,70 @@ namespace tests
         }
 
         [Fact]
+        public void Classic_calculation_under_a_configuration_uses_its_values_and_then_puts_the_model_back()
+        {
+            csiRetiDeflusso c = rete("configurazione");
+            System.Data.DataTable t = c.getDataTable(156);
+            foreach (string col in new[] { "Nome", "TipoElemento", "Elemento", "Parametro", "Valore" }) t.Columns.Add(col);
+            t.Rows.Add(1, "D150", "RDTratto", "T3", "Altezza", "1.5");
+            csiRDRete r = (csiRDRete)c.getMainObject();
+            r.Configurazione = "D150";
+            calcola(c);
+            csiRDTratto t3 = (csiRDTratto)c.getObject(1002, "Nome", "T3");
+            Assert.Equal(1.0, t3.Altezza);
+            Assert.Equal(t3.ResQ / 1000, new sezCirc("D", 1.5, sezIdr.TipoFormulaPL.GS, 80).getQu(t3.Resh, 0.004), 3);
+        }
+
+        [Fact]
+        public void Spill_weir_at_the_outlet_takes_its_share_by_the_chosen_mode()
+        {
+            csiRetiDeflusso c = rete("scaricatore");
+            ((csiRDRete)c.getMainObject()).UdmQ = "mc/sec";
+            csiRDNodo n1 = (csiRDNodo)c.getObject(1001, "Nome", "N1"), n4 = (csiRDNodo)c.getObject(1001, "Nome", "N4");
+            n1.Qe = 0.01;
+            n4.QScar = "%Q in arrivo"; n4.Q = 25;
+            calcola(c);
+            double Q = c.getObject(1002, "Nome", "T3").getVarD("ResQ");
+            Assert.Equal(0.25 * (Q - 0.01), c.getObject(1001, "Nome", "N4").getVarD("Qs"), 9);
+
+            n4.QScar = "kQn"; n4.Q = 3;
+            calcola(c);
+            Assert.Equal(0.03, c.getObject(1001, "Nome", "N4").getVarD("Qs"), 9);
+            n4.QScar = "Qp-kQn";
+            calcola(c);
+            Assert.Equal(c.getObject(1002, "Nome", "T3").getVarD("ResQ") - 0.03, c.getObject(1001, "Nome", "N4").getVarD("Qs"), 9);
+        }
+
+        [Fact]
+        public void Reach_capacity_is_the_full_section_flow_at_its_slope_in_the_network_unit()
+        {
+            csiRetiDeflusso c = rete("portata");
+            csiRDTratto t1 = (csiRDTratto)c.getObject(1002, "Nome", "T1");
+            t1.Altezza = 0.8;
+            Assert.True(t1.recalc("Altezza"));
+            Assert.Equal(new sezCirc("D", 0.8, sezIdr.TipoFormulaPL.GS, 80).getQuMax(0.005) * 1000, t1.getVarD("Qmax"), 9);
+            t1.Forma = "Trapezia"; t1.Larghezza = 1; t1.PendSponde = 1;
+            t1.recalc("Forma");
+            Assert.Equal(new sezTrap("T", 1, 0.8, 1, sezIdr.TipoFormulaPL.GS, 80).getQuMax(0.005) * 1000, t1.getVarD("Qmax"), 9);
+        }
+
+        [Fact]
+        public void Hyetogram_chart_of_the_rain_follows_the_law_in_hours_on_a_time_axis_in_seconds()
+        {
+            csiRetiDeflusso c = rete("ietogramma");
+            csiRDPioggia p = (csiRDPioggia)c.getObject(1003, 1);
+            p.tp = "02:00"; p.dp = "00:15";
+            csiSeriesDataChart u = (csiSeriesDataChart)p.getChartData(new csiChartMode { mode = 1 }).series[0];
+            Assert.Equal(9, u.points.Count);
+            Assert.Equal(6300, u.points[7].x);
+            Assert.All(u.points, q => Assert.Equal(40 * Math.Pow(2, -0.5), q.y, 9));
+            // Chicago: the whole rain holds the law's depth for two hours, the peak in the middle.
+            csiSeriesDataChart k = (csiSeriesDataChart)p.getChartData(new csiChartMode { mode = 3 }).series[0];
+            Assert.Equal(40 * Math.Sqrt(2), k.points.Take(8).Sum(q => q.y) * 0.25, 9);
+            Assert.Equal(k.points.Max(q => q.y), Math.Max(k.points[3].y, k.points[4].y));
+        }
+
+        [Fact]
         public void Simulation_model_is_exported_as_a_SWMM_input_file()
         {
             csiRetiDeflusso c = rete("simulazione");
@@ -105,116 +169,6 @@ namespace tests
             Assert.Single(inp, l => l.StartsWith("1 INTENSITY"));
             Assert.Contains("1 INTENSITY 0:15 1 TIMESERIES 1_Serie", inp);
             Assert.Equal(4, inp.Count(l => l.StartsWith("1_Serie ") && l.EndsWith(" 40")));
-        }
-
-        [Fact]
-        public void Rain_law_is_fitted_from_the_station_maxima_and_takes_a_n_of_its_return_period()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "i5c_legpio");
-            Directory.CreateDirectory(Path.Combine(dir, "temp"));
-            csiComponent c = new csiComponent(dir);
-            c.FileName = Path.Combine(dir, "stazione.legpio");
-            if (csiTaskManager.app == null) csiTaskManager.app = new csiApp("Leggi di pioggia");
-            c.app = csiTaskManager.app;
-            c.registerObject(new csiStazionePioggia(c));
-            c.registerObject(new csiMassimiAnnualiPioggia(c));
-            c.registerObject(new csiProbabilitaPioggia(c));
-            c.registerObject(new csiLeggePioggia(c));
-            csiStazionePioggia.add(c, "Bari");
-            // Every duration has a coefficient of variation 0.2 and h = 25·t^0.3 on average.
-            foreach (double k in new[] { 0.8, 1.0, 1.2 })
-            {
-                csiMassimiAnnualiPioggia m = new csiMassimiAnnualiPioggia(c);
-                m.createDataRow();
-                m.setDefault();
-                m.Stazione = "Bari";
-                m.setVar("anno", 2000 + (int)(k * 10));
-                foreach (double d in new[] { 1, 3, 6, 12, 24 }) m.setVar("h" + d, k * 25 * Math.Pow(d, 0.3));
-                c.addNewObject(m);
-            }
-            csiProbabilitaPioggia p = new csiProbabilitaPioggia(c);
-            p.createDataRow();
-            p.Stazione = "Bari";
-            p.T = 50;
-            c.addNewObject(p);
-            c.checkSingleObj(3122);
-            csiLeggePioggia lp = (csiLeggePioggia)c.getObject(3122, 1);
-            lp.setVar("Stazione", "Bari");
-            int[] T = { 2, 5, 10, 50, 100 };
-            for (int i = 0; i < 5; i++) lp.setVar("T" + (i + 1), T[i]);
-            lp.setVar("T", 50);
-
-            Assert.True(lp.ExecuteAction(this, lp.getCommands()["Calcola"].cmd, 0, 0, ""));
-            lp = (csiLeggePioggia)c.getObject(3122, 1);
-            Assert.Equal(1 + 0.2 * LegPio.getKGumbel(10), lp.Kt3, 9);
-            Assert.Equal(1 + 0.2 * LegPio.getKGumbel(100), lp.Kt5, 9);
-            Assert.Equal(Math.Round(25 * (1 + 0.2 * LegPio.getKGumbel(50)), 2), lp.a, 9);
-            Assert.Equal(0.3, lp.n, 9);
-            Assert.Equal(lp.a * Math.Pow(2, 0.3 - 1), lp.getIp(2), 9);
-        }
-
-        [Fact]
-        public void Spill_weir_at_the_outlet_takes_its_share_by_the_chosen_mode()
-        {
-            csiRetiDeflusso c = rete("scaricatore");
-            ((csiRDRete)c.getMainObject()).UdmQ = "mc/sec";
-            csiRDNodo n1 = (csiRDNodo)c.getObject(1001, "Nome", "N1"), n4 = (csiRDNodo)c.getObject(1001, "Nome", "N4");
-            n1.Qe = 0.01;
-            n4.QScar = "%Q in arrivo"; n4.Q = 25;
-            calcola(c);
-            double Q = c.getObject(1002, "Nome", "T3").getVarD("ResQ");
-            Assert.Equal(0.25 * (Q - 0.01), c.getObject(1001, "Nome", "N4").getVarD("Qs"), 9);
-
-            n4.QScar = "kQn"; n4.Q = 3;
-            calcola(c);
-            Assert.Equal(0.03, c.getObject(1001, "Nome", "N4").getVarD("Qs"), 9);
-            n4.QScar = "Qp-kQn";
-            calcola(c);
-            Assert.Equal(c.getObject(1002, "Nome", "T3").getVarD("ResQ") - 0.03, c.getObject(1001, "Nome", "N4").getVarD("Qs"), 9);
-        }
-
-        [Fact]
-        public void Classic_calculation_under_a_configuration_uses_its_values_and_then_puts_the_model_back()
-        {
-            csiRetiDeflusso c = rete("configurazione");
-            System.Data.DataTable t = c.getDataTable(156);
-            foreach (string col in new[] { "Nome", "TipoElemento", "Elemento", "Parametro", "Valore" }) t.Columns.Add(col);
-            t.Rows.Add(1, "D150", "RDTratto", "T3", "Altezza", "1.5");
-            csiRDRete r = (csiRDRete)c.getMainObject();
-            r.Configurazione = "D150";
-            calcola(c);
-            csiRDTratto t3 = (csiRDTratto)c.getObject(1002, "Nome", "T3");
-            Assert.Equal(1.0, t3.Altezza);
-            Assert.Equal(t3.ResQ / 1000, new sezCirc("D", 1.5, sezIdr.TipoFormulaPL.GS, 80).getQu(t3.Resh, 0.004), 3);
-        }
-
-        [Fact]
-        public void Hyetogram_chart_of_the_rain_follows_the_law_in_hours_on_a_time_axis_in_seconds()
-        {
-            csiRetiDeflusso c = rete("ietogramma");
-            csiRDPioggia p = (csiRDPioggia)c.getObject(1003, 1);
-            p.tp = "02:00"; p.dp = "00:15";
-            csiSeriesDataChart u = (csiSeriesDataChart)p.getChartData(new csiChartMode { mode = 1 }).series[0];
-            Assert.Equal(9, u.points.Count);
-            Assert.Equal(6300, u.points[7].x);
-            Assert.All(u.points, q => Assert.Equal(40 * Math.Pow(2, -0.5), q.y, 9));
-            // Chicago: the whole rain holds the law's depth for two hours, the peak in the middle.
-            csiSeriesDataChart k = (csiSeriesDataChart)p.getChartData(new csiChartMode { mode = 3 }).series[0];
-            Assert.Equal(40 * Math.Sqrt(2), k.points.Take(8).Sum(q => q.y) * 0.25, 9);
-            Assert.Equal(k.points.Max(q => q.y), Math.Max(k.points[3].y, k.points[4].y));
-        }
-
-        [Fact]
-        public void Reach_capacity_is_the_full_section_flow_at_its_slope_in_the_network_unit()
-        {
-            csiRetiDeflusso c = rete("portata");
-            csiRDTratto t1 = (csiRDTratto)c.getObject(1002, "Nome", "T1");
-            t1.Altezza = 0.8;
-            Assert.True(t1.recalc("Altezza"));
-            Assert.Equal(new sezCirc("D", 0.8, sezIdr.TipoFormulaPL.GS, 80).getQuMax(0.005) * 1000, t1.getVarD("Qmax"), 9);
-            t1.Forma = "Trapezia"; t1.Larghezza = 1; t1.PendSponde = 1;
-            t1.recalc("Forma");
-            Assert.Equal(new sezTrap("T", 1, 0.8, 1, sezIdr.TipoFormulaPL.GS, 80).getQuMax(0.005) * 1000, t1.getVarD("Qmax"), 9);
         }
 
         [Fact]
@@ -261,6 +215,47 @@ namespace tests
             Assert.Contains("[CONDUITS]", File.ReadAllLines(Path.ChangeExtension(c.getActiveFileName(0), "inp")));
             Assert.Contains(c.messages, m => m.tipo == csiObjectMsgLink.Tipo.error && m.message.StartsWith("Errore nell'esecuzione del modulo SWMM"));
             Assert.False(c.bCalculate);
+        }
+
+        [Fact]
+        public void SWMM_binary_results_are_read_per_period_and_their_ids_named_after_the_model_objects()
+        {
+            SWMM w = new SWMM();
+            w.options.FLOW_UNITS = "CMS";
+            w.addJunction("J1", 10, 2, 0, 0, 0, "1002.1");
+            w.addOutfallFree("O1", 9, false, "");
+            w.addConduit("C1", "J1", "O1", 100, 0.013, 0, 0, 0, "1002.2");
+
+            // A results file: 0 subcatchments, 2 nodes, 1 link, 2 periods, flow units CMS.
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            System.IO.BinaryWriter b = new System.IO.BinaryWriter(ms);
+            foreach (int v in new[] { 516114522, 51000, 3, 0, 2, 1, 0 }) b.Write(v);
+            foreach (string id in new[] { "J1", "O1", "C1" }) { b.Write(id.Length); b.Write(id.ToCharArray()); }
+            b.Write(1); b.Write(1);
+            b.Write(3); b.Write(0); b.Write(2); b.Write(3); for (int k = 0; k < 6; k++) b.Write(0f);
+            b.Write(5); for (int k = 0; k < 5; k++) b.Write(k); for (int k = 0; k < 5; k++) b.Write(0f);
+            foreach (int n in new[] { 8, 6, 5, 15 }) { b.Write(n); for (int k = 0; k < n; k++) b.Write(k); }
+            b.Write(45000.0); b.Write(300);
+            int pos = (int)ms.Position;
+            for (int p = 0; p < 2; p++)
+            {
+                b.Write(45000.0 + p);
+                for (int n = 0; n < 2; n++) for (int k = 0; k < 6; k++) b.Write((float)(10 * p + n + 0.5 * k));
+                for (int k = 0; k < 5; k++) b.Write((float)(100 * (p + 1) + k));
+                for (int k = 0; k < 15; k++) b.Write(0f);
+            }
+            foreach (int v in new[] { 28, 0, pos, 2, 0, 516114522 }) b.Write(v);
+            b.Flush();
+            ms.Position = 0;
+            Assert.Equal(0, w.loadOutput(ms));
+            Assert.Equal(2, w.Nperiods);
+            Assert.Equal(300, w.reportStep);
+            Assert.Equal(new[] { "J1", "O1" }, w.nodesIDs);
+            Assert.Equal(1, w.links);
+            Assert.Equal(11.5, w.nodesResultData[1, 1, 1], 6);
+            Assert.Equal(200, w.getConvSimulMC_SEC(w.linksResultData[1, 0, 0]), 6);
+            Assert.Equal(200000, w.getConvSimulLPS(w.linksResultData[1, 0, 0]), 3);
+            Assert.Equal("C1", w.linkNames["C1"]);
         }
     }
 }

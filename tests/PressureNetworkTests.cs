@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using selbeZa;
+using Xunit;
+
+namespace tests
+{
+    public class PressureNetworkTests
+    {
+        [Fact]
+        public void A_small_pressure_network_is_written_as_an_EPANET_input_through_its_model()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "retepressione");
+            Directory.CreateDirectory(Path.Combine(dir, "temp"));
+            csiRetiPressione c = new csiRetiPressione(dir);
+            c.registerObjects();
+            c.checkSingleObj(5075);
+            csiRPRete rete = (csiRPRete)c.getObject(5075, 1);
+            csiRPNodo s = csiRPNodo.add(c, "S", 0, 0, "", "", 120, 0, "", 0);
+            s.Tipo = "sorgente";
+            s.setVar("Ht", 130.0);
+            csiRPNodo.add(c, "N1", 100, 0, "", "", 100, 2.5, "", 0);
+            csiRPTratto.add(c, "T1", "S", "N1");
+
+            string[] inp = rete.makeModelEPANET().getAsInpFile();
+            string text = string.Join("\n", inp);
+            Assert.Contains("[JUNCTIONS]", text);
+            Assert.Contains("[RESERVOIRS]", text);
+            Assert.Contains("[PIPES]", text);
+            Assert.Contains(inp, l => l.Trim().StartsWith("N1") && l.Contains("100") && l.Contains("2.5"));
+            Assert.Contains(inp, l => l.Trim().StartsWith("T1") && l.Contains("S") && l.Contains("N1"));
+        }
+
+        [Fact]
+        public void Curves_of_an_EPANET_input_become_the_model_s_curve_tables()
+        {
+            csiComponent cmp = new csiComponent("");
+            cmp.registerObject(new csiCurveTab(cmp));
+            EPANET net = new EPANET();
+            net.addCurve("C1", 0, 50);
+            net.addCurve("C1", 10, 45);
+            csiCurveTab.fill(cmp, net.curves);
+            csiCurveTab t = (csiCurveTab)cmp.getObject(267, 1);
+            Assert.Equal("C1", t.Nome);
+            Assert.Equal(45, t.Curva[1].value2);
+        }
+
+        [Fact]
+        public void US_units_convert_to_SI()
+        {
+            EPANET net = new EPANET();
+            net.options.UNITS = "GPM";
+            Assert.Equal(30.48, net.ToSI_L(100), 9);
+            Assert.Equal(254, net.ToSI_Diameter(10), 9);
+            Assert.Equal(6.30902, net.ToLps(100), 5);
+            net.options.UNITS = "LPS";
+            Assert.Equal(100, net.ToSI_L(100));
+        }
+
+        [Fact]
+        public void The_binary_results_give_node_and_link_values_per_period()
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(ms);
+            int[] prolog = { 516114521, 20012, 2, 1, 1, 0, 0, 0, 0, 0, 0, 0, 0, 3600, 3600 };
+            foreach (int i in prolog) w.Write(i);
+            w.Write(new byte[3 * 80 + 2 * 260 + 2 * 32]);
+            foreach (string id in new[] { "S1", "N1", "T1" }) { byte[] b = new byte[32]; System.Text.Encoding.ASCII.GetBytes(id).CopyTo(b, 0); w.Write(b); }
+            w.Write(new byte[4 * (3 * 1 + 2 * 1 + 2 + 2 * 1)]);
+            w.Write(0f);
+            for (int p = 0; p < 2; p++)
+            {
+                foreach (float v in new float[] { -2.5f, 2.5f, 120, 110, 0, 30, 0, 0 }) w.Write(v);
+                foreach (float v in new float[] { 2.5f, 0.14f + p, 10, 0, 3, 0, 0, 0.02f }) w.Write(v);
+            }
+            w.Write(new byte[16]); w.Write(2); w.Write(0); w.Write(516114521);
+            ms.Position = 0;
+
+            EPANET net = new EPANET();
+            Assert.Equal(0, net.loadOutput(ms, false));
+            Assert.Equal(2, net.Nperiods);
+            Assert.Equal(3600, net.RepStep);
+            Assert.Equal(new[] { "S1", "N1" }, net.nodeNamesResults);
+            Assert.Equal("T1", net.linkNamesResults[0]);
+            Assert.Equal(30, net.nodesResultData[1, 1, 2]);
+            Assert.Equal(1.14, net.linksResultData[1, 0, 1], 5);
+            Assert.Equal(10, net.linksResultData[0, 0, 2]);
+            Assert.Equal(10, new EPANET().loadOutput(new MemoryStream(new byte[100]), false));
+        }
+
+        [Fact]
+        public void Roughness_is_checked_against_the_range_of_the_head_loss_formula()
+        {
+            Assert.Equal("", AcqNet.checkScabrezza("H-W", 130));
+            Assert.NotEqual("", AcqNet.checkScabrezza("H-W", 0.1));
+            Assert.Equal("", AcqNet.checkScabrezza("D-W", 0.1));
+            Assert.NotEqual("", AcqNet.checkScabrezza("D-W", 130));
+            Assert.Equal("", AcqNet.checkScabrezza("C-M", 0.012));
+        }
+
+        [Fact]
+        public void A_gas_pipe_faster_than_the_plant_limit_fails_its_hydraulic_check()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiImpiantoGas(c));
+            c.registerObject(new csiCondottaGas(c));
+            c.checkSingleObj(csiType_Irrigo.csiImpiantoGas);
+            ((csiImpiantoGas)c.getObject(csiType_Irrigo.csiImpiantoGas, 1)).Vmax = 15;
+            csiCondottaGas p = csiCondottaGas.add(c, "G1", new[] { new point3D(0, 0), new point3D(30, 40) });
+
+            p.setVar("V", 16.0);
+            Assert.Equal("Velocità troppo alta >15", p.getVerificaIdraulica(0).status);
+            p.setVar("V", 10.0);
+            Assert.Equal("Verifica soddisfatta", p.getVerificaIdraulica(0).status);
+            Assert.Equal("Verifica soddisfatta", c.getObject(188, 1).getVarS("VerificaIdraulica"));
+        }
+    }
+}
