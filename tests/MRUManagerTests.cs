@@ -13,19 +13,16 @@ namespace tests
             try
             {
                 MRUManager m = new MRUManager();
-                m.maxNumberOfFiles = 3;
                 m.Initialize(null, null, key);
-                m.Add("a.fgn");
-                m.Add("b.acq");
-                m.Add("c.edi");
-                m.Add("A.FGN");
-                m.Add("d.fgn");
-                Assert.Equal(new[] { "d.fgn", "A.FGN", "c.edi" }, m.mruList.ToArray());
+                for (int i = 1; i <= 11; i++) m.Add("m" + i + ".fgn");
+                m.Add("M3.FGN");
+                string[] attesi = { "M3.FGN", "m11.fgn", "m10.fgn", "m9.fgn", "m8.fgn", "m7.fgn", "m6.fgn", "m5.fgn", "m4.fgn", "m2.fgn" };
+                Assert.Equal(attesi, m.mruList.ToArray());
                 m.OnOwnerClosing(null, null);
 
                 MRUManager next = new MRUManager();
                 next.Initialize(null, null, key);
-                Assert.Equal(new[] { "d.fgn", "A.FGN", "c.edi" }, next.mruList.ToArray());
+                Assert.Equal(attesi, next.mruList.ToArray());
             }
             finally
             {

@@ -15,7 +15,7 @@ namespace melnoMex
 	{
 		public static MRUManager mruManager;
 		public List<string> mruList = new List<string>();
-		public int maxNumberOfFiles = 10;
+		const int maxNumberOfFiles = 10;
 		string regSubKey = "";
 		ToolStripMenuItem parentMenuItem;
 
