@@ -170,9 +170,34 @@ namespace selbeZa
             for (int i = 0; i < c.X.Count; i++) { c.X[i] = ToLps(c.X[i]); c.Y[i] = ToSI_L(c.Y[i]); }
         }
 
-        // Controls and rules keep their text: the values in them stay in the file's units.
-        public void ToSI(Control c) { }
-        public void ToSI(Rule r) { }
+        // Controls and rules give their thresholds in the file's units: pressures (psi in US units), heads and levels
+        // (ft), flows and demands (the file's flow unit); the model keeps metres and l/s.
+        public void ToSI(Control c) { c.Description = thresholdsToSI(c.Description); }
+        public void ToSI(Rule r) { r.Description = thresholdsToSI(r.Description); }
+
+        // Each number after a word naming what it measures ("PRESSURE", "HEAD", "LEVEL", "DEMAND", "FLOW"; in a
+        // control "ABOVE"/"BELOW" after a node: a tank's level, else a junction's pressure) becomes SI.
+        string thresholdsToSI(string text)
+        {
+            string[] t = text.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            string kind = "";
+            for (int i = 0; i < t.Length; i++)
+            {
+                string w = t[i].ToUpper();
+                double v;
+                if (w == "PRESSURE" || w == "HEAD" || w == "LEVEL" || w == "DEMAND" || w == "FLOW") kind = w;
+                else if ((w == "ABOVE" || w == "BELOW") && kind == "" && i > 0) kind = tanks.Exists(k => k.ID == t[i - 1]) ? "LEVEL" : "PRESSURE";
+                else if (kind != "" && double.TryParse(t[i], NumberStyles.Float, ci, out v))
+                {
+                    if (kind == "PRESSURE") v = isUS() ? v * 0.3048 / 0.4333 : v;
+                    else if (kind == "HEAD" || kind == "LEVEL") v = ToSI_L(v);
+                    else v = ToLps(v);
+                    t[i] = f(v);
+                    kind = "";
+                }
+            }
+            return string.Join(" ", t);
+        }
         #endregion
 
         #region inp

@@ -1213,6 +1213,7 @@ namespace selbeZa
             // Units are fixed to LPS. Junction demands Qm are passed unconverted, so they must
             // already be in l/s, while elevations and coordinates go through FromSI_L.
             epanet.options.UNITS = "LPS";
+            epanet.options.HEADLOSS = FormulaResistenza;
             // Without simulation the duration is zero, which gives a single steady-state solution.
             if (!IsSimulation()) epanet.options.DURATION = "0:00";
 
@@ -1262,7 +1263,7 @@ namespace selbeZa
                     csiRPTratto B = (csiRPTratto)Q;
                     if (B.Tipo == "condotta") {
                         epanet.addPipe(B.Nome, B.Origine, B.Recapito, epanet.FromSI_L(B.Lunghezza), epanet.FromSI_L( B.Diametro),
-                            B.Ks, B.Kc, (B.StatoIni=="Aperto")?"Open":"Close", B.getLinkName());
+                            B.Ks, B.Kc, (B.StatoIni=="Aperto")?"Open":"Closed", B.getLinkName());
                         // Reactions are written only for positive coefficients. Zero or negative
                         // values produce no entry.
                         if( B.Kb > 0) epanet.addReaction("Bulk", B.Nome, B.Kb);
