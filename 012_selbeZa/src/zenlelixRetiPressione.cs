@@ -38,6 +38,8 @@ namespace selbeZa
             registerObject(new csiRPControllo(this));
             registerObject(new csiRPCurva(this));
             registerObject(new csiRPQualita(this));
+            registerObject(new csiSimulazione(this));
+            registerObject(new csiSimulRec(this));
 
             // registra subcomponenti
             if (wizardData != null) wizardData = null;

@@ -855,7 +855,7 @@ namespace selbeZa
 
         public csiSimulazione getSimulObject() { return getObject(csiType_Irrigo.csiSimulazione, 1) as csiSimulazione; }
 
-        /// <summary>Writes onto the named objects the recorded values whose instant is in [da, a) .</summary>
+        /// <summary>Writes onto the named objects the recorded values whose instant is in [da, a).</summary>
         public void play_simulate(DateTime da, DateTime a, bool bRedraw)
         {
             DataTable t = getDataTable(csiType_Irrigo.csiSimulRec);
@@ -864,7 +864,8 @@ namespace selbeZa
             {
                 DateTime tm = Convert.ToDateTime(r["Tempo"], CultureInfo.InvariantCulture);
                 if (tm < da || tm >= a) continue;
-                csiObject o = getCsiObjectByName(Convert.ToString(r["Oggetto"]));
+                // the calculations record their objects by link name ("RPNodo.N1"), else by name
+                csiObject o = csiObjectLink.getCsiObjectByName(this, Convert.ToString(r["Oggetto"])) ?? getCsiObjectByName(Convert.ToString(r["Oggetto"]));
                 if (o == null) continue;
                 double v;
                 string s = Convert.ToString(r["Valore"]);
