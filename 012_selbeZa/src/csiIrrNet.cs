@@ -24,6 +24,9 @@ namespace selbeZa
             registerObject(new csiDistrettoIrriguo(this));
             registerObject(new csiComizioIrriguo(this));
             registerObject(new csiBloccoAncoraggioIrriguo(this));
+            registerObject(new csiImpiantoIrriguo(this));
+            registerObject(new csiSimulazione(this));
+            registerObject(new csiSimulRec(this));
             foreach (ISubComponent c in subComponents)
             {
                 if (c != null)
