@@ -155,6 +155,18 @@ namespace tests
             throw new InvalidOperationException("no menu " + tag);
         }
 
+        /// <summary>Lets the window run (its timers, the calculation windows' workers) until the condition holds, a minute at most.</summary>
+        public void Wait(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddMinutes(1);
+            while (!until() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            if (!until()) throw new TimeoutException();
+        }
+
         public void Dispose()
         {
             timer.Stop();
