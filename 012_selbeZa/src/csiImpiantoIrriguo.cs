@@ -605,6 +605,7 @@ namespace selbeZa
             epanet.title = "WELTETIA Irrigo - " + this.Descrizione;
             // All flows in the model, and all flows read back, are in litres per second.
             epanet.options.UNITS = "LPS";
+            epanet.options.HEADLOSS = Formula.StartsWith("Hazen") ? "H-W" : Formula.StartsWith("Chezy") ? "C-M" : "D-W";
 
             csiObject[] pozzetti = component.getObjects(csiType_Irrigo.csiPozzettoIrriguo);
             if (pozzetti != null && pozzetti.Length > 0)

@@ -108,6 +108,13 @@ namespace selbeZa
             set { setVar("K", value); }
         }
 
+        /// <summary>Stores the pipe's line; drawn in the world, its plan length becomes the pipe's Lunghezza.</summary>
+        public override void saveCoords(int drawmode, point3D[] coords)
+        {
+            base.saveCoords(drawmode, coords);
+            if (drawmode == csiDrawMode.WorldCAD && coords != null) Lunghezza = geometry.calcLenPolilinea(coords);
+        }
+
         /// <summary>The length of the pipe's line (coords, else the stored geometry), in plan or in 3D.</summary>
         public virtual double getLunghezza(bool b3D)
         {
