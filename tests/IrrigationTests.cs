@@ -76,11 +76,11 @@ namespace tests
             comizio(c);
             pozzetto(c, "P0", "presa irrigua", 50, 50);
             pozzetto(c, "N1", "nodo", 20, 20).Q = 4;
-            csiCondottaIrrigua.add(c, "C1", new[] { new point3D(50, 50, 10), new point3D(20, 20, 9) }).Lunghezza = 42.43;
+            csiCondottaIrrigua.add(c, "C1", new[] { new point3D(50, 50, 10), new point3D(20, 20, 9) });
             csiProgettoReteIrrigua prj = (csiProgettoReteIrrigua)c.getObject(csiDefine.OT_PROGETTORETEIRR, 1);
 
             esegui(prj, "Aggiorna");
-            Assert.Equal(42.43, prj.Lunghezza, 9);
+            Assert.Equal(42.43, prj.Lunghezza, 9);   // the drawn line, √1800 m
             Assert.Equal(4, prj.Qe, 9);
             Assert.Equal(2, prj.NumPozzetti);
             Assert.Equal(1, prj.NumPozzettiPresa);

@@ -134,7 +134,7 @@ namespace selbeZa
                         r.Add(new Blocco { TipoPosizione = "riduzione", p = p, diametro = Math.Max(t1.D, t2.D), diametro2 = Math.Min(t1.D, t2.D), R = BloccoAncoraggio.calcSpintaCambioDiametro(t1.D, t2.D, Pc), tubo = t1.obj });
                     else
                     {
-                        double dev = 180 - deviazione(vicino(estremi[nodo[0]]), p, vicino(estremi[nodo[1]]));
+                        double dev = deviazione(vicino(estremi[nodo[0]]), p, vicino(estremi[nodo[1]]));
                         if (dev > geometry.PREC && dev >= devMin)
                             r.Add(new Blocco { TipoPosizione = "curva", p = p, diametro = t1.D, alfa = dev, R = BloccoAncoraggio.calcSpintaCurvaPlanimetrica(t1.D, Pc, dev), tubo = t1.obj });
                     }
