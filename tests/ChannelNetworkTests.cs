@@ -59,6 +59,40 @@ namespace tests
         }
 
         [Fact]
+        public void A_channel_carries_the_area_of_the_channels_ending_where_it_starts()
+        {
+            csiTaskManager.app = new appEvnoVoIdraulica();
+            csiDefNet c = new csiDefNet(cartella());
+            c.registerObjects();
+            c.registerObject(new csiCanale(c));
+            c.registerObject(new csiTipologia(c));
+            eseguiProcessi(c);
+            aggiungi(c, new csiReteCanali(c));
+            csiLeggePioggia lp = aggiungi(c, new csiLeggePioggia(c));
+            lp.a = 50;
+            lp.n = 0.4;
+            csiCalcoloReteCanali calc = aggiungi(c, new csiCalcoloReteCanali(c));
+            tipologia(c, "R1", "Rettangolare aperta", 2.0, 1.5, "Kgs", 40);
+            // K1 (5 ha) ends where K2 (3 ha) starts.
+            csiCanale k1 = csiCanale.add(c, "K1", new[] { new point3D(0, 0, 0.5), new point3D(500, 0, 1.5) });
+            csiCanale k2 = csiCanale.add(c, "K2", new[] { new point3D(500, 0, 1.5), new point3D(900, 0, 2) });
+            foreach (var k in new[] { (k1, 5.0), (k2, 3.0) })
+            {
+                k.Item1.Tipologia = "R1"; k.Item1.Ac = k.Item2; k.Item1.Phi = 0.4; k.Item1.tr = 30;
+                k.Item1.lunghezza_calc = 500; k.Item1.pendenza_calc = 0.2;
+            }
+
+            Assert.True(calc.ExecuteAction(null, (int)csiActionCommand.eCommand.active_document, 0, 0, ""));
+
+            Assert.True(c.bCalculate);
+            Assert.Equal(5, k1.getVarD("SumAc"), 9);
+            Assert.Equal(8, k2.getVarD("SumAc"), 9);
+            // the rational method at K2: 0.4 × 8 ha, the rain of K1's travel time and its own
+            double tc = 30 / 60.0 + 500 / k1.getVarD("V") / 3600 + 500 / k2.getVarD("V") / 3600;
+            vicino(0.4 * 8 * 50 * Math.Pow(tc, 0.4 - 1) / 360, k2.Qo);
+        }
+
+        [Fact]
         public void Channel_network_imports_its_settings_from_the_standard_files()
         {
             csiTaskManager.app = new appEvnoVoIdraulica();

@@ -69,6 +69,13 @@ namespace selbeZa
             if (b) result.messages.Add("Correzione di Fantoli non disponibile: non applicata");
         }
 
+        /// <summary>A node at (x, y): where a channel's end stands already (to the cm, as the sewer's nodes), that node.</summary>
+        public new Picchetto AddNodo(string nome, double x, double y, double z)
+        {
+            Picchetto p = nodi.FirstOrDefault(q => Math.Round(q.X, 2) == Math.Round(x, 2) && Math.Round(q.Y, 2) == Math.Round(y, 2));
+            return p ?? base.AddNodo(nome, x, y, z);
+        }
+
         public Tratto AddTratto(string nome, string origine, string recapito, string sezione, double i, double L, double A, double phi, double Wp, double tr)
         {
             return AddTratto(nome, origine, recapito, sezione, i, L, A, phi, Wp, tr, 1, 0);

@@ -893,8 +893,8 @@ namespace selbeZa
                 string ID1 = count.ToString() + "_1";
                 string ID2 = count.ToString() + "_2";
                 // Coordinates are divided by 100 and the slope goes from percent to a fraction
-                // (0.5 becomes 0.005). Every channel gets its own two nodes, "<index>_1" and
-                // "<index>_2".
+                // (0.5 becomes 0.005). A channel's ends are named "<index>_1" and "<index>_2";
+                // an end where another channel's end stands is that channel's node.
                 DefNet.Picchetto node1 = net.AddNodo(ID1, c1.x / 100, c1.y / 100, c1.z);
                 if (node1 == null) { count++; continue; }
 
