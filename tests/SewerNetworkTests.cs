@@ -142,6 +142,29 @@ namespace tests
             Assert.Equal(new[] { 1.2, 1.5 }, vs.Select(v => Math.Round(v.getVarD("Ricoprimento"), 9)));
         }
 
+        [Fact]
+        public void The_static_checks_load_each_collector_with_its_soil_and_a_wheel_and_hold_where_the_pipe_bears_it()
+        {
+            csiCalcoloReteFognatura calc;
+            csiFgnNet c = fognatura(out calc);
+            c.registerObject(new csiTerritorio(c));
+            aggiungi(c, new csiTerritorio(c)).setVar("Z", 100.0);
+            csiProgettoReteFognatura prg = aggiungi(c, new csiProgettoReteFognatura(c));
+            // DN600 1 m under the ground along C1; C2 goes down to 3 m.
+            csiCollettoreScarico c1 = collettore(c, "C1", 1, 0.6, new point3D(0, 0, 98.4), new point3D(100, 0, 98.4));
+            csiCollettoreScarico c2 = collettore(c, "C2", 1, 0.6, new point3D(100, 0, 98.4), new point3D(300, 0, 96.4));
+            comando(prg, "Verifiche statiche");
+            // the settings: 18 kN/m³ and a 100 kN wheel by default, pipes bearing 40 kN/m
+            ((csiVerificaStaticaTubo)c.getObject(3124, 1)).Qamm = 40;
+            comando(prg, "Verifiche statiche");
+
+            csiVerificaStaticaTubo[] vs = c.getObjectsFS(3124, "ID>1", "").Cast<csiVerificaStaticaTubo>().ToArray();
+            Func<double, double> Q = r => 18 * r * 0.6 + (1 + 0.3 / r) * 3 * 100 / (2 * Math.PI * r * r) * 0.6;
+            Assert.Equal(Q(1), vs[0].Q, 9);     // 10.8 + 37.2 kN/m: the wheel weighs most under a shallow cover
+            Assert.Equal(Q(3), vs[1].Q, 9);     // 32.4 + 3.5 kN/m
+            Assert.Equal(new[] { "non soddisfatta", "soddisfatta" }, vs.Select(v => v.Verifica));
+        }
+
         static FgnNet rete(bool ridimensiona, double D3)
         {
             // Two heads (T1, T2) flowing into T3; circular pipes, Gauckler-Strickler 80.

@@ -434,7 +434,7 @@ namespace selbeZa
 
         /// <summary>
         /// Verifiche statiche: drops the static checks after the first and prepares one per collector, linked to it, at the
-        /// cover of its deepest vertex (not beyond the design's RicVS when that is set). The first record is the settings one
+        /// cover of its deepest vertex (not beyond the design's RicVS when that is set), and checks it. The first record is the settings one
         /// (the network's list and drawing show only ID>1), created when missing.
         /// </summary>
         public List<csiObjectMsgLink> verificheStatiche(int mode)
@@ -453,6 +453,7 @@ namespace selbeZa
                 v.Nome = "VS_" + k.Nome;
                 v.Link = k.getLink();
                 v.Ricoprimento = r;
+                v.recalc("Ricoprimento");
                 addNewObject(v);
             }
             addMessage("Verifiche statiche predisposte: " + collettori().Count.ToString());
