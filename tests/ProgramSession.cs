@@ -172,6 +172,11 @@ namespace tests
             timer.Stop();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
             csiTaskManager.activeDomain = null;
+            // no main window any more, as before the session
+            csiTaskManager.mainForm = null;
+            melnoMex.edsCommandManager.mainForm = null;
+            melnoMexGIS.edsCommandManager.mainForm = null;
+            brineLix.edsCommandManager.mainForm = null;
             try { Directory.Delete(Dir, true); } catch (IOException) { }
         }
     }
