@@ -150,5 +150,28 @@ namespace tests
                 Assert.True(nodo("N2").H < nodo("N1").H);
             }
         }
+
+        [Fact]
+        public void An_EPANET_file_in_US_units_comes_in_with_its_control_and_rule_thresholds_in_SI()
+        {
+            string d = ModelSetup.cartella(), f = Path.Combine(d, "us.inp");
+            File.WriteAllLines(f, new[] {
+                "[JUNCTIONS]", "J1 100 10", "[TANKS]", "T1 150 5 0 20 40 0", "[PIPES]", "P1 T1 J1 1000 8 100",
+                "[CONTROLS]", "LINK P1 CLOSED IF NODE J1 ABOVE 100", "LINK P1 OPEN IF NODE T1 BELOW 10",
+                "[RULES]", "RULE 1", "IF TANK T1 LEVEL > 10", "AND LINK P1 FLOW < 100", "THEN LINK P1 STATUS IS CLOSED",
+                "[OPTIONS]", "Units GPM", "[END]" });
+            csiRetiPressione c = new csiRetiPressione(d);
+            c.registerObjects();
+            c.onLoad(true);
+
+            c.importFrom(f, 0);
+
+            string[] controlli = c.getObjects(1113).Select(o => o.getVarS("Description").Trim()).ToArray();
+            // 100 psi of a junction's pressure (EPANET's 0.4333 psi a foot): 70.34 m; 10 ft of a tank's level: 3.048 m; 100 gpm: 6.309 l/s
+            Assert.Equal("LINK P1 CLOSED IF NODE J1 ABOVE 70.343873", controlli[0]);
+            Assert.Equal("LINK P1 OPEN IF NODE T1 BELOW 3.048", controlli[1]);
+            Assert.Contains("IF TANK T1 LEVEL > 3.048", controlli[2]);
+            Assert.Contains("AND LINK P1 FLOW < 6.30902", controlli[2]);
+        }
     }
 }
