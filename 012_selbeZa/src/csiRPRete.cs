@@ -1043,7 +1043,7 @@ namespace selbeZa
                 t.Diametro = epanet.ToSI_Diameter(pipe.Diameter);
                 t.Ks = pipe.Roughness;
                 t.Kc = pipe.MinorLoss;
-                t.StatoIni = pipe.Status;
+                t.StatoIni = pipe.Status.Equals("Closed", StringComparison.OrdinalIgnoreCase) ? "Chiuso" : "Aperto";
                 csiRPNodo csi1 = csiRPNodo.find(component, pipe.Node1);
                 csiRPNodo csi2 = csiRPNodo.find(component, pipe.Node2);
                 // Geometry is saved only when both end nodes exist. The polyline is the start
