@@ -59,7 +59,9 @@ namespace tests
             csiTaskManager.modelName.Clear();
             csiTaskManager.bHybernate = true;
             csiTaskManager.activeDomain = null;
+            dropSettings();
 
+            if (melnoMex.edsCommandManager.frmHtml.IsDisposed) melnoMex.edsCommandManager.frmHtml = new melnoMex.frmHTMLEditor2();
             EvnoVo.Program.initialize();
             timer.Tick += (s, e) => answer();
             timer.Start();
@@ -128,7 +130,7 @@ namespace tests
             {
                 if (!f.Modal || answered.Contains(f) || !f.Visible) continue;
                 answered.Add(f);
-                Dialogs.Add(f.Text + ": " + string.Join(" ", all(f).Where(c => c is Label || c.GetType().Name == "MessageBoxForm").Select(c => c.Text)));
+                Dialogs.Add(f.Text + ": " + string.Join(" ", all(f).Where(c => c is Label || c.GetType().Name == "MessageBoxForm").Select(c => c is Label ? c.Text : messageText((Form)c))));
                 if (answers.Count > 0 && answers.Dequeue()(f)) continue;
                 if (f.GetType().Name == "MessageBoxForm") Button("OK")(f);
                 else f.DialogResult = DialogResult.Cancel;
@@ -157,10 +159,39 @@ namespace tests
 
         public void Dispose()
         {
+            csiTaskManager.EdsDIR = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.FullName;
+            dropSettings();
+            csiTaskManager.handleCommand = null;
             timer.Stop();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
             csiTaskManager.activeDomain = null;
             try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+
+        /// <summary>Drops the settings read so far, unsaved: the next read takes them from the program folder's etc/config.xml.</summary>
+        static void dropSettings()
+        {
+            typeof(csiConfig).GetField("values", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        /// <summary>The text a message box shows.</summary>
+        static string messageText(Form f)
+        {
+            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return text == null ? "" : (string)text.GetValue(f);
+        }
+
+        /// <summary>Types the text as the value of the property grid's item of that label, as a user does in its cell.</summary>
+        public static void Type(PropertyGrid grid, string label, string text)
+        {
+            GridItem root = (GridItem)typeof(PropertyGrid).GetProperty("RootGridItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
+            Func<GridItem, IEnumerable<GridItem>> items = null;
+            items = i => new[] { i }.Concat(i.GridItems.Cast<GridItem>().SelectMany(items));
+            GridItem item = items(root).First(i => i.Label == label);
+            object[] args = { text, null };
+            item.GetType().GetMethod("SetValue").Invoke(item, args);
+            if (args[1] != null) throw new InvalidOperationException((string)args[1]);
+            Application.DoEvents();
         }
     }
 }

@@ -1966,16 +1966,17 @@ namespace melnoMex
 			process1.StartInfo.Arguments = cmdline;
 			process1.StartInfo.UseShellExecute = true;
 			process1.StartInfo.WorkingDirectory = Path.GetDirectoryName(filename);
-			// Start failures are swallowed. ReturnCode is added after the try block, so it is
-			// present even when the start failed.
+			// A start failure is told to the user. ReturnCode is added after the try block, so it
+			// is present even when the start failed.
 			try
 			{
 				process1.Start();
 				if (bWait)
 					process1.WaitForExit();
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show("Impossibile aprire " + filename + ": " + ex.Message);
 			}
            	if (results != null) results.Clear();
 			else  results = new Dictionary<string,string>(); 					

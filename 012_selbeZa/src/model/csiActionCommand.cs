@@ -276,10 +276,12 @@ namespace selbeZa
         }
 
         #region Invio al gestore
-        // The handler the program installed on the component answers; without one the answer is null.
+        // The handler the program installed on the component answers; a command of no component goes to the program's
+        // own handler, as a menu click does; without a handler the answer is null.
         public Dictionary<string, string> send()
         {
-            if (component == null || component.handleCommand == null) return null;
+            if (component == null) return csiTaskManager.handleCommand == null ? null : csiTaskManager.handleCommand(this);
+            if (component.handleCommand == null) return null;
             return component.handleCommand(this);
         }
 
@@ -790,12 +792,13 @@ namespace selbeZa
 
     public partial class edsMenu
     {
-        // A clicked item (or, for a tab, its text) reaches the program's handler as a menu command.
+        // A clicked item (or, for a tab, its text) reaches the program's handler as a menu command of the active model,
+        // or of the resources model where no project is open.
         public void OnClick(object o)
         {
             csiMenu item = o as csiMenu;
             if (item == null) item = new csiMenu(o.ToString(), o.ToString());
-            csiActionCommand ac = new csiActionCommand(csiTaskManager.activeDomain, csiTaskManager.mainForm);
+            csiActionCommand ac = new csiActionCommand(csiTaskManager.activeDomain ?? csiTaskManager.cmpResources, csiTaskManager.mainForm);
             ac.cmd = csiActionCommand.cmd_MENU;
             ac.menu = item;
             if (csiTaskManager.handleCommand != null) csiTaskManager.handleCommand(ac);
