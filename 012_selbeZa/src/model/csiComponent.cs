@@ -438,11 +438,11 @@ namespace selbeZa
         public virtual int getMaxElementiDemo(int ot_type) { return -1; }
 
         /// <summary>
-        /// The help page of the object for a view kind ("object", "edit", "list"): EdsDIR\help\objectName.kind.html, "" if absent.
+        /// The help page of the object for a view kind ("object", "edit", "list"): help path\objectName.kind.html, "" if absent.
         /// </summary>
         public string createHelpObject(csiObject obj, string kind)
         {
-            string f = edsPath + "\\help\\" + obj.objectName() + "." + kind + ".html";
+            string f = getHelpPath() + obj.objectName() + "." + kind + ".html";
             return File.Exists(f) ? f : "";
         }
 
@@ -1549,8 +1549,8 @@ namespace selbeZa
         /// <summary>The folder of the model's module: EdsDIR\modules\code\.</summary>
         public string getModulePath() { return csiTaskManager.EdsDIR + "\\modules\\" + (app == null ? "" : app.code) + "\\"; }
 
-        /// <summary>The folder of the help pages, EdsDIR\help\ (as createHelpObject).</summary>
-        public string getHelpPath() { return edsPath + "\\help\\"; }
+        /// <summary>The folder of the help pages, the module's help\ (as the program's tools open them).</summary>
+        public string getHelpPath() { return getModulePath() + "help\\"; }
 
         /// <summary>Makes the object the current one of its type and shows it in every drawing view of the model.</summary>
         public void SelectObjectInViews(int ot_type, int objID)
