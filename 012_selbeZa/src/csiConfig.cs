@@ -19,8 +19,7 @@ namespace selbeZa
 
         private static string getFileName()
         {
-            string edsDir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.FullName;
-            return Path.Combine(Path.Combine(edsDir, "etc"), "config.xml");
+            return Path.Combine(Path.Combine(csiTaskManager.EdsDIR, "etc"), "config.xml");
         }
 
         private static void load()
