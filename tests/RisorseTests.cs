@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Windows.Forms;
 using selbeZa;
 using Xunit;
 
@@ -159,6 +161,29 @@ namespace tests
             Assert.Equal(1.7144, ricalcola(b, "FormulaTc", "tc"), 4);
             b.FormulaTc = "Ventura";   // 0.1272·√(4/0.01)
             Assert.Equal(2.544, ricalcola(b, "FormulaTc", "tc"), 6);
+        }
+
+        [Fact]
+        public void Basin_with_a_mean_height_not_above_the_section_keeps_finite_results()
+        {
+            using (var s = new ProgramSession())
+            {
+                s.Menu("0|CalcPortataBacino");
+                Form editor = Application.OpenForms.Cast<Form>().Single(f => f.Text == "standard.CalcPortataBacino");
+                PropertyGrid grid = ProgramSession.all(editor).OfType<PropertyGrid>().Single();
+                csiObject b = csiTaskManager.cmpResources.getObject(csiTaskManager.cmpResources.getCsiTypeByName("CalcPortataBacino"), 1);
+                foreach (string[] quote in new[] { new[] { "90", "100" }, new[] { "100", "100" } })
+                {
+                    ProgramSession.Type(grid, "Quota media", quote[0]);
+                    ProgramSession.Type(grid, "Quota sezione", quote[1]);
+                    Assert.Equal(double.Parse(quote[0]), b.getVarD("Hmedia"));
+                    // Giandotti has no concentration time: no time, no rain, no flow
+                    foreach (string result in new[] { "tc", "h", "i", "Q" })
+                        Assert.Equal(0, b.getVarD(result));
+                }
+                ProgramSession.Type(grid, "Quota media", "200");
+                Assert.True(b.getVarD("Q") > 0);
+            }
         }
 
         [Fact]

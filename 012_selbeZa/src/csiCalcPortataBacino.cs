@@ -71,6 +71,10 @@ namespace selbeZa
                 return false;
 
             double tc = tempoCorrivazione(FormulaTc, Superficie, LunghezzaAsta, Pendenza, Hmedia, Hsezione);
+            // Data the formula gives no time for (a mean height not above the section's, no slope) give no time, and
+            // the rain law gives 0 at no time.
+            if (double.IsNaN(tc) || double.IsInfinity(tc))
+                tc = 0;
             LeggePioggia lp = new LeggePioggia(a, n);
             double i = lp.getI(tc);
             setVar("tc", tc);
