@@ -9,13 +9,14 @@ namespace EvnoVo
         /// <summary>
         /// EvnoVo is the hydraulic product: its application is appEvnoVoIdraulica. The main window's Load reads it
         /// first, so it is set before the window is made, with the command manager that handles the menus' and the
-        /// models' commands.
+        /// models' commands and brineLix's, which handles their exports and imports.
         /// </summary>
         public static void initialize()
         {
             csiTaskManager.app = new appEvnoVoIdraulica();
             csiTaskManager.handleCommand = new csiComponent.handleCommandFunction(melnoMex.edsCommandManager.handleCommand);
             csiTaskManager.handleCommandCAD = new csiComponent.handleCommandFunction(lorveTro.edsCommandManager.handleCommand);
+            csiTaskManager.handleCommandBridge = new csiComponent.handleCommandFunction(brineLix.edsCommandManager.handleCommand);
         }
 
         [STAThread]

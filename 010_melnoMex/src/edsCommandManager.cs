@@ -4573,6 +4573,8 @@ namespace melnoMex
 				csiActionCommand.exportIfc (ac.component, csiTaskManager.mainForm, 0);
 			else if (text.Equals("ImportXls"))
 				csiActionCommand.importExcel(ac.component, csiTaskManager.mainForm, 0);
+			else if (text.Equals("ExportKml"))
+				csiActionCommand.exportKml(ac.component, csiTaskManager.mainForm, 0);
         }
     }
 

@@ -40,6 +40,32 @@ namespace selbeZa
             setModified(false);
         }
 
+        /// <summary>The exports brineLix makes of a water network, as the application's flags allow them: KML and IFC.</summary>
+        public override csiMenu[] getExportTask()
+        {
+            csiApp appmng = csiTaskManager.GetApp();
+            string ext = getModelExt();
+            List<csiMenu> list = new List<csiMenu>(base.getExportTask());
+            if (appmng != null)
+            {
+                if (appmng.getFlagExportGIS(ext))
+                    list.Add(new csiMenu("KML", "ExportKml", getImage("export16"), getImage("export32")));
+                if (appmng.getFlagExportBIM(ext))
+                    list.Add(new csiMenu("IFC", "ExportIfc", getImage("ifc16"), getImage("ifc32")));
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>The Excel workbook brineLix reads back into a water network, as the application's flags allow it.</summary>
+        public override csiMenu[] getImportTask()
+        {
+            csiApp appmng = csiTaskManager.GetApp();
+            List<csiMenu> list = new List<csiMenu>(base.getImportTask());
+            if (appmng != null && appmng.getFlagImportExcel(getModelExt()))
+                list.Add(new csiMenu("Excel", "ImportXls", getImage("xls_imp16"), getImage("xls_imp32")));
+            return list.ToArray();
+        }
+
         csiProgettoReteAcquedotto getProgetto() { return (csiProgettoReteAcquedotto)getObject(3171, 1); }
 
         /// <summary>The pipes (type 1104 "condotta"): the CAD's current selection when bEsploraDati, else all.</summary>

@@ -622,5 +622,34 @@ namespace selbeZa
             foreach (csiObject item in getObjects(115))
                 csiCanale.add(cmp, item.getVarS("Nome"), item.loadCoords(0));
         }
+
+        /// <summary>The exports brineLix makes of a sewer network, as the application's flags allow them: Excel, KML, IFC and SWMM.</summary>
+        public override csiMenu[] getExportTask()
+        {
+            csiApp appmng = csiTaskManager.GetApp();
+            string ext = getModelExt();
+            List<csiMenu> list = new List<csiMenu>(base.getExportTask());
+            if (appmng != null)
+            {
+                if (appmng.getFlagExportExcel(ext))
+                    list.Add(new csiMenu("Excel", "ExportXls", getImage("xls_exp16"), getImage("xls_exp32")));
+                if (appmng.getFlagExportGIS(ext))
+                    list.Add(new csiMenu("KML", "ExportKml", getImage("export16"), getImage("export32")));
+                if (appmng.getFlagExportBIM(ext))
+                    list.Add(new csiMenu("IFC", "ExportIfc", getImage("ifc16"), getImage("ifc32")));
+                list.Add(new csiMenu("SWMM", "ExportSWMM", getImage("swmm16"), getImage("swmm32")));
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>The Excel workbook brineLix reads back into a sewer network, as the application's flags allow it.</summary>
+        public override csiMenu[] getImportTask()
+        {
+            csiApp appmng = csiTaskManager.GetApp();
+            List<csiMenu> list = new List<csiMenu>(base.getImportTask());
+            if (appmng != null && appmng.getFlagImportExcel(getModelExt()))
+                list.Add(new csiMenu("Excel", "ImportXls", getImage("xls_imp16"), getImage("xls_imp32")));
+            return list.ToArray();
+        }
     }
 }

@@ -123,6 +123,8 @@ namespace selbeZa
         public const int cmd_TIME_SERIE_EDITOR = 147;
         public const int cmd_IMPORTEXCEL = 148;
         public const int cmd_LOAD_DOC_PROCESS = 149;
+        public const int cmd_EXPORTKML = 152;
+        public const int cmd_EXPORTFATTURA = 157;
         public const int cmd_MENU = 158;
         public const int cmd_UPDATE_REGISTER = 159;
         public const int cmd_EXPORTIFC = 160;
@@ -133,6 +135,7 @@ namespace selbeZa
         public const int cmd_LAUNCH_SWMM = 165;
         public const int cmd_SEZIONE = 166;
         public const int cmd_EDIT_SEZIONE = 167;
+        public const int cmd_EXPORTSWMM = 168;
         public const int cmdAPP_LOG = 169;
         // Comandi che il gestore di 009 non conosce: numeri oltre l'ultimo usato da 009.
         public const int cmd_EXECUTE_EXTERNAL_CAD = 170;
@@ -281,6 +284,13 @@ namespace selbeZa
         {
             if (component == null || component.handleCommand == null) return null;
             return component.handleCommand(this);
+        }
+
+        // The exports and imports go to the bridge the program installed (brineLix); without one, to the program's handler.
+        Dictionary<string, string> sendBridge()
+        {
+            if (component == null || component.handleCommandBridge == null) return send();
+            return component.handleCommandBridge(this);
         }
 
         Dictionary<string, string> sendCAD()
@@ -571,21 +581,36 @@ namespace selbeZa
         {
             csiActionCommand ac = make(component, sender, cmd_EXPORTEXCEL, "");
             ac.ot_type = ot_type;
-            ac.send();
+            ac.sendBridge();
         }
 
         public static void exportIfc(csiComponent component, object sender, int ot_type)
         {
             csiActionCommand ac = make(component, sender, cmd_EXPORTIFC, "");
             ac.ot_type = ot_type;
-            ac.send();
+            ac.sendBridge();
         }
 
         public static void importExcel(csiComponent component, object sender, int ot_type)
         {
             csiActionCommand ac = make(component, sender, cmd_IMPORTEXCEL, "");
             ac.ot_type = ot_type;
-            ac.send();
+            ac.sendBridge();
+        }
+
+        public static void exportKml(csiComponent component, object sender, int ot_type)
+        {
+            csiActionCommand ac = make(component, sender, cmd_EXPORTKML, "");
+            ac.ot_type = ot_type;
+            ac.sendBridge();
+        }
+
+        /// <summary>The sales invoice of that number as an electronic invoice (FatturaPA).</summary>
+        public static void exportFattura(csiComponent component, object sender, string numero)
+        {
+            csiActionCommand ac = make(component, sender, cmd_EXPORTFATTURA, "");
+            ac.name = numero;
+            ac.sendBridge();
         }
 
         #endregion
@@ -761,9 +786,7 @@ namespace selbeZa
 
         public static void exportSwmm(csiComponent component, object sender)
         {
-            csiActionCommand ac = make(component, sender, cmd_LAUNCH_SWMM, "");
-            ac.filename = System.IO.Path.ChangeExtension(component.getActiveFileName(0), "inp");
-            ac.send();
+            make(component, sender, cmd_EXPORTSWMM, "").sendBridge();
         }
         public static void CalculateProcess(csiComponent component, object sender, string title, executeProcess2DelegateI fCalc, int mode)
         {

@@ -1,6 +1,7 @@
 // A sales invoice (type 306: number, date, client code, total) and its lines (type 308, linked by Fattura = the
 // invoice number): quantity by unit price is the taxable amount, VAT at the rate written in the line's VAT code.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 
@@ -37,6 +38,31 @@ namespace selbeZa
                 tot += v.Imponibile + v.IVA;
             }
             Totale = tot;
+            return true;
+        }
+
+        /// <summary>The invoice's command "Fattura elettronica": the invoice written as FatturaPA by the program's bridge.</summary>
+        public override Dictionary<string, csiActionCommand> getCommands()
+        {
+            Dictionary<string, csiActionCommand> commands = base.getCommands();
+            csiActionCommand ac = new csiActionCommand(component, this);
+            ac.cmd = commands.Count + 1;
+            ac.bSend2obj = true;
+            ac.ot_type = csiType();
+            ac.objID = ID;
+            ac.title = "Fattura elettronica";
+            ac.bDataEditView = true;
+            ac.bDataListView = true;
+            ac.bListAction = true;
+            commands.Add(ac.title, ac);
+            return commands;
+        }
+
+        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
+        {
+            if (component.getCommandKey(getCommands(), action) != "Fattura elettronica")
+                return base.ExecuteAction(sender, action, param1, param2, param3);
+            csiActionCommand.exportFattura(component, sender, Numero);
             return true;
         }
     }
