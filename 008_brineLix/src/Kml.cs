@@ -145,9 +145,80 @@ namespace brineLix
             stream.Close();
         }
 
+        /// <summary>
+        /// The sewer network as exportAcq writes the water network: a "Rete" folder with the manholes as points
+        /// ("Pozzetti") and the collectors as lines ("Collettori", their tooltip as description).
+        /// </summary>
         public static void exportFgn(csiComponent component, string filenameOut, string[] options)
         {
+            Document doc = new Document();
+            KmlFile kml = KmlFile.Create(doc, false);
 
+            Style s1 = new Style();
+            s1.Id = "pozzetto";
+            s1.Icon = new IconStyle();
+            s1.Icon.Color = new Color32(Convert.ToByte(255), Convert.ToByte(0), Convert.ToByte(255), Convert.ToByte(0));
+            s1.Icon.ColorMode = ColorMode.Random;
+            s1.Icon.Icon = new IconStyle.IconLink(new Uri("http://maps.example/models/mapimages/pozzetto.png"));
+            s1.Icon.Scale = 1.1d;
+            doc.AddStyle(s1);
+
+            Style s2 = new Style();
+            s2.Id = "collettore";
+            s2.Line = new LineStyle();
+            s2.Line.Color = new Color32(Convert.ToByte(255), Convert.ToByte(139), Convert.ToByte(69), Convert.ToByte(19));
+            s2.Line.ColorMode = ColorMode.Normal;
+            s2.Line.Width = (double)5;
+            doc.AddStyle(s2);
+
+            Folder fold_net = new Folder();
+            fold_net.Id = "Rete";
+            fold_net.Name = "Rete";
+            doc.AddFeature(fold_net);
+
+            var items = component.getObjects(csiClasse.pozzettoFogna);
+            if (items != null)
+            {
+                Folder fold = new Folder();
+                fold.Name = "Pozzetti";
+                fold_net.AddFeature(fold);
+                foreach (var item in items)
+                {
+                    Placemark pm = new Placemark();
+                    pm.Id = item.ID.ToString();
+                    pm.Geometry = new Point { Coordinate = new Vector(item.getX(), item.getY(), item.getZ()) };
+                    pm.Name = item.getVarS("Nome");
+                    pm.StyleUrl = new Uri("#pozzetto", UriKind.Relative);
+                    fold.AddFeature(pm);
+                }
+            }
+
+            items = component.getObjects(csiClasse.collettore);
+            if (items != null)
+            {
+                Folder fold = new Folder();
+                fold.Name = "Collettori";
+                fold_net.AddFeature(fold);
+                foreach (var item in items)
+                {
+                    LineString ls = new LineString();
+                    ls.Id = item.ID.ToString();
+                    ls.Coordinates = new CoordinateCollection();
+                    foreach (point3D p in item.loadCoords())
+                        ls.Coordinates.Add(new Vector(p.x, p.y, p.z));
+
+                    Placemark pm = new Placemark();
+                    pm.Id = item.ID.ToString();
+                    pm.Geometry = ls;
+                    pm.Name = item.getVarS("Nome");
+                    pm.Description = new Description();
+                    pm.Description.Text = item.getTooltip(new csiDrawMode(null, selbeZa.coordFlags.all, false, false));
+                    pm.StyleUrl = new Uri("#collettore", UriKind.Relative);
+                    fold.AddFeature(pm);
+                }
+            }
+            using (FileStream stream = new FileStream(filenameOut, FileMode.Create))
+                kml.Save(stream);
         }
 
         public static string[] getImportMode(csiComponent component)

@@ -134,7 +134,11 @@ namespace brineLix
             {
                 if (ext == "kml")
                 {
-                    Kml.export(component, filenameOut, options.ToArray());
+                    if (!Kml.export(component, filenameOut, options.ToArray()))
+                    {
+                        csiActionCommand.ShowMessage(component, this, "Impossibile esportare: " + filenameOut);
+                        return;
+                    }
                 }
                 else if (ext == "ifc")
                 {

@@ -7,6 +7,9 @@ namespace selbeZa
         public const int puntoTopografico = 523;
         public const int condotta = 124;
         public const int pozzetto = csiPozzettoAcquedotto.OT_POZZETTOACQUEDOTTO;
+        /// <summary>A sewer network's collectors and manholes.</summary>
+        public const int collettore = 115;
+        public const int pozzettoFogna = 116;
         public const int cliente = 641;
         public const int fatturaVendita = 306;
         public const int voceFatturaVendita = 308;
