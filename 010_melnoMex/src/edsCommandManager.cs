@@ -226,7 +226,9 @@ namespace melnoMex
             // folder, so 'tool.exe' becomes EdsDIR\bin\tool.exe. A path whose folder part starts
             // with ..\ is taken as relative to the install folder, so ..\tools\x.exe lands under
             // EdsDIR\tools. The folder part itself must start with ..\, so ..\x.exe, whose folder
-            // is just .., is returned as given. Any other path is also returned as given.
+            // is just .., is returned as given. Any other path is also returned as given. No path
+            // (no program set) stays empty, as the callers test it.
+            if (path.Equals("")) return path;
             if (System.IO.Path.GetDirectoryName(path) == "")
                 return csiTaskManager.EdsDIR + "\\bin\\" + path;
             else if (System.IO.Path.GetDirectoryName(path).StartsWith("..\\"))
