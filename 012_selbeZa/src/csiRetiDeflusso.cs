@@ -182,7 +182,7 @@ namespace selbeZa {
                 vtx.Add(new point3D(no1.x, no1.y));
                 vtx.AddRange(tratto.vertices);
                 vtx.Add(new point3D(no2.x, no2.y));
-                csiRDTratto.add(this, tratto.Name, tratto.Node1, tratto.Node2, vtx);
+                csiRDTratto.add(this, tratto.Name, tratto.Node1, tratto.Node2, vtx).Lunghezza = tratto.Length;
             }
             csiTerritorio terr = (csiTerritorio)getObject(113, 1);
             if (terr != null)
