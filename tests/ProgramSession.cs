@@ -162,5 +162,18 @@ namespace tests
             csiTaskManager.activeDomain = null;
             try { Directory.Delete(Dir, true); } catch (IOException) { }
         }
+
+        /// <summary>
+        /// Clicks the dialog's buttons of those texts in turn, once the answer has returned (so that the dialogs they open
+        /// are answered in their turn by the answers queued after); a button that is missing or off is not clicked.
+        /// </summary>
+        public static Func<Form, bool> Buttons(params string[] texts)
+        {
+            return f =>
+            {
+                f.BeginInvoke(new Action(() => { foreach (string t in texts) Button(t)(f); }));
+                return true;
+            };
+        }
     }
 }
