@@ -6,13 +6,15 @@ using System.Windows.Forms;
 namespace melnoMex
 {
 	/// <summary>
-	/// A dialog that edits the properties of one model object (csiObj) in a property grid. OK keeps
-	/// the changes, Cancel takes them back.
+	/// A dialog that edits one model object (csiObj) in a property grid: its wizard data when it has
+	/// some (getWizardData), handed back to it with setWizardData on OK, else its own properties. OK
+	/// keeps the changes, Cancel takes them back.
 	/// </summary>
 	public class frmObjectWizard : Form
 	{
 		public csiObject csiObj;
 		protected PropertyGrid grid;
+		object data;
 
 		public frmObjectWizard()
 		{
@@ -35,12 +37,23 @@ namespace melnoMex
 		{
 			if (csiObj == null) return;
 			if (this.Text == "") this.Text = csiObj.objectName() + " " + csiObj.getName();
+			data = csiObj.getWizardData();
+			if (data != null)
+			{
+				grid.SelectedObject = data;
+				return;
+			}
 			if (editing()) csiObj.row.BeginEdit();
 			grid.SelectedObject = csiObj;
 		}
 
 		void frmObjectWizard_FormClosed(object sender, FormClosedEventArgs e)
 		{
+			if (data != null)
+			{
+				if (this.DialogResult == DialogResult.OK) csiObj.setWizardData(data);
+				return;
+			}
 			if (!editing()) return;
 			if (this.DialogResult == DialogResult.OK) csiObj.row.EndEdit();
 			else csiObj.row.CancelEdit();

@@ -94,7 +94,19 @@ namespace selbeZa
         #endregion
 
         #region Registrazione dei tipi
-        public virtual void registerObjects() { }
+        /// <summary>
+        /// The types the program itself keeps in every model: the settings of its lists (302) and editors (303), the
+        /// styles and label styles, the pipe hierarchies (925) and the typologies they group.
+        /// </summary>
+        public virtual void registerObjects()
+        {
+            registerObject(new csiDataListInfo(this));
+            registerObject(new csiDataEditInfo(this));
+            registerObject(new csiStile(this));
+            registerObject(new csiStileEtichetta(this));
+            registerObject(new csiGerarchiaTubazioni(this));
+            registerObject(new csiTipologia(this));
+        }
 
         public void registerObject(csiObject obj)
         {
@@ -420,7 +432,24 @@ namespace selbeZa
             subComponentsOnLoad(bNew);
         }
 
-        public void startWorkflow() { }
+        /// <summary>
+        /// The new model's workflow: the wizards the application has for the model's land and for its main object, in
+        /// that order, each on the model's single object of its type (the land made when the model has none).
+        /// </summary>
+        public void startWorkflow()
+        {
+            string ext = getModelExt();
+            if (app.existWizard(csiConstants.CSI_TERRITORIO, ext)) checkSingleObj(csiConstants.CSI_TERRITORIO);
+            foreach (csiObject o in new[] { getTerritorio(), getMainObject() })
+                if (o != null && app.existWizard(o.csiType(), ext))
+                {
+                    csiActionCommand ac = new csiActionCommand(this, this);
+                    ac.cmd = csiActionCommand.cmd_SHOW_WIZARD;
+                    ac.ot_type = o.csiType();
+                    ac.objID = o.ID;
+                    switchCommand(ac);
+                }
+        }
 
         public static void loadLimits() { }
 
@@ -2206,10 +2235,14 @@ namespace selbeZa
     }
 
     /// <summary>
-    /// The subcomponent every opened component gets: it adds nothing of its own to the model.
+    /// The subcomponent every opened component gets: it adds no objects of its own to the model; it runs the component's
+    /// own actions (showing a type, inserting a new object) and fills the new-model wizards' data from the model.
     /// </summary>
     public class edsApp : ISubComponent
     {
+        /// <summary>The lists' Nuovo: the insert editor of a new object of the type param1.</summary>
+        public const int act_NewObject = 198;
+
         public csiComponent component;
 
         public edsApp(csiComponent component) { this.component = component; }
@@ -2217,14 +2250,113 @@ namespace selbeZa
         public void setComponent(csiComponent component) { this.component = component; }
         public void registerObjects() { }
         public csiObject getObject(int ot_type, int index, bool bInit) { return null; }
-        public bool ExecuteAction(object sender, int action, int param1, int param2, string param3) { return false; }
+
+        /// <summary>
+        /// Shows the type param1 (cmd_SHOW_LIST_EDITOR: its list, titled param3; cmd_EDIT_OBJECT: the sheet of its object
+        /// param2, as the tree's nodes ask) or opens the insert editor of a new object of it (act_NewObject); false for any
+        /// other action.
+        /// </summary>
+        public bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
+        {
+            switch (action)
+            {
+                case csiActionCommand.cmd_SHOW_LIST_EDITOR:
+                    csiActionCommand.ShowListEditor(component, sender, param1, param3, false);
+                    return true;
+                case csiActionCommand.cmd_EDIT_OBJECT:
+                    csiActionCommand.ShowDataEdit(component, sender, param1, param2);
+                    return true;
+                case act_NewObject:
+                    csiActionCommand ac = new csiActionCommand(component, sender);
+                    ac.cmd = csiActionCommand.cmd_FORCE_NEW_OBJECT;
+                    ac.ot_type = param1;
+                    component.switchCommand(ac);
+                    return true;
+            }
+            return false;
+        }
         public void OnLoad(bool bNew) { }
         public string printDocument(int index, string title, int mode) { return ""; }
         public string getStatusInfo() { return ""; }
         public void initializeAccessSchema() { }
         public string getExtendedProperty(csiObject csiObj, string propertyName, string parameters) { return ""; }
-        public void initWizardData(Object data) { }
-        public void applyWizardData(Object data) { }
+
+        /// <summary>
+        /// Fills the data a network's wizard starts from with what the model holds, as the network's setWizardData writes
+        /// it back: the network's name (unless the wizard names a new one), type, scope and municipality; for a sewer,
+        /// whether it has its calculation (3134: its method, supply and peak factor, which the wizard's calculation pages
+        /// then show) and the design's peak factor Cp; the rain law's kind (3122: its position in the list of laws) and
+        /// coefficients. Values the user leaves in the wizard thus go back unchanged.
+        /// </summary>
+        public void initWizardData(Object data)
+        {
+            csiReteTrasporto rete = component.getMainObject() as csiReteTrasporto;
+            csiLeggePioggia lp = component.getObject(3122, 1) as csiLeggePioggia;
+            int legpio = lp == null ? 0 : Math.Max(0, Array.IndexOf(LegPio._ListofTipoLeggePioggia, lp.Descrizione));
+            csiWizardDataFgnNet f = data as csiWizardDataFgnNet;
+            if (f != null)
+            {
+                if (rete != null)
+                {
+                    if (f.Nome.Equals("")) f.Nome = rete.Nome;
+                    f.Tipo = rete.Tipo;
+                    f.Comune = rete.Comune;
+                    if (rete is csiFognatura) f.Ambito = ((csiFognatura)rete).Ambito;
+                }
+                csiCalcoloReteFognatura calc = component.getObject(3134, 1) as csiCalcoloReteFognatura;
+                f.bCalc = calc != null;
+                if (calc != null)
+                {
+                    f.Metodo = calc.Metodo;
+                    f.Dotazione = calc.Dotazione;
+                    f.Kp = calc.Kp;
+                }
+                csiObject progetto = component.getObject(3169, 1);
+                if (progetto != null) f.Cp = progetto.getVarD("Cp");
+                if (lp != null)
+                {
+                    f.legpio = legpio;
+                    f.legpio1_a = lp.a;
+                    f.legpio1_n = lp.n;
+                    f.legpio2_a = lp._a;
+                    f.legpio2_n = lp._n;
+                    f.legpio2_a1 = lp.a1;
+                    f.legpio2_n1 = lp.n1;
+                    f.legpio2_to = lp.to;
+                    f.legpio3_a = lp.__a;
+                    f.legpio3_b = lp.b;
+                    f.legpio3_m = lp.m;
+                }
+            }
+            csiWizardDataDefNet d = data as csiWizardDataDefNet;
+            if (d != null)
+            {
+                if (rete != null) d.Tipo = rete.Tipo;
+                if (lp != null)
+                {
+                    d.legpio = legpio;
+                    d.legpio1_a = lp.a;
+                    d.legpio1_n = lp.n;
+                    d.legpio2_a = lp._a;
+                    d.legpio2_n = lp._n;
+                    d.legpio2_a1 = lp.a1;
+                    d.legpio2_n1 = lp.n1;
+                    d.legpio2_to = lp.to;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gives the sewer's calculation (3134) the method chosen in its wizard, the one choice of the wizard the network's
+        /// own setWizardData does not write.
+        /// </summary>
+        public void applyWizardData(Object data)
+        {
+            csiWizardDataFgnNet f = data as csiWizardDataFgnNet;
+            csiCalcoloReteFognatura calc = component.getObject(3134, 1) as csiCalcoloReteFognatura;
+            if (f != null && calc != null && !f.Metodo.Equals("")) calc.Metodo = f.Metodo;
+        }
+
         public void setDefault(csiObject csiObj) { }
         public Object getCalc(int index) { return null; }
         public int[] getDataTypesExplore() { return new int[0]; }

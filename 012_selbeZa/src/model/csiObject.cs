@@ -185,7 +185,8 @@ namespace selbeZa
                     v = v is string ? v : text(v);
                 }
             }
-            row[name] = v;
+            // A variable given the value it holds leaves its row (and the model) unchanged.
+            if (!v.Equals(row[name])) row[name] = v;
             UpdateDraw = true;
         }
 
