@@ -2242,6 +2242,8 @@ namespace selbeZa
     {
         /// <summary>The lists' Nuovo: the insert editor of a new object of the type param1.</summary>
         public const int act_NewObject = 198;
+        /// <summary>A list's row shown: the sheet of the object param2 of the type param1, among those of the list's filter param3.</summary>
+        public const int act_EditObject = 199;
 
         public csiComponent component;
 
@@ -2253,8 +2255,8 @@ namespace selbeZa
 
         /// <summary>
         /// Shows the type param1 (cmd_SHOW_LIST_EDITOR: its list, titled param3; cmd_EDIT_OBJECT: the sheet of its object
-        /// param2, as the tree's nodes ask) or opens the insert editor of a new object of it (act_NewObject); false for any
-        /// other action.
+        /// param2, as the tree's nodes ask), a list's row (act_EditObject) or opens the insert editor of a new object of
+        /// it (act_NewObject); false for any other action.
         /// </summary>
         public bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
         {
@@ -2266,10 +2268,13 @@ namespace selbeZa
                 case csiActionCommand.cmd_EDIT_OBJECT:
                     csiActionCommand.ShowDataEdit(component, sender, param1, param2);
                     return true;
+                case act_EditObject:
                 case act_NewObject:
                     csiActionCommand ac = new csiActionCommand(component, sender);
-                    ac.cmd = csiActionCommand.cmd_FORCE_NEW_OBJECT;
+                    ac.cmd = action == act_NewObject ? csiActionCommand.cmd_FORCE_NEW_OBJECT : csiActionCommand.cmd_SHOW_DATA_EDITOR;
                     ac.ot_type = param1;
+                    ac.objID = param2;
+                    ac.filter = param3;
                     component.switchCommand(ac);
                     return true;
             }

@@ -14,6 +14,7 @@ using Newtonsoft.Json.Linq;
 
 namespace selbeZa
 {
+    [TypeDescriptionProvider(typeof(csiObjectDescriptionProvider))]
     public partial class csiObject : IObjectEditor, ICsiObject
     {
         public enum checkMode { insert, input, verify, delete, modeChart }
@@ -769,6 +770,16 @@ namespace selbeZa
         public bool hasExtrasProps()
         {
             return getProperties().Any(p => { ExtendedAttribute e = attribute<ExtendedAttribute>(p); return e != null && e.bExtended; });
+        }
+
+        /// <summary>
+        /// Whether the sheets list the object's [Extended(true)] properties: as the editor settings of its type say
+        /// (ProprietàEstese), yes while its type has none.
+        /// </summary>
+        public bool showExtended()
+        {
+            csiDataEditInfo info = component == null ? null : component.getObject((int)cst.cstEdsDataEditInfo, "objType", csiType().ToString()) as csiDataEditInfo;
+            return info == null || info.ProprietàEstese;
         }
 
         public virtual bool canNew() { return true; }
