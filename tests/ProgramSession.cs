@@ -157,8 +157,9 @@ namespace tests
 
         public void Dispose()
         {
-            timer.Stop();
+            // the timer still answers what the windows show while they are disposed
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
+            timer.Stop();
             csiTaskManager.activeDomain = null;
             try { Directory.Delete(Dir, true); } catch (IOException) { }
         }

@@ -2280,6 +2280,7 @@ namespace selbeZa
             }
             return false;
         }
+
         public void OnLoad(bool bNew) { }
         public string printDocument(int index, string title, int mode) { return ""; }
         public string getStatusInfo() { return ""; }
@@ -2288,10 +2289,9 @@ namespace selbeZa
 
         /// <summary>
         /// Fills the data a network's wizard starts from with what the model holds, as the network's setWizardData writes
-        /// it back: the network's name (unless the wizard names a new one), type, scope and municipality; for a sewer,
-        /// whether it has its calculation (3134: its method, supply and peak factor, which the wizard's calculation pages
-        /// then show) and the design's peak factor Cp; the rain law's kind (3122: its position in the list of laws) and
-        /// coefficients. Values the user leaves in the wizard thus go back unchanged.
+        /// it back: the network's name (unless the wizard names a new one), type, scope and municipality; for a sewer, the
+        /// calculation's supply and peak factor (3134) and the design's peak factor Cp (3169); the rain law's kind (3122:
+        /// its position in the list of laws) and coefficients. What the user leaves in the wizard thus goes back unchanged.
         /// </summary>
         public void initWizardData(Object data)
         {
@@ -2309,10 +2309,8 @@ namespace selbeZa
                     if (rete is csiFognatura) f.Ambito = ((csiFognatura)rete).Ambito;
                 }
                 csiCalcoloReteFognatura calc = component.getObject(3134, 1) as csiCalcoloReteFognatura;
-                f.bCalc = calc != null;
                 if (calc != null)
                 {
-                    f.Metodo = calc.Metodo;
                     f.Dotazione = calc.Dotazione;
                     f.Kp = calc.Kp;
                 }
@@ -2351,17 +2349,7 @@ namespace selbeZa
             }
         }
 
-        /// <summary>
-        /// Gives the sewer's calculation (3134) the method chosen in its wizard, the one choice of the wizard the network's
-        /// own setWizardData does not write.
-        /// </summary>
-        public void applyWizardData(Object data)
-        {
-            csiWizardDataFgnNet f = data as csiWizardDataFgnNet;
-            csiCalcoloReteFognatura calc = component.getObject(3134, 1) as csiCalcoloReteFognatura;
-            if (f != null && calc != null && !f.Metodo.Equals("")) calc.Metodo = f.Metodo;
-        }
-
+        public void applyWizardData(Object data) { }
         public void setDefault(csiObject csiObj) { }
         public Object getCalc(int index) { return null; }
         public int[] getDataTypesExplore() { return new int[0]; }
