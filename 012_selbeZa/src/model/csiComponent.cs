@@ -96,7 +96,8 @@ namespace selbeZa
         #region Registrazione dei tipi
         /// <summary>
         /// The types the program itself keeps in every model: the settings of its lists (302) and editors (303), the
-        /// styles and label styles, the pipe hierarchies (925) and the typologies they group.
+        /// styles and label styles, the pipe hierarchies (925), the typologies they group and the definitions of the
+        /// typologies' parameters (the parameters editor's).
         /// </summary>
         public virtual void registerObjects()
         {
@@ -106,6 +107,7 @@ namespace selbeZa
             registerObject(new csiStileEtichetta(this));
             registerObject(new csiGerarchiaTubazioni(this));
             registerObject(new csiTipologia(this));
+            registerObject(new csiParametro(this));
         }
 
         public void registerObject(csiObject obj)
