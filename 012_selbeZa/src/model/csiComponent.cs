@@ -2275,7 +2275,8 @@ namespace selbeZa
                     csiActionCommand ac = new csiActionCommand(component, sender);
                     ac.cmd = action == act_NewObject ? csiActionCommand.cmd_FORCE_NEW_OBJECT : csiActionCommand.cmd_SHOW_DATA_EDITOR;
                     ac.ot_type = param1;
-                    ac.objID = param2;
+                    // a new object's editor is on the ID it will take
+                    ac.objID = action == act_NewObject ? component.getDataCount(param1) + 1 : param2;
                     ac.filter = param3;
                     component.switchCommand(ac);
                     return true;
