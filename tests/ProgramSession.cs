@@ -157,10 +157,13 @@ namespace tests
 
         public void Dispose()
         {
-            // the timer still answers what the windows show while they are disposed
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
+            // the last opened first, the main window last; the timer still answers what they show meanwhile
+            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray()) f.Dispose();
             timer.Stop();
             csiTaskManager.activeDomain = null;
+            // the disposed window is no one's main window any more
+            csiTaskManager.mainForm = null;
+            melnoMex.edsCommandManager.mainForm = null;
             try { Directory.Delete(Dir, true); } catch (IOException) { }
         }
     }

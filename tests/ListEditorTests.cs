@@ -1,0 +1,113 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using melnoMex;
+using selbeZa;
+using Xunit;
+using static tests.ProjectTreeTests;
+
+namespace tests
+{
+    public class ListEditorTests
+    {
+        [Fact]
+        public void List_New_inserts_the_manhole_filled_in_its_insert_editor()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiComponent m = apri(s, fognatura(s));
+                doppioClic("Pozzetti");
+                s.Answer(f =>
+                {
+                    frmDataEditor e = f as frmDataEditor;
+                    if (e == null) return false;
+                    e.defaultCsiObject.setVar("Nome", "P4");
+                    e.defaultCsiObject.setVar("Z", 99.0);
+                    ProgramSession.all(e).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "AcceptToolStripButton").PerformClick();
+                    return true;
+                });
+
+                s.Menu("List.New");
+
+                Assert.Contains("Inserimento <Pozzetto>: ", s.Dialogs.Last());
+                Assert.Equal(4, m.getDataCount(116));
+                Assert.Equal(99.0, m.getObject(116, "Nome", "P4").getVarD("Z"));
+                Assert.Equal(new[] { "P1", "P2", "P3", "P4" }, colonna(lista(116), "Nome"));
+            }
+        }
+
+        [Fact]
+        public void The_list_options_hold_its_filter_which_keeps_the_matching_rows_until_Disabilita()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                apri(s, fognatura(s));
+                doppioClic("Pozzetti");
+                frmDataGridEditor pozzetti = lista(116);
+
+                s.Menu("List.Options");
+                frmDataEditor opzioni = Application.OpenForms.OfType<frmDataEditor>().Last();
+                csiDataListInfo info = (csiDataListInfo)opzioni.csiObj;
+                Assert.Equal(116, info.objType);
+                info.filtro = "Z >= 99";
+                pozzetti.Activate();
+                Application.DoEvents();
+                Assert.Equal(new[] { "P1", "P2" }, colonna(pozzetti, "Nome"));
+
+                s.Menu("Filter.Disable");
+                Assert.Equal(new[] { "P1", "P2", "P3" }, colonna(pozzetti, "Nome"));
+            }
+        }
+
+        [Fact]
+        public void A_list_opened_again_keeps_its_one_settings_row_and_leaves_the_saved_model_unmodified()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiComponent m = apri(s, fognatura(s));
+                doppioClic("Pozzetti");
+                lista(116).Close();
+                s.Menu("Save");
+                Assert.False(m.isModified());
+
+                for (int i = 0; i < 2; i++)
+                {
+                    doppioClic("Pozzetti");
+                    lista(116).Close();
+                    Application.DoEvents();
+                }
+
+                Assert.Equal(1, m.getDataCount(302));
+                Assert.False(m.isModified());
+            }
+        }
+
+        [Fact]
+        public void Stili_and_Stili_etichetta_list_the_model_s_styles()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                apri(s, fognatura(s, c =>
+                {
+                    foreach (string nome in new[] { "Rete nera", "Rete bianca" })
+                    {
+                        csiStile st = new csiStile(c);
+                        st.createDataRow();
+                        st.setDefault();
+                        st.Nome = nome;
+                        c.addNewObject(st);
+                    }
+                    csiStileEtichetta et = new csiStileEtichetta(c);
+                    et.createDataRow();
+                    et.Nome = "Quote";
+                    c.addNewObject(et);
+                }));
+
+                s.Menu("ShowStyles");
+                Assert.Equal(new[] { "Rete nera", "Rete bianca" }, colonna(lista(258), "Nome"));
+                s.Menu("ShowTagStyles");
+                Assert.Equal(new[] { "Quote" }, colonna(lista(7023), "Nome"));
+            }
+        }
+    }
+}
