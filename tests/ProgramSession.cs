@@ -171,11 +171,12 @@ namespace tests
 
         public void Dispose()
         {
+            // the last opened first, the main window last; the timer still answers what they show meanwhile
+            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray()) f.Dispose();
             csiTaskManager.EdsDIR = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.FullName;
             dropSettings();
             csiTaskManager.handleCommand = null;
             timer.Stop();
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
             csiTaskManager.activeDomain = null;
             // no main window any more, as before the session
             csiTaskManager.mainForm = null;

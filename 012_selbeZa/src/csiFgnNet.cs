@@ -32,6 +32,7 @@ namespace selbeZa
             registerObject(new csiVerificaStaticaTubo(this));
             registerObject(new csiGeneraPozzetti(this));
             registerObject(new csiTipologia(this));
+            registerObject(new csiTerritorio(this));
 
             if (!object.Equals(wizardData, null)) wizardData = null;
             foreach (ISubComponent subComp in subComponents)

@@ -94,7 +94,21 @@ namespace selbeZa
         #endregion
 
         #region Registrazione dei tipi
-        public virtual void registerObjects() { }
+        /// <summary>
+        /// The types the program itself keeps in every model: the settings of its lists (302) and editors (303), the
+        /// styles and label styles, the pipe hierarchies (925), the typologies they group and the definitions of the
+        /// typologies' parameters (the parameters editor's).
+        /// </summary>
+        public virtual void registerObjects()
+        {
+            registerObject(new csiDataListInfo(this));
+            registerObject(new csiDataEditInfo(this));
+            registerObject(new csiStile(this));
+            registerObject(new csiStileEtichetta(this));
+            registerObject(new csiGerarchiaTubazioni(this));
+            registerObject(new csiTipologia(this));
+            registerObject(new csiParametro(this));
+        }
 
         public void registerObject(csiObject obj)
         {
@@ -420,7 +434,24 @@ namespace selbeZa
             subComponentsOnLoad(bNew);
         }
 
-        public void startWorkflow() { }
+        /// <summary>
+        /// The new model's workflow: the wizards the application has for the model's land and for its main object, in
+        /// that order, each on the model's single object of its type (the land made when the model has none).
+        /// </summary>
+        public void startWorkflow()
+        {
+            string ext = getModelExt();
+            if (app.existWizard(csiConstants.CSI_TERRITORIO, ext)) checkSingleObj(csiConstants.CSI_TERRITORIO);
+            foreach (csiObject o in new[] { getTerritorio(), getMainObject() })
+                if (o != null && app.existWizard(o.csiType(), ext))
+                {
+                    csiActionCommand ac = new csiActionCommand(this, this);
+                    ac.cmd = csiActionCommand.cmd_SHOW_WIZARD;
+                    ac.ot_type = o.csiType();
+                    ac.objID = o.ID;
+                    switchCommand(ac);
+                }
+        }
 
         public static void loadLimits() { }
 
@@ -2207,10 +2238,16 @@ namespace selbeZa
     }
 
     /// <summary>
-    /// The subcomponent every opened component gets: it adds nothing of its own to the model.
+    /// The subcomponent every opened component gets: it adds no objects of its own to the model; it runs the component's
+    /// own actions (showing a type, inserting a new object) and fills the new-model wizards' data from the model.
     /// </summary>
     public class edsApp : ISubComponent
     {
+        /// <summary>The lists' Nuovo: the insert editor of a new object of the type param1.</summary>
+        public const int act_NewObject = 198;
+        /// <summary>A list's row shown: the sheet of the object param2 of the type param1, among those of the list's filter param3.</summary>
+        public const int act_EditObject = 199;
+
         public csiComponent component;
 
         public edsApp(csiComponent component) { this.component = component; }
@@ -2218,13 +2255,104 @@ namespace selbeZa
         public void setComponent(csiComponent component) { this.component = component; }
         public void registerObjects() { }
         public csiObject getObject(int ot_type, int index, bool bInit) { return null; }
-        public bool ExecuteAction(object sender, int action, int param1, int param2, string param3) { return false; }
+
+        /// <summary>
+        /// Shows the type param1 (cmd_SHOW_LIST_EDITOR: its list, titled param3; cmd_EDIT_OBJECT: the sheet of its object
+        /// param2, as the tree's nodes ask), a list's row (act_EditObject) or opens the insert editor of a new object of
+        /// it (act_NewObject); false for any other action.
+        /// </summary>
+        public bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
+        {
+            switch (action)
+            {
+                case csiActionCommand.cmd_SHOW_LIST_EDITOR:
+                    csiActionCommand.ShowListEditor(component, sender, param1, param3, false);
+                    return true;
+                case csiActionCommand.cmd_EDIT_OBJECT:
+                    csiActionCommand.ShowDataEdit(component, sender, param1, param2);
+                    return true;
+                case act_EditObject:
+                case act_NewObject:
+                    csiActionCommand ac = new csiActionCommand(component, sender);
+                    ac.cmd = action == act_NewObject ? csiActionCommand.cmd_FORCE_NEW_OBJECT : csiActionCommand.cmd_SHOW_DATA_EDITOR;
+                    ac.ot_type = param1;
+                    // a new object's editor is on the ID it will take
+                    ac.objID = action == act_NewObject ? component.getDataCount(param1) + 1 : param2;
+                    ac.filter = param3;
+                    component.switchCommand(ac);
+                    return true;
+            }
+            return false;
+        }
+
         public void OnLoad(bool bNew) { }
         public string printDocument(int index, string title, int mode) { return ""; }
         public string getStatusInfo() { return ""; }
         public void initializeAccessSchema() { }
         public string getExtendedProperty(csiObject csiObj, string propertyName, string parameters) { return ""; }
-        public void initWizardData(Object data) { }
+
+        /// <summary>
+        /// Fills the data a network's wizard starts from with what the model holds, as the network's setWizardData writes
+        /// it back: the network's name (unless the wizard names a new one), type, scope and municipality; for a sewer, the
+        /// calculation's supply and peak factor (3134) and the design's peak factor Cp (3169); the rain law's kind (3122:
+        /// its position in the list of laws) and coefficients. What the user leaves in the wizard thus goes back unchanged.
+        /// </summary>
+        public void initWizardData(Object data)
+        {
+            csiReteTrasporto rete = component.getMainObject() as csiReteTrasporto;
+            csiLeggePioggia lp = component.getObject(3122, 1) as csiLeggePioggia;
+            int legpio = lp == null ? 0 : Math.Max(0, Array.IndexOf(LegPio._ListofTipoLeggePioggia, lp.Descrizione));
+            csiWizardDataFgnNet f = data as csiWizardDataFgnNet;
+            if (f != null)
+            {
+                if (rete != null)
+                {
+                    if (f.Nome.Equals("")) f.Nome = rete.Nome;
+                    f.Tipo = rete.Tipo;
+                    f.Comune = rete.Comune;
+                    if (rete is csiFognatura) f.Ambito = ((csiFognatura)rete).Ambito;
+                }
+                csiCalcoloReteFognatura calc = component.getObject(3134, 1) as csiCalcoloReteFognatura;
+                if (calc != null)
+                {
+                    f.Dotazione = calc.Dotazione;
+                    f.Kp = calc.Kp;
+                }
+                csiObject progetto = component.getObject(3169, 1);
+                if (progetto != null) f.Cp = progetto.getVarD("Cp");
+                if (lp != null)
+                {
+                    f.legpio = legpio;
+                    f.legpio1_a = lp.a;
+                    f.legpio1_n = lp.n;
+                    f.legpio2_a = lp._a;
+                    f.legpio2_n = lp._n;
+                    f.legpio2_a1 = lp.a1;
+                    f.legpio2_n1 = lp.n1;
+                    f.legpio2_to = lp.to;
+                    f.legpio3_a = lp.__a;
+                    f.legpio3_b = lp.b;
+                    f.legpio3_m = lp.m;
+                }
+            }
+            csiWizardDataDefNet d = data as csiWizardDataDefNet;
+            if (d != null)
+            {
+                if (rete != null) d.Tipo = rete.Tipo;
+                if (lp != null)
+                {
+                    d.legpio = legpio;
+                    d.legpio1_a = lp.a;
+                    d.legpio1_n = lp.n;
+                    d.legpio2_a = lp._a;
+                    d.legpio2_n = lp._n;
+                    d.legpio2_a1 = lp.a1;
+                    d.legpio2_n1 = lp.n1;
+                    d.legpio2_to = lp.to;
+                }
+            }
+        }
+
         public void applyWizardData(Object data) { }
         public void setDefault(csiObject csiObj) { }
         public Object getCalc(int index) { return null; }

@@ -14,6 +14,7 @@ using Newtonsoft.Json.Linq;
 
 namespace selbeZa
 {
+    [TypeDescriptionProvider(typeof(csiObjectDescriptionProvider))]
     public partial class csiObject : IObjectEditor, ICsiObject
     {
         public enum checkMode { insert, input, verify, delete, modeChart }
@@ -185,7 +186,8 @@ namespace selbeZa
                     v = v is string ? v : text(v);
                 }
             }
-            row[name] = v;
+            // A variable given the value it holds leaves its row (and the model) unchanged.
+            if (!v.Equals(row[name])) row[name] = v;
             UpdateDraw = true;
         }
 
@@ -768,6 +770,16 @@ namespace selbeZa
         public bool hasExtrasProps()
         {
             return getProperties().Any(p => { ExtendedAttribute e = attribute<ExtendedAttribute>(p); return e != null && e.bExtended; });
+        }
+
+        /// <summary>
+        /// Whether the sheets list the object's [Extended(true)] properties: as the editor settings of its type say
+        /// (ProprietàEstese), yes while its type has none.
+        /// </summary>
+        public bool showExtended()
+        {
+            csiDataEditInfo info = component == null ? null : component.getObject((int)cst.cstEdsDataEditInfo, "objType", csiType().ToString()) as csiDataEditInfo;
+            return info == null || info.ProprietàEstese;
         }
 
         public virtual bool canNew() { return true; }
