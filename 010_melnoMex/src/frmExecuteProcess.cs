@@ -179,12 +179,7 @@ namespace melnoMex
 		{
 			Close();
 			if (!string.IsNullOrEmpty(filename) && File.Exists(filename))
-			{
-				Process p = new Process();
-				p.StartInfo.FileName = filename;
-				p.StartInfo.UseShellExecute = true;
-				p.Start();
-			}
+				csiActionCommand.ShellCommand(component, this, filename, "", false);
 		}
 	}
 }

@@ -521,7 +521,8 @@ namespace selbeZa
 
         #region Percorsi
         /// <summary>
-        /// mode 0: full path, 1: file name, 2: file name without extension, 3: folder.
+        /// mode 0: full path, 1: file name, 2: file name without extension, 3: folder, ending with its separator (the
+        /// callers append a file name to it).
         /// </summary>
         public string getActiveFileName(int mode)
         {
@@ -530,7 +531,7 @@ namespace selbeZa
             {
                 case 1: return Path.GetFileName(FileName);
                 case 2: return Path.GetFileNameWithoutExtension(FileName);
-                case 3: return Path.GetDirectoryName(FileName);
+                case 3: return Path.GetDirectoryName(FileName) + "\\";
                 default: return FileName;
             }
         }

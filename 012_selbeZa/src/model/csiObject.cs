@@ -411,7 +411,7 @@ namespace selbeZa
         public virtual bool ExecuteAction(object sender, int action, int param1, int param2, string param3) { return false; }
         public virtual csiActionCommand checkActionCommand(csiActionCommand ac) { return ac; }
         public virtual csiCheck getCheck(checkMode mode) { return csiCheck.getTrue(); }
-        public csiCheck CheckAction(int cmd) { return csiCheck.getTrue(); }
+        public virtual csiCheck CheckAction(int cmd) { return csiCheck.getTrue(); }
         public virtual string find(object sender, string varname, string value) { return value; }
         public virtual double calc(object sender, string varname, double value) { return value; }
         public virtual bool recalc(string name) { return false; }
@@ -432,7 +432,7 @@ namespace selbeZa
         public virtual string printDocument(int index, string title, int mode) { return ""; }
         public virtual string printTxtDocument(int index, string title, int mode) { return ""; }
         public virtual string getDocumentTemplate(int mode) { return ""; }
-        public virtual string getDataEditTemplate(int mode) { return ""; }
+        public virtual string getDataEditTemplate(int mode) { return component.getDataEditTemplateFilename(this, mode); }
         public virtual int getArchivioMode(string key) { return 0; }
         public virtual bool showWizard() { return false; }
         public virtual bool HasEtichette() { return false; }
@@ -842,46 +842,49 @@ namespace selbeZa
         /// <summary>When the data editor shows the object.</summary>
         public virtual void onDataEditShow() { }
 
-        static string sheetValue(object v)
+        /// <summary>
+        /// Mode 0 (view) writes the document in the view format (Document.ViewFormat, pdf), any other mode in the edit
+        /// format (Document.EditFormat, docx).
+        /// </summary>
+        static string printFormat(int mode)
         {
-            return v == null || v == DBNull.Value ? "" : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>Writes the object's sheet (one "name: value" line per variable) in the model's temp folder; its path.</summary>
-        public virtual string printObject(int mode)
-        {
-            if (row == null) return "";
-            StringBuilder sb = new StringBuilder();
-            sb.AppendLine(objectName() + " " + getName());
-            foreach (DataColumn c in row.Table.Columns)
-                sb.AppendLine(c.ColumnName + ": " + sheetValue(row[c]));
-            string filename = component.getTempPath() + objectName() + "." + ID.ToString() + ".txt";
-            Directory.CreateDirectory(Path.GetDirectoryName(filename));
-            File.WriteAllText(filename, sb.ToString());
-            return filename;
+            return mode == 0 ? csiConfig.getValue("Document.ViewFormat", "pdf") : csiConfig.getValue("Document.EditFormat", "docx");
         }
 
         /// <summary>
-        /// Writes the objects of the type that pass the filter (a DataTable filter, "" for all) as a
-        /// tab-separated table in the model's temp folder; its path.
+        /// Fills the object's edit template (getDataEditTemplate(0)) with its values; the path of the document written,
+        /// "" when the object has no template.
+        /// </summary>
+        public virtual string printObject(int mode)
+        {
+            string template = getDataEditTemplate(0);
+            if (template.Equals("")) return "";
+            // the document is positioned on the object by its number in the type (index is its row position)
+            csiPrintDocument doc = new csiPrintDocument(component, objectName(), index + 1);
+            doc.setFormatExt(printFormat(mode));
+            if (!doc.open(template)) return "";
+            doc.expandTables(true);
+            doc.convertText();
+            doc.close();
+            return doc.getOutput();
+        }
+
+        /// <summary>
+        /// Fills the list template of the type (getDataListTemplateFilename) with the objects that pass the filter (a
+        /// DataTable filter, "" for all); the path of the document written, "" when the type has no list template.
         /// </summary>
         public virtual string printList(string filter, int mode)
         {
-            DataTable t = component.getDataTable(csiType());
-            StringBuilder sb = new StringBuilder();
-            string[] names = new string[t.Columns.Count];
-            for (int i = 0; i < names.Length; i++) names[i] = t.Columns[i].ColumnName;
-            sb.AppendLine(string.Join("\t", names));
-            foreach (DataRow r in t.Select(filter ?? ""))
-            {
-                string[] v = new string[names.Length];
-                for (int i = 0; i < v.Length; i++) v[i] = sheetValue(r[i]);
-                sb.AppendLine(string.Join("\t", v));
-            }
-            string filename = component.getTempPath() + objectListName() + ".txt";
-            Directory.CreateDirectory(Path.GetDirectoryName(filename));
-            File.WriteAllText(filename, sb.ToString());
-            return filename;
+            string template = component.getDataListTemplateFilename(this, 0);
+            if (template.Equals("")) return "";
+            csiPrintDocument doc = new csiPrintDocument(component, objectName(), 1);
+            doc.setFormatExt(printFormat(mode));
+            if (!string.IsNullOrEmpty(filter)) doc.addFilter(csiType(), filter);
+            if (!doc.open(template)) return "";
+            doc.expandTables(true);
+            doc.convertText();
+            doc.close();
+            return doc.getOutput();
         }
 
         //  IObjectEditor: an object with no classes offers the objects of its own type.
