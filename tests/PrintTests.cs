@@ -48,6 +48,28 @@ namespace tests
         }
 
         [Fact]
+        public void A_building_s_calculation_report_is_written_as_a_PDF_beside_the_model()
+        {
+            string dir = ModelSetup.cartella();
+            string template = Path.Combine(dir, "relazione.docx");
+            using (var d = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Create(template, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+                d.AddMainDocumentPart().Document = new DocumentFormat.OpenXml.Wordprocessing.Document(new DocumentFormat.OpenXml.Wordprocessing.Body(
+                    new DocumentFormat.OpenXml.Wordprocessing.Paragraph(new DocumentFormat.OpenXml.Wordprocessing.Run(new DocumentFormat.OpenXml.Wordprocessing.Text("Fattore di struttura {CalcoloEdificio.q}, esito {CalcoloEdificio.Verifica}")))));
+            csiTaskManager.EdsDIR = Path.Combine(ProgramSession.Repo, "dist");
+            csiEdiMod c = new csiEdiMod(dir);
+            c.FileName = Path.Combine(dir, "casa.edimur");
+            c.registerObjects();
+            csiCalcoloEdificio calc = ModelSetup.nuovo<csiCalcoloEdificio>(c, x => { x.q = 2.5; x.Verifica = "Verificato"; });
+
+            string report = calc.printRelazioneCalcolo(template, csiTask.cmdMODE_VIEW).Replace('\\', Path.DirectorySeparatorChar);
+
+            Assert.Equal(Path.Combine(dir, "casa.Relazione di calcolo.pdf"), report);
+            Assert.Equal("%PDF", new string(File.ReadAllText(report).Take(4).ToArray()));
+            Assert.Contains("Fattore di struttura 2" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "5, esito Verificato", testo(report));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void List_PrintPdf_writes_the_list_template_with_a_row_for_each_object_the_list_shows()
         {
             using (var s = new ProgramSession())
