@@ -53,6 +53,26 @@ namespace tests
         }
 
         [Fact]
+        public void New_bidders_are_valid_as_shown_so_the_first_Calcola_awards_the_tender()
+        {
+            csiComponent c = modello("csiGara", "csiPartecipanteGara", "csiAnagrafica", "csiCommissarioGara");
+            csiGara g = nuovo<csiGara>(c, x => { x.ImportoGara = 100000; x.Criterio = csiGara._ListofCriteri[0]; });
+            double[] offerte = { 90000, 80000, 85000 };
+            for (int i = 0; i < offerte.Length; i++)
+            {
+                csiPartecipanteGara p = aggiungi(c, new csiPartecipanteGara(c));
+                p.setVar("Nominativo", "Impresa " + (char)('A' + i));
+                p.OffertaEconomica = offerte[i];
+            }
+            // the state each shows in the data editor is the one the tender's rules read
+            Assert.Equal(new[] { "Valido", "Valido", "Valido" }, Array.ConvertAll(c.getObjects(332), o => ((csiPartecipanteGara)o).Stato));
+
+            g = (csiGara)c.getObject(331, 1);
+            Assert.True(g.ExecuteAction(this, g.getCommands()["Calcola"].cmd, 0, 0, ""));
+            Assert.Equal("Impresa C", g.getVarS("Aggiudicatario"));
+        }
+
+        [Fact]
         public void Registry_copy_adds_only_missing_names_or_overwrites_them_and_finds_a_name_s_position()
         {
             csiComponent gara = modello("csiAnagrafica");

@@ -233,10 +233,18 @@ namespace selbeZa
             return null;
         }
 
+        /// <summary>
+        /// The value of the variable, def when it is not one of its list (_Listof&lt;name&gt;); a variable never set takes def
+        /// as its value, so that the model's filters (Stato='Valido', ...) find what the object shows.
+        /// </summary>
         public string getCheckString(string name, string def)
         {
             string v = getVarS(name);
-            if (v == "") return def;
+            if (v == "")
+            {
+                if (row != null && !string.IsNullOrEmpty(def)) setVar(name, def);
+                return def;
+            }
             Array list = listOf(name);
             if (list != null && Array.IndexOf(list, v) < 0) return def;
             return v;
