@@ -32,5 +32,29 @@ namespace tests
             Assert.Equal(1200, r[1].ricavi[0].importo);
             Assert.Null(Cantiere.LoadRapporti(file));
         }
+
+        [Fact]
+        public void A_site_job_s_man_days_come_from_its_amount_net_of_overheads_and_margin_and_the_labour_share()
+        {
+            string dir = ModelSetup.cartella();
+            csiComponent c = new csiComponent(dir);
+            c.FileName = Path.Combine(dir, "lavori.cantiere");
+            c.registerObject("csiCommessa", false);
+            c.registerObject("csiCalcUominiGiorno", false);
+            c.checkSingleObj(3185);
+            csiCommessa j = ModelSetup.nuovo<csiCommessa>(c, x => { x.Descrizione = "Scuola"; x.Costo = 200000; x.SpeseGenerali = 15; x.Utile = 10; });
+            j.recalc("Costo");
+            Assert.Equal(253000, j.Importo, 6);
+
+            ModelSetup.esegui(j, "Calcolo uomini-giorno");
+            csiCalcUominiGiorno u = (csiCalcUominiGiorno)c.getObject(3185, 1);
+            Assert.Equal("Scuola", u.Descrizione);
+            u.IncidenzaManodopera = 40;
+            u.CostoUomoGiorno = 250;
+            Assert.Equal(200000, u.ImportoNetto, 6);
+            Assert.Equal(80000, u.CostoManodopera, 6);
+            Assert.Equal(320, u.UominiGiorno, 6);
+            Directory.Delete(dir, true);
+        }
     }
 }

@@ -1,5 +1,5 @@
 // Works records: an activity of a job (type 310) with its dates, cost and workers, the shared schedule (359), the man-day
-// calculation record (3185), the job an activity view opens on, and the grouping flag of hierarchical codes.
+// calculation of a site (3185), the job an activity view opens on, and the grouping flag of hierarchical codes.
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -77,6 +77,19 @@ namespace selbeZa
 		public double Utile { get { return getVarD("Utile"); } set { setVar("Utile", value); } }
 		[Description("Importo lordo [euro]"), Category("A) Generale")]
 		public double ImportoLordo { get { return getVarD("ImportoLordo"); } set { setVar("ImportoLordo", value); } }
+		[Description("Incidenza della manodopera sull'importo dei lavori [%]"), Category("B) Manodopera")]
+		public double IncidenzaManodopera { get { return getVarD("IncidenzaManodopera"); } set { setVar("IncidenzaManodopera", value); } }
+		[Description("Costo medio di un uomo-giorno [euro]"), Category("B) Manodopera")]
+		public double CostoUomoGiorno { get { return getVarD("CostoUomoGiorno"); } set { setVar("CostoUomoGiorno", value); } }
+
+		// The man-days of a site: the amount net of overheads and margin, ImportoLordo/(1+SG)/(1+U), its labour share, and
+		// that share over the cost of a man-day.
+		[Description("Importo al netto di spese generali e utile [euro]"), Category("C) Risultati")]
+		public double ImportoNetto { get { return ImportoLordo / (1 + SpeseGenerali / 100) / (1 + Utile / 100); } }
+		[Description("Costo della manodopera [euro]"), Category("C) Risultati")]
+		public double CostoManodopera { get { return ImportoNetto * IncidenzaManodopera / 100; } }
+		[Description("Entità del cantiere [uomini-giorno]"), Category("C) Risultati")]
+		public double UominiGiorno { get { return CostoUomoGiorno > 0 ? CostoManodopera / CostoUomoGiorno : 0; } }
 	}
 
 	public static class csiActivity
