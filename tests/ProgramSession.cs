@@ -128,7 +128,7 @@ namespace tests
             {
                 if (!f.Modal || answered.Contains(f) || !f.Visible) continue;
                 answered.Add(f);
-                Dialogs.Add(f.Text + ": " + string.Join(" ", all(f).Where(c => c is Label || c.GetType().Name == "MessageBoxForm").Select(c => c.Text)));
+                Dialogs.Add(f.Text + ": " + string.Join(" ", all(f).Where(c => c is Label || c.GetType().Name == "MessageBoxForm").Select(text)));
                 if (answers.Count > 0 && answers.Dequeue()(f)) continue;
                 if (f.GetType().Name == "MessageBoxForm") Button("OK")(f);
                 else f.DialogResult = DialogResult.Cancel;
@@ -160,7 +160,19 @@ namespace tests
             timer.Stop();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
             csiTaskManager.activeDomain = null;
+            // no main window any more: windows opened later by tests without a session have no MDI parent
+            csiTaskManager.mainForm = null;
+            melnoMex.edsCommandManager.mainForm = null;
+            melnoMexGIS.edsCommandManager.mainForm = null;
+            brineLix.edsCommandManager.mainForm = null;
             try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+
+        /// <summary>A control's text; a message box's is its message (Mono keeps it apart from the caption).</summary>
+        static string text(Control c)
+        {
+            FieldInfo m = c.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return m == null ? c.Text : (string)m.GetValue(c);
         }
     }
 }

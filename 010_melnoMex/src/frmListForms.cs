@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace melnoMex
@@ -471,18 +472,23 @@ namespace melnoMex
 		}
 	}
 
-	/// <summary>The charts of an object (chartList); the chosen one's title and axes are shown.</summary>
+	/// <summary>
+	/// The charts of an object (chartList): the chosen one (getChartData, modes from 1 in the list's order) is drawn with its
+	/// title, axes and series, columns for the column and bar types and lines for the others.
+	/// </summary>
 	public class frmChart : Form
 	{
 		public csiComponent component;
 		public int ot_type;
 		public int objID;
 		public string[] chartList;
-		Label info;
+		readonly Panel plot = new Panel();
+		csiChartData data;
+		static readonly System.Drawing.Color[] colori = { System.Drawing.Color.Blue, System.Drawing.Color.Red, System.Drawing.Color.Green, System.Drawing.Color.Orange, System.Drawing.Color.Purple, System.Drawing.Color.Brown };
 
 		public frmChart()
 		{
-			this.Size = new System.Drawing.Size(500, 300);
+			this.Size = new System.Drawing.Size(700, 400);
 			this.Load += new EventHandler(frmChart_Load);
 		}
 
@@ -496,11 +502,13 @@ namespace melnoMex
 		{
 			ListBox lst = new ListBox();
 			lst.Dock = DockStyle.Left;
-			lst.Width = 180;
-			info = new Label();
-			info.Dock = DockStyle.Fill;
-			info.Padding = new Padding(8);
-			this.Controls.Add(info);
+			lst.Width = 150;
+			plot.Dock = DockStyle.Fill;
+			plot.BackColor = System.Drawing.Color.White;
+			typeof(Panel).GetProperty("DoubleBuffered", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(plot, true, null);
+			plot.Paint += (s, pe) => draw(pe.Graphics, plot.ClientRectangle);
+			plot.Resize += delegate { plot.Invalidate(); };
+			this.Controls.Add(plot);
 			this.Controls.Add(lst);
 			if (chartList != null) lst.Items.AddRange(chartList);
 			lst.SelectedIndexChanged += delegate { showChart(lst.SelectedIndex); };
@@ -510,9 +518,75 @@ namespace melnoMex
 		void showChart(int index)
 		{
 			csiObject rec = component == null ? null : component.getObject(ot_type, "ID", objID.ToString());
-			csiChartData data = rec == null ? null : rec.getChartData(new csiChartMode { mode = index });
-			if (data == null) { info.Text = ""; return; }
-			info.Text = data.Title + "\r\nX: " + data.AsseXTitle + "\r\nY: " + data.AsseYTitle + "\r\nSerie: " + data.series.Count.ToString();
+			data = rec == null || index < 0 ? null : rec.getChartData(new csiChartMode { mode = index + 1 });
+			plot.Invalidate();
+		}
+
+		static bool colonne(csiChartType t)
+		{
+			return t == csiChartType.Column || t == csiChartType.StackedColumn || t == csiChartType.Bar || t == csiChartType.StackedBar;
+		}
+
+		void draw(System.Drawing.Graphics g, System.Drawing.Rectangle r)
+		{
+			if (data == null) return;
+			List<csiSeriesDataChart> series = new List<csiSeriesDataChart>();
+			foreach (csiSeriesData sd in data.series)
+				if (sd is csiSeriesDataChart && ((csiSeriesDataChart)sd).points.Count > 0) series.Add((csiSeriesDataChart)sd);
+			System.Drawing.Font f = this.Font;
+			g.DrawString(data.Title ?? "", f, System.Drawing.Brushes.Black, r.Left + 60, r.Top + 5);
+			if (series.Count == 0) return;
+			double x0 = double.MaxValue, x1 = double.MinValue, y0 = 0, y1 = 0;
+			foreach (csiSeriesDataChart s in series)
+				foreach (point2D p in s.points)
+				{
+					x0 = Math.Min(x0, p.x); x1 = Math.Max(x1, p.x);
+					y0 = Math.Min(y0, p.y); y1 = Math.Max(y1, p.y);
+				}
+			if (data.minX.HasValue) x0 = Math.Min(x0, data.minX.Value);
+			if (x1 <= x0) x1 = x0 + 1;
+			// columns are centred on their x: half a step more on each side keeps the first and last inside the axes
+			double xa = x0, xb = x1;
+			int n = series.Where(s => colonne(s.type)).Select(s => s.points.Count).DefaultIfEmpty(0).Max();
+			if (n > 0)
+			{
+				double pad = (x1 - x0) / Math.Max(1, n - 1) / 2;
+				x0 -= pad;
+				x1 += pad;
+			}
+			if (y1 <= y0) y1 = y0 + 1;
+			System.Drawing.Rectangle a = new System.Drawing.Rectangle(r.Left + 60, r.Top + 30, Math.Max(10, r.Width - 80 - 120), Math.Max(10, r.Height - 70));
+			Func<double, float> X = x => (float)(a.Left + (x - x0) / (x1 - x0) * a.Width);
+			Func<double, float> Y = y => (float)(a.Bottom - (y - y0) / (y1 - y0) * a.Height);
+			g.DrawRectangle(System.Drawing.Pens.Black, a);
+			g.DrawString(y1.ToString("0.###"), f, System.Drawing.Brushes.Black, r.Left + 2, a.Top - 6);
+			g.DrawString(y0.ToString("0.###"), f, System.Drawing.Brushes.Black, r.Left + 2, a.Bottom - 6);
+			g.DrawString(xa.ToString("0.###"), f, System.Drawing.Brushes.Black, X(xa), a.Bottom + 4);
+			g.DrawString(xb.ToString("0.###"), f, System.Drawing.Brushes.Black, X(xb) - 30, a.Bottom + 4);
+			g.DrawString((data.AsseXTitle ?? series[0].titleX) + "   " + (data.AsseYTitle ?? series[0].titleY), f, System.Drawing.Brushes.Black, a.Left + a.Width / 3, a.Bottom + 20);
+			for (int k = 0; k < series.Count; k++)
+			{
+				csiSeriesDataChart s = series[k];
+				System.Drawing.Color c = colori[k % colori.Length];
+				if (colonne(s.type))
+				{
+					float w = Math.Max(2, a.Width / (float)Math.Max(1, s.points.Count) / series.Count * 0.8f);
+					using (System.Drawing.Brush b = new System.Drawing.SolidBrush(c))
+						foreach (point2D p in s.points)
+						{
+							float yt = Math.Min(Y(p.y), Y(0)), yb = Math.Max(Y(p.y), Y(0));
+							g.FillRectangle(b, X(p.x) - w * series.Count / 2 + k * w, yt, w, Math.Max(1, yb - yt));
+						}
+				}
+				else if (s.points.Count > 1)
+					using (System.Drawing.Pen pen = new System.Drawing.Pen(c, 2))
+						g.DrawLines(pen, s.points.Select(p => new System.Drawing.PointF(X(p.x), Y(p.y))).ToArray());
+				using (System.Drawing.Brush b = new System.Drawing.SolidBrush(c))
+				{
+					g.FillRectangle(b, a.Right + 10, a.Top + 16 * k + 4, 10, 10);
+					g.DrawString(s.name, f, System.Drawing.Brushes.Black, a.Right + 24, a.Top + 16 * k);
+				}
+			}
 		}
 	}
 
