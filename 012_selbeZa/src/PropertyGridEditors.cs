@@ -257,15 +257,18 @@ namespace selbeZa
         }
     }
 
-    // Property-grid editor for a geographic position: the point is picked on the map program (maps.getPoint).
+    // Property-grid editor for a geographic position: the program's position dialog (csiActionCommand.getInputLatLon, as
+    // the building wizard asks for its site), starting from the present position.
     public class edsLatLonEditor : UITypeEditor
     {
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context) { return UITypeEditorEditStyle.Modal; }
 
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            if (!maps.getPoint()) return value;
-            return new LatLon(maps.pointLatLon[0], maps.pointLatLon[1]);
+            csiObject obj = context == null ? null : context.Instance as csiObject;
+            LatLon p = value as LatLon ?? new LatLon(0, 0);
+            point2D r = csiActionCommand.getInputLatLon(obj == null ? null : obj.component, this, p.lat, p.lon);
+            return r == null ? value : new LatLon(r.x, r.y);
         }
     }
 }

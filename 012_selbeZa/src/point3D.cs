@@ -101,6 +101,7 @@ namespace selbeZa
     /// <summary>
     /// Latitudine e longitudine in gradi; come testo "lat;lon" nella cultura corrente
     /// </summary>
+    [System.ComponentModel.TypeConverter(typeof(LatLonConverter))]
     public class LatLon
     {
         public double lat;
@@ -121,6 +122,26 @@ namespace selbeZa
         public override string ToString()
         {
             return lat.ToString() + ";" + lon.ToString();
+        }
+    }
+
+    /// <summary>A position typed in the property grid as its text "lat;lon" (two numbers in the grid's culture).</summary>
+    public class LatLonConverter : System.ComponentModel.TypeConverter
+    {
+        public override bool CanConvertFrom(System.ComponentModel.ITypeDescriptorContext context, Type sourceType)
+        {
+            return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+        }
+
+        public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+        {
+            string s = value as string;
+            if (s == null) return base.ConvertFrom(context, culture, value);
+            string[] v = s.Split(';');
+            double lat, lon;
+            if (v.Length != 2 || !double.TryParse(v[0], System.Globalization.NumberStyles.Float, culture, out lat) || !double.TryParse(v[1], System.Globalization.NumberStyles.Float, culture, out lon))
+                throw new FormatException("Scrivere latitudine;longitudine");
+            return new LatLon(lat, lon);
         }
     }
 
