@@ -4,6 +4,8 @@ namespace selbeZa
     public static class str
     {
         public const string Level_AstaStruttura = "Aste";
+        /// <summary>The sub-layers of the structural objects' drawings.</summary>
+        public static readonly string[] Levels = { Level_AstaStruttura };
         public const string penStyle_continuous = "";
     }
 }

@@ -1230,8 +1230,17 @@ namespace selbeZa
             return ids;
         }
 
-        /// <summary>Creates in the view the layers the object draws on (views with layers override it).</summary>
-        public virtual void makeLayers(object view, csiObject obj) { }
+        /// <summary>
+        /// Creates in the view the layers an element draws its parts on (its sub-layers, str.Levels), which the view's
+        /// changeLayer needs to exist.
+        /// </summary>
+        public virtual void makeLayers(object view, csiObject obj)
+        {
+            IEdsDrawView v = view as IEdsDrawView;
+            csiElement e = obj as csiElement;
+            if (v == null || e == null) return;
+            foreach (string part in str.Levels) v.addLayer(e.getSubLayer(part), csiColor.foreground, 0, true);
+        }
 
         /// <summary>
         /// Lets each object whose var equals value clear what hangs on it before it is removed.
