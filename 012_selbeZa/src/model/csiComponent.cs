@@ -614,6 +614,7 @@ namespace selbeZa
 
         public void Save(string filename)
         {
+            if (csiConfig.getValue("SaveViews", false)) saveOpenViews();
             DataTable ft = new DataTable(FILE_TABLE);
             ft.Columns.Add("Type", typeof(int));
             ft.Columns.Add("Driver", typeof(string));
@@ -731,9 +732,46 @@ namespace selbeZa
         public csiDataNode getMainNode() { return mainNode; }
 
         /// <summary>
-        /// Open views are not kept with the model, so there is none to reopen.
+        /// Reopens the views recorded with the model (type 228, OpenViewInfo, written by Save under the SaveViews option):
+        /// each editor on its object, where it was and as large; the tree view, already open, goes back to its place.
         /// </summary>
-        public void loadOpenViews() { }
+        public void loadOpenViews()
+        {
+            int n = getDataTable((int)csiOpenViewInfoType).Rows.Count;
+            for (int k = 1; k <= n; k++)
+            {
+                csiOpenViewInfo info = new csiOpenViewInfo(this, k);
+                int count = views.Count;
+                IEdsView v = null;
+                switch (info.editor)
+                {
+                    case "TreeView": v = views.FirstOrDefault(x => x.getTypeView() == (int)eViewEditor.eVE_TreeView); break;
+                    case "DataEdit": csiActionCommand.ShowDataEdit(this, csiTaskManager.mainForm, info.objType, info.objID); break;
+                    case "DataList": csiActionCommand.ShowListEditor(this, csiTaskManager.mainForm, info.objType, "", false); break;
+                    case "CadView": csiActionCommand.ShowCAD(this, csiTaskManager.mainForm, info.objType, info.objID, 0); break;
+                }
+                if (v == null && views.Count > count) v = views[views.Count - 1];
+                System.Windows.Forms.Form f = v as System.Windows.Forms.Form;
+                if (f == null || info.Width <= 0 || info.Height <= 0) continue;
+                f.Location = new Point(info.X, info.Y);
+                f.Size = new Size(info.Width, info.Height);
+            }
+        }
+
+        const int csiOpenViewInfoType = 228;
+
+        /// <summary>The views open on the model, each as it describes itself (IEdsView.getData), recorded with it.</summary>
+        void saveOpenViews()
+        {
+            clearData(csiOpenViewInfoType);
+            foreach (IEdsView v in views.ToArray())
+            {
+                csiOpenViewInfo info = new csiOpenViewInfo(this);
+                info.createDataRow();
+                v.getData(info);
+                addNewObject(info);
+            }
+        }
         #endregion
 
         // The model's data (E): one DataTable per object type in the component's DataSet, named after the registered
