@@ -552,7 +552,8 @@ namespace selbeZa
 
         #region Percorsi
         /// <summary>
-        /// mode 0: full path, 1: file name, 2: file name without extension, 3: folder.
+        /// mode 0: full path, 1: file name, 2: file name without extension, 3: folder, ending with its separator (the
+        /// callers append a file name to it).
         /// </summary>
         public string getActiveFileName(int mode)
         {
@@ -561,7 +562,7 @@ namespace selbeZa
             {
                 case 1: return Path.GetFileName(FileName);
                 case 2: return Path.GetFileNameWithoutExtension(FileName);
-                case 3: return Path.GetDirectoryName(FileName);
+                case 3: return Path.GetDirectoryName(FileName) + "\\";
                 default: return FileName;
             }
         }
@@ -644,6 +645,7 @@ namespace selbeZa
 
         public void Save(string filename)
         {
+            if (csiConfig.getValue("SaveViews", false)) saveOpenViews();
             DataTable ft = new DataTable(FILE_TABLE);
             ft.Columns.Add("Type", typeof(int));
             ft.Columns.Add("Driver", typeof(string));
@@ -761,9 +763,46 @@ namespace selbeZa
         public csiDataNode getMainNode() { return mainNode; }
 
         /// <summary>
-        /// Open views are not kept with the model, so there is none to reopen.
+        /// Reopens the views recorded with the model (type 228, OpenViewInfo, written by Save under the SaveViews option):
+        /// each editor on its object, where it was and as large; the tree view, already open, goes back to its place.
         /// </summary>
-        public void loadOpenViews() { }
+        public void loadOpenViews()
+        {
+            int n = getDataTable((int)csiOpenViewInfoType).Rows.Count;
+            for (int k = 1; k <= n; k++)
+            {
+                csiOpenViewInfo info = new csiOpenViewInfo(this, k);
+                int count = views.Count;
+                IEdsView v = null;
+                switch (info.editor)
+                {
+                    case "TreeView": v = views.FirstOrDefault(x => x.getTypeView() == (int)eViewEditor.eVE_TreeView); break;
+                    case "DataEdit": csiActionCommand.ShowDataEdit(this, csiTaskManager.mainForm, info.objType, info.objID); break;
+                    case "DataList": csiActionCommand.ShowListEditor(this, csiTaskManager.mainForm, info.objType, "", false); break;
+                    case "CadView": csiActionCommand.ShowCAD(this, csiTaskManager.mainForm, info.objType, info.objID, 0); break;
+                }
+                if (v == null && views.Count > count) v = views[views.Count - 1];
+                System.Windows.Forms.Form f = v as System.Windows.Forms.Form;
+                if (f == null || info.Width <= 0 || info.Height <= 0) continue;
+                f.Location = new Point(info.X, info.Y);
+                f.Size = new Size(info.Width, info.Height);
+            }
+        }
+
+        const int csiOpenViewInfoType = 228;
+
+        /// <summary>The views open on the model, each as it describes itself (IEdsView.getData), recorded with it.</summary>
+        void saveOpenViews()
+        {
+            clearData(csiOpenViewInfoType);
+            foreach (IEdsView v in views.ToArray())
+            {
+                csiOpenViewInfo info = new csiOpenViewInfo(this);
+                info.createDataRow();
+                v.getData(info);
+                addNewObject(info);
+            }
+        }
         #endregion
 
         // The model's data (E): one DataTable per object type in the component's DataSet, named after the registered
@@ -1261,8 +1300,17 @@ namespace selbeZa
             return ids;
         }
 
-        /// <summary>Creates in the view the layers the object draws on (views with layers override it).</summary>
-        public virtual void makeLayers(object view, csiObject obj) { }
+        /// <summary>
+        /// Creates in the view the layers an element draws its parts on (its sub-layers, str.Levels), which the view's
+        /// changeLayer needs to exist.
+        /// </summary>
+        public virtual void makeLayers(object view, csiObject obj)
+        {
+            IEdsDrawView v = view as IEdsDrawView;
+            csiElement e = obj as csiElement;
+            if (v == null || e == null) return;
+            foreach (string part in str.Levels) v.addLayer(e.getSubLayer(part), csiColor.foreground, 0, true);
+        }
 
         /// <summary>
         /// Lets each object whose var equals value clear what hangs on it before it is removed.
