@@ -18,6 +18,13 @@ namespace selbeZa
 
         public override string objectName() { return "Territorio"; }
 
+        /// <summary>The territory's outline; null while it has none (as the CAD view's zoom on the territory takes it).</summary>
+        public override point3D[] loadCoords(int drawmode)
+        {
+            point3D[] p = base.loadCoords(drawmode);
+            return p.Length == 0 ? null : p;
+        }
+
         public override int csiType() { return csiConstants.CSI_TERRITORIO; }
 
         public override csiRifInfo getChildRif() { return csiRifInfo.rif0; }

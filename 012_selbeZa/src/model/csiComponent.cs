@@ -521,7 +521,7 @@ namespace selbeZa
 
         #region Percorsi
         /// <summary>
-        /// mode 0: full path, 1: file name, 2: file name without extension, 3: folder.
+        /// mode 0: full path, 1: file name, 2: file name without extension, 3: folder with its closing separator (callers append a name).
         /// </summary>
         public string getActiveFileName(int mode)
         {
@@ -530,7 +530,7 @@ namespace selbeZa
             {
                 case 1: return Path.GetFileName(FileName);
                 case 2: return Path.GetFileNameWithoutExtension(FileName);
-                case 3: return Path.GetDirectoryName(FileName);
+                case 3: string folder = Path.GetDirectoryName(FileName); return folder.Length == 0 ? folder : folder + Path.DirectorySeparatorChar;
                 default: return FileName;
             }
         }
@@ -1663,7 +1663,7 @@ namespace selbeZa
         // csiComponent for the data views (list, property sheet, tree): moving through the objects of a type, what the user
         // may do with a type, statistics of a variable, association types, logical positions and view refreshes.
         /// <summary>The kinds of views (IEdsView.getTypeView).</summary>
-        public enum eViewEditor { eVE_TreeView = 0, eVE_CAD = 1, eVE_DataEditor = 2, eVE_DataList = 3 }
+        public enum eViewEditor { eVE_TreeView = 0, eVE_CAD = 1, eVE_DataEditor = 2, eVE_DataList = 3, eVE_Map = 4 }
 
         /// <summary>True while the component's data is kept in step with an outside event hub (none in this build runs).</summary>
         public bool bEvHubRun = false;
@@ -2149,11 +2149,10 @@ namespace selbeZa
                 delRefView(v);
         }
 
-        /// <summary>The prefix of the layers of this model's objects ("RD.", "RP.", ...; none for a model with no prefix).</summary>
+        /// <summary>The prefix of the layers of this model's objects: the objects' own prefix, which their names and so their layers begin with ("RD": RDTratto, RDNodo ...; none for a model with no prefix).</summary>
         public string getPrefixLayer()
         {
-            string p = getObjectPrefix();
-            return p == "" ? "" : p + ".";
+            return getObjectPrefix();
         }
 
         /// <summary>Draws the references (photos, notes, ...: type 109) linked to that object.</summary>

@@ -450,7 +450,68 @@ namespace selbeZa
 
         //  Drawing
 
-        public virtual void draw(csiDrawMode mode) { }
+        /// <summary>
+        /// Draws the object on the mode's view: with bShowChildreen first the objects of the types it gives access to
+        /// (each type when its layer is on in the view), then the references linked to it and its own geometry on its
+        /// layer, linked to it: getShape2D in plan, getShape3D in 3D, its line or point on a map.
+        /// </summary>
+        public virtual void draw(csiDrawMode mode)
+        {
+            if (mode.bShowChildreen) drawChildreen(mode);
+            string layer = getLayerName(mode);
+            mode.view.addLayer(layer, csiColor.foreground, 0, true);
+            string oldLayer = mode.view.changeLayer(layer);
+            component.drawReferences(mode, getLink());
+            csiRifInfo rif = getRif(component.getDrawObject(mode.view));
+            if (mode.drawmode == csiDrawMode.View3D)
+            {
+                csiShape3D shape = getShape3D(mode, rif);
+                if (shape != null) shape.drawSolid(mode.cadView());
+            }
+            else if (mode.drawmode == csiDrawMode.LatLng) drawMap(mode);
+            else
+            {
+                csiShape2D shape = getShape2D(mode, rif);
+                if (shape != null) shape.draw(mode.cadView());
+            }
+            mode.view.changeLayer(oldLayer);
+        }
+
+        // The objects of each type the object gives access to, each drawn with that access's own show flags.
+        void drawChildreen(csiDrawMode mode)
+        {
+            csiDrawMode child = new csiDrawMode(mode.view, mode.drawmode, true, true, mode.viewmode, mode.viewmodeName, mode.viewObjectOptions, mode.qualitymode, mode.bOnlyModified);
+            child.tags = mode.tags;
+            child.EsportaLayer = mode.EsportaLayer;
+            child.associateView = mode.associateView;
+            foreach (csiObjectAccess a in component.getAccessObject(csiType()))
+            {
+                if (!a.bDrawShow && mode.drawmode == csiDrawMode.WorldCAD) continue;
+                if (!a.bDraw3DShow && mode.drawmode == csiDrawMode.View3D) continue;
+                csiObject type = component.getObject(a.ot_type, 0);
+                if (type == null || !mode.view.isOnLayer(type.getLayerName(mode))) continue;
+                child.bShowChildreen = a.bShowChildreen;
+                child.bShowContainer = a.bShowContainer;
+                for (int i = 1; i <= component.getDataCount(a.ot_type); i++)
+                    component.getObject(a.ot_type, i).draw(child);
+            }
+        }
+
+        // On a map: the line of the map coordinates, or the point at Lng/Lat.
+        void drawMap(csiDrawMode mode)
+        {
+            IEdsGISView map = mode.gisView();
+            if (map == null) return;
+            point3D[] p = loadCoords(mode.drawmode);
+            if ((p == null || p.Length < 2) && !hasPosition(mode.drawmode)) return;
+            map.setTooltip(getTooltip(mode));
+            map.setLink(getLink());
+            if (p != null && p.Length >= 2) map.addPolyline(csiColor.foreground, 1, point2D.getList2D(p));
+            else map.addPoint(getX(mode.drawmode), getY(mode.drawmode));
+        }
+
+        // Whether the object has a position of its own (X/Y in the model, Lng/Lat on the map).
+        bool hasPosition(int drawmode) { return getVar(drawmode == csiDrawMode.LatLng ? "Lng" : "X") != null; }
         public virtual csiRifInfo getRif() { return new csiRifInfo(0, 0, 0, 1, 0); }
         public virtual csiRifInfo getRif(double x, double y) { return new csiRifInfo(x, y, 0, 1, 0); }
         public virtual csiRifInfo getRif(csiObject objView) { return objView == null ? getRif() : objView.getChildRif(this); }
@@ -469,7 +530,19 @@ namespace selbeZa
         public virtual void onAfterGraphCreate(csiNewObjectRequest req) { }
         public virtual string getGeometryType(string name) { return ""; }
         public virtual List<string> getViewMode(int drawmode) { return new List<string>(); }
-        public virtual string getViewName(csiDrawMode mode) { return ""; }
+        /// <summary>
+        /// The drawing file of the object's view in that mode: the one it shares (a bare name is taken in the model's
+        /// folder, under the model's name), else beside the model, named after the model and the object
+        /// ("rete.Fognatura.dwg"; "_&lt;mode&gt;" before the extension outside the plan); "" while the model has no file.
+        /// </summary>
+        public virtual string getViewName(csiDrawMode mode)
+        {
+            if (component.getActiveFileName(0).Equals("")) return "";
+            string shared = component.getSharedCad(this, mode);
+            string folder = component.getActiveFileName(3) + component.getActiveFileName(2);
+            if (shared.Equals("")) return folder + "." + objectGoodName() + (mode.drawmode == csiDrawMode.WorldCAD ? "" : "_" + mode.drawmode) + ".dwg";
+            return Path.GetDirectoryName(shared).Equals("") ? folder + "\\" + shared : shared;
+        }
         public virtual bool isEnabledChild(string name, csiDrawMode mode) { return true; }
         public virtual bool isEnabledCommand(string name, csiDrawMode mode) { return true; }
         public virtual bool isEnabledInView(csiObject view) { return true; }
@@ -924,8 +997,21 @@ namespace selbeZa
         }
 
         public virtual void removeFromDraw(IEdsDrawView view) { if (view != null) view.removeLink(csiType(), ID); }
-        public virtual csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) { return null; }
-        public virtual csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif) { return null; }
+        /// <summary>The object's geometry as a figure: its line (two points or more in the mode's coordinates), else its point, else none.</summary>
+        public virtual csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
+        {
+            point3D[] p = loadCoords(mode.drawmode);
+            if (p != null && p.Length >= 2) return csiRappresentazioneMultiLinea.getShape2D(this, mode, rif);
+            return hasPosition(mode.drawmode) ? csiRappresentazionePunto.getShape2D(this, mode, rif) : null;
+        }
+
+        /// <summary>The object's geometry as a solid: a pipe along its line, else a box at its point, else none.</summary>
+        public virtual csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
+        {
+            point3D[] p = loadCoords(mode.drawmode);
+            if (p != null && p.Length >= 2) return csiRappresentazioneMultiLinea.getShape3D(this, mode, rif);
+            return hasPosition(mode.drawmode) ? csiRappresentazionePunto.getShape3D(this, mode, rif) : null;
+        }
         public virtual object getViewOptionObject(IEdsView view) { return null; }
     }
 
