@@ -31,6 +31,7 @@ namespace selbeZa
             registerObject(new csiProgettoReteFognatura(this));
             registerObject(new csiVerificaStaticaTubo(this));
             registerObject(new csiGeneraPozzetti(this));
+            registerObject(new csiTerritorio(this));
 
             if (!object.Equals(wizardData, null)) wizardData = null;
             foreach (ISubComponent subComp in subComponents)

@@ -141,6 +141,8 @@ namespace selbeZa
         public const int cmd_QUERY_COMPONENT = 173;
         public const int cmd_SET_CURSOR = 174;
         public const int cmd_SET_GEOMETRY = 175;
+        // The map view of an object (the pressure network's "Mappa").
+        public const int cmd_SHOW_MAP = 150;
         public const int cmd_CAD_SET_GRAPHMODE = 1;
 
         public const int cmdLIST = cmd_SHOW_LIST_EDITOR;
@@ -287,6 +289,12 @@ namespace selbeZa
         {
             if (component == null || component.handleCommandCAD == null) return null;
             return component.handleCommandCAD(this);
+        }
+
+        Dictionary<string, string> sendGIS()
+        {
+            if (component == null || component.handleCommandGIS == null) return null;
+            return component.handleCommandGIS(this);
         }
 
         public Dictionary<string, string> switchCommand()
@@ -609,7 +617,8 @@ namespace selbeZa
         #endregion
 
         #region Vista grafica
-        // Point and rectangle picking, redraw, localization and ground surfaces are answered by the CAD handler (handleCommandCAD).
+        // Point and rectangle picking, redraw, localization and ground surfaces are answered by the CAD handler (handleCommandCAD),
+        // the map view by the map handler (handleCommandGIS).
         const int cad_CREATE_SURFACE = 1;
         const int cad_QUERY_ZSURFACE = 2;
         const int cad_PUBLISHOBJECT = 3;
@@ -679,7 +688,19 @@ namespace selbeZa
             ac.ot_type = ot_type;
             ac.objID = objID;
             ac.drawmode = drawmode;
+            ac.bShowChildreen = true;
             ac.sendCAD();
+        }
+
+        /// <summary>Opens the map view of the object (drawn with its children at their map coordinates) through the map handler (handleCommandGIS).</summary>
+        public static void ShowMAP(csiComponent component, object sender, int ot_type, int objID)
+        {
+            csiActionCommand ac = make(component, sender, cad_RUN_COMMAND, "");
+            ac.ot_type = ot_type;
+            ac.objID = objID;
+            ac.drawmode = csiDrawMode.LatLng;
+            ac.bShowChildreen = true;
+            ac.sendGIS();
         }
 
         public static void ShowCAD2D(csiComponent component, object sender, string filename)

@@ -41,6 +41,25 @@ namespace selbeZa
             set { setVar("PendCalcAutom", value); }
         }
 
+        /// <summary>
+        /// A transport network is drawn ("Disegna": its CAD view) and, when the model may be placed on the map (the GIS
+        /// function and a georeferenced territory), shown on the map ("Mappa": its map view).
+        /// </summary>
+        public override Dictionary<string, csiActionCommand> getCommands()
+        {
+            Dictionary<string, csiActionCommand> commands = base.getCommands();
+            csiActionCommand cmd = new csiActionCommand(component, this);
+            cmd.cmd = (int)csiCommandType.cmGraphDraw; cmd.ot_type = csiType(); cmd.objID = ID; cmd.icon = (int)objectIcon.iDisegna; cmd.bDataEditView = true;
+            cmd.title = "Disegna"; commands.Add(cmd.title, cmd);
+            if (csiTaskManager.app.getFlagGIS(getExt()) && csiGeoreferenziazione.canGeoreference(component))
+            {
+                cmd = new csiActionCommand(component, this);
+                cmd.cmd = csiActionCommand.cmd_SHOW_MAP; cmd.ot_type = csiType(); cmd.objID = ID; cmd.icon = 457; cmd.bDataEditView = true;
+                cmd.title = "Mappa"; commands.Add(cmd.title, cmd);
+            }
+            return commands;
+        }
+
         public virtual bool isEnabledViewMode(string name, csiDrawMode mode) { return true; }
         public virtual int getBIMManagerType() { return 0; }
         public virtual string[] getConfigurationElementsForModify() { return new string[0]; }
