@@ -415,6 +415,8 @@ namespace lorveTro
                 {
                     createDraw(filename, "", null, "", null);
                 }
+                // The drawing is saved to the view's own file, never over the prototype it was started from.
+                filename = csiObjDraw.getViewName(getCsiDrawMode());
             }
             // Always returns true; failures of Open inside createDraw are not reported here.
             return true;

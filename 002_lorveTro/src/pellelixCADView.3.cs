@@ -342,8 +342,7 @@ namespace lorveTro
             return null;
         }
         /// <summary>
-        /// Returns 0 both for a null point and when getUserDist throws, so a cancelled pick reads
-        /// as distance 0.
+        /// Returns 0 both for a null point and when getUserDist throws.
         /// </summary>
         private double getDist(double[] point1)
         {
@@ -393,6 +392,12 @@ namespace lorveTro
         {
             prompt("Calcolo distanza");
             point1 = getPoint();
+            // A cancelled pick ends the command with no distance, as the other picks end.
+            if (point1 == null)
+            {
+                prompt("");
+                return;
+            }
             // The distance is shown in converted units: 2500 with cUnitsConvert 1000 prints "2.5".
             double r = getDist(point1) / cUnitsConvert;
             prompt("Distanza: " + r.ToString("0.##"));
