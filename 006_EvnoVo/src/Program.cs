@@ -16,6 +16,7 @@ namespace EvnoVo
             csiTaskManager.app = new appEvnoVoIdraulica();
             csiTaskManager.handleCommand = new csiComponent.handleCommandFunction(melnoMex.edsCommandManager.handleCommand);
             csiTaskManager.handleCommandCAD = new csiComponent.handleCommandFunction(lorveTro.edsCommandManager.handleCommand);
+            csiTaskManager.handleCommandGIS = new csiComponent.handleCommandFunction(melnoMexGIS.edsCommandManager.handleCommand);
         }
 
         [STAThread]

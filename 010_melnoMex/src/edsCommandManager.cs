@@ -3817,6 +3817,9 @@ namespace melnoMex
 				case csiActionCommand.cmd_SELECT_OBJECT:
 					action.component.SelectObjectInViews(action.ot_type, action.objID);
 					break;
+				// The object's drawing ("Disegna") opens in its CAD view, its map ("Mappa") in its map view.
+				case (int)csiCommandType.cmGraphDraw: csiActionCommand.ShowCAD(action.component, action.sender, action.ot_type, action.objID, action.drawmode); break;
+				case csiActionCommand.cmd_SHOW_MAP: csiActionCommand.ShowMAP(action.component, action.sender, action.ot_type, action.objID); break;
 				case csiActionCommand.cmd_VIEW_GROUP: viewElementGroup(action); break;
 				case csiActionCommand.cmd_SHOW_IMAGE: ShowImage(action.sender, action.component, action.filename); break;
 				case csiActionCommand.cmd_SHOW_MEDIA: ShowMedia(action.sender, action.component, action.url); break;
