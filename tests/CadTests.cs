@@ -7,6 +7,7 @@ using lorveTro;
 using selbeZa;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.Control;
+using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using Xunit;
@@ -84,6 +85,145 @@ namespace tests
             // the plane z = 10 + x + 2y holds all four points
             Assert.Equal(10 + 2.5 + 2 * 7, csiActionCommand.getSurfaceZ(c, null, "terreno", 2.5, 7), 6);
             Assert.True(double.IsNaN(csiActionCommand.getSurfaceZ(c, null, "terreno", 20, 5)));
+        }
+
+        [Fact]
+        public void A_redraw_replaces_the_drawing_on_the_layers_of_a_model_whose_objects_have_a_prefix()
+        {
+            csiRDTratto t;
+            vdDocument doc;
+            edsCADView view = vistaTratto(out t, out doc);
+
+            view.RefreshView();
+            int n = doc.ActiveLayOut.Entities.Count(f => f.Label == t.getLink());
+            view.RefreshView();
+
+            Assert.True(n > 0);
+            Assert.Equal(n, doc.ActiveLayOut.Entities.Count(f => f.Label == t.getLink()));
+        }
+
+        /// <summary>
+        /// A sewer network F1 saved in dir in the program's folder: collectors C1 (0,0)-(100,0) and C2 (100,0)-(200,50),
+        /// manholes P1, P2, P3 at their ends, on a territory from (-50,-50) to (250,100) whose origin lies at 45°N 9°E
+        /// (the territory and the elements placed on the map from it); opened from the menu, with the network's data
+        /// editor open.
+        /// </summary>
+        internal static csiComponent reteFognatura(ProgramSession s, string dir)
+        {
+            Directory.CreateDirectory(dir);
+            csiFgnNet c = new csiFgnNet(s.Dir);
+            c.registerObjects();
+            ModelSetup.aggiungi(c, new csiFognatura(c)).Nome = "F1";
+            csiTerritorio t = ModelSetup.aggiungi(c, new csiTerritorio(c));
+            t.setVar("X", 0.0);
+            t.setVar("Y", 0.0);
+            t.setVar("Lat", 45.0);
+            t.setVar("Lng", 9.0);
+            point3D[] contorno = { new point3D(-50, -50), new point3D(250, -50), new point3D(250, 100), new point3D(-50, 100) };
+            t.saveCoords(csiDrawMode.WorldCAD, contorno);
+            csiGeoreferenziazione.updateObjByCAD(c, t, contorno);
+            point3D[][] collettori = { new[] { new point3D(0, 0, 100), new point3D(100, 0, 99) }, new[] { new point3D(100, 0, 99), new point3D(200, 50, 98) } };
+            for (int i = 0; i < collettori.Length; i++)
+                csiGeoreferenziazione.updateObjByCAD(c, csiCollettoreScarico.add(c, "C" + (i + 1), collettori[i]), collettori[i]);
+            foreach (point3D p in new[] { new point3D(0, 0), new point3D(100, 0), new point3D(200, 50) })
+                csiGeoreferenziazione.updateObjByCAD(c, csiPozzetto.add(c, p.x, p.y, 101), p);
+            string file = Path.Combine(dir, "rete.fgn");
+            c.Save(file);
+
+            s.Answer(ProgramSession.FileName(file));
+            s.Menu("OpenModel");
+            csiComponent m = csiTaskManager.Domains.Last();
+            csiObject rete = m.getMainObject();
+            csiActionCommand.ShowDataEdit(m, csiTaskManager.mainForm, rete.csiType(), rete.ID);
+            Application.DoEvents();
+            return m;
+        }
+
+        /// <summary>The document of the CAD view "Disegna" opened on the sewer network.</summary>
+        static vdDocument disegna(ProgramSession s)
+        {
+            s.Menu("EditAction.Disegna");
+            frmCAD f = Application.OpenForms.OfType<frmCAD>().Single();
+            Assert.Same(f.edsCAD, csiTaskManager.activeView);
+            return f.getCsiDraw().BaseControl.ActiveDocument;
+        }
+
+        [Fact]
+        public void Disegna_opens_the_sewer_network_with_its_collectors_and_manholes_on_their_layers_and_Cad_Save_writes_it_beside_the_model()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                string dir = Path.Combine(s.Dir, "lavori");
+                csiComponent m = reteFognatura(s, dir);
+                disegna(s);
+                s.Menu("Cad.Save");
+
+                vdDocument d = new vdDocument();
+                Assert.True(d.Open(Path.Combine(dir, "rete.Fognatura.dwg")));
+                vdPolyline[] collettori = d.ActiveLayOut.Entities.OfType<vdPolyline>().Where(e => e.Layer.Name == "CollettoreScarico").OrderBy(e => e.Label).ToArray();
+                Assert.Equal(new[] { "115.1", "115.2" }, collettori.Select(e => e.Label));
+                Assert.Equal(new[] { 100.0, 0, 200, 50 }, new[] { collettori[1].VertexList[0].x, collettori[1].VertexList[0].y, collettori[1].VertexList[1].x, collettori[1].VertexList[1].y });
+                vdCircle[] pozzetti = d.ActiveLayOut.Entities.OfType<vdCircle>().Where(e => e.Layer.Name == "Pozzetto").OrderBy(e => e.Label).ToArray();
+                Assert.Equal(new[] { "116.1", "116.2", "116.3" }, pozzetti.Select(e => e.Label));
+                Assert.Equal(new[] { 0.0, 0, 100, 0, 200, 50 }, pozzetti.SelectMany(e => new[] { e.Center.x, e.Center.y }));
+                // the view's prototype drawing is left as shipped
+                vdDocument prototipo = new vdDocument();
+                Assert.True(prototipo.Open(m.getModulePath() + "models\\default.fgn.dwg"));
+                Assert.Empty(prototipo.ActiveLayOut.Entities);
+            }
+        }
+
+        [Fact]
+        public void Cad_Regen_draws_the_sewer_network_again_in_place_of_its_drawing()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                reteFognatura(s, Path.Combine(s.Dir, "lavori"));
+                vdDocument doc = disegna(s);
+
+                s.Menu("Cad.Regen");
+                s.Menu("Cad.Regen");
+
+                Assert.Equal(new[] { "115.1", "115.2", "116.1", "116.2", "116.3" }, doc.ActiveLayOut.Entities.Select(e => e.Label).OrderBy(l => l));
+            }
+        }
+
+        [Fact]
+        public void Cad_ExportDTM_writes_the_ground_triangles_to_dtm_dwg_in_the_model_folder()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                string dir = Path.Combine(s.Dir, "lavori");
+                reteFognatura(s, dir);
+                disegna(s);
+                IEdsCADView view = (IEdsCADView)csiTaskManager.activeView;
+                view.addLayer("DTM_Triangolazione", csiColor.foreground, 0, true);
+                view.changeLayer("DTM_Triangolazione");
+                view.add3DFace(0, 0, 100, 100, 0, 99, 100, 50, 98, 100, 50, 98);
+
+                s.Answer(ProgramSession.Button("Yes"));
+                s.Menu("Cad.ExportDTM");
+
+                vdDocument d = new vdDocument();
+                Assert.True(d.Open(Path.Combine(dir, "dtm.dwg")));
+                vd3DFace faccia = Assert.IsType<vd3DFace>(Assert.Single(d.ActiveLayOut.Entities));
+                Assert.Equal(new[] { 0.0, 100, 100 }, faccia.VertexList.Take(3).Select(p => p.x));
+            }
+        }
+
+        [Fact]
+        public void Cad_Dist_with_its_pick_cancelled_ends_without_a_distance()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                reteFognatura(s, Path.Combine(s.Dir, "lavori"));
+                vdDocument doc = disegna(s);
+
+                s.Menu("Cad.Dist");
+
+                Assert.Contains("Calcolo distanza", doc.Prompts);
+                Assert.DoesNotContain(doc.Prompts, p => p.StartsWith("Distanza"));
+            }
         }
     }
 }

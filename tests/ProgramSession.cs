@@ -160,6 +160,7 @@ namespace tests
             timer.Stop();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
             csiTaskManager.activeDomain = null;
+            csiTaskManager.mainForm = null;
             try { Directory.Delete(Dir, true); } catch (IOException) { }
         }
     }
