@@ -17,6 +17,7 @@ namespace EvnoVo
             csiTaskManager.handleCommand = new csiComponent.handleCommandFunction(melnoMex.edsCommandManager.handleCommand);
             csiTaskManager.handleCommandCAD = new csiComponent.handleCommandFunction(lorveTro.edsCommandManager.handleCommand);
             csiTaskManager.handleCommandBridge = new csiComponent.handleCommandFunction(brineLix.edsCommandManager.handleCommand);
+            csiTaskManager.handleCommandGIS = new csiComponent.handleCommandFunction(melnoMexGIS.edsCommandManager.handleCommand);
         }
 
         [STAThread]
