@@ -90,7 +90,7 @@ namespace tests
         /// <summary>Queues the answer to the next modal dialog: true when it handled the dialog.</summary>
         public void Answer(Func<Form, bool> a) { answers.Enqueue(a); }
 
-        /// <summary>Clicks the button of that text (a message box's Sì, No ...).</summary>
+        /// <summary>Clicks the button of that text (a message box's Yes, No ...: Mono's own words).</summary>
         public static Func<Form, bool> Button(string text)
         {
             return f =>
