@@ -16,18 +16,6 @@ namespace tests
         {
             using (ProgramSession s = new ProgramSession())
             {
-                // the domain's template, the one Nuovo copies (what the component's Save writes for a new model, when none ships)
-                csiDomainInfo dominio = csiTaskManager.findDomain("Fognatura");
-                string modello = Path.Combine(s.Dir, "modules", dominio.applications[0].code, "models", "default.fgn");
-                if (!File.Exists(modello))
-                {
-                    csiFgnNet c = new csiFgnNet(s.Dir);
-                    c.app = csiTaskManager.app;
-                    c.registerObjects();
-                    c.onLoad(true);
-                    Directory.CreateDirectory(Path.GetDirectoryName(modello));
-                    c.Save(modello);
-                }
                 string f = Path.Combine(s.Dir, "nuova.fgn");
                 decimal a = 0, n = 0;
                 s.Answer(ProgramSession.FileName(f));

@@ -49,6 +49,8 @@ namespace tests
             }
             Directory.CreateDirectory(Path.Combine(Dir, "shared"));
             Directory.CreateDirectory(Path.Combine(Dir, "temp"));
+            // Mono's file dialogs start in the last folder used, an earlier session's, now gone, and then in the Desktop
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 
             // a fresh process's state of the task manager
             csiTaskManager.EdsDIR = Dir;

@@ -2747,9 +2747,9 @@ namespace melnoMex
 			try
 			{
 				string srcDir = action.component.getActiveFileName(0);
-				// Copies the current model and its .default companion over the module's template,
-				// e.g. models\default.abc. Any failure is ignored without a message.
-				string dstDir = action.component.getModulePath() + "models\\default" + action.component.getModelExt();
+				// Copies the current model and its .default companion over the template that Nuovo copies,
+				// modules\<the domain's AppCode>\models\default.abc. Any failure is ignored without a message.
+				string dstDir = csiTaskManager.EdsDIR + "\\modules\\" + csiTaskManager.getDomainApplicationCode(action.component.getCodeApp(), 1) + "\\models\\default" + action.component.getModelExt();
 				System.IO.File.Copy(srcDir, dstDir, true);
 				srcDir += ".default";
 				dstDir += ".default";
@@ -3618,8 +3618,8 @@ namespace melnoMex
 					break;
 				case csiActionCommand.cmd_OPEN_MODEL:
 					openComponent(action); break;
-				// The module's default model opens only if the file exists.
-				case csiActionCommand.cmd_OPEN_DEFAULT: string filename = action.component.getModulePath() + "models\\default" + action.component.getModelExt();
+				// The domain's template, the one Nuovo copies, opens only if the file exists.
+				case csiActionCommand.cmd_OPEN_DEFAULT: string filename = csiTaskManager.EdsDIR + "\\modules\\" + csiTaskManager.getDomainApplicationCode(action.component.getCodeApp(), 1) + "\\models\\default" + action.component.getModelExt();
 					if (File.Exists(filename))
 						action.component.newComponent = csiTaskManager.OpenCsiComponent(mainForm, filename, false, false); break;
 				case csiActionCommand.cmd_SAVE_AS_DEFAULT: saveAsDefault(action); break;

@@ -553,7 +553,7 @@ namespace selbeZa
         #region Percorsi
         /// <summary>
         /// mode 0: full path, 1: file name, 2: file name without extension, 3: folder, ending with its separator (the
-        /// callers append a file name to it).
+        /// callers append a file name to it), 4: the extension with its dot.
         /// </summary>
         public string getActiveFileName(int mode)
         {
@@ -563,6 +563,7 @@ namespace selbeZa
                 case 1: return Path.GetFileName(FileName);
                 case 2: return Path.GetFileNameWithoutExtension(FileName);
                 case 3: string folder = Path.GetDirectoryName(FileName); return folder.Length == 0 ? folder : folder + Path.DirectorySeparatorChar;
+                case 4: return getModelExt();
                 default: return FileName;
             }
         }
