@@ -97,7 +97,8 @@ namespace selbeZa
         /// <summary>
         /// The types the program itself keeps in every model: the settings of its lists (302) and editors (303), the
         /// styles and label styles, the pipe hierarchies (925), the typologies they group and the definitions of the
-        /// typologies' parameters (the parameters editor's).
+        /// typologies' parameters (the parameters editor's); an archive (tArchivio) also the objects it holds, as its tree
+        /// view names them.
         /// </summary>
         public virtual void registerObjects()
         {
@@ -108,6 +109,13 @@ namespace selbeZa
             registerObject(new csiGerarchiaTubazioni(this));
             registerObject(new csiTipologia(this));
             registerObject(new csiParametro(this));
+            switch (tArchivio)
+            {
+                case "comuni": registerObject(new csiComune(this)); break;
+                case "tipibase": registerObject(new csiTipo(this)); break;
+                case "anagrafica": registerObject(new csiAnagrafica(this)); break;
+                case "prezzi": registerObject(new csiVoceElencoPrezzi(this)); break;
+            }
         }
 
         public void registerObject(csiObject obj)
