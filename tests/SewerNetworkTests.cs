@@ -70,6 +70,45 @@ namespace tests
         }
 
         [Fact]
+        public void A_collector_of_a_typology_of_the_shared_archive_is_calculated()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiComponent archivio = new csiComponent(s.Dir, "tipologie");
+                archivio.registerObjects();
+                tipologia(archivio, "DN600", "Circolare cava", 0.6, 0.6, "Kgs", 75);
+                archivio.Save(System.IO.Path.Combine(s.Dir, "shared", "tipologie.tip"));
+                csiComponent m = ProjectTreeTests.apri(s, ProjectTreeTests.fognatura(s, c =>
+                {
+                    c.getFileInfo().tipotipologie = "condiviso";
+                    aggiungi(c, new csiFognatura(c)).Tipo = "mista";
+                    csiLeggePioggia lp = aggiungi(c, new csiLeggePioggia(c));
+                    lp.Descrizione = LegPio._ListofTipoLeggePioggia[0];
+                    lp.a = 60;
+                    lp.n = 0.5;
+                    aggiungi(c, new csiCalcoloReteFognatura(c)).Metodo = "Corrivazione";
+                    foreach (csiObject k in c.getObjects(115))
+                    {
+                        k.setVar("Tipologia", "DN600");
+                        k.setVar("Ac", 1.0);
+                        k.setVar("Phi", 0.6);
+                        k.setVar("tr", 10.0);
+                    }
+                }));
+
+                csiObject calc = m.getObject(3134, 1);
+                m.executeProcess = -1;
+                Assert.True(calc.ExecuteAction(s.Window, calc.getCommands()["Calcola"].cmd, 0, 0, ""));
+                s.Wait(() => m.executeProcess == 100);
+
+                Assert.True(m.bCalculate);
+                csiObject c1 = m.getObject(115, "Nome", "C1");
+                double tc1 = 10 / 60.0 + 50 / c1.getVarD("V") / 3600;
+                vicino(0.6 * 1 * 60 * Math.Pow(tc1, -0.5) / 360, c1.getVarD("Q"));
+            }
+        }
+
+        [Fact]
         public void Sewer_calculation_stops_before_the_engine_on_a_collector_without_slope()
         {
             csiCalcoloReteFognatura calc;
