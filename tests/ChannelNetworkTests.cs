@@ -15,8 +15,6 @@ namespace tests
             csiTaskManager.app = new appEvnoVoIdraulica();
             csiDefNet c = new csiDefNet(cartella());
             c.registerObjects();
-            c.registerObject(new csiCanale(c));
-            c.registerObject(new csiTipologia(c));
             eseguiProcessi(c);
             aggiungi(c, new csiReteCanali(c));
             csiLeggePioggia lp = aggiungi(c, new csiLeggePioggia(c));
@@ -64,8 +62,6 @@ namespace tests
             csiTaskManager.app = new appEvnoVoIdraulica();
             csiDefNet c = new csiDefNet(cartella());
             c.registerObjects();
-            c.registerObject(new csiCanale(c));
-            c.registerObject(new csiTipologia(c));
             eseguiProcessi(c);
             aggiungi(c, new csiReteCanali(c));
             csiLeggePioggia lp = aggiungi(c, new csiLeggePioggia(c));
@@ -120,7 +116,6 @@ namespace tests
         {
             csiDefNet c = new csiDefNet("");
             c.registerObjects();
-            c.registerObject(new csiCanale(c));
             csiCanale a = csiCanale.add(c, "A", new[] { new point3D(0, 0, 0), new point3D(100, 0, 0.5) });
             a.Ac = 2; a.Phi = 0.5; a.Qo = 1.5;
             csiCanale b = csiCanale.add(c, "B", new[] { new point3D(0, 0, 0), new point3D(0, 200, 0.2) });
@@ -147,9 +142,6 @@ namespace tests
             csiDefNet c = new csiDefNet(d);
             c.registerObjects();
             c.app = csiTaskManager.app;
-            c.registerObject(new csiCanale(c));
-            c.registerObject(new csiTipologia(c));
-            c.registerObject(new csiTerritorio(c));
             aggiungi(c, new csiTerritorio(c)).setVar("Z", 10.0);
             aggiungi(c, new csiLeggePioggia(c));
             aggiungi(c, new csiCalcoloReteCanali(c));

@@ -16,7 +16,6 @@ namespace tests
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(Path.Combine(dir, "temp"));
             csiRetiDeflusso c = new csiRetiDeflusso(dir);
-            c.registerObject(new csiRDRete(c));
             c.registerObjects();
             c.FileName = Path.Combine(dir, nome + ".defnet");
             c.checkSingleObj(5076);
@@ -75,6 +74,23 @@ namespace tests
             Assert.True(c.bCalculate);
             Assert.Contains(c.messages, m => m.message.StartsWith("Qmax: ") && m.message.EndsWith("nel tratto:T3"));
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(c.FileName), "classico.Tabulati.txt")));
+        }
+
+        [Fact]
+        public void A_drainage_network_file_is_opened_by_the_program_with_its_network()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiRetiDeflusso m = rete("apri");
+                m.Save();
+                s.Answer(ProgramSession.FileName(m.FileName));
+                s.Menu("OpenModel");
+
+                csiRetiDeflusso c = (csiRetiDeflusso)csiTaskManager.activeDomain;
+                Assert.Equal(m.FileName, c.FileName);
+                Assert.IsType<csiRDRete>(c.getMainObject());
+                Assert.Equal(3, c.getDataCount(1002));
+            }
         }
 
         [Fact]

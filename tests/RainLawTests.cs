@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using selbeZa;
 using Xunit;
+using static tests.ModelSetup;
 
 namespace tests
 {
@@ -52,6 +53,42 @@ namespace tests
             Assert.Equal(Math.Round(25 * (1 + 0.2 * LegPio.getKGumbel(50)), 2), lp.a, 9);
             Assert.Equal(0.3, lp.n, 9);
             Assert.Equal(lp.a * Math.Pow(2, 0.3 - 1), lp.getIp(2), 9);
+        }
+
+        [Fact]
+        public void A_rain_law_model_opened_by_the_program_fits_its_law_on_the_station_maxima()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiLegPio m = new csiLegPio(s.Dir) { FileName = Path.Combine(s.Dir, "bari.legpio"), app = csiTaskManager.app };
+                m.registerObjects();
+                m.onLoad(true);
+                csiStazionePioggia.add(m, "Bari");
+                // h = 25·t^0.3 on average over three years
+                foreach (double k in new[] { 0.8, 1.0, 1.2 })
+                {
+                    csiMassimiAnnualiPioggia a = aggiungi(m, new csiMassimiAnnualiPioggia(m));
+                    a.Stazione = "Bari";
+                    a.setVar("anno", 2000 + (int)(k * 10));
+                    foreach (double d in new[] { 1, 3, 6, 12, 24 }) a.setVar("h" + d, k * 25 * Math.Pow(d, 0.3));
+                }
+                csiProbabilitaPioggia p = aggiungi(m, new csiProbabilitaPioggia(m));
+                p.Stazione = "Bari";
+                p.T = 50;
+                csiObject lp = m.getMainObject();
+                lp.setVar("Stazione", "Bari");
+                int[] T = { 2, 5, 10, 50, 100 };
+                for (int i = 0; i < 5; i++) lp.setVar("T" + (i + 1), T[i]);
+                lp.setVar("T", 50);
+                m.Save();
+                s.Answer(ProgramSession.FileName(m.FileName));
+                s.Menu("OpenModel");
+
+                csiLegPio c = (csiLegPio)csiTaskManager.activeDomain;
+                esegui(c.getMainObject(), "Calcola");
+                Assert.Equal(0.3, c.getMainObject().getVarD("n"), 9);
+                Assert.Equal(Math.Round(25 * (1 + 0.2 * LegPio.getKGumbel(50)), 2), c.getMainObject().getVarD("a"), 9);
+            }
         }
 
         [Fact]

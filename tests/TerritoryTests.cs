@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using selbeZa;
 using Xunit;
 
@@ -24,6 +25,30 @@ namespace tests
             Assert.Equal(10, t.getZ(0, 0, uSdM.m, true), 9);
             Assert.Equal(15, t.getZ(5, 0, uSdM.m, true), 9);
             Assert.Equal(1000, t.getZ(1, 0, uSdM.cm, false), 9);
+        }
+
+        [Fact]
+        public void A_territory_model_opened_by_the_program_counts_the_inhabitants_of_an_area_from_its_zones()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiTerrainMod m = new csiTerrainMod(s.Dir) { FileName = Path.Combine(s.Dir, "area.terrain") };
+                m.registerObjects();
+                m.onLoad(true);
+                csiZonaTerritorio z = new csiZonaTerritorio(m);
+                z.createDataRow();
+                z.saveCoords(0, new[] { new point3D(0, 0), new point3D(1000, 0), new point3D(1000, 1000), new point3D(0, 1000) });
+                z.setVar("Densità", 2000.0);
+                m.addNewObject(z);
+                m.Save();
+                s.Answer(ProgramSession.FileName(m.FileName));
+                s.Menu("OpenModel");
+
+                csiTerrainMod c = (csiTerrainMod)csiTaskManager.activeDomain;
+                // 2000 ab/kmq on the half square km the area shares with the zone
+                point3D[] area = { new point3D(0, 0), new point3D(500, 0), new point3D(500, 1000), new point3D(0, 1000) };
+                Assert.Equal(1000, ((csiTerritorio)c.getMainObject()).getNumAbitanti(area), 6);
+            }
         }
 
         class Punto : csiObject

@@ -63,6 +63,32 @@ namespace tests
         }
 
         [Fact]
+        public void A_thrust_block_model_opened_by_the_program_checks_its_blocks_on_its_GEO_combination()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiBlocchiAncoraggio m = new csiBlocchiAncoraggio(s.Dir) { FileName = Path.Combine(s.Dir, "blocchi.blanc") };
+                m.registerObjects();
+                m.onLoad(true);
+                foreach (string col in new[] { "R", "r", "H", "h" }) m.getDataTable(3241).Columns.Add(col, typeof(double));
+                csiVerificaBloccoAncoraggio.add(m, "B1");
+                csiVerificaBloccoAncoraggio v = (csiVerificaBloccoAncoraggio)m.getObject(3241, 1);
+                v.TipoPosizione = "curva"; v.diametro = 500; v.Pc = 3; v.alfa = 90;
+                v.Lmax = 2; v.Lmin = 1; v.hi = 2; v.hs = 1; v.Ss = 0.3; v.Si = 0.2; v.H = 2; v.fa = 0.5;
+                m.Save();
+                s.Answer(ProgramSession.FileName(m.FileName));
+                s.Menu("OpenModel");
+
+                csiBlocchiAncoraggio c = (csiBlocchiAncoraggio)csiTaskManager.activeDomain;
+                csiVerificaBloccoAncoraggio b = (csiVerificaBloccoAncoraggio)c.getObject(3241, 1);
+                esegui(b, "Aggiorna");
+                double R = 2 * 300 * Math.PI * 0.25 / 4 * Math.Sin(Math.PI / 4);
+                Assert.Equal(R, b.R, 6);
+                Assert.Equal(1.3 * R, b.Edscor, 6);
+            }
+        }
+
+        [Fact]
         public void A_joint_of_two_pipes_gets_a_block_for_the_angle_it_turns_by_and_a_straight_joint_none()
         {
             if (csiTaskManager.app == null) csiTaskManager.app = new appEvnoVoIdraulica();

@@ -55,6 +55,12 @@ namespace selbeZa
             registerObject(new csiStatisticaPioggia(this));
             registerObject(new csiProbabilitaPioggia(this));
             registerObject(new csiDatoEventoPioggia(this));
+            registerObject(new csiCanale(this));
+            registerObject(new csiStazionePioggia(this));
+            registerObject(new csiAreaColante(this));
+            registerObject(new csiPuntoTopografico(this));
+            registerObject(new csiProfilo(this));
+            registerObject(new csiTerritorio(this));
 
             if (!object.Equals(wizardData, null)) wizardData = null; //Clear always cdx defined data
 

@@ -33,6 +33,9 @@ namespace selbeZa
             registerObject(new csiCampoSolaio(this));
             registerObject(new csiCalcoloEdificio(this));
             registerObject(new csiNTC18Sisma(this));
+            registerObject(new csiVano(this));
+            registerObject(new csiAperturaVano(this));
+            csiStruttura2D.registerObjects(this);
             createDataSet();
         }
 

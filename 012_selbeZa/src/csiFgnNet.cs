@@ -33,6 +33,11 @@ namespace selbeZa
             registerObject(new csiGeneraPozzetti(this));
             registerObject(new csiTipologia(this));
             registerObject(new csiTerritorio(this));
+            registerObject(new csiStazionePioggia(this));
+            registerObject(new csiMassimiAnnualiPioggia(this));
+            registerObject(new csiProbabilitaPioggia(this));
+            registerObject(new csiProfilo(this));
+            registerObject(new csiModel(this));
 
             if (!object.Equals(wizardData, null)) wizardData = null;
             foreach (ISubComponent subComp in subComponents)

@@ -27,6 +27,11 @@ namespace selbeZa
             registerObject(new csiImpiantoIrriguo(this));
             registerObject(new csiSimulazione(this));
             registerObject(new csiSimulRec(this));
+            registerObject(new csiIrrigatore(this));
+            registerObject(new csiAreaIrrigua(this));
+            registerObject(new csiSettoreIrriguo(this));
+            registerObject(new csiProfilo(this));
+            registerObject(new csiTerritorio(this));
             foreach (ISubComponent c in subComponents)
             {
                 if (c != null)

@@ -38,6 +38,15 @@ namespace selbeZa {
             registerObject(new csiRDTratto(this));
             registerObject(new csiRDTimePattern(this));
             registerObject(new csiRDTimeSeries(this));
+            registerObject(new csiRDRete(this));
+            registerObject(new csiSimulazione(this));
+            registerObject(new csiSimulRec(this));
+            registerObject(new csiRDNodoSimul(this));
+            registerObject(new csiRDTrattoSimul(this));
+            registerObject(new csiRDBacinoSimul(this));
+            registerObject(new csiCurveTab(this));
+            registerObject(new csiProfilo(this));
+            registerObject(new csiEtichetta(this));
             // wizardData non serve a questa componente: viene annullato
             if (!Equals(wizardData, null)) wizardData = null;  
             // carica i sottocomponenti di dati mancanti

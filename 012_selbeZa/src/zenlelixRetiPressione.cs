@@ -40,6 +40,11 @@ namespace selbeZa
             registerObject(new csiRPQualita(this));
             registerObject(new csiSimulazione(this));
             registerObject(new csiSimulRec(this));
+            registerObject(new csiCurveTab(this));
+            registerObject(new csiProfilo(this));
+            registerObject(new csiPuntoTopografico(this));
+            registerObject(new csiEtichetta(this));
+            registerObject(new csiTerritorio(this));
 
             // registra subcomponenti
             if (wizardData != null) wizardData = null;
