@@ -74,6 +74,7 @@ namespace tests
                 lp.a = 45;
                 lp.n = 0.4;
                 object dati = null;
+                s.Answer(w => w is frmWizardTerrain && ProgramSession.Button("OK")(w));
                 s.Answer(w =>
                 {
                     if (!(w is frmWizardDefNet)) return false;

@@ -84,9 +84,9 @@ namespace tests
             Assert.True(comuni.isArchivio("comuni"));
             Assert.Same(comuni, csiTaskManager.openArchivio("comuni"));
 
-            // the unlicensed application (config 1) offers only the sewer domain, never the resources
-            Assert.Equal(new[] { "Fognatura" }, csiTaskManager.modelName);
-            Assert.Equal(new[] { "fgn" }, csiTaskManager.extension);
+            // the unlicensed application (config 1) offers only the sewer domain and the territory, which needs no licence, never the resources
+            Assert.Equal(new[] { "Fognatura", "Territorio" }, csiTaskManager.modelName);
+            Assert.Equal(new[] { "fgn", "terrain" }, csiTaskManager.extension);
             Assert.True(csiTaskManager.bHybernate);
             Directory.Delete(dir, true);
         }
