@@ -39,6 +39,11 @@ namespace tests
         [InlineData("Acquedotto", "csiPozzettoAcquedotto")]
         [InlineData("Irrigazione", "csiPozzettoIrriguo")]
         [InlineData("Reti in pressione", "csiRPNodo")]
+        [InlineData("Reti di canali", "csiCanale")]
+        [InlineData("Reti di deflusso", "csiRDNodo")]
+        [InlineData("Legge di pioggia", "csiStazionePioggia")]
+        [InlineData("Blocchi di ancoraggio", "csiVerificaBloccoAncoraggio")]
+        [InlineData("Territorio", "csiZonaTerritorio")]
         public void Nuovo_creates_a_model_of_the_domain_and_Apri_reopens_it_after_Salva_with_its_objects(string dominio, string tipo)
         {
             using (ProgramSession s = new ProgramSession())
