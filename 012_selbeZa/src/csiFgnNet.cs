@@ -31,7 +31,6 @@ namespace selbeZa
             registerObject(new csiProgettoReteFognatura(this));
             registerObject(new csiVerificaStaticaTubo(this));
             registerObject(new csiGeneraPozzetti(this));
-            registerObject(new csiTipologia(this));
             registerObject(new csiTerritorio(this));
             registerObject(new csiStazionePioggia(this));
             registerObject(new csiMassimiAnnualiPioggia(this));

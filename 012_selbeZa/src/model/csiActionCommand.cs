@@ -297,6 +297,14 @@ namespace selbeZa
             return component.handleCommandBridge(this);
         }
 
+        /// <summary>The command on the objects of that type, handed to the exports and imports (the bridge).</summary>
+        static void sendBridge(csiComponent component, object sender, int cmd, int ot_type)
+        {
+            csiActionCommand ac = make(component, sender, cmd, "");
+            ac.ot_type = ot_type;
+            ac.sendBridge();
+        }
+
         Dictionary<string, string> sendCAD()
         {
             if (component == null || component.handleCommandCAD == null) return null;
@@ -589,30 +597,22 @@ namespace selbeZa
 
         public static void exportExcel(csiComponent component, object sender, int ot_type)
         {
-            csiActionCommand ac = make(component, sender, cmd_EXPORTEXCEL, "");
-            ac.ot_type = ot_type;
-            ac.sendBridge();
+            sendBridge(component, sender, cmd_EXPORTEXCEL, ot_type);
         }
 
         public static void exportIfc(csiComponent component, object sender, int ot_type)
         {
-            csiActionCommand ac = make(component, sender, cmd_EXPORTIFC, "");
-            ac.ot_type = ot_type;
-            ac.sendBridge();
+            sendBridge(component, sender, cmd_EXPORTIFC, ot_type);
         }
 
         public static void importExcel(csiComponent component, object sender, int ot_type)
         {
-            csiActionCommand ac = make(component, sender, cmd_IMPORTEXCEL, "");
-            ac.ot_type = ot_type;
-            ac.sendBridge();
+            sendBridge(component, sender, cmd_IMPORTEXCEL, ot_type);
         }
 
         public static void exportKml(csiComponent component, object sender, int ot_type)
         {
-            csiActionCommand ac = make(component, sender, cmd_EXPORTKML, "");
-            ac.ot_type = ot_type;
-            ac.sendBridge();
+            sendBridge(component, sender, cmd_EXPORTKML, ot_type);
         }
 
         /// <summary>The sales invoice of that number as an electronic invoice (FatturaPA).</summary>
