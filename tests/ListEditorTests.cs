@@ -10,8 +10,30 @@ namespace tests
 {
     public class ListEditorTests
     {
+        /// <summary>Clicks the data editor's OK.</summary>
+        static void accetta(frmDataEditor e)
+        {
+            ProgramSession.all(e).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "AcceptToolStripButton").PerformClick();
+        }
+
+        /// <summary>Answers the next insert editor: its object's values of those variables are kept, then it is named and accepted.</summary>
+        static double[] inserisci(ProgramSession s, string nome, params string[] variabili)
+        {
+            double[] valori = new double[variabili.Length];
+            s.Answer(f =>
+            {
+                frmDataEditor e = f as frmDataEditor;
+                if (e == null) return false;
+                for (int i = 0; i < variabili.Length; i++) valori[i] = e.defaultCsiObject.getVarD(variabili[i]);
+                e.defaultCsiObject.setVar("Nome", nome);
+                accetta(e);
+                return true;
+            });
+            return valori;
+        }
+
         [Fact]
-        public void List_New_inserts_the_manhole_filled_in_its_insert_editor()
+        public void List_New_starts_the_manhole_from_the_default_Cambia_predefinito_changed_and_a_type_left_alone_from_its_class_defaults()
         {
             using (ProgramSession s = new ProgramSession())
             {
@@ -21,18 +43,29 @@ namespace tests
                 {
                     frmDataEditor e = f as frmDataEditor;
                     if (e == null) return false;
-                    e.defaultCsiObject.setVar("Nome", "P4");
-                    e.defaultCsiObject.setVar("Z", 99.0);
-                    ProgramSession.all(e).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "AcceptToolStripButton").PerformClick();
+                    PropertyGrid grid = ProgramSession.all(e).OfType<PropertyGrid>().First();
+                    ProgramSession.Type(grid, "Salto", "0.5");
+                    ProgramSession.Type(grid, "Z", "77");
+                    accetta(e);
                     return true;
                 });
+                s.Menu("List.ChangeDefault");
 
+                double[] editor = inserisci(s, "P4", "Salto", "Z");
                 s.Menu("List.New");
 
                 Assert.Contains("Inserimento <Pozzetto>: ", s.Dialogs.Last());
+                Assert.Equal(new[] { 0.5, 77 }, editor);
                 Assert.Equal(4, m.getDataCount(116));
-                Assert.Equal(99.0, m.getObject(116, "Nome", "P4").getVarD("Z"));
+                csiObject p4 = m.getObject(116, "Nome", "P4");
+                Assert.Equal(new[] { 0.5, 77 }, new[] { p4.getVarD("Salto"), p4.getVarD("Z") });
                 Assert.Equal(new[] { "P1", "P2", "P3", "P4" }, colonna(lista(116), "Nome"));
+
+                // the pipes' static checks keep their class's soil weight and load
+                doppioClic("Verifiche statiche");
+                editor = inserisci(s, "V1", "gamma", "P");
+                s.Menu("List.New");
+                Assert.Equal(new[] { 18.0, 100 }, editor);
             }
         }
 

@@ -182,9 +182,12 @@ namespace selbeZa
             return getObject(ot_type, index, true);
         }
 
+        /// <summary>A new object of the type; it holds the values of the type's default object when one was set (setDefaultObject).</summary>
         public csiObject getObject(int ot_type)
         {
-            return getObject(ot_type, 0);
+            csiObject o = getObject(ot_type, 0), d;
+            if (o != null && defaultObjects.TryGetValue(ot_type, out d)) { o.createDataRow(); o.copyFrom(d); }
+            return o;
         }
 
         public csiObject getObject(int ot_type, string var, string value)

@@ -662,10 +662,10 @@ namespace selbeZa
         }
 
         // A data row for an object: a fresh one, or the one it is bound to; the model coordinates; the unit a property declares.
-        /// <summary>bNew gives the object a new detached row even when it already has one (a clone then no longer shares its original's row).</summary>
+        /// <summary>bNew gives an object bound to a row of its table a new detached row; a new object keeps its detached row and the values it holds.</summary>
         public void createDataRow(bool bNew)
         {
-            if (bNew) row = null;
+            if (bNew && row != null && row.RowState != DataRowState.Detached) row = null;
             createDataRow();
         }
 
