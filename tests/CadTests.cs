@@ -106,7 +106,7 @@ namespace tests
         /// A sewer network F1 saved in dir in the program's folder: collectors C1 (0,0)-(100,0) and C2 (100,0)-(200,50),
         /// manholes P1, P2, P3 at their ends, on a territory from (-50,-50) to (250,100) whose origin lies at 45°N 9°E
         /// (the territory and the elements placed on the map from it); opened from the menu, with the network's data
-        /// editor open.
+        /// editor open and active.
         /// </summary>
         internal static csiComponent reteFognatura(ProgramSession s, string dir)
         {
@@ -136,6 +136,10 @@ namespace tests
             csiObject rete = m.getMainObject();
             csiActionCommand.ShowDataEdit(m, csiTaskManager.mainForm, rete.csiType(), rete.ID);
             Application.DoEvents();
+            // the user clicks the model's tree, then the data editor: the model is the active one, the editor the active view
+            Application.OpenForms.OfType<melnoMex.frmTreeViewEditor>().Last().Activate();
+            Application.OpenForms.OfType<melnoMex.frmDataEditor>().Last().Activate();
+            Assert.Same(m, csiTaskManager.activeDomain);
             return m;
         }
 
