@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using melnoMex;
 using selbeZa;
@@ -79,6 +81,48 @@ namespace tests
 
                 Assert.Equal(1, m.getDataCount(302));
                 Assert.False(m.isModified());
+            }
+        }
+
+        /// <summary>Clicks the list's row: the list made active, the row's first cell current.</summary>
+        static DataGridView clic(frmDataGridEditor lista, int riga)
+        {
+            lista.Activate();
+            DataGridView g = ProgramSession.all(lista).OfType<DataGridView>().First();
+            g.CurrentCell = g.Rows[riga].Cells["Nome"];
+            Application.DoEvents();
+            return g;
+        }
+
+        [Fact]
+        public void A_closed_list_follows_its_model_no_more_the_tree_s_save_and_Salva_come_go_through()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                string file = fognatura(s);
+                apri(s, file);
+                doppioClic("Pozzetti");
+                clic(lista(116), 0);
+                s.Menu("List.Remove");
+                lista(116).Close();
+                frmTreeViewEditor albero = Application.OpenForms.OfType<frmTreeViewEditor>().Last();
+                albero.Activate();
+                s.Answer(ProgramSession.Button("Yes"));
+                albero.Close();
+                Application.DoEvents();
+                Assert.True(s.Window.Visible);
+
+                Assert.Equal(2, apri(s, file).getDataCount(116));
+                // Salva come with a list closed, and a list and a manhole's sheet open
+                doppioClic("Pozzetti");
+                lista(116).Close();
+                doppioClic("Pozzetti");
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(clic(lista(116), 1), new object[] { EventArgs.Empty });
+                Assert.Single(Application.OpenForms.OfType<frmDataEditor>());
+                s.Answer(ProgramSession.FileName(Path.Combine(s.Dir, "copia.fgn")));
+                s.Menu("SaveAs");
+                Assert.True(File.Exists(Path.Combine(s.Dir, "copia.fgn")));
+                Assert.DoesNotContain(s.Dialogs, d => d.Contains("Impossibile"));
             }
         }
 

@@ -1486,6 +1486,8 @@ namespace melnoMex
         {
             // The view unregisters from the component and closes the shared search window.
             component.delRefView(this);
+            // It leaves its table too: a closed list follows its model no more.
+            this.bindingSource.DataSource = null;
 
             if (frmSearch != null)
             {
