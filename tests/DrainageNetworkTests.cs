@@ -234,6 +234,40 @@ namespace tests
         }
 
         [Fact]
+        public void Simulation_runs_the_engine_and_keeps_a_result_of_each_element_for_each_period_of_its_output()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                // N1 → N3 → N4 along T1 and T3, catchments B1 and B3
+                csiRetiDeflusso m = rete("swmm");
+                m.removeObjects(1001, "Nome", "N2");
+                m.removeObjects(1002, "Nome", "T2");
+                m.removeObjects(1004, "Nome", "B2");
+                csiRDRete r = (csiRDRete)m.getMainObject();
+                r.Simulazione = true;
+                r.OraInizioSimulazione = "00:00:00"; r.OraFineSimulazione = "01:00:00"; r.Passo = "00:05:00";
+                m.Save();
+                s.Answer(ProgramSession.FileName(m.FileName));
+                s.Menu("OpenModel");
+                csiRetiDeflusso c = (csiRetiDeflusso)csiTaskManager.activeDomain;
+                r = (csiRDRete)c.getMainObject();
+
+                c.executeProcessLabel = "";
+                Assert.True(r.ExecuteAction(s.Window, r.getCommands()["Calcola"].cmd, 0, 0, ""));
+                s.Wait(() => c.executeProcessLabel == "Calcolo completato");
+                Assert.True(c.bCalculate);
+                SWMM o = new SWMM();
+                Assert.Equal(0, o.loadOutput(File.OpenRead(Path.ChangeExtension(c.FileName, "out"))));
+                Assert.Equal(12, o.Nperiods);
+                Assert.Equal(new[] { "N1", "N3", "N4" }, o.nodesIDs);
+                Func<int, string[]> nomi = t => c.getObjects(t).Select(x => x.getVarS("Nome")).ToArray();
+                Assert.Equal(new[] { "B1", "B3" }.SelectMany(n => Enumerable.Repeat(n, 12)), nomi(1007).OrderBy(n => n));
+                Assert.Equal(new[] { "N1", "N3", "N4" }.SelectMany(n => Enumerable.Repeat(n, 12)), nomi(1005).OrderBy(n => n));
+                Assert.Equal(new[] { "T1", "T3" }.SelectMany(n => Enumerable.Repeat(n, 12)), nomi(1006).OrderBy(n => n));
+            }
+        }
+
+        [Fact]
         public void SWMM_binary_results_are_read_per_period_and_their_ids_named_after_the_model_objects()
         {
             SWMM w = new SWMM();
