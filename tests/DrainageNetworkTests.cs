@@ -188,39 +188,6 @@ namespace tests
         }
 
         [Fact]
-        public void SWMM_input_file_is_imported_into_rain_catchments_nodes_and_reaches()
-        {
-            SWMM w = new SWMM();
-            w.title = "Rete importata";
-            w.options.FLOW_UNITS = "CMS";
-            w.addRainGageTimeSeries("P1", "INTENSITY", "0:05", 1, "S1");
-            w.addJunction("J1", 10, 2, 0, 0, 0, "");
-            w.addCoord("J1", 0, 0);
-            w.addOutfallFree("O1", 9, false, "");
-            w.addCoord("O1", 100, 0);
-            w.addConduit("C1", "J1", "O1", 100, 0.013, 0, 0, 0, "");
-            w.addVertex("C1", 50, 5);
-            w.addSubcatchment("S1", "P1", "J1", 2, 50, 100, 1, 0, "");
-            csiRetiDeflusso c = rete("importa");
-            string file = Path.ChangeExtension(c.getActiveFileName(0), "inp");
-            File.WriteAllLines(file, w.getAsInpFile());
-
-            c.importINP(file);
-            Assert.Equal("mc/sec", ((csiRDRete)c.getMainObject()).UdmQ);
-            Assert.Equal(new[] { "P1" }, c.getObjects(1003).Select(o => o.getVarS("Nome")));
-            Assert.Equal(new[] { "J1" }, c.getObjects(1001).Select(o => o.getVarS("Nome")));
-            Assert.Equal(10, ((csiRDNodo)c.getObject(1001, 1)).Elevazione);
-            csiRDTratto t = (csiRDTratto)c.getObject(1002, 1);
-            Assert.Equal("J1", t.Origine);
-            Assert.Equal("O1", t.Recapito);
-            Assert.Equal(new[] { 0.0, 50, 100 }, t.loadCoords(0).Select(q => q.x));
-            csiRDBacino b = (csiRDBacino)c.getObject(1004, 1);
-            Assert.Equal("S1", b.Nome);
-            Assert.Equal("P1", b.getVarS("Pioggia"));
-            Assert.Equal("RDNodo.J1", b.Recapito);
-        }
-
-        [Fact]
         public void Simulation_run_writes_the_SWMM_input_and_reports_when_the_simulator_cannot_start()
         {
             csiRetiDeflusso c = rete("lancio");

@@ -172,8 +172,11 @@ namespace tests
             Assert.Equal("LINK P1 OPEN IF NODE T1 BELOW 3.048", controlli[1]);
             Assert.Contains("IF TANK T1 LEVEL > 3.048", controlli[2]);
             Assert.Contains("AND LINK P1 FLOW < 6.30902", controlli[2]);
-            // the pipe, open in the file, stays open in the model
-            Assert.Equal("Aperto", c.getObject((int)csiObject.ot_type.OT_RPTRATTO, 1).getVarS("StatoIni"));
+            // the pipe, open in the file, stays open in the model; 1000 ft long, 8 in wide
+            csiObject p1 = c.getObject((int)csiObject.ot_type.OT_RPTRATTO, 1);
+            Assert.Equal("Aperto", p1.getVarS("StatoIni"));
+            Assert.Equal(304.8, p1.getVarD("Lunghezza"), 9);
+            Assert.Equal(203.2, p1.getVarD("Diametro"), 9);
         }
     }
 }

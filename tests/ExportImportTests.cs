@@ -97,6 +97,9 @@ namespace tests
 
                 Assert.Equal(2.5, ((csiCollettoreScarico)c.getObject(115, "Nome", "C2")).Ac);
                 Assert.Equal(1.5, ((csiCollettoreScarico)c.getObject(115, "Nome", "C1")).Ac);
+                // the workbook's network takes the place of the model's: nothing is added again
+                Assert.Equal(2, c.getDataCount(115));
+                Assert.Equal(1, c.getDataCount(116));
             }
         }
 
@@ -117,6 +120,10 @@ namespace tests
                 Assert.Equal(new[] { "C1 CIRCULAR 0.4", "C2 CIRCULAR 0.6" }, sez.Select(r => string.Join(" ", r.Split(' ').Take(3))).ToArray());
                 Assert.Equal(new[] { "C1 N1 P1 100", "C2 P1 N3 150" },
                     l.SkipWhile(r => r != "[CONDUITS]").Skip(1).TakeWhile(r => r != "").Select(r => string.Join(" ", r.Split(' ').Take(4))).ToArray());
+                // the dialog's storm: uniform over an hour, the law's depth a·1^n = 60 mm in 5-minute steps, simulated for 6 h
+                Assert.Contains("END_TIME 06:00:00", l);
+                double[] i = l.SkipWhile(r => r != "[TIMESERIES]").Skip(1).TakeWhile(r => r != "").Select(r => double.Parse(r.Split(' ').Last(), CultureInfo.InvariantCulture)).ToArray();
+                Assert.Equal(60, i.Sum() * 5 / 60, 1);
             }
         }
 
@@ -183,12 +190,15 @@ namespace tests
                 XElement x = XDocument.Load(Path.Combine(d, "FATOUT", "export", "fatt_12.xml")).Root;
                 Assert.Equal("01234567890", (string)x.Descendants("CedentePrestatore").Descendants("IdCodice").First());
                 Assert.Equal("09876543210", (string)x.Descendants("CessionarioCommittente").Descendants("IdCodice").First());
-                Assert.Equal(1769m, decimal.Parse(x.Descendants("ImportoTotaleDocumento").Single().Value, CultureInfo.InvariantCulture));
+                Func<XElement, decimal> importo = e => decimal.Parse(e.Value, CultureInfo.InvariantCulture);
+                Assert.Equal(1769m, importo(x.Descendants("ImportoTotaleDocumento").Single()));
+                Assert.Equal(new[] { 1000m, 450m }, x.Descendants("PrezzoTotale").Select(importo).ToArray());
+                Assert.Equal(new[] { 220m, 99m }, x.Descendants("Imposta").Select(importo).ToArray());
             }
         }
 
         [Fact]
-        public void SWMM_import_gives_the_reaches_the_lengths_of_the_file()
+        public void SWMM_import_gives_the_model_the_file_s_rain_catchments_and_reaches_with_their_lengths()
         {
             using (var s = new ProgramSession())
             {
@@ -197,6 +207,8 @@ namespace tests
                 // Conduit lengths other than the distances between the nodes.
                 File.WriteAllLines(f, new[] {
                     "[OPTIONS]", "FLOW_UNITS LPS", "",
+                    "[RAINGAGES]", "P1 INTENSITY 0:05 1 TIMESERIES S1", "",
+                    "[SUBCATCHMENTS]", "S1 P1 N1 2 50 100 1 0", "",
                     "[JUNCTIONS]", "N1 100 2 0 0 0", "N2 99 2 0 0 0", "",
                     "[OUTFALLS]", "N3 98 FREE NO", "",
                     "[CONDUITS]", "T1 N1 N2 120 0.013 0 0 0", "T2 N2 N3 180 0.013 0 0 0", "",
@@ -214,6 +226,10 @@ namespace tests
 
                 Assert.Equal(new[] { "T1", "T2" }, c.getObjects(1002).Select(t => t.getName()).ToArray());
                 Assert.Equal(new[] { 120.0, 180 }, c.getObjects(1002).Select(t => ((csiRDTratto)t).Lunghezza).ToArray());
+                Assert.Equal("l/sec", ((csiRDRete)c.getMainObject()).UdmQ);
+                Assert.Equal(new[] { "P1" }, c.getObjects(1003).Select(o => o.getVarS("Nome")));
+                csiRDBacino b = (csiRDBacino)c.getObject(1004, 1);
+                Assert.Equal(new[] { "S1", "P1", "RDNodo.N1" }, new[] { b.Nome, b.getVarS("Pioggia"), b.Recapito });
             }
         }
 

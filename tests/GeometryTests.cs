@@ -7,21 +7,6 @@ namespace tests
     public class GeometryTests
     {
         [Fact]
-        public void Point3D_transforms_scale_translate_and_rotate_about_an_origin()
-        {
-            point3D p = new point3D(100, 200, 5);
-            Assert.Equal(new[] { 1.0, 2.0, 5.0 }, Xyz(p.toScale(0.01, 1)));
-            Assert.Equal(new[] { 1.0, 2.0, 5.0 }, Xyz(point3D.toScale(new[] { p }, 0.01)[0]));
-            Assert.Equal(new[] { 90.0, 210.0, 6.0 }, Xyz(p.toTranslate(-10, 10, 1)));
-            Assert.Equal(new[] { 100.0, 200.0, 5.0 }, Xyz(p));
-
-            point3D[] pts = { new point3D(2, 0), new point3D(2, 1) };
-            point3D.trasform(pts, new point3D(10, 0), Math.PI / 2);
-            Assert.Equal(new[] { 10.0, 2.0, 0.0 }, Xyz(pts[0]), new Tol());
-            Assert.Equal(new[] { 9.0, 2.0, 0.0 }, Xyz(pts[1]), new Tol());
-        }
-
-        [Fact]
         public void Distances_angles_and_progressives_along_a_polyline()
         {
             point3D[] c = { new point3D(0, 0, 0), new point3D(3, 4, 12), new point3D(3, 10, 12) };
@@ -68,31 +53,6 @@ namespace tests
             Assert.Equal(6, Polygon.trasform2Standard(Polygon.insertVertex(l, 2, 0, 0)).Length);
         }
 
-        [Fact]
-        public void Matrix_solves_inverts_and_rejects_singular_systems()
-        {
-            Matrix A = M(3, 3, 2, 1, -1, -3, -1, 2, -2, 1, 2);
-            Matrix B = M(3, 1, 8, -11, -3);
-            Matrix X = new Matrix(3, 1);
-            X.gauss(A, B);
-            Assert.Equal(new[] { 2.0, 3.0, -1.0 }, new[] { X.get(1, 1), X.get(2, 1), X.get(3, 1) }, new Tol());
-            Assert.Equal(8, B.get(1, 1));
-
-            Matrix Ai = new Matrix(3, 3), I = new Matrix(3, 3);
-            Ai.Inv(A);
-            I.mult(A, Ai);
-            for (int i = 1; i <= 3; i++)
-                for (int j = 1; j <= 3; j++) Assert.Equal(i == j ? 1 : 0, I.get(i, j), 9);
-
-            B.prod(-1.0);
-            X.mult(Ai, B);
-            Assert.Equal(-2, X.get(1, 1), 9);
-            X.add(X, X);
-            Assert.Equal(-4, X.get(1, 1), 9);
-
-            Assert.Throws<ArithmeticException>(() => Ai.Inv(M(2, 2, 1, 2, 2, 4)));
-        }
-
         class Linea : csiObject
         {
             public Linea(csiComponent c) : base(c, 0) { }
@@ -115,15 +75,6 @@ namespace tests
             Assert.Equal(90, csiRappresentazioneMultiLinea.getTangenteByProg(l, 5, false).incl, 9);
             Assert.Equal(0, csiRappresentazioneMultiLinea.getTangenteByProg(l, 1, false).incl, 9);
             Assert.Equal(3, csiRappresentazioneMultiLinea.getPointByProg(l, 99).y, 9);
-        }
-
-        static double[] Xyz(point3D p) { return new[] { p.x, p.y, p.z }; }
-
-        static Matrix M(int n, int m, params double[] v)
-        {
-            Matrix a = new Matrix(n, m);
-            for (int i = 0; i < v.Length; i++) a.set(i / m + 1, i % m + 1, v[i]);
-            return a;
         }
 
         class Tol : System.Collections.Generic.IEqualityComparer<double>

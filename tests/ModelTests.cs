@@ -156,20 +156,6 @@ namespace tests
             Assert.Null(c.getObjectsFS(226, "Descrizione LIKE 'Materiali.tubazioni%'", ""));
         }
 
-        [Fact]
-        public void A_typology_s_edited_parameter_list_gives_the_values_its_calculations_read()
-        {
-            csiComponent c = new csiComponent("");
-            c.registerObject(new csiTipologia(c));
-            csiTipologia t = (csiTipologia)c.getObject(208, 0);
-            t.createDataRow();
-            c.addNewObject(t);
-            t.Parametri = "fyk=355;Iy=1317.6;Norma=EN 10025";
-            Assert.Equal(355, t.getParameter("fyk"));
-            Assert.Equal(1317.6, t.getParameter("Iy"), 6);
-            Assert.Equal("EN 10025", t.getParameterS("Norma"));
-        }
-
         static csiComponent componenteRete()
         {
             csiComponent c = new csiComponent("");

@@ -47,18 +47,6 @@ namespace tests
         }
 
         [Fact]
-        public void US_units_convert_to_SI()
-        {
-            EPANET net = new EPANET();
-            net.options.UNITS = "GPM";
-            Assert.Equal(30.48, net.ToSI_L(100), 9);
-            Assert.Equal(254, net.ToSI_Diameter(10), 9);
-            Assert.Equal(6.30902, net.ToLps(100), 5);
-            net.options.UNITS = "LPS";
-            Assert.Equal(100, net.ToSI_L(100));
-        }
-
-        [Fact]
         public void The_binary_results_give_node_and_link_values_per_period()
         {
             MemoryStream ms = new MemoryStream();

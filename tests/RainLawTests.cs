@@ -10,52 +10,6 @@ namespace tests
     public class RainLawTests
     {
         [Fact]
-        public void Rain_law_is_fitted_from_the_station_maxima_and_takes_a_n_of_its_return_period()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "leggipioggia");
-            Directory.CreateDirectory(Path.Combine(dir, "temp"));
-            csiComponent c = new csiComponent(dir);
-            c.FileName = Path.Combine(dir, "stazione.legpio");
-            if (csiTaskManager.app == null) csiTaskManager.app = new csiApp("Leggi di pioggia");
-            c.app = csiTaskManager.app;
-            c.registerObject(new csiStazionePioggia(c));
-            c.registerObject(new csiMassimiAnnualiPioggia(c));
-            c.registerObject(new csiProbabilitaPioggia(c));
-            c.registerObject(new csiLeggePioggia(c));
-            csiStazionePioggia.add(c, "Bari");
-            // Every duration has a coefficient of variation 0.2 and h = 25·t^0.3 on average.
-            foreach (double k in new[] { 0.8, 1.0, 1.2 })
-            {
-                csiMassimiAnnualiPioggia m = new csiMassimiAnnualiPioggia(c);
-                m.createDataRow();
-                m.setDefault();
-                m.Stazione = "Bari";
-                m.setVar("anno", 2000 + (int)(k * 10));
-                foreach (double d in new[] { 1, 3, 6, 12, 24 }) m.setVar("h" + d, k * 25 * Math.Pow(d, 0.3));
-                c.addNewObject(m);
-            }
-            csiProbabilitaPioggia p = new csiProbabilitaPioggia(c);
-            p.createDataRow();
-            p.Stazione = "Bari";
-            p.T = 50;
-            c.addNewObject(p);
-            c.checkSingleObj(3122);
-            csiLeggePioggia lp = (csiLeggePioggia)c.getObject(3122, 1);
-            lp.setVar("Stazione", "Bari");
-            int[] T = { 2, 5, 10, 50, 100 };
-            for (int i = 0; i < 5; i++) lp.setVar("T" + (i + 1), T[i]);
-            lp.setVar("T", 50);
-
-            Assert.True(lp.ExecuteAction(this, lp.getCommands()["Calcola"].cmd, 0, 0, ""));
-            lp = (csiLeggePioggia)c.getObject(3122, 1);
-            Assert.Equal(1 + 0.2 * LegPio.getKGumbel(10), lp.Kt3, 9);
-            Assert.Equal(1 + 0.2 * LegPio.getKGumbel(100), lp.Kt5, 9);
-            Assert.Equal(Math.Round(25 * (1 + 0.2 * LegPio.getKGumbel(50)), 2), lp.a, 9);
-            Assert.Equal(0.3, lp.n, 9);
-            Assert.Equal(lp.a * Math.Pow(2, 0.3 - 1), lp.getIp(2), 9);
-        }
-
-        [Fact]
         public void A_rain_law_model_opened_by_the_program_fits_its_law_on_the_station_maxima()
         {
             using (ProgramSession s = new ProgramSession())
@@ -86,8 +40,13 @@ namespace tests
 
                 csiLegPio c = (csiLegPio)csiTaskManager.activeDomain;
                 esegui(c.getMainObject(), "Calcola");
-                Assert.Equal(0.3, c.getMainObject().getVarD("n"), 9);
-                Assert.Equal(Math.Round(25 * (1 + 0.2 * LegPio.getKGumbel(50)), 2), c.getMainObject().getVarD("a"), 9);
+                // every duration has a coefficient of variation 0.2: the growth factors of the return periods, the law of T 50
+                csiLeggePioggia lp2 = (csiLeggePioggia)c.getMainObject();
+                Assert.Equal(1 + 0.2 * LegPio.getKGumbel(10), lp2.Kt3, 9);
+                Assert.Equal(1 + 0.2 * LegPio.getKGumbel(100), lp2.Kt5, 9);
+                Assert.Equal(0.3, lp2.n, 9);
+                Assert.Equal(Math.Round(25 * (1 + 0.2 * LegPio.getKGumbel(50)), 2), lp2.a, 9);
+                Assert.Equal(lp2.a * Math.Pow(2, 0.3 - 1), lp2.getIp(2), 9);
             }
         }
 

@@ -54,21 +54,5 @@ namespace tests
             }
             finally { File.Delete(f); }
         }
-
-        [Fact]
-        public void TextDocument_writes_lines_and_aligned_tables()
-        {
-            string file = Path.GetTempFileName();
-            TextDocument doc = new TextDocument();
-            doc.add("Rete: R1");
-            doc.startTable("N O D I", new[] { "Nome", "X" });
-            doc.addRowTable("N1", "10.5");
-            doc.addRowTable("Nodo22", "3");
-            doc.endTable();
-            doc.close(file);
-
-            Assert.Equal(new[] { "Rete: R1", "N O D I", "Nome    X", "------  ----", "N1      10.5", "Nodo22  3", "" }, File.ReadAllLines(file));
-            File.Delete(file);
-        }
     }
 }

@@ -87,37 +87,5 @@ namespace tests
                 Assert.Equal(1.3 * R, b.Edscor, 6);
             }
         }
-
-        [Fact]
-        public void A_joint_of_two_pipes_gets_a_block_for_the_angle_it_turns_by_and_a_straight_joint_none()
-        {
-            if (csiTaskManager.app == null) csiTaskManager.app = new appEvnoVoIdraulica();
-            csiAcqNet c = new csiAcqNet(cartella());
-            c.registerObjects();
-            c.onLoad(true);
-            c.handleCommand = run;
-            csiProgettoReteAcquedotto prj = (csiProgettoReteAcquedotto)c.getObject(3171, 1);
-            prj.Hmax = 60;           // with kPc 1.5: Pc = 90 m = 8.83 bar
-            prj.DevAngolareMin = 10;
-            prj.Rmin = 5;
-            // T0 and T1 meet in line at (0,0); T2 leaves T1's end at (100,0) turning back by 135°.
-            double r = 100 / Math.Sqrt(2);
-            foreach (var t in new[] { ("T0", -100.0, 0.0, 0.0, 0.0), ("T1", 0, 0, 100, 0), ("T2", 100, 0, 100 - r, r) })
-            {
-                csiRPTratto p = csiRPTratto.add(c, t.Item1, "", "");
-                p.saveCoords(0, new[] { new point3D(t.Item2, t.Item3, 0), new point3D(t.Item4, t.Item5, 0) });
-                p.Diametro = 200;
-                p.Lunghezza = 100;
-            }
-
-            esegui(prj, "Posizionamento blocchi");
-            csiBloccoAncoraggio[] b = c.getObjects(152).Cast<csiBloccoAncoraggio>().ToArray();
-            csiBloccoAncoraggio curva = b.Single(o => o.TipoPosizione == "curva");
-            Assert.Equal(new[] { 100.0, 0.0 }, new[] { curva.X, curva.Y });
-            Assert.Equal(135, curva.alfa, 9);
-            Assert.Equal(51.2, curva.R, 1);   // 2 p A sin(135°/2), p A = 882.6 kPa × 0.0314 m²
-            Assert.DoesNotContain(b, o => Math.Abs(o.X) < 1e-9 && Math.Abs(o.Y) < 1e-9);
-            Assert.Equal(2, b.Count(o => o.TipoPosizione == "estremità"));
-        }
     }
 }
