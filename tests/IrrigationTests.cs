@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using selbeZa;
 using Xunit;
 using static tests.ModelSetup;
@@ -183,6 +185,39 @@ namespace tests
             Assert.Equal(800, a.Volume, 9);                     // 5 mm on 200 m² at 80 %
             Assert.Equal(3, a.NumIrrigatori);                   // 200 / (π 6² 0.75) = 2.36
             Assert.Equal(800 / 20.0 / 0.8, a.Qmin, 9);          // l/min
+        }
+
+        [Fact]
+        public void A_new_irrigation_model_s_plant_opens_from_the_tree_and_its_Calcola_gives_its_pipes_flows_and_its_nodes_heads()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiComponent c = ModelFileTests.nuovo(s, "Irrigazione", Path.Combine(s.Dir, "impianto.irr"));
+                // the intake P0 at a head of 40 m feeds N1 (2 l/s) through C1 and N2 (1 l/s) through C2
+                pozzetto(c, "P0", "presa irrigua", 0, 0).H = 40;
+                pozzetto(c, "N1", "nodo", 200, 0).Q = 2;
+                pozzetto(c, "N2", "nodo", 200, 150).Q = 1;
+                Func<string, csiPozzettoIrriguo> nodo = n => (csiPozzettoIrriguo)c.getObject(csiType_Irrigo.csiPozzettoIrriguo, "Nome", n);
+                foreach (string[] t in new[] { new[] { "C1", "P0", "N1" }, new[] { "C2", "N1", "N2" } })
+                {
+                    csiCondottaIrrigua p = csiCondottaIrrigua.add(c, t[0], new[] { nodo(t[1]).getPoint(), nodo(t[2]).getPoint() });
+                    p.Tipo = "principale"; p.Origine = nodo(t[1]).getLinkName(); p.Recapito = nodo(t[2]).getLinkName();
+                    p.diametro = 80; p.K = 0.1;
+                }
+
+                ProjectTreeTests.doppioClic("Impianto");
+                melnoMex.frmDataEditor scheda = Application.OpenForms.OfType<melnoMex.frmDataEditor>().Last();
+                Assert.IsType<csiImpiantoIrriguo>(scheda.csiObj);
+                scheda.Activate();
+                Application.DoEvents();
+                c.executeProcessLabel = "";
+                s.Menu("EditAction.Calcola");
+                s.Wait(() => c.executeProcessLabel == "Esecuzione completata");
+
+                Func<string, double> Qo = n => c.getObject(csiType._CondottaIdrica, "Nome", n).getVarD("Qo");
+                Assert.Equal(new[] { 10.8, 3.6 }, new[] { Qo("C1"), Qo("C2") });   // 3 and 1 l/s in m³/h
+                Assert.True(40 > nodo("N1").H && nodo("N1").H > nodo("N2").H && nodo("N2").H > 0);
+            }
         }
 
         [Fact]

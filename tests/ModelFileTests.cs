@@ -12,7 +12,7 @@ namespace tests
     public class ModelFileTests
     {
         /// <summary>Nuovo: the domain picked in the new-model dialog, the file named in the save dialog; the new model.</summary>
-        static csiComponent nuovo(ProgramSession s, string dominio, string file)
+        internal static csiComponent nuovo(ProgramSession s, string dominio, string file)
         {
             s.Answer(f =>
             {

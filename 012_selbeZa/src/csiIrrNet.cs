@@ -1,6 +1,7 @@
 // The collective irrigation network model ("irr", module IrrNet = 67): pipes (csiCondottaIrrigua), manholes
-// (csiPozzettoIrriguo), districts and command areas ("comizi"), with its design object csiProgettoReteIrrigua and
-// the tools it calls: network statistics, a command area's delivery, manholes along the pipes, thrust blocks.
+// (csiPozzettoIrriguo), districts and command areas ("comizi"), with its design object csiProgettoReteIrrigua, its
+// plant csiImpiantoIrriguo (calculated by EPANET) and the tools it calls: network statistics, a command area's
+// delivery, manholes along the pipes, thrust blocks.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,6 +55,7 @@ namespace selbeZa
             base.onLoad(bNew);
             checkSingleObj(csiDefine.OT_RETEIRRIGUA);
             checkSingleObj(csiDefine.OT_PROGETTORETEIRR);
+            checkSingleObj(csiType_Irrigo.csiImpiantoIrriguo);
             setModified(false);
         }
 

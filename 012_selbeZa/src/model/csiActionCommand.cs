@@ -149,7 +149,8 @@ namespace selbeZa
         public const int cmd_CAD_SET_GRAPHMODE = 1;
 
         public const int cmdLIST = cmd_SHOW_LIST_EDITOR;
-        public const int ADD_POINT = cmd_NEW_GRAPHOBJECT;
+        // An irrigation plant's "Disegna": the CAD view of the plant with its elements.
+        public const int ADD_POINT = (int)csiCommandType.cmGraphDraw;
         public const int CALCOLO = 0;
 
         public enum Cmd { OpenList = cmd_SHOW_LIST_EDITOR, AddObjDrawPoly = cmd_NEW_GRAPHOBJECT }
