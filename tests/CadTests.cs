@@ -173,6 +173,58 @@ namespace tests
             }
         }
 
+        /// <summary>
+        /// A model made with Nuovo: two lines (0,0)-(100,0) and (100,0)-(200,50) of its line type (of a typology T1),
+        /// three points (0,0), (100,0), (200,50) of its point type; Disegna on its object of that type, its drawing
+        /// saved (Cad.Save) beside the model holds each element on its layer at its place.
+        /// </summary>
+        [Theory]
+        [InlineData("Acquedotto", "csiAcquedotto", "csiCondotta", "csiPozzettoAcquedotto")]
+        [InlineData("Irrigazione", "csiReteIrrigua", "csiCondottaIrrigua", "csiPozzettoIrriguo")]
+        [InlineData("Irrigazione", "csiImpiantoIrriguo", "csiCondottaIrrigua", "csiPozzettoIrriguo")]
+        [InlineData("Reti di canali", "csiReteCanali", "csiCanale", "")]
+        [InlineData("Reti di deflusso", "csiRDRete", "csiRDTratto", "csiRDNodo")]
+        public void Disegna_draws_a_new_model_s_elements_on_their_layers_at_their_places(string dominio, string oggetto, string linea, string punto)
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiComponent m = ModelFileTests.nuovo(s, dominio, Path.Combine(s.Dir, "nuovo." + csiTaskManager.findDomain(dominio).extension));
+                m.addNewObject(new csiTipologia(m) { Nome = "T1" });
+                point3D[] p = { new point3D(0, 0), new point3D(100, 0), new point3D(200, 50) };
+                string[] tipi = new[] { linea, punto }.Where(t => t != "").ToArray();
+                foreach (string tipo in tipi)
+                    for (int i = 0; i < (tipo == linea ? 2 : 3); i++)
+                    {
+                        csiObject o = m.getObject(m.getCsiTypeByName(tipo), 0);
+                        o.createDataRow();
+                        o.setDefault();
+                        o.setVar("Nome", "E" + (i + 1));
+                        if (tipo == linea) { o.setVar("Tipologia", "T1"); o.saveCoords(0, new[] { p[i], p[i + 1] }); }
+                        else { o.setVar("X", p[i].x); o.setVar("Y", p[i].y); }
+                        m.addNewObject(o);
+                    }
+                csiObject disegnato = m.getObject(m.getCsiTypeByName(oggetto), 1);
+                csiActionCommand.ShowDataEdit(m, csiTaskManager.mainForm, disegnato.csiType(), disegnato.ID);
+                Application.OpenForms.OfType<melnoMex.frmDataEditor>().Last().Activate();
+                Application.DoEvents();
+
+                disegna(s);
+                s.Menu("Cad.Save");
+
+                vdDocument d = new vdDocument();
+                Assert.True(d.Open(Path.Combine(s.Dir, "nuovo." + disegnato.objectGoodName() + ".dwg")));
+                foreach (string tipo in tipi)
+                {
+                    csiObject t = m.getObject(m.getCsiTypeByName(tipo), 0);
+                    vdFigure[] f = d.ActiveLayOut.Entities.Where(e => e.Layer.Name == t.objectName()).OrderBy(e => e.Label).ToArray();
+                    Assert.Equal(Enumerable.Range(1, tipo == linea ? 2 : 3).Select(i => t.csiType() + "." + i), f.Select(e => e.Label));
+                    // a line's middle, a point's place
+                    Func<int, point3D> attesa = i => tipo == linea ? new point3D((p[i].x + p[i + 1].x) / 2, (p[i].y + p[i + 1].y) / 2) : p[i];
+                    Assert.Equal(f.Select((e, i) => new[] { attesa(i).x, attesa(i).y }), f.Select(e => new[] { (e.BoundingBox.Left + e.BoundingBox.Right) / 2, (e.BoundingBox.Bottom + e.BoundingBox.Top) / 2 }));
+                }
+            }
+        }
+
         [Fact]
         public void Cad_Regen_draws_the_sewer_network_again_in_place_of_its_drawing()
         {
