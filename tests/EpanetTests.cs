@@ -95,62 +95,6 @@ namespace tests
             }
         }
 
-        static csiPozzettoIrriguo pozzetto(csiComponent c, string nome, string funzione, double x, double y, double Z)
-        {
-            csiPozzettoIrriguo p = new csiPozzettoIrriguo(c);
-            p.createDataRow();
-            p.Nome = nome;
-            p.Funzione = funzione;
-            p.X = x;
-            p.Y = y;
-            p.Z = Z;
-            c.addNewObject(p);
-            return p;
-        }
-
-        [Fact]
-        public void An_irrigation_plant_is_calculated_by_EPANET_along_its_pipes_as_drawn()
-        {
-            using (ProgramSession s = new ProgramSession())
-            {
-                csiIrrNet m = new csiIrrNet(s.Dir) { FileName = Path.Combine(s.Dir, "impianto.irr") };
-                m.registerObjects();
-                m.onLoad(true);
-                m.checkSingleObj(csiType_Irrigo.csiImpiantoIrriguo);
-                pozzetto(m, "P0", "presa irrigua", 0, 0, 10).H = 40;
-                pozzetto(m, "N1", "nodo", 200, 0, 12).Q = 2;
-                pozzetto(m, "N2", "nodo", 200, 150, 15).Q = 1;
-                foreach (var t in new[] { ("C1", "P0", "N1", 80.0), ("C2", "N1", "N2", 50.0) })
-                {
-                    csiPozzettoIrriguo a = (csiPozzettoIrriguo)m.getObject(csiType_Irrigo.csiPozzettoIrriguo, "Nome", t.Item2);
-                    csiPozzettoIrriguo b = (csiPozzettoIrriguo)m.getObject(csiType_Irrigo.csiPozzettoIrriguo, "Nome", t.Item3);
-                    csiCondottaIrrigua p = csiCondottaIrrigua.add(m, t.Item1, new[] { new point3D(a.X, a.Y), new point3D(b.X, b.Y) });
-                    p.Tipo = "principale";
-                    p.Origine = a.getLinkName();
-                    p.Recapito = b.getLinkName();
-                    p.diametro = t.Item4;
-                    p.K = 0.1;
-                }
-
-                csiIrrNet c = apri<csiIrrNet>(s, m);
-                csiImpiantoIrriguo imp = (csiImpiantoIrriguo)c.getObject(csiType_Irrigo.csiImpiantoIrriguo, 1);
-                Func<string, csiPozzettoIrriguo> nodo = n => (csiPozzettoIrriguo)c.getObject(csiType_Irrigo.csiPozzettoIrriguo, "Nome", n);
-                Func<string, csiCondottaIrrigua> pipe = n => (csiCondottaIrrigua)c.getObject(csiType._CondottaIdrica, "Nome", n);
-
-                calcola(s, imp, "Calcola");
-                Assert.True(c.bCalculate);
-                Assert.Equal(3 * 3.6, pipe("C1").Qo, 0.005);     // m³/h
-                Assert.Equal(1 * 3.6, pipe("C2").Qo, 0.005);
-                // Darcy-Weisbach (the plant's formula), roughness in mm: the head lost along C1's 200 m
-                double V = 0.003 / (Math.PI * 0.08 * 0.08 / 4), Re = V * 0.08 / 1.0219e-6;
-                double f = 0.25 / Math.Pow(Math.Log10(0.1 / 3.7 / 80 + 5.74 / Math.Pow(Re, 0.9)), 2);
-                Assert.Equal(40 - f * 200 / 0.08 * V * V / 2 / 9.81, nodo("N1").H, 0.02);
-                Assert.Equal(nodo("N1").H - 12, nodo("N1").getVarD("Pr"), 0.02);
-                Assert.Equal(V, pipe("C1").V, 0.005);
-                Assert.True(nodo("N2").H < nodo("N1").H);
-            }
-        }
-
         [Fact]
         public void An_EPANET_file_in_US_units_comes_in_with_its_control_and_rule_thresholds_in_SI()
         {

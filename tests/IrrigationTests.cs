@@ -216,7 +216,12 @@ namespace tests
 
                 Func<string, double> Qo = n => c.getObject(csiType._CondottaIdrica, "Nome", n).getVarD("Qo");
                 Assert.Equal(new[] { 10.8, 3.6 }, new[] { Qo("C1"), Qo("C2") });   // 3 and 1 l/s in m³/h
-                Assert.True(40 > nodo("N1").H && nodo("N1").H > nodo("N2").H && nodo("N2").H > 0);
+                // Darcy-Weisbach (the plant's formula), roughness in mm: the head lost along C1's 200 m
+                double V = 0.003 / (Math.PI * 0.08 * 0.08 / 4), Re = V * 0.08 / 1.0219e-6;
+                double f = 0.25 / Math.Pow(Math.Log10(0.1 / 3.7 / 80 + 5.74 / Math.Pow(Re, 0.9)), 2);
+                Assert.Equal(40 - f * 200 / 0.08 * V * V / 2 / 9.81, nodo("N1").H, 0.02);
+                Assert.Equal(V, c.getObject(csiType._CondottaIdrica, "Nome", "C1").getVarD("V"), 0.005);
+                Assert.True(nodo("N2").H < nodo("N1").H);
             }
         }
 

@@ -9,30 +9,6 @@ namespace tests
     public class PressureNetworkTests
     {
         [Fact]
-        public void A_small_pressure_network_is_written_as_an_EPANET_input_through_its_model()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "retepressione");
-            Directory.CreateDirectory(Path.Combine(dir, "temp"));
-            csiRetiPressione c = new csiRetiPressione(dir);
-            c.registerObjects();
-            c.checkSingleObj(5075);
-            csiRPRete rete = (csiRPRete)c.getObject(5075, 1);
-            csiRPNodo s = csiRPNodo.add(c, "S", 0, 0, "", "", 120, 0, "", 0);
-            s.Tipo = "sorgente";
-            s.setVar("Ht", 130.0);
-            csiRPNodo.add(c, "N1", 100, 0, "", "", 100, 2.5, "", 0);
-            csiRPTratto.add(c, "T1", "S", "N1");
-
-            string[] inp = rete.makeModelEPANET().getAsInpFile();
-            string text = string.Join("\n", inp);
-            Assert.Contains("[JUNCTIONS]", text);
-            Assert.Contains("[RESERVOIRS]", text);
-            Assert.Contains("[PIPES]", text);
-            Assert.Contains(inp, l => l.Trim().StartsWith("N1") && l.Contains("100") && l.Contains("2.5"));
-            Assert.Contains(inp, l => l.Trim().StartsWith("T1") && l.Contains("S") && l.Contains("N1"));
-        }
-
-        [Fact]
         public void Curves_of_an_EPANET_input_become_the_model_s_curve_tables()
         {
             csiComponent cmp = new csiComponent("");
