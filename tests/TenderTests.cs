@@ -64,8 +64,8 @@ namespace tests
                 p.setVar("Nominativo", "Impresa " + (char)('A' + i));
                 p.OffertaEconomica = offerte[i];
             }
-            // the state each shows in the data editor is the one the tender's rules read
-            Assert.Equal(new[] { "Valido", "Valido", "Valido" }, Array.ConvertAll(c.getObjects(332), o => ((csiPartecipanteGara)o).Stato));
+            // the state each stores, never shown in an editor, is the one the tender's rules read
+            Assert.Equal(3, c.getDataCount(332, "Stato", "Valido"));
 
             g = (csiGara)c.getObject(331, 1);
             Assert.True(g.ExecuteAction(this, g.getCommands()["Calcola"].cmd, 0, 0, ""));

@@ -53,6 +53,7 @@ namespace selbeZa
         public override void setDefault()
 		{
 			base.setDefault();
+			Stato = _ListofStati[0];
 			this.copyFrom(component.getObject(this.csiType()));
 		}
 		public override void init()
