@@ -1,4 +1,4 @@
-// A slab field in brick and concrete (latero-cemento), type 556 beside the masonry buildings' slab fields (404).
+// A slab field in brick and concrete (latero-cemento): the slab field (404) of masonry buildings, as their floors copy it.
 namespace selbeZa
 {
     public class csiCampoSolaioLC : csiCampoSolaio
@@ -10,7 +10,6 @@ namespace selbeZa
             if (bInit) init();
         }
 
-        public override int csiType() { return 556; }
         public override string objectName() { return "CampoSolaioLC"; }
         public override string objectListName() { return "Campi solaio in laterocemento"; }
 

@@ -30,7 +30,7 @@ namespace selbeZa
             registerObject(new csiSettoMurario(this));
             registerObject(new csiSettoApertura(this));
             registerObject(new csiSolaio(this));
-            registerObject(new csiCampoSolaio(this));
+            registerObject(new csiCampoSolaioLC(this));
             registerObject(new csiCalcoloEdificio(this));
             registerObject(new csiNTC18Sisma(this));
             registerObject(new csiVano(this));
