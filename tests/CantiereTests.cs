@@ -34,14 +34,13 @@ namespace tests
         }
 
         [Fact]
-        public void A_site_job_s_man_days_come_from_its_amount_net_of_overheads_and_margin_and_the_labour_share()
+        public void The_first_man_day_calculation_of_a_site_job_takes_its_amount_net_of_overheads_and_margin_and_the_labour_share()
         {
             string dir = ModelSetup.cartella();
             csiComponent c = new csiComponent(dir);
             c.FileName = Path.Combine(dir, "lavori.cantiere");
             c.registerObject("csiCommessa", false);
             c.registerObject("csiCalcUominiGiorno", false);
-            c.checkSingleObj(3185);
             csiCommessa j = ModelSetup.nuovo<csiCommessa>(c, x => { x.Descrizione = "Scuola"; x.Costo = 200000; x.SpeseGenerali = 15; x.Utile = 10; });
             j.recalc("Costo");
             Assert.Equal(253000, j.Importo, 6);

@@ -490,9 +490,9 @@ namespace selbeZa
 			}
 			else if (title.Contains("uomini"))
 			{
-				// The shared man-day object 3185/1 is overwritten with this job's description,
-				// overheads, margin and price. The handler returns true even when that object is
-				// missing, so the base action is never tried.
+				// The shared man-day object 3185/1, made when the model has none, is overwritten with
+				// this job's description, overheads, margin and price.
+				component.checkSingleObj(3185);
 				csiCalcUominiGiorno calcolo = (csiCalcUominiGiorno)component.getObject(3185, 1);
 				if (calcolo != null)
 				{
