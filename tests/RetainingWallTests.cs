@@ -101,6 +101,28 @@ namespace tests
         }
 
         [Fact]
+        public void The_survey_s_layer_and_a_load_linked_to_the_wall_drive_its_check()
+        {
+            csiProgettoParatia pp = progetto(false);
+            csiParatia p = pp.getParatia();
+            p.HParatia = 8;
+            // the survey's layer: 10 m of φ 38°, γ 1.7 t/m³, no wall friction; 20 kN/m² on the uphill ground, linked to the wall
+            csiStratoTerreno s = (csiStratoTerreno)pp.component.getObject(134, 1);
+            s.Spessore = 10; s.phi = 38; s.gamma = 1.7;
+            csiCarico q = ModelSetup.aggiungi(pp.component, (csiCarico)pp.component.getObject(136));
+            q.Link = p.getLink();
+            q.Valore = 20;
+            Assert.True(pp.ExecuteAction(this, comando(pp, "Verifica"), 0, 0, ""));
+
+            // Rankine ka = tan²(45° - 19°) = 0.2379; about the toe Mrib = ka·(1.7·8³/6 + 2·8²/2), Mstab = kp·2·5³/6
+            double ka38 = Math.Pow(Math.Tan(26 * Math.PI / 180), 2);
+            csiObject comb = pp.component.getObject(503, 1);
+            Assert.Equal(0.2379, comb.getVarD("ka"), 4);
+            Assert.Equal(10 * ka38 * 2 * 8, comb.getVarD("SpintaQm_H"), 2);
+            Assert.Equal(kp * 2 * 125 / 6 / (ka38 * (1.7 * 512 / 6 + 2 * 32)), comb.getVarD("k"), 3);
+        }
+
+        [Fact]
         public void An_anchored_wall_is_sized_by_equilibrium_about_its_anchor()
         {
             // a tie-back row makes the wall anchored, the anchor 1 m below the head: free earth support

@@ -2,7 +2,7 @@
 // Coulomb thrust coefficients per soil layer (Rankine when the wall friction is nil), Mononobe-Okabe seismic active
 // coefficient, embedment from the moment equilibrium about the toe (cantilever, Blum) or about the anchor (free earth
 // support), then the checks of each load combination. Forces in t, lengths in m, per metre of wall; depths z from the
-// head of the wall, downwards; the uphill ground at z = 0, the downhill one at z = FDH.
+// head of the wall, downwards; the uphill ground at z = 0 (a uniform load on it adds to the overburden), the downhill one at z = FDH.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -85,6 +85,8 @@ namespace selbeZa
         /// <summary>Safety factor dividing the passive coefficients.</summary>
         public double FCs;
         public double Kh_SLV, Kh_SLD;
+        /// <summary>Uniform load on the uphill ground [t/m²].</summary>
+        public double Fq;
         public double FLunghezza, Fspessore, FDiaPali, FIntPali, FCordoloB, FCordoloH;
 
         readonly bool test;
@@ -96,11 +98,12 @@ namespace selbeZa
         /// <summary>In test mode the log also lists the pressures along the wall.</summary>
         public Paratia(bool test) { this.test = test; }
 
-        /// <summary>Clears the combinations and the log; bStrati also clears the soil layers of both sides.</summary>
+        /// <summary>Clears the combinations, the log and the load; bStrati also clears the soil layers of both sides.</summary>
         public void init(bool bStrati)
         {
             combinazioni.Clear();
             log.Clear();
+            Fq = 0;
             if (bStrati)
             {
                 StratiMonte.Clear();
@@ -165,7 +168,7 @@ namespace selbeZa
             double cs = FCs > 0 ? FCs : 1;
             double za = FTipo == 1 ? Fa : zt;
 
-            double Tm = 0, Tv = 0, C = 0, A = 0, P = 0, S = 0, Av = 0, Sv = 0, Pv = 0;
+            double Tm = 0, Qm = 0, Tv = 0, C = 0, A = 0, P = 0, S = 0, Av = 0, Sv = 0, Pv = 0;
             double Mrib = 0, Mstab = 0;
             int n = (int)Math.Ceiling(zt / dz - 1e-9);
             double[] p = new double[n];
@@ -178,11 +181,11 @@ namespace selbeZa
                 if (m != null)
                 {
                     double sv = sigma(StratiMonte, z), ka = m.ka();
-                    double t = ka * sv;
-                    pa = Math.Max(0, t - 2 * m.c * Math.Sqrt(ka));
-                    ps = kh == 0 ? 0 : Math.Max(0, m.kas(kh, kv) * (1 + kv) - ka) * sv;
+                    double t = ka * sv, q = ka * Fq;
+                    pa = Math.Max(0, t + q - 2 * m.c * Math.Sqrt(ka));
+                    ps = kh == 0 ? 0 : Math.Max(0, m.kas(kh, kv) * (1 + kv) - ka) * (sv + Fq);
                     double tanD = Math.Tan(m.delta * Math.PI / 180);
-                    Tm += t * l; C += (pa - t) * l; A += pa * l; S += ps * l;
+                    Tm += t * l; Qm += q * l; C += (pa - t - q) * l; A += pa * l; S += ps * l;
                     Av += pa * tanD * l; Sv += ps * tanD * l;
                 }
                 StratoTerreno v = strato(StratiValle, z);
@@ -216,7 +219,7 @@ namespace selbeZa
 
             double area = FSezione == 0 ? Fspessore : (FIntPali > 0 ? Math.PI * FDiaPali * FDiaPali / 4 / FIntPali : 0);
             double Gp = gammaCls * (area * zt + FCordoloB * FCordoloH) * FPeso;
-            StratoTerreno s0 = StratiMonte.Count > 0 ? StratiMonte[0] : null;
+            StratoTerreno s0 = strato(StratiMonte, 0);
 
             csiParameter.ParametersList r = new csiParameter.ParametersList(c.nome);
             r.set("ka", s0 == null ? 0 : s0.ka());
@@ -226,6 +229,7 @@ namespace selbeZa
             r.set("InerziaGmH", kh * Gp);
             r.set("InerziaGmV", kv * Gp);
             r.set("SpintaTm_H", Tm);
+            r.set("SpintaQm_H", Qm);
             r.set("SpintaTv_H", Tv);
             r.set("SpintaC_H", C);
             r.set("SpintaA_H", A);

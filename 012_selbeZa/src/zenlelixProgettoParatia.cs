@@ -659,10 +659,13 @@ namespace selbeZa
             }
             else
             {
-                // Only the first stratum object of the uphill survey is used. Its levels are
-                // updated before use.
+                // The first layer lays out the depths of all the survey's layers, which the
+                // engine takes from the ground down, the foundation under them.
                 stratoMonte = (csiStratoTerreno)objs[0];
                 stratoMonte.updateQuote();
+                foreach (csiStratoTerreno s in objs)
+                    paratia.StratiMonte.Insert(paratia.StratiMonte.Count - 1, new Paratia.StratoTerreno(s.Spessore, s.gamma, s.coesione, s.phi, s.delta, s.getVarD("QuotaInizio")));
+                paratia.StratiMonte[paratia.StratiMonte.Count - 1].y = objs[objs.Length - 1].getVarD("QuotaFine");
                 #region combinazioni di carico
                 component.addMessage("#COMBINAZIONI DI CARICO");
                 objs = component.getObjects(503);
@@ -705,6 +708,7 @@ namespace selbeZa
                     {
                         csiCarico load = (csiCarico)obj;
                         if (load.Disabilitato || load.Valore == 0) continue;
+                        paratia.Fq += load.Valore / 10;
                     }
                 }
                 if (loads != null && loads.Length > 0) component.addMessage("Numero di carichi applicati: " + loads.Length.ToString());
