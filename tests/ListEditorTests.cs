@@ -71,6 +71,43 @@ namespace tests
             }
         }
 
+        [Theory]
+        [InlineData("Reti in pressione", "csiRPTratto", "Kc", "Coeff. di perdita")]
+        [InlineData("Reti di deflusso", "csiRDTratto", "Scabrezza", "Scabrezza")]
+        public void List_New_on_a_new_network_s_reaches_adds_one_reach_each_time_and_after_Cambia_predefinito_one_that_carries_it(string dominio, string tipo, string campo, string etichetta)
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                string file = Path.Combine(s.Dir, "nuovo." + csiTaskManager.findDomain(dominio).extension);
+                csiComponent m = ModelFileTests.nuovo(s, dominio, file);
+                int t = m.getCsiTypeByName(tipo);
+                doppioClic("Tratti");
+                foreach (string n in new[] { "T1", "T2" })
+                {
+                    inserisci(s, n);
+                    s.Menu("List.New");
+                }
+
+                s.Answer(f =>
+                {
+                    frmDataEditor e = f as frmDataEditor;
+                    if (e == null) return false;
+                    ProgramSession.Type(ProgramSession.all(e).OfType<PropertyGrid>().First(), etichetta, "7");
+                    accetta(e);
+                    return true;
+                });
+                s.Menu("List.ChangeDefault");
+                inserisci(s, "T3");
+                s.Menu("List.New");
+                s.Menu("Save");
+                csiTaskManager.Domains.Remove(m);
+
+                csiComponent r = apri(s, file);
+                Assert.Equal(new[] { "T1", "T2", "T3" }, Enumerable.Range(1, r.getDataCount(t)).Select(i => r.getObject(t, i).getVarS("Nome")));
+                Assert.Equal(7, r.getObject(t, "Nome", "T3").getVarD(campo));
+            }
+        }
+
         [Fact]
         public void The_list_options_hold_its_filter_which_keeps_the_matching_rows_until_Disabilita()
         {

@@ -328,11 +328,11 @@ namespace selbeZa
             return o;
         }
 
+        /// <summary>Values go to the row as they are set; a new object's row joins its table only in addNewObject.</summary>
         public void syncronize(bool bSave)
         {
-            if (row == null) return;
-            if (bSave) { if (row.RowState == DataRowState.Detached) row.Table.Rows.Add(row); }
-            else { int r = row.Table.Rows.IndexOf(row); if (r >= 0) index = r; }
+            if (row == null || bSave) return;
+            int r = row.Table.Rows.IndexOf(row); if (r >= 0) index = r;
         }
 
         public void refresh()
