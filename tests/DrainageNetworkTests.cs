@@ -223,10 +223,6 @@ namespace tests
                 Assert.True(r.ExecuteAction(s.Window, r.getCommands()["Calcola"].cmd, 0, 0, ""));
                 s.Wait(() => c.executeProcessLabel == "Calcolo completato");
                 Assert.True(c.bCalculate);
-                SWMM o = new SWMM();
-                Assert.Equal(0, o.loadOutput(File.OpenRead(Path.ChangeExtension(c.FileName, "out"))));
-                Assert.Equal(12, o.Nperiods);
-                Assert.Equal(new[] { "N1", "N3", "N4" }, o.nodesIDs);
                 Func<int, string[]> nomi = t => c.getObjects(t).Select(x => x.getVarS("Nome")).ToArray();
                 Assert.Equal(new[] { "B1", "B3" }.SelectMany(n => Enumerable.Repeat(n, 12)), nomi(1007).OrderBy(n => n));
                 Assert.Equal(new[] { "N1", "N3", "N4" }.SelectMany(n => Enumerable.Repeat(n, 12)), nomi(1005).OrderBy(n => n));

@@ -222,6 +222,10 @@ namespace tests
                 Assert.Equal(40 - f * 200 / 0.08 * V * V / 2 / 9.81, nodo("N1").H, 0.02);
                 Assert.Equal(V, c.getObject(csiType._CondottaIdrica, "Nome", "C1").getVarD("V"), 0.005);
                 Assert.True(nodo("N2").H < nodo("N1").H);
+                // a pipe's DH is its loss in metres: the drop between its end nodes' heads
+                Func<string, double> DH = n => c.getObject(csiType._CondottaIdrica, "Nome", n).getVarD("DH");
+                Assert.Equal(40 - nodo("N1").H, DH("C1"), 0.015);
+                Assert.Equal(nodo("N1").H - nodo("N2").H, DH("C2"), 0.015);
             }
         }
 

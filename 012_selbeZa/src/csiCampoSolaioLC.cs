@@ -1,4 +1,4 @@
-// A slab field in brick and concrete (latero-cemento): the slab field (404) of masonry buildings, as their floors copy it.
+// A slab field in brick and concrete (latero-cemento) of masonry buildings.
 namespace selbeZa
 {
     public class csiCampoSolaioLC : csiCampoSolaio

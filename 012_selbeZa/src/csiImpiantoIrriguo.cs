@@ -1275,10 +1275,10 @@ namespace selbeZa
                     // Flow goes from l/s to m³/h; 2 l/s × 3600 / 1000 = 7.2.
                     simulRec.write(writer, datetimestr, needed,
                         "Qo", (flow * 3600 / 1000).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    // Head loss is scaled by 1000 over the pipe length; 0.5 over 100 gives 5. A
-                    // zero-length pipe would divide by zero here.
+                    // EPANET gives the head loss per 1000 units of length; DH is the pipe's loss in
+                    // metres: 1.5 m/km over 300 m gives 0.45.
                     simulRec.write(writer, datetimestr, needed,
-                        "DH", (gin * 1000 / pipe.Length).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        "DH", (gin * pipe.Length / 1000).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
                     simulRec.write(writer, datetimestr, needed,
                         "Qh2o", D.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
                     simulRec.write(writer, datetimestr, needed,
