@@ -87,6 +87,7 @@ namespace tests
                     inserisci(s, n);
                     s.Menu("List.New");
                 }
+                Assert.Equal(new[] { "T1", "T2" }, colonna(lista(t), "Nome"));
 
                 s.Answer(f =>
                 {

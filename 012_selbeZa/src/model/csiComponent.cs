@@ -1535,10 +1535,22 @@ namespace selbeZa
             return getObject(ot_type, index);
         }
 
-        /// <summary>The data set that holds the type's table (the model's own).</summary>
+        /// <summary>
+        /// The data set that holds the type's table (the model's own), the table given a column for each property its
+        /// list shows (a new model's table holds only the variables set so far), so that the list's columns bind to it.
+        /// </summary>
         public DataSet getDataSet(int ot_type)
         {
-            return getDataTable(ot_type).DataSet;
+            DataTable t = getDataTable(ot_type);
+            csiObject o;
+            if (registered.TryGetValue(ot_type, out o))
+                for (int a = 1; a <= o.getNProperties(); a++)
+                {
+                    Type p = o.getPropertyType(o.getPropertyName(a));
+                    if (o.getBrowsableAttribute(a) && !o.getHideProperties().Contains(o.getPropertyName(a)) && !t.Columns.Contains(o.getPropertyName(a)))
+                        t.Columns.Add(o.getPropertyName(a), p == typeof(bool) || p == typeof(DateTime) ? p : p.IsPrimitive || p == typeof(decimal) ? typeof(double) : typeof(string));
+                }
+            return t.DataSet;
         }
 
         /// <summary>The municipalities (type 108) written to an XML file.</summary>
