@@ -178,7 +178,7 @@ namespace tests
         }
 
         /// <summary>
-        /// A model made with Nuovo: two lines (0,0)-(100,0) and (100,0)-(200,50) of its line type (of a typology T1),
+        /// A model made with Nuovo: two lines (0,0)-(100,0) of a typology T1 and (100,0)-(200,50) of none, of its line type,
         /// three points (0,0), (100,0), (200,50) of its point type; Disegna on its object of that type, its drawing
         /// saved (Cad.Save) beside the model holds each element on its layer at its place.
         /// </summary>
@@ -203,7 +203,7 @@ namespace tests
                         o.createDataRow();
                         o.setDefault();
                         o.setVar("Nome", "E" + (i + 1));
-                        if (tipo == linea) { o.setVar("Tipologia", "T1"); o.saveCoords(0, new[] { p[i], p[i + 1] }); }
+                        if (tipo == linea) { o.setVar("Tipologia", i == 0 ? "T1" : ""); o.saveCoords(0, new[] { p[i], p[i + 1] }); }
                         else { o.setVar("X", p[i].x); o.setVar("Y", p[i].y); }
                         m.addNewObject(o);
                     }

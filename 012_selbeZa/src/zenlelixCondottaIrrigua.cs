@@ -150,7 +150,7 @@ namespace selbeZa
                 if (Disabilitato) str += " (disabilitata)";
                 if (!Tags.Equals("")) str += " [" + Tags + "]";
 
-                if (!getTipologia().Nome.Equals(""))
+                if (getTipologia() != null && !getTipologia().Nome.Equals(""))
                 {
                     str += "\r\n" + getTipologia().Nome;
                     str += "\r\n" + getTipologia().Descrizione;
