@@ -34,6 +34,20 @@ namespace tests
             return valori;
         }
 
+        /// <summary>Answers the next default editor (Cambia default): the items of those labels are typed their values, then it is accepted.</summary>
+        static void predefinito(ProgramSession s, params string[] etichetteValori)
+        {
+            s.Answer(f =>
+            {
+                frmDataEditor e = f as frmDataEditor;
+                if (e == null) return false;
+                PropertyGrid grid = ProgramSession.all(e).OfType<PropertyGrid>().First();
+                for (int i = 0; i < etichetteValori.Length; i += 2) ProgramSession.Type(grid, etichetteValori[i], etichetteValori[i + 1]);
+                accetta(e);
+                return true;
+            });
+        }
+
         [Fact]
         public void List_New_starts_the_manhole_from_the_default_Cambia_predefinito_changed_and_a_type_left_alone_from_its_class_defaults()
         {
@@ -41,16 +55,7 @@ namespace tests
             {
                 csiComponent m = apri(s, fognatura(s));
                 doppioClic("Pozzetti");
-                s.Answer(f =>
-                {
-                    frmDataEditor e = f as frmDataEditor;
-                    if (e == null) return false;
-                    PropertyGrid grid = ProgramSession.all(e).OfType<PropertyGrid>().First();
-                    ProgramSession.Type(grid, "Salto", "0.5");
-                    ProgramSession.Type(grid, "Z", "77");
-                    accetta(e);
-                    return true;
-                });
+                predefinito(s, "Salto", "0.5", "Z", "77");
                 s.Menu("List.ChangeDefault");
 
                 double[] editor = inserisci(s, "P4", "Salto", "Z");
@@ -89,14 +94,7 @@ namespace tests
                 }
                 Assert.Equal(new[] { "T1", "T2" }, colonna(lista(t), "Nome"));
 
-                s.Answer(f =>
-                {
-                    frmDataEditor e = f as frmDataEditor;
-                    if (e == null) return false;
-                    ProgramSession.Type(ProgramSession.all(e).OfType<PropertyGrid>().First(), etichetta, "7");
-                    accetta(e);
-                    return true;
-                });
+                predefinito(s, etichetta, "7");
                 s.Menu("List.ChangeDefault");
                 inserisci(s, "T3");
                 s.Menu("List.New");

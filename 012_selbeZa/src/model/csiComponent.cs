@@ -1543,13 +1543,11 @@ namespace selbeZa
         {
             DataTable t = getDataTable(ot_type);
             csiObject o;
-            if (registered.TryGetValue(ot_type, out o))
-                for (int a = 1; a <= o.getNProperties(); a++)
-                {
-                    Type p = o.getPropertyType(o.getPropertyName(a));
-                    if (o.getBrowsableAttribute(a) && !o.getHideProperties().Contains(o.getPropertyName(a)) && !t.Columns.Contains(o.getPropertyName(a)))
-                        t.Columns.Add(o.getPropertyName(a), p == typeof(bool) || p == typeof(DateTime) ? p : p.IsPrimitive || p == typeof(decimal) ? typeof(double) : typeof(string));
-                }
+            if (!registered.TryGetValue(ot_type, out o)) return t.DataSet;
+            PropertyInfo[] props = o.getProperties();
+            for (int a = 1; a <= props.Length; a++)
+                if (o.getBrowsableAttribute(a) && !o.getHideProperties().Contains(props[a - 1].Name) && !t.Columns.Contains(props[a - 1].Name))
+                    t.Columns.Add(props[a - 1].Name, csiObject.storeType(props[a - 1].PropertyType));
             return t.DataSet;
         }
 

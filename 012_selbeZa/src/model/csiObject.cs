@@ -74,9 +74,14 @@ namespace selbeZa
 
         static Type storeType(object value)
         {
-            if (value == null || value is string) return typeof(string);
-            if (value is bool || value is DateTime) return value.GetType();
-            if (value is IConvertible && value.GetType().IsPrimitive || value is decimal) return typeof(double);
+            return value == null ? typeof(string) : storeType(value.GetType());
+        }
+
+        /// <summary>The column type that holds values of the type.</summary>
+        internal static Type storeType(Type t)
+        {
+            if (t == typeof(bool) || t == typeof(DateTime)) return t;
+            if (typeof(IConvertible).IsAssignableFrom(t) && t.IsPrimitive || t == typeof(decimal)) return typeof(double);
             return typeof(string);
         }
 
