@@ -257,7 +257,8 @@ namespace tests
                 view.changeLayer("DTM_Triangolazione");
                 view.add3DFace(0, 0, 100, 100, 0, 99, 100, 50, 98, 100, 50, 98);
 
-                s.Answer(ProgramSession.Button("Yes"));
+                // the program's minute timer updates the registration while the question is open
+                s.Answer(f => { csiActionCommand.updateRegister(csiTaskManager.activeDomain, csiTaskManager.mainForm); return ProgramSession.Button("Yes")(f); });
                 s.Menu("Cad.ExportDTM");
 
                 vdDocument d = new vdDocument();

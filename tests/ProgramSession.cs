@@ -179,6 +179,9 @@ namespace tests
             dropSettings();
             csiTaskManager.handleCommand = null;
             timer.Stop();
+            // the program's timers end with its process
+            foreach (string t in new[] { "registerTimer", "authenticateTimer" })
+                ((System.Timers.Timer)typeof(csiTaskManager).GetField(t, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Dispose();
             csiTaskManager.activeDomain = null;
             // no main window any more, as before the session
             csiTaskManager.mainForm = null;

@@ -1336,12 +1336,12 @@ namespace melnoMex
             // Query is yes, no or cancel here, while showQueryYesNo answers 1 or 0, so callers
             // must read the encoding that matches the dialog they asked for. An empty name gives
             // the caption Informazioni.
-            results = new System.Collections.Generic.Dictionary<string, string>();
             System.Windows.Forms.DialogResult res = DialogResult.Yes;
 			if (action.name.Equals(""))
 				res = MessageBox.Show(action.title, "Informazioni", MessageBoxButtons.YesNoCancel);
 			else
 				res = MessageBox.Show(action.title, action.name, MessageBoxButtons.YesNoCancel);
+            results = new System.Collections.Generic.Dictionary<string, string>();
             if (results != null && res ==DialogResult.Yes)  results.Add("Query", "yes");
             else if (results !=null && res ==DialogResult.No)  results.Add("Query", "no");
             else if (results !=null && res ==DialogResult.Cancel)  results.Add("Query", "cancel");
@@ -1351,12 +1351,12 @@ namespace melnoMex
 		{
                 // Answers Query 1 for Yes and 0 for No. An empty name gives the caption
                 // Informazioni.
-                results = new System.Collections.Generic.Dictionary<string, string>();
                 System.Windows.Forms.DialogResult res = DialogResult.Yes;
 			if (action.name.Equals(""))
 				res = MessageBox.Show(action.title, "Informazioni", MessageBoxButtons.YesNo);
 			else
 				res = MessageBox.Show(action.title, action.name, MessageBoxButtons.YesNo);
+                results = new System.Collections.Generic.Dictionary<string, string>();
             if (results != null && res ==DialogResult.Yes)  results.Add("Query", "1");
             else if (results !=null && res ==DialogResult.No)  results.Add("Query", "0");
         }
