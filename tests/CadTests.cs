@@ -245,6 +245,32 @@ namespace tests
         }
 
         [Fact]
+        public void Another_sub_view_of_the_drainage_network_keeps_its_grouped_SWMM_commands()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiComponent m = ModelFileTests.nuovo(s, "Reti di deflusso", Path.Combine(s.Dir, "nuovo." + csiTaskManager.findDomain("Reti di deflusso").extension));
+                csiObject rete = m.getObject(m.getCsiTypeByName("csiRDRete"), 1);
+                rete.setVar("Simulazione", true);
+                csiActionCommand.ShowDataEdit(m, csiTaskManager.mainForm, rete.csiType(), rete.ID);
+                Application.OpenForms.OfType<melnoMex.frmDataEditor>().Last().Activate();
+                Application.DoEvents();
+                disegna(s);
+                RibbonComboBox viste = ProgramSession.all(s.Window).OfType<Ribbon>().First().Tabs.SelectMany(t => t.Panels).SelectMany(p => p.Items)
+                    .OfType<RibbonComboBox>().First(c => ((csiMenu)c.Tag).tag == "CadSottovista");
+                Action<int> scegli = i => { viste.SelectedIndex = i; s.Window.onClickMenu(viste, new RibbonItemEventArgs(viste.DropDownItems[i])); };
+
+                // the first pick builds the Azioni panel with the SWMM group, the second walks it
+                scegli(1);
+                Assert.Contains(csiTaskManager.menu.mnuCadCmd.items, i => i.text == "SWMM");
+                scegli(0);
+                Assert.Equal("Modello", ((edsCADView)csiTaskManager.activeView).viewmodeName);
+                Assert.DoesNotContain(s.Dialogs, d => d.Contains("Impossibile eseguire il comando"));
+                Assert.Contains(csiTaskManager.menu.mnuCadCmd.items, i => i.text == "SWMM");
+            }
+        }
+
+        [Fact]
         public void Cad_ExportDTM_writes_the_ground_triangles_to_dtm_dwg_in_the_model_folder()
         {
             using (ProgramSession s = new ProgramSession())

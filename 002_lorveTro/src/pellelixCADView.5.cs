@@ -811,6 +811,10 @@ namespace lorveTro
         {
             foreach (csiMenu menu in csiTaskManager.menu.mnuCadCmd.items)
             {
+                if (!menu.tag.StartsWith("CadAction."))
+                {
+                    continue;
+                }
                 string action = menu.tag.Substring(10);
                 menu.bEnabled = isEnabledActionCommand(action);
             }
@@ -829,7 +833,7 @@ namespace lorveTro
                 f.csiObj = csiObjDraw;
                 f.viewObjectOptions = vOptions;
                 f.view = this;
-                f.MdiParent = f.MdiParent;
+                f.MdiParent = csiTaskManager.mainForm as Form;
                 f.Show();
             }
         }
@@ -978,7 +982,7 @@ namespace lorveTro
         {
             Box b = f.BoundingBox;
             double[] p = new double[] { b.Left, b.Bottom, b.Top, b.Right };
-            return new point2D((p[2] + p[0]) / 2, (p[3] + p[1]) / 2);
+            return new point2D((p[3] + p[0]) / 2, (p[2] + p[1]) / 2);
         }
 
         /// <summary>
