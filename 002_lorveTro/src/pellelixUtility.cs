@@ -92,6 +92,7 @@ namespace lorveTro
             // value is overwritten even on Cancel, so callers must check the returned
             // DialogResult.
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
     }

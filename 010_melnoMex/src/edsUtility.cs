@@ -78,6 +78,7 @@ namespace melnoMex
 
             DialogResult result = form.ShowDialog();
             value = textBox.Text;
+            form.Dispose();
             return result;
         }
     }
