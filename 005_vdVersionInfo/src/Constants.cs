@@ -26,7 +26,7 @@ namespace vdVersionInfo
         private const string RevisionBuild = "0";
 
         internal const string Standard = Major + "." + Minor + "." + RevisionMajor + "." + RevisionBuild;
-        internal const string Converter4 = Minor + "." + Minor + "." + RevisionMajor + "." + RevisionBuild;
+        internal const string Converter4 = "4" + "." + Minor + "." + RevisionMajor + "." + RevisionBuild;
 
         //Library Constants
         internal const string build = "4";
