@@ -645,7 +645,7 @@ namespace EvnoVo
 							// Panels[0] here is the "Vista" panel built from mnuCadModel, and its
 							// last item is taken as the dropdown holding "Inserisci vista".
 							RibbonPanel p = _tabCADModel.Panels[0]; // insert
-							if (p != null)
+							if (p != null && p.Items.Count > 0)
 							{
 								RibbonButton b = (RibbonButton)p.Items[p.Items.Count - 1]; // insert view
 								if (b != null)
