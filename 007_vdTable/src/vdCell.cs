@@ -658,12 +658,14 @@ namespace vdTable
 
                     mBoundBox.AddPoints(p2);
 
-                    mBoundBox.TransformBy(this.ECSMatrix);
-
-                    mBoundBox.TransformBy(this.TableOwner.ECSMatrix);
-
                     if (this.TableOwner != null)
+                    {
+                        mBoundBox.TransformBy(this.ECSMatrix);
+
+                        mBoundBox.TransformBy(this.TableOwner.ECSMatrix);
+
                         mBoundBox.AlignToView = this.TableOwner.AlignToView || this.TableOwner.AlignToViewSize > 0;
+                    }
                 }
                 return mBoundBox;
             }
@@ -892,10 +894,10 @@ namespace vdTable
             if (this.mIsFilled)
                 serializer.Serialize(this.IsFilled, "IsFilled");
 
-            // This reads the resolved getter, so an inherited or capped text height is saved as
-            // this cell's own height.
-            if (this.TextHeight != 0)
-                serializer.Serialize(this.TextHeight, "TextHeight");
+            // This reads the raw field, so an inherited text height is left out and keeps
+            // following the table after loading.
+            if (this.mTextHeight != 0)
+                serializer.Serialize(this.mTextHeight, "TextHeight");
 
             if (this.mHorAlignment != HorizontalAlignmentConstants.Table)
                 serializer.Serialize(this.mHorAlignment, "HorAlignment");
