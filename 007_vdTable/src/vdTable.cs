@@ -753,7 +753,7 @@ namespace vdTable
             else if (fieldname == "CellWidthsArray")
                 mCellWidthsArray = (DoubleArray)value;
 
-            if (fieldname == "_Count")
+            else if (fieldname == "_Count")
             {
                 // A row is created for each count read, even when the count is 0.
                 mCells.AddItem(new vdArray<vdCell>((int)value));
