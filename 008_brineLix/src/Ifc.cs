@@ -108,8 +108,9 @@ namespace brineLix
 
                 // Both streams are read to the end before waiting, so this blocks until the
                 // converter closes stdout.
+                var errorTask = process.StandardError.ReadToEndAsync();
                 string output = process.StandardOutput.ReadToEnd();
-                string error = process.StandardError.ReadToEnd();
+                string error = errorTask.Result;
 
                 process.WaitForExit();
 
