@@ -56,7 +56,6 @@ namespace brineLix
             if (System.IO.File.Exists(filenameOut))
                 System.IO.File.Delete(filenameOut);
 
-            System.IO.FileStream stream = new System.IO.FileStream(filenameOut, System.IO.FileMode.CreateNew);
             Document doc = new Document();
             KmlFile kml = KmlFile.Create(doc, false);
 
@@ -141,8 +140,8 @@ namespace brineLix
                 }
             }
             // The whole document is written only here, after both folders are filled.
-            kml.Save(stream);
-            stream.Close();
+            using (System.IO.FileStream stream = new System.IO.FileStream(filenameOut, System.IO.FileMode.CreateNew))
+                kml.Save(stream);
         }
 
         /// <summary>
@@ -256,7 +255,7 @@ namespace brineLix
                         string zonaOut = "";
                         double nord = 0, est = 0;
                         // The zone returned in zonaOut is not used. Any failure here, such as a
-                        // placemark with no position, leaves the loop through the silent catch.
+                        // placemark with no position, leaves the loop and is rethrown to the caller.
                         // Points already added stay in the component, but Save is skipped.
                         GIS.LLtoUTM(o.CalculateLookAt().Latitude.Value, o.CalculateLookAt().Longitude.Value, ref nord, ref est, ref zonaOut);
 
@@ -281,7 +280,7 @@ namespace brineLix
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
