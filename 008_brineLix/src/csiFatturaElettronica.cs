@@ -83,7 +83,7 @@ namespace brineLix
             body[0].DatiGenerali.DatiGeneraliDocumento.Data = fattura.Data;
             body[0].DatiGenerali.DatiGeneraliDocumento.ImportoTotaleDocumento = Convert.ToDecimal(fattura.Totale);
 
-            var items = component.getObjects(csiClasse.voceFatturaFornitore, "Fattura", fattura.Numero);
+            var items = component.getObjects(csiClasse.voceFatturaVendita, "Fattura", fattura.Numero);
             if (items != null)
             {
                 // n starts at 0 and is pre-incremented, so line numbers run 1, 2, 3.
