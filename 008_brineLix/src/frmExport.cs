@@ -8,6 +8,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 using selbeZa;
 
@@ -77,7 +78,7 @@ namespace brineLix
             {
                 if (m == "Rete")
                 {
-                    tabRete.Text = ExportMode[0];                    
+                    tabRete.Text = m;                    
                     string[] opts = null;
                     CheckOptions1.Items.Clear();
                     if (ext == "ifc")
@@ -149,9 +150,9 @@ namespace brineLix
                     optionsMap.Add("DurataSym", numOreSym.Value.ToString());
                     optionsMap.Add("formap", cmbFormaPioggia.Text);
                     // Rainfall duration in hours: 1 h and 30 min gives 1 + 30/60 = 1.5.
-                    // Decimal.ToString uses the current culture, so the decimal separator follows
-                    // the system settings.
-                    optionsMap.Add("tp", (numOrePio.Value + numMinPio.Value / 60).ToString());
+                    // Decimal.ToString uses the invariant culture, so the decimal separator is a dot
+                    // as in dp.
+                    optionsMap.Add("tp", (numOrePio.Value + numMinPio.Value / 60).ToString(CultureInfo.InvariantCulture));
                     optionsMap.Add("dp", "0.08333");
                     Swmm.export(component, filenameOut, optionsMap);
                 }
@@ -165,6 +166,11 @@ namespace brineLix
                     }
                     if (component.DriverName == "FgnNet")
                         Xls.exportFgn(component, filenameOut, optionsMap);
+                    else
+                    {
+                        csiActionCommand.ShowMessage(component, this, "Esportazione non supportata");
+                        return;
+                    }
                 }
                 else
                 {
@@ -186,9 +192,9 @@ namespace brineLix
         private void btnSelectExport_Click(object sender, EventArgs e)
         {
             SaveFileDialog s = new SaveFileDialog();
-            // The filter matches ext exactly, so a value such as "xlsx" returns without a dialog
-            // even though load accepts it through StartsWith.
-            if(ext == "xls")    
+            // The spreadsheet filter matches ext through StartsWith, as load does, so a value such
+            // as "xlsx" also gets a dialog.
+            if(ext.StartsWith("xls"))    
                 s.Filter = "File excel(*.xls*)|*.xls*";
             else if (ext == "kml")
                 s.Filter = "File kml(*.kml)|*.kml";
