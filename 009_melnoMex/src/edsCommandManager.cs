@@ -70,14 +70,14 @@ namespace melnoMex
         /// </summary>
         private static void getResultsByMapString(string map)
         {
-            // Only '\n' is a separator, so with CRLF output each value keeps its trailing '\r'.
+            // Rows end at '\n'; a trailing '\r' of CRLF output is dropped.
             string[] rows = map.Split('\n');
             if (rows != null && rows.Length>0)
             {
                 results = new Dictionary<string,string>();
                 foreach (string row in rows)
                 {
-                    string[] cols = row.Split('=');
+                    string[] cols = row.TrimEnd('\r').Split('=');
                     if (cols != null && cols.Length == 2)
                     {
                         results.Add(cols[0],cols[1]);
@@ -856,9 +856,11 @@ namespace melnoMex
             cmd.StartInfo.Arguments = cmdline;
             cmd.StartInfo.UseShellExecute = true;
             cmd.StartInfo.WorkingDirectory = System.IO.Path.GetDirectoryName(filename);
+            bool bStarted = false;
             try
             {
                 cmd.Start();
+                bStarted = true;
                 // With bWait the UI thread blocks until the started program exits.
                 if (bWait)
                     cmd.WaitForExit();
@@ -870,9 +872,9 @@ namespace melnoMex
                 results.Clear();
             else
                 results = new Dictionary<string, string>();
-            // ReturnCode is always "1", also when Start threw, because that exception is
-            // swallowed. Any earlier results are cleared first.
-            results.Add("ReturnCode", "1");
+            // ReturnCode is "1" when the program started and "0" when Start threw. Any earlier
+            // results are cleared first.
+            results.Add("ReturnCode", bStarted ? "1" : "0");
         }
         public static void LaunchIfcService(csiComponent component, string service)
         {
@@ -1974,7 +1976,7 @@ namespace melnoMex
                 if (object.Equals(alias, null))
                     return;
                 // The alias is updated only when the parent type reports that it created a graphic
-                // object. A missing alias or any exception ends the call silently.
+                // object. A missing alias ends the call silently; an exception is shown as a message.
                 if (component.getObject(alias.ot_type_parent).newGraphObject(new csiObject.csiNewObjectRequest(cadview, r)))
                 {
                     if (!object.Equals(cadview.getLastObject(), null))
@@ -1985,8 +1987,9 @@ namespace melnoMex
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                csiActionCommand.ShowMessage(component, sender, "Impossibile completare il comando grafico: " + ex.Message);
                 
             }
         }
@@ -3117,9 +3120,10 @@ namespace melnoMex
                         if (!object.Equals(csiObj, null))
                         {
                             // ac is replaced again, this time by the object's own command under
-                            // the same key. CheckAction then decides between running it, asking
-                            // the user (bQuery), or showing the status as an error.
-                            csiObj.getCommands().TryGetValue(_cmd, out ac);
+                            // the same key when it has one. CheckAction then decides between running
+                            // it, asking the user (bQuery), or showing the status as an error.
+                            csiActionCommand objAc;
+                            if (csiObj.getCommands().TryGetValue(_cmd, out objAc) && objAc != null) ac = objAc;
                             csiCheck ck = csiObj.CheckAction(ac.cmd);
                             if (ck.bResult)
                             {
@@ -3295,7 +3299,7 @@ namespace melnoMex
                         filename = csiActionCommand.OpenFileDialog(csiTaskManager.last, csiTaskManager.mainForm, "Seleziona il file", "File di testo|*.txt;*.csv;*.dat;*.cmd|Tutti i files|*.*", "");
                         if(filename != "")
                         {
-                            ShowImage(csiTaskManager.mainForm, csiTaskManager.last, filename);
+                            ShowInternalTextEditor(csiTaskManager.last, filename);
                         }
                         break;
 
@@ -3987,7 +3991,7 @@ namespace melnoMex
                         ((frmDataGridEditor)csiTaskManager.activeView).logicUp();
                         break;
                     case "List.Down":
-                        if (object.Equals(csiTaskManager.activeView, null)) break;
+                        if ((!(csiTaskManager.activeView is frmDataGridEditor))) break;
                         ((frmDataGridEditor)csiTaskManager.activeView).logicDown();
                         break;
                     case "ExportXls":
@@ -4060,7 +4064,7 @@ namespace melnoMex
                     break;
 
                 // The current model, and its ".default" sidecar when present, replace the module's
-                // default template. Any copy error is ignored.
+                // default template. Any copy error is shown to the user.
                 case 141:
                     try
                     {
@@ -4074,8 +4078,9 @@ namespace melnoMex
                             System.IO.File.Copy(fromDir, toDir, true);
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show("Impossibile salvare il modello come default: " + ex.Message);
                     }
                     break;
 
@@ -4752,9 +4757,9 @@ namespace melnoMex
                     string[] splititCoeff=currentCoeff.Split(';');
                     if (!object.Equals(splititCoeff,null))
                     {
-                        for (int i = 1; i <= splititCoeff.Length; i++)
+                        for (int i = 1; i <= splititCoeff.Length && i <= ftp.coeff.Length; i++)
                         {
-                            ftp.coeff[i-1]=Convert.ToDouble(splititCoeff[i - 1]);
+                            if (splititCoeff[i - 1].Trim() != "") ftp.coeff[i-1]=Convert.ToDouble(splititCoeff[i - 1]);
                         }
                     }
                     if (!object.Equals(ftp,null))
