@@ -153,7 +153,7 @@ namespace melnoMex
         /// the last selected row, and formatting and validation use whichever one it holds.
         /// </summary>
         public csiObject csiObj = null;
-        private int indexChildField;
+        private int indexChildField = -1;
         private int indexChildField2;
         public string title;
 
@@ -326,7 +326,7 @@ namespace melnoMex
         {
             // The search window is static, shared by every list, and bound to the grid of the list
             // that first opened it. Later calls only show it again.
-            if (frmSearch == null)
+            if (frmSearch == null || frmSearch.IsDisposed)
             {
                 frmSearch = new frmListSearch();
                 frmSearch.MdiParent = this.MdiParent;
@@ -373,9 +373,9 @@ namespace melnoMex
         {
             if (this.objDataListInfo.filtro.Contains(filter) == true)
             {
-                // Every occurrence is removed, and then the first ";;" left behind is collapsed.
+                // Every term equal to the filter is removed, and then the first ";;" left behind is collapsed.
                 // Example: "A=1;B=2;C=3" minus "B=2" gives "A=1;C=3".
-                this.objDataListInfo.filtro = this.objDataListInfo.filtro.Replace(filter, "");
+                this.objDataListInfo.filtro = string.Join(";", new List<string>(this.objDataListInfo.filtro.Split(';')).FindAll(t => t != filter).ToArray());
                 
                 if (!this.objDataListInfo.filtro.Equals(""))
                 {
@@ -537,6 +537,10 @@ namespace melnoMex
                 for (int i = this.dataGridView.SelectedRows.Count; i > 0; i--)
                 {
                     csiObj = getObjectByDataView(this.dataGridView.SelectedRows[i - 1]);
+                    if (!Object.Equals(csiObj, null))
+                    {
+                        component.executeTipoAssociatione(csiObj, key);
+                    }
                 }
 
             }
@@ -874,7 +878,7 @@ namespace melnoMex
                                         comboBoxColumn.Items.Add(values[i - 1]);
                                     }
 
-                                    if (pos > 0)
+                                    if (pos > 0 && pos <= this.dataGridView.Columns.Count + 1)
                                     {
                                         this.dataGridView.Columns.Insert(pos - 1, comboBoxColumn);
                                     }
@@ -905,8 +909,8 @@ namespace melnoMex
                                     string[] values = refvalues.Split('.');
                                     comboBoxColumn.DataSource = component.getDataSet(ot_type).Tables[values[0]];
                                     comboBoxColumn.DisplayMember = values[1];
-                                    comboBoxColumn.ValueMember = comboBoxColumn.ValueMember;
-                                    if (pos > 0)
+                                    comboBoxColumn.ValueMember = values[1];
+                                    if (pos > 0 && pos <= this.dataGridView.Columns.Count + 1)
                                     {
                                         this.dataGridView.Columns.Insert(pos - 1, comboBoxColumn);
                                     }
@@ -947,7 +951,7 @@ namespace melnoMex
                                         }
                                         comboBoxColumn.Items.Add(values[i - 1]);
                                     }
-                                    if (pos > 0)
+                                    if (pos > 0 && pos <= this.dataGridView.Columns.Count + 1)
                                     {
                                         this.dataGridView.Columns.Insert(pos - 1, comboBoxColumn);
                                     }
@@ -1028,6 +1032,7 @@ namespace melnoMex
                     }
                 }
 
+                this.indexChildField = csiObj.getPropertyIndex(colChild);
                 // A value of -1 means the component has no current parent, so the combo keeps its
                 // default and no relation filter is built here.
                 int pSel = component.getCurrentObject(parentType);
@@ -2121,7 +2126,7 @@ namespace melnoMex
 
                         ///precisione 
                         int cdecimals = 0;
-                        if (stringValue.ToUpper().Contains("E"))
+                        if (stringValue.ToUpper().Contains("E") && double.TryParse(stringValue, out value))
                         {
                             cdecimals = 100;
                         }
