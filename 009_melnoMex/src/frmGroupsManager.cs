@@ -92,7 +92,7 @@ namespace melnoMex
         }
 
         /// <summary>
-        /// Null members are skipped here, while selectGroup lists them with a placeholder.
+        /// Null members are listed with a placeholder, as in selectGroup.
         /// </summary>
         public void refreshListGroup()
         {
@@ -105,6 +105,10 @@ namespace melnoMex
                     if (!Object.Equals(cObj, null))
                     {
                         this.GroupListBox.Items.Add(cObj.nome);
+                    }
+                    else
+                    {
+                        this.GroupListBox.Items.Add("SCONOSCIUTA");
                     }
                 }
 
