@@ -25,7 +25,7 @@ namespace melnoMex
 			{
 				this.pictureBox1.Load(this.urlResource);
 				this.Text = System.IO.Path.GetFileName(this.urlResource);
-				this.Size = this.pictureBox1.Size;
+				this.ClientSize = this.pictureBox1.Image.Size;
 				this.Refresh();
 			}
 		}
