@@ -88,6 +88,7 @@ namespace melnoMex
             FileInputInfoLabel.Text = "";
             INListBox.Items.Clear();
             FattConvListBox.Items.Clear();
+            cNome = cDescrizione = cBase = cAltezza = cDiametro = cSpessore = cPeso = 0;
             linesIn = System.IO.File.ReadAllLines(filename);
 
             if (linesIn.Length == 0)
@@ -121,7 +122,7 @@ namespace melnoMex
             // Entries starting with '[' stand for a category and are expanded into that category's
             // own parameters. Labels get a "[unit]" suffix, which convert strips at the first '['.
             parameters = csiComponent.getTipologiaParameters((string)CategoriaComboBox.SelectedItem);
-            parameters_list = parameters.Split(new char[] { ';' });
+            parameters_list = parameters.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (!Object.Equals(parameters_list, null))
                 for (int i = 1; i <= parameters_list.Length; i++)
                 {
@@ -187,13 +188,15 @@ namespace melnoMex
 
         void convert(string outfilename)
         {
+            if (linesIn == null)
+                return;
             System.Xml.XmlWriterSettings xmlWriterSettings1 = new System.Xml.XmlWriterSettings();
             xmlWriterSettings1.Indent = true;
             // With CheckCharacters off, the writer does not check cell text for characters that
             // are invalid in XML.
             xmlWriterSettings1.CheckCharacters = false;
 
-            System.Xml.XmlWriter xml = System.Xml.XmlWriter.Create(outfilename, xmlWriterSettings1);
+            using System.Xml.XmlWriter xml = System.Xml.XmlWriter.Create(outfilename, xmlWriterSettings1);
 
             xml.WriteStartDocument();
             xml.WriteStartElement("ArchivioTipologie");
@@ -218,13 +221,12 @@ namespace melnoMex
             xml.WriteAttributeString("Value", "kg");
             xml.WriteEndElement();
 
-            // Starts at r = 2 to skip the header line. A blank line still splits to one empty
-            // cell, so it produces a Tipologia element. A row with fewer cells than a mapped
-            // column index throws IndexOutOfRangeException.
+            // Starts at r = 2 to skip the header line. An empty line is skipped. A row with
+            // fewer cells than a mapped column index throws IndexOutOfRangeException.
             for (int r = 2; r <= linesIn.Length; r++)
             {
                 columnIn = linesIn[r - 1].Split(new char[] { separator, '\t' });
-                if (!Object.Equals(columnIn, null) && columnIn.Length > 0)
+                if (!Object.Equals(columnIn, null) && linesIn[r - 1].Length > 0)
                 {
                     xml.WriteStartElement("Tipologia");
                     if (cNome > 0)
@@ -317,6 +319,7 @@ namespace melnoMex
         {
             if (INListBox.SelectedIndex == -1 || OUTListBox.SelectedIndex == -1)
                 return;
+            UnLinkButton_Click(sender, e);
             string out_2 = Convert.ToString(OUTListBox.Items[OUTListBox.SelectedIndex]);
             // This text format is parsed back by convert. "Nome" and "Descrizione" are matched by
             // prefix, because parameter labels may carry a unit suffix.
