@@ -60,7 +60,7 @@ namespace tests
             {
                 csiComponent m = apri(s, fognatura(s, c =>
                 {
-                    foreach (string[] d in new[] { new[] { "Ks", "Scabrezza", "" }, new[] { "PN", "Pressione nominale", "10" } })
+                    foreach (string[] d in new[] { new[] { "Ks", "Scabrezza", "" }, new[] { "PN", "Pressione nominale", "10" }, new[] { "N", "Numero di giunti", "" } })
                     {
                         csiParametro p = new csiParametro(c);
                         p.createDataRow();
@@ -74,7 +74,7 @@ namespace tests
                     t.createDataRow();
                     t.Nome = "PVC400";
                     t.Descrizione = "PVC 400";
-                    t.Parametri = "Ks=80;PN=";
+                    t.Parametri = "Ks=80;PN=;N=2";
                     c.addNewObject(t);
                 }));
                 csiActionCommand ac = new csiActionCommand(m, s.Window);
@@ -87,14 +87,14 @@ namespace tests
                 frmParametersEditor2 editor = Application.OpenForms.OfType<frmParametersEditor2>().Last();
                 Assert.Equal("PVC 400 --> Parametri", editor.Text);
                 DataGridView righe = ProgramSession.all(editor).OfType<DataGridView>().First();
-                // a value left empty shows the parameter's default
-                Assert.Equal(new[] { "Scabrezza Ks 80", "Pressione nominale PN 10" },
+                // a value left empty shows the parameter's default; N is saved as N alone, not as the end of PN
+                Assert.Equal(new[] { "Scabrezza Ks 80", "Pressione nominale PN 10", "Numero di giunti N 2" },
                     righe.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(x => x.Value))));
                 righe.Rows[0].Cells[2].Value = "90";
                 ProgramSession.all(editor).OfType<Button>().First(b => b.Text == "Salva").PerformClick();
 
                 csiObject pvc = m.getObject(208, 1);
-                Assert.Equal("Ks=90;PN=10", pvc.getVarS("Parametri"));
+                Assert.Equal("Ks=90;PN=10;N=2", pvc.getVarS("Parametri"));
                 Assert.Equal(90, pvc.getVarD("Ks"));
             }
         }

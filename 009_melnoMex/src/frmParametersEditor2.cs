@@ -216,7 +216,7 @@ namespace melnoMex
             bool flag2 = false;
             for (int i = 1; i <= strArray2.Length; i += 1)
             {
-                if (strArray2[i - 1].IndexOf(parName + "=") > -1)
+                if (strArray2[i - 1].StartsWith(parName + "="))
                 {
                     strArray2[i - 1] = s;
                     flag2 = true;
@@ -320,9 +320,9 @@ namespace melnoMex
             // This must run first so that parameters holds the grid edits before they are copied
             // back. The caller sees DialogResult OK through SaveButton.
             SaveUsedParameters();
-            if (this.ot_type == (int)csiObjType.aTIPOLOGIA)
+            if (this.ot_type == (int)csiObjType.aTIPOLOGIA && !Equals(this.tipologia, null))
                 this.tipologia.Parametri = parameters;
-            else if (this.ot_type == (int)csiObjType.aTIPO)
+            else if (this.ot_type == (int)csiObjType.aTIPO && !Equals(this.tipo, null))
                 this.tipo.Parametri = parameters;
             this.Close();
         }
