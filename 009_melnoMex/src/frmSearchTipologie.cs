@@ -21,7 +21,7 @@ namespace melnoMex
         private void SearchButton_Click(object sender, EventArgs e)
         {
             String folder = this.component.edsPath + "\\models\\tipologie";
-            this.ArchiviesListView.Clear();
+            this.ArchiviesListView.Items.Clear();
             String[] files = Directory.GetFiles(folder, "*.xml", System.IO.SearchOption.AllDirectories);
             if (files != null)
             {
