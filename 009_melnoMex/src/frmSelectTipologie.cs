@@ -254,10 +254,28 @@ namespace melnoMex
             }
 
             if (TipologieComboBox.Items.Count > 0)
-                TipologieComboBox.SelectedIndex = TipologieComboBox.Items.IndexOf(CategorieComboBox.Text);
+                TipologieComboBox.SelectedIndex = TipologieComboBox.Items.IndexOf(storedTipologia());
 
             if (TipologieComboBox.Items.Count > 0 && TipologieComboBox.SelectedIndex == -1) //auto default ...
                 TipologieComboBox.SelectedIndex = 0;
+        }
+
+        private string storedTipologia()
+        {
+            csiConfigObject tObj = null;
+            if (ElementiComboBox.SelectedIndex >= 0 && ElementiComboBox.SelectedIndex < component.csiAliasObjects.Values.Count)
+            {
+                csiObjectAlias oAlias = component.csiAliasObjects.Values.ToArray()[ElementiComboBox.SelectedIndex];
+                if (component.csiConfigObjects.TryGetValue(oAlias.ot_type, out tObj))
+                    return tObj.defaultTipologia;
+            }
+            else if (object.Equals(csiObj, null) == false)
+            {
+                tObj = component.getTypeObject(csiObj.csiType());
+                if (object.Equals(tObj, null) == false)
+                    return tObj.defaultTipologia;
+            }
+            return null;
         }
         private void loadStili()
         {
