@@ -68,9 +68,13 @@ namespace melnoMex
                     string iForma = listView1.SelectedItems[0].Text;
 
                     // All three values are always saved, including those in hidden fields.
-                    double H = Convert.ToDouble(txtH.Text);
-                    double W = Convert.ToDouble(txtW.Text);
-                    double P = Convert.ToDouble(txtPend.Text);
+                    double H, W, P;
+                    if (!double.TryParse(txtH.Text, out H) || !double.TryParse(txtW.Text, out W) || !double.TryParse(txtPend.Text, out P))
+                    {
+                        MessageBox.Show("Valore non valido");
+                        this.DialogResult = DialogResult.None;
+                        return;
+                    }
 
                     sezIdrObj.setSezIdr(iForma, new double[] { H, W, P });
                 }
