@@ -57,7 +57,12 @@ namespace melnoMex
                     component.setTags(objs, tags);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.DialogResult = DialogResult.None;
+                return;
+            }
 
             Close();
         }
