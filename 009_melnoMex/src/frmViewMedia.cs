@@ -30,7 +30,7 @@ namespace melnoMex
                 pictureBox1.Load(urlResource);
                 this.Text = Path.GetFileName(urlResource);
 
-                Size = pictureBox1.Size;
+                ClientSize = pictureBox1.Image.Size;
                 this.Refresh();
             }
         }
