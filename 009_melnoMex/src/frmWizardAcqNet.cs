@@ -3,10 +3,10 @@
  * to csiObj only when Fine is pressed. On load it fills the network fields from that data and
  * prepares a default pipe object from the component. It also fills the pipe-type list and the
  * standard type list. Next and Previous first copy the page fields into the data and push the
- * default pipe into the component, then change tab. Each tab change runs a page handler, chosen by
- * the page's Name, that reloads categories or pipe types and shows or hides tutor help. Two
- * buttons import pipe types, one from a chosen file and one from a standard list, and then refresh
- * the category counts.
+ * default pipe into the component, then change tab. Each tab change, also by a click on a tab, does
+ * the same copy, sets the buttons and runs a page handler, chosen by the page's Name, that reloads
+ * categories or pipe types and shows or hides tutor help. Two buttons import pipe types, one from
+ * a chosen file and one from a standard list, and then refresh the category counts.
  */
 using System;
 using System.Drawing;
@@ -190,7 +190,8 @@ namespace melnoMex
 
 		/// <summary>
 		/// Called before every page change; if the type name is blank or not found, the pipe keeps
-		/// its previous Tipologia, but it is still passed to setDefaultObject.
+		/// its previous Tipologia, but it is still passed to setDefaultObject. Without a default pipe
+		/// only the network fields are copied.
 		/// </summary>
 		private void Update()
 		{
@@ -198,9 +199,14 @@ namespace melnoMex
 			this.data.Tipo = this.TipoComboBox.Text;
         	this.data.Ambito = this.AmbitoComboBox.Text;
 
+			this.data.FormulaScabrezza = this.cmbFormulaScabrezza.Text;
+
 			csiTipologia t = null;
 			if (TipoCondottaComboBox.Text != "")
 				t = component.getTipologiaByNome(TipoCondottaComboBox.Text);
+
+			if (object.Equals(this.condottaDefault, null))
+				return;
 
 			if (t != null)
 				((csiProduct)this.condottaDefault).Tipologia = t.Nome;
@@ -271,6 +277,8 @@ namespace melnoMex
 		{
 			if (this.component != null)
 			{
+				string categoria = this.CategoriaComboBox.Text;
+				string tipo = this.TipoCondottaComboBox.Text;
 				this.CategoriaComboBox.Items.Clear();
 
 				// cmpTipologie is queried only when the local query returns null; an empty array
@@ -285,8 +293,16 @@ namespace melnoMex
 						this.CategoriaComboBox.Items.Add(c);
 				}
 
+				// Setting the index fills the type combo; the category and type chosen before are
+				// selected again while they are still listed, otherwise the first category.
 				if (CategoriaComboBox.Items.Count > 0)
-					this.CategoriaComboBox.SelectedIndex = 0;
+				{
+					int i = this.CategoriaComboBox.FindStringExact(categoria);
+					this.CategoriaComboBox.SelectedIndex = (i >= 0) ? i : 0;
+					i = this.TipoCondottaComboBox.FindStringExact(tipo);
+					if (i >= 0)
+						this.TipoCondottaComboBox.SelectedIndex = i;
+				}
 			}
 		}
 
@@ -352,6 +368,9 @@ namespace melnoMex
 
 		private void WizardTabControl_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			this.Update();
+			this.checkButtons();
+
 			// Pages are matched by Name rather than by index, so reordering the tabs does not
 			// change which handler runs.
 			switch (this.WizardTabControl.TabPages[this.WizardTabControl.SelectedIndex].Name)
@@ -409,7 +428,10 @@ namespace melnoMex
 			csiObject o = component.getObject(cstTipologie);
 			// Without a type object, the dialog is never shown.
 			if (o == null)
+			{
+				ofdlg.Dispose();
 				return;
+			}
 
 			ofdlg.Filter = o.getFilterImportData(cstExported_All);
 			// InitialDirectory is set only when the object reports a folder; otherwise the dialog
@@ -432,6 +454,7 @@ namespace melnoMex
 					cmd.ShowError("Impossibile importare i dati: " + ex.Message);
 				}
 			}
+			ofdlg.Dispose();
 		}
 
 		private void CategoriaComboBox_SelectedIndexChanged(object sender, EventArgs e)
