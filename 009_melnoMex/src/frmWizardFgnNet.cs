@@ -3,9 +3,9 @@
  * caller's csiObject, lets the user edit them, and writes them back only when End is pressed. On
  * load it fills the controls from that data, prepares a default collector object and reads the
  * standard catalogue index file. Each Next or Previous press first copies the controls back into
- * data and the default collector through onUpdate, then changes page. The page change fires
- * WizardTabControl_SelectedIndexChanged, which shows or hides the tutor and runs that page's setup
- * hook.
+ * data and the default collector through onUpdate, then changes page. The page change, also by a
+ * click on a tab, fires WizardTabControl_SelectedIndexChanged, which runs onUpdate and
+ * checkButtons, shows or hides the tutor and runs that page's setup hook.
  */
 using System;
 using System.Collections.Generic;
@@ -150,8 +150,8 @@ namespace melnoMex
             this.AmbitoComboBox.Text = this.data.Ambito;
 
             // The collector must exist before LoadData runs, because LoadData reads its Wp and Tr
-            // values. If getObject returns null, data.collettore is null, LoadData's first read
-            // throws, and its catch leaves every calculation control at its designer default.
+            // values. If getObject returns null, data.collettore is null and LoadData leaves only
+            // Wp and Tr at their designer defaults.
             this.collettoreDefault = (csiCollettoreScarico)(this.component.getObject(115));
             if (!object.Equals(this.collettoreDefault, null))
             {
@@ -193,33 +193,35 @@ namespace melnoMex
         private void LoadData()
         {
             // One try covers every assignment, so the first failure stops all later ones silently.
-            // A stored value outside a control's Minimum or Maximum throws
-            // ArgumentOutOfRangeException, leaving the remaining controls at their designer
-            // defaults.
+            // Stored values are brought inside each control's Minimum and Maximum, and a missing
+            // collector skips only Wp and Tr.
             try
             {
-                // Convert.ToInt16 rounds the stored doubles to whole numbers, so a stored Wp of
+                // Convert.ToInt16 rounds the stored Wp and Tr to whole numbers, so a stored Wp of
                 // 32.6 appears as 33.
-                this.WpNumericUpDown.Value = Convert.ToInt16(this.data.collettore.getVarD("Wp"));
-                this.TrNumericUpDown.Value = Convert.ToInt16(this.data.collettore.getVarD("Tr"));
-                this.DotazioneNumericUpDown.Value = Convert.ToInt16(this.data.Dotazione);
+                if (this.data.collettore != null)
+                {
+                    this.WpNumericUpDown.Value = InRange(this.WpNumericUpDown, Convert.ToInt16(this.data.collettore.getVarD("Wp")));
+                    this.TrNumericUpDown.Value = InRange(this.TrNumericUpDown, Convert.ToInt16(this.data.collettore.getVarD("Tr")));
+                }
+                this.DotazioneNumericUpDown.Value = InRange(this.DotazioneNumericUpDown, Convert.ToDecimal(this.data.Dotazione));
 
                 // legge di pioggia
                 this.LegPioComboBox.Items.Clear();
                 this.LegPioComboBox.Items.AddRange(LegPio._ListofTipoLeggePioggia);
                 // data.legpio is an index into the rain-law list: 0, 1 and 2 pick the first,
                 // second and third law and the matching LegPio group box.
-                this.LegPioComboBox.SelectedIndex = this.data.legpio;
-                this.LegPio1a_NumericUpDown.Value = Convert.ToDecimal(this.data.legpio1_a);
-                this.LegPio1n_NumericUpDown.Value = Convert.ToDecimal(this.data.legpio1_n);
-                this.LegPio2a_NumericUpDown.Value = Convert.ToDecimal(this.data.legpio2_a);
-                this.LegPio2n_NumericUpDown.Value = Convert.ToDecimal(this.data.legpio2_n);
-                this.LegPio2to_NumericUpDown.Value = Convert.ToDecimal(this.data.legpio2_to);
-                this.LegPio2a1_NumericUpDown.Value = Convert.ToDecimal(this.data.legpio2_a1);
-                this.LegPio2n1_NumericUpDown.Value = Convert.ToDecimal(this.data.legpio2_n1);
-                this.LegPio3a_NumericUpDown.Value = Convert.ToDecimal(this.data.legpio3_a);
-                this.LegPio3b_NumericUpDown.Value = Convert.ToDecimal(this.data.legpio3_b);
-                this.LegPio3m_NumericUpDown.Value = Convert.ToDecimal(this.data.legpio3_m);
+                this.LegPioComboBox.SelectedIndex = (this.data.legpio >= 0 && this.data.legpio < this.LegPioComboBox.Items.Count) ? this.data.legpio : -1;
+                this.LegPio1a_NumericUpDown.Value = InRange(this.LegPio1a_NumericUpDown, Convert.ToDecimal(this.data.legpio1_a));
+                this.LegPio1n_NumericUpDown.Value = InRange(this.LegPio1n_NumericUpDown, Convert.ToDecimal(this.data.legpio1_n));
+                this.LegPio2a_NumericUpDown.Value = InRange(this.LegPio2a_NumericUpDown, Convert.ToDecimal(this.data.legpio2_a));
+                this.LegPio2n_NumericUpDown.Value = InRange(this.LegPio2n_NumericUpDown, Convert.ToDecimal(this.data.legpio2_n));
+                this.LegPio2to_NumericUpDown.Value = InRange(this.LegPio2to_NumericUpDown, Convert.ToDecimal(this.data.legpio2_to));
+                this.LegPio2a1_NumericUpDown.Value = InRange(this.LegPio2a1_NumericUpDown, Convert.ToDecimal(this.data.legpio2_a1));
+                this.LegPio2n1_NumericUpDown.Value = InRange(this.LegPio2n1_NumericUpDown, Convert.ToDecimal(this.data.legpio2_n1));
+                this.LegPio3a_NumericUpDown.Value = InRange(this.LegPio3a_NumericUpDown, Convert.ToDecimal(this.data.legpio3_a));
+                this.LegPio3b_NumericUpDown.Value = InRange(this.LegPio3b_NumericUpDown, Convert.ToDecimal(this.data.legpio3_b));
+                this.LegPio3m_NumericUpDown.Value = InRange(this.LegPio3m_NumericUpDown, Convert.ToDecimal(this.data.legpio3_m));
 
                 // Items are appended without clearing, which is why LoadData is only run once,
                 // from the Load handler.
@@ -229,6 +231,12 @@ namespace melnoMex
             }
             catch (Exception)
             { }
+        }
+
+        // -----------------------------------------------------------------
+        private static decimal InRange(NumericUpDown c, decimal v)
+        {
+            return Math.Max(c.Minimum, Math.Min(c.Maximum, v));
         }
 
         // -----------------------------------------------------------------
@@ -254,10 +262,12 @@ namespace melnoMex
             {
                 if (this.TipoCollettoreComboBox.SelectedItem != null)
                 {
-                    // Items in the type combo come from getObjectsFS as csiObject; if the selected
-                    // one is not a csiTipologia the cast throws and the catch skips every later
-                    // step of this method.
-                    this.data.collettore.Tipologia = ((csiTipologia)(this.TipoCollettoreComboBox.SelectedItem)).Nome;
+                    // Items in the type combo come from getObjectsFS as csiObject; a selected one
+                    // that is not a csiTipologia is skipped here.
+                    if (this.TipoCollettoreComboBox.SelectedItem is csiTipologia && this.data.collettore != null)
+                    {
+                        this.data.collettore.Tipologia = ((csiTipologia)(this.TipoCollettoreComboBox.SelectedItem)).Nome;
+                    }
                 }
 
                 // All collector and calculation values are written only when data.bCalc is true;
@@ -267,17 +277,23 @@ namespace melnoMex
                     // This second lookup goes by the displayed name through the component; if no
                     // type of that name exists, the Tipologia set above stays in place.
                     csiTipologia t = this.component.getTipologiaByNome(this.TipoCollettoreComboBox.Text);
-                    if (!object.Equals(t, null))
+                    if (!object.Equals(t, null) && !object.Equals(this.collettoreDefault, null))
                     {
                         this.collettoreDefault.Tipologia = t.Nome;
                     }
 
-                    this.collettoreDefault.Wp = Convert.ToDouble(this.WpNumericUpDown.Value);
-                    this.collettoreDefault.tr = Convert.ToInt16(TrNumericUpDown.Value);
+                    if (!object.Equals(this.collettoreDefault, null))
+                    {
+                        this.collettoreDefault.Wp = Convert.ToDouble(this.WpNumericUpDown.Value);
+                        this.collettoreDefault.tr = Convert.ToInt16(TrNumericUpDown.Value);
+                    }
                     this.data.Dotazione = Convert.ToDouble(this.DotazioneNumericUpDown.Value);
                     // The edited collector is pushed to the component on every Next or Previous
                     // press, not only at End.
-                    this.component.setDefaultObject(this.collettoreDefault);
+                    if (!object.Equals(this.collettoreDefault, null))
+                    {
+                        this.component.setDefaultObject(this.collettoreDefault);
+                    }
 
                     // legge di pioggia
                     this.data.Metodo = this.MetodoComboBox.Text;
@@ -423,6 +439,8 @@ namespace melnoMex
         {
             if (this.component != null)
             {
+                string _prevCategoria = this.CategoriaComboBox.Text;
+                string _prevTipo = this.TipoCollettoreComboBox.Text;
                 this.CategoriaComboBox.Items.Clear();
                 // The LIKE pattern keeps only descriptions starting with "Materiali.tubazioni"; as
                 // in the category handler, cmpTipologie is queried only when this returns null.
@@ -443,8 +461,14 @@ namespace melnoMex
                 if (this.CategoriaComboBox.Items.Count > 0)
                 {
                     // Setting the index fires CategoriaComboBox_SelectedIndexChanged, which fills
-                    // the type combo for that first category.
-                    this.CategoriaComboBox.SelectedIndex = 0;
+                    // the type combo for the previously chosen category, or else the first one.
+                    int _iCat = this.CategoriaComboBox.FindStringExact(_prevCategoria);
+                    this.CategoriaComboBox.SelectedIndex = (_iCat >= 0) ? _iCat : 0;
+                    int _iTipo = this.TipoCollettoreComboBox.FindStringExact(_prevTipo);
+                    if (_iTipo >= 0)
+                    {
+                        this.TipoCollettoreComboBox.SelectedIndex = _iTipo;
+                    }
                 }
 
             }
@@ -459,6 +483,7 @@ namespace melnoMex
             // Without the object of kind 208 no dialog is shown at all.
             if (csiObj == null)
             {
+                openFileDialog.Dispose();
                 return;
             }
             openFileDialog.Filter = csiObj.getFilterImportData(0);
@@ -491,6 +516,7 @@ namespace melnoMex
                     cmd.ShowError("Impossibile importare i dati: " + e1.Message);
                 }
             }
+            openFileDialog.Dispose();
         }
 
         private void onStartPage()
@@ -565,6 +591,9 @@ namespace melnoMex
         // -----------------------------------------------------------------
         private void WizardTabControl_SelectedIndexChanged(object sender, EventArgs e)
         {
+            this.onUpdate();
+            this.checkButtons();
+
             // Dispatch goes by each TabPage's Name string, so renaming a page in the designer
             // stops its hook and tutor from running without any error.
             switch (this.WizardTabControl.TabPages[this.WizardTabControl.SelectedIndex].Name)
