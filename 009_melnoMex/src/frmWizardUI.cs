@@ -1065,7 +1065,8 @@ namespace melnoMex {
         private point3D[] getCoords(float mq) {
             // Trovo un rettangolo approssimativo
             float x = (float)Math.Round(Math.Sqrt(mq),0);            
-            float y = mq / x;
+            if (x == 0) x = (float)Math.Sqrt(mq);
+            float y = (x > 0) ? mq / x : 0;
             return new point3D []{new point3D(0,0), 
                                   new point3D(x/2,0), 
                                   new point3D(x,0),
