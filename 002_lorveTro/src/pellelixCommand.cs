@@ -165,9 +165,7 @@ namespace lorveTro
         public static Dictionary<string, string> getMap()
         {
             Dictionary<string, string> map = new Dictionary<string, string>();
-            // Splitting only on '\n' leaves a trailing '\r' in each value when the text uses CRLF
-            // line ends.
-            string[] rows = Clipboard.GetText().Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] rows = Clipboard.GetText().Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             if (rows != null && rows.Length > 0)
             {
                 string[] column;
@@ -175,7 +173,7 @@ namespace lorveTro
                 {
                     column = row.Split(new char[] { '=', ' ' });
                     if (column != null && column.Length == 2)
-                        map.Add(column[0], column[1]);
+                        map[column[0]] = column[1];
                 }
             }
             return map;

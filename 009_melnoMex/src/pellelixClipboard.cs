@@ -105,7 +105,7 @@ namespace melnoMex {
 
         public static Dictionary<string, string> getMap() {
             Dictionary<string, string> rv = new Dictionary<string, string>();
-            string[] lines = Clipboard.GetText().Split(new char[] { '\n' },
+            string[] lines = Clipboard.GetText().Split(new char[] { '\r', '\n' },
                                      StringSplitOptions.RemoveEmptyEntries);
             if ((lines != null) && (lines.Length > 0)) {
                 foreach (string line in lines) {
@@ -113,7 +113,7 @@ namespace melnoMex {
                     // skipped.
                     string[] eqPair = line.Split(new char[]{'=',' '});
                     if ((eqPair != null) && (eqPair.Length == 2)) {
-                        rv.Add(eqPair[0], eqPair[1]);
+                        rv[eqPair[0]] = eqPair[1];
                     }
                 }
             }
