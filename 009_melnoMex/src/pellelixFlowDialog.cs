@@ -13,8 +13,8 @@ namespace melnoMex
     public class edsFlowDialog : Form
     {
         /// <summary>
-        /// Filled only when OK is clicked, mapping each named control's Name to its Text. It stays
-        /// empty after Cancel.
+        /// Filled only when OK is clicked, mapping each named control's Name to its Text (a check
+        /// box's to its checked state). It stays empty after Cancel.
         /// </summary>
         public Dictionary<string, string> controls;
         public csiComponent component;
@@ -149,6 +149,7 @@ namespace melnoMex
             // top to bottom in the order the FormItems appear in the file.
             foreach (XmlNode xmlElement in xd.SelectNodes("EdiModIniDataSet/FormView"))
             {
+                dName = "";
                 foreach (XmlAttribute xa in xmlElement.Attributes)
                 {
                     if (xa.Name == "Name") dName = xa.Value;
@@ -166,7 +167,7 @@ namespace melnoMex
                             String Max          = "";
                             String Increment    = "";
                             String Var          = "";
-                            String Selected     = "false";
+                            String Selected     = "0";
                             String ObjType      = "0";
                             String Dec          = "0";
                             String PropName     = "";
@@ -239,10 +240,10 @@ namespace melnoMex
             foreach (Control c in flowLayoutPanel.Controls)
             {
                 // Labels get no Name and are skipped. Names must be unique, since Add throws on a
-                // repeated key. A date picker contributes its Short-formatted text, and an up-down
-                // its displayed value.
+                // repeated key. A date picker contributes its Short-formatted text, an up-down
+                // its displayed value and a check box its checked state.
                 if (!c.Name.Equals(""))
-                    controls.Add(c.Name, c.Text);
+                    controls.Add(c.Name, c is CheckBox ? ((CheckBox)c).Checked.ToString() : c.Text);
             }
             Close();
         }
