@@ -23,9 +23,9 @@ namespace melnoMex
             // Try to load from embedded resources first
             string resourceName = string.Format("{0}{1}{2}", imageId, prefix, fileExtension);
             // For example, imageId 42 with large true gives
-            // "melnoMex.Resources.Icons.32x32.42l.png", and with large false gives
-            // "melnoMex.Resources.Icons.16x16.42.png".
-            string fullResourcePath = "melnoMex.Resources.Icons." + (large ? "32x32" : "16x16") + "." + resourceName;
+            // "melnoMex.Resources.Icons._32x32.42l.png", and with large false gives
+            // "melnoMex.Resources.Icons._16x16.42.png".
+            string fullResourcePath = "melnoMex.Resources.Icons._" + (large ? "32x32" : "16x16") + "." + resourceName;
             
             try
             {
@@ -50,7 +50,7 @@ namespace melnoMex
             {
                 var assembly = System.Reflection.Assembly.GetExecutingAssembly();
                 // This default is the small icon whatever large requests.
-                using (var stream = assembly.GetManifestResourceStream("ProjectViewEditor.Resources.Icons.16x16.default.png"))
+                using (var stream = assembly.GetManifestResourceStream("melnoMex.Resources.Icons._16x16.default.png"))
                 {
                     if (stream != null)
                         return new Bitmap(stream);
