@@ -144,7 +144,7 @@ namespace melnoMex
                 results = new Dictionary<string, string>();
                 foreach (string row in rows)
                 {
-                    string[] items = row.Split('=');
+                    string[] items = row.TrimEnd('\r').Split('=');
                     if ((items != null) && (items.Length == 2)) results.Add(items[0], items[1]);
                 }
             }
@@ -264,7 +264,7 @@ namespace melnoMex
             // settings for the grid's type are looked up by objType and stored on the grid before
             // filtering.
             string text = ac.menu.tag;
-            if (Object.Equals(csiTaskManager.activeView, null)) return;
+            if (!(csiTaskManager.activeView is frmDataGridEditor)) return;
             int ot_type = (csiTaskManager.activeView as frmDataGridEditor).context.ot_type;
             (csiTaskManager.activeView as frmDataGridEditor).context.objDataListInfo = (csiDataListInfo)ac.component.getObject((int)csiObject.cst.cstEdsDataListInfo, "objType", ot_type.ToString());
 
@@ -303,6 +303,7 @@ namespace melnoMex
 		/// </summary>
 		public static void ListChangeDefault(csiActionCommand ac)
 		{
+			if (!(csiTaskManager.activeView is frmDataGridEditor)) return;
 			ac.cmd = (int)csiActionCommand.cmd_SET_DEFAULT_OBJECT;
             ac.ot_type = (csiTaskManager.activeView as frmDataGridEditor).context.ot_type;
             ac.switchCommand();
@@ -327,7 +328,7 @@ namespace melnoMex
 
         public static void ListDown(csiActionCommand ac)
         {
-            if (!Object.Equals(csiTaskManager.activeView, null))
+            if ((csiTaskManager.activeView as frmDataGridEditor) is frmDataGridEditor)
                 (csiTaskManager.activeView as frmDataGridEditor).logicDown();
 
         }
@@ -992,9 +993,10 @@ namespace melnoMex
 					{
 						
 						// For commands sent to the object, the object's own command with the same
-						// key replaces the node's.
+						// key, when it has one, replaces the node's.
 						actions = obj.getCommands();
-						actions.TryGetValue(_cmd, out ac);
+						csiActionCommand objAc;
+						if (actions.TryGetValue(_cmd, out objAc) && objAc != null) ac = objAc;
 						
 						csiCheck chk = obj.CheckAction(ac.cmd);
 						if (chk.bResult)  // inesorabilmente viene mandato il messaggio del task successivo ed esegue quello, quindi va pulito tutto
@@ -1195,8 +1197,8 @@ namespace melnoMex
         public static void TimePatternEditor(csiActionCommand action)
         {
             // Coefficients travel as [c1;c2;...]. The brackets are stripped and each item is
-            // parsed into the dialog's fixed array by position, so the input may hold at most as
-            // many items as coeff has entries.
+            // parsed into the dialog's fixed array by position. Empty items and items beyond the
+            // entries of coeff are skipped.
             results = new System.Collections.Generic.Dictionary<string, string>();
             frmTimePattern dlg = new frmTimePattern();
             string stringValue = action.param3.Replace("[","");
@@ -1204,8 +1206,8 @@ namespace melnoMex
             string[] csplit = stringValue.Split(';');
             if (csplit != null)
             { 
-            for (int i = 1; i <= csplit.Length; i++)
-                dlg.coeff[i-1] = Convert.ToDouble(csplit[i-1]);
+            for (int i = 1; i <= csplit.Length && i <= dlg.coeff.Length; i++)
+                if (csplit[i-1].Trim() != "") dlg.coeff[i-1] = Convert.ToDouble(csplit[i-1]);
             }
 
             if (dlg != null)
@@ -1640,7 +1642,7 @@ namespace melnoMex
 			// status is shown.
 			csiCheck chk = rec.getCheck(csiObject.checkMode.modeChart);
 			if (chk == null || !chk.bResult)
-				csiActionCommand.ShowMessage(component, sender, "Impossibile visualizzare il grafico: " + chk.status);
+				csiActionCommand.ShowMessage(component, sender, "Impossibile visualizzare il grafico: " + (chk == null ? "" : chk.status));
 			else
 			{
 				frmChart dlg = null;
@@ -2748,7 +2750,7 @@ namespace melnoMex
 			{
 				string srcDir = action.component.getActiveFileName(0);
 				// Copies the current model and its .default companion over the template that Nuovo copies,
-				// modules\<the domain's AppCode>\models\default.abc. Any failure is ignored without a message.
+				// modules\<the domain's AppCode>\models\default.abc. Any failure is shown to the user.
 				string dstDir = csiTaskManager.EdsDIR + "\\modules\\" + csiTaskManager.getDomainApplicationCode(action.component.getCodeApp(), 1) + "\\models\\default" + action.component.getModelExt();
 				System.IO.File.Copy(srcDir, dstDir, true);
 				srcDir += ".default";
@@ -2756,7 +2758,10 @@ namespace melnoMex
 				if (System.IO.File.Exists(srcDir))
 				    System.IO.File.Copy(srcDir, dstDir, true);
 			}
-			catch {}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Impossibile salvare il modello come default: " + ex.Message);
+			}
 
 		}
 
@@ -3221,7 +3226,7 @@ namespace melnoMex
 				if(Object.Equals(al,null)) return;
 				csiObject o = component.getObject(al.ot_type_parent);
                 // The alias is updated only when the parent type reports that it created
-                // something. Errors are swallowed without a message.
+                // something. Errors are shown to the user.
                 if (o.newGraphObject(new csiObject.csiNewObjectRequest(cadview, source)))
                 {
                     if (!Object.Equals (cadview.getLastObject(), null))
@@ -3233,8 +3238,9 @@ namespace melnoMex
 
             }
 
-			catch (Exception)
+			catch (Exception ex)
 			{
+				csiActionCommand.ShowMessage(component, sender, "Impossibile completare il comando grafico: " + ex.Message);
 			}
         }
 
@@ -4170,7 +4176,7 @@ namespace melnoMex
 			else if (text.Equals("OpenText"))
 			{
 				filename = csiActionCommand.OpenFileDialog(csiTaskManager.last, csiTaskManager.mainForm, "Seleziona il file", "File di testo|*.txt;*.csv;*.dat;*.cmd|Tutti i files|*.*", "");
-				if (filename != "") ShowImage(csiTaskManager.mainForm, csiTaskManager.last, filename);
+				if (filename != "") ShowInternalTextEditor(csiTaskManager.last, filename);
 			}
 			else if (text.Equals("Publish"))
 				publish(ac);
@@ -4269,17 +4275,17 @@ namespace melnoMex
 			}
 			else if (text.Equals("List.Remove"))
 			{
-				if (!Object.Equals(activeView, null))
+				if (activeView is IEdsListView)
 				 	(activeView as IEdsListView).removeElement();
 			}
 			else if (text.Equals("List.Undo"))
 			{
-				if (!Object.Equals(activeView, null))
+				if (activeView is IEdsListView)
 					(activeView as IEdsListView).undo();
 			}
 			else if (text.Equals("List.Redo"))
 			{
-				if (!Object.Equals(activeView, null))
+				if (activeView is IEdsListView)
 					(activeView as IEdsListView).redo();
 			}
 			else if (text.Equals("List.ChangeDefault"))
@@ -4298,6 +4304,7 @@ namespace melnoMex
 			}
 			else if (text.Equals("List.Help"))
 			{
+				if (!(activeView is frmDataGridEditor)) return;
 				ac.csiObj = (activeView as frmDataGridEditor).csiObj;
 				ac.component.showListHelp(ac.csiObj);
 			}
