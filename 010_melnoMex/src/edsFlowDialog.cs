@@ -10,8 +10,8 @@ namespace melnoMex
     public partial class edsFlowDialog : Form
     {
         /// <summary>
-        /// Maps each named control to its Text, filled only when OK is pressed; stays empty on
-        /// cancel.
+        /// Maps each named control to its Text (a CheckBox to its checked state), filled only when
+        /// OK is pressed; stays empty on cancel.
         /// </summary>
         public Dictionary<string, string> controls = null;
         /// <summary>
@@ -134,7 +134,7 @@ namespace melnoMex
             string max;
             string increment;
             string var = "";
-            string selected = "false";
+            string selected = "0";
             string otype = "0";
             string dec = "0";
             string propName = "";
@@ -146,6 +146,7 @@ namespace melnoMex
             XmlNodeList formsList = xmlDoc.SelectNodes("EdiModIniDataSet/FormView");
             foreach (XmlNode formNode in formsList)
             {
+                dialog = "";
                 foreach (XmlAttribute attribute in formNode.Attributes)
                 {
                     if (attribute.Name == "Name")
@@ -166,7 +167,7 @@ namespace melnoMex
                             max = "";
                             increment = "";
                             var = "";
-                            selected = "false";
+                            selected = "0";
                             otype = "0";
                             propName = "";
 
@@ -206,8 +207,7 @@ namespace melnoMex
                             else if (type.Equals("ComboBox"))
                             {
                                 // Value "A;B;C" with Selected "2" gives three choices with B
-                                // selected; Selected must be numeric, since the default "false"
-                                // fails int.Parse.
+                                // selected; without Selected none is selected.
                                 string[] choices = value.Split(';');
                                 addComboBox(var, choices, int.Parse(selected));
                             }
@@ -244,7 +244,10 @@ namespace melnoMex
                 if (!ctrl.Name.Equals(""))
                 {
                     // Add throws on a duplicate key, so each Var must be unique within a dialog.
-                    controls.Add(ctrl.Name, ctrl.Text);
+                    if (ctrl is CheckBox)
+                        controls.Add(ctrl.Name, ((CheckBox)ctrl).Checked.ToString());
+                    else
+                        controls.Add(ctrl.Name, ctrl.Text);
                 }
             }
             Close();
