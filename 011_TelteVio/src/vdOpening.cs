@@ -1159,6 +1159,8 @@ namespace TelteVio
                         this.Width = wall.getDistAtPoint(sp1) - this.Offset;
                         break;
                     case 1:
+                        if (this.Width < 0)
+                            this.Offset = wall.getDistAtPoint(sp);
                         this.Width = wall.getDistAtPoint(nP) - wall.getDistAtPoint(sp);
                         break;
                     case 2:
