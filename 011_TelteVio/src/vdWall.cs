@@ -2112,9 +2112,9 @@ namespace TelteVio
 
             if (res)
             {
-                Document.UndoHistory.StoreUndoGroup(false);
-                UpdateFormCurve(curve1);
                 Document.UndoHistory.StoreUndoGroup(true);
+                UpdateFormCurve(curve1);
+                Document.UndoHistory.StoreUndoGroup(false);
             }
 
 
@@ -3087,7 +3087,7 @@ namespace TelteVio
                                 {
                                     vdCurve wcurve = widall.mCurve.Clone(null) as vdCurve;
                                     vdCurve curve2 = wall.mCurve.Clone(null) as vdCurve;
-                                    if (!FilletCurves.Fillet(widall.mCurve, wall.mCurve, (res == 1) ? FilletCurves.Intersectionside.Start : FilletCurves.Intersectionside.End, FilletCurves.Intersectionside.Start,
+                                    if (!FilletCurves.Fillet(wcurve, curve2, (res == 1) ? FilletCurves.Intersectionside.Start : FilletCurves.Intersectionside.End, FilletCurves.Intersectionside.Start,
                                             widall.Bulge, wall.Bulge, wall.StartPoint))
                                         continue;
                                     widall.UpdateFormCurve(wcurve);
