@@ -73,7 +73,7 @@ namespace selbeZa {
 			csiObject[] profili = component.getObjects(5026);
 			if (profili != null) {
 				foreach (csiObject pc in profili) {
-					if (pc.getVarS("Nome")[0] != '_') list.Add("profilo " + pc.getVarS("Nome"));
+					if (!pc.getVarS("Nome").StartsWith("_", StringComparison.Ordinal)) list.Add("profilo " + pc.getVarS("Nome"));
 				}
 			}
 			// The list changes only when at least one name qualifies. The two Insert(0, ...) calls
