@@ -16,11 +16,12 @@ namespace tests
                 "# rapporto", "DATA=2026-03-02", "CANTIERE", "Ponte", "LAVORAZIONE=Scavi;2",
                 "ADDETTO=Rossi;8", "ADDETTO=Bianchi;0", "CARICO=Cemento;10", "SCARICO=Cemento;4",
                 "DATA", "2026-03-03", "MATERIALE", "Ghiaia", "3", "COTTIMO=Ditta;Getto;500", "RICAVO=1200",
+                "DATA=2026-03-04", "COTTIMO=Ditta;Disarmo;300",
             });
             Cantiere.Rapporto[] r = Cantiere.LoadRapporti(file);
             File.Delete(file);
 
-            Assert.Equal(2, r.Length);
+            Assert.Equal(3, r.Length);
             Assert.Equal("Ponte", r[0].Cantiere);
             Assert.Equal(new DateTime(2026, 3, 2), r[0].Data);
             Assert.Single(r[0].addetti);
@@ -30,6 +31,9 @@ namespace tests
             Assert.Equal("Scavi", r[1].materiali[0].Lavorazione);
             Assert.Equal(500, r[1].cottimi[0].Costo);
             Assert.Equal(1200, r[1].ricavi[0].importo);
+            // a day with a subcontract alone is a report of its own
+            Assert.Equal(new DateTime(2026, 3, 4), r[2].Data);
+            Assert.Equal(300, Assert.Single(r[2].cottimi).Costo);
             Assert.Null(Cantiere.LoadRapporti(file));
         }
 

@@ -100,7 +100,7 @@ namespace selbeZa
             // date until a DATA line sets it.
             Rapporto rapp = new Rapporto();
             List<Rapporto> rapporti = new List<Rapporto>();
-            StreamReader sr = new StreamReader(filename);
+            using StreamReader sr = new StreamReader(filename);
             string nome = "";
             string nl = "";
             string h = "";
@@ -157,6 +157,7 @@ namespace selbeZa
                     //riconoscimento ricavo
                     if (s.StartsWith("RICAVO="))//il carattere "=" fa capire che la riga è nel formato nuovo del tipo "variabile=informazioni"
                     {
+                        importo = "0";
                         //le informazioni da leggere cominciano dopo "RICAVO=", cioè alla posizione 7
                         sp = s.Substring(7).Split(';');
                         if (sp != null && sp.Length == 1)//verifico che abbia effettivamente letto il ricavo
@@ -175,10 +176,10 @@ namespace selbeZa
                 }
                 else if (s.StartsWith("DATA"))
                 {
-                    // A report is closed only when it holds workers, materials, equipment or
-                    // revenue. One holding only subcontracts or stock movements stays open, and
-                    // its items carry into the next date, whose Data replaces this one.
-                    if (rapp.addetti.Count > 0 || rapp.materiali.Count > 0 || rapp.attrezzature.Count > 0 || rapp.ricavi.Count > 0)
+                    // A report is closed only when it holds workers, materials, equipment,
+                    // revenue, subcontracts or stock movements. An empty report stays open and
+                    // takes the next date.
+                    if (rapp.addetti.Count > 0 || rapp.materiali.Count > 0 || rapp.attrezzature.Count > 0 || rapp.ricavi.Count > 0 || rapp.cottimi.Count > 0 || rapp.movimentazioni_materiale.Count > 0)
                     {
                         // The new report starts with Cantiere empty, so a CANTIERE line is needed
                         // after each DATA. One placed before the first DATA stays with the first
@@ -196,6 +197,7 @@ namespace selbeZa
                 {
                     if (s.StartsWith("ADDETTO="))
                     {
+                        nome = "";
                         sp = s.Substring(8).Split(';');
                         if (sp != null && sp.Length == 2)   
                         {
@@ -215,6 +217,7 @@ namespace selbeZa
                 {
                     if (s.StartsWith("MATERIALE="))
                     {
+                        nome = "";
                         sp = s.Substring(10).Split(';');
                         if (sp != null && sp.Length == 2)
                         {
@@ -233,6 +236,7 @@ namespace selbeZa
                 {
                     if (s.StartsWith("COTTIMO="))
                     {
+                        forn = "";
                         // 8 is the length of "COTTIMO=". This keyword needs exactly three fields:
                         // supplier, description and cost.
                         sp = s.Substring(8).Split(';');
@@ -255,6 +259,7 @@ namespace selbeZa
                 {
                     if (s.StartsWith("CARICO="))
                     {
+                        nome = "";
                         // 7 is the length of "CARICO=". SCARICO does not start with "CARICO", so
                         // the order of these two branches does not matter.
                         sp = s.Substring(7).Split(';');
@@ -275,6 +280,7 @@ namespace selbeZa
                 {
                     if (s.StartsWith("SCARICO="))
                     {
+                        nome = "";
                         sp = s.Substring(8).Split(';');
                         if (sp != null && sp.Length == 2)
                         {
@@ -296,6 +302,7 @@ namespace selbeZa
                 {
                     if (s.StartsWith("ATTREZZATURA="))
                     {
+                        nome = "";
                         // 13 is the length of "ATTREZZATURA=".
                         sp = s.Substring(13).Split(';');
                         if (sp != null && sp.Length == 2)
@@ -314,8 +321,7 @@ namespace selbeZa
                 s = sr.ReadLine();
             }
             // Flushes the last report at end of file, with the same rule used at DATA.
-            if (rapp.addetti.Count > 0 || rapp.materiali.Count > 0 || rapp.attrezzature.Count > 0 || rapp.ricavi.Count > 0) rapporti.Add(rapp);
-            sr.Close();
+            if (rapp.addetti.Count > 0 || rapp.materiali.Count > 0 || rapp.attrezzature.Count > 0 || rapp.ricavi.Count > 0 || rapp.cottimi.Count > 0 || rapp.movimentazioni_materiale.Count > 0) rapporti.Add(rapp);
             return rapporti.ToArray();
         }
     }
