@@ -148,7 +148,7 @@ namespace selbeZa
                 if (arrPars == null || arrPars.Length < parameters.Length) // controllo se l'array dei valori contiene almeno tanti elementi quanti i parametri
                     continue;
 
-                dt.Rows.Add(arrPars); // fill datatable and join with parameters array
+                dt.Rows.Add(arrPars.Take(parameters.Length).ToArray()); // fill datatable and join with parameters array
             }
 
             return dt;
