@@ -37,6 +37,12 @@ namespace selbeZa
 
         public void makeTimer()
         {
+            if (backupTimer != null)
+            {
+                backupTimer.Stop();
+                backupTimer.Dispose();
+                backupTimer = null;
+            }
             bool bTimer = csiConfig.getValue("Backup.Enable", false);
             int nTimer = csiConfig.getValue("Backup.Interval", 5);
             // The interval is in minutes and only 1 to 60 is accepted. Any other value, or backup
@@ -72,6 +78,12 @@ namespace selbeZa
 
         public void onCloseView(IEdsView view)
         {
+            if (backupTimer != null)
+            {
+                backupTimer.Stop();
+                backupTimer.Dispose();
+                backupTimer = null;
+            }
             component.delRefView(view);
             component.Close();
             csiTaskManager.RemoveDomain(component);
