@@ -882,7 +882,7 @@ namespace selbeZa
         /// <summary>
         /// If no combination has been computed (combo is null), it returns at once and the previous
         /// load values stay in place. p1t, p2t and qtt add up the loads of every condition whose
-        /// coefficient in combo is nonzero, without applying the coefficients. p1, p2, qt and the
+        /// coefficient in combo is nonzero, each scaled by that coefficient. p1, p2, qt and the
         /// end node loads are those of condition cc only.
         /// </summary>
         public void GetCarichiAsta(int i, int cc)
@@ -906,9 +906,9 @@ namespace selbeZa
                 if (_c == -1)
                     continue;
                 caricoAsta = CarichiAste[_c];
-                p1t += caricoAsta.p1;
-                p2t += caricoAsta.p2;
-                qtt += caricoAsta.qt;
+                p1t += caricoAsta.p1 * combo.valori[k - 1];
+                p2t += caricoAsta.p2 * combo.valori[k - 1];
+                qtt += caricoAsta.qt * combo.valori[k - 1];
             }
 
             _c = FindCaricoAsta(i, cc);
@@ -1118,7 +1118,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Numbers the free freedoms of every node consecutively from 1, in the order of Nodi, with
+        /// Numbers the free freedoms of every node that belongs to a beam consecutively from 1, in the order of Nodi, with
         /// fi before v before u. It then copies each end's numbers into the beam codes. For
         /// example, a free first node gets 1, 2, 3 and a following v110 node gets only u = 4.
         /// Restrained freedoms get 0 and are left out of the system.
@@ -1132,6 +1132,7 @@ namespace selbeZa
             for (int i = 1; i <= Nodi.Count; i++)
             {
                 nodo = Nodi[i - 1];
+                if (!GetAstaDelNodo(i)) { nodo.eqfi = 0; nodo.eqv = 0; nodo.equ = 0; continue; }
                 bDone = false;
                 for (int j = 1; j <= Aste.Count; j++)
                 {
