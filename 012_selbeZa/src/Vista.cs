@@ -175,7 +175,7 @@ namespace selbeZa
                     // Name and ID come from the object itself. The view type string passed here
                     // replaces whatever onChangeElemento picked, because add writes ViewType after
                     // Elemento.
-                    add(component, parentLink, obj.objectName(), obj.ID, obj.getName(), "3", "", x, y, 1, 1, 0);
+                    add(component, parentLink, obj.objectName(), obj.ID, obj.getName(), "Sezione", "", x, y, 1, 1, 0);
                     x += dx;
                     y += dy;
                 }
