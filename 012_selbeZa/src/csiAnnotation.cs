@@ -264,7 +264,10 @@ namespace selbeZa
 				if (this.coords == null)
 					this.coords = this.loadCoords(mode.drawmode);
 				if (this.coords == null)
+				{
+					mode.view.changeLayer(oldLayer);
 					return;
+				}
 				csiObject piano = component.getObject(400);
 				if (!Object.Equals(piano, null))
 				{  //sposto il rif perche ha il centro di rotazione dove serve per la himenu toolbox
@@ -281,7 +284,10 @@ namespace selbeZa
 				if (this.coords == null)
 					this.coords = this.loadCoords(mode.drawmode);
 				if (this.coords == null)
+				{
+					mode.view.changeLayer(oldLayer);
 					return;
+				}
 				rif = getRif(drawObj);
 
 				// Only an exact csiPiano drawing object lifts the element to the top of its floor:
