@@ -394,6 +394,7 @@ namespace selbeZa
             }
  
 
+            if (coordsmuro == null || coordsmuro.Length < 2) return null;
             coords = new point3D[2];
 
             double s = 0.1;
