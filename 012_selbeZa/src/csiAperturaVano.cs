@@ -141,8 +141,6 @@ namespace selbeZa
         public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
             double rot = getRotZ(); //rot z
-            // getRotZ is in degrees.
-            double radRot = rot * Math.PI / 180;
 
             csiVano vano = (csiVano)getObjVano();
             if (vano == null) return null;
@@ -159,10 +157,9 @@ namespace selbeZa
                 altezza = tipologia.Forma3D.getAltezza(uSdM_L.m);
             }
 
-            // Footprint of the rotated box. For example, rot 90 gives dimx = 0.8·0 + 0.1·1 = 0.1
-            // and dimy = 0.1·0 + 0.8·1 = 0.8.
-            double dimx = lunghezza * Math.Cos(radRot) + spessore * Math.Sin(radRot);
-            double dimy = spessore * Math.Cos(radRot) + lunghezza * Math.Sin(radRot);
+            // Footprint of the box before rotation; rotateZ below turns it by rot.
+            double dimx = lunghezza;
+            double dimy = spessore;
             
             csiShape3D forma3d = new csiShape3D();
             forma3d.color = csiColor.blue;
