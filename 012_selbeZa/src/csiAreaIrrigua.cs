@@ -321,15 +321,15 @@ namespace selbeZa
 
             double gittataRif = 0.75; // solo per i calcoli del fabbisogno di irrigatori
             // Each sprinkler is counted as covering 75 percent of its full circle. With Gittata 6
-            // that is about 84.8 m², so 200 m² needs ceil(2.36) = 3. Gittata must be above zero.
+            // that is about 84.8 m², so 200 m² needs ceil(2.36) = 3. A Gittata of zero gives a count of zero.
             double areaCopertaDaUnIrrigatore = Math.PI * Math.Pow(Gittata, 2) * gittataRif;
-            setVar("NumIrrigatori", (int)Math.Ceiling(SupArea / areaCopertaDaUnIrrigatore));
+            setVar("NumIrrigatori", areaCopertaDaUnIrrigatore > 0 ? (int)Math.Ceiling(SupArea / areaCopertaDaUnIrrigatore) : 0);
 
             double efficienza = csiParser.resolveD(component, "ImpiantoIrriguo.Efficienza");
             if (efficienza == 0) efficienza = 80;
             // Litres per minute. For example, 400 L over 20 minutes at 80 percent gives 25 L/min.
-            // Durata must be above zero.
-            setVar("Qmin", Volume/ Durata/ (efficienza / 100.0));
+            // A Durata of zero gives zero.
+            setVar("Qmin", Durata > 0 ? Volume/ Durata/ (efficienza / 100.0) : 0);
 
             return false;
         }
@@ -399,7 +399,7 @@ namespace selbeZa
 
         void makeIrrigatori(IEdsCADView view)
         {
-            List<point3D> coords = new List<point3D>(loadCoords(0));
+            List<point3D> coords = new List<point3D>(loadCoords(0) ?? new point3D[0]);
             
             double gitt = 6;
             String input = csiActionCommand.getInputNumber(this.component, this, "Gittata di riferimento", "[2;10]", gitt.ToString(),300);
@@ -408,7 +408,7 @@ namespace selbeZa
 
             // Each sprinkler starts at a flow of 2 and is then rescaled to share Qmin. The last
             // argument is the overlap percentage.
-            List<Irrigatore> irrigatori = CoperturaAutomatica(coords, Qmin, 2, gitt, 0.2);
+            List<Irrigatore> irrigatori = CoperturaAutomatica(coords, Qmin, 2, gitt, 20);
             if (irrigatori != null && irrigatori.Count > 0)
             {
                 foreach (var irr in irrigatori)
