@@ -477,7 +477,9 @@ namespace selbeZa
 			double A = 0;
 			// The area in cm² is the section shape's length times its width in cm. For example, 10
 			// cm × 5 cm gives 50.
-			A = getTipologia().Forma2D.getLunghezza(uSdM_L.cm) * getTipologia().Forma2D.getLarghezza(uSdM_L.cm);
+			csiTipologia tso = getTipologia();
+			if (tso != null)
+				A = tso.Forma2D.getLunghezza(uSdM_L.cm) * tso.Forma2D.getLarghezza(uSdM_L.cm);
 			return A;
 		}
 
@@ -648,7 +650,7 @@ namespace selbeZa
 			if (!File.Exists(filename)) return false;
 			FileInfo f = new FileInfo(filename);
 			long s = f.Length;
-			StreamReader sfile = new StreamReader(filename);
+			using StreamReader sfile = new StreamReader(filename);
 			string riga = sfile.ReadLine();
 			int i = 0;
 			while (!Object.Equals(riga, null))
@@ -693,7 +695,6 @@ namespace selbeZa
 				}
 				riga = sfile.ReadLine();
 			}
-			sfile.Close();
 			return true;
 		}
 

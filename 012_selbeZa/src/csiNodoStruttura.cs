@@ -243,7 +243,7 @@ namespace selbeZa
 			component.clearData(3234);
 			component.clearData(3242);
 
-			System.IO.StreamReader sr = new System.IO.StreamReader(filename);
+			using System.IO.StreamReader sr = new System.IO.StreamReader(filename);
 			string line = sr.ReadLine();
 			int lineCount = 0;
 			while (!Equals(line, null))
@@ -310,7 +310,6 @@ namespace selbeZa
 				}
 				line = sr.ReadLine();
 			}
-			sr.Close();
 			return true;
 		}
 
