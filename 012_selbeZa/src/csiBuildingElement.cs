@@ -343,7 +343,10 @@ namespace selbeZa
 				// Coordinates are reloaded on every plan draw; when none exist nothing is drawn,
 				// children included.
 				if (coords == null)
+				{
+					mode.view.changeLayer(oldLayer);
 					return;
+				}
 
 				csiObject oggPiano = getObjPiano();
 				if (oggPiano!=null)
@@ -365,7 +368,10 @@ namespace selbeZa
                 //disegno in assonometria
 				coords = this.loadCoords(mode.drawmode);
 				if (coords == null)
+				{
+					mode.view.changeLayer(oldLayer);
 					return;
+				}
 
 				csiObject oggPiano = getObjPiano();
 				if (oggPiano!=null)
