@@ -73,11 +73,11 @@ namespace tests
 
             Assert.Equal("OK", p.Verifica1);          // 60 cm > 2/3 of the 80 cm overhang
             Assert.Equal(4.0, p.SupBase, 9);
-            Assert.Equal(4000, p.Pp, 9);
-            Assert.Equal(12000, p.N, 9);
-            Assert.Equal("OK", p.Verifica3);          // 12000 / (200·200) = 0.3 daN/cm² < 3
-            Assert.Equal(12000.0 / 8 * 160 / 57, p.T, 5);
-            Assert.Equal("I ferri principali sono insufficienti", p.Verifica4);   // 12.3 cm² < T / 200 = 21.1 cm²
+            Assert.Equal(6000, p.Pp, 9);              // 4 m² × 0.6 m × 2500
+            Assert.Equal(14000, p.N, 9);
+            Assert.Equal("OK", p.Verifica3);          // 14000 / (200·200) = 0.35 daN/cm² < 3
+            Assert.Equal(14000.0 / 8 * 160 / 57, p.T, 5);
+            Assert.Equal("I ferri principali sono insufficienti", p.Verifica4);   // 12.3 cm² < T / 200 = 24.6 cm²
             Assert.Equal("OK", p.Verifica5);
         }
 

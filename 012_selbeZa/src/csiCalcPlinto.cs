@@ -77,9 +77,9 @@ namespace selbeZa
 
             // verifica in pianta
             double areaplanta = (L1 / 100.0) * L2 / 100.0;
-            // Self weight is plan area in m² × Lpil/100 × 2500. For example, 2 m × 2 m with Lpil =
+            // Self weight is plan area in m² × H/100 × 2500. For example, 2 m × 2 m with H =
             // 40 gives 4 × 0.4 × 2500 = 4000.
-            double ppp = areaplanta * Lpil / 100.0 * 2500;
+            double ppp = areaplanta * H / 100.0 * 2500;
             double scarico = Ng + ppp;
             // The required area uses Ng only, while the ground stress below uses Ng plus self
             // weight.
