@@ -177,7 +177,7 @@ namespace selbeZa
             else if (varname == "H")
             {
                 csiEdificio Edificio = (csiEdificio)this.component.getMainObject();
-                return Edificio.getAltezzaStrutturale();
+                if (Edificio != null) return Edificio.getAltezzaStrutturale();
             }
             return value;
         }
