@@ -326,7 +326,7 @@ namespace selbeZa
 			var fileInfo = new System.IO.FileInfo(filename);
 			var len = fileInfo.Length;
 
-			System.IO.StreamReader fin = new System.IO.StreamReader(filename);
+			using System.IO.StreamReader fin = new System.IO.StreamReader(filename);
 
 			string s;
 			s = fin.ReadLine();
@@ -362,7 +362,6 @@ namespace selbeZa
 					}
 				s = fin.ReadLine();
 				}
-			fin.Close();
 
 			return true;
 			}
@@ -469,10 +468,12 @@ namespace selbeZa
 				{
 				double P = getVarD ("Precisione");
 
-				// A stored 0 is replaced by 0.001 for later reads, while this call returns the 0
-				// it loaded.
+				// A stored 0 is replaced by 0.001, which this call also returns.
 				if (P == 0.0)
-					setVar ("Precisione", 0.001);
+					{
+					P = 0.001;
+					setVar ("Precisione", P);
+					}
 
 				return P;
 				}

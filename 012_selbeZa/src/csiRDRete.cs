@@ -594,12 +594,12 @@ namespace selbeZa
             set { setVar("MetodoCalcolo", value); }
         }
         /// <summary>
-        /// A stored zero is written back as 0.001. Values are limited to [0.0001, 1[.
+        /// A stored zero is written back and returned as 0.001. Values are limited to [0.0001, 1[.
         /// </summary>
         [Range("[0.0001;1[")]
         [Description("Precisione di calcolo")]
         [Category("O.1) Opzioni progetto")]
-        public double Precisione { get { double ret = getVarD("Precisione"); if (ret == 0) setVar("Precisione", 0.001); return ret; } set { setVarRange("Precisione", value); } }
+        public double Precisione { get { double ret = getVarD("Precisione"); if (ret == 0) { ret = 0.001; setVar("Precisione", ret); } return ret; } set { setVarRange("Precisione", value); } }
         [DisplayName("Formula di resistenza")]
         [Description("Assegna la formula di resistenza")]
         [Category("O.1) Opzioni progetto")]
