@@ -173,16 +173,16 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Returns the parameters of the GEO load combination whose Nome equals Combinazione. If
-        /// there is none, it returns an empty list named after this combination.
+        /// Returns the parameters of the STR load combination whose Nome equals Combinazione. If
+        /// there is none, or it has none, it returns an empty list named after this combination.
         /// </summary>
         public override csiParameter.ParametersList getParameters()
         {
             csiParameter.ParametersList allPar = new csiParameter.ParametersList(this.Nome);
 
-            csiCombinazioneCaricoGEO Com = (csiCombinazioneCaricoGEO)this.component.getObject((int)csiOType.oCombinazioneCaricoGEO, "Nome", this.Combinazione);
+            csiCombinazioneCaricoSTR Com = (csiCombinazioneCaricoSTR)this.component.getObject((int)csiOType.oCombinazioneCaricoSTR, "Nome", this.Combinazione);
             if (Com != null)
-                return Com.getParameters();
+                return Com.getParameters() ?? allPar;
 
             return allPar;
         }
