@@ -129,10 +129,10 @@ namespace selbeZa {
         public double getdnDM2007() {
             double dn = 1;
             // Options are matched by their position in the lists, so reordering a list changes the
-            // factors. Example: S6 level III option 2 (0.85) with S7 and S8 gives 0.85 × 0.85 ×
-            // 0.90 = 0.65025.
+            // factors. Example: S6 level III option 2 (0.80) with S7 and S8 gives 0.80 × 0.85 ×
+            // 0.90 = 0.612.
             if (S6LivelloIII.Equals(_ListofS6LivelloIII[1])) dn *= 0.90;
-            else if (S6LivelloIII.Equals(_ListofS6LivelloIII[2])) dn *= 0.85;
+            else if (S6LivelloIII.Equals(_ListofS6LivelloIII[2])) dn *= 0.80;
 
             // Level IV options 1 and 2 give 0.6, and options 3 and 4 give 0.8. The level III and
             // level IV factors multiply together.
@@ -147,16 +147,16 @@ namespace selbeZa {
         }
         public int getClasseResistenza()
         {
-            // Upper bounds are inclusive: Qfd 450 gives 30 and 450.1 gives 45. There is no 90
-            // step, so anything above 900 goes straight to 120. NaN fails every test and lands on
-            // 240.
+            // Upper bounds are inclusive: Qfd 450 gives 30 and 450.1 gives 45. NaN fails every
+            // test and lands on 240.
             if (Qfd <= 100.0) return 0;
             else if (Qfd <= 200.0) return 15;
             else if (Qfd <= 300.0) return 20;
             else if (Qfd <= 450.0) return 30;
             else if (Qfd <= 600.0) return 45;
             else if (Qfd <= 900.0) return 60;
-            else if (Qfd <= 1200.0) return 120;
+            else if (Qfd <= 1200.0) return 90;
+            else if (Qfd <= 1800.0) return 120;
             else if (Qfd <= 2400.0) return 180;
             else return 240;
         }
