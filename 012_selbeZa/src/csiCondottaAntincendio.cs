@@ -230,14 +230,14 @@ namespace selbeZa
         public override csiVerificaIdraulica getVerificaIdraulica(int mode)
         {
             // Passes when V is at most Vmax: with Vmax = 2 and V = 2.5 the status becomes
-            // "Velocità troppo alta >2", while V = 2 keeps "Verifica soddisfatta"; bResult stays
-            // true in both cases.
+            // "Velocità troppo alta >2", while V = 2 keeps "Verifica soddisfatta"; bResult becomes
+            // false only in the first case.
             csiVerificaIdraulica vh = new csiVerificaIdraulica();
             vh.V = V;
             vh.Vmax = csiParser.resolveD(component, "ImpiantoAntincendio.Vmax");                        
             vh.bResult = true; vh.status = "Verifica soddisfatta";            
             bool vdh = (vh.V > vh.Vmax);            
-            if (vh.V > vh.Vmax) vh.status = "Velocità troppo alta >" + vh.Vmax.ToString();
+            if (vdh) { vh.bResult = false; vh.status = "Velocità troppo alta >" + vh.Vmax.ToString(); }
             // The status is also stored in the object's VerificaIdraulica variable, so that value
             // reflects the latest check.
             setVarS("VerificaIdraulica", vh.status);            

@@ -634,13 +634,13 @@ namespace selbeZa
 		{
 			csiVerificaIdraulica vi = new csiVerificaIdraulica();
 			vi.V = V;
-			// Fixed limit of 3; only the status text marks an excess, and a velocity equal to the
+			// Fixed limit of 3; an excess fails the check, and a velocity equal to the
 			// limit passes.
 			vi.Vmax = 3;
 			vi.bResult = true;
 			vi.status = "Verifica soddisfatta";
 			if (vi.V > vi.Vmax)
-				vi.status = "Velocità troppo alta >" + vi.Vmax;
+			{ vi.bResult = false; vi.status = "Velocità troppo alta >" + vi.Vmax; }
 
             // Stored so the status appears with the pipe's other variables.
             setVarS("VerificaIdraulica", vi.status);
