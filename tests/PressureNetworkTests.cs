@@ -75,8 +75,10 @@ namespace tests
 
             p.setVar("V", 16.0);
             Assert.Equal("Velocità troppo alta >15", p.getVerificaIdraulica(0).status);
+            Assert.False(p.getVerificaIdraulica(0).bResult);
             p.setVar("V", 10.0);
             Assert.Equal("Verifica soddisfatta", p.getVerificaIdraulica(0).status);
+            Assert.True(p.getVerificaIdraulica(0).bResult);
             Assert.Equal("Verifica soddisfatta", c.getObject(188, 1).getVarS("VerificaIdraulica"));
         }
     }

@@ -148,8 +148,8 @@ namespace selbeZa
                 if (!Link.Equals("")) sTP += " [#" + Link + "]";
                 sTP += "\r\n" + diametro.ToString() + " mm";
                 sTP += "\r\nL=" + lunghezza_calc.ToString("0.##") + " m";
-                sTP += "\r\nDH=" + DH.ToString("0.##") + " m";
-                sTP += "\r\nQ=" + Qo.ToString("0.##") + " l/s";
+                sTP += "\r\nDH=" + DH.ToString("0.##") + " mbar";
+                sTP += "\r\nQ=" + Qo.ToString("0.##") + " mc/h";
             }
             else sTP = Nome;
             return sTP;
@@ -244,12 +244,13 @@ namespace selbeZa
             csiVerificaIdraulica vh = new csiVerificaIdraulica();
             vh.V = V;
             // Same test as the fire-fighting pipe with the gas limit: with Vmax = 15 and V = 16
-            // the status becomes "Velocità troppo alta >15", bResult stays true, and the status is
+            // the status becomes "Velocità troppo alta >15", bResult becomes false, and the status is
             // written to the VerificaIdraulica variable.
             vh.Vmax = csiParser.resolveD(component,"ImpiantoGas.Vmax");
             vh.bResult = true; vh.status = "Verifica soddisfatta";
             bool vdh = (vh.V > vh.Vmax);
             if (vh.V > vh.Vmax) vh.status = "Velocità troppo alta >" + vh.Vmax.ToString();
+            if (vdh) vh.bResult = false;
             setVarS("VerificaIdraulica", vh.status);
             return vh;
         }
