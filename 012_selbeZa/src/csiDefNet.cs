@@ -223,7 +223,7 @@ namespace selbeZa
         /// v[6]=minima pendenza
         /// v[7]=massima pendenza
         /// v[8]=numero di punti topografici
-        /// v[9]=numero di profili topografici
+        /// v[9]=numero di aree colanti
         /// v[10]=portata massima
         /// </summary>
         public override double[] calcStatisticheRete(bool bEsploraDati)
@@ -620,11 +620,11 @@ namespace selbeZa
                     // SWMM export always reads the Manning coefficient "Kms", whatever formula the
                     // calculation options select.
                     double gran = can.getTipologia().getParameter(labelDBcoeff);
-                    // break ends the whole loop, so no channel after this one is exported.
+                    // continue skips only this channel, so the later channels are still exported.
                     if (gran == 0)
                     {
                         addError("coefficiente di Manning non corretto nel canale: " + can.Nome);
-                        break;
+                        continue;
                     }
                     point3D c1 = csiRappresentazioneMultiLinea.getFirstVertex(can);
                     if (object.Equals(c1, null))
@@ -896,6 +896,7 @@ namespace selbeZa
                 string strCan = can.objectName() + "." + can.Nome;
 
                 point3D c1 = csiRappresentazioneMultiLinea.getFirstVertex(can);
+                if (c1 == null) { count++; continue; }
                 string ID1 = count.ToString() + "_1";
                 string ID2 = count.ToString() + "_2";
                 // Coordinates are divided by 100 and the slope goes from percent to a fraction
