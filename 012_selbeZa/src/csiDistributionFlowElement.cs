@@ -68,8 +68,9 @@ namespace selbeZa
         {
             get
             {
-				// The first entry of _ListofTipo is passed as the fallback to getCheckString.
-				return (getCheckString("Tipo", _ListofTipo[0]));
+				// Any typed value is kept; an empty one reads as the first entry of _ListofTipo.
+				string v = getVarS("Tipo");
+				return v.Equals("") ? getCheckString("Tipo", _ListofTipo[0]) : v;
             }
             set
             {
@@ -282,7 +283,7 @@ namespace selbeZa
 			}
 			public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
 			{
-				return true; // true means show a combobox
+				return false; // false lets values outside the list be typed
 			}
 			public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 			{
