@@ -446,11 +446,12 @@ namespace selbeZa
           // because calcOffertaEconomica finds the formula by matching that text.
           if (param3.Equals("Durata") || param3.Equals("OffertaTempo"))
           {
-            int i = ExtStrings.indexOf(FormulaPrezzo, _ListofFormulePrezzo);
+            int i = ExtStrings.indexOf(FormulaTempo, _ListofFormuleTempo);
             _ListofFormuleTempo = getFormuleTempo();
             if (i > 0)
               FormulaTempo = _ListofFormuleTempo[i - 1];
-            FormulaTempo = _ListofFormuleTempo[0];
+            else
+              FormulaTempo = _ListofFormuleTempo[0];
           }
           else
             if (param3.Equals("OffertaEconomica") || param3.Equals("k") || param3.Equals("ImportoGara"))
@@ -500,7 +501,7 @@ namespace selbeZa
     public string[] getFormuleTempo()
     {
       string[] formule = new string[1];
-      formule[0] = "(" + Durata.ToString() + "-Ti)/(" + Durata.ToString() + "Tmin)";
+      formule[0] = "(" + Durata.ToString() + "-Ti)/(" + Durata.ToString() + "-Tmin)";
       return formule;
     }
 
@@ -524,7 +525,7 @@ namespace selbeZa
         formule[2] = offertaEconomica + "*[Pi-Pmin]/[" + ImportoGara.ToString() + "-Pmin]";
       }
       formule[3] = offertaEconomica + "*Pmin/Pi";
-      formule[4] = offertaEconomica + "[*1+(Pmax/" + importoGara + ")]/[1+Pi/" + ImportoGara.ToString() + "]";
+      formule[4] = offertaEconomica + "*[1+(Pmax/" + importoGara + ")]/[1+Pi/" + ImportoGara.ToString() + "]";
       formule[5] = "[" + importoGara + "+Pmin]/[" + importoGara + "+Pi]";
 
       return formule;
@@ -783,14 +784,13 @@ namespace selbeZa
     //Calcola la somma dei punteggi dell'offerta tecnica
     public void calcPunteggioOffertaTecnica()
     {
-      punteggi = component.getObjects(csiType_PunteggioOffertaTecnica);
-
       // The coefficient method is picked by its position in _ListofCriterioCoefficienti, the same
       // position convention used for the formula lists.
       if (ExtStrings.indexOf(AssegnaCoefficienti, _ListofCriterioCoefficienti) == 1)
         calcPunteggiACoppie();
       else
         calcDiscrezionale();
+      punteggi = component.getObjects(csiType_PunteggioOffertaTecnica);
 
       // For each element, PunteggioMax is the highest score a participant reaches once averaged
       // over the commissioners. It is the divisor that gives the best participant the element's
@@ -864,7 +864,7 @@ namespace selbeZa
               elementoPunti += p2.Punteggio;
           }
           elementoPunti /= commissari.Length;
-          elementoPunti /= e.PunteggioMax;
+          elementoPunti = (e.PunteggioMax != 0) ? elementoPunti / e.PunteggioMax : 0;
 
           punteggioOffertaTecnica += elementoPunti * e.Punti;
           csiPunteggioElementoOffertaTecnica peot = new csiPunteggioElementoOffertaTecnica(component, 0);
@@ -1067,7 +1067,7 @@ namespace selbeZa
             component.addMessage("I punti degli elementi tecnici(" + totaleElementi.ToString() + ") non sono pari ai punti dell'offerta tecnica(" + OffertaTecnica.ToString() + ")");
         }
         if (OffertaTempo + OffertaEconomica + OffertaTecnica != 100)
-          component.addMessage("Le offerte tecnica,tempo ed economica devono raggiungere il valore del 100% (" + OffertaTempo.ToString() + OffertaEconomica.ToString() + OffertaTecnica.ToString() + ")");
+          component.addMessage("Le offerte tecnica,tempo ed economica devono raggiungere il valore del 100% (" + OffertaTempo.ToString() + "," + OffertaEconomica.ToString() + "," + OffertaTecnica.ToString() + ")");
       }
       if (component.getCountMessages() > 0)
       {
@@ -1197,18 +1197,18 @@ namespace selbeZa
             // participant no longer present is left out of the table.
             int numPartecipanteA = csiComponent.indexOf(coppia.PartecipanteA, partecipanti, "Nominativo");
             int numPartecipanteB = csiComponent.indexOf(coppia.PartecipanteB, partecipanti, "Nominativo");
+            if (numPartecipanteA == 0 || numPartecipanteB == 0)
+              continue;
             if (coppia.Punteggio > 0)
               somme[numPartecipanteA - 1] += Convert.ToInt16(coppia.Punteggio);
             else if (coppia.Punteggio < 0)
-              somme[numPartecipanteB - 1] += Convert.ToInt16(coppia.Punteggio);
+              somme[numPartecipanteB - 1] -= Convert.ToInt16(coppia.Punteggio);
             else if (coppia.Punteggio == 0)
             {
               somme[numPartecipanteA - 1]++;
               somme[numPartecipanteB - 1]++;
             }
 
-            if (numPartecipanteA == 0 || numPartecipanteB == 0)
-              continue;
             // A pair goes in row A+1, column B. The cell shows the preferred participant's label
             // and the margin. On a tie, it shows both labels.
             if (coppia.Punteggio > 0)
@@ -1255,7 +1255,7 @@ namespace selbeZa
     private const int csiType_PunteggioACoppieOffertaTecnica = 337;
     private const int csiType_Gara = 331;
     private const string _CALCOLA = "@calc";
-    private const string _CRITERIO = "criterio";
+    private const string _CRITERIO = "Criterio";
     private const string _NON_ASSEGNATO = "(non assegnato)";
     #endregion
   }
