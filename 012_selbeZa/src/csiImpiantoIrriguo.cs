@@ -807,7 +807,7 @@ namespace selbeZa
                             if (junctionorig != null && junctiondest != null)
                             {
                                 epanet.addPipe(cond.Nome ?? "", junctionorig.ID, junctiondest.ID,
-                                    geometry.getLunghezzaByProg(cond.coords, progold, prog),
+                                    cond.Lunghezza,
                                     cond.diametroInterno, cond.K, 0, "", cond.getLinkName());
                                 for (int i = 1; i <= cond.coords.Length; i++)
                                     epanet.addVertex(cond.Nome ?? "", cond.coords[i - 1].x, cond.coords[i - 1].y);
