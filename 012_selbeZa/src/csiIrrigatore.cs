@@ -350,7 +350,7 @@ namespace selbeZa
                     // The first sprinkler is one step from the start point, not on it, and the
                     // last sits at or before L. With L = 10 and passo 4, sprinklers go at 4 and 8
                     // m. alfa goes straight into Math.Cos and Math.Sin, so it is taken in radians.
-                    while (dis <= L)
+                    while (d > 0 && dis <= L)
                     {
                         double Xn = X1 + dis * Math.Cos(alfa);
                         double Yn = Y1 + dis * Math.Sin(alfa);
@@ -370,8 +370,8 @@ namespace selbeZa
             if (c2d != null)
             {
                 csiColor CCOL = csiColor.acqua;
-                // Red when the head H is below Pmin or Q is below Qmin; otherwise water colour.
-                if (H < Pmin || Q < Qmin) CCOL = csiColor.red;
+                // Red when the ground pressure Pt is below Pmin or Q is below Qmin; otherwise water colour.
+                if (Pt < Pmin || Q < Qmin) CCOL = csiColor.red;
                 c2d.fillmode = "SOLIDO";
                 c2d.fillcolor = CCOL;
                 c2d.fillTrasparency = 50;
@@ -603,7 +603,9 @@ namespace selbeZa
         {
             get
             {
-                return setVarD("K", getTipologia().getParameter("Kidr"));
+                csiTipologia tipo = getTipologia();
+                if (tipo == null) return getVarD("K");
+                return setVarD("K", tipo.getParameter("Kidr"));
             }
         }
 
