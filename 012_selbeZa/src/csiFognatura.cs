@@ -662,7 +662,7 @@ namespace selbeZa
 			}
 			else
 			{
-				StreamReader streamReader = new StreamReader(filename);
+				using StreamReader streamReader = new StreamReader(filename);
 				string text = streamReader.ReadLine();
 				while (!object.Equals(text, null))
 				{
@@ -714,7 +714,6 @@ namespace selbeZa
 					}
 					text = streamReader.ReadLine();
 				}
-				streamReader.Close();
 				result = true;
 			}
 			return result;

@@ -251,7 +251,7 @@ namespace selbeZa
                 return false;
             FileInfo fileInfo = new FileInfo(filename);
             long size = fileInfo.Length;
-            StreamReader streamReader = new StreamReader(filename);
+            using StreamReader streamReader = new StreamReader(filename);
             string text = streamReader.ReadLine();
             int num = 0;
             while (object.Equals(text, null) == false)
@@ -303,7 +303,6 @@ namespace selbeZa
                 }
                 text = streamReader.ReadLine();
             }
-            streamReader.Close();
             return true;
         }
         /// <summary>
