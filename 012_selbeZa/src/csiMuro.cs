@@ -282,7 +282,7 @@ namespace selbeZa
         /// </summary>
         public override int onRemoving()
         {
-            return 0 + this.component.removeObjects(639, "Nome", this.Nome, "Piano", this.Piano);
+            return 0 + this.component.removeObjects(639, "Muro", this.Nome, "Piano", this.Piano);
         }
 
         /// <summary>
@@ -600,14 +600,14 @@ namespace selbeZa
             // A new wall takes the drawn floor's height at both ends.
             csiObj.H = objectDraw.h;
             csiObj.H2 = objectDraw.h;
-            this.Piano = objectDraw.Nome;
+            csiObj.Piano = objectDraw.Nome;
         }
 
         public bool dividi(point3D pt, double prec)
         {
             csiRifInfo rif = this.getRif();
-            point3D start = (point3D)null;
-            point3D end = (point3D)null;
+            point3D start = new point3D(this.getX(0), this.getY(0));
+            point3D end = new point3D(this.getX2(0), this.getY2(0));
             start.x -= rif.x;
             start.y -= rif.y;
             end.x -= rif.x;
@@ -1151,6 +1151,8 @@ namespace selbeZa
                     this.saveCoords(mode.drawmode, points);
                 }
             }
+            if (points == null)
+                return null;
             // Section view projects each point onto (horizontal distance from origin, z). For
             // example, (3,4,2) becomes (5,2).
             if (mode.drawmode == 3)
@@ -1436,7 +1438,7 @@ namespace selbeZa
         [Description("Superficie")]
         [Category("C) Geometria")]
         [TypeConverter(typeof(edsLibraryDoubleConverter))]
-        public double Superficie => this.setVarD(nameof(Superficie), this.getLunghezza(0) / 100.0);
+        public double Superficie => this.setVarD(nameof(Superficie), this.getLunghezza(0) * this.Spessore / 100.0);
 
         [SdMAttribute(uSdM.mc, uSdM.mc)]
         [Description("Volume")]
@@ -1464,7 +1466,10 @@ namespace selbeZa
             {
                 double varD = this.getVarD(nameof(H));
                 if (varD == 0.0)
-                    this.setVar(nameof(H), this.getH());
+                {
+                    varD = this.getH();
+                    this.setVar(nameof(H), varD);
+                }
                 return varD;
             }
             set => this.setVar(nameof(H), value);
