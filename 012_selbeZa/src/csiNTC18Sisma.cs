@@ -383,7 +383,7 @@ namespace selbeZa
                         if ((profile!=null) && (profile != ""))
                         {
                             // SLD and SLV are parsed independently. If one is missing, the other
-                            // is still applied. S_SLD and S_SLV are not recomputed on this path.
+                            // is still applied. S_SLD and S_SLV are then recomputed by update().
                             spettri.nodeParameter pSLD = spettri.getParameters(profile, Lat, Lng, "SLD");
                             if (pSLD != null)
                             {
@@ -403,6 +403,8 @@ namespace selbeZa
                                 Tc_SLV = pSLV.Tc;
                                 refresh();
                             }
+                            update();
+                            refresh();
                         }
                     }
                 }
