@@ -265,7 +265,7 @@ namespace selbeZa
 						x = Convert.ToDouble(values[1]);
 						y = Convert.ToDouble(values[2]);
 					}
-					catch { }
+					catch { line = sr.ReadLine(); continue; }
 				}
 				if (values.Length >= 4) vincolo = values[3];
 				// Loads are read only when both fields are present; a fifth field on its own is
