@@ -278,7 +278,7 @@ namespace selbeZa
                 else if (tipoArchivio.Equals("prezzi"))
                     return 2;
             }
-            else if (ext.Contains("studio") || ext.Contains("impresa") || ext.Contains("condo") || ext.Contains("stime"))
+            else if (ext.Contains("studio") || ext.Contains("impresa") || ext.Contains("condo") || ext.Contains("stima"))
             {
                 if (tipoArchivio.Equals("anagrafica"))
                     return 2;

@@ -203,7 +203,7 @@ namespace selbeZa
         {
             if (mode == csiObject.checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
             {
-                return csiCheck.getTrue();
+                return csiCheck.getFalse("Nome già esistente");
             }
             // Only an empty Nome fails. Nome is assumed non-null, since Equals is called on it.
             if (Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
@@ -462,7 +462,7 @@ namespace selbeZa
             component.executeProcess = 0;
             component.executeProcessLabel = "Caricamento dati";
             string strLine;
-            StreamReader file = new StreamReader(filename);
+            using StreamReader file = new StreamReader(filename);
             while ((strLine = file.ReadLine()) != null)
             {
                 riga += 1;
@@ -488,7 +488,6 @@ namespace selbeZa
                     }
                 }
             }
-            file.Close();
             return true;
         }
         public override bool canSaveExternalData(int mode)
@@ -824,7 +823,7 @@ namespace selbeZa
                 // numbering changes.
                 GengisCommands.Remove("Disegna");
             }
-            if (ExtStrings.existsString(getExt(), "edi;condo;stime;edimur"))
+            if (ExtStrings.existsString(getExt(), "edi;condo;stima;edimur"))
             {
                 ac = new csiActionCommand(component, this);
                 ac.cmd = 5;
