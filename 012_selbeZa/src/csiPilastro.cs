@@ -169,6 +169,7 @@ namespace selbeZa
         {
             csiPiano piano = getPiano();
             csiTipologia tip = getTipologia();
+            if (object.Equals(tip, null)) return null;
             double h = piano.h;
 
             csiShape3D shp = tip.getShape3D(mode, null);
