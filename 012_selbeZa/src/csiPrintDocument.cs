@@ -162,6 +162,7 @@ namespace selbeZa
             // output.
             outfilename = getDefaultFilename() + ".docx";
 
+            bool bOpened = false;
             try
             {
                 // The template is copied with overwrite enabled, and all later edits go to this
@@ -171,6 +172,7 @@ namespace selbeZa
 
                 wp = new Wordprocessor();
                 wp.open(this.template);
+                bOpened = true;
                 wp.pathInclude = pathInclude;
                 wp.uservars = uservars;
 
@@ -181,7 +183,19 @@ namespace selbeZa
             catch (Exception ex)
             {
                 // On any failure the method shows the error and returns false. If the failure came
-                // after the `Wordprocessor` was created, `wp` stays assigned.
+                // after the document was opened, it is closed again and `wp` is reset to null;
+                // otherwise `wp` stays assigned.
+                if (bOpened)
+                {
+                    try
+                    {
+                        wp.close();
+                    }
+                    catch
+                    {
+                    }
+                    wp = null;
+                }
                 csiActionCommand ac = new csiActionCommand(component, this);
                 ac.ShowError("Impossibile aprire il template: " + template + " (" + ex.Message + ")");
                 return false;
@@ -223,19 +237,21 @@ namespace selbeZa
                     {
                         try
                         {
-                            System.Diagnostics.Process process = new System.Diagnostics.Process();
-                            process.StartInfo.FileName = csiTaskManager.EdsDIR + "\\bin\\doc2pdf.exe";
-                            // The path is quoted so that spaces in the temp folder survive as a
-                            // single argument.
-                            process.StartInfo.Arguments = "\"" + outfilename + "\"";
-                            process.StartInfo.UseShellExecute = false;
-                            process.StartInfo.CreateNoWindow = true;
-                            process.StartInfo.WorkingDirectory = csiTaskManager.EdsDIR + "\\bin";
-                            process.Start();
-                            // Blocks until the converter exits. The exit code is not read; the
-                            // name is switched to the .pdf file beside the .docx either way.
-                            process.WaitForExit();
-                            outfilename = Path.ChangeExtension(outfilename, ".pdf");
+                            using (System.Diagnostics.Process process = new System.Diagnostics.Process())
+                            {
+                                process.StartInfo.FileName = csiTaskManager.EdsDIR + "\\bin\\doc2pdf.exe";
+                                // The path is quoted so that spaces in the temp folder survive as a
+                                // single argument.
+                                process.StartInfo.Arguments = "\"" + outfilename + "\"";
+                                process.StartInfo.UseShellExecute = false;
+                                process.StartInfo.CreateNoWindow = true;
+                                process.StartInfo.WorkingDirectory = csiTaskManager.EdsDIR + "\\bin";
+                                process.Start();
+                                // Blocks until the converter exits. The exit code is not read; the
+                                // name is switched to the .pdf file beside the .docx either way.
+                                process.WaitForExit();
+                                outfilename = Path.ChangeExtension(outfilename, ".pdf");
+                            }
                         }
                         catch (Exception ex)
                         {
@@ -338,10 +354,17 @@ namespace selbeZa
                 if (cmpArchivio != null)
                     parser.setComponent(cmpArchivio);
 
-                if (parser.parse_assignment(arrval[0], arrval[1]))
-                    return "";
-                else
-                    return cc;
+                try
+                {
+                    if (parser.parse_assignment(arrval[0], arrval[1]))
+                        return "";
+                    else
+                        return cc;
+                }
+                finally
+                {
+                    parser.setComponent(component);
+                }
             }
             else
                 return cc;
@@ -545,6 +568,7 @@ namespace selbeZa
                 if (bConverted)
                 {
                     wp.expandCsiTables(ListTables.ToArray());
+                    csiComponent cmpArchivioPrev = cmpArchivio;
                     for (int i = 1; i <= ListTables.Count; i++)
                     {
                         Wordprocessor.csiInfoTable csiTable = ListTables[i - 1];
@@ -556,21 +580,23 @@ namespace selbeZa
                             cmpArchivio = null;
 
                         // The global filter is the table's own filter or, if it has none, the
-                        // value of the first entry in Filters. It is cleared again after each
-                        // table so it does not leak into the next one.
+                        // filter registered in Filters for the table's type. It is cleared again
+                        // after each table so it does not leak into the next one.
                         parser.clearFilterG();
                         if(csiTable.filter != null && !csiTable.filter.Equals(""))
                             parser.setFilterG(csiTable.filter);
                         else
                         {
-                            if (Filters.Count > 0)
+                            string filterType;
+                            if (Filters.TryGetValue(csiTable.list_ot_type, out filterType))
                             {
-                                parser.setFilterG(Filters.First().Value);
+                                parser.setFilterG(filterType);
                             }
                         }
                         wp.replacePatternInTable(csiTable.table, new Regex(@"\{{1}[\w|\.|\=|\$]*\}{1}"), fcText);
                         parser.clearFilterG();
                     }
+                    cmpArchivio = cmpArchivioPrev;
                 }
                 else
                     wp.expandCsiTables(ListTables.ToArray());
@@ -616,9 +642,9 @@ namespace selbeZa
             if (ot_type != 0)
             {
                 obj = component.getObject(ot_type, component.getCurrentObject(ot_type));
-                if (obj == null)
-                    return "";
             }
+            if (obj == null)
+                return "";
 
             // The '=' form runs the numbered action; a number that does not parse, or is zero,
             // leaves the placeholder in place. The '.' form passes the name as the string
@@ -1180,7 +1206,7 @@ namespace selbeZa
 
             csiActionCommand ac = null;
 
-            if (Tipo.Equals("IMAGE") || Tipo.Equals("VIDEO") || Tipo.Equals("DOC") || Tipo.Equals("FOLDER"))
+            if (Tipo.Equals("Foto") || Tipo.Equals("Video") || Tipo.Equals("File") || Tipo.Equals("Cartella"))
             {
                 ac = new csiActionCommand(component, this);
                 ac.cmd = dic.Count + 1;
@@ -1193,7 +1219,7 @@ namespace selbeZa
                 ac.bRefreshView = false;
                 dic.Add(ac.title, ac);
             }
-            else if(Tipo.Equals("WEBLINK"))
+            else if(Tipo.Equals("Link"))
             {
                 ac = new csiActionCommand(component, this);
                 ac.cmd = 77;
@@ -1208,7 +1234,7 @@ namespace selbeZa
                 dic.Add(ac.title, ac);
             }
 
-            if (!Tipo.Equals("NOTE"))
+            if (!Tipo.Equals("Nota"))
             {
                 ac = new csiActionCommand(component, this);
                 ac.cmd = 74;
@@ -1311,7 +1337,7 @@ namespace selbeZa
                 csiProduct oProd = null;
                 try
                 {
-                    oProd = (csiProduct)csiObjectLink.getCsiObject(component, Elemento);
+                    oProd = (csiProduct)csiObjectLink.getCsiObject(component, Link);
                 }
                 catch
                 {
