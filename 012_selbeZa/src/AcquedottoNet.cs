@@ -76,16 +76,14 @@ namespace selbeZa {
 					if (!pc.getVarS("Nome").StartsWith("_", StringComparison.Ordinal)) list.Add("profilo " + pc.getVarS("Nome"));
 				}
 			}
-			// The list changes only when at least one name qualifies. The two Insert(0, ...) calls
+			// The list is rebuilt every time, also when no name qualifies. The two Insert(0, ...) calls
 			// run in reverse, so for a name "A" the result is ["Tutta la rete", "Esplora dati",
 			// "profilo A"]. Index 1 is therefore always "Esplora dati", as in the default list.
-			if (list.Count > 0) {
-				list.Insert(0, "Esplora dati");
-				list.Insert(0, "Tutta la rete");
-				// _ListofSelezione is static, so this replacement also shows up in every other
-				// instance of this class.
-				_ListofSelezione = list.ToArray();
-			}
+			list.Insert(0, "Esplora dati");
+			list.Insert(0, "Tutta la rete");
+			// _ListofSelezione is static, so this replacement also shows up in every other
+			// instance of this class.
+			_ListofSelezione = list.ToArray();
 			// Fills the static choice list of csiParametroConfigurazione from the first
 			// csiAcquedotto object (type 5020, index 0) of the component.
 			csiParametroConfigurazione._ListofTipoElemento = ((csiAcquedotto)component.getObject(5020, 0)).getConfigurationElementsForModify();

@@ -53,20 +53,17 @@ namespace selbeZa
                 {
                     // Explore sections whose name begins with an underscore are left out of the
                     // selection list.
-                    if (!item.getVarS("Nome")[0].Equals('_'))
+                    if (!item.getVarS("Nome").StartsWith("_"))
                         profili.Add("profilo " + item.getVarS("Nome"));
                 }
             }
-            // With no listed profile the shared list is left as it was.
-            if (profili.Count > 0)
-            {
-                // Inserting at 0 twice puts "Tutta la rete" first and "Esplora dati" second. For
-                // profiles A and B the list becomes ["Tutta la rete", "Esplora dati", "profilo A",
-                // "profilo B"], keeping indices 0 and 1 where update and Selezione expect them.
-                profili.Insert(0, "Esplora dati");
-                profili.Insert(0, "Tutta la rete");
-                _ListofSelezione = profili.ToArray();
-            }
+            // The shared list is rebuilt every time, so it offers only this project's profiles.
+            // Inserting at 0 twice puts "Tutta la rete" first and "Esplora dati" second. For
+            // profiles A and B the list becomes ["Tutta la rete", "Esplora dati", "profilo A",
+            // "profilo B"], keeping indices 0 and 1 where update and Selezione expect them.
+            profili.Insert(0, "Esplora dati");
+            profili.Insert(0, "Tutta la rete");
+            _ListofSelezione = profili.ToArray();
 
         }
         public override void setDefault()

@@ -90,15 +90,12 @@ namespace selbeZa
         foreach (csiObject o in pfilo)
           if (o.getVarS("Nome")[0] != '_') ltemp.Add("profilo " + o.getVarS("Nome"));
       }
-      // With no visible profiles, _ListofSelezione keeps its previous contents. Example: profiles
+      // _ListofSelezione is rebuilt every time, also with no visible profiles. Example: profiles
       // "A", "_B" and "C" give {"Tutta la rete", "Esplora dati", "profilo A", "profilo C"},
       // because each Insert at 0 pushes the earlier one down.
-      if (ltemp.Count > 0)  // inserimento infomazioni profili disponibili
-      {
-        ltemp.Insert(0, "Esplora dati");
-        ltemp.Insert(0, "Tutta la rete");
-        _ListofSelezione = ltemp.ToArray();
-      }
+      ltemp.Insert(0, "Esplora dati");  // inserimento infomazioni profili disponibili
+      ltemp.Insert(0, "Tutta la rete");
+      _ListofSelezione = ltemp.ToArray();
     }
 
     public override void setDefault() {

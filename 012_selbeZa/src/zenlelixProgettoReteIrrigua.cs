@@ -333,16 +333,12 @@ namespace selbeZa {
           if (prof.getVarS("Nome")[0] != '_')
           lst.Add("profilo " + prof.getVarS("Nome"));
       }
-      // The shared list is rebuilt only when at least one profile qualifies; otherwise the
-      // previous list stays. For profiles "A" and "_B" the result is {"Tutta la rete", "Esplora
-      // dati", "profilo A"}. The two inserts at 0 are in reverse so that the fixed entries end up
-      // at positions 0 and 1.
-      if (lst.Count > 0)
-      {
-        lst.Insert(0, "Esplora dati");
-        lst.Insert(0, "Tutta la rete");
-        _ListofSelezione = lst.ToArray();
-      }
+      // The shared list is rebuilt every time, also with no qualifying profile. For profiles "A"
+      // and "_B" the result is {"Tutta la rete", "Esplora dati", "profilo A"}. The two inserts at
+      // 0 are in reverse so that the fixed entries end up at positions 0 and 1.
+      lst.Insert(0, "Esplora dati");
+      lst.Insert(0, "Tutta la rete");
+      _ListofSelezione = lst.ToArray();
       // This fills a static list in another class from the first irrigation network object, so it
       // affects every configuration parameter.
       csiParametroConfigurazione._ListofTipoElemento = ((csiReteIrrigua)component.getObject(csiDefine.OT_RETEIRRIGUA, 0)).getConfigurationElementsForModify();
