@@ -682,9 +682,9 @@ namespace selbeZa
 
         public override csiCheck getCheck(checkMode mode)
         {
-            // An insert is rejected when a row of this type already has a matching "Name". For any
+            // An insert is rejected when a row of this type already has a matching "Nome". For any
             // mode, an empty Nome is rejected. Everything else passes.
-            if (mode == checkMode.insert && component.getDataCount(csiType(), "Name", Nome) > 0)
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
                 return csiCheck.getFalse("Name already present");
             else if (Nome.Equals(""))
                 return csiCheck.getFalse("Name missing");
@@ -1370,8 +1370,15 @@ namespace selbeZa
         public double getProgByPoint(csiDrawMode mode, double x, double y, bool bLocal)
         {
             double p = 0;
-            int i = getNearestVertex(mode, loadCoords(mode.drawmode), x, y, bLocal);
+            coords = loadCoords(mode.drawmode);
+            int i = getNearestVertex(mode, coords, x, y, bLocal);
             if (i == 0) return p;
+            if (!bLocal)
+            {
+                csiRifInfo rif = getRif(component.getDrawObject(mode.view));
+                x -= rif.x;
+                y -= rif.y;
+            }
             double d1 = geometry.getDist(x, y, coords[i - 1].x, coords[i - 1].y);
             double d2 = 0;
             if (i == 1)
@@ -1415,6 +1422,7 @@ namespace selbeZa
                 component.addNewObject(csiElemClone);
 
                 ptc.Clear();
+                coords = loadCoords(mode.drawmode);
                 for (int j = 1; j <= i; j++)
                     ptc.Add(new point3D(coords[j - 1]));
                 saveCoords(mode.drawmode, ptc.ToArray());
