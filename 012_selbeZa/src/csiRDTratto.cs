@@ -602,15 +602,15 @@ namespace selbeZa
                     }
                 }
 
-                csiRDRete rdRete = (csiRDRete)component.getObject(csiSchemaModel.csiRDRete, 1);
-                if (rdRete != null && rdRete.LungCalcAutom) Lunghezza = geometry.calcLenPolilinea(loadCoords(mode.drawmode));
-
                 if (mode.drawmode == 0)
                 {
                     if (isGis()) csiGeoreferenziazione.updateObjByCAD(component, this, coords);
                 }
                 else if (mode.drawmode == 10)
                     csiGeoreferenziazione.updateObjByGIS(component, this, coords);
+
+                csiRDRete rdRete = (csiRDRete)component.getObject(csiSchemaModel.csiRDRete, 1);
+                if (rdRete != null && rdRete.LungCalcAutom) Lunghezza = geometry.calcLenPolilinea(loadCoords(0));
 
                 // No stored geometry before this call means a newly drawn conduit. Its ends are
                 // then linked by proximity to existing nodes instead of moving them.
@@ -801,6 +801,7 @@ namespace selbeZa
         public virtual void invertVertex()
         {
             coords = loadCoords(0);
+            if (Object.Equals(coords, null)) return;
             // Only the geometry is reversed. Origine and Recapito keep their values.
             Array.Reverse(coords);
             saveCoords(0, coords);
@@ -1125,7 +1126,7 @@ namespace selbeZa
                 return true;
             }
 
-            if (key.Equals("Divide"))
+            if (key.Equals("Dividi"))
             {
                 // A split needs at least three vertices, so that an interior vertex can end the
                 // first part and start the second.
@@ -1420,7 +1421,7 @@ namespace selbeZa
                     // xV è la progressiva procedendo da END A START
                     double xV = L - csiRappresentazioneMultiLinea.getProg(this, i, false);
                     // qtV è la quota corretta nel senso corrente di END A START
-                    double qtV = Qi - xV * p;
+                    double qtV = Qe - xV * p;
                     list.Add(new point3D(rif.x + xV * rif.sc, rif.y + qtV * rif.sc2));
                 }
 
@@ -2150,7 +2151,7 @@ namespace selbeZa
         /// <returns></returns>
         public double[] getSezParams()
         {
-            return new double[] { Altezza / 1000.0, Larghezza / 1000.0 };
+            return new double[] { Altezza, Larghezza };
         }
 
         /// <summary>

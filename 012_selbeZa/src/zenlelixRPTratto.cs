@@ -961,12 +961,6 @@ namespace selbeZa
                     }
                 }
 
-                // With automatic length on, the length is computed from the coordinates of the
-                // mode being edited.
-                csiRPRete rete = (csiRPRete)component.getObject((int)csiObject.ot_type.OT_RPRETE, 1);
-                if (rete != null && rete.LungCalcAutom == true)
-                    Lunghezza = geometry.calcLenPolilinea(loadCoords(mode.drawmode));
-
                 // Keeps the plan and map copies aligned, following the same rule as the
                 // single-object setLocation.
                 if (mode.drawmode == csiDrawMode.WorldCAD)
@@ -976,6 +970,11 @@ namespace selbeZa
                 }
                 else if (mode.drawmode == csiDrawMode.LatLng)
                     csiGeoreferenziazione.updateObjByGIS(component, this, coords);
+
+                // With automatic length on, the length follows the plan polyline.
+                csiRPRete rete = (csiRPRete)component.getObject((int)csiObject.ot_type.OT_RPRETE, 1);
+                if (rete != null && rete.LungCalcAutom == true)
+                    Lunghezza = geometry.calcLenPolilinea(loadCoords(0));
 
                 // A null previous geometry means the link is being created. Its ends are snapped
                 // to nodes within tolerance 1 in plan coordinates, taking each node's name and
@@ -1775,7 +1774,7 @@ namespace selbeZa
             // command list is rebuilt on every call. The key-based branches are tried before those
             // keyed by action number.
             string reac = component.getCommandKey(getCommands(), action);
-            if (reac.Equals("Divide"))
+            if (reac.Equals("Dividi"))
             {
                 // Splitting needs an interior vertex, so fewer than three vertices shows a message
                 // and the action counts as handled.
