@@ -870,7 +870,6 @@ namespace selbeZa
                     for (int k = 1; k <= objAccess.Count; k++)
                     {
                         csiObjectAccess oa = objAccess[k - 1];
-                        oa.bDrawShow = true;
                         if (!oa.bDrawShow && mode.drawmode == (int)DrawModeType.modFlat) continue;
                         if (!oa.bDraw3DShow && mode.drawmode == (int)DrawModeType.mod3DView) continue;
 

@@ -345,7 +345,6 @@ namespace selbeZa
                     for (int i = 1; i <= A.Count; i++)
                     {
                         csiObjectAccess a = A[i - 1];
-                        a.bDrawShow = true;
                         if (!a.bDrawShow && mode.drawmode == (int)enumShape.SH_DEFAULT) continue;
                         if (!a.bDraw3DShow && mode.drawmode == (int)enumShape.SH_SOLID) continue;
 
@@ -965,6 +964,9 @@ namespace selbeZa
             //conta i serbatoi
             setVarI("Serbatoi", component.getDataCount((int)enumObjType.OT_NODO, "Tipo", "serbatoio"));
 
+            //conta gli erogatori
+            setVarI("Erogatori", component.getDataCount((int)enumObjType.OT_NODO, "Tipo", "erogatore"));
+
             //conta le condotte
             setVarI("Condotte", component.getDataCount((int)enumObjType.OT_TRATTO, "Tipo", "condotta"));
 
@@ -1198,6 +1200,7 @@ namespace selbeZa
             }
             catch (Exception)
             {
+                return false;
             }
 
             if (lines != null) File.WriteAllLines(filename, lines);
@@ -1318,7 +1321,7 @@ namespace selbeZa
                     else
                     {
                         // Longer lists are sent in rows of six; twelve values give two full rows.
-                        int n = A.Length / 6;
+                        int n = (A.Length + 5) / 6;
                         int nn = A.Length % 6;
                         for (int i = 1; i <= n; i++)
                         {
@@ -1389,77 +1392,83 @@ namespace selbeZa
             string stime = "";
 
             csiObject OBJ;
-            for (int i = 1; i <= epanet.Nperiods; i++)
+            try
             {
-                f.WriteLine("#Periodo: " + i.ToString());
-
-                // Report time of period i, in seconds from the start, is RepStart + RepStep·(i−1).
-                // With RepStart 0 and RepStep 3600, period 3 falls at 7200 s, two hours after DI.
-                int j = epanet.RepStart + (epanet.RepStep * (i - 1));       //secondi
-                DT = DI.AddSeconds((double)j);
-                stime = DT.ToString("dd/MM/yyyy-HH:mm:ss");
-
-                string id;
-                for (int j1 = 1; j1 <= epanet.NnodeResults; j1++)
+                for (int i = 1; i <= epanet.Nperiods; i++)
                 {
-                    id = epanet.nodeNamesResults[j1 - 1];
-                    nome = id;
-                    epanet.nodeNames.TryGetValue(id, out nome);
-                    if (nome.Equals("")) continue; //sono nodi torri
-                    // Node result fields per period: 0 flow, 1 head, 2 pressure, 3 quality. Link
-                    // fields below run from 0 to 7 in the order they are read.
-                    double Q = epanet.nodesResultData[i - 1, j1 - 1, 0];
-                    double H = epanet.nodesResultData[i - 1, j1 - 1, 1];
-                    double P = epanet.nodesResultData[i - 1, j1 - 1, 2];
-                    double QH2O = epanet.nodesResultData[i - 1, j1 - 1, 3];
+                    f.WriteLine("#Periodo: " + i.ToString());
 
-                    if (nome.Contains("Junction"))
-                    {
-                        f.WriteLine(stime + ";" + nome + ";ActualDemand=" + Q.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                        f.WriteLine(stime + ";" + nome + ";TotalHead=" + H.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    }
-                    else
-                    {
-                        f.WriteLine(stime + ";" + nome + ";NetInflow=" + Q.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                        f.WriteLine(stime + ";" + nome + ";ActualElevation=" + H.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    }
-                    f.WriteLine(stime + ";" + nome + ";Pressure=" + P.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    f.WriteLine(stime + ";" + nome + ";Quality=" + QH2O.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                }
+                    // Report time of period i, in seconds from the start, is RepStart + RepStep·(i−1).
+                    // With RepStart 0 and RepStep 3600, period 3 falls at 7200 s, two hours after DI.
+                    int j = epanet.RepStart + (epanet.RepStep * (i - 1));       //secondi
+                    DT = DI.AddSeconds((double)j);
+                    stime = DT.ToString("dd/MM/yyyy-HH:mm:ss");
 
-                for (int j1 = 1; j1 <= epanet.NlinkResults; j1++)
-                {
-                    id = epanet.linkNamesResults[j1 - 1];
-                    nome = id;
-                    epanet.linkNames.TryGetValue(id, out nome);
-                    if (nome.Equals("")) continue; //nodi generatori di torri
-
-                    double Q = epanet.linksResultData[i - 1, j1 - 1, 0];
-                    double V = epanet.linksResultData[i - 1, j1 - 1, 1];
-                    double DH = epanet.linksResultData[i - 1, j1 - 1, 2];
-                    double QH2O = epanet.linksResultData[i - 1, j1 - 1, 3];
-                    double Stato = epanet.linksResultData[i - 1, j1 - 1, 4];
-                    double Setting = epanet.linksResultData[i - 1, j1 - 1, 5];
-                    double RRate = epanet.linksResultData[i - 1, j1 - 1, 6];
-                    double FR = epanet.linksResultData[i - 1, j1 - 1, 7];
-
-                    if (nome.Contains("Pipe"))
+                    string id;
+                    for (int j1 = 1; j1 <= epanet.NnodeResults; j1++)
                     {
-                        f.WriteLine(stime + ";" + nome + ";Velocity=" + V.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                        f.WriteLine(stime + ";" + nome + ";FrictionFactor=" + FR.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                        f.WriteLine(stime + ";" + nome + ";ReactionRate=" + RRate.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        id = epanet.nodeNamesResults[j1 - 1];
+                        nome = id;
+                        epanet.nodeNames.TryGetValue(id, out nome);
+                        if (nome.Equals("")) continue; //sono nodi torri
+                        // Node result fields per period: 0 flow, 1 head, 2 pressure, 3 quality. Link
+                        // fields below run from 0 to 7 in the order they are read.
+                        double Q = epanet.nodesResultData[i - 1, j1 - 1, 0];
+                        double H = epanet.nodesResultData[i - 1, j1 - 1, 1];
+                        double P = epanet.nodesResultData[i - 1, j1 - 1, 2];
+                        double QH2O = epanet.nodesResultData[i - 1, j1 - 1, 3];
+
+                        if (nome.Contains("Junction"))
+                        {
+                            f.WriteLine(stime + ";" + nome + ";ActualDemand=" + Q.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                            f.WriteLine(stime + ";" + nome + ";TotalHead=" + H.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        }
+                        else
+                        {
+                            f.WriteLine(stime + ";" + nome + ";NetInflow=" + Q.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                            f.WriteLine(stime + ";" + nome + ";ActualElevation=" + H.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        }
+                        f.WriteLine(stime + ";" + nome + ";Pressure=" + P.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        f.WriteLine(stime + ";" + nome + ";Quality=" + QH2O.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
                     }
-                    else if (nome.Contains("Valve"))
+
+                    for (int j1 = 1; j1 <= epanet.NlinkResults; j1++)
                     {
-                        f.WriteLine(stime + ";" + nome + ";Velocity=" + V.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        id = epanet.linkNamesResults[j1 - 1];
+                        nome = id;
+                        epanet.linkNames.TryGetValue(id, out nome);
+                        if (nome.Equals("")) continue; //nodi generatori di torri
+
+                        double Q = epanet.linksResultData[i - 1, j1 - 1, 0];
+                        double V = epanet.linksResultData[i - 1, j1 - 1, 1];
+                        double DH = epanet.linksResultData[i - 1, j1 - 1, 2];
+                        double QH2O = epanet.linksResultData[i - 1, j1 - 1, 3];
+                        double Stato = epanet.linksResultData[i - 1, j1 - 1, 4];
+                        double Setting = epanet.linksResultData[i - 1, j1 - 1, 5];
+                        double RRate = epanet.linksResultData[i - 1, j1 - 1, 6];
+                        double FR = epanet.linksResultData[i - 1, j1 - 1, 7];
+
+                        if (nome.Contains("Pipe"))
+                        {
+                            f.WriteLine(stime + ";" + nome + ";Velocity=" + V.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                            f.WriteLine(stime + ";" + nome + ";FrictionFactor=" + FR.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                            f.WriteLine(stime + ";" + nome + ";ReactionRate=" + RRate.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        }
+                        else if (nome.Contains("Valve"))
+                        {
+                            f.WriteLine(stime + ";" + nome + ";Velocity=" + V.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        }
+                        f.WriteLine(stime + ";" + nome + ";Flow=" + Q.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        f.WriteLine(stime + ";" + nome + ";Headloss=" + DH.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        f.WriteLine(stime + ";" + nome + ";Quality=" + QH2O.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        f.WriteLine(stime + ";" + nome + ";Status=" + Stato.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
                     }
-                    f.WriteLine(stime + ";" + nome + ";Flow=" + Q.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    f.WriteLine(stime + ";" + nome + ";Headloss=" + DH.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    f.WriteLine(stime + ";" + nome + ";Quality=" + QH2O.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    f.WriteLine(stime + ";" + nome + ";Status=" + Stato.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
-            f.Close();
+            finally
+            {
+                f.Close();
+            }
 
             //carica file
             component.clearData(OT_SIMULREC);
@@ -1504,65 +1513,71 @@ namespace selbeZa
             hh.write(F, (short)TotrowSize, (short)epanet.Nperiods, (short)epanet.NnodeResults, (short)epanet.NlinkResults);
 
             csiObject OBJ;
-            for (int i = 1; i <= epanet.Nperiods; i++)
+            try
             {
-                int j = epanet.RepStart + (epanet.RepStep * (i - 1));       //secondi
-                DT = DI.AddSeconds((double)j);
-                stime = DT.ToString("dd/MM/yyyy-HH:mm:ss");
-
-                string id;
-                string nome = "";
-
-                //scrivo i dati dei nodi.
-                //( Q H - Pressione - Concentrazione )
-                for (int j1 = 1; j1 <= epanet.NnodeResults; j1++)
+                for (int i = 1; i <= epanet.Nperiods; i++)
                 {
-                    id = epanet.nodeNamesResults[j1 - 1];
-                    nome = id;
-                    epanet.nodeNames.TryGetValue(id, out nome);
-                    if (nome.Equals("")) continue; //sono nodi torri
-                    double Q = epanet.nodesResultData[i - 1, j1 - 1, 0];
-                    double H = epanet.nodesResultData[i - 1, j1 - 1, 1];
-                    double P = epanet.nodesResultData[i - 1, j1 - 1, 2];
-                    double QH2O = epanet.nodesResultData[i - 1, j1 - 1, 3];
+                    int j = epanet.RepStart + (epanet.RepStep * (i - 1));       //secondi
+                    DT = DI.AddSeconds((double)j);
+                    stime = DT.ToString("dd/MM/yyyy-HH:mm:ss");
 
-                    rh.write(F, stime, nome, "Q", Q.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    rh.write(F, stime, nome, "H", H.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    rh.write(F, stime, nome, "ActualElevation", H.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    rh.write(F, stime, nome, "Pr", P.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    rh.write(F, stime, nome, "Qh2o", QH2O.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                }
+                    string id;
+                    string nome = "";
 
-                //scrivo i dati dei tratti
-                //(Q DH Qh2o Stato V Ka ReactionRate)
-                for (int j1 = 1; j1 <= epanet.NlinkResults; j1++)
-                {
-                    id = epanet.linkNamesResults[j1 - 1];
-                    nome = id;
-                    epanet.linkNames.TryGetValue(id, out nome);
-                    if (nome.Equals("")) continue;
+                    //scrivo i dati dei nodi.
+                    //( Q H - Pressione - Concentrazione )
+                    for (int j1 = 1; j1 <= epanet.NnodeResults; j1++)
+                    {
+                        id = epanet.nodeNamesResults[j1 - 1];
+                        nome = id;
+                        epanet.nodeNames.TryGetValue(id, out nome);
+                        if (nome.Equals("")) continue; //sono nodi torri
+                        double Q = epanet.nodesResultData[i - 1, j1 - 1, 0];
+                        double H = epanet.nodesResultData[i - 1, j1 - 1, 1];
+                        double P = epanet.nodesResultData[i - 1, j1 - 1, 2];
+                        double QH2O = epanet.nodesResultData[i - 1, j1 - 1, 3];
 
-                    double Q = epanet.linksResultData[i - 1, j1 - 1, 0];
-                    double V = epanet.linksResultData[i - 1, j1 - 1, 1];
-                    double DH = epanet.linksResultData[i - 1, j1 - 1, 2];
-                    double QH2O = epanet.linksResultData[i - 1, j1 - 1, 3];
-                    double Stato = epanet.linksResultData[i - 1, j1 - 1, 4];
-                    double Setting = epanet.linksResultData[i - 1, j1 - 1, 5];
-                    double RRate = epanet.linksResultData[i - 1, j1 - 1, 6];
-                    double FR = epanet.linksResultData[i - 1, j1 - 1, 7];
+                        rh.write(F, stime, nome, "Q", Q.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        rh.write(F, stime, nome, "H", H.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        rh.write(F, stime, nome, "ActualElevation", H.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        rh.write(F, stime, nome, "Pr", P.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        rh.write(F, stime, nome, "Qh2o", QH2O.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                    }
 
-                    rh.write(F, stime, nome, "Q", Q.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    rh.write(F, stime, nome, "DH", DH.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    rh.write(F, stime, nome, "Qh2o", QH2O.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    rh.write(F, stime, nome, "Stato", Stato.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    rh.write(F, stime, nome, "V", V.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));                        
-                    // The Ka record is filled from link field 7, the same value the text writer
-                    // labels FrictionFactor.
-                    rh.write(F, stime, nome, "Ka", FR.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
-                    rh.write(F, stime, nome, "ReactionRate", RRate.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                    //scrivo i dati dei tratti
+                    //(Q DH Qh2o Stato V Ka ReactionRate)
+                    for (int j1 = 1; j1 <= epanet.NlinkResults; j1++)
+                    {
+                        id = epanet.linkNamesResults[j1 - 1];
+                        nome = id;
+                        epanet.linkNames.TryGetValue(id, out nome);
+                        if (nome.Equals("")) continue;
+
+                        double Q = epanet.linksResultData[i - 1, j1 - 1, 0];
+                        double V = epanet.linksResultData[i - 1, j1 - 1, 1];
+                        double DH = epanet.linksResultData[i - 1, j1 - 1, 2];
+                        double QH2O = epanet.linksResultData[i - 1, j1 - 1, 3];
+                        double Stato = epanet.linksResultData[i - 1, j1 - 1, 4];
+                        double Setting = epanet.linksResultData[i - 1, j1 - 1, 5];
+                        double RRate = epanet.linksResultData[i - 1, j1 - 1, 6];
+                        double FR = epanet.linksResultData[i - 1, j1 - 1, 7];
+
+                        rh.write(F, stime, nome, "Q", Q.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        rh.write(F, stime, nome, "DH", DH.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        rh.write(F, stime, nome, "Qh2o", QH2O.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        rh.write(F, stime, nome, "Stato", Stato.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        rh.write(F, stime, nome, "V", V.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));                        
+                        // The Ka record is filled from link field 7, the same value the text writer
+                        // labels FrictionFactor.
+                        rh.write(F, stime, nome, "Ka", FR.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                        rh.write(F, stime, nome, "ReactionRate", RRate.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                    }
                 }
             }
-            F.Close();
+            finally
+            {
+                F.Close();
+            }
 
             //carica file
             component.clearData(OT_SIMULREC);

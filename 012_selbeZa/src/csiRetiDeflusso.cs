@@ -220,9 +220,6 @@ namespace selbeZa {
             SWMM inp = null;
             try
             {
-                // Only a failure while building the model yields false. A failure while
-                // serialising it leaves list null, so no file is written and true is still
-                // returned.
                 inp = makeModelSWMM();
             }
             catch { return false; }
@@ -231,7 +228,7 @@ namespace selbeZa {
             {
                 list = inp.getAsInpFile();
             }
-            catch (Exception) { }
+            catch (Exception) { return false; }
             if (list != null)
                 File.WriteAllLines(filename, list);
             return true;
