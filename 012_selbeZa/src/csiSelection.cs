@@ -265,7 +265,7 @@ namespace selbeZa
             set
             {
                 string elems = "";
-                for (int i = 1; i <= value.Length; i++)
+                for (int i = 1; value != null && i <= value.Length; i++)
                 {
                     // Null entries are written as "0", so the getter rebuilds the same positions.
                     if (value[i - 1] != null)
