@@ -75,7 +75,7 @@ namespace selbeZa
             }
             else if (mode.viewmodeName == "Verifiche locali")
             {
-                txt += "\r\n" + String.Format("agCLD={0:0.##} agCLV={1:0.##}", ag_DLV, ag_CLV);
+                txt += "\r\n" + String.Format("agDLV={0:0.##} agCLV={1:0.##}", ag_DLV, ag_CLV);
                 txt += "\r\n" + String.Format("Impegno={0:0.##}", Impegno4);
             }
             else if (mode.viewmodeName == "Verifiche terreno")
@@ -510,7 +510,7 @@ namespace selbeZa
                     else
                         ac.columns = "Nome;Muro;L;H;K;De;Du;t;Lp;A;Q;P;GG;N;tod;fd;sigma;Vt;Vpf;Vu;Mu;E;G";
                 }
-                else if (ac.mode == 1) ac.columns = "Nome;Piano;Muro;Ned1;Ved1;Med1;Mu1,Vu1;Impegno1";
+                else if (ac.mode == 1) ac.columns = "Nome;Piano;Muro;Ned1;Ved1;Med1;Mu1;Vu1;Impegno1";
                 else if (ac.mode == 2) ac.columns = "Nome;Piano;Muro;Impegno2";
                 else if (ac.mode == 3) ac.columns = "Nome;Piano;Muro;dx_SLD;dy_SLD;r;Impegno3";
                 else if (ac.mode == 4) ac.columns = "Nome;Piano;Muro;Impegno4";
@@ -526,8 +526,8 @@ namespace selbeZa
 
             String x_piano = component.getCurrentObjectName(400);
             
-            // The name is set only when a current floor name is returned.
-            if (x_piano != "") s.Nome = component.getNextNameF(s.csiType(), muro.Nome + "-", "Piano", x_piano);
+            // The name is set only when a current floor name is returned and a wall is given.
+            if (x_piano != "" && muro != null) s.Nome = component.getNextNameF(s.csiType(), muro.Nome + "-", "Piano", x_piano);
             // Muro and Piano are set only when a wall is given.
             if (muro != null) { s.Muro = muro.Nome; s.Piano = muro.getPiano(); }
 
