@@ -8,7 +8,6 @@ namespace selbeZa
         {}
         public csiGerarchiaTubazioni(csiComponent component, int index, bool bInit) : base(component, index, bInit)
         {
-            if (bInit) init();
         }
         public override void init()
         {

@@ -7,12 +7,10 @@ namespace selbeZa
         public csiGroup(csiComponent component, int index) : base(component, index)
         {}
         /// <summary>
-        /// With bInit set, csiSelection's constructor already calls init and this one calls it
-        /// again. init overrides must therefore tolerate repeated calls.
+        /// With bInit set, csiSelection's constructor calls init.
         /// </summary>
         public csiGroup(csiComponent component, int index, bool bInit) : base(component, index, bInit)
         {
-            if (bInit) init();
         }
         public override void init()
         {

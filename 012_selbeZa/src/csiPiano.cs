@@ -39,7 +39,6 @@ namespace selbeZa
         }
         public csiPiano(csiComponent component, int index, bool bInit) : base(component, index, bInit)
         {
-            if (bInit) init();
         }
 
         public override void init()

@@ -14,12 +14,10 @@ namespace selbeZa
         public csiSection(csiComponent component, int index) : base(component, index)
         {}
         /// <summary>
-        /// init also runs in every base constructor that receives bInit, so it runs several times
-        /// per object.
+        /// init runs once, in the base constructor that receives bInit.
         /// </summary>
         public csiSection(csiComponent component, int index, bool bInit) : base(component, index, bInit)
         {
-            if (bInit) init();
         }
         public override void init()
         {

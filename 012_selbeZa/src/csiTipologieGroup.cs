@@ -16,7 +16,6 @@ namespace selbeZa
         /// </summary>
         public csiTipologieGroup(csiComponent component, int index, bool bInit) : base(component, index, bInit)
         {
-            if (bInit) init();
         }
         public override void init()
         {
