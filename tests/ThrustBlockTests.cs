@@ -45,8 +45,6 @@ namespace tests
             v.TipoPosizione = "curva"; v.diametro = 500; v.Pc = 3; v.alfa = 90;
             v.Lmax = 2; v.Lmin = 1; v.hi = 2; v.hs = 1; v.Ss = 0.3; v.Si = 0.2; v.H = 2; v.fa = 0.5;
             v.gamma_t = 18; v.phi = 30; v.Kp = 3; v.UsaSpintaTerreno = true;
-            // Lint and the cover r are stored by a pass and read by the next, as on successive edits.
-            v.recalc("diametro");
             v.recalc("diametro");
 
             double R = 2 * 300 * Math.PI * 0.25 / 4 * Math.Sin(Math.PI / 4);

@@ -585,8 +585,10 @@ namespace selbeZa
                 // from combGEO, which init loads, so recalc depends on init having run.
                 SL.setGammaR(combGEO.TauBlk, combGEO.RibBlk, combGEO.QlimBlk);
                 //Calcola il volume del blocco
+                setVarD("Lint", this.Lmax - (this.Lmax - this.Lmin) * this.hs / this.hi);
                 double _Volume = getVolumeBlocco(0);
                 double _hBlocco = getHBlocco();
+                setVarD("r", (this.H - _hBlocco));
                 //Calcola il peso specifico del Cls
                 double _gammaCls = getPesoCls();
                 //Calcola la spinta idrostatica del fluido
@@ -605,7 +607,7 @@ namespace selbeZa
                 double _Abase = (this.Lmax + this.Lmin) * this.hi / 2;
                 // Lint is the block width at depth hs, read off the straight taper from Lmax at
                 // the front face to Lmin at depth hi. Example: Lmax 2, Lmin 1, hi 2, hs 1 gives 2
-                // - 1*1/2 = 1.5 m. It is stored as "Lint" further down, and getVolumeBlocco,
+                // - 1*1/2 = 1.5 m. It is stored as "Lint" before the volume, and getVolumeBlocco,
                 // calcMStab and the drawings all read it from there. The vertical load on the next
                 // line adds the block weight to (Pt + _PesoTubo) times the mean of this width and
                 // Lmin. Example: with Wblocco 60, Pt 2, _PesoTubo 1.96, _b 1.5, Lmin 1, Wtot = 60
@@ -625,7 +627,7 @@ namespace selbeZa
                 if (!this.UsaSpintaTerreno)
                 {
                     //In caso di carico non centrato nella fondazione
-                    double _ecc = this.R / _Wtot;
+                    double _ecc = _SpeffIdro / _Wtot;
                     double _sigmat_min = _Wtot / _Abase * (1 - 6 * _ecc / (this.hi));
                     double _sigmat_max2 = _Wtot / _Abase * (1 + 6 * _ecc / (this.hi));
                     // Example: mean 33.3 kPa, e 0.1, hi 2 gives 33.3*(1 + 0.3) = 43.3 kPa, stored
@@ -635,6 +637,9 @@ namespace selbeZa
                
 
                 
+                setVarD("R", _SpeffIdro);
+                setVarD("Sp", _SpintaPassiva);
+                setVarD("Wtot", _Wtot);
                 //Momento stabilizzante
                 double _Mstab = calcMStab(false);
 
