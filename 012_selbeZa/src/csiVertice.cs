@@ -203,7 +203,7 @@ namespace selbeZa
                     if (File.Exists(component.getBlocksPath() + strBlock))
                     {
                         mode.view.setLink(getLink());
-                        mode.cadView().addBlock3d(getX(), getY(), 0, component.getBlocksPath() + strBlock, 1, 1, 0, getLink(), false);
+                        mode.cadView().addBlock3d(getX(), getY(), 0, component.getBlocksPath() + strBlock, scaleBlock, scaleBlock, 0, getLink(), false);
                     }
             }
             // The previous layer is restored in every mode, including when nothing was drawn.
