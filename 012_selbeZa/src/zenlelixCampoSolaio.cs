@@ -88,8 +88,8 @@ namespace selbeZa
         {
             base.copyFrom(csiObj);
             csiCampoSolaio s = (csiCampoSolaio)csiObj;
-            this.Piano = this.Piano;
-            this.Solaio = this.Solaio;
+            this.Piano = s.Piano;
+            this.Solaio = s.Solaio;
             this.InclX = s.InclX;
             this.InclY = s.InclY;
             this.G1 = s.G1;
@@ -109,7 +109,7 @@ namespace selbeZa
         public override bool checkSection(csiSection section)
         {
             double deltarot = Math.Abs(this.getRotZ() - section.rotZ);
-            return (Math.Cos(deltarot) - 1) < 0.001;
+            return Math.Abs(Math.Cos(deltarot * Math.PI / 180) - 1) < 0.001;
         }
 
         public override string[] getHideProperties()
@@ -540,7 +540,7 @@ namespace selbeZa
             {
                 if (elemRotZ == 0 || Math.Abs(elemRotZ) == 180)
                     incY = Math.Abs(Math.Cos(InclY * Math.PI / 180));
-                else if (Math.Abs(this.getRotZ()) == 90 || Math.Abs(this.getRotZ()) == 270)
+                else if (Math.Abs(elemRotZ) == 90 || Math.Abs(elemRotZ) == 270)
                     incX = Math.Abs(Math.Cos(InclY * Math.PI / 180));
             }
             double[] ret = { incX, incY };
@@ -614,8 +614,8 @@ namespace selbeZa
             // The offset is computed only for four-vertex fields. Otherwise the method returns the
             // absolute coordinates of vertex 0.
             if (this.coords.Length != 4) return ret;
-            // The vertex is chosen by rotation: 0→0, 90→1, 180→2, 270→3. Angles below 90 use
-            // vertex 0, and angles between 90 and 180 use vertex 1.
+            // The vertex is chosen by rotation: 0→0, 90→1, 180→2, 270→3. Other angles use
+            // the vertex of the multiple of 90 below them (45 uses 0, 200 uses 2); negative ones use 0.
             if (this.getRotZ() == 0)
             {
                 ret.x = coords[0].x - this.getX(0);
@@ -647,6 +647,16 @@ namespace selbeZa
                 {
                     ret.x = coords[1].x - this.getX(0);
                     ret.y = coords[1].y - this.getY(0);
+                }
+                else if (this.getRotZ() < 270)
+                {
+                    ret.x = coords[2].x - this.getX(0);
+                    ret.y = coords[2].y - this.getY(0);
+                }
+                else
+                {
+                    ret.x = coords[3].x - this.getX(0);
+                    ret.y = coords[3].y - this.getY(0);
                 }
             }
             return ret;
