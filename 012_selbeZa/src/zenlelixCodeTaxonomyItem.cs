@@ -84,7 +84,7 @@ namespace selbeZa
             // Writes into the variable named by getVarPos, so a subclass must override it. This
             // item gets pos, and the others, in array order, get a running counter that skips pos.
             // Example with items A, B, C, where this is B and pos is 1: A gets 2, B gets 1 and C
-            // gets 4, because the counter also advances on this item.
+            // gets 3.
             String sname = getVarPos();
             csiObject[] objs = component.getObjects(csiType());
             if (!Object.Equals(objs, null))
@@ -94,8 +94,7 @@ namespace selbeZa
                 {
                     if (i == pos) i++;
                     if (objs[j - 1].ID == ID) objs[j - 1].setVar(sname, pos);
-                    else objs[j - 1].setVar(sname, i);
-                    i++;
+                    else objs[j - 1].setVar(sname, i++);
                 }
             }
         }
