@@ -149,8 +149,8 @@ namespace selbeZa
             // per character. For example, 5,000 counted out of a 10,000-byte file gives 50.
             long actual = 0;
             StreamReader sr = new StreamReader(filename);
+            try {
             string s = sr.ReadLine();
-            actual += s.Length + 2;
             int i = 0;
             while (!Object.Equals(s, null))
             {
@@ -178,7 +178,9 @@ namespace selbeZa
                     s = sr.ReadLine();
                 }
             }
-            sr.Close();
+            } finally {
+                sr.Close();
+            }
             return true;
         }
         public override bool canSaveExternalData(int mode)

@@ -838,7 +838,7 @@ namespace selbeZa
 		}
 		public override bool loadExternalData(string filename)
 		{
-			StreamReader reader = new StreamReader(filename);
+			using StreamReader reader = new StreamReader(filename);
 			// The first line is a header and is always skipped.
 			string line = reader.ReadLine(); // legge l'intestazione
 			line = reader.ReadLine();
@@ -870,7 +870,6 @@ namespace selbeZa
 				csiPd cpt = csiPd.add(component, codice, titolo, descrizione);
 				line = reader.ReadLine();
 			}
-			reader.Close();
 			return true;
 		}
 		#endregion

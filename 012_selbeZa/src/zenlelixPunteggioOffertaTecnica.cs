@@ -171,7 +171,7 @@ namespace selbeZa
 			if (!File.Exists(filename))
 				return false;
 
-			StreamReader reader = new StreamReader(filename);
+			using StreamReader reader = new StreamReader(filename);
 
 			// The first line is a header, like the one saveExternalData writes, and is discarded.
 			// The second read gives the first data row.
@@ -210,7 +210,6 @@ namespace selbeZa
 				idx++;
 			}
 
-			reader.Close();
 			return true;
 		}
 
