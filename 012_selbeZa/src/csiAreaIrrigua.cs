@@ -449,9 +449,9 @@ namespace selbeZa
                         if(ogg!=null)
                         {
                             // A pipe with no sprinkler within tolerance is made a secondary pipe.
-                            // Otherwise it is a delivery pipe.
-                            ogg.Tipo = line.Irrigatori.Count > 0 ? "erogatrice":"secondaria";
-                            ogg.Stile = line.Irrigatori.Count > 0 ? "CondottaErogatrice" : "CondottaSecondaria";
+                            // Otherwise it is a pipe with point sprinklers.
+                            ogg.Tipo = line.Irrigatori.Count > 0 ? "con irrigatori puntuali":"secondaria";
+                            ogg.Stile = line.Irrigatori.Count > 0 ? "CondottaIrrPuntuali" : "CondottaSecondaria";
                             foreach (point3D p in line.Irrigatori)
                             {
                                 // Finds the existing sprinkler object at the point, within 0.1, so

@@ -587,7 +587,7 @@ namespace selbeZa
                     tps.Add(148);
                 else if (Tipo == "secondaria")
                     tps.Add(147);
-                else if (Tipo == "erogatrice")
+                else if (Tipo == "con irrigatori puntuali")
                     tps.Add(647);
             }
             else
