@@ -46,7 +46,6 @@ namespace selbeZa
 
                         if (fillObject(OBJ, map, fields, values))
                             component.addNewObject(OBJ);
-						if (i >= 100) return true;
                     }
                 }
                 catch (Exception)
