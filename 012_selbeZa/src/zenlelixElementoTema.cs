@@ -216,7 +216,7 @@ namespace selbeZa
             else if (Operazione.Equals("Cambia colore"))
                 list.AddRange(new string[] { "Proprieta", "ColoreIniziale", "ColoreFinale" });
             else if (Operazione.Equals("Mappa colore"))
-                list.AddRange(new string[] { "Colore", "ColoreIniziale", "ColoreFinale" });
+                list.AddRange(new string[] { "Colore" });
             return list.ToArray();
         }
 
@@ -372,8 +372,18 @@ namespace selbeZa
             DataTable dt = component.getDataTable(csiType());
             if (!Object.Equals(dt, null))
             {
+                DataTable backup = dt.Copy();
                 dt.Clear();
-                dt.ReadXml(filename);
+                try
+                {
+                    dt.ReadXml(filename);
+                }
+                catch
+                {
+                    dt.Clear();
+                    dt.Merge(backup);
+                    throw;
+                }
             }
             return true;
         }
