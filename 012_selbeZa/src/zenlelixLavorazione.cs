@@ -364,9 +364,9 @@ namespace selbeZa
 		[Description("Saldo [euro]"), Category("P) Pagamenti"), TypeConverter(typeof(edsLibraryDoubleConverter)), Json(true)]
 		public double Saldo
 		{
-			// Saldo is an absolute difference, so overpaying and underpaying look the same. With
-			// Importo 1320, payments of 1500 or of 1140 both give 180.
-			get { return setVarD("Saldo", Math.Abs(calcPagamento() - Importo)); }
+			// Saldo is Importo minus payments, so an overpayment shows as negative. With
+			// Importo 1320, payments of 1500 give -180 and payments of 1140 give 180.
+			get { return setVarD("Saldo", Importo - calcPagamento()); }
 		}
 		[Description("Numero di attività nella consulenza"), Category("R) Riepilogo"), Json(true)]
 		public int Attività
