@@ -115,25 +115,27 @@ namespace selbeZa
             psi.RedirectStandardOutput = true;
             psi.Verb = "runas";
 
-            Process proc = new Process();
-            proc.StartInfo = psi;
-
-            bool result = proc.Start();
-
-            if (result)
+            using (Process proc = new Process())
             {
-                // All output is read before WaitForExit, so the child cannot block on a full
-                // output pipe.
-                string resp = proc.StandardOutput.ReadToEnd();
-                proc.WaitForExit();
+                proc.StartInfo = psi;
 
-                // Empty lines are dropped, so the array holds only non-empty CRLF-separated lines.
-                string[] arr = resp.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                bool result = proc.Start();
 
-                return arr;
+                if (result)
+                {
+                    // All output is read before WaitForExit, so the child cannot block on a full
+                    // output pipe.
+                    string resp = proc.StandardOutput.ReadToEnd();
+                    proc.WaitForExit();
+
+                    // Empty lines are dropped, so the array holds only non-empty CRLF-separated lines.
+                    string[] arr = resp.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+
+                    return arr;
+                }
+                else
+                    return null;
             }
-            else
-                return null;
 
         }
 
