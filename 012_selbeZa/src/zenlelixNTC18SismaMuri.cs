@@ -119,7 +119,7 @@ namespace selbeZa
 
             // The overturning beta keeps 1 as is and otherwise takes 1.5 times Beta_SLV, so "0.38"
             // becomes 0.57.
-            double betaRib = System.Convert.ToDouble(this.Beta_SLV);
+            double betaRib = System.Convert.ToDouble(this.Beta_SLV, System.Globalization.CultureInfo.InvariantCulture);
             if (betaRib == 1) setVar("Beta_Rib", Math.Round(betaRib, 4));
             else setVar("Beta_Rib", Math.Round(1.5 * betaRib, 4));
 
@@ -130,7 +130,7 @@ namespace selbeZa
             // ag_g is converted from a fraction of g to m/s². The same SLV acceleration serves the
             // stability and overturning passes, which change only beta.
             NTC18.Sisma.ag = ag_g_SLV * 9.81;
-            NTC18.Sisma.beta = System.Convert.ToDouble(this.Beta_SLV);
+            NTC18.Sisma.beta = System.Convert.ToDouble(this.Beta_SLV, System.Globalization.CultureInfo.InvariantCulture);
             NTC18.Sisma.calc();
             setVar("Kh_SLV", Math.Round(NTC18.Sisma.Kh, 4));
             setVar("Kv_SLV", Math.Round(NTC18.Sisma.Kv, 4));
@@ -147,7 +147,7 @@ namespace selbeZa
 
             // The SLD pass is last because it overwrites the shared acceleration with ag_g_SLD.
             NTC18.Sisma.ag = ag_g_SLD * 9.81;
-            NTC18.Sisma.beta = System.Convert.ToDouble(this.Beta_SLD);
+            NTC18.Sisma.beta = System.Convert.ToDouble(this.Beta_SLD, System.Globalization.CultureInfo.InvariantCulture);
             NTC18.Sisma.calc();
             setVar("Kh_SLD", Math.Round(NTC18.Sisma.Kh, 4));
             setVar("Kv_SLD", Math.Round(NTC18.Sisma.Kv, 4));
