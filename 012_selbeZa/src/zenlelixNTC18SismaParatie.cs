@@ -9,6 +9,7 @@
  */
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace selbeZa
 {
@@ -124,7 +125,7 @@ namespace selbeZa
 
             // Overturning beta is 1 when Beta_SLV is 1, otherwise 1.5 times it, so "0.38" gives
             // 0.57.
-            double betaRib = System.Convert.ToDouble(this.Beta_SLV);
+            double betaRib = System.Convert.ToDouble(this.Beta_SLV, CultureInfo.InvariantCulture);
             if (betaRib == 1) setVar("Beta_Rib", Math.Round(betaRib, 4));
             else setVar("Beta_Rib", Math.Round(1.5 * betaRib, 4));
 
@@ -135,7 +136,7 @@ namespace selbeZa
             // ag_g is a fraction of g and is turned into m/s² here. This acceleration stays set
             // for the stability and overturning passes, which change only beta.
             NTC18.Sisma.ag = ag_g_SLV * 9.81;
-            NTC18.Sisma.beta = System.Convert.ToDouble(this.Beta_SLV);
+            NTC18.Sisma.beta = System.Convert.ToDouble(this.Beta_SLV, CultureInfo.InvariantCulture);
             NTC18.Sisma.calc();
             setVar("Kh_SLV", Math.Round(NTC18.Sisma.Kh, 4));
             setVar("Kv_SLV", Math.Round(NTC18.Sisma.Kv, 4));
@@ -153,7 +154,7 @@ namespace selbeZa
             // The SLD pass must come last because it replaces the shared acceleration with
             // ag_g_SLD.
             NTC18.Sisma.ag = ag_g_SLD * 9.81;
-            NTC18.Sisma.beta = System.Convert.ToDouble(this.Beta_SLD);
+            NTC18.Sisma.beta = System.Convert.ToDouble(this.Beta_SLD, CultureInfo.InvariantCulture);
             NTC18.Sisma.calc();
             setVar("Kh_SLD", Math.Round(NTC18.Sisma.Kh, 4));
             setVar("Kv_SLD", Math.Round(NTC18.Sisma.Kv, 4));
