@@ -127,7 +127,7 @@ namespace selbeZa
 			if (varname.Equals("Nominativo"))
 			{
 				// A registry pick also copies the province into NominativoProvincia, which has no
-				// setter. A cancelled pick returns an empty string and so clears the name. For
+				// setter. A cancelled pick returns the given value and so keeps the name. For
 				// other fields the typed value is kept.
 				csiAnagrafica ana = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
 				if (!object.Equals(ana, null))
@@ -136,7 +136,7 @@ namespace selbeZa
 					return ana.Nominativo;
 				}
 				else
-					return "";
+					return value;
 			}
 			else
 				return value;
