@@ -401,7 +401,12 @@ namespace selbeZa
 
             string dest = component.getActiveFileName(3) + component.getActiveFileName(2) + ".Relazione di calcolo." + doc.formatExt;
 
-            doc.open(template);
+            if (!doc.open(template))
+            {
+                component.printProcessLabel = "Impossibile creare il documento";
+                component.printProcess = 100;
+                return "";
+            }
             doc.setProcess(30);
             doc.testConditionalBlocks();
 
@@ -443,7 +448,12 @@ namespace selbeZa
 
             string dest = component.getActiveFileName(3) + component.getActiveFileName(2) + ".Relazione dei materiali." + doc.formatExt;
 
-            doc.open(template);
+            if (!doc.open(template))
+            {
+                component.printProcessLabel = "Impossibile creare il documento";
+                component.printProcess = 100;
+                return "";
+            }
             doc.setProcess(30);
             doc.testConditionalBlocks();
 
@@ -485,7 +495,12 @@ namespace selbeZa
 
             // Unlike the other two reports, this one does not expand blocks before expanding
             // tables.
-            doc.open(template);
+            if (!doc.open(template))
+            {
+                component.printProcessLabel = "Impossibile creare il documento";
+                component.printProcess = 100;
+                return "";
+            }
             doc.setProcess(30);
             doc.testConditionalBlocks();
 

@@ -395,7 +395,8 @@ namespace selbeZa
             }
             else if (key.Equals("Armature"))
             {
-                getProgetto().VisualizzaArmature();
+                csiProgettoPlinto prog = getProgetto();
+                if (prog != null) prog.VisualizzaArmature();
             }
             else if (key.Equals("Calcola"))
             {
@@ -823,15 +824,20 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Same pipeline as the calculation report, but the open result is not checked and the
-        /// temporary output path is returned as it is.
+        /// Same pipeline as the calculation report, but the temporary output path is returned as
+        /// it is, or an empty string when the template cannot be opened.
         /// </summary>
         public string printRelazioneMateriali(string template, int mode)
         {
             csiPrintDocument doc = new csiPrintDocument(component, "ImpiantoScaricoAcqueMeteoriche", 1);
             if (mode == 0) doc.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
             else doc.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
-            doc.open(template);
+            if (!doc.open(template))
+            {
+                component.printProcessLabel = "Impossibile creare il documento";
+                component.printProcess = 100;
+                return "";
+            }
             doc.setProcess(30);
             doc.testConditionalBlocks();
 
@@ -1124,8 +1130,8 @@ namespace selbeZa
                 _ListofCombinazioni = component.fillStringList(_ListofCombinazioni, eTypeObj.OT_COMBINAZIONE, "Nome", false);
             }
             /// <summary>
-            /// Offers the combination names as a closed list for Combinazione. For other properties
-            /// it returns null.
+            /// Offers the combination names as a closed list for Combinazione and the view names
+            /// for Vista. For other properties it returns null.
             /// </summary>
             private class objStringConverter : StringConverter
             {
@@ -1142,6 +1148,7 @@ namespace selbeZa
                 public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
                 {
                     if (context.PropertyDescriptor.Name.Equals("Combinazione")) return new StandardValuesCollection(_ListofCombinazioni);
+                    else if (context.PropertyDescriptor.Name.Equals("Vista")) return new StandardValuesCollection(_ListofViste);
                     return null;
                 }
             }
