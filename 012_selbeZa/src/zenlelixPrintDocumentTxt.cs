@@ -171,7 +171,9 @@ namespace selbeZa
             else if (precode.Length == 2)
             {
                 if (cmpArchivio != null) parser.setComponent(cmpArchivio);
-                if (parser.parse_assignment(precode[0], precode[1]))
+                bool assigned = parser.parse_assignment(precode[0], precode[1]);
+                parser.setComponent(component);
+                if (assigned)
                     return "";
                 else return cc;
             }
@@ -297,6 +299,7 @@ namespace selbeZa
                 // is removed.
                 if (OBJ==null) return ""; 
             }
+            if (OBJ == null) return match.Value;
             if ((val[vp] == '='))
             {
                 short nCommand = 0;
