@@ -800,11 +800,13 @@ namespace selbeZa
                         }
                     }
                 }
+                setVar("krr", k);
+                setVar("kStab", k1);
                 // Written back in both modes, rounded to two decimals, e.g. 7.456 becomes 7.46. In
                 // sizing mode this is the height the engine found, starting from 0.
                 parent.HParatia = System.Math.Round(paratia.FH, 2);
                 // If saving the log, caching or selecting fails, the method returns false with
-                // IsCalc still false and without any message.
+                // IsCalc still false and an error message.
                 try
                 {
                     paratia.saveLog(component.getTempPath() + this.component.getActiveFileName(2) + this.component.getModelExt() + ".log");
@@ -814,8 +816,9 @@ namespace selbeZa
                     selectCombinazione(component, parent.Nome, "Inviluppo");
                     component.addMessage("Altezza totale paratia: " + paratia.FH.ToString("0.##"));
                 }
-                catch
+                catch (System.Exception exc)
                 {
+                    component.addError("Errore di calcolo: " + exc.Message);
                     return false;
                 }
                 
