@@ -88,7 +88,7 @@ namespace selbeZa
       if (pfilo != null)  // profili disponibili
       {
         foreach (csiObject o in pfilo)
-          if (o.getVarS("Nome")[0] != '_') ltemp.Add("profilo " + o.getVarS("Nome"));
+          if (!o.getVarS("Nome").StartsWith("_", StringComparison.Ordinal)) ltemp.Add("profilo " + o.getVarS("Nome"));
       }
       // _ListofSelezione is rebuilt every time, also with no visible profiles. Example: profiles
       // "A", "_B" and "C" give {"Tutta la rete", "Esplora dati", "profilo A", "profilo C"},
