@@ -330,7 +330,7 @@ namespace selbeZa {
       {
         // Profiles whose name starts with '_' are left out of the selection list.
         foreach (var prof in profili)
-          if (prof.getVarS("Nome")[0] != '_')
+          if (!prof.getVarS("Nome").StartsWith("_", StringComparison.Ordinal))
           lst.Add("profilo " + prof.getVarS("Nome"));
       }
       // The shared list is rebuilt every time, also with no qualifying profile. For profiles "A"
