@@ -345,6 +345,7 @@ namespace selbeZa
             _n = nObj._n;
             to = nObj.to;
             a1 = nObj.a1;
+            n1 = nObj.n1;
 
             //.3p
             __a = nObj.__a;
@@ -363,6 +364,7 @@ namespace selbeZa
             //Ietogramma
             formap = nObj.formap;
             tp = nObj.tp;
+            dp = nObj.dp;
         }
 
         public static csiRDPioggia add(csiComponent component, string Nome)
