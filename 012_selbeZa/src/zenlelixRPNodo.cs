@@ -226,7 +226,7 @@ namespace selbeZa
 
             // The distribution field is shown only while the project is a simulation.
             if (!(component as csiRetiPressione).IsSimulation())
-                ll.AddRange(new string[] { "Distribuzione" });
+                ll.AddRange(new string[] { "Pattern" });
 
             return ll.ToArray();
 		}
@@ -284,7 +284,7 @@ namespace selbeZa
 		/// </remarks>
 		public override string find(object sender, string varname, string value)
 		{
-            if (varname.EndsWith("Distribuzione"))
+            if (varname.EndsWith("Pattern"))
             {
                 csiObject obj = csiActionCommand.SelectByListEditor(component, this, "Seleziona distribuzione", 1111, "", true);
 
@@ -694,7 +694,7 @@ namespace selbeZa
 		/// <param name= "req">Request to create graph element.</param>
 		public override void onAfterGraphCreate(csiNewObjectRequest req)
 		{
-			if (req.query != null && req.query.Equals("Crea nodo"))
+			if (req.query != null && req.query.Equals("Crea nodo giunzione"))
 			{
 				string qm = ExtConvert.ToString(Qm);
 				// An empty answer keeps the current value. Otherwise the text is converted and
