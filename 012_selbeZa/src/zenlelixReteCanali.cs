@@ -112,6 +112,7 @@ namespace selbeZa {
 			System.IO.FileInfo fi = new System.IO.FileInfo(filename);
 			long length = fi.Length;
 			System.IO.StreamReader reader = new System.IO.StreamReader(@filename);
+			try {
 			String line = reader.ReadLine();
 			int index = 0;
 			while (!object.Equals(line,null)) {
@@ -145,7 +146,10 @@ namespace selbeZa {
 				}
 				line = reader.ReadLine();
 			}
-			reader.Close();
+			}
+			finally {
+				reader.Close();
+			}
 			return true;
         }
 
