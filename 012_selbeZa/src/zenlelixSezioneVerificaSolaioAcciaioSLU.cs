@@ -127,7 +127,7 @@ namespace selbeZa
             get { return getVarD("T"); }
         }
 
-        [SdMAttribute(uSdM.N_mmq, uSdM.N_mmq)]
+        [SdMAttribute(uSdM.kNm, uSdM.kNm)]
         [DisplayName("Mrd")]
         [Description("Resistenza di calcolo a flessione")]
         [Category(catResistenza)]
@@ -137,7 +137,7 @@ namespace selbeZa
             get { return getVarD("Mrd"); }
         }
 
-        [SdMAttribute(uSdM.N_mmq, uSdM.N_mmq)]
+        [SdMAttribute(uSdM.kN, uSdM.kN)]
         [DisplayName("Vrd")]
         [Description("Resistenza di calcolo a taglio")]
         [Category(catResistenza)]
