@@ -375,7 +375,7 @@ namespace melnoMex
             {
                 // Every term equal to the filter is removed, and then the first ";;" left behind is collapsed.
                 // Example: "A=1;B=2;C=3" minus "B=2" gives "A=1;C=3".
-                this.objDataListInfo.filtro = string.Join(";", new List<string>(this.objDataListInfo.filtro.Split(';')).FindAll(t => t != filter).ToArray());
+                this.objDataListInfo.filtro = string.Join(";", Array.FindAll(this.objDataListInfo.filtro.Split(';'), t => t != filter));
                 
                 if (!this.objDataListInfo.filtro.Equals(""))
                 {

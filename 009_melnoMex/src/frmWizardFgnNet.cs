@@ -277,23 +277,20 @@ namespace melnoMex
                     // This second lookup goes by the displayed name through the component; if no
                     // type of that name exists, the Tipologia set above stays in place.
                     csiTipologia t = this.component.getTipologiaByNome(this.TipoCollettoreComboBox.Text);
-                    if (!object.Equals(t, null) && !object.Equals(this.collettoreDefault, null))
-                    {
-                        this.collettoreDefault.Tipologia = t.Nome;
-                    }
-
                     if (!object.Equals(this.collettoreDefault, null))
                     {
+                        if (!object.Equals(t, null))
+                        {
+                            this.collettoreDefault.Tipologia = t.Nome;
+                        }
+
                         this.collettoreDefault.Wp = Convert.ToDouble(this.WpNumericUpDown.Value);
                         this.collettoreDefault.tr = Convert.ToInt16(TrNumericUpDown.Value);
-                    }
-                    this.data.Dotazione = Convert.ToDouble(this.DotazioneNumericUpDown.Value);
-                    // The edited collector is pushed to the component on every Next or Previous
-                    // press, not only at End.
-                    if (!object.Equals(this.collettoreDefault, null))
-                    {
+                        // The edited collector is pushed to the component on every Next or Previous
+                        // press, not only at End.
                         this.component.setDefaultObject(this.collettoreDefault);
                     }
+                    this.data.Dotazione = Convert.ToDouble(this.DotazioneNumericUpDown.Value);
 
                     // legge di pioggia
                     this.data.Metodo = this.MetodoComboBox.Text;
