@@ -61,16 +61,18 @@ namespace lorveTro
             activeJobType = "";
 
             setMousePointer(1);
-            // View refresh is off while the location is applied, and turned back on only after
-            // setLocation accepts it.
-            component.setRefreshViews(false);
 
             if (point1 == null || point2 == null)
                 return;
 
+            // View refresh is off while the location is applied, and turned back on whether
+            // setLocation accepts it or not.
+            component.setRefreshViews(false);
+
             // The line is placed in plan, with z 0 at both ends.
             if (!csiObj.setLocation(getCsiDrawMode(), point1[0], point1[1], 0, point2[0], point2[1], 0))
             {
+                component.setRefreshViews(true);
                 MessageBox.Show("Impossibile inserire l'elemento: posizione errata");
                 return;
             }
