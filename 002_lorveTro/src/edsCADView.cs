@@ -862,12 +862,12 @@ namespace lorveTro
 
             int c = m * val;
 
-            // c is held between 0 and classes before it is used as a channel value or as a class
+            // c is held between 0 and max before it is used as a channel value or as a class
             // number.
             if (c < 0) c = 0;
-            if (c > filterColorParameters.classes)
+            if (c > max)
             {
-                c = filterColorParameters.classes;
+                c = max;
             }
             if (filterColorParameters.RGB.Equals("gradazione rosso"))
             {
