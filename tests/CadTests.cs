@@ -308,5 +308,28 @@ namespace tests
                 Assert.DoesNotContain(doc.Prompts, p => p.StartsWith("Distanza"));
             }
         }
+
+        [Fact]
+        public void Cad_InsertView_with_its_insertion_pick_cancelled_inserts_no_view()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiComponent m = reteFognatura(s, Path.Combine(s.Dir, "lavori"));
+                vdDocument doc = disegna(s);
+                int viste = m.getDataCount(new csiVista(m).csiType());
+
+                s.Answer(f =>
+                {
+                    ProgramSession.all(f).OfType<TextBox>().First().Text = "115.1";
+                    ProgramSession.all(f).OfType<CheckBox>().Single().Checked = true;
+                    return ProgramSession.Button("OK")(f);
+                });
+                s.Menu("Cad.InsertView");
+
+                Assert.Contains("operazione annullata", doc.Prompts);
+                Assert.DoesNotContain(s.Dialogs, d => d.Contains("Impossibile eseguire il comando"));
+                Assert.Equal(viste, m.getDataCount(new csiVista(m).csiType()));
+            }
+        }
     }
 }

@@ -215,6 +215,7 @@ namespace lorveTro
                         Y = pts[1];
                     }
                     this.prompt("");
+                    if (object.Equals(pts, null)) return;
                 }
                 else
                 {
@@ -639,9 +640,9 @@ namespace lorveTro
                 // operazioni del comando                
                 if (ops != null && ops.Length > 0)
                 {
-                    VectorDraw.Geometry.Matrix m = new VectorDraw.Geometry.Matrix();
                     foreach (string op in ops)
                     {
+                        VectorDraw.Geometry.Matrix m = new VectorDraw.Geometry.Matrix();
                         string[] v = op.Split('=');
                         if (v.Length >= 2)
                         {
