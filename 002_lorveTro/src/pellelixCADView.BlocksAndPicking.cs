@@ -202,7 +202,7 @@ namespace lorveTro
                 ePolyline.Flag = VdConstPlineFlag.PlFlagCLOSE;
             else
                 ePolyline.Flag = VdConstPlineFlag.PlFlagOPEN;
-            ePolyline.Flag = (VdConstPlineFlag) SplineFlag;
+            ePolyline.SPlineFlag = (VdConstSplineFlag) SplineFlag;
             // The tooltip is used once and then cleared, so it applies only to this entity.
             ePolyline.ToolTip = tooltip;
             tooltip = "";
@@ -332,6 +332,7 @@ namespace lorveTro
         }
         private double[] getLine(double[] point1)
         {
+            if (point1 == null) return null;
             gPoint gp1 = new gPoint(point1[0], point1[1]);
             object obj = CsiDraw.ActiveDocument.ActionUtility.getUserRefPointLine(gp1);
             if (obj != null)

@@ -94,6 +94,7 @@ namespace VectorDraw.Professional.vdFigures
     {
         public Vertexes VertexList = new Vertexes();
         public VdConstPlineFlag Flag = VdConstPlineFlag.PlFlagOPEN;
+        public VdConstSplineFlag SPlineFlag = VdConstSplineFlag.SPLINE_NONE;
         public vdPolyline() { }
         public vdPolyline(vdDocument doc) : base(doc) { }
         public void AppendVertex(Vertex v) => VertexList.Add(v);
@@ -268,5 +269,6 @@ namespace VectorDraw.Professional.Constants
     public enum VdConstHorJust { VdTextHorLeft = 0, VdTextHorCenter = 1, VdTextHorRight = 2 }
     public enum VdConstVerJust { VdTextVerBaseLine = 0, VdTextVerBottom = 1, VdTextJustifyMid = 2, VdTextVerTop = 3, BOTTOM = VdTextVerBottom }
     public enum VdConstPlineFlag { PlFlagOPEN = 0, PlFlagCLOSE = 1, OPEN = PlFlagOPEN, CLOSED = PlFlagCLOSE, PlCLOSED = PlFlagCLOSE }
+    public enum VdConstSplineFlag { SPLINE_NONE = 0 }
     public enum VdConstMultilineJustification { TOP = 0, MIDDLE = 1, BOTTOM = 2 }
 }
