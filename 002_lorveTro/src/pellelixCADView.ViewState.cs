@@ -387,7 +387,7 @@ namespace lorveTro
 						// to a business object, and other shapes are left out.
 						if (args.Length == 2)
 						{  //primitiva collagata ad un oggetto
-							labels.Add(getSelection(1, i).Label);
+							labels.Add(label);
 						}
 					}
 					//compatta lista di appoggio
