@@ -753,7 +753,7 @@ namespace lorveTro
             if (!bComplete)
             {
                 // View refresh is suspended while the object is located and added, and it is
-                // turned back on only after a successful setLocation.
+                // turned back on whether setLocation succeeds or not.
                 this.component.setRefreshViews(false);
                 csiRifInfo Global=getGlobal();
                 // The picked point is made relative to the global origin by subtracting its x, y
@@ -766,6 +766,7 @@ namespace lorveTro
                     csiObj.draw(cMode);
                     this.redraw();
                 }
+                else this.component.setRefreshViews(true);
             }
             else
             {
@@ -776,8 +777,10 @@ namespace lorveTro
                 frmObj.defaultCsiObject = csiObj;
                 csiObject.csiNewObjectRequest request=new csiObject.csiNewObjectRequest();
                 // The location is set before the editor opens, so the dialog starts from the
-                // picked point. The object is added only when the dialog returns OK.
-                csiObj.setLocation(this.getCsiDrawMode(), points[0],points[1], 0, ref request, 1);
+                // picked point, made relative to the global origin. The object is added only
+                // when the dialog returns OK.
+                csiRifInfo Global=getGlobal();
+                csiObj.setLocation(this.getCsiDrawMode(), points[0]-Global.x, points[1]-Global.y, 0-Global.z, ref request, 1);
                 if (frmObj.ShowDialog() == DialogResult.OK)
                 {
                     this.component.addNewObject(csiObj);
