@@ -113,6 +113,17 @@ namespace tests
         }
 
         [Fact]
+        public void A_masonry_load_combination_is_added_as_one_of_its_own_kind()
+        {
+            csiComponent c = new csiComponent("");
+            c.registerObject(new csiCombinazioneEdiMur(c));
+            csiObject comb = csiCombinazioneEdiMur.add(c, "SLV1", "ribaltamento", "statica", "A1");
+            Assert.IsType<csiCombinazioneEdiMur>(comb);
+            Assert.Equal(1, c.getDataCount((int)csiOType.oCombinazioneEdiMur, "Nome", "SLV1"));
+            Assert.Equal("ribaltamento", ((csiCombinazioneEdiMur)c.getObject((int)csiOType.oCombinazioneEdiMur, 1)).Verifica);
+        }
+
+        [Fact]
         public void A_masonry_pier_is_checked_in_plane_for_rocking_and_diagonal_shear()
         {
             EdiMur.TipoMuratura mur = new EdiMur.TipoMuratura("M1", 0, 18, 2.4, 0.06, 1500, 500);

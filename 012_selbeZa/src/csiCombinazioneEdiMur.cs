@@ -146,9 +146,9 @@ namespace selbeZa
         /// createDataRow comes before setDefault, and setDefault before the assignments, so the
         /// defaults do not overwrite the values passed in.
         /// </summary>
-        public static csiCombinazioneParatia add(csiComponent component, string Nome, string Verifica, string Analisi, string comb)
+        public static csiCombinazioneEdiMur add(csiComponent component, string Nome, string Verifica, string Analisi, string comb)
         {
-            csiCombinazioneParatia Comb = new csiCombinazioneParatia(component);
+            csiCombinazioneEdiMur Comb = new csiCombinazioneEdiMur(component);
             Comb.createDataRow();
             Comb.setDefault();
             Comb.Nome = Nome;
