@@ -221,5 +221,24 @@ namespace tests
             Assert.Contains("Bank Sta=1,3", geo);
             Assert.True(Array.FindIndex(geo, x => x.StartsWith("Type RM") && x.Contains(",2 ")) < Array.FindIndex(geo, x => x.StartsWith("Type RM") && x.Contains(",1 ")));
         }
+
+        [Fact]
+        public void A_HEC_RAS_project_read_into_no_model_is_not_reported_as_imported()
+        {
+            // The import builds nothing from the file, so it must fail even after an export has been made in the same session.
+            csiTaskManager.app = new appEvnoVoIdraulica();
+            string d = cartella();
+            csiDefNet c = new csiDefNet(d);
+            c.registerObjects();
+            c.app = csiTaskManager.app;
+            aggiungi(c, new csiTerritorio(c));
+            aggiungi(c, new csiCalcoloReteCanali(c));
+            aggiungi(c, new csiHecRasPlan(c));
+            aggiungi(c, new csiHecRasSteadyFlow(c));
+            string f = Path.Combine(d, "rete.prj");
+            Assert.True(c.SaveAsHecRasPrj(f));
+
+            Assert.False(c.ImportFromHecRasPrj(f));
+        }
     }
 }

@@ -743,7 +743,7 @@ namespace selbeZa
             clearData(530);
             clearData(127);
             clearData(3244);
-            foreach (HECRAS.Geom.Reach r in hecras.geoms[0].reachs)
+            foreach (HECRAS.Geom.Reach r in swmm.geoms[0].reachs)
             {
             }
 
