@@ -104,6 +104,39 @@ namespace tests
         }
 
         [Fact]
+        public void Excel_import_of_a_collector_row_without_coordinates_leaves_the_row_before_as_it_is()
+        {
+            using (var s = new ProgramSession())
+            {
+                string d = cartella();
+                csiComponent c = apri(s, fognatura(d));
+                string x = Path.Combine(d, "rete.xlsx");
+
+                esporta(s, x);
+                s.Menu("ExportXls");
+
+                // C2's row loses its vertices and gets another area
+                using (SpreadsheetDocument doc = SpreadsheetDocument.Open(x, true))
+                {
+                    Sheet sh = doc.WorkbookPart.Workbook.Descendants<Sheet>().First(w => w.Name == "Collettori");
+                    WorksheetPart wp = (WorksheetPart)doc.WorkbookPart.GetPartById(sh.Id);
+                    Excel.SetCellValue(doc, wp.Worksheet, 9, 4, "");
+                    Excel.SetCellValue(doc, wp.Worksheet, 5, 4, 2.5);
+                    wp.Worksheet.Save();
+                }
+
+                s.Answer(ProgramSession.Buttons("Seleziona...", "Importa"));
+                s.Answer(ProgramSession.FileName(x));
+                s.Answer(ProgramSession.Button("Yes"));
+                s.Menu("ImportXls");
+
+                csiCollettoreScarico k1 = (csiCollettoreScarico)c.getObject(115, "Nome", "C1");
+                Assert.Equal(new object[] { "DN400", 1.5 }, new object[] { k1.Tipologia, k1.Ac });
+                Assert.Equal(1, c.getDataCount(115));
+            }
+        }
+
+        [Fact]
         public void Sewer_network_goes_to_a_SWMM_input_whose_sections_are_the_collectors_typologies()
         {
             using (var s = new ProgramSession())

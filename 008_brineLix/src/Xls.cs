@@ -1826,6 +1826,7 @@ namespace brineLix
 				string sheetS8 = Excel.getSheetS(wp, "H" + num, "");
 				string sheetS9 = Excel.getSheetS(wp, "I" + num, "");
 				selbeZa.point3D[] array = selbeZa.csiRappresentazioneMultiLinea.loadCoords(component, sheetS9);
+				csiCollettoreScarico = null;
 				if (array != null)
 				{
 					csiCollettoreScarico = selbeZa.csiCollettoreScarico.add(component, sheetS, array);
