@@ -160,5 +160,19 @@ namespace tests
             Assert.Equal("MP4", o.getVarS("Nome"));
             Directory.Delete(dir, true);
         }
+
+        [Fact]
+        public void The_typologies_search_with_no_typologies_folder_lists_nothing()
+        {
+            string dir = folder();
+            using (frmSearchTipologie f = new frmSearchTipologie())
+            {
+                f.component = edificio(dir);
+                f.Show();
+                f.Controls.Find("SearchButton", true).OfType<Button>().Single().PerformClick();
+                Assert.Empty(f.Controls.Find("ArchiviesListView", true).OfType<ListView>().Single().Items);
+            }
+            Directory.Delete(dir, true);
+        }
     }
 }

@@ -16,13 +16,13 @@ namespace melnoMex
 
         /// <summary>
         /// Lists every .xml file under edsPath\models\tipologie, subfolders included, by name
-        /// and folder. Directory.GetFiles throws when the folder does not exist.
+        /// and folder. A missing folder gives an empty list.
         /// </summary>
         private void SearchButton_Click(object sender, EventArgs e)
         {
             String folder = this.component.edsPath + "\\models\\tipologie";
             this.ArchiviesListView.Items.Clear();
-            String[] files = Directory.GetFiles(folder, "*.xml", System.IO.SearchOption.AllDirectories);
+            String[] files = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.xml", System.IO.SearchOption.AllDirectories) : null;
             if (files != null)
             {
                 foreach (String file in files)
