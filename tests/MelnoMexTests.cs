@@ -162,6 +162,22 @@ namespace tests
         }
 
         [Fact]
+        public void The_typologies_import_form_lists_the_first_category_s_parameters_with_the_model_s_units()
+        {
+            string dir = folder();
+            csiEdiMod c = edificio(dir);
+            ModelSetup.nuovo<csiParametro>(c, p => { p.Nome = "fyk"; p.Udm = "MPa"; });
+            using (frmImportTipologie f = new frmImportTipologie())
+            {
+                f.component = c;
+                f.Show();
+                ListBox uscita = f.Controls.Find("OUTListBox", true).OfType<ListBox>().Single();
+                Assert.Equal(new[] { "fyk[MPa]", "ftk" }, uscita.Items.Cast<string>().Skip(8).Take(2).ToArray());
+            }
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void The_typologies_search_with_no_typologies_folder_lists_nothing()
         {
             string dir = folder();

@@ -34,7 +34,7 @@ namespace melnoMex
 
         char separator = ' ';
 
-        csiComponent component;
+        public csiComponent component;
 
         public frmImportTipologie()
         {
