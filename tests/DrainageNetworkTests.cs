@@ -169,10 +169,23 @@ namespace tests
             p.formap = "uniforme";
             csiRDTratto t3 = (csiRDTratto)c.getObject(1002, "Nome", "T3");
             t3.Forma = "Scatolare"; t3.Larghezza = 1.2; t3.Altezza = 0.8;
+            csiRDTimeSeries s = new csiRDTimeSeries(c);
+            s.createDataRow();
+            s.Nome = "S1";
+            s.setVar("Serie", "2026-01-02T00:00:00|1.5;2026-01-02T01:00:00|2");
+            c.addNewObject(s);
+            csiRDTimePattern tp = new csiRDTimePattern(c);
+            tp.createDataRow();
+            tp.Nome = "P1"; tp.Tipo = "HOURLY";
+            tp.setVar("Pattern", "1;0.5");
+            c.addNewObject(tp);
             c.handleCommand = ac => null;
             Assert.True(r.ExecuteAction(this, r.getCommands()["Esporta file INP"].cmd, 0, 0, ""));
             string[] inp = File.ReadAllLines(Path.ChangeExtension(c.getActiveFileName(0), "inp"));
             Assert.Contains("FLOW_UNITS CMS", inp);
+            // The model's time series, one line a value, and its patterns go into the file.
+            Assert.Equal(new[] { "1.5", "2" }, inp.Where(l => l.StartsWith("S1 ")).Select(l => l.Split(' ').Last()));
+            Assert.Contains("P1 HOURLY 1 0.5", inp);
             Assert.Contains("N3 100 2 0 0 0", inp);
             Assert.Contains("N4 99 FREE NO", inp);
             Assert.Contains("T1 N1 N3 200 0.0125 101 100 0", inp);

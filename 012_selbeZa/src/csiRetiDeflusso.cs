@@ -389,7 +389,7 @@ namespace selbeZa {
         }
         void makeTimeSeriesSWMM(SWMM swmm)
         {
-            csiObject[] serie = getObjects(266);  //csiTimeSerie
+            csiObject[] serie = getObjects(1015);  //csiRDTimeSeries
             if (serie != null)
             {
                 foreach (csiObject item3 in serie)
@@ -401,6 +401,7 @@ namespace selbeZa {
                         {
                             TimeValue time = obj3.Serie[j - 1];
                             SWMM.TimeSerie timeserie = new SWMM.TimeSerie(obj3.Nome, time.data.ToShortDateString(), "", "0", time.value);
+                            swmm.timeseries.Add(timeserie);
                         }
                     }
                 }
@@ -408,7 +409,7 @@ namespace selbeZa {
         }
         void makePatternsSWMM(SWMM swmm)
         {
-            csiObject[] list = getObjects(182);  //csiTimePattern
+            csiObject[] list = getObjects(1014);  //csiRDTimePattern
             if (list != null)
             {
                 foreach (csiObject item4 in list)
