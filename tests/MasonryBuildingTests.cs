@@ -182,5 +182,25 @@ namespace tests
             Assert.Equal("C1", m.SolaioSx);
             Assert.Equal("(non assegnato)", m.SolaioDx);
         }
+
+        [Fact]
+        public void A_level_or_slab_whose_name_is_taken_is_refused_on_insert()
+        {
+            csiEdiMod c = new csiEdiMod("");
+            c.registerObjects();
+            csiLivello.add(c, "L1", "", 0);
+            csiSolaio.add(c, "S1", "", "L1", 0.2, "", "");
+            csiLivello l = new csiLivello(c);
+            l.createDataRow();
+            l.setVar("Nome", "L1");
+            csiSolaio s = new csiSolaio(c);
+            s.createDataRow();
+            s.setVar("Nome", "S1");
+
+            Assert.False(l.getCheck(csiObject.checkMode.insert).bResult);
+            Assert.False(s.getCheck(csiObject.checkMode.insert).bResult);
+            l.setVar("Nome", "L2");
+            Assert.True(l.getCheck(csiObject.checkMode.insert).bResult);
+        }
     }
 }

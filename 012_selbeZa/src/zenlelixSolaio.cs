@@ -137,7 +137,7 @@ namespace selbeZa
         {
             if (mode == checkMode.insert && this.component.getDataCount(csiType(), "Nome", this.Nome) > 0)
             {
-                return csiCheck.getTrue();
+                return csiCheck.getFalse("Nome già utilizzato");
             }
             else if (this.Nome.Equals(""))
                 return csiCheck.getFalse("Nome non assegnato");
