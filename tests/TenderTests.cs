@@ -93,5 +93,23 @@ namespace tests
             Assert.Equal(2, csiComponent.indexOf("Beta spa", tutti, "Nominativo"));
             Assert.Equal(0, csiComponent.indexOf("Gamma", tutti, "Nominativo"));
         }
+
+        [Fact]
+        public void Technical_scores_saved_on_a_comma_decimal_machine_read_back_as_they_were()
+        {
+            csiComponent c = modello("csiPunteggioOffertaTecnica");
+            nuovo<csiPunteggioOffertaTecnica>(c, p => { p.Commissario = "Rossi"; p.Partecipante = "Impresa A"; p.Punteggio = 0.75; });
+            nuovo<csiPunteggioOffertaTecnica>(c, p => { p.Commissario = "Bianchi"; p.Partecipante = "Impresa B"; p.Punteggio = 0.5; });
+            string file = System.IO.Path.Combine(cartella(), "punteggi.csv");
+            System.Globalization.CultureInfo old = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            try
+            {
+                Assert.True(c.getObject(335).saveExternalData(file, ""));
+                Assert.True(c.getObject(335).loadExternalData(file));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = old; }
+            Assert.Equal(new[] { 0.75, 0.5 }, Array.ConvertAll(c.getObjects(335), o => ((csiPunteggioOffertaTecnica)o).Punteggio));
+        }
     }
 }

@@ -233,7 +233,7 @@ namespace selbeZa
 				for (int i = 1; i <= objs.Length; i++)
 				{
 					csiPunteggioOffertaTecnica obj = (csiPunteggioOffertaTecnica)objs[i - 1];
-					stream.WriteLine((obj.Commissario + ";" + obj.ElementoTecnico + ";" + obj.Partecipante + ";" + obj.Punteggio.ToString()));
+					stream.WriteLine((obj.Commissario + ";" + obj.ElementoTecnico + ";" + obj.Partecipante + ";" + obj.Punteggio.ToString(component.csiCulture)));
 				}
 			}
 			stream.Close();
