@@ -1,4 +1,7 @@
 using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
 using selbeZa;
 using Xunit;
 using static tests.ModelSetup;
@@ -100,15 +103,15 @@ namespace tests
             csiComponent c = modello("csiPunteggioOffertaTecnica");
             nuovo<csiPunteggioOffertaTecnica>(c, p => { p.Commissario = "Rossi"; p.Partecipante = "Impresa A"; p.Punteggio = 0.75; });
             nuovo<csiPunteggioOffertaTecnica>(c, p => { p.Commissario = "Bianchi"; p.Partecipante = "Impresa B"; p.Punteggio = 0.5; });
-            string file = System.IO.Path.Combine(cartella(), "punteggi.csv");
-            System.Globalization.CultureInfo old = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            string file = Path.Combine(cartella(), "punteggi.csv");
+            CultureInfo old = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
             try
             {
                 Assert.True(c.getObject(335).saveExternalData(file, ""));
                 Assert.True(c.getObject(335).loadExternalData(file));
             }
-            finally { System.Threading.Thread.CurrentThread.CurrentCulture = old; }
+            finally { Thread.CurrentThread.CurrentCulture = old; }
             Assert.Equal(new[] { 0.75, 0.5 }, Array.ConvertAll(c.getObjects(335), o => ((csiPunteggioOffertaTecnica)o).Punteggio));
         }
     }
