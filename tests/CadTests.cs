@@ -75,6 +75,23 @@ namespace tests
         }
 
         [Fact]
+        public void Multi_line_text_is_placed_from_the_view_s_global_origin_as_text_is()
+        {
+            csiRDTratto t;
+            vdDocument doc;
+            edsCADView view = vistaTratto(out t, out doc);
+            view.setGlobal(100, 50, 1, 0);
+
+            view.addText(10, 5, "testo", 2);
+            view.addMText(10, 5, "testo\nsu due righe", 2);
+
+            vdMText mtesto = doc.ActiveLayOut.Entities.OfType<vdMText>().Single();
+            vdText testo = doc.ActiveLayOut.Entities.OfType<vdText>().Single(e => !(e is vdMText));
+            Assert.Equal(new[] { 110.0, 55 }, new[] { testo.InsertionPoint.x, testo.InsertionPoint.y });
+            Assert.Equal(new[] { 110.0, 55 }, new[] { mtesto.InsertionPoint.x, mtesto.InsertionPoint.y });
+        }
+
+        [Fact]
         public void A_ground_surface_made_through_the_CAD_handler_gives_the_height_of_its_triangles()
         {
             csiComponent c = new csiComponent("");

@@ -595,9 +595,7 @@ namespace lorveTro
                 h = curTextHeight;
             }
             vdMText vdtxt = new vdMText(CsiDraw.ActiveDocument);
-            // The insertion point takes x1 and y1 as given, while the converted p1 values are not
-            // applied.
-            vdtxt.InsertionPoint = new gPoint(x1, y1);
+            vdtxt.InsertionPoint = new gPoint(p1[0], p1[1]);
 
             vdtxt.TextString = text;
             vdtxt.Height = h;
