@@ -327,6 +327,42 @@ namespace tests
         }
 
         [Fact]
+        public void Nodes_made_from_the_points_of_a_layer_are_drawn_in_the_view()
+        {
+            using (ProgramSession s = new ProgramSession())
+            {
+                csiComponent m = ModelFileTests.nuovo(s, "Reti di deflusso", Path.Combine(s.Dir, "nuovo." + csiTaskManager.findDomain("Reti di deflusso").extension));
+                csiObject rete = m.getObject(m.getCsiTypeByName("csiRDRete"), 1);
+                csiActionCommand.ShowDataEdit(m, csiTaskManager.mainForm, rete.csiType(), rete.ID);
+                Application.OpenForms.OfType<melnoMex.frmDataEditor>().Last().Activate();
+                Application.DoEvents();
+                vdDocument doc = disegna(s);
+                edsCADView view = (edsCADView)csiTaskManager.activeView;
+                view.addLayer("Rilievo", csiColor.foreground, 0, true);
+                view.changeLayer("Rilievo");
+                view.addPoint(30, 40);
+                int nodo = m.getCsiTypeByName("csiRDNodo");
+                int nodi = m.getDataCount(nodo);
+
+                // the user picks the layer of the points
+                s.Answer(f =>
+                {
+                    ProgramSession.all(f).OfType<ComboBox>().Single().SelectedItem = "Rilievo";
+                    ProgramSession.all(f).OfType<Button>().Single(b => b.Name == "OKbutton").PerformClick();
+                    return true;
+                });
+                Assert.True(view.insertNewObjectsPointsByLayer(nodo, false, false, new csiObject.csiNewObjectRequest(view, rete) { bQuery = true, query = "Crea da layer" }));
+
+                Assert.Equal(nodi + 1, m.getDataCount(nodo));
+                csiObject nuovo = m.getObject(nodo, nodi + 1);
+                Assert.Equal(new[] { 30.0, 40 }, new[] { nuovo.getVarD("X"), nuovo.getVarD("Y") });
+                vdFigure[] disegnato = doc.ActiveLayOut.Entities.Where(e => e.Label == nuovo.getLink()).ToArray();
+                Assert.NotEmpty(disegnato);
+                Assert.All(disegnato, e => Assert.Equal(nuovo.getLayerName(view.getCsiDrawMode()), e.Layer.Name));
+            }
+        }
+
+        [Fact]
         public void Cad_InsertView_with_its_insertion_pick_cancelled_inserts_no_view()
         {
             using (ProgramSession s = new ProgramSession())

@@ -750,6 +750,8 @@ namespace lorveTro
                         component.addNewObject(csi);
                         lastObject = csi;
 
+                        csi.draw(dw);
+
                         nObj++;
                     }
                 }
