@@ -92,6 +92,43 @@ namespace tests
         }
 
         [Fact]
+        public void A_block_clipped_to_a_boundary_draws_its_parts_inside_and_keeps_its_own_lines()
+        {
+            csiRDTratto t;
+            vdDocument doc;
+            edsCADView view = vistaTratto(out t, out doc);
+            vdBlock blocco = doc.Blocks.Add("pianta");
+            vdLine linea = new vdLine { StartPoint = new gPoint(0, 0), EndPoint = new gPoint(100, 0) };
+            blocco.Entities.Add(linea);
+            blocco.Entities.Add(new vdCircle { Center = new gPoint(40, 10), Radius = 5 });
+            point3D[] contorno = { new point3D(-1, -1), new point3D(50, -1), new point3D(50, 40), new point3D(-1, 40) };
+
+            Assert.True(view.addBlockClipped(0, 0, "pianta", 1, 1, 0, contorno));
+
+            // the line is cut at the boundary, the circle lies inside it whole
+            vdLine tagliata = doc.ActiveLayOut.Entities.OfType<vdLine>().Single();
+            Assert.Equal(new[] { 0.0, 0, 50, 0 }, new[] { tagliata.StartPoint.x, tagliata.StartPoint.y, tagliata.EndPoint.x, tagliata.EndPoint.y });
+            vdCircle cerchio = doc.ActiveLayOut.Entities.OfType<vdCircle>().Single();
+            Assert.Equal(new[] { 40.0, 10, 5 }, new[] { cerchio.Center.x, cerchio.Center.y, cerchio.Radius });
+            // the block is left as it was
+            Assert.Equal(new[] { 0.0, 0, 100, 0 }, new[] { linea.StartPoint.x, linea.StartPoint.y, linea.EndPoint.x, linea.EndPoint.y });
+        }
+
+        [Fact]
+        public void A_cancelled_polyline_pick_gives_no_points_and_leaves_the_drawing_as_it_was()
+        {
+            csiRDTratto t;
+            vdDocument doc;
+            edsCADView view = vistaTratto(out t, out doc);
+            view.RefreshView();
+            vdFigure[] disegno = doc.ActiveLayOut.Entities.ToArray();
+
+            Assert.Empty(view.getObjectPolyline("Percorso di Tratto"));
+
+            Assert.Equal(disegno, doc.ActiveLayOut.Entities);
+        }
+
+        [Fact]
         public void A_ground_surface_made_through_the_CAD_handler_gives_the_height_of_its_triangles()
         {
             csiComponent c = new csiComponent("");

@@ -276,8 +276,9 @@ namespace lorveTro
         #endregion
         #region get object & prompt
         /// <summary>
-        /// Only the first selected figure is used, and the result is null when nothing is selected.
-        /// With bDelete the figure is removed after its vertices are read.
+        /// Only the first selected figure is used, and the result is null when nothing is selected
+        /// or that figure is not a polyline. With bDelete the figure is removed after its vertices
+        /// are read.
         /// </summary>
         public point3D[] selectObjectPolyline(string title, bool bDelete, out string link)
         {
@@ -286,7 +287,7 @@ namespace lorveTro
             prompt("Seleziona la polilinea:");
             vdSelection sel = CsiDraw.ActiveDocument.ActionUtility.getUserSelection();
             prompt("");
-            if ((sel != null) && (sel.Count > 0))
+            if ((sel != null) && (sel.Count > 0) && (sel[0] is vdPolyline))
             {
                 vdFigure fig = sel[0];
                 vdPolyline eg = fig as vdPolyline;
@@ -448,8 +449,8 @@ namespace lorveTro
             return pLine.ToArray();
         }
         /// <summary>
-        /// The polyline drawn by the user is only a means of input: the last entity is read and
-        /// then removed. When no polyline is read the result is an empty array, not null.
+        /// The polyline drawn by the user is only a means of input: once drawn, the last entity is
+        /// read and then removed. When no polyline is read the result is an empty array, not null.
         /// </summary>
         public point3D[] getObjectPolyline(string message)
         {
@@ -457,11 +458,11 @@ namespace lorveTro
             // Polar tracking is on only while the command runs.
             CsiDraw.ActiveDocument.PolarTrack = true;
             prompt(message);
-            CsiDraw.ActiveDocument.CommandAction.CmdPolyLine("USER");
+            bool bDrawn = CsiDraw.ActiveDocument.CommandAction.CmdPolyLine("USER");
             prompt("");
             CsiDraw.ActiveDocument.PolarTrack = false;
             vdFigure eg = CsiDraw.ActiveDocument.ActiveLayOut.Entities.Last;
-            if (eg != null)
+            if (bDrawn && eg != null)
             {
                 vdPolyline e = eg as vdPolyline;
 
@@ -844,8 +845,8 @@ namespace lorveTro
             {
                 if(entity._TypeName.Equals(typeLine))
                 {
-                    gPoint p1 = (entity as vdLine).StartPoint;
-                    gPoint p2 = (entity as vdLine).EndPoint;
+                    gPoint p1 = new gPoint((entity as vdLine).StartPoint);
+                    gPoint p2 = new gPoint((entity as vdLine).EndPoint);
                     pls = bound.clip(xo + p1[0], yo + p1[1],xo + p2[0], yo+ p2[1]);
                     
                     if (pls != null)
@@ -870,9 +871,9 @@ namespace lorveTro
                     gPoint p1 = (entity as vdCircle).Center;
                     bb = getBoundingBox(entity);
                     el = new Polygon();
-                    // bb is read as min x, min y, max x, max y, so the rectangle gets width
-                    // bb[2]-bb[0].
-                    el.setRectangle(xo + bb[0], yo + bb[1], bb[2] - bb[0], bb[3] - bb[1]);
+                    // bb is read as left, bottom, top, right, so the rectangle gets width
+                    // bb[3]-bb[0].
+                    el.setRectangle(xo + bb[0], yo + bb[1], bb[3] - bb[0], bb[2] - bb[1]);
                     if (el.isInternal(bound))
                     {
                         addCircle(p1_3D[0] + p1[0], p1_3D[1] + p1[1], (entity as vdCircle).Radius);
@@ -882,7 +883,7 @@ namespace lorveTro
                 {
                     gPoint p1 = (entity as vdText).InsertionPoint;
                     bb = getBoundingBox(entity);
-                    el.setRectangle(xo + bb[0], yo + bb[1], bb[2] - bb[0], bb[3] - bb[1]);
+                    el.setRectangle(xo + bb[0], yo + bb[1], bb[3] - bb[0], bb[2] - bb[1]);
                     if (el.isInternal(bound))
                     {
                         addText(p1_3D[0] + p1[0], p1_3D[1] + p1[1], (entity as vdText).TextString, (entity as vdText).Height);
