@@ -63,6 +63,7 @@ namespace lorveTro
 			point2[0] = pt[2];
 			point2[1] = pt[3];
 			int index = -1;
+			bool bGrip = false;
 			int idx = getCurrentSelectionIndex();
 			// Index 0 means there is no current selection set.
 			if (idx == 0)
@@ -73,9 +74,11 @@ namespace lorveTro
 				if (f._TypeName.Equals(edsCADView.typePolyline))
 				{
 					// The grip lookup replaces f with the figure that owns the grip at point1, and
-					// index is that grip's zero-based position in its vertex list.
-					if (getGripFromPOINT(point1, out f, out index))
+					// index is that grip's zero-based position in its vertex list. The lookup does not
+					// depend on the selected figure, so the grip is moved only once.
+					if (!bGrip && getGripFromPOINT(point1, out f, out index))
 					{	//oggetto con componente grafica collegata
+						bGrip = true;
 						double dx = 0;
 						double dy = 0;
 						csiObject obj = getCsiObject2(f);
