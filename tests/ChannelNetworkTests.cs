@@ -223,6 +223,32 @@ namespace tests
         }
 
         [Fact]
+        public void A_channel_network_saved_as_a_HEC_RAS_project_has_a_reach_for_each_channel_with_its_sections()
+        {
+            csiTaskManager.app = new appEvnoVoIdraulica();
+            string d = cartella();
+            csiDefNet c = new csiDefNet(d);
+            c.registerObjects();
+            c.app = csiTaskManager.app;
+            aggiungi(c, new csiTerritorio(c));
+            aggiungi(c, new csiCalcoloReteCanali(c));
+            aggiungi(c, new csiHecRasPlan(c));
+            aggiungi(c, new csiHecRasSteadyFlow(c));
+            tipologia(c, "T1", "Trapezia", 1.0, 1.0, "Kgs", 40).setVar("Inclinazione", 45.0);
+            csiCanale.add(c, "K1", new[] { new point3D(0, 0, 0.5), new point3D(500, 0, 1.5) }).Tipologia = "T1";
+            string f = Path.Combine(d, "rete.prj");
+
+            Assert.True(c.SaveAsHecRasPrj(f));
+
+            string[] geo = File.ReadAllLines(Path.ChangeExtension(f, "g01"));
+            Assert.Single(geo, x => x.StartsWith("River Reach=") && x.Contains("K1"));
+            // One segment, three sections: the trapezium 1 m wide at the bottom with 45° banks, its stations from the left top.
+            Assert.Equal(3, geo.Count(x => x == "#Sta/Elev= 4 "));
+            Assert.Equal(3, geo.Count(x => x == "       0       1       1       0       2       0       3       1"));
+            Assert.Equal(3, geo.Count(x => x == "Bank Sta=0,3"));
+        }
+
+        [Fact]
         public void A_HEC_RAS_project_read_into_no_model_is_not_reported_as_imported()
         {
             // The import builds nothing from the file, so it must fail even after an export has been made in the same session.

@@ -827,7 +827,9 @@ namespace selbeZa
                         continue;
                     }
 
-                    point3D[] arr = null;
+                    // The section of the channel's tipologia, from the left top down and round to the right top.
+                    sezIdr sez = canale.getSezIdr();
+                    point3D[] arr = sez == null ? null : sez.getPunti().Select(p => new point3D(p.x, p.y)).ToArray();
 
                     if (arr == null) continue;
 
@@ -853,7 +855,7 @@ namespace selbeZa
                         point3D[] cutLine = canale.getSection(i,0,l,m);
                         nextStation.setCutLine(cutLine);
                         nextStation.setCrossSection(pts);
-                        nextStation.setMainChannel(arr[0].x, arr[arr.Length - 1].x);
+                        nextStation.setMainChannel(pts[0].x, pts[pts.Length - 1].x);
                         nextStation.setManning(0.07, 0.04,0.07);
                         geom.stations.Add(nextStation);
                         progr++;
@@ -862,7 +864,7 @@ namespace selbeZa
                         cutLine = canale.getSection(i, 0.5,l,m);
                         nextStation.setCutLine(cutLine);
                         nextStation.setCrossSection(pts);
-                        nextStation.setMainChannel(arr[0].x, arr[arr.Length - 1].x);
+                        nextStation.setMainChannel(pts[0].x, pts[pts.Length - 1].x);
                         nextStation.setManning(0.07, 0.04, 0.07);
                         geom.stations.Add(nextStation);
                         progr++;
@@ -871,7 +873,7 @@ namespace selbeZa
                         cutLine = canale.getSection(i,1,l,m);
                         nextStation.setCutLine(cutLine);
                         nextStation.setCrossSection(pts);
-                        nextStation.setMainChannel(arr[0].x, arr[arr.Length - 1].x);
+                        nextStation.setMainChannel(pts[0].x, pts[pts.Length - 1].x);
                         nextStation.setManning(0.07, 0.04, 0.07);
                         geom.stations.Add(nextStation);
                         progr++;

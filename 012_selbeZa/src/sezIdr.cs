@@ -61,6 +61,8 @@ namespace selbeZa
             }
         }
 
+        public point2D[] getPunti() { return punti; }
+
         public double getHTot() { return punti.Max(p => p.y) - punti.Min(p => p.y); }
 
         public double getCordaMax()
