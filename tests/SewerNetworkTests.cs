@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using selbeZa;
 using Xunit;
@@ -202,6 +204,25 @@ namespace tests
             Assert.Equal(Q(1), vs[0].Q, 9);     // 10.8 + 37.2 kN/m: the wheel weighs most under a shallow cover
             Assert.Equal(Q(3), vs[1].Q, 9);     // 32.4 + 3.5 kN/m
             Assert.Equal(new[] { "non soddisfatta", "soddisfatta" }, vs.Select(v => v.Verifica));
+        }
+
+        [Fact]
+        public void Profiles_are_exported_over_a_file_of_the_same_name_the_save_dialog_confirmed()
+        {
+            csiTaskManager.app = new appWeltetiaStudio();
+            csiTaskManager.app.config = csiTaskManager.app.getTestFlags();
+            string d = cartella();
+            csiFgnNet c = new csiFgnNet(d) { FileName = Path.Combine(d, "rete.fgn") };
+            c.registerObjects();
+            csiFognatura f = aggiungi(c, new csiFognatura(c));
+            File.WriteAllText(c.FileName, "rete");
+            string export = Path.Combine(d, "profili.prffgn");
+            File.WriteAllText(export, "profili di prima");
+            c.handleCommand = ac => ac.cmd == csiActionCommand.cmd_DIALOG_SAVE ? new Dictionary<string, string> { { "filename", export } } : null;
+
+            Assert.True(comando(f, "Esporta profili"));
+
+            Assert.Equal("rete", File.ReadAllText(export));
         }
 
         static FgnNet rete(bool ridimensiona, double D3)

@@ -578,15 +578,14 @@ namespace selbeZa
 				{
 					if (text.Equals("Esporta profili"))
 					{
-						// Exports by copying the active model file unchanged. File.Copy without
-						// the overwrite flag throws when the target already exists, whereas the
-						// optional .default companion file is copied with overwrite. The exported
-						// copy is then opened as a component.
+						// Exports by copying the active model file unchanged, over a file of the
+						// same name (the save dialog has confirmed it), as the optional .default
+						// companion file is. The exported copy is then opened as a component.
 						string exportFile = csiActionCommand.SaveFileDialog(this.component, this, "Seleziona nome", "file profili *prffgn|*.prffgn");
 						if (!exportFile.Equals(""))
 						{
 							string activeFileName = this.component.getActiveFileName(0);
-							File.Copy(activeFileName, exportFile);
+							File.Copy(activeFileName, exportFile, true);
 							if (File.Exists(activeFileName + ".default"))
 							{
 								File.Copy(activeFileName + ".default", exportFile + ".default", true);
