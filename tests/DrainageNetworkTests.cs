@@ -109,6 +109,22 @@ namespace tests
         }
 
         [Fact]
+        public void Classic_calculation_stopped_by_an_error_under_a_configuration_puts_the_model_back()
+        {
+            csiRetiDeflusso c = rete("configurazione_errore");
+            System.Data.DataTable t = c.getDataTable(156);
+            foreach (string col in new[] { "Nome", "TipoElemento", "Elemento", "Parametro", "Valore" }) t.Columns.Add(col);
+            t.Rows.Add(1, "D150", "RDTratto", "T3", "Altezza", "1.5");
+            csiRDRete r = (csiRDRete)c.getMainObject();
+            r.Configurazione = "D150";
+            c.getObject(1002, "Nome", "T2").setVar("Origine", "N9");
+            calcola(c);
+            Assert.False(c.bCalculate);
+            Assert.Contains(c.messages, m => m.message == "Impossibile calcolare. Ci sono errori");
+            Assert.Equal(1.0, ((csiRDTratto)c.getObject(1002, "Nome", "T3")).Altezza);
+        }
+
+        [Fact]
         public void Spill_weir_at_the_outlet_takes_its_share_by_the_chosen_mode()
         {
             csiRetiDeflusso c = rete("scaricatore");

@@ -1150,7 +1150,9 @@ namespace selbeZa
             // with no origin or outlet) stops the run before Calculate.
             if (component.getCountMessages(csiObjectMsgLink.Tipo.error) > 0)
             {
-                component.addMessage("Impossibile calcolare. Ci sono errori");return;
+                component.addMessage("Impossibile calcolare. Ci sono errori");
+                if (Configurazione != "modello") component.restoreModel(Configurazione);
+                return;
             }
             try
             {
@@ -1203,12 +1205,11 @@ namespace selbeZa
             txt2.add(string.Format("Numero di bacini: {0}", Bacini));
             txt2.addSeparator(); txt2.add("RISULTATI DEL CALCOLO"); txt2.addSeparator();
             txt2.startTable("T R A T T I", new string[] { "Nome", "Q", "V", "h", "%R" });
-            // Results are matched to reaches by position: fgn.Tratti[i - 1] is paired with
-            // tratti[i - 1]. The engine's reach list and the object array must be in the same
-            // order and the same length.
+            // Results are matched to reaches by name: fgn.Tratti[i - 1] goes to the reach of its
+            // Nome, so a reach left out of the engine gets none.
             for (int i = 1; i <= fgn.Tratti.Count; i++)
             {
-                csiRDTratto tratto = tratti[i - 1] as csiRDTratto;
+                csiRDTratto tratto = (csiRDTratto)component.getObject((int)objectType.tRDTratto, "Nome", fgn.Tratti[i - 1].Nome);
                 // When automatic resizing changed a section, the new size is written back to the
                 // reach. Closed shapes update Altezza and open shapes update Larghezza.
                 if (fgn.Tratti[i - 1].bChanged)
