@@ -102,14 +102,15 @@ namespace tests
             blocco.Entities.Add(linea);
             blocco.Entities.Add(new vdCircle { Center = new gPoint(40, 10), Radius = 5 });
             point3D[] contorno = { new point3D(-1, -1), new point3D(50, -1), new point3D(50, 40), new point3D(-1, 40) };
+            view.setGlobal(100, 50, 1, 0);
 
             Assert.True(view.addBlockClipped(0, 0, "pianta", 1, 1, 0, contorno));
 
-            // the line is cut at the boundary, the circle lies inside it whole
+            // the line is cut at the boundary, the circle lies inside it whole; both are placed from the global origin once
             vdLine tagliata = doc.ActiveLayOut.Entities.OfType<vdLine>().Single();
-            Assert.Equal(new[] { 0.0, 0, 50, 0 }, new[] { tagliata.StartPoint.x, tagliata.StartPoint.y, tagliata.EndPoint.x, tagliata.EndPoint.y });
+            Assert.Equal(new[] { 100.0, 50, 150, 50 }, new[] { tagliata.StartPoint.x, tagliata.StartPoint.y, tagliata.EndPoint.x, tagliata.EndPoint.y });
             vdCircle cerchio = doc.ActiveLayOut.Entities.OfType<vdCircle>().Single();
-            Assert.Equal(new[] { 40.0, 10, 5 }, new[] { cerchio.Center.x, cerchio.Center.y, cerchio.Radius });
+            Assert.Equal(new[] { 140.0, 60, 5 }, new[] { cerchio.Center.x, cerchio.Center.y, cerchio.Radius });
             // the block is left as it was
             Assert.Equal(new[] { 0.0, 0, 100, 0 }, new[] { linea.StartPoint.x, linea.StartPoint.y, linea.EndPoint.x, linea.EndPoint.y });
         }

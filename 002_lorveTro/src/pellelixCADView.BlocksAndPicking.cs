@@ -814,8 +814,8 @@ namespace lorveTro
         /// <summary>
         /// Lines are clipped against boundary in coordinates offset by xo, yo and only then
         /// converted. Circles and texts are kept whole, and only when their bounding box lies
-        /// inside the boundary. They are placed at the converted origin plus their unscaled block
-        /// coordinates. No insert is created, and the result is true even when nothing lies inside.
+        /// inside the boundary. They are placed at the origin plus their unscaled block coordinates,
+        /// converted once. No insert is created, and the result is true even when nothing lies inside.
         /// </summary>
         public bool addBlockClipped(double xo, double yo, string blockName, double xscale, double yscale, double angle, point3D[] boundary)
         {
@@ -876,7 +876,7 @@ namespace lorveTro
                     el.setRectangle(xo + bb[0], yo + bb[1], bb[3] - bb[0], bb[2] - bb[1]);
                     if (el.isInternal(bound))
                     {
-                        addCircle(p1_3D[0] + p1[0], p1_3D[1] + p1[1], (entity as vdCircle).Radius);
+                        addCircle(xo + p1[0], yo + p1[1], (entity as vdCircle).Radius);
                     }
                 }
                 if (entity._TypeName.Equals(typeText))
@@ -886,7 +886,7 @@ namespace lorveTro
                     el.setRectangle(xo + bb[0], yo + bb[1], bb[3] - bb[0], bb[2] - bb[1]);
                     if (el.isInternal(bound))
                     {
-                        addText(p1_3D[0] + p1[0], p1_3D[1] + p1[1], (entity as vdText).TextString, (entity as vdText).Height);
+                        addText(xo + p1[0], yo + p1[1], (entity as vdText).TextString, (entity as vdText).Height);
                     }
                 }
 
