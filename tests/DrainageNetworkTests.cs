@@ -195,6 +195,7 @@ namespace tests
             tp.Nome = "P1"; tp.Tipo = "HOURLY";
             tp.setVar("Pattern", "1;0.5");
             c.addNewObject(tp);
+            ((csiRDBacino)c.getObject(1004, "Nome", "B3")).Recapito = "RDBacino.B1";
             c.handleCommand = ac => null;
             Assert.True(r.ExecuteAction(this, r.getCommands()["Esporta file INP"].cmd, 0, 0, ""));
             string[] inp = File.ReadAllLines(Path.ChangeExtension(c.getActiveFileName(0), "inp"));
@@ -210,10 +211,31 @@ namespace tests
             Assert.Contains("T3 RECT_CLOSED 0.8 1.2 0 0 1", inp);
             // Each catchment drains into the node it names, area in hectares.
             Assert.Contains("B2 1 N2 3 0 0 0 0", inp);
+            // A catchment may drain into another catchment.
+            Assert.Contains("B3 1 B1 1 0 0 0 0", inp);
             // One gage per rain object, with the hyetogram of the law (uniform: 40·1^-0.5 mm/h for an hour in 15-minute steps).
             Assert.Single(inp, l => l.StartsWith("1 INTENSITY"));
             Assert.Contains("1 INTENSITY 0:15 1 TIMESERIES 1_Serie", inp);
             Assert.Equal(4, inp.Count(l => l.StartsWith("1_Serie ") && l.EndsWith(" 40")));
+        }
+
+        [Fact]
+        public void Profile_asked_from_a_node_to_one_not_downstream_of_it_draws_nothing()
+        {
+            csiRetiDeflusso c = rete("profilo");
+            csiRDRete r = (csiRDRete)c.getMainObject();
+            // N1 drains through N3 to N4, never reaching N2.
+            Queue<string> nodi = new Queue<string>(new[] { "N1", "N2" });
+            List<csiActionCommand> inviati = new List<csiActionCommand>();
+            c.handleCommand = ac =>
+            {
+                inviati.Add(ac);
+                return ac.cmd == csiActionCommand.cmd_INPUT_TEXT ? new Dictionary<string, string> { { "stringa", nodi.Dequeue() } } : null;
+            };
+            Assert.True(r.ExecuteAction(null, r.getCommands()["Disegna profilo"].cmd, 0, 0, ""));
+            Assert.Empty(nodi);
+            Assert.Null(c.getObject(5026, "Nome", "_profilo" + r.Nome));
+            Assert.DoesNotContain(inviati, ac => ac.cmd == (int)csiCommandType.cmGraphDraw);
         }
 
         [Fact]

@@ -438,14 +438,17 @@ namespace selbeZa {
                 {
                     csiRDBacino obj = item as csiRDBacino;
                     string recapito = "";
-                    // The outlet name is looked up first as a node and then as a catchment. A
-                    // catchment whose outlet resolves to neither is warned about and left out
-                    // entirely, including its subarea and polygon.
-                    csiRDNodo nodod = (csiRDNodo)csiObjectLink.getCsiObjectByName(this, obj.Recapito);
+                    // The outlet is looked up once by its link name, then taken as a node or else
+                    // as a catchment: making the outlet catchment rebuilds the shared outlet list,
+                    // after which Recapito may read otherwise. A catchment whose outlet resolves
+                    // to neither is warned about and left out entirely, including its subarea and
+                    // polygon.
+                    csiObject orecapito = csiObjectLink.getCsiObjectByName(this, obj.Recapito);
+                    csiRDNodo nodod = orecapito as csiRDNodo;
                     if (nodod != null) recapito = nodod.Nome;
                     else
                     {
-                        csiRDBacino baciod = (csiRDBacino)csiObjectLink.getCsiObjectByName(this, obj.Recapito);
+                        csiRDBacino baciod = orecapito as csiRDBacino;
                         if (baciod != null) recapito = baciod.Nome;
                     }
                     if (Equals(recapito, ""))
@@ -1076,11 +1079,13 @@ namespace selbeZa {
                 sp += dt.getLink();
                 // Walks reach by reach from nodoIni, taking for each node the reach found by
                 // Origine, until one delivers to nodoEnd. Links are joined with ";". If no reach
-                // leaves nodoIni, the result is empty.
+                // leaves nodoIni, or the walk reaches a node no reach leaves before nodoEnd, the
+                // result is empty.
                 while (!Equals(dt.Recapito, nodoEnd))
                 {
                     curr = dt.Recapito;
                     dt = (csiRDTratto)getObject(1002, "Origine", curr);
+                    if (dt == null) return "";
                     sp += ";" + dt.getLink();
                 }
             }
