@@ -47,5 +47,24 @@ namespace tests
             Assert.Equal(new[] { 41.9, 41.95 }, ((SharpKml.Dom.LineString)pm[1].Geometry).Coordinates.Select(c => c.Latitude).ToArray());
             Assert.Equal("#condotta", pm[1].StyleUrl.OriginalString);
         }
+
+        [Fact]
+        public void Water_network_points_written_to_Excel_all_come_back_from_it()
+        {
+            string d = cartella();
+            csiComponent c = new csiComponent(d);
+            c.registerObject(new csiPuntoTopografico(c));
+            c.FileName = Path.Combine(d, "rete.acq");
+            csiPuntoTopografico.add(c, "A", new point3D(1, 2, 3));
+            csiPuntoTopografico.add(c, "B", new point3D(4, 5, 6));
+            string x = Path.Combine(d, "rete.xlsx");
+
+            Xls.exportAcq(c, x, new[] { "Punti" });
+            Xls.importAcq(c, x, new[] { "Punti" });
+
+            Assert.Equal(new[] { "A", "B" }, c.getObjects(523).Select(p => p.getVarS("Nome")).ToArray());
+            csiPuntoTopografico a = (csiPuntoTopografico)c.getObject(523, "Nome", "A");
+            Assert.Equal(new[] { 1.0, 2, 3 }, new[] { a.getX(0), a.getY(0), a.getZ(0) });
+        }
     }
 }

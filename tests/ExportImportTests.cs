@@ -104,6 +104,38 @@ namespace tests
         }
 
         [Fact]
+        public void Calculation_method_s_own_parameter_comes_back_from_the_sewer_Excel_workbook()
+        {
+            using (var s = new ProgramSession())
+            {
+                string d = cartella();
+                csiComponent c = apri(s, fognatura(d));
+                csiCalcoloReteFognatura k = (csiCalcoloReteFognatura)c.getObject(3134, 1);
+                // Invaso-K keeps its formula for K, Invaso-Iannelli its Cotecchia coefficient.
+                foreach (string metodo in new[] { "Invaso-K", "Invaso-Iannelli" })
+                {
+                    string x = Path.Combine(d, metodo + ".xlsx");
+                    k.Metodo = metodo;
+                    k.FormulaK = "Ciaponi e Papiri";
+                    k.Cotecchia = 0.3;
+                    esporta(s, x);
+                    s.Menu("ExportXls");
+                    k.FormulaK = "Desbordes";
+                    k.Cotecchia = 0.27;
+
+                    s.Answer(ProgramSession.Buttons("Seleziona...", "Importa"));
+                    s.Answer(ProgramSession.FileName(x));
+                    s.Answer(ProgramSession.Button("Yes"));
+                    s.Menu("ImportXls");
+
+                    Assert.Equal(metodo, k.Metodo);
+                    Assert.Equal(metodo == "Invaso-K" ? "Ciaponi e Papiri" : "Desbordes", k.FormulaK);
+                    Assert.Equal(metodo == "Invaso-K" ? 0.27 : 0.3, k.Cotecchia);
+                }
+            }
+        }
+
+        [Fact]
         public void Excel_import_of_a_collector_row_without_coordinates_leaves_the_row_before_as_it_is()
         {
             using (var s = new ProgramSession())

@@ -295,13 +295,13 @@ namespace brineLix
 						// below. This leaves A9, A12 and A15 for readFognatura.
 						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 8u, "Metodo", styleId);
 						Excel.SetCellValue(spreadsheetDocument, worksheet, 1u, 9u, csiCalcoloReteFognatura.Metodo, styleId3);
-						if (csiCalcoloReteFognatura.Metodo == "Iannelli")
+						if (csiCalcoloReteFognatura.Metodo == "Invaso-Iannelli")
 						{
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 8u, "Cotecchia", styleId);
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 9u, csiCalcoloReteFognatura.Cotecchia, styleId4);
 						}
 
-						if (csiCalcoloReteFognatura.Metodo == "InvasoK")
+						if (csiCalcoloReteFognatura.Metodo == "Invaso-K")
 						{
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 8u, "FormulaK", styleId);
 							Excel.SetCellValue(spreadsheetDocument, worksheet, 2u, 9u, csiCalcoloReteFognatura.FormulaK, styleId3);
@@ -1351,7 +1351,7 @@ namespace brineLix
 						WorksheetPart punti = (WorksheetPart)spreadsheetDocument.WorkbookPart.GetPartById(sheet2.Id);
 						if (punti != null)
 						{
-							readPunti(component, punti);
+							readPunti(component, punti, 3);
 						}
 					}
 				}
@@ -1459,7 +1459,7 @@ namespace brineLix
 						WorksheetPart punti = (WorksheetPart)spreadsheetDocument.WorkbookPart.GetPartById(sheet2.Id);
 						if (punti != null)
 						{
-							readPunti(component, punti);
+							readPunti(component, punti, 2);
 						}
 					}
 				}
@@ -1586,7 +1586,7 @@ namespace brineLix
 			// exportFgn puts in A8, A11 and A14.
 			string sheetS13 = Excel.getSheetS(wp, "A9", "Invaso");
 			csiCalcoloReteFognatura.Metodo = sheetS13;
-			if (sheetS13 == "Iannelli")
+			if (sheetS13 == "Invaso-Iannelli")
 			{
 				string sheetS14 = Excel.getSheetS(wp, "B9", "0.27");
 				csiCalcoloReteFognatura.Cotecchia = selbeZa.ExtConvert.ToDouble(sheetS14);
@@ -1612,14 +1612,15 @@ namespace brineLix
 			Excel.getSheetD(wp, "B5", 0.1);
 		}
 
-		private static void readPunti(selbeZa.csiComponent component, WorksheetPart wp)
+		private static void readPunti(selbeZa.csiComponent component, WorksheetPart wp, int first)
 		{
 			// Every existing point is removed before reading, so the sheet replaces the points
 			// rather than merging with them. This happens from both importFgn and importAcq.
 			component.clearData(523);
-			// Data starts at row 3 because rows 1 and 2 of the Punti export hold labels and units.
-			// At most 998 rows are read, and the first empty name in column A ends the list.
-			for (int num = 3; num <= 1000; num++)
+			// Data starts at row first: 3 for the sewer Punti export, whose rows 1 and 2 hold labels
+			// and units, 2 for the water one, which has no unit row. The list ends at row 1000 or at
+			// the first empty name in column A.
+			for (int num = first; num <= 1000; num++)
 			{
 				string sheetS = Excel.getSheetS(wp, "A" + num, "");
 				if (sheetS.Equals(""))
