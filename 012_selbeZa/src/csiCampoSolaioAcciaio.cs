@@ -108,7 +108,7 @@ namespace selbeZa
                     double ps_cls = t.getParameter("cls_ps") / 100;
 
                     csiCaricoElementare.add(component, "tavelloni " + altezza_tavelloni.ToString() + "cm a " + ps_tavelloni.ToString() + "kN/mc", altezza_tavelloni / 100 * ps_tavelloni, csiCaricoElementare.LinkDefault);
-                    double altezza_cls_alleggerito = t.Forma2D.getLarghezza(uSdM_L.m) - altezza_tavelloni;
+                    double altezza_cls_alleggerito = t.Forma2D.getLarghezza(uSdM_L.cm) - altezza_tavelloni;
                     if (altezza_cls_alleggerito > 0)
                         csiCaricoElementare.add(component, "cls alleggerito " + altezza_cls_alleggerito.ToString() + "cm a " + ps_cls.ToString() + "kN/mc", altezza_cls_alleggerito / 100 * ps_cls, csiCaricoElementare.LinkDefault);
                 }
@@ -117,21 +117,24 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Order: width in metres, raw trave_It, length in metres, 0.
+        /// Order: width in metres, raw trave_It, length in metres, 0. Returns null without a
+        /// tipologia.
         /// </summary>
         public override double[] getDimCalcSezione()
         {
             csiTipologia t = getTipologia();
+            if (t == null) return null;
             double[] res = { t.Forma2D.getLarghezza(uSdM_L.m), t.getParameter("trave_It"), t.Forma2D.getLunghezza(uSdM_L.m), 0 };
             return res;
         }
         /// <summary>
-        /// Returns null without a profile. Sizes come from the profile, and tav_h is the fifth
-        /// entry.
+        /// Returns null without a tipologia or a profile. Sizes come from the profile, and tav_h is
+        /// the fifth entry.
         /// </summary>
         public override double[] getDimDrawSezione()
         {
             csiTipologia t = getTipologia();
+            if (t == null) return null;
             csiTipologia tProf = component.getTipologia(t.getParameterS("profilato"), true);
             if (tProf == null) return null;
             double[] res = { tProf.Forma2D.getLarghezza(uSdM_L.m), t.getParameter("trave_It"), tProf.Forma2D.getLunghezza(uSdM_L.m), 0, t.getParameter("tav_h") };
@@ -229,9 +232,10 @@ namespace selbeZa
         public override void drawSezioneTrasversale(csiDrawMode mode)
         {
             csiRifInfo r = getRif();
-            // Length is the first dimension computed for the current draw mode.
+            // Length is the first dimension computed for the current draw mode, or 0 when none can
+            // be computed.
             double[] xl = geometry.calcDim(loadCoords(mode.drawmode));
-            double len = xl[0];
+            double len = xl != null ? xl[0] : 0;
 
             mode.view.setTooltip(objectName() + Nome);
             mode.view.setLink(csiType(), ID);
