@@ -57,6 +57,20 @@ namespace tests
         }
 
         [Fact]
+        public void A_slab_field_s_inclination_along_X_is_the_slope_of_its_first_side()
+        {
+            csiEdiMod c = new csiEdiMod("");
+            c.FileName = "casa.edimur";
+            c.registerObjects();
+            csiCampoSolaio f = new csiCampoSolaio(c);
+            f.createDataRow();
+            f.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(4, 0, 1), new point3D(4, 3, 1), new point3D(0, 3, 0) });
+            c.addNewObject(f);
+
+            Assert.Equal(Math.Atan2(1, 4) * 180 / Math.PI, f.getInclinazione(0), 9);
+        }
+
+        [Fact]
         public void A_steel_span_with_no_typology_has_no_section_sizes()
         {
             csiCampoSolaioAcciaio s = campataAcciaio(new csiEdiMod(""), "", 0);

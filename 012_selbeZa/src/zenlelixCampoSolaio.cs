@@ -406,7 +406,7 @@ namespace selbeZa
 
         public double getInclinazione(int dir)
         {
-            point3D[] l = null;
+            point3D[] l = loadCoords(0);
             if (dir == 0)
             {
                 double dx = l[1].x - l[0].x;
