@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using melnoMex;
 using selbeZa;
@@ -89,6 +91,77 @@ namespace tests
                 edsCommandManager.handleMenu(menu(c, "List.Redo"));
                 Assert.Equal("M3", c.getObject(401, 2).getVarS("Tipologia"));
                 list.Close();
+            }
+            finally
+            {
+                csiTaskManager.activeView = null;
+                csiTaskManager.mainForm = oldMain;
+                edsCommandManager.mainForm = null;
+                main.Dispose();
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // a building whose copy and paste actions (181 clear, 192 queue type:ID, 191 paste type) are noted in order
+        class EdificioCopia : csiEdiMod
+        {
+            public readonly List<string> copie = new List<string>();
+            public EdificioCopia(string dir) : base(dir) { }
+            public override void ExecuteAction(object sender, int action, int param1, int param2, string param3)
+            {
+                if (action == 181 || action == 191 || action == 192) copie.Add(action + ":" + param1 + ":" + param2);
+                base.ExecuteAction(sender, action, param1, param2, param3);
+            }
+        }
+
+        [Fact]
+        public void Rows_copied_in_the_list_are_what_Incolla_pastes_after_clicks_on_another_row()
+        {
+            string dir = folder();
+            EdificioCopia c = new EdificioCopia(dir);
+            c.FileName = Path.Combine(dir, "casa.edimur");
+            c.registerObjects();
+            csiFiloFisso.add(c, "1", new point3D(0, 0, 0));
+            csiMuro.add(c, "PT", new point3D(0, 0, 0), new point3D(5, 0, 0), false);
+            csiMuro.add(c, "PT", new point3D(5, 0, 0), new point3D(5, 4, 0), false);
+            MainWindow main = new MainWindow();
+            object oldMain = csiTaskManager.mainForm;
+            if (csiTaskManager.menu == null)
+                csiTaskManager.menu = new edsMenu { mnuListFilters = new csiMenu("Filtri", "0"), mnuListCmd = new csiMenu("Azioni", "0") };
+            edsCommandManager.mainForm = main;
+            csiTaskManager.mainForm = main;
+            try
+            {
+                main.Show();
+                csiActionCommand ac = new csiActionCommand(c, main);
+                ac.ot_type = 401;
+                ac.title = "Muri";
+                ac.bRO = false;
+                edsCommandManager.ShowListEditor(ac);
+                frmDataGridEditor list = (frmDataGridEditor)csiTaskManager.activeView;
+                DataGridView grid = list.Controls.Find("dataGridView", true).OfType<DataGridView>().First();
+                Func<string, ToolStripMenuItem> voce = t => grid.ContextMenuStrip.Items.OfType<ToolStripMenuItem>()
+                    .SelectMany(m => new[] { m }.Concat(m.DropDownItems.OfType<ToolStripMenuItem>())).First(m => m.Text == t);
+                System.Drawing.Rectangle riga2 = grid.GetRowDisplayRectangle(1, false);
+                MethodInfo premi = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+                MethodInfo rilascia = typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                grid.ClearSelection();
+                grid.Rows[0].Selected = true;
+                voce("Copia elemento/i").PerformClick();
+                // a left click on the second row selects it, then a right click there opens the menu to paste
+                foreach (MouseButtons b in new[] { MouseButtons.Left, MouseButtons.Right })
+                {
+                    MouseEventArgs e = new MouseEventArgs(b, 1, riga2.X + riga2.Width / 2, riga2.Y + riga2.Height / 2, 0);
+                    premi.Invoke(grid, new object[] { e });
+                    rilascia.Invoke(grid, new object[] { e });
+                    grid.ClearSelection();
+                    grid.Rows[1].Selected = true;
+                }
+                voce("Incolla elemento").PerformClick();
+                list.Close();
+
+                Assert.Equal(new[] { "181:0:0", "192:401:1", "191:401:0" }, c.copie);
             }
             finally
             {

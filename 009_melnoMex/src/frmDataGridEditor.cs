@@ -1838,8 +1838,8 @@ namespace melnoMex
 
         private void CopyToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
-            // Action 181 is sent once before the per-row 192 calls. The same sequence runs on
-            // mouse down, which is what lets a later drop paste.
+            // Action 181 is sent once before the per-row 192 calls. The same sequence runs when a
+            // drag starts, which is what lets a later drop paste.
             component.ExecuteAction(this, 181, 0, 0, "");
 
             for (int a = this.dataGridView.SelectedRows.Count; a > 0; a--)
@@ -2859,6 +2859,17 @@ namespace melnoMex
                 && !dragBoxFromMouseDown.Contains(e.X, e.Y)
                 )
             {
+                /// inserisce le operazoni di copia anche nell'app
+                component.ExecuteAction(this, 181, 0, 0, "");
+
+                // A drag queues the selection as a copy, so a drop can paste it through action
+                // 191.
+                for (int a = this.dataGridView.SelectedRows.Count; a > 0; a--)
+                {
+                    csiObj = getObjectByDataView(this.dataGridView.SelectedRows[a - 1]);
+                    component.ExecuteAction(this, 192, csiObj.csiType(), csiObj.ID, "");
+                }
+
                 // Proceed with the drag and drop, passing in the list item.
                 DragDropEffects dropEffect = this.dataGridView.DoDragDrop((DataGridViewRow)this.dataGridView.Rows[rowIndexFromMouseDown], DragDropEffects.Copy);
 
@@ -2882,19 +2893,6 @@ namespace melnoMex
                 ///  Create a rectangle using the DragSize, with the mouse position being
                 // at the center of the rectangle.
                 dragBoxFromMouseDown = new Rectangle(new Point(e.X - (dragSize.Width / 2), e.Y - (dragSize.Height / 2)), dragSize);
-
-                /// inserisce le operazoni di copia anche nell'app
-                component.ExecuteAction(this, 181, 0, 0, "");
-
-                // Every press on a row queues the selection as a copy, so a drop can paste it
-                // through action 191.
-                for (int a = this.dataGridView.SelectedRows.Count; a > 0; a--)
-                {
-                    csiObj = getObjectByDataView(this.dataGridView.SelectedRows[a - 1]);
-                    component.ExecuteAction(this, 192, csiObj.csiType(), csiObj.ID, "");
-                }
-
-
             }
             else
                 // Reset the rectangle if the mouse is not over an item in the ListBox.
@@ -2920,7 +2918,7 @@ namespace melnoMex
                     Point xy = this.dataGridView.PointToClient(new Point(e.X, e.Y));
 
                     // The dropped row is only checked for null. What gets pasted is the copy
-                    // queued at mouse down.
+                    // queued when the drag started.
                     if (e.Effect == DragDropEffects.Copy)
                     {
                         DataGridViewRow dRow = (DataGridViewRow)e.Data.GetData(typeof(DataGridViewRow));
