@@ -182,5 +182,19 @@ namespace tests
             Assert.Equal(100 / 1.4, SL.toRd(100, SL.tR.carico_limite), 9);
             Assert.Equal(1.3, comb.getParameters().Find(p => p.name == "G1_sfav").value);
         }
+
+        [Fact]
+        public void Site_parameters_come_from_a_parasisma_run_that_prints_more_than_a_pipe_holds_once_it_completes()
+        {
+            string script = Path.Combine(Path.GetTempPath(), "parasisma.sh");
+            File.WriteAllText(script, "printf '{\"parameters\":[{\"ag\":0.05},{\"ag\":0.06},{\"ag\":0.15,\"Fo\":2.4},{\"ag\":0.2}]'\n"
+                + "head -c 200000 /dev/zero | tr '\\0' ' '\nprintf '}'\n");
+
+            System.Threading.Tasks.Task<int> run = csiTaskManager.RunProcessAsync(null, "sh", "\"" + script + "\"", "parasisma");
+
+            Assert.True(run.Wait(30000));
+            Assert.Equal(0, run.Result);
+            Assert.Equal(2.4, spettri.getParameters(41.9, 12.5, "SLV").Fo);
+        }
     }
 }

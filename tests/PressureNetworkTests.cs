@@ -1,7 +1,12 @@
 using System;
 using System.IO;
+using System.ComponentModel;
 using System.Linq;
+using System.Windows.Forms;
+using lorveTro;
 using selbeZa;
+using VectorDraw.Professional.Control;
+using VectorDraw.Professional.vdFigures;
 using Xunit;
 
 namespace tests
@@ -80,6 +85,36 @@ namespace tests
             Assert.Equal("Verifica soddisfatta", p.getVerificaIdraulica(0).status);
             Assert.True(p.getVerificaIdraulica(0).bResult);
             Assert.Equal("Verifica soddisfatta", c.getObject(188, 1).getVarS("VerificaIdraulica"));
+        }
+        [Fact]
+        public void A_pipe_s_length_button_gives_its_plan_length_and_its_profile_from_the_far_end_keeps_each_end_at_its_node()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "rpprofilo");
+            Directory.CreateDirectory(Path.Combine(dir, "temp"));
+            csiRetiPressione c = new csiRetiPressione(dir);
+            c.registerObjects();
+            c.onLoad(true);
+            csiRPNodo.add(c, "N1", 0, 0, "", "", 100, 0, "", 0);
+            csiRPNodo.add(c, "N2", 30, 40, "", "", 102, 0, "", 0);
+            csiRPTratto t = csiRPTratto.add(c, "T1", "N1", "N2");
+            t.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(30, 0, 0), new point3D(30, 40, 0) });
+            t.Lunghezza = 20;
+
+            // the "..." button of the Lunghezza property
+            Assert.Equal(70, t.calc(null, TypeDescriptor.GetProperties(t)["Lunghezza"].Name, t.Lunghezza), 9);
+
+            t.Lunghezza = 70;
+            edsCADView view = new edsCADView(c);
+            VectorDrawBaseControl ctl = new VectorDrawBaseControl();
+            view.setDraw(ctl, null, new Form());
+            csiDrawMode mode = new csiDrawMode(view, csiDrawMode.LOCAL, false, false);
+            mode.viewObjectOptions = new csiProfilo.ViewOption { bCieloProgetto = false, bFondoProgetto = false };
+            t.drawProfilo(mode, new csiRifInfo(0, 0, 0, 1, 180));
+
+            // walked from N2 (progressive 0, 102 m) back to N1 (progressive 70, 100 m)
+            vdPolyline asse = ctl.ActiveDocument.ActiveLayOut.Entities.OfType<vdPolyline>().Single();
+            Assert.Equal(new[] { 0.0, 40, 70 }, asse.VertexList.Select(p => Math.Round(p.x, 9)));
+            Assert.Equal(new[] { 102.0, Math.Round(102 - 40 * 2 / 70.0, 9), 100 }, asse.VertexList.Select(p => Math.Round(p.y, 9)));
         }
     }
 }

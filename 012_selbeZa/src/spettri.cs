@@ -430,7 +430,9 @@ namespace selbeZa
         {
             string result = "";
             // Returns null when no "parasisma" output is present.
-            if (csiTaskManager.extOutput.TryGetValue("parasisma", out result))            
+            bool found;
+            lock (csiTaskManager.extOutput) found = csiTaskManager.extOutput.TryGetValue("parasisma", out result);
+            if (found)
                 return getParameters(result, lat, lon, SL);
             else
                 return null;

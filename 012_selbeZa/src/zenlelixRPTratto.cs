@@ -814,9 +814,9 @@ namespace selbeZa
         /// </summary>
         public override Double calc(object sender, string varname, Double value)
         {
-            // A requested variable whose name contains Length gets the plan polyline length from
+            // A requested variable whose name contains Lunghezza gets the plan polyline length from
             // the stored coordinates; every other request returns the incoming value unchanged.
-            if (varname.Contains("Length"))
+            if (varname.Contains("Lunghezza"))
             {
                 Double len = geometry.calcLenPolilinea(loadCoords(0));
                 return len;
@@ -1368,7 +1368,7 @@ namespace selbeZa
             // Each vertex is placed at its progressive times rif.sc horizontally and its grade
             // elevation times rif.sc2 vertically. Example with Z1 100 and pend 0.1: a vertex at
             // progressive 10 gets elevation 101. When rif.alfa is 180, the vertices are taken from
-            // last to first and the progressive is measured from the far end.
+            // last to first and the progressive and the grade are measured from the far end.
             if (rif.alfa != 180)
             {
                 for (int i = 1; i <= coords.Length; i++)
@@ -1383,7 +1383,7 @@ namespace selbeZa
                 for (int i = coords.Length; i >= 1; i--)
                 {
                     prog = L - csiRappresentazioneMultiLinea.getProg(this, i, false);
-                    yb = Z1 - prog * pend;
+                    yb = Z2 - prog * pend;
                     lst.Add(new point3D(rif.x + prog * rif.sc, rif.y + yb * rif.sc2));
                 }
             }

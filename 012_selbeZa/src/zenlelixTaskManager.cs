@@ -2574,27 +2574,36 @@ namespace selbeZa
                     Arguments = arguments,
                     UseShellExecute = false,
                     RedirectStandardOutput = true
-                },
-                EnableRaisingEvents = true
+                }
             };
+            Task<string> output = null;
             process.Exited += (sender, args) =>
             {
-                tcs.SetResult(process.ExitCode);
-                string r = process.StandardOutput.ReadToEnd();
+                string r = output.Result;
+                int exitCode = process.ExitCode;
                 process.Dispose();
                 string e;
-                // Once the process has exited, its output replaces or adds the entry for key.
-                if (!extOutput.TryGetValue(key, out e))
-                    extOutput.Add(key, r);
-                else
-                    extOutput[key] = r;
+                // Once the process has exited, its output replaces or adds the entry for key
+                // before the task completes.
+                lock (extOutput)
+                {
+                    if (!extOutput.TryGetValue(key, out e))
+                        extOutput.Add(key, r);
+                    else
+                        extOutput[key] = r;
+                }
+                tcs.SetResult(exitCode);
             };
 
             // Earlier output under the same key is removed before the start, so a reader checking
             // extOutput does not pick up the previous run's result.
-            extOutput.Remove(key);
+            lock (extOutput) extOutput.Remove(key);
 
             process.Start();
+            // The output is drained while the process runs, so a child that fills the pipe
+            // buffer does not stall; the exit is watched only once the read has started.
+            output = process.StandardOutput.ReadToEndAsync();
+            process.EnableRaisingEvents = true;
             return tcs.Task;
         }
 
