@@ -86,6 +86,7 @@ namespace tests
             Assert.True(p.getVerificaIdraulica(0).bResult);
             Assert.Equal("Verifica soddisfatta", c.getObject(188, 1).getVarS("VerificaIdraulica"));
         }
+
         [Fact]
         public void A_pipe_s_length_button_gives_its_plan_length_and_its_profile_from_the_far_end_keeps_each_end_at_its_node()
         {
