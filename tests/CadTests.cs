@@ -41,6 +41,20 @@ namespace tests
         }
 
         [Fact]
+        public void The_view_s_box_relative_to_its_drawn_object_shifts_both_corners_and_the_view_takes_an_object_id_past_32767()
+        {
+            csiRDTratto t;
+            vdDocument doc;
+            edsCADView view = vistaTratto(out t, out doc);
+            view.csiObjDraw = csiRDNodo.find(t.component, "N2");
+            double[] box = view.getBoundingBox(false);
+            Assert.Equal(new[] { box[0] - 200, box[1], box[2] - 200, box[3] }, view.getBoundingBox(true));
+
+            view.setCsiObject(t.csiType() + ";40000");
+            Assert.Equal(40000, view.objID);
+        }
+
+        [Fact]
         public void The_pipe_draws_itself_into_the_view_on_its_layer_with_its_link()
         {
             csiRDTratto t;

@@ -161,6 +161,14 @@ namespace tests
             // Each channel's own area drains into its start junction.
             Assert.Equal(new[] { "K1_Ac 1i", "K2_Ac 1e" }, sezione("SUBCATCHMENTS").Select(x => { string[] p = x.Split(' '); return p[0] + " " + p[2]; }));
             Assert.Equal("1e", k2.Origine);
+
+            // A two-segment law's gage reads six hours of the mean intensity of its branch past to: 40·6^-0.5 mm/h.
+            csiLeggePioggia lp = (csiLeggePioggia)c.getObject(3122, 1);
+            lp.Descrizione = LegPio._ListofTipoLeggePioggia[1]; lp.a1 = 40; lp.n1 = 0.5;
+            Assert.True(c.SaveAsSWMMInp(f));
+            l = File.ReadAllLines(f);
+            Assert.Contains("LP_2Tratti INTENSITY 1 1 TIMESERIES TS1", sezione("RAINGAGES"));
+            Assert.Equal(Enumerable.Range(0, 6).Select(h => "TS1 " + h + " 16.329932"), sezione("TIMESERIES"));
         }
 
         static DefNet canali(bool corrivazione, bool puppini)

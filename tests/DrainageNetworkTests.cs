@@ -196,6 +196,7 @@ namespace tests
             tp.setVar("Pattern", "1;0.5");
             c.addNewObject(tp);
             ((csiRDBacino)c.getObject(1004, "Nome", "B3")).Recapito = "RDBacino.B1";
+            csiRDNodo.find(c, "N3").Tipo = "deviatore";
             c.handleCommand = ac => null;
             Assert.True(r.ExecuteAction(this, r.getCommands()["Esporta file INP"].cmd, 0, 0, ""));
             string[] inp = File.ReadAllLines(Path.ChangeExtension(c.getActiveFileName(0), "inp"));
@@ -203,6 +204,7 @@ namespace tests
             // The model's time series, one line a value, and its patterns go into the file.
             Assert.Equal(new[] { "1.5", "2" }, inp.Where(l => l.StartsWith("S1 ")).Select(l => l.Split(' ').Last()));
             Assert.Contains("P1 HOURLY 1 0.5", inp);
+            // The divider N3, which T1 reaches, is written as a junction.
             Assert.Contains("N3 100 2 0 0 0", inp);
             Assert.Contains("N4 99 FREE NO", inp);
             Assert.Contains("T1 N1 N3 200 0.0125 101 100 0", inp);

@@ -100,7 +100,8 @@ namespace tests
         {
             string d = ModelSetup.cartella(), f = Path.Combine(d, "us.inp");
             File.WriteAllLines(f, new[] {
-                "[JUNCTIONS]", "J1 100 10", "[TANKS]", "T1 150 5 0 20 40 0", "[PIPES]", "P1 T1 J1 1000 8 100",
+                "[JUNCTIONS]", "J1 100 10", "[RESERVOIRS]", "R1 200", "[TANKS]", "T1 150 5 0 20 40 0", "[PIPES]", "P1 T1 J1 1000 8 100",
+                "[PUMPS]", "PU1 R1 T1 HEAD C1", "[VALVES]", "V1 J1 R1 12 PRV 50 0", "[COORDINATES]", "R1 10 20",
                 "[CONTROLS]", "LINK P1 CLOSED IF NODE J1 ABOVE 100", "LINK P1 OPEN IF NODE T1 BELOW 10",
                 "[RULES]", "RULE 1", "IF TANK T1 LEVEL > 10", "AND LINK P1 FLOW < 100", "THEN LINK P1 STATUS IS CLOSED",
                 "[OPTIONS]", "Units GPM", "[END]" });
@@ -121,6 +122,15 @@ namespace tests
             Assert.Equal("Aperto", p1.getVarS("StatoIni"));
             Assert.Equal(304.8, p1.getVarD("Lunghezza"), 9);
             Assert.Equal(203.2, p1.getVarD("Diametro"), 9);
+            // the reservoir, the tank, the pump and the valve come in as the model's own kinds
+            csiRPNodo r1 = csiRPNodo.find(c, "R1"), t1 = csiRPNodo.find(c, "T1");
+            Assert.Equal("sorgente", r1.Tipo);
+            Assert.Equal(60.96, r1.Ht, 9);
+            Assert.Equal(6.096, r1.Y, 9);
+            Assert.Equal("serbatoio", t1.Tipo);
+            Assert.Equal(45.72, t1.Z, 9);
+            Assert.Equal(new[] { "P1 T1 J1 condotta", "PU1 R1 T1 pompa", "V1 J1 R1 valvola" },
+                c.getObjects((int)csiObject.ot_type.OT_RPTRATTO).Select(o => string.Join(" ", o.getVarS("Nome"), o.getVarS("Origine"), o.getVarS("Recapito"), o.getVarS("Tipo"))));
         }
     }
 }

@@ -117,5 +117,80 @@ namespace tests
             Assert.Equal(new[] { 0.0, 40, 70 }, asse.VertexList.Select(p => Math.Round(p.x, 9)));
             Assert.Equal(new[] { 102.0, Math.Round(102 - 40 * 2 / 70.0, 9), 100 }, asse.VertexList.Select(p => Math.Round(p.y, 9)));
         }
+
+        static csiRetiPressione rete(string nome)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), nome);
+            Directory.CreateDirectory(Path.Combine(dir, "temp"));
+            csiRetiPressione c = new csiRetiPressione(dir);
+            c.registerObjects();
+            c.onLoad(true);
+            c.checkSingleObj(csiConstants.CSI_TERRITORIO);
+            return c;
+        }
+
+        [Fact]
+        public void A_pipe_drawn_on_the_map_from_node_to_node_takes_them_with_a_steady_grade_and_its_dragged_end_moves_the_node_on_plan_too()
+        {
+            csiRetiPressione c = rete("rpmappa");
+            c.getTerritorio().setVar("Lat", 45.0);
+            c.getTerritorio().setVar("Lng", 9.0);
+            csiRPNodo n1 = csiRPNodo.add(c, "N1", 0, 0, "", "", 100, 0, "", 0);
+            csiRPNodo n2 = csiRPNodo.add(c, "N2", 20, 0, "", "", 110, 0, "", 0);
+            foreach (csiRPNodo n in new[] { n1, n2 }) csiGeoreferenziazione.updateObjByCAD(c, n, new point3D(n.X, n.Y, 0));
+            double lng1 = n1.getX(csiDrawMode.LatLng), lng2 = n2.getX(csiDrawMode.LatLng), lat = n1.getY(csiDrawMode.LatLng);
+
+            // a new pipe, as the insert command makes it, placed on the map by three points
+            csiRPTratto t = (csiRPTratto)c.getObject(1104, 0);
+            t.createDataRow();
+            t.setDefault();
+            csiObject.csiNewObjectRequest req = null;
+            csiDrawMode mappa = new csiDrawMode(null, csiDrawMode.LatLng, false, false);
+            Assert.True(t.setLocation(mappa, new[] { lng1, (lng1 + lng2) / 2, lng2 }, new[] { lat, lat, lat }, null, ref req, 1));
+            c.addNewObject(t);
+
+            Assert.Equal("N1", t.Origine);
+            Assert.Equal("N2", t.Recapito);
+            // the middle vertex is halfway up, and the map keeps its degrees
+            Assert.InRange(t.loadCoords(0)[1].z, 104.8, 105.2);
+            Assert.Equal(lng2, t.loadCoords(csiDrawMode.LatLng)[2].x, 5);
+
+            // its first point dragged 10 m north on the map
+            double lat2 = lat + 10 / (Math.PI / 180 * 6378137);
+            Assert.True(t.setLocation(mappa, new[] { lng1, (lng1 + lng2) / 2, lng2 }, new[] { lat2, lat, lat }, null, ref req, 1));
+            Assert.Equal(lat2, n1.getY(csiDrawMode.LatLng), 9);
+            Assert.Equal(10, n1.Y, 3);
+            Assert.Equal(0, n1.X, 3);
+        }
+
+        [Fact]
+        public void A_pipe_inverted_keeps_its_nodes_at_its_ends_and_split_makes_a_new_pipe_sharing_its_length()
+        {
+            csiRetiPressione c = rete("rpvertici");
+            c.getTerritorio().setVar("Z", 200.0);
+            csiRPNodo.add(c, "N1", 0, 0, "", "", 100, 0, "", 0);
+            csiRPNodo.add(c, "N2", 40, 30, "", "", 100, 0, "", 0);
+            csiRPTratto t = csiRPTratto.add(c, "T1", "N1", "N2");
+            t.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(40, 0, 0), new point3D(40, 30, 0) });
+            t.Lunghezza = 140;
+            // the segment into the last vertex runs north
+            Assert.Equal(90, t.getRotZVertex(3, 1), 9);
+
+            edsCADView view = new edsCADView(c);
+            view.setDraw(new VectorDrawBaseControl(), null, new Form());
+            Assert.True(t.ExecuteAction(view, t.getCommands()["Inverti direzione"].cmd, 0, 0, ""));
+            Assert.Equal("N2 N1 40", t.Origine + " " + t.Recapito + " " + t.loadCoords(0)[0].x);
+
+            // split at the corner, where no node stands
+            t.splitByVertex(view.getCsiDrawMode(), 2);
+            csiRPTratto t2 = (csiRPTratto)c.getObject(1104, 2);
+            Assert.NotEqual("T1", t2.Nome);
+            Assert.Equal("N2  60", t.Origine + " " + t.Recapito + " " + t.Lunghezza);
+            Assert.Equal(" N1 80", t2.Origine + " " + t2.Recapito + " " + t2.Lunghezza);
+
+            // laid 1.5 m under the flat ground at its start and 2 m at its end
+            t.initQuoteIF(1.5, 2.0);
+            Assert.Equal(new[] { 198.5, 198 }, t.loadCoords(0).Select(p => Math.Round(p.z, 9)));
+        }
     }
 }

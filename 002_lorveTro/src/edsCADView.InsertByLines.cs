@@ -827,27 +827,31 @@ namespace lorveTro
 
                         try
                         {
+                            // The vertices become a single object, as the rectangle's corners do.
+                            csiObject csi = component.getObject(ot_type);
+                            csi.createDataRow();
+                            csi.setDefault();
+
+                            List<point3D> t_points = new List<point3D>();
                             foreach (Vertex vtx in fgP.VertexList)
                             {
-                                csiObject csi = component.getObject(ot_type);
-                                csi.createDataRow();
-                                csi.setDefault();
-
                                 double z = vtx.z;
                                 if (calcolaQuote)
                                 {
                                     z = ter.getZ(vtx.x, vtx.y, uSdM.m, true);
                                 }
 
-                                csi.setLocation(dw, vtx.x, vtx.y, z, ref req, j);
-
-                                component.addNewObject(csi);
-                                lastObject = csi;
-
-                                csi.draw(dw);
-
-                                nObj++;
+                                t_points.Add(new point3D(vtx.x, vtx.y, z));
                             }
+
+                            csi.setLocation(dw, point3D.getX3D(t_points.ToArray()), point3D.getY3D(t_points.ToArray()), point3D.getZ3D(t_points.ToArray()), ref req, j);
+
+                            component.addNewObject(csi);
+                            lastObject = csi;
+
+                            csi.draw(dw);
+
+                            nObj++;
                         }
                         catch { }
                     }
@@ -891,24 +895,12 @@ namespace lorveTro
 
                         try
                         {
+                            // The two ends make one object.
                             csiObject csi = component.getObject(ot_type);
                             csi.createDataRow();
                             csi.setDefault();
 
-                            csi.setLocation(dw, fgP.StartPoint.x, fgP.StartPoint.y, fgP.StartPoint.z, ref req, j);
-
-                            component.addNewObject(csi);
-                            lastObject = csi;
-
-                            csi.draw(dw);
-
-                            nObj++;
-
-                            csi = component.getObject(ot_type);
-                            csi.createDataRow();
-                            csi.setDefault();
-
-                            csi.setLocation(dw, fgP.EndPoint.x, fgP.EndPoint.y, fgP.EndPoint.z, ref req, j);
+                            csi.setLocation(dw, new double[] { fgP.StartPoint.x, fgP.EndPoint.x }, new double[] { fgP.StartPoint.y, fgP.EndPoint.y }, new double[] { fgP.StartPoint.z, fgP.EndPoint.z }, ref req, j);
 
                             component.addNewObject(csi);
                             lastObject = csi;

@@ -152,8 +152,8 @@ namespace lorveTro
                 vdFigure f = vd[i - 1];
                 if (f == null) continue;
 
-                // Labels are expected as "type.id". Convert.ToInt16 throws on non-numeric parts or
-                // values beyond 32767.
+                // Labels are expected as "type.id". Convert throws on non-numeric parts, and on a
+                // type beyond 32767.
                 string[] v = f.Label.Split('.');
                 if (v.Length != 2) continue;
 
@@ -161,7 +161,7 @@ namespace lorveTro
                 if (!lID_OK.Contains(ot_type)) continue;
 
                 bool bAddIt = true;
-                int objID = Convert.ToInt16(v[1]);
+                int objID = Convert.ToInt32(v[1]);
                 double dist = 0;
 
                 var t1 = getCenterBoundingBox(f);

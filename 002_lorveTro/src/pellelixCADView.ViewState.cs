@@ -449,10 +449,12 @@ namespace lorveTro
 			if (bRel)
 			{  //rende relativo agli obj disegnato
 				point3D pt = getDrawObject().getBasePoint();
-				// Only the minimum corner is shifted, so with the drawn object's base at (5,5) the
-				// example above becomes [5,15,110,120].
+				// Both corners are shifted, so with the drawn object's base at (5,5) the example
+				// above becomes [5,15,105,115].
 				limits[0] -= pt.x;
 				limits[1] -= pt.y;
+				limits[2] -= pt.x;
+				limits[3] -= pt.y;
 			}
 			return limits;
 
@@ -845,9 +847,10 @@ namespace lorveTro
 			string[] args = parameters.Split(';');
 			if (args.Length == 2)
 			{
-				// Convert.ToInt16 throws for values outside -32768..32767 or for non-numeric text.
+				// Convert.ToInt16 throws for values outside -32768..32767 or for non-numeric text;
+				// the object ID is read as a whole int.
 				ot_type = Convert.ToInt16(args[0]);
-				objID = Convert.ToInt16(args[1]);
+				objID = Convert.ToInt32(args[1]);
 			}
 		}
 		public void setObjectSel(csiObject obj)

@@ -137,6 +137,9 @@ namespace selbeZa
 
         Dictionary<string, double[]> coords = new Dictionary<string, double[]>();
 
+        /// <summary>The coordinates read for a node that is not a junction; null without them.</summary>
+        public double[] getCoord(string ID) { double[] c; return coords.TryGetValue(ID, out c) ? c : null; }
+
         public Junction findJunction(string ID) { return junctions.Find(j => j.ID == ID); }
         public Pipe findPipe(string ID) { return pipes.Find(p => p.ID == ID); }
         #endregion

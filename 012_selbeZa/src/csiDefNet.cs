@@ -481,8 +481,8 @@ namespace selbeZa
             lp = (csiLeggePioggia)getObject(3122, 1);
             if(lp!=null)
             {
-                // Only the single-segment monomial law produces the TS1 series: a rectangular
-                // hyetograph of duration 6 in steps of 1.
+                // The monomial laws produce the TS1 series: a rectangular hyetograph of duration 6
+                // in steps of 1.
                 double deltaT = 6d; //Intensità massima di tipo ritangolare
                 double deltaT1 = 1d; //Incremento
 
@@ -498,6 +498,12 @@ namespace selbeZa
                 }
                 else if (lp.Descrizione.Equals(LegPio._ListofTipoLeggePioggia[1]))
                 {
+                    // Six hours are past to (an hour at most), so the branch for t>to, a' and n',
+                    // gives the series.
+                    Ietogramma hc = new Ietogramma(deltaT, deltaT1, new LeggePioggia(lp.a1, lp.n1), Ietogramma.IetoType.rett);
+                    foreach (KeyValuePair<double,double> v in hc.F)
+                        swmm.addTimeSerieTIME("TS1", v.Key.ToString(), v.Value);
+
                     curRainGage = "LP_2Tratti";
                     swmm.addRainGageTimeSeries(curRainGage, "INTENSITY", deltaT1.ToString(), 1d, "TS1");
                 }

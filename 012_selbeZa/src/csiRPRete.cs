@@ -1029,10 +1029,25 @@ namespace selbeZa
             component.executeProcess = 30;
             component.executeProcessLabel = "Caricamento sorgenti";
             csiPuntoTopografico.bCheckNear = true;
+            foreach (EPANET.Reservoir res in epanet.reservoirs)
+            {
+                double[] xy = epanet.getCoord(res.ID);
+                csiRPNodo r = csiRPNodo.add(component, res.ID, epanet.ToSI_L(xy == null ? 0 : xy[0]), epanet.ToSI_L(xy == null ? 0 : xy[1]), "", res.Tag, 0, 0, res.Pattern, 0);
+                r.Tipo = "sorgente";
+                r.Ht = epanet.ToSI_L(res.Head);
+                r.HasCoords = xy != null;
+            }
             component.addMessage(string.Format("Importate {0} sorgenti", epanet.reservoirs.Count));
 
             component.executeProcess = 31;
             component.executeProcessLabel = "Caricamento serbatoi";
+            foreach (EPANET.Tank tank in epanet.tanks)
+            {
+                double[] xy = epanet.getCoord(tank.ID);
+                csiRPNodo r = csiRPNodo.add(component, tank.ID, epanet.ToSI_L(xy == null ? 0 : xy[0]), epanet.ToSI_L(xy == null ? 0 : xy[1]), "", "", epanet.ToSI_L(ExtConvert.ToDouble(tank.data[1])), 0, "", 0);
+                r.Tipo = "serbatoio";
+                r.HasCoords = xy != null;
+            }
             component.addMessage(string.Format("Importati {0} serbatoi", epanet.tanks.Count));
 
             component.executeProcess = 32;
@@ -1066,10 +1081,14 @@ namespace selbeZa
 
             component.executeProcess = 50;
             component.executeProcessLabel = "Caricamento pompe";
+            foreach (EPANET.Pump pump in epanet.pumps)
+                csiRPTratto.add(component, pump.ID, pump.data[1], pump.data[2]).Tipo = "pompa";
             component.addMessage(string.Format("Importate {0} pompe", epanet.pumps.Count));
         
             component.executeProcess = 55;
             component.executeProcessLabel = "Caricamento valvole";
+            foreach (EPANET.Valve valve in epanet.valves)
+                csiRPTratto.add(component, valve.ID, valve.data[1], valve.data[2]).Tipo = "valvola";
             component.addMessage(string.Format("Importate {0} valvole", epanet.valves.Count));
             
             component.executeProcess = 60;

@@ -703,6 +703,9 @@ namespace selbeZa {
                 foreach (csiObject item in list)
                 {
                     csiRDNodo obj = item as csiRDNodo;
+                    // The node holds no diverted link nor rule, so it is written as a junction,
+                    // which the links to it find.
+                    swmm.addJunction(obj.Nome, obj.Elevazione, obj.MaxAltezza, obj.LivIniziale, obj.SuppAltezza, obj.AreaAllagabile, item.getLinkName());
                     swmm.addCoord(obj.Nome, obj.X, obj.Y);
                     _data.addRowTable(obj.Nome, obj.Elevazione.ToString("0.##"));
                 }

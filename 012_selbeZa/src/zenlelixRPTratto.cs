@@ -929,7 +929,7 @@ namespace selbeZa
                     coords[i - 1] = new point3D(X[i - 1], Y[i - 1], 0);
                 saveCoords(mode.drawmode, coords);
 
-                // When the vertex count is unchanged and the first vertex moved in plan, the
+                // When the vertex count is unchanged and the first vertex moved, the
                 // Origine node is moved to the new position, redrawn and its links updated, so
                 // connected links follow. A changed vertex count counts as reshaping and leaves
                 // the nodes where they are.
@@ -939,8 +939,12 @@ namespace selbeZa
                     csiRPNodo nodoOrigine = csiRPNodo.find(component, Origine);
                     if (nodoOrigine != null)
                     {
-                        nodoOrigine.X = X[0];
-                        nodoOrigine.Y = Y[0];
+                        // The node takes the position in the mode edited, and its plan one when
+                        // that is the map.
+                        nodoOrigine.setX(mode.drawmode, X[0]);
+                        nodoOrigine.setY(mode.drawmode, Y[0]);
+                        if (mode.drawmode == csiDrawMode.LatLng)
+                            csiGeoreferenziazione.updateObjByGIS(component, nodoOrigine, new point3D(X[0], Y[0], 0));
                         nodoOrigine.redraw();
                         nodoOrigine.updateLink(mode);
                     }
@@ -954,8 +958,10 @@ namespace selbeZa
                     csiRPNodo nodoRientro = csiRPNodo.find(component, Recapito);
                     if (nodoRientro != null)
                     {
-                        nodoRientro.X = X[X.Length - 1];
-                        nodoRientro.Y = Y[X.Length - 1];
+                        nodoRientro.setX(mode.drawmode, X[X.Length - 1]);
+                        nodoRientro.setY(mode.drawmode, Y[X.Length - 1]);
+                        if (mode.drawmode == csiDrawMode.LatLng)
+                            csiGeoreferenziazione.updateObjByGIS(component, nodoRientro, new point3D(X[X.Length - 1], Y[X.Length - 1], 0));
                         nodoRientro.redraw();
                         nodoRientro.updateLink(mode);
                     }
@@ -1008,17 +1014,16 @@ namespace selbeZa
                         {
                             // Slope
                             double dh = (nodo2.Z - nodo1.Z) / (Lunghezza);
-                            // Each interior vertex gets nodo1.Z plus dh times its plan progressive
-                            // divided again by Lunghezza. Example: end elevations 100 and 110 with
-                            // Lunghezza 20 give dh 0.5, so a vertex at progressive 10 gets 100 +
-                            // 0.5 × 10 / 20 = 100.25.
+                            // Each interior vertex gets nodo1.Z plus dh times its plan progressive.
+                            // Example: end elevations 100 and 110 with Lunghezza 20 give dh 0.5, so
+                            // a vertex at progressive 10 gets 100 + 0.5 × 10 = 105.
                             for (int i = 2; i <= coords.Length - 1; i++)
                             {
                                 len = geometry.getProg(coords, i, false);
-                                double z = nodo1.Z + dh * len / (Lunghezza);
+                                double z = nodo1.Z + dh * len;
                                 coords[i - 1].z = z;
                             }
-                            saveCoords(mode.drawmode, coords);
+                            saveCoords(0, coords);
                         }
                     }
                 }
@@ -1160,10 +1165,14 @@ namespace selbeZa
         /// </summary>
         public virtual void invertVertex()
         {
-            // Reverses the plan vertex order; Origine and Recapito are not swapped here.
+            // Reverses the plan vertex order and swaps Origine and Recapito, so each end keeps its
+            // node.
             coords = loadCoords(0);
             Array.Reverse(coords);
             saveCoords(0, coords);
+            string origine = Origine;
+            Origine = Recapito;
+            Recapito = origine;
         }
 
         /// <summary>
@@ -1489,15 +1498,15 @@ namespace selbeZa
 
                     Double h1 = Qini;
                     // pend uses the 3D length from getLunghezza, and each vertex depth is Qini
-                    // minus its progressive times pend divided by 100. Example: Qini 1.5, Qend 2.0
-                    // and length 100 give pend -0.005, so a vertex at progressive 50 is placed
-                    // 1.5025 below the terrain.
+                    // minus its progressive times pend. Example: Qini 1.5, Qend 2.0 and length
+                    // 100 give pend -0.005, so a vertex at progressive 50 is placed 1.75 below
+                    // the terrain.
                     Double pend = (Qini - Qend) / getLunghezza();
                     Double deltaH = quoteOrigine - Qini;
-                    for (int i = 1; i <= this.coords.Length; i++)
+                    for (int i = 1; i <= coords.Length; i++)
                     {
                         Double quotaTerreno = terr.getZ(coords[i - 1].x, coords[i - 1].y, uSdM.m, false);
-                        Double x = (csiRappresentazioneMultiLinea.getProg(this, i, false)) * pend / 100;
+                        Double x = (csiRappresentazioneMultiLinea.getProg(this, i, false)) * pend;
                         Double deltah = h1 - x;
                         coords[i - 1].z = quotaTerreno - deltah;
 
@@ -2102,21 +2111,28 @@ namespace selbeZa
         /// </summary>
         public void splitByVertex(csiDrawMode mode, int i)
         {
-            // The clone gets defaults and then this link's data. It keeps vertices i to n while
-            // this link keeps 1 to i, so vertex i belongs to both. Example: five vertices split at
-            // 3 leave this link with 1, 2, 3 and the new one with 3, 4, 5.
-            csiElement newEl = (csiElement)this.clone();
+            // The clone gets defaults and then this link's data, but keeps its own new name. It
+            // keeps vertices i to n while this link keeps 1 to i, so vertex i belongs to both.
+            // Example: five vertices split at 3 leave this link with 1, 2, 3 and the new one with
+            // 3, 4, 5. No node stands at vertex i, so the two ends there name none, and each part
+            // takes the share of Lunghezza that its polyline has.
+            csiRPTratto newEl = (csiRPTratto)this.clone();
             if (newEl != null)
             {
                 newEl.setDefault();
+                string nome = newEl.Nome;
                 newEl.copyFrom(this);
+                newEl.Nome = nome;
                 // Loading through this object also fills this.coords with the full list, which the
                 // second half below reads after the new element is saved.
                 newEl.coords = this.loadCoords(mode.drawmode);
+                double lTot = geometry.calcLenPolilinea(newEl.coords);
                 List<point3D> p = new List<point3D>();
                 for (int j = i; j <= newEl.coords.Length; j++)
                     p.Add(new point3D(newEl.coords[j - 1]));
                 newEl.saveCoords(mode.drawmode, p.ToArray());
+                newEl.Origine = "";
+                newEl.Lunghezza = Lunghezza * geometry.calcLenPolilinea(p.ToArray()) / lTot;
 
                 // The new element is registered before this link is shortened.
                 component.addNewObject(newEl);
@@ -2126,6 +2142,8 @@ namespace selbeZa
                 for (int j = 1; j <= i; j++)
                     p.Add(new point3D(this.coords[j - 1]));
                 saveCoords(mode.drawmode, p.ToArray());
+                Recapito = "";
+                Lunghezza = Lunghezza * geometry.calcLenPolilinea(p.ToArray()) / lTot;
             }
         }
 
@@ -2177,7 +2195,7 @@ namespace selbeZa
             double angle2 = 0;
             if (coords == null)
                 coords = loadCoords(0);
-            if (i > 1 && coords.Length >= i + 1)
+            if (i > 1 && coords.Length >= i)
                 angle1 = Math.Atan2(coords[i - 1].y - coords[i - 2].y,
                     coords[i - 1].x - coords[i - 2].x) * 180 / Math.PI;
             if (i < coords.Length)

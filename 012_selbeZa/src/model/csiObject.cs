@@ -19,7 +19,8 @@ namespace selbeZa
     {
         public enum checkMode { insert, input, verify, delete, modeChart }
 
-        public enum csiActions { Synchronize3D = 901, EditVertice, MoveVertice, InvertVertex, Expand }
+        // The vertex actions are the codes of the commands that ask for them (csiCloseCommand).
+        public enum csiActions { Synchronize3D = 901, EditVertice, MoveVertice = (int)cmdType.cmd_vertex_show, InvertVertex = (int)cmdType.cmd_vertex_invert, Expand = (int)cmdType.cmd_vertex_add }
 
         public class edsBooleanConverter : selbeZa.edsBooleanConverter { }
 
