@@ -90,11 +90,7 @@ namespace tests
         [Fact]
         public void A_pipe_s_length_button_gives_its_plan_length_and_its_profile_from_the_far_end_keeps_each_end_at_its_node()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "rpprofilo");
-            Directory.CreateDirectory(Path.Combine(dir, "temp"));
-            csiRetiPressione c = new csiRetiPressione(dir);
-            c.registerObjects();
-            c.onLoad(true);
+            csiRetiPressione c = rete("rpprofilo");
             csiRPNodo.add(c, "N1", 0, 0, "", "", 100, 0, "", 0);
             csiRPNodo.add(c, "N2", 30, 40, "", "", 102, 0, "", 0);
             csiRPTratto t = csiRPTratto.add(c, "T1", "N1", "N2");
